@@ -1,0 +1,11 @@
+namespace HRMS
+{
+    public partial class FinalCandidates
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divmessage;
+        protected global::System.Web.UI.WebControls.Label lbl_msg;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl diverrmessage;
+        protected global::System.Web.UI.WebControls.Label lbl_err_msg;
+        protected global::System.Web.UI.WebControls.GridView GridView2;
+    }
+}

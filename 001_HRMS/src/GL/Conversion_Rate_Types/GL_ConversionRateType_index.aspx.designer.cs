@@ -1,0 +1,14 @@
+namespace HRMS.GL.Conversion_Rate_Types
+{
+    public partial class GL_ConversionRateType_index
+    {
+        protected global::System.Web.UI.ScriptManager scriptManager;
+        protected global::System.Web.UI.UpdatePanel upMain;
+        protected global::System.Web.UI.WebControls.Button btn_save;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divmessage;
+        protected global::System.Web.UI.WebControls.Label lbl_msg;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl diverrmessage;
+        protected global::System.Web.UI.WebControls.Label lbl_err_msg;
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+    }
+}

@@ -1,0 +1,21 @@
+namespace HRMS.GL.GL_Code_Combination
+{
+	public partial class GL_Accounts_Index
+	{
+		protected global::System.Web.UI.ScriptManager scriptManager;
+
+		protected global::System.Web.UI.UpdatePanel upMain;
+
+		protected global::System.Web.UI.WebControls.Button btn_addnew;
+
+		protected global::System.Web.UI.HtmlControls.HtmlGenericControl divmessage;
+
+		protected global::System.Web.UI.WebControls.Label lbl_msg;
+
+		protected global::System.Web.UI.HtmlControls.HtmlGenericControl diverrmessage;
+
+		protected global::System.Web.UI.WebControls.Label lbl_err_msg;
+
+		protected global::System.Web.UI.WebControls.GridView GridView1;
+	}
+}

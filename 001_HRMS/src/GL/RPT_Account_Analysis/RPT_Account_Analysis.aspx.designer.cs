@@ -1,0 +1,23 @@
+namespace HRMS.GL.RPT_Account_Analysis
+{
+    public partial class RPT_Account_Analysis
+    {
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+        protected global::System.Web.UI.WebControls.Button btn_run;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divMessage;
+        protected global::System.Web.UI.WebControls.Label lblMessage;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl diverrorMessage;
+        protected global::System.Web.UI.WebControls.Label lblerrorMessage;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl Label2;
+        protected global::System.Web.UI.WebControls.TextBox txt_date_frm;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator Req_txt_date_frm;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl Label3;
+        protected global::System.Web.UI.WebControls.TextBox txt_date_to;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator Req_txt_date_to;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl Label5;
+        protected global::System.Web.UI.WebControls.DropDownList ddl_rng_frm;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl Label6;
+        protected global::System.Web.UI.WebControls.DropDownList ddl_rng_to;
+        protected global::Microsoft.Reporting.WebForms.ReportViewer ReportViewer1;
+    }
+}

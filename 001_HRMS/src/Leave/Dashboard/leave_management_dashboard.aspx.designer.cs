@@ -1,0 +1,14 @@
+namespace HRMS.Leave.Dashboard
+{
+    public partial class leave_management_dashboard
+    {
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+        protected global::System.Web.UI.WebControls.Panel main_pnl;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divMessage;
+        protected global::System.Web.UI.WebControls.Label lblMessage;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl diverrorMessage;
+        protected global::System.Web.UI.WebControls.Label lblerrorMessage;
+        protected global::Microsoft.Reporting.WebForms.ReportViewer ReportViewer1;
+        protected global::Microsoft.Reporting.WebForms.ReportViewer ReportViewer2;
+    }
+}

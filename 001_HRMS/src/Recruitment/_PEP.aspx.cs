@@ -1,0 +1,26 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Web.UI;
+
+namespace HRMS.Recruitment
+{
+  public class TestPage : Page
+  {
+    private Database db_obj;
+    private SqlParameter[] spParam;
+    private DataSet ds = new DataSet();
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+      this.Get();
+    }
+
+    private void Get()
+    {
+      this.db_obj = new Database();
+      this.ds = new DataSet();
+      int num = this.ds.Tables[0].Rows.Count;
+    }
+  }
+}

@@ -1,0 +1,26 @@
+namespace HRMS
+{
+    public partial class Recruitment_request
+    {
+        protected global::System.Web.UI.WebControls.Button btn_save;
+        protected global::System.Web.UI.WebControls.Button btn_cancel;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divmessage;
+        protected global::System.Web.UI.WebControls.Label lbl_msg;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl diverrmessage;
+        protected global::System.Web.UI.WebControls.Label lbl_err_msg;
+        protected global::System.Web.UI.WebControls.HiddenField hid_request;
+        protected global::System.Web.UI.WebControls.TextBox txt_req;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator req_acc;
+        protected global::System.Web.UI.HtmlControls.HtmlButton btn_lov_req_by;
+        protected global::System.Web.UI.WebControls.TextBox txt_req_date;
+        protected global::System.Web.UI.WebControls.TextBox txt_req_by_user;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator1;
+        protected global::System.Web.UI.HtmlControls.HtmlButton btn_lov_req_by_user;
+        protected global::System.Web.UI.WebControls.TextBox txt_req_ref;
+        protected global::System.Web.UI.WebControls.TextBox txt_coment;
+        protected global::System.Web.UI.WebControls.TextBox txt_due_date;
+        protected global::System.Web.UI.WebControls.TextBox txt_date_frm;
+        protected global::System.Web.UI.WebControls.TextBox txt_date_to;
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+    }
+}

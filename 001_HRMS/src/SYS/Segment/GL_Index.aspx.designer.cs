@@ -1,0 +1,13 @@
+namespace HRMS.SYS.Segment
+{
+    public partial class GL_Index
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor aNew;
+        protected global::System.Web.UI.WebControls.Button btn_bck_seg;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divMessage;
+        protected global::System.Web.UI.WebControls.Label lblMessage;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl diverrorMessage;
+        protected global::System.Web.UI.WebControls.Label lblerrorMessage;
+        protected global::System.Web.UI.WebControls.GridView grd;
+    }
+}

@@ -1,0 +1,10 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace HRMS.View.Leave
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ApplicationApproval : ContentPage
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using HRMS.Helpers;
+using Rg.Plugins.Popup.Extensions;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace HRMS.View.Leave
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ApplicationApproval : ContentPage
+    {
+    }
+}

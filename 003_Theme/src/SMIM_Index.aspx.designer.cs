@@ -1,0 +1,13 @@
+namespace Theme
+{
+    public partial class SMIM_Index
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm Form1;
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor aNew;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divMessage;
+        protected global::System.Web.UI.WebControls.Label lblMessage;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl diverrorMessage;
+        protected global::System.Web.UI.WebControls.Label lblerrorMessage;
+        protected global::System.Web.UI.WebControls.GridView grdUserAccessPolicy;
+    }
+}
