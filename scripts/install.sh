@@ -3,4 +3,4 @@
 set -euo pipefail
 export DEBIAN_FRONTEND=noninteractive
 apt-get update -qq
-apt-get install -y -qq mono-complete mono-fastcgi-server4 nginx-light postgresql >/dev/null
+apt-get install -y -qq mono-complete mono-fastcgi-server4 nginx-light postgresql fonts-dejavu-core >/dev/null
