@@ -24,6 +24,7 @@ namespace HRMS
         public static string delete_msg = "The record has been successfully deleted...";
 
         public static string sysdate;
+        public static string param_IN = "In", param_OUT = "Out";
 
         public static void start_wf_process(string PROCESS_NAME, string PROCESS_REF_ID, string ACTIVITY_BY,string SUBJECT_TEXT)
         {

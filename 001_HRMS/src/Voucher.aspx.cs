@@ -12,8 +12,6 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Globalization;
 using System.IO.Compression;
-using CrystalDecisions.CrystalReports.Engine;
-using CrystalDecisions.Shared;
 using System.Data.OleDb;
 using System.Collections.Generic;
 using Microsoft.Reporting.WebForms;

@@ -3,7 +3,6 @@ using System.Data.OleDb;
 using System.Web;
 using System.Data.SqlClient;
 using System.Web.UI.WebControls;
-using DataAccessLayer;
 using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -12,24 +11,13 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls.WebParts;
-using ERP_BusinessApplication;
 using System.Data.OleDb;
-using ERP_BusinessApplication;
 using System.Data;
 using System.Data.SqlClient;
 using System.Resources;
-using ERP_BusinessApplication;
-using ERP_BusinessApplication.DataAccess;
-using ERP_BusinessApplication.Reports;
-using ERP_BusinessApplication.PresentationControl;
-using ERP_BusinessApplication.Exceptions;
-using BuySupply;
-using ERP_BusinessApplication.Amend;
 using System.Web;
 using System.Data;
 using System.Data.SqlClient;
-using CrystalDecisions.CrystalReports.Engine;
-using CrystalDecisions.Shared;
 
 namespace HRMS
 {

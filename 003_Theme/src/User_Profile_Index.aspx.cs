@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
-using Theme_Config.Classes;
 using System.Data.SqlClient;
 
 namespace Theme

@@ -1,4 +1,3 @@
-using HRMS.Configurations;
 using System;
 using System.Web;
 using System.Web.UI;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Com.Taltatix.HRMS.BOL;
 namespace HRMS.Tax_Setup
 {
     public partial class TAX_MASTER : System.Web.UI.Page

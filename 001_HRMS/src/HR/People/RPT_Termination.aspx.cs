@@ -1,4 +1,3 @@
-using HRMS.Settings;
 using Microsoft.Reporting.WebForms;
 using System;
 using System.Web;

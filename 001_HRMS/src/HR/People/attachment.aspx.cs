@@ -1,4 +1,3 @@
-using HRMS.Settings;
 using System;
 using System.Web;
 using System.Web.UI;

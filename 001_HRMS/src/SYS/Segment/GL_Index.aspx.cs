@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 using System.Data.SqlClient;
-using Com.Taltatix.HRMS.BOL;
 
 namespace HRMS.SYS.Segment
 {

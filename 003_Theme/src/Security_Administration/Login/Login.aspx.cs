@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Theme_Config.Classes;
 using System.Web.Security;
 using System.Data;
 using System.Net;

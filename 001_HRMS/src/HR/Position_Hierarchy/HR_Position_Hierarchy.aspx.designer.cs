@@ -1,0 +1,13 @@
+namespace HRMS.HR.Position_Hierarchy
+{
+    public partial class HR_Position_Hierarchy
+    {
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+        protected global::System.Web.UI.WebControls.DropDownList ddl_position;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl diverrmessage;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divmessage;
+        protected global::System.Web.UI.WebControls.HiddenField hid_position_hierarchy;
+        protected global::System.Web.UI.WebControls.Label lbl_err_msg;
+        protected global::System.Web.UI.WebControls.Label lbl_msg;
+    }
+}

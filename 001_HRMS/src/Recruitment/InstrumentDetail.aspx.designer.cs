@@ -1,0 +1,16 @@
+namespace HRMS.Recruitment
+{
+    public partial class InstrumentDetail
+    {
+        protected global::System.Web.UI.WebControls.GridView GridView4;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl diverrmessage;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divmessage;
+        protected global::System.Web.UI.WebControls.HiddenField hid_City;
+        protected global::System.Web.UI.WebControls.HiddenField hid_Reqplan;
+        protected global::System.Web.UI.WebControls.HiddenField hid_bg_grp;
+        protected global::System.Web.UI.WebControls.HiddenField hid_position;
+        protected global::System.Web.UI.WebControls.HiddenField hid_requisition;
+        protected global::System.Web.UI.WebControls.Label lbl_err_msg;
+        protected global::System.Web.UI.WebControls.Label lbl_msg;
+    }
+}
