@@ -7,7 +7,7 @@ cd "$root"
 export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 run=${HRMS_RUN:-/tmp/hrms-run}; mkdir -p "$run"
 
-for p in stubs/SqlServer/SqlServer.csproj 001_HRMS/src/HRMS.Web.csproj stubs/MobileService/MobileService.csproj \
+for p in 001_HRMS/src/HRMS.Web.csproj stubs/MobileService/MobileService.csproj \
          001_HRMS/mobile/HRMS.Mobile.csproj examples/MobileHost/MobileHost.csproj; do
   echo "== build $p"; dotnet build "$p" -nologo -v q -clp:ErrorsOnly
 done
