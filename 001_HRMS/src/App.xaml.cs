@@ -57,6 +57,7 @@ namespace HRMS
         public static double User_lat, User_long;
         public static string SiteRadius;
         public static string SiteID, SiteName;
+        public static string MyProfilePicture, MyPersonalDetails, MyLeaveDetails;
         public static int GeoStart = 0;
         public static string MyEmployeeId, Role_Id, EmployeeGrade, Designation,Join_Dt;
         /// <summary>

@@ -1213,5 +1213,2081 @@ namespace HRMS.AppResource {
                 return ResourceManager.GetString("NewHomeReject", resourceCulture);
             }
         }
+        
+        public static string BCancel {
+            get {
+                return ResourceManager.GetString("BCancel", resourceCulture);
+            }
+        }
+        
+        public static string BLogin {
+            get {
+                return ResourceManager.GetString("BLogin", resourceCulture);
+            }
+        }
+        
+        public static string BSave {
+            get {
+                return ResourceManager.GetString("BSave", resourceCulture);
+            }
+        }
+        
+        public static string BSubmit {
+            get {
+                return ResourceManager.GetString("BSubmit", resourceCulture);
+            }
+        }
+        
+        public static string BUpdate {
+            get {
+                return ResourceManager.GetString("BUpdate", resourceCulture);
+            }
+        }
+        
+        public static string BUpdateDevice {
+            get {
+                return ResourceManager.GetString("BUpdateDevice", resourceCulture);
+            }
+        }
+        
+        public static string BackgroundImage {
+            get {
+                return ResourceManager.GetString("BackgroundImage", resourceCulture);
+            }
+        }
+        
+        public static string BtnCheckInOut {
+            get {
+                return ResourceManager.GetString("BtnCheckInOut", resourceCulture);
+            }
+        }
+        
+        public static string Description {
+            get {
+                return ResourceManager.GetString("Description", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl {
+            get {
+                return ResourceManager.GetString("FAQlbl", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl1 {
+            get {
+                return ResourceManager.GetString("FAQlbl1", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl10 {
+            get {
+                return ResourceManager.GetString("FAQlbl10", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl11 {
+            get {
+                return ResourceManager.GetString("FAQlbl11", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl12 {
+            get {
+                return ResourceManager.GetString("FAQlbl12", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl13 {
+            get {
+                return ResourceManager.GetString("FAQlbl13", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl14 {
+            get {
+                return ResourceManager.GetString("FAQlbl14", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl15 {
+            get {
+                return ResourceManager.GetString("FAQlbl15", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl16 {
+            get {
+                return ResourceManager.GetString("FAQlbl16", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl17 {
+            get {
+                return ResourceManager.GetString("FAQlbl17", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl18 {
+            get {
+                return ResourceManager.GetString("FAQlbl18", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl19 {
+            get {
+                return ResourceManager.GetString("FAQlbl19", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl2 {
+            get {
+                return ResourceManager.GetString("FAQlbl2", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl20 {
+            get {
+                return ResourceManager.GetString("FAQlbl20", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl3 {
+            get {
+                return ResourceManager.GetString("FAQlbl3", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl4 {
+            get {
+                return ResourceManager.GetString("FAQlbl4", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl5 {
+            get {
+                return ResourceManager.GetString("FAQlbl5", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl6 {
+            get {
+                return ResourceManager.GetString("FAQlbl6", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl7 {
+            get {
+                return ResourceManager.GetString("FAQlbl7", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl8 {
+            get {
+                return ResourceManager.GetString("FAQlbl8", resourceCulture);
+            }
+        }
+        
+        public static string FAQlbl9 {
+            get {
+                return ResourceManager.GetString("FAQlbl9", resourceCulture);
+            }
+        }
+        
+        public static string ImgGrayArrow {
+            get {
+                return ResourceManager.GetString("ImgGrayArrow", resourceCulture);
+            }
+        }
+        
+        public static string ImgLogin {
+            get {
+                return ResourceManager.GetString("ImgLogin", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuAppApproval {
+            get {
+                return ResourceManager.GetString("ImgMenuAppApproval", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuAppForm {
+            get {
+                return ResourceManager.GetString("ImgMenuAppForm", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuAppStatus {
+            get {
+                return ResourceManager.GetString("ImgMenuAppStatus", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuApplicationModule {
+            get {
+                return ResourceManager.GetString("ImgMenuApplicationModule", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuAttnModule {
+            get {
+                return ResourceManager.GetString("ImgMenuAttnModule", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuAttnTable {
+            get {
+                return ResourceManager.GetString("ImgMenuAttnTable", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuAwardMemo {
+            get {
+                return ResourceManager.GetString("ImgMenuAwardMemo", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuCalendar {
+            get {
+                return ResourceManager.GetString("ImgMenuCalendar", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuCareer {
+            get {
+                return ResourceManager.GetString("ImgMenuCareer", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuChangePass {
+            get {
+                return ResourceManager.GetString("ImgMenuChangePass", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuCheckInOut {
+            get {
+                return ResourceManager.GetString("ImgMenuCheckInOut", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuCheckInOutRpt {
+            get {
+                return ResourceManager.GetString("ImgMenuCheckInOutRpt", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuCommModule {
+            get {
+                return ResourceManager.GetString("ImgMenuCommModule", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuDocuments {
+            get {
+                return ResourceManager.GetString("ImgMenuDocuments", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuEvents {
+            get {
+                return ResourceManager.GetString("ImgMenuEvents", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuFAQ {
+            get {
+                return ResourceManager.GetString("ImgMenuFAQ", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuFavourite {
+            get {
+                return ResourceManager.GetString("ImgMenuFavourite", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuHoliday {
+            get {
+                return ResourceManager.GetString("ImgMenuHoliday", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuHome {
+            get {
+                return ResourceManager.GetString("ImgMenuHome", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuLogout {
+            get {
+                return ResourceManager.GetString("ImgMenuLogout", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuMember1 {
+            get {
+                return ResourceManager.GetString("ImgMenuMember1", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuMember2 {
+            get {
+                return ResourceManager.GetString("ImgMenuMember2", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuMember3 {
+            get {
+                return ResourceManager.GetString("ImgMenuMember3", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuMember4 {
+            get {
+                return ResourceManager.GetString("ImgMenuMember4", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuMiscModule {
+            get {
+                return ResourceManager.GetString("ImgMenuMiscModule", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuNews {
+            get {
+                return ResourceManager.GetString("ImgMenuNews", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuNotification {
+            get {
+                return ResourceManager.GetString("ImgMenuNotification", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuOpinion {
+            get {
+                return ResourceManager.GetString("ImgMenuOpinion", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuPayslip {
+            get {
+                return ResourceManager.GetString("ImgMenuPayslip", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuProfile {
+            get {
+                return ResourceManager.GetString("ImgMenuProfile", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuResBookStatus {
+            get {
+                return ResourceManager.GetString("ImgMenuResBookStatus", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuResBooking {
+            get {
+                return ResourceManager.GetString("ImgMenuResBooking", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuResModule {
+            get {
+                return ResourceManager.GetString("ImgMenuResModule", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuSuggestion {
+            get {
+                return ResourceManager.GetString("ImgMenuSuggestion", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuTeam {
+            get {
+                return ResourceManager.GetString("ImgMenuTeam", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuTimesheet {
+            get {
+                return ResourceManager.GetString("ImgMenuTimesheet", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuTimesheetRpt {
+            get {
+                return ResourceManager.GetString("ImgMenuTimesheetRpt", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuTravelExpPDF {
+            get {
+                return ResourceManager.GetString("ImgMenuTravelExpPDF", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuTravelExplist {
+            get {
+                return ResourceManager.GetString("ImgMenuTravelExplist", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuTravelForm {
+            get {
+                return ResourceManager.GetString("ImgMenuTravelForm", resourceCulture);
+            }
+        }
+        
+        public static string ImgMenuTravelModule {
+            get {
+                return ResourceManager.GetString("ImgMenuTravelModule", resourceCulture);
+            }
+        }
+        
+        public static string ImgMinus {
+            get {
+                return ResourceManager.GetString("ImgMinus", resourceCulture);
+            }
+        }
+        
+        public static string ImgNotificationBarIcon {
+            get {
+                return ResourceManager.GetString("ImgNotificationBarIcon", resourceCulture);
+            }
+        }
+        
+        public static string ImgNotificationSelectionFalse {
+            get {
+                return ResourceManager.GetString("ImgNotificationSelectionFalse", resourceCulture);
+            }
+        }
+        
+        public static string ImgNotificationSelectionTrue {
+            get {
+                return ResourceManager.GetString("ImgNotificationSelectionTrue", resourceCulture);
+            }
+        }
+        
+        public static string ImgOR {
+            get {
+                return ResourceManager.GetString("ImgOR", resourceCulture);
+            }
+        }
+        
+        public static string ImgPlus {
+            get {
+                return ResourceManager.GetString("ImgPlus", resourceCulture);
+            }
+        }
+        
+        public static string ImgRefresh {
+            get {
+                return ResourceManager.GetString("ImgRefresh", resourceCulture);
+            }
+        }
+        
+        public static string ImgSearch {
+            get {
+                return ResourceManager.GetString("ImgSearch", resourceCulture);
+            }
+        }
+        
+        public static string LAbsent {
+            get {
+                return ResourceManager.GetString("LAbsent", resourceCulture);
+            }
+        }
+        
+        public static string LActionTaken {
+            get {
+                return ResourceManager.GetString("LActionTaken", resourceCulture);
+            }
+        }
+        
+        public static string LActivityType {
+            get {
+                return ResourceManager.GetString("LActivityType", resourceCulture);
+            }
+        }
+        
+        public static string LAddDescription {
+            get {
+                return ResourceManager.GetString("LAddDescription", resourceCulture);
+            }
+        }
+        
+        public static string LAddSubject {
+            get {
+                return ResourceManager.GetString("LAddSubject", resourceCulture);
+            }
+        }
+        
+        public static string LAddress {
+            get {
+                return ResourceManager.GetString("LAddress", resourceCulture);
+            }
+        }
+        
+        public static string LAlert {
+            get {
+                return ResourceManager.GetString("LAlert", resourceCulture);
+            }
+        }
+        
+        public static string LAlertMessageLogout {
+            get {
+                return ResourceManager.GetString("LAlertMessageLogout", resourceCulture);
+            }
+        }
+        
+        public static string LAlertTitleLogout {
+            get {
+                return ResourceManager.GetString("LAlertTitleLogout", resourceCulture);
+            }
+        }
+        
+        public static string LApplicationName {
+            get {
+                return ResourceManager.GetString("LApplicationName", resourceCulture);
+            }
+        }
+        
+        public static string LApplicationType {
+            get {
+                return ResourceManager.GetString("LApplicationType", resourceCulture);
+            }
+        }
+        
+        public static string LAsset {
+            get {
+                return ResourceManager.GetString("LAsset", resourceCulture);
+            }
+        }
+        
+        public static string LAssetName {
+            get {
+                return ResourceManager.GetString("LAssetName", resourceCulture);
+            }
+        }
+        
+        public static string LAttachPDF {
+            get {
+                return ResourceManager.GetString("LAttachPDF", resourceCulture);
+            }
+        }
+        
+        public static string LCLBalance {
+            get {
+                return ResourceManager.GetString("LCLBalance", resourceCulture);
+            }
+        }
+        
+        public static string LCOFFApplication {
+            get {
+                return ResourceManager.GetString("LCOFFApplication", resourceCulture);
+            }
+        }
+        
+        public static string LCOFFBalance {
+            get {
+                return ResourceManager.GetString("LCOFFBalance", resourceCulture);
+            }
+        }
+        
+        public static string LCapStatus {
+            get {
+                return ResourceManager.GetString("LCapStatus", resourceCulture);
+            }
+        }
+        
+        public static string LChkInOutDate {
+            get {
+                return ResourceManager.GetString("LChkInOutDate", resourceCulture);
+            }
+        }
+        
+        public static string LChkPlace {
+            get {
+                return ResourceManager.GetString("LChkPlace", resourceCulture);
+            }
+        }
+        
+        public static string LChkinOutDtCompare {
+            get {
+                return ResourceManager.GetString("LChkinOutDtCompare", resourceCulture);
+            }
+        }
+        
+        public static string LCity {
+            get {
+                return ResourceManager.GetString("LCity", resourceCulture);
+            }
+        }
+        
+        public static string LCountry {
+            get {
+                return ResourceManager.GetString("LCountry", resourceCulture);
+            }
+        }
+        
+        public static string LCurrency {
+            get {
+                return ResourceManager.GetString("LCurrency", resourceCulture);
+            }
+        }
+        
+        public static string LDate {
+            get {
+                return ResourceManager.GetString("LDate", resourceCulture);
+            }
+        }
+        
+        public static string LDescription {
+            get {
+                return ResourceManager.GetString("LDescription", resourceCulture);
+            }
+        }
+        
+        public static string LDivision {
+            get {
+                return ResourceManager.GetString("LDivision", resourceCulture);
+            }
+        }
+        
+        public static string LDownloadFile {
+            get {
+                return ResourceManager.GetString("LDownloadFile", resourceCulture);
+            }
+        }
+        
+        public static string LDownloadPayslip {
+            get {
+                return ResourceManager.GetString("LDownloadPayslip", resourceCulture);
+            }
+        }
+        
+        public static string LELBalance {
+            get {
+                return ResourceManager.GetString("LELBalance", resourceCulture);
+            }
+        }
+        
+        public static string LEmpID {
+            get {
+                return ResourceManager.GetString("LEmpID", resourceCulture);
+            }
+        }
+        
+        public static string LEmpName {
+            get {
+                return ResourceManager.GetString("LEmpName", resourceCulture);
+            }
+        }
+        
+        public static string LError {
+            get {
+                return ResourceManager.GetString("LError", resourceCulture);
+            }
+        }
+        
+        public static string LExitApp {
+            get {
+                return ResourceManager.GetString("LExitApp", resourceCulture);
+            }
+        }
+        
+        public static string LFlag {
+            get {
+                return ResourceManager.GetString("LFlag", resourceCulture);
+            }
+        }
+        
+        public static string LForgotPassword {
+            get {
+                return ResourceManager.GetString("LForgotPassword", resourceCulture);
+            }
+        }
+        
+        public static string LFrom {
+            get {
+                return ResourceManager.GetString("LFrom", resourceCulture);
+            }
+        }
+        
+        public static string LFromDate {
+            get {
+                return ResourceManager.GetString("LFromDate", resourceCulture);
+            }
+        }
+        
+        public static string LFromTime {
+            get {
+                return ResourceManager.GetString("LFromTime", resourceCulture);
+            }
+        }
+        
+        public static string LFullDay {
+            get {
+                return ResourceManager.GetString("LFullDay", resourceCulture);
+            }
+        }
+        
+        public static string LGrade {
+            get {
+                return ResourceManager.GetString("LGrade", resourceCulture);
+            }
+        }
+        
+        public static string LHOD {
+            get {
+                return ResourceManager.GetString("LHOD", resourceCulture);
+            }
+        }
+        
+        public static string LHalfDay {
+            get {
+                return ResourceManager.GetString("LHalfDay", resourceCulture);
+            }
+        }
+        
+        public static string LHoliday {
+            get {
+                return ResourceManager.GetString("LHoliday", resourceCulture);
+            }
+        }
+        
+        public static string LHome {
+            get {
+                return ResourceManager.GetString("LHome", resourceCulture);
+            }
+        }
+        
+        public static string LImageSource {
+            get {
+                return ResourceManager.GetString("LImageSource", resourceCulture);
+            }
+        }
+        
+        public static string LInternetConnection {
+            get {
+                return ResourceManager.GetString("LInternetConnection", resourceCulture);
+            }
+        }
+        
+        public static string LIssueDate {
+            get {
+                return ResourceManager.GetString("LIssueDate", resourceCulture);
+            }
+        }
+        
+        public static string LLateComeEarlyGo {
+            get {
+                return ResourceManager.GetString("LLateComeEarlyGo", resourceCulture);
+            }
+        }
+        
+        public static string LLatitude {
+            get {
+                return ResourceManager.GetString("LLatitude", resourceCulture);
+            }
+        }
+        
+        public static string LLeave {
+            get {
+                return ResourceManager.GetString("LLeave", resourceCulture);
+            }
+        }
+        
+        public static string LLeaveApplication {
+            get {
+                return ResourceManager.GetString("LLeaveApplication", resourceCulture);
+            }
+        }
+        
+        public static string LLeaveApproveStatus {
+            get {
+                return ResourceManager.GetString("LLeaveApproveStatus", resourceCulture);
+            }
+        }
+        
+        public static string LLongitude {
+            get {
+                return ResourceManager.GetString("LLongitude", resourceCulture);
+            }
+        }
+        
+        public static string LMessage {
+            get {
+                return ResourceManager.GetString("LMessage", resourceCulture);
+            }
+        }
+        
+        public static string LMissingPunchApplication {
+            get {
+                return ResourceManager.GetString("LMissingPunchApplication", resourceCulture);
+            }
+        }
+        
+        public static string LMonth {
+            get {
+                return ResourceManager.GetString("LMonth", resourceCulture);
+            }
+        }
+        
+        public static string LNo {
+            get {
+                return ResourceManager.GetString("LNo", resourceCulture);
+            }
+        }
+        
+        public static string LNoCamera {
+            get {
+                return ResourceManager.GetString("LNoCamera", resourceCulture);
+            }
+        }
+        
+        public static string LNoCameraAvailable {
+            get {
+                return ResourceManager.GetString("LNoCameraAvailable", resourceCulture);
+            }
+        }
+        
+        public static string LNoCurMonthPayslip {
+            get {
+                return ResourceManager.GetString("LNoCurMonthPayslip", resourceCulture);
+            }
+        }
+        
+        public static string LNoPhotoSupport {
+            get {
+                return ResourceManager.GetString("LNoPhotoSupport", resourceCulture);
+            }
+        }
+        
+        public static string LNoRecordFound {
+            get {
+                return ResourceManager.GetString("LNoRecordFound", resourceCulture);
+            }
+        }
+        
+        public static string LNoSiteAvailable {
+            get {
+                return ResourceManager.GetString("LNoSiteAvailable", resourceCulture);
+            }
+        }
+        
+        public static string LNotGetRecord {
+            get {
+                return ResourceManager.GetString("LNotGetRecord", resourceCulture);
+            }
+        }
+        
+        public static string LNotResponding {
+            get {
+                return ResourceManager.GetString("LNotResponding", resourceCulture);
+            }
+        }
+        
+        public static string LNotification {
+            get {
+                return ResourceManager.GetString("LNotification", resourceCulture);
+            }
+        }
+        
+        public static string LODApplication {
+            get {
+                return ResourceManager.GetString("LODApplication", resourceCulture);
+            }
+        }
+        
+        public static string LOK {
+            get {
+                return ResourceManager.GetString("LOK", resourceCulture);
+            }
+        }
+        
+        public static string LOfflineMessage {
+            get {
+                return ResourceManager.GetString("LOfflineMessage", resourceCulture);
+            }
+        }
+        
+        public static string LOnDuty {
+            get {
+                return ResourceManager.GetString("LOnDuty", resourceCulture);
+            }
+        }
+        
+        public static string LOnLeave {
+            get {
+                return ResourceManager.GetString("LOnLeave", resourceCulture);
+            }
+        }
+        
+        public static string LPayslipGenerated {
+            get {
+                return ResourceManager.GetString("LPayslipGenerated", resourceCulture);
+            }
+        }
+        
+        public static string LPayslipMailSent {
+            get {
+                return ResourceManager.GetString("LPayslipMailSent", resourceCulture);
+            }
+        }
+        
+        public static string LPersonal {
+            get {
+                return ResourceManager.GetString("LPersonal", resourceCulture);
+            }
+        }
+        
+        public static string LPhotoPermission {
+            get {
+                return ResourceManager.GetString("LPhotoPermission", resourceCulture);
+            }
+        }
+        
+        public static string LPlace {
+            get {
+                return ResourceManager.GetString("LPlace", resourceCulture);
+            }
+        }
+        
+        public static string LQty {
+            get {
+                return ResourceManager.GetString("LQty", resourceCulture);
+            }
+        }
+        
+        public static string LQuestion {
+            get {
+                return ResourceManager.GetString("LQuestion", resourceCulture);
+            }
+        }
+        
+        public static string LRefersh {
+            get {
+                return ResourceManager.GetString("LRefersh", resourceCulture);
+            }
+        }
+        
+        public static string LRemark {
+            get {
+                return ResourceManager.GetString("LRemark", resourceCulture);
+            }
+        }
+        
+        public static string LReportingTo {
+            get {
+                return ResourceManager.GetString("LReportingTo", resourceCulture);
+            }
+        }
+        
+        public static string LRequestDate {
+            get {
+                return ResourceManager.GetString("LRequestDate", resourceCulture);
+            }
+        }
+        
+        public static string LRequestedBy {
+            get {
+                return ResourceManager.GetString("LRequestedBy", resourceCulture);
+            }
+        }
+        
+        public static string LResStatus {
+            get {
+                return ResourceManager.GetString("LResStatus", resourceCulture);
+            }
+        }
+        
+        public static string LResourceName {
+            get {
+                return ResourceManager.GetString("LResourceName", resourceCulture);
+            }
+        }
+        
+        public static string LResourceNamePicker {
+            get {
+                return ResourceManager.GetString("LResourceNamePicker", resourceCulture);
+            }
+        }
+        
+        public static string LRoleType {
+            get {
+                return ResourceManager.GetString("LRoleType", resourceCulture);
+            }
+        }
+        
+        public static string LRptto {
+            get {
+                return ResourceManager.GetString("LRptto", resourceCulture);
+            }
+        }
+        
+        public static string LSearch {
+            get {
+                return ResourceManager.GetString("LSearch", resourceCulture);
+            }
+        }
+        
+        public static string LSelectCity {
+            get {
+                return ResourceManager.GetString("LSelectCity", resourceCulture);
+            }
+        }
+        
+        public static string LSelectSuggestionType {
+            get {
+                return ResourceManager.GetString("LSelectSuggestionType", resourceCulture);
+            }
+        }
+        
+        public static string LSelfActivity {
+            get {
+                return ResourceManager.GetString("LSelfActivity", resourceCulture);
+            }
+        }
+        
+        public static string LServerError {
+            get {
+                return ResourceManager.GetString("LServerError", resourceCulture);
+            }
+        }
+        
+        public static string LSite {
+            get {
+                return ResourceManager.GetString("LSite", resourceCulture);
+            }
+        }
+        
+        public static string LSiteName {
+            get {
+                return ResourceManager.GetString("LSiteName", resourceCulture);
+            }
+        }
+        
+        public static string LSiteNamePicker {
+            get {
+                return ResourceManager.GetString("LSiteNamePicker", resourceCulture);
+            }
+        }
+        
+        public static string LSqliteConnectionError {
+            get {
+                return ResourceManager.GetString("LSqliteConnectionError", resourceCulture);
+            }
+        }
+        
+        public static string LStar {
+            get {
+                return ResourceManager.GetString("LStar", resourceCulture);
+            }
+        }
+        
+        public static string LState {
+            get {
+                return ResourceManager.GetString("LState", resourceCulture);
+            }
+        }
+        
+        public static string LStatus {
+            get {
+                return ResourceManager.GetString("LStatus", resourceCulture);
+            }
+        }
+        
+        public static string LStatusNew {
+            get {
+                return ResourceManager.GetString("LStatusNew", resourceCulture);
+            }
+        }
+        
+        public static string LSubmit {
+            get {
+                return ResourceManager.GetString("LSubmit", resourceCulture);
+            }
+        }
+        
+        public static string LTimeZero {
+            get {
+                return ResourceManager.GetString("LTimeZero", resourceCulture);
+            }
+        }
+        
+        public static string LTo {
+            get {
+                return ResourceManager.GetString("LTo", resourceCulture);
+            }
+        }
+        
+        public static string LToDate {
+            get {
+                return ResourceManager.GetString("LToDate", resourceCulture);
+            }
+        }
+        
+        public static string LToTime {
+            get {
+                return ResourceManager.GetString("LToTime", resourceCulture);
+            }
+        }
+        
+        public static string LTravelCity {
+            get {
+                return ResourceManager.GetString("LTravelCity", resourceCulture);
+            }
+        }
+        
+        public static string LTravelConveyExp {
+            get {
+                return ResourceManager.GetString("LTravelConveyExp", resourceCulture);
+            }
+        }
+        
+        public static string LTravelLodgingExp {
+            get {
+                return ResourceManager.GetString("LTravelLodgingExp", resourceCulture);
+            }
+        }
+        
+        public static string LTravelMealsExp {
+            get {
+                return ResourceManager.GetString("LTravelMealsExp", resourceCulture);
+            }
+        }
+        
+        public static string LTravelOtherExp {
+            get {
+                return ResourceManager.GetString("LTravelOtherExp", resourceCulture);
+            }
+        }
+        
+        public static string LTravelPurpose {
+            get {
+                return ResourceManager.GetString("LTravelPurpose", resourceCulture);
+            }
+        }
+        
+        public static string LTravelType {
+            get {
+                return ResourceManager.GetString("LTravelType", resourceCulture);
+            }
+        }
+        
+        public static string LUnit {
+            get {
+                return ResourceManager.GetString("LUnit", resourceCulture);
+            }
+        }
+        
+        public static string LValidImageSize {
+            get {
+                return ResourceManager.GetString("LValidImageSize", resourceCulture);
+            }
+        }
+        
+        public static string LValidPDFSize {
+            get {
+                return ResourceManager.GetString("LValidPDFSize", resourceCulture);
+            }
+        }
+        
+        public static string LWeekOff {
+            get {
+                return ResourceManager.GetString("LWeekOff", resourceCulture);
+            }
+        }
+        
+        public static string LWorkingHours {
+            get {
+                return ResourceManager.GetString("LWorkingHours", resourceCulture);
+            }
+        }
+        
+        public static string LYear {
+            get {
+                return ResourceManager.GetString("LYear", resourceCulture);
+            }
+        }
+        
+        public static string LYes {
+            get {
+                return ResourceManager.GetString("LYes", resourceCulture);
+            }
+        }
+        
+        public static string NewCalMonth {
+            get {
+                return ResourceManager.GetString("NewCalMonth", resourceCulture);
+            }
+        }
+        
+        public static string NewCalYear {
+            get {
+                return ResourceManager.GetString("NewCalYear", resourceCulture);
+            }
+        }
+        
+        public static string NewFPassLabel {
+            get {
+                return ResourceManager.GetString("NewFPassLabel", resourceCulture);
+            }
+        }
+        
+        public static string NewHomeLocationIOS {
+            get {
+                return ResourceManager.GetString("NewHomeLocationIOS", resourceCulture);
+            }
+        }
+        
+        public static string NewHomeNoFavorite {
+            get {
+                return ResourceManager.GetString("NewHomeNoFavorite", resourceCulture);
+            }
+        }
+        
+        public static string NewHomeNoRecord {
+            get {
+                return ResourceManager.GetString("NewHomeNoRecord", resourceCulture);
+            }
+        }
+        
+        public static string NewHomeTitleLocationIOS {
+            get {
+                return ResourceManager.GetString("NewHomeTitleLocationIOS", resourceCulture);
+            }
+        }
+        
+        public static string NewResFormV10 {
+            get {
+                return ResourceManager.GetString("NewResFormV10", resourceCulture);
+            }
+        }
+        
+        public static string NewResFormV11 {
+            get {
+                return ResourceManager.GetString("NewResFormV11", resourceCulture);
+            }
+        }
+        
+        public static string NewResFormV12 {
+            get {
+                return ResourceManager.GetString("NewResFormV12", resourceCulture);
+            }
+        }
+        
+        public static string NewResFormV13 {
+            get {
+                return ResourceManager.GetString("NewResFormV13", resourceCulture);
+            }
+        }
+        
+        public static string NewResFormV14 {
+            get {
+                return ResourceManager.GetString("NewResFormV14", resourceCulture);
+            }
+        }
+        
+        public static string NewResFormV2 {
+            get {
+                return ResourceManager.GetString("NewResFormV2", resourceCulture);
+            }
+        }
+        
+        public static string NewResFormV3 {
+            get {
+                return ResourceManager.GetString("NewResFormV3", resourceCulture);
+            }
+        }
+        
+        public static string NewResFormV4 {
+            get {
+                return ResourceManager.GetString("NewResFormV4", resourceCulture);
+            }
+        }
+        
+        public static string NewResFormV5 {
+            get {
+                return ResourceManager.GetString("NewResFormV5", resourceCulture);
+            }
+        }
+        
+        public static string NewResFormV7 {
+            get {
+                return ResourceManager.GetString("NewResFormV7", resourceCulture);
+            }
+        }
+        
+        public static string NewResFormV8 {
+            get {
+                return ResourceManager.GetString("NewResFormV8", resourceCulture);
+            }
+        }
+        
+        public static string NewResFormV9 {
+            get {
+                return ResourceManager.GetString("NewResFormV9", resourceCulture);
+            }
+        }
+        
+        public static string OffLineModeAlert {
+            get {
+                return ResourceManager.GetString("OffLineModeAlert", resourceCulture);
+            }
+        }
+        
+        public static string PHActivityType {
+            get {
+                return ResourceManager.GetString("PHActivityType", resourceCulture);
+            }
+        }
+        
+        public static string PHConfirmPassword {
+            get {
+                return ResourceManager.GetString("PHConfirmPassword", resourceCulture);
+            }
+        }
+        
+        public static string PHDescription {
+            get {
+                return ResourceManager.GetString("PHDescription", resourceCulture);
+            }
+        }
+        
+        public static string PHEmployeeCode {
+            get {
+                return ResourceManager.GetString("PHEmployeeCode", resourceCulture);
+            }
+        }
+        
+        public static string PHFlag {
+            get {
+                return ResourceManager.GetString("PHFlag", resourceCulture);
+            }
+        }
+        
+        public static string PHNewPassword {
+            get {
+                return ResourceManager.GetString("PHNewPassword", resourceCulture);
+            }
+        }
+        
+        public static string PHOldPassword {
+            get {
+                return ResourceManager.GetString("PHOldPassword", resourceCulture);
+            }
+        }
+        
+        public static string PHPassword {
+            get {
+                return ResourceManager.GetString("PHPassword", resourceCulture);
+            }
+        }
+        
+        public static string PHSelfActivity {
+            get {
+                return ResourceManager.GetString("PHSelfActivity", resourceCulture);
+            }
+        }
+        
+        public static string PHSiteName {
+            get {
+                return ResourceManager.GetString("PHSiteName", resourceCulture);
+            }
+        }
+        
+        public static string PckrTitleActivityType {
+            get {
+                return ResourceManager.GetString("PckrTitleActivityType", resourceCulture);
+            }
+        }
+        
+        public static string PckrTitleAwardMemo {
+            get {
+                return ResourceManager.GetString("PckrTitleAwardMemo", resourceCulture);
+            }
+        }
+        
+        public static string PckrTitleFlag {
+            get {
+                return ResourceManager.GetString("PckrTitleFlag", resourceCulture);
+            }
+        }
+        
+        public static string PckrTitleSelfActivity {
+            get {
+                return ResourceManager.GetString("PckrTitleSelfActivity", resourceCulture);
+            }
+        }
+        
+        public static string Subject {
+            get {
+                return ResourceManager.GetString("Subject", resourceCulture);
+            }
+        }
+        
+        public static string SuggestionType {
+            get {
+                return ResourceManager.GetString("SuggestionType", resourceCulture);
+            }
+        }
+        
+        public static string TNoInternetAndData {
+            get {
+                return ResourceManager.GetString("TNoInternetAndData", resourceCulture);
+            }
+        }
+        
+        public static string TitleApplicationApproval {
+            get {
+                return ResourceManager.GetString("TitleApplicationApproval", resourceCulture);
+            }
+        }
+        
+        public static string TitleApplicationApprovalImage {
+            get {
+                return ResourceManager.GetString("TitleApplicationApprovalImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleApplicationApprovalNew {
+            get {
+                return ResourceManager.GetString("TitleApplicationApprovalNew", resourceCulture);
+            }
+        }
+        
+        public static string TitleApplicationForm {
+            get {
+                return ResourceManager.GetString("TitleApplicationForm", resourceCulture);
+            }
+        }
+        
+        public static string TitleApplicationFormImage {
+            get {
+                return ResourceManager.GetString("TitleApplicationFormImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleApplicationFormNew {
+            get {
+                return ResourceManager.GetString("TitleApplicationFormNew", resourceCulture);
+            }
+        }
+        
+        public static string TitleApplicationManagement {
+            get {
+                return ResourceManager.GetString("TitleApplicationManagement", resourceCulture);
+            }
+        }
+        
+        public static string TitleApplicationStatus {
+            get {
+                return ResourceManager.GetString("TitleApplicationStatus", resourceCulture);
+            }
+        }
+        
+        public static string TitleApplicationStatusNew {
+            get {
+                return ResourceManager.GetString("TitleApplicationStatusNew", resourceCulture);
+            }
+        }
+        
+        public static string TitleAttendance {
+            get {
+                return ResourceManager.GetString("TitleAttendance", resourceCulture);
+            }
+        }
+        
+        public static string TitleAttendanceCalendar {
+            get {
+                return ResourceManager.GetString("TitleAttendanceCalendar", resourceCulture);
+            }
+        }
+        
+        public static string TitleAttendanceCalendarImage {
+            get {
+                return ResourceManager.GetString("TitleAttendanceCalendarImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleAttendancePayslip {
+            get {
+                return ResourceManager.GetString("TitleAttendancePayslip", resourceCulture);
+            }
+        }
+        
+        public static string TitleAttendanceTable {
+            get {
+                return ResourceManager.GetString("TitleAttendanceTable", resourceCulture);
+            }
+        }
+        
+        public static string TitleAttendanceTableImage {
+            get {
+                return ResourceManager.GetString("TitleAttendanceTableImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleAwardMemo {
+            get {
+                return ResourceManager.GetString("TitleAwardMemo", resourceCulture);
+            }
+        }
+        
+        public static string TitleAwardMemoImage {
+            get {
+                return ResourceManager.GetString("TitleAwardMemoImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleBookedResource {
+            get {
+                return ResourceManager.GetString("TitleBookedResource", resourceCulture);
+            }
+        }
+        
+        public static string TitleBookedResourceImage {
+            get {
+                return ResourceManager.GetString("TitleBookedResourceImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleChangePassword {
+            get {
+                return ResourceManager.GetString("TitleChangePassword", resourceCulture);
+            }
+        }
+        
+        public static string TitleCheckInOut {
+            get {
+                return ResourceManager.GetString("TitleCheckInOut", resourceCulture);
+            }
+        }
+        
+        public static string TitleCheckInOutElvaro {
+            get {
+                return ResourceManager.GetString("TitleCheckInOutElvaro", resourceCulture);
+            }
+        }
+        
+        public static string TitleCheckInOutImage {
+            get {
+                return ResourceManager.GetString("TitleCheckInOutImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleCheckInOutSelfie {
+            get {
+                return ResourceManager.GetString("TitleCheckInOutSelfie", resourceCulture);
+            }
+        }
+        
+        public static string TitleCheckInOutStatus {
+            get {
+                return ResourceManager.GetString("TitleCheckInOutStatus", resourceCulture);
+            }
+        }
+        
+        public static string TitleCheckInOutStatusElvaro {
+            get {
+                return ResourceManager.GetString("TitleCheckInOutStatusElvaro", resourceCulture);
+            }
+        }
+        
+        public static string TitleCheckInOutStatusImage {
+            get {
+                return ResourceManager.GetString("TitleCheckInOutStatusImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleCompanyCommunication {
+            get {
+                return ResourceManager.GetString("TitleCompanyCommunication", resourceCulture);
+            }
+        }
+        
+        public static string TitleCompanyEvent {
+            get {
+                return ResourceManager.GetString("TitleCompanyEvent", resourceCulture);
+            }
+        }
+        
+        public static string TitleCyrofenCheckInOutDash {
+            get {
+                return ResourceManager.GetString("TitleCyrofenCheckInOutDash", resourceCulture);
+            }
+        }
+        
+        public static string TitleCyrofenCheckInOutStatus {
+            get {
+                return ResourceManager.GetString("TitleCyrofenCheckInOutStatus", resourceCulture);
+            }
+        }
+        
+        public static string TitleDailyAttendance {
+            get {
+                return ResourceManager.GetString("TitleDailyAttendance", resourceCulture);
+            }
+        }
+        
+        public static string TitleDashboard {
+            get {
+                return ResourceManager.GetString("TitleDashboard", resourceCulture);
+            }
+        }
+        
+        public static string TitleDocument {
+            get {
+                return ResourceManager.GetString("TitleDocument", resourceCulture);
+            }
+        }
+        
+        public static string TitleDocumentImage {
+            get {
+                return ResourceManager.GetString("TitleDocumentImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleDownloadPayslip {
+            get {
+                return ResourceManager.GetString("TitleDownloadPayslip", resourceCulture);
+            }
+        }
+        
+        public static string TitleEventList {
+            get {
+                return ResourceManager.GetString("TitleEventList", resourceCulture);
+            }
+        }
+        
+        public static string TitleEventListImage {
+            get {
+                return ResourceManager.GetString("TitleEventListImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleFAQ {
+            get {
+                return ResourceManager.GetString("TitleFAQ", resourceCulture);
+            }
+        }
+        
+        public static string TitleFavorite {
+            get {
+                return ResourceManager.GetString("TitleFavorite", resourceCulture);
+            }
+        }
+        
+        public static string TitleHolidayImage {
+            get {
+                return ResourceManager.GetString("TitleHolidayImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleHolidayList {
+            get {
+                return ResourceManager.GetString("TitleHolidayList", resourceCulture);
+            }
+        }
+        
+        public static string TitleLCEGApplication {
+            get {
+                return ResourceManager.GetString("TitleLCEGApplication", resourceCulture);
+            }
+        }
+        
+        public static string TitleLeaveManagement {
+            get {
+                return ResourceManager.GetString("TitleLeaveManagement", resourceCulture);
+            }
+        }
+        
+        public static string TitleLeaveODCalendar {
+            get {
+                return ResourceManager.GetString("TitleLeaveODCalendar", resourceCulture);
+            }
+        }
+        
+        public static string TitleLogin {
+            get {
+                return ResourceManager.GetString("TitleLogin", resourceCulture);
+            }
+        }
+        
+        public static string TitleLogout {
+            get {
+                return ResourceManager.GetString("TitleLogout", resourceCulture);
+            }
+        }
+        
+        public static string TitleMembers {
+            get {
+                return ResourceManager.GetString("TitleMembers", resourceCulture);
+            }
+        }
+        
+        public static string TitleMiscellaneous {
+            get {
+                return ResourceManager.GetString("TitleMiscellaneous", resourceCulture);
+            }
+        }
+        
+        public static string TitleMonthlyAttendance {
+            get {
+                return ResourceManager.GetString("TitleMonthlyAttendance", resourceCulture);
+            }
+        }
+        
+        public static string TitleNewsLetter {
+            get {
+                return ResourceManager.GetString("TitleNewsLetter", resourceCulture);
+            }
+        }
+        
+        public static string TitleNewsLetterImage {
+            get {
+                return ResourceManager.GetString("TitleNewsLetterImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleNotification {
+            get {
+                return ResourceManager.GetString("TitleNotification", resourceCulture);
+            }
+        }
+        
+        public static string TitleNotificationImage {
+            get {
+                return ResourceManager.GetString("TitleNotificationImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleOpinionPoll {
+            get {
+                return ResourceManager.GetString("TitleOpinionPoll", resourceCulture);
+            }
+        }
+        
+        public static string TitleOpinionPollImage {
+            get {
+                return ResourceManager.GetString("TitleOpinionPollImage", resourceCulture);
+            }
+        }
+        
+        public static string TitlePayslip {
+            get {
+                return ResourceManager.GetString("TitlePayslip", resourceCulture);
+            }
+        }
+        
+        public static string TitlePayslipImage {
+            get {
+                return ResourceManager.GetString("TitlePayslipImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleProfile {
+            get {
+                return ResourceManager.GetString("TitleProfile", resourceCulture);
+            }
+        }
+        
+        public static string TitleResourceBookingForm {
+            get {
+                return ResourceManager.GetString("TitleResourceBookingForm", resourceCulture);
+            }
+        }
+        
+        public static string TitleResourceBookingFormImage {
+            get {
+                return ResourceManager.GetString("TitleResourceBookingFormImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleResourceManagement {
+            get {
+                return ResourceManager.GetString("TitleResourceManagement", resourceCulture);
+            }
+        }
+        
+        public static string TitleStatus {
+            get {
+                return ResourceManager.GetString("TitleStatus", resourceCulture);
+            }
+        }
+        
+        public static string TitleStatusImage {
+            get {
+                return ResourceManager.GetString("TitleStatusImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleSuggestionBox {
+            get {
+                return ResourceManager.GetString("TitleSuggestionBox", resourceCulture);
+            }
+        }
+        
+        public static string TitleSuggestionBoxImage {
+            get {
+                return ResourceManager.GetString("TitleSuggestionBoxImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleTeam {
+            get {
+                return ResourceManager.GetString("TitleTeam", resourceCulture);
+            }
+        }
+        
+        public static string TitleTeamDailyAtte {
+            get {
+                return ResourceManager.GetString("TitleTeamDailyAtte", resourceCulture);
+            }
+        }
+        
+        public static string TitleTeamMembers {
+            get {
+                return ResourceManager.GetString("TitleTeamMembers", resourceCulture);
+            }
+        }
+        
+        public static string TitleTeamMonthlyAtte {
+            get {
+                return ResourceManager.GetString("TitleTeamMonthlyAtte", resourceCulture);
+            }
+        }
+        
+        public static string TitleTimeSheetEntry {
+            get {
+                return ResourceManager.GetString("TitleTimeSheetEntry", resourceCulture);
+            }
+        }
+        
+        public static string TitleTimeSheetEntryImage {
+            get {
+                return ResourceManager.GetString("TitleTimeSheetEntryImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleTimeSheetRecord {
+            get {
+                return ResourceManager.GetString("TitleTimeSheetRecord", resourceCulture);
+            }
+        }
+        
+        public static string TitleTimeSheetRecordImage {
+            get {
+                return ResourceManager.GetString("TitleTimeSheetRecordImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleTravelApplication {
+            get {
+                return ResourceManager.GetString("TitleTravelApplication", resourceCulture);
+            }
+        }
+        
+        public static string TitleTravelApplicationDetail {
+            get {
+                return ResourceManager.GetString("TitleTravelApplicationDetail", resourceCulture);
+            }
+        }
+        
+        public static string TitleTravelApplicationForm {
+            get {
+                return ResourceManager.GetString("TitleTravelApplicationForm", resourceCulture);
+            }
+        }
+        
+        public static string TitleTravelApplicationImage {
+            get {
+                return ResourceManager.GetString("TitleTravelApplicationImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleTravelApplicationListImage {
+            get {
+                return ResourceManager.GetString("TitleTravelApplicationListImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleTravelExpenseApplication {
+            get {
+                return ResourceManager.GetString("TitleTravelExpenseApplication", resourceCulture);
+            }
+        }
+        
+        public static string TitleTravelExpenseStatement {
+            get {
+                return ResourceManager.GetString("TitleTravelExpenseStatement", resourceCulture);
+            }
+        }
+        
+        public static string TitleTravelExpenseStatementImage {
+            get {
+                return ResourceManager.GetString("TitleTravelExpenseStatementImage", resourceCulture);
+            }
+        }
+        
+        public static string TitleTravelManagement {
+            get {
+                return ResourceManager.GetString("TitleTravelManagement", resourceCulture);
+            }
+        }
+        
+        public static string TitleVacancy {
+            get {
+                return ResourceManager.GetString("TitleVacancy", resourceCulture);
+            }
+        }
+        
+        public static string TitleVacancyImage {
+            get {
+                return ResourceManager.GetString("TitleVacancyImage", resourceCulture);
+            }
+        }
+        
+        public static string VAddAmount {
+            get {
+                return ResourceManager.GetString("VAddAmount", resourceCulture);
+            }
+        }
+        
+        public static string VAddDetails {
+            get {
+                return ResourceManager.GetString("VAddDetails", resourceCulture);
+            }
+        }
+        
+        public static string VAmout {
+            get {
+                return ResourceManager.GetString("VAmout", resourceCulture);
+            }
+        }
+        
+        public static string VAmt {
+            get {
+                return ResourceManager.GetString("VAmt", resourceCulture);
+            }
+        }
+        
+        public static string VAmtNotValid {
+            get {
+                return ResourceManager.GetString("VAmtNotValid", resourceCulture);
+            }
+        }
+        
+        public static string VCity {
+            get {
+                return ResourceManager.GetString("VCity", resourceCulture);
+            }
+        }
+        
+        public static string VComparePassword {
+            get {
+                return ResourceManager.GetString("VComparePassword", resourceCulture);
+            }
+        }
+        
+        public static string VConfirmPassword {
+            get {
+                return ResourceManager.GetString("VConfirmPassword", resourceCulture);
+            }
+        }
+        
+        public static string VEmployeeCode {
+            get {
+                return ResourceManager.GetString("VEmployeeCode", resourceCulture);
+            }
+        }
+        
+        public static string VNewPassword {
+            get {
+                return ResourceManager.GetString("VNewPassword", resourceCulture);
+            }
+        }
+        
+        public static string VOldPassword {
+            get {
+                return ResourceManager.GetString("VOldPassword", resourceCulture);
+            }
+        }
+        
+        public static string VPassword {
+            get {
+                return ResourceManager.GetString("VPassword", resourceCulture);
+            }
+        }
+        
+        public static string VTravelClass {
+            get {
+                return ResourceManager.GetString("VTravelClass", resourceCulture);
+            }
+        }
+        
+        public static string VTravelMode {
+            get {
+                return ResourceManager.GetString("VTravelMode", resourceCulture);
+            }
+        }
+        
+        public static string VUsername {
+            get {
+                return ResourceManager.GetString("VUsername", resourceCulture);
+            }
+        }
+        
+        public static string VUsernamePassword {
+            get {
+                return ResourceManager.GetString("VUsernamePassword", resourceCulture);
+            }
+        }
+        
+        public static string VValidDetails {
+            get {
+                return ResourceManager.GetString("VValidDetails", resourceCulture);
+            }
+        }
+        
+        public static string VValidDistance {
+            get {
+                return ResourceManager.GetString("VValidDistance", resourceCulture);
+            }
+        }
+        
+        public static string VValidExpAmount {
+            get {
+                return ResourceManager.GetString("VValidExpAmount", resourceCulture);
+            }
+        }
+        
+        public static string VValidTicketAmt {
+            get {
+                return ResourceManager.GetString("VValidTicketAmt", resourceCulture);
+            }
+        }
+        
+        public static string VVehicleType {
+            get {
+                return ResourceManager.GetString("VVehicleType", resourceCulture);
+            }
+        }
+        
+        public static string VersionDate {
+            get {
+                return ResourceManager.GetString("VersionDate", resourceCulture);
+            }
+        }
     }
 }

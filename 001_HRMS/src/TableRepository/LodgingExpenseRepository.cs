@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using HRMS.Services;
+// using HRMS.Services;
 using HRMS.TableAttributes;
 using Rg.Plugins.Popup.Services;
-using static HRMS.AttendanceCalendar.CalendarView;
+// using static HRMS.AttendanceCalendar.CalendarView;
 using SQLite;
 using Xamarin.Forms;
-using HRMS.CustomViews;
+// using HRMS.CustomViews;
 
 namespace HRMS.TableRepository
 {

@@ -1,6 +1,6 @@
 using HRMS.AppResource;
 using HRMS.CommonClass;
-using HRMS.Repository;
+// using HRMS.Repository;
 using HRMS.View.MenuMaster;
 using System;
 using System.Linq;

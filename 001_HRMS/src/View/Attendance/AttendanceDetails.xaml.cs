@@ -1,8 +1,8 @@
 namespace HRMS.View.Attendance
 {
     using HRMS.AppResource;
-    using HRMS.ServiceClasses.ServiceClasses;
-    using HRMS.Services;
+    using static HRMS.ServiceClasses.ServiceClasses;
+    // using HRMS.Services;
     using System;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;

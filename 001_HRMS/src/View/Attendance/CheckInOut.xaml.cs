@@ -1,6 +1,6 @@
 using HRMS.AppResource;
 using HRMS.CommonClass;
-using HRMS.Helpers;
+// using HRMS.Helpers;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -11,8 +11,8 @@ using HRMS.TableRepository;
 using Plugin.Geolocator.Abstractions;
 using Plugin.Geolocator;
 using HRMS.Interface;
-using HRMS.Behavior;
-using HRMS.ServiceClasses.ServiceClasses;
+// using HRMS.Behavior;
+using static HRMS.ServiceClasses.ServiceClasses;
 using Xamarin.Forms.Xaml;
 using HRMS.View.MenuMaster;
 using Newtonsoft.Json;
@@ -27,7 +27,7 @@ namespace HRMS.View.Attendance
     {
         ObservableCollection<LstODCheckIODtl> objDtl;
         Dictionary<string, string> DicLeaveType = new Dictionary<string, string>();
-        Profile objProfile = new Profile();
+        ServiceClasses.ServiceClasses.Profile objProfile = new ServiceClasses.ServiceClasses.Profile();
         int index = 1;
         string GlobalUrl = string.Empty;
         string str_checkin = "CheckIn";

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using HRMS.AppResource;
 using HRMS.CommonClass;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.TableAttributes;
 using HRMS.TableRepository;
 

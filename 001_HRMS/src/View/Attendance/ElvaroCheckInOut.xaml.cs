@@ -8,7 +8,7 @@ using HRMS.AppResource;
 using HRMS.CommonClass;
 using HRMS.Interface;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.TableAttributes;
 using HRMS.TableRepository;
 using Newtonsoft.Json;

@@ -9,7 +9,7 @@ using Xamarin.Forms.Xaml;
 using HRMS.TableRepository;
 using HRMS.CommonClass;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.TableAttributes;
 using HRMS.AppResource;
 namespace HRMS.View.Attendance

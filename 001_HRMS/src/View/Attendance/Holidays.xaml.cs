@@ -1,6 +1,6 @@
 using HRMS.CommonClass;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.TableAttributes;
 using HRMS.View.MenuMaster;
 using System;

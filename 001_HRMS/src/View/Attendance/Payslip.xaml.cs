@@ -1,9 +1,9 @@
 using HRMS.AppResource;
 using HRMS.CommonClass;
-using HRMS.Repository;
+// using HRMS.Repository;
 using HRMS.ServiceClasses;
-using HRMS.Services;
-using HRMS.Services.Interface;
+// using HRMS.Services;
+// using HRMS.Services.Interface;
 using OxyPlot;
 using OxyPlot.Series;
 using System;

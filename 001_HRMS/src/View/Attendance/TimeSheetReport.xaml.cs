@@ -2,7 +2,7 @@ namespace HRMS.View.Attendance
 {
     using HRMS.CommonClass;
     using HRMS.ServiceClasses;
-    using HRMS.ServiceClasses.ServiceClasses;
+    using static HRMS.ServiceClasses.ServiceClasses;
     using HRMS.TableAttributes;
     using HRMS.View.MenuMaster;
     using System;

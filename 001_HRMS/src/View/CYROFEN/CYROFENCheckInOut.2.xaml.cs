@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using Xamarin.Forms;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 using Newtonsoft.Json;

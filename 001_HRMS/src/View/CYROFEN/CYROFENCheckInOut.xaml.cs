@@ -29,7 +29,7 @@ namespace HRMS.View.CYROFEN
 
         int totalAllApplications;
         Dictionary<string, string> DicLeaveType = new Dictionary<string, string>();
-        Profile objProfile = new Profile();
+        ServiceClasses.ServiceClasses.Profile objProfile = new ServiceClasses.ServiceClasses.Profile();
         private static string Fixed_Radius;
 
         public static ErrorLogsRepository repoErrorLog { get; private set; }
@@ -425,7 +425,7 @@ namespace HRMS.View.CYROFEN
                     Profile_RootObject lstData = await GetResponseFromWebService.GetResponse<Profile_RootObject>(CalledServieURL);
                     if (lstData != null)
                     {
-                        objProfile = new Profile();
+                        objProfile = new ServiceClasses.ServiceClasses.Profile();
                         // A null DeviceId on the server means no device is bound yet, so the check
                         // is skipped and the user stays signed in.
                         if (lstData.Flag && lstData.PrInfoList[0].DeviceId != null)

@@ -330,7 +330,7 @@ namespace HRMS.View.CYROFEN
 				{
 					View = new StackLayout
 					{
-						Padding = Device.OnIdiom(new Thickness(0, 5, 0, 5), new Thickness(0, 10, 0, 10)),
+						Padding = new OnIdiom<Thickness> { Phone = new Thickness(0, 5, 0, 5), Tablet = new Thickness(0, 10, 0, 10) },
 						Children =
 						{
 							new StackLayout {
@@ -357,7 +357,7 @@ namespace HRMS.View.CYROFEN
 												// child form is left, right, top, bottom, with the
 												// right and bottom values exclusive.
 												HorizontalOptions = LayoutOptions.FillAndExpand,
-												Padding = Device.OnIdiom(new Thickness(5), new Thickness(10)),
+												Padding = new OnIdiom<Thickness> { Phone = new Thickness(5), Tablet = new Thickness(10) },
 												RowDefinitions =
 												{
 													new RowDefinition { Height = GridLength.Auto },

@@ -4,10 +4,10 @@ using Xamarin.Forms;
 using Rg.Plugins.Popup.Services;
 
 using HRMS.AppResource;
-using HRMS.Model.CYROFEN;
-using HRMS.Common;
-using HRMS.Services;
-using HRMS.Model;
+// using HRMS.Model.CYROFEN;
+// using HRMS.Common;
+// using HRMS.Services;
+// using HRMS.Model;
 
 namespace HRMS.View.CYROFEN
 {

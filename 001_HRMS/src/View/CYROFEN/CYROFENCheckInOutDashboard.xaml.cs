@@ -4,7 +4,7 @@ using HRMS.AppResource;
 using HRMS.CommonClass;
 using HRMS.Interface;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.TableAttributes;
 using HRMS.TableRepository;
 using HRMS.View.Login;
@@ -82,7 +82,7 @@ namespace HRMS.View.CYROFEN
 
         /// <summary> User Profile
         /// </summary>
-        Profile objProfile = new Profile();
+        ServiceClasses.ServiceClasses.Profile objProfile = new ServiceClasses.ServiceClasses.Profile();
 
         /// <summary> App Version
         /// </summary>
@@ -517,7 +517,7 @@ namespace HRMS.View.CYROFEN
                     //webservice success
                     if (result != null)
                     {
-                        objProfile = new Profile();
+                        objProfile = new ServiceClasses.ServiceClasses.Profile();
 
                         //Flag true
                         if (result.Flag == true)

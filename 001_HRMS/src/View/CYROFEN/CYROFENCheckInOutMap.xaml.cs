@@ -1,7 +1,7 @@
 namespace HRMS.View.CYROFEN
 {
     using HRMS.Controls;
-    using HRMS.ServiceClasses.ServiceClasses;
+    using static HRMS.ServiceClasses.ServiceClasses;
     using HRMS.TableAttributes;
     using Rg.Plugins.Popup.Extensions;
     using System;

@@ -10,7 +10,7 @@ using FFImageLoading.Forms;
 using HRMS.TableAttributes;
 using HRMS.TableRepository;
 using System.Collections.ObjectModel;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 namespace HRMS.View.CYROFEN
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]

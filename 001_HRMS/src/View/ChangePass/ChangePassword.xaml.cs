@@ -3,13 +3,13 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using Newtonsoft.Json;
 using HRMS.AppResource;
 using HRMS.View.MenuMaster;
 using HRMS.CommonClass;
 using HRMS.CustomControl;
-using HRMS.View.Transport;
+// using HRMS.View.Transport;
 using Rg.Plugins.Popup.Extensions;
 namespace HRMS.View.ChangePass
 {

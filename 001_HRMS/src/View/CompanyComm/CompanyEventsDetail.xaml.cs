@@ -1,6 +1,6 @@
 using AiForms.Layouts;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

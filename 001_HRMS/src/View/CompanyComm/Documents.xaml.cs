@@ -1,5 +1,5 @@
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,7 +8,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using HRMS.CommonClass;
 using HRMS.View.MenuMaster;
-using HRMS.Core_Utility;
+// using HRMS.Core_Utility;
 
 namespace HRMS.View.CompanyComm
 {

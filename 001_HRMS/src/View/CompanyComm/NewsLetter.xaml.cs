@@ -5,7 +5,7 @@ using FFImageLoading.Transformations;
 using HRMS.AppResource;
 using HRMS.CommonClass;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.TableAttributes;
 using Task = System.Threading.Tasks.Task;
 using HRMS.TableRepository;

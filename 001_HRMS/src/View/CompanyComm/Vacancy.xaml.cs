@@ -1,5 +1,5 @@
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.TableAttributes;
 using System;
 using System.Collections.Generic;

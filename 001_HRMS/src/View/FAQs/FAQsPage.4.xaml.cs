@@ -1,20 +1,20 @@
 using System;
 using System.Net.Http;
 using HRMS.AppResource;
-using HRMS.Model;
+// using HRMS.Model;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using HRMS.ServiceControl;
+// using HRMS.ServiceControl;
 using System.Security.Cryptography.X509Certificates;
 using FFImageLoading.Forms;
 using Plugin.Media.Abstractions;
 using Plugin.Media;
-using HRMS.Common.Models;
+// using HRMS.Common.Models;
 using System.Net.Http.Headers;
-using HRMS.View.AppLoader;
-using HRMS.View.Homes;
+// using HRMS.View.AppLoader;
+// using HRMS.View.Homes;
 using HRMS.View.MenuMaster;
-using static HRMS.ServiceControl.HRMSService;
+// using static HRMS.ServiceControl.HRMSService;
 
 namespace HRMS.View.FAQs
 {

@@ -3,17 +3,17 @@ using System.Collections.Generic;
 using AiForms.Layouts;
 using HRMS.AppResource;
 using HRMS.CommonClass;
-using HRMS.CustomComponents;
+// using HRMS.CustomComponents;
 using HRMS.Interface;
-using HRMS.Model;
+// using HRMS.Model;
 using HRMS.View.Notification;
-using HRMS.Services;
+// using HRMS.Services;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static HRMS.CommonClass.HelperMethod;
-using HRMS.Model.Profile;
-using HRMS.View.LeaveApplying;
+// using static HRMS.CommonClass.HelperMethod;
+// using HRMS.Model.Profile;
+// using HRMS.View.LeaveApplying;
 using HRMS.TableAttributes;
 using System.Linq;
 using HRMS.View.MenuMaster;
@@ -22,7 +22,7 @@ using HRMS.View.Attendance;
 
 namespace HRMS.View.Home
 {
-    [XamlCompilation (XamlCompilationOptions.Compile)]
+    // [XamlCompilation (XamlCompilationOptions.Compile)]
 	public partial class Dashboard : ContentPage
 	{
         protected override async void OnAppearing()

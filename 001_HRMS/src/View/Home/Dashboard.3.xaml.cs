@@ -1,10 +1,10 @@
 using HRMS.AppResource;
-using HRMS.CalendarView.CalendarView;
-using HRMS.DataAccess;
+// using HRMS.CalendarView.CalendarView;
+// using HRMS.DataAccess;
 using HRMS.Interface;
 using HRMS.ServiceClasses;
 using HRMS.TableAttributes;
-using HRMS.ViewModel;
+// using HRMS.ViewModel;
 using Newtonsoft.Json.Linq;
 using Rg.Plugins.Popup.Extensions;
 using System;
@@ -330,7 +330,7 @@ namespace HRMS.View.Home
                 var objProfileResponse = await GetResponseFromWebService.GetResponse<Profile_RootObject>(ServiceURL.UserProfile + "UserId=" + App.MyEmployeeId);
                 if (objProfileResponse != null)
                 {
-                    objProfile = new Profile();
+                    objProfile = new ServiceClasses.ServiceClasses.Profile();
                     if (objProfileResponse.Flag)
                     {
                         // PrInfoList must hold at least one entry. Otherwise indexing throws, and
@@ -420,7 +420,7 @@ namespace HRMS.View.Home
                 {
                     // A new Profile is created on every successful response, so values from an
                     // earlier call are never carried over.
-                    objProfile = new Profile();
+                    objProfile = new ServiceClasses.ServiceClasses.Profile();
                     if (objProfileResponse.Flag)
                     {
                         if (!(string.IsNullOrEmpty(objProfileResponse.AppVersion)))
@@ -570,7 +570,7 @@ namespace HRMS.View.Home
                 {
                     if (objProfileResponse.Flag)
                     {
-                        objProfile = new Profile();
+                        objProfile = new ServiceClasses.ServiceClasses.Profile();
                         {
                             // Text fields that come back null are stored as empty strings. Photo,
                             // state and country fields keep null.
@@ -642,7 +642,7 @@ namespace HRMS.View.Home
                 {
                     if (objProfileResponse.Flag)
                     {
-                        objProfile = new Profile();
+                        objProfile = new ServiceClasses.ServiceClasses.Profile();
                         {
                             objProfile.BranchCd = objProfileResponse.PrInfoList[0].BranchCd != null ? objProfileResponse.PrInfoList[0].BranchCd : string.Empty;
                             objProfile.Designation = objProfileResponse.PrInfoList[0].Designation != null ? objProfileResponse.PrInfoList[0].Designation : string.Empty;

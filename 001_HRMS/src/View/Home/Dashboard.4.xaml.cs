@@ -4,25 +4,25 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using Xamarin.Forms;
 using HRMS.AppResource;
-using HRMS.View.Validate4App;
+// using HRMS.View.Validate4App;
 using Plugin.Geolocator;
 using Newtonsoft.Json;
 
-using static HRMS.FlashNotifcation.Flash.Flash;
-using HRMS.View.Misc;
+// using static HRMS.FlashNotifcation.Flash.Flash;
+// using HRMS.View.Misc;
 using HRMS.View.Leave;
 using HRMS.View.MenuMaster;
-using HRMS.PageIndicatorNew;
-using HRMS.Pages;
-using HRMS.DependencyServices;
+// using HRMS.PageIndicatorNew;
+// using HRMS.Pages;
+// using HRMS.DependencyServices;
 using HRMS.CustomControl;
 using HRMS.Interface;
 using HRMS.View.Attendance;
 using HRMS.View.CompanyComm;
-using HRMS.ListModels;
+// using HRMS.ListModels;
 using HRMS.CommonClass;
 
 namespace HRMS.View.Home

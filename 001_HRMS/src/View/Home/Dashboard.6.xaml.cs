@@ -1,8 +1,8 @@
 using HRMS.AppResource;
 using HRMS.Controls;
-using HRMS.Enum;
+// using HRMS.Enum;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using Plugin.Media.Abstractions;
 using Rg.Plugins.Popup.Services;
 using System;

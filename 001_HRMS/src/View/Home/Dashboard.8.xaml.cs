@@ -3,23 +3,23 @@ using System.Threading.Tasks;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using HRMS.ViewModel;
-using HRMS.ServiceClasses.ResponseClasses;
-using HRMS.ServiceClasses.ServiceClasses;
-using HRMS.ServiceClasses.RequestClasses;
-using HRMS.Enum;
+// using HRMS.ViewModel;
+// using HRMS.ServiceClasses.ResponseClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
+// using HRMS.ServiceClasses.RequestClasses;
+// using HRMS.Enum;
 using Rg.Plugins.Popup.Services;
-using HRMS.View.Common;
+// using HRMS.View.Common;
 using Xamarin.Forms.Maps;
 using Plugin.Geolocator;
-using HRMS.View.LocationAttendance;
+// using HRMS.View.LocationAttendance;
 
 namespace HRMS.View.Home
 {
     /// <summary>
     /// Dashboard class to display user details
     /// </summary>
-    [XamlCompilation(XamlCompilationOptions.Compile)]
+    // [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Dashboard : ContentPage
     {
         /// <summary>

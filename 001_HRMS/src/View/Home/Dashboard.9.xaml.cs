@@ -1,9 +1,9 @@
 using HRMS.AppResource;
-using HRMS.DataStore;
-using HRMS.Helpers;
-using HRMS.Model;
-using HRMS.Model.IM;
-using HRMS.Service;
+// using HRMS.DataStore;
+// using HRMS.Helpers;
+// using HRMS.Model;
+// using HRMS.Model.IM;
+// using HRMS.Service;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 

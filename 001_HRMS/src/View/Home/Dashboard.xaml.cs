@@ -1,5 +1,5 @@
-using HRMS.ServiceClasses.ServiceClasses;
-using HRMSService.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
+// using HRMSService.ServiceClasses.ServiceClasses;
 using Plugin.Geolocator;
 using Plugin.Geolocator.Abstractions;
 using System;
@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Xamarin.Forms;
 using HRMS.Controls;
-using HRMS.Base;
+// using HRMS.Base;
 using System.Net.Http;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
@@ -24,10 +24,10 @@ using System.Timers;
 using HRMS.AppResource;
 using HRMS.Interface;
 using HRMS.CustomControl;
-using HRMS.ContentPages;
-using HRMS.Base.Service;
-using static HRMSService.ServiceClasses.ServiceClasses.Employee;
-using static HRMS.ServiceClasses.ServiceClasses.EmployeeProfileDetails;
+// using HRMS.ContentPages;
+// using HRMS.Base.Service;
+// using static HRMSService.ServiceClasses.ServiceClasses.Employee;
+// using static HRMS.ServiceClasses.ServiceClasses.EmployeeProfileDetails;
 using HRMS.View.MenuMaster;
 
 namespace HRMS.View.Home
@@ -52,7 +52,7 @@ namespace HRMS.View.Home
         DateTime CurrentDate = DateTime.Now;
 
 
-        Profile objProfile;
+        ServiceClasses.ServiceClasses.Profile objProfile;
 
         List<LeaveLst> objLstLeaveLst;
         List<LeaveLst> tempobj;
@@ -261,7 +261,7 @@ namespace HRMS.View.Home
                                         // On iOS the whole main page is replaced by a new
                                         // MenuMaster whose detail holds a new dashboard, rather
                                         // than changing the navigation stack.
-                                        Application.Current.MainPage = new MenuMaster(false, "")
+                                        Application.Current.MainPage = new MenuMaster.MenuMaster(false, "")
                                         {
                                             Detail = new NavigationPage(new Dashboard())
                                         };

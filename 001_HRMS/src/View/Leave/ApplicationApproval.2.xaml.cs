@@ -3,8 +3,8 @@ using HRMS.TableAttributes;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using HRMS.AppResource;
-using HRMS.CustomControls;
-using HRMS.ServiceClasses.ServiceClasses;
+// using HRMS.CustomControls;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.View.MenuMaster;
 
 namespace HRMS.View.Leave

@@ -12,8 +12,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using HRMS.AppResource;
-using HRMS.ServiceClasses.ServiceClasses;
-using HRMS.CustomView;
+using static HRMS.ServiceClasses.ServiceClasses;
+// using HRMS.CustomView;
 using HRMS.TableAttributes;
 
 using Newtonsoft.Json;

@@ -9,17 +9,17 @@ using HRMS.AppResource;
 using Rg.Plugins.Popup.Extensions;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Services;
-using HRMS.View.Popup;
+// using HRMS.View.Popup;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 using Plugin.Permissions;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using HRMS.Rules;
+// using HRMS.Rules;
 using CarouselView.FormsPlugin.Abstractions;
 using Stormlion.ImageCropper;
 using Xamarin.Essentials;
-using HRMS.Component;
+// using HRMS.Component;
 
 namespace HRMS.View.Leave
 {

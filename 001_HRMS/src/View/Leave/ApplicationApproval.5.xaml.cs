@@ -5,13 +5,13 @@ using System.Net.Http;
 using FFImageLoading.Forms;
 using HRMS.AppResource;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace HRMS.View.Leave
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
+    // [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ApplicationApproval : ContentPage
     {
         /// <summary>

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using HRMS.AppResource;
 using HRMS.CommonClass;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.TableAttributes;
 using Newtonsoft.Json;
 using Xamarin.Forms;

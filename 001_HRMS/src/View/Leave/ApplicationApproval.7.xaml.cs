@@ -5,20 +5,20 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using System.Net.Http;
-using Xamarin.Forms.PlatformConfiguration.AppleSpecific;
+// using Xamarin.Forms.PlatformConfiguration.AppleSpecific;
 using HRMS.AppResource;
 using HRMS.Controls;
-using HRMS.Model;
-using HRMS.Services;
-using HRMS.Services.Classes;
+// using HRMS.Model;
+// using HRMS.Services;
+// using HRMS.Services.Classes;
 using FFImageLoading.Transformations;
 using FFImageLoading.Forms;
-using HRMS.ViewModel.Leave;
+// using HRMS.ViewModel.Leave;
 using FFImageLoading;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
 using Xamarin.Forms.Internals;
-using HRMS.Convertors;
+// using HRMS.Convertors;
 
 namespace HRMS.View.Leave
 {

@@ -1,11 +1,11 @@
 using AiForms.Layouts;
-using HRMS.Abstraction_Interface;
+// using HRMS.Abstraction_Interface;
 using HRMS.AppResource;
 using HRMS.CommonClass;
 using HRMS.Controls;
-using HRMS.DAL.Services.ApplicationApproval;
+// using HRMS.DAL.Services.ApplicationApproval;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.TableAttributes;
 using HRMS.TableRepository;
 using HRMS.View.MenuMaster;

@@ -9,13 +9,13 @@ using System.Net.Http;
 using System.Runtime.Serialization.Json;
 
 using HRMS.ServiceClasses;
-using HRMS.ModalClasses;
-using HRMS.WebSrvices;
+// using HRMS.ModalClasses;
+// using HRMS.WebSrvices;
 using HRMS.CommonClass;
 
 using Rg.Plugins.Popup.Services;
 using HRMS.View.MenuMaster;
-using HRMS.View.Modal;
+// using HRMS.View.Modal;
 
 namespace HRMS.View.Leave
 {

@@ -11,7 +11,7 @@ using HRMS.TableRepository;
 using System.Net;
 using HRMS.TableAttributes;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.View.MenuMaster;
 
 namespace HRMS.View.Login

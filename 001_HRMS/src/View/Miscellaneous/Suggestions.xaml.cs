@@ -1,8 +1,8 @@
 using HRMS.AppResource;
 using HRMS.CommonClass;
-using HRMS.Language;
+// using HRMS.Language;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.View.MenuMaster;
 using Newtonsoft.Json;
 using System;

@@ -8,8 +8,8 @@ using HRMS.AppResource;
 using HRMS.Controls;
 using HRMS.CommonClass;
 using HRMS.ServiceClasses;
-using HRMS.DataModels;
-using HRMS.ServiceClasses.ServiceClasses;
+// using HRMS.DataModels;
+using static HRMS.ServiceClasses.ServiceClasses;
 
 namespace HRMS.View.Notification
 {

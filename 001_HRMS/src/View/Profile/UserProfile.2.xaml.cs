@@ -2,11 +2,11 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using HRMS.Model.Profile;
-using HRMS.DataService;
-using HRMS.Model;
-using HRMS.CustomRenders;
-using HRMS.Helpers;
+// using HRMS.Model.Profile;
+// using HRMS.DataService;
+// using HRMS.Model;
+// using HRMS.CustomRenders;
+// using HRMS.Helpers;
 
 using Plugin.Media;
 using Plugin.Media.Abstractions;
@@ -17,13 +17,13 @@ using FFImageLoading.Transformations;
 
 namespace HRMS.View.Profile
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
+    // [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class UserProfile : ContentPage
 	{
-		public UserProfile ()
-		{
-			InitializeComponent ();			
-		}
+		// public UserProfile ()
+		// {
+			// InitializeComponent ();			
+		// }
 
         /// <summary>
         /// Returns a new page on every call, not a shared instance.

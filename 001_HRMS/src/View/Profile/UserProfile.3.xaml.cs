@@ -14,11 +14,11 @@ using FFImageLoading;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
 
-using HRMS.HelperClasses;
+// using HRMS.HelperClasses;
 using HRMS.ServiceClasses;
 using HRMS.TableAttributes;
-using HRMS.ViewModel;
-using HRMS.ServiceClasses.ServiceClasses;
+// using HRMS.ViewModel;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.AppResource;
 
 using Newtonsoft.Json;
@@ -27,14 +27,14 @@ using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 
 using System.IO;
-using HRMS.View.DailyAttendance;
+// using HRMS.View.DailyAttendance;
 
 using Stormlion.ImageCropper;
 
 
 
-using HRMS.MDialog;
-using static HRMS.OptionTemplate.OptionFilterMenu;
+// using HRMS.MDialog;
+// using static HRMS.OptionTemplate.OptionFilterMenu;
 using OxyPlot;
 
 namespace HRMS.View.Profile

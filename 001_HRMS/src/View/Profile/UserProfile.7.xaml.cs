@@ -1,12 +1,12 @@
 using HRMS.AppResource;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using HRMS.Services;
-using HRMS.Model;
+// using HRMS.Services;
+// using HRMS.Model;
 using Rg.Plugins.Popup.Services;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
-using HRMS.Rest;
+// using HRMS.Rest;
 
 namespace HRMS.View.Profile
 

@@ -3,7 +3,7 @@ using FFImageLoading.Transformations;
 using HRMS.AppResource;
 using HRMS.CommonClass;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.View.MenuMaster;
 using Newtonsoft.Json;
 using System;

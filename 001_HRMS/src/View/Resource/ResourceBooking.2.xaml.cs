@@ -1,12 +1,12 @@
 using FFImageLoading.Forms;
-using HRMS.Class;
+// using HRMS.Class;
 using HRMS.Controls;
-using HRMS.Model;
-using HRMS.Services.Auth;
-using HRMS.Services.Common;
-using HRMS.Services.System;
+// using HRMS.Model;
+// using HRMS.Services.Auth;
+// using HRMS.Services.Common;
+// using HRMS.Services.System;
 using HRMS.View.Travel;
-using HRMS.ViewModel;
+// using HRMS.ViewModel;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 using Rg.Plugins.Popup.Services;
@@ -15,7 +15,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static HRMS.Class.CacheKeys;
+// using static HRMS.Class.CacheKeys;
 
 namespace HRMS.View.Resource
 {

@@ -1,10 +1,10 @@
 using FFImageLoading.Forms;
 using HRMS.AppResource;
-using HRMS.Clearcontent;
+// using HRMS.Clearcontent;
 using HRMS.CommonClass;
-using HRMS.DependencyInterface;
+// using HRMS.DependencyInterface;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.View.MenuMaster;
 using Newtonsoft.Json;
 using Plugin.Media;

@@ -10,7 +10,7 @@ using HRMS.TableRepository;
 using HRMS.AppResource;
 using HRMS.TableAttributes;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.View.MenuMaster;
 
 namespace HRMS.View.Resource

@@ -5,11 +5,11 @@ using Xamarin.Forms;
 using System.Threading.Tasks;
 using Xamarin.Forms.Xaml;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.TableRepository;
 using HRMS.CommonClass;
 using System.Windows.Input;
-using HRMS.SQLite;
+// using HRMS.SQLite;
 using HRMS.AppResource;
 
 namespace HRMS.View.Team

@@ -6,11 +6,11 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using HRMS.AppResource;
 using Rg.Plugins.Popup.Services;
-using HRMS.View.PopUps;
+// using HRMS.View.PopUps;
 using HRMS.TableAttributes;
 using HRMS.ServiceClasses;
 using HRMS.CommonClass;
-using HRMS.Validations;
+// using HRMS.Validations;
 using HRMS.View.MenuMaster;
 
 namespace HRMS.View.Team

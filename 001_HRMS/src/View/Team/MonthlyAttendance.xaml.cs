@@ -1,7 +1,7 @@
 using System;
 using Xamarin.Forms;
 using System.Threading.Tasks;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.CommonClass;
 using System.Collections.Generic;
 using HRMS.ServiceClasses;

@@ -11,7 +11,7 @@ using System.Net.Http.Headers;
 using Plugin.Media.Abstractions;
 using Plugin.Media;
 using Newtonsoft.Json;
-using HRMS.PopUp;
+// using HRMS.PopUp;
 
 namespace HRMS.View.Travel
 {

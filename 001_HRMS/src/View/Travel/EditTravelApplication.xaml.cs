@@ -3,7 +3,7 @@ using HRMS.CommonClass;
 using HRMS.Controls;
 using HRMS.CustomControl;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.TableAttributes;
 using HRMS.TableRepository;
 using HRMS.View.MenuMaster;

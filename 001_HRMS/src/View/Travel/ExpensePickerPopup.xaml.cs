@@ -48,7 +48,7 @@ namespace HRMS.View.Travel
             // Shrinks the frame from its current height to 170. The task completes 300 ms after
             // the animation finishes.
             FrameContainer.Animate("HideAnimation",
-                                   animation: d => FrameContainer.HeightRequest = d,
+                                   callback: d => FrameContainer.HeightRequest = d,
                                    start: height,
                                    end: 170,
                                    finished: async (d, b) =>

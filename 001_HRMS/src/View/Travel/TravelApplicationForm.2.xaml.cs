@@ -8,14 +8,14 @@ using Xamarin.Forms.Xaml;
 
 namespace HRMS.View.Travel
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
+	// [XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class TravelApplicationForm : ContentPage
 	{
-		public TravelApplicationForm()
-		{
-			// Runs first, because the control fields stay null until it returns.
-			InitializeComponent();
-		}
+		// public TravelApplicationForm()
+		// {
+			// // Runs first, because the control fields stay null until it returns.
+			// InitializeComponent();
+		// }
 
 		/// <summary>
 		/// Builds the whole page in code, assigning every control field that the event handlers

@@ -1,11 +1,11 @@
 using FFImageLoading.Forms;
 using HRMS.Controls;
-using HRMS.Helpers;
-using HRMS.Models;
-using HRMS.ModelPopUp;
-using HRMS.Services;
-using HRMS.ServiceClasses.ServiceClasses;
-using HRMS.Style;
+// using HRMS.Helpers;
+// using HRMS.Models;
+// using HRMS.ModelPopUp;
+// using HRMS.Services;
+using static HRMS.ServiceClasses.ServiceClasses;
+// using HRMS.Style;
 using HRMS.View.Travel;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -13,7 +13,7 @@ using Xamarin.Forms.Xaml;
 
 namespace HRMS.View.Travel
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
+    // [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TravelApplicationForm : ContentPage
     {
         #region Global Declaration

@@ -1,7 +1,7 @@
 using HRMS.AppResource;
 using HRMS.CommonClass;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.View.MenuMaster;
 using Newtonsoft.Json;
 using Rg.Plugins.Popup.Services;

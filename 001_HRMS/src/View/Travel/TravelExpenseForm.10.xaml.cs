@@ -1,7 +1,7 @@
 using HRMS.AppResource;
-using HRMS.CustomRenderer;
-using HRMS.Model;
-using HRMS.Services;
+// using HRMS.CustomRenderer;
+// using HRMS.Model;
+// using HRMS.Services;
 using Newtonsoft.Json;
 using Stormlion.ImageCropper;
 using System;
@@ -12,7 +12,7 @@ using Xamarin.Forms.Xaml;
 
 namespace HRMS.View.Travel
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
+    // [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TravelExpenseForm : ContentPage
     {
         async void PckrTravelMode_A_SelectedIndexChanged(object sender, EventArgs e)

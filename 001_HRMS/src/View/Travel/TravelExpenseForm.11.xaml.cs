@@ -2,7 +2,7 @@ using FFImageLoading.Transformations;
 using HRMS.AppResource;
 using HRMS.CustomControl;
 using HRMS.Interface;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 using Rg.Plugins.Popup.Extensions;
@@ -104,7 +104,7 @@ namespace HRMS.View.Travel
         /// Trip dates must be strings in day/month/year form with a four-digit year, or ParseExact
         /// throws. An unknown form type returns false.
         /// </summary>
-        public bool CheckDate(string FormType, string ForC)
+        public bool CheckDate(string FormType, string ForC = "")
         {
             DateTime lobjLastDate, lobjToDate;
             lobjLastDate = DateTime.ParseExact(AppFindObj.TravelFromDate, "dd/MM/yyyy", CultureInfo.InvariantCulture);

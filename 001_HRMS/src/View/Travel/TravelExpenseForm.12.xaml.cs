@@ -1,15 +1,15 @@
 using System;
-using HRMS.DependencyServices;
-using HRMS.PopUp;
-using HRMS.ServiceClasses.ServiceClasses;
+// using HRMS.DependencyServices;
+// using HRMS.PopUp;
+using static HRMS.ServiceClasses.ServiceClasses;
 using Rg.Plugins.Popup.Events;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace HRMS.View.Travel
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("View\\Travel\\TravelExpenseForm.xaml")]
+    // [XamlCompilation(XamlCompilationOptions.Compile)]
+    // [XamlFilePath("View\\Travel\\TravelExpenseForm.xaml")]
     public partial class TravelExpenseForm : ContentPage
     {
         /// <summary>

@@ -11,7 +11,7 @@ using Newtonsoft.Json;
 using HRMS.AppResource;
 
 using HRMS.ServiceClasses;
-using HRMS.ViewModel.Services;
+// using HRMS.ViewModel.Services;
 using CarouselView.FormsPlugin.Abstractions;
 
 namespace HRMS.View.Travel

@@ -1,6 +1,6 @@
 using HRMS.AppResource;
-using HRMS.CustomCell;
-using HRMS.DBLOgic.DataRepository;
+// using HRMS.CustomCell;
+// using HRMS.DBLOgic.DataRepository;
 using HRMS.Interface;
 using HRMS.ServiceClasses;
 using HRMS.View.MenuMaster;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using HRMS.CommonClass;
@@ -14,7 +14,7 @@ using System.IO;
 
 namespace HRMS.View.Travel
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
+    // [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TravelExpenseForm : ContentPage
     {
         private async Task GetPersonalConvayanceExpense()

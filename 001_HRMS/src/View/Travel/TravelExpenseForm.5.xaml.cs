@@ -1,5 +1,5 @@
-using HRMS.CameraPage;
-using HRMS.Model;
+// using HRMS.CameraPage;
+// using HRMS.Model;
 using Newtonsoft.Json;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
@@ -83,7 +83,7 @@ namespace HRMS.View.Travel
         /// <summary>
         /// Static, so the value is shared by every instance of this page.
         /// </summary>
-        public static bool FromPopUp;
-        public static string AttachmentType;  
+        // public static bool FromPopUp;
+        // public static string AttachmentType;  
     }
 }

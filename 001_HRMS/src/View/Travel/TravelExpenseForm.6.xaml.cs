@@ -1,6 +1,6 @@
 using HRMS.AppResource;
 using HRMS.Interface;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using Newtonsoft.Json.Linq;
 using Plugin.Media;
 using Plugin.Media.Abstractions;

@@ -11,7 +11,7 @@ using Xamarin.Forms.Xaml;
 
 namespace HRMS.View.Travel
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
+    // [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TravelExpenseForm : ContentPage
     {
 

@@ -8,15 +8,15 @@ using Plugin.Media.Abstractions;
 using Rg.Plugins.Popup.Extensions;
 using System.Linq;
 using System.Threading.Tasks;
-using HRMS.Model;
-using HRMS.Model.Travel;
-using HRMS.View.CommomPages;
+// using HRMS.Model;
+// using HRMS.Model.Travel;
+// using HRMS.View.CommomPages;
 using HRMS.AppResource;
 using Xamarin.Forms.PlatformConfiguration;
 
 namespace HRMS.View.Travel
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
+    // [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TravelExpenseForm : ContentPage
     {
         /// <summary>

@@ -8,16 +8,16 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using HRMS.AppResource;
-using HRMS.DataModelLayer.Model;
-using HRMS.DependencyServices;
+// using HRMS.DataModelLayer.Model;
+// using HRMS.DependencyServices;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.TableRepository;
 using HRMS.View.MenuMaster;
-using HRMS.View.PopUpPages.PopUpScrollPage;
-using HRMS.View.PopUpPages;
-using HRMS.View.Travel.Fragment;
-using HRMS.View.TravelApply_Page;
+// using HRMS.View.PopUpPages.PopUpScrollPage;
+// using HRMS.View.PopUpPages;
+// using HRMS.View.Travel.Fragment;
+// using HRMS.View.TravelApply_Page;
 
 
 namespace HRMS.View.Travel

@@ -1,7 +1,7 @@
 using Rg.Plugins.Popup.Services;
 using HRMS.AppResource;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;

@@ -1,7 +1,7 @@
 using HRMS.AppResource;
 using HRMS.CommonClass;
 using HRMS.ServiceClasses;
-using HRMS.ServiceClasses.ServiceClasses;
+using static HRMS.ServiceClasses.ServiceClasses;
 using HRMS.TableRepository;
 using HRMS.View.MenuMaster;
 using Rg.Plugins.Popup.Extensions;

@@ -1,0 +1,20 @@
+using HRMS.Controls;
+using Xamarin.Forms;
+
+namespace HRMS.View.CYROFEN
+{
+    // The views that CYROFENCheckInOutDashboard.cs's InitializeComponent builds in code (no XAML declares them).
+    public partial class CYROFENCheckInOutDashboard
+    {
+        Grid MainGrid;
+        AbsoluteLayout AbsMain;
+        DPPicker ChckDate;
+        MyPicker PlacePicker;
+        StackLayout RowTypePicker;
+        Button btnSearch;
+        Label lblResult;
+        ListView lstGetEmpChkData;
+        Frame NoRecordFound;
+        ActivityIndicator Indicatior;
+    }
+}
