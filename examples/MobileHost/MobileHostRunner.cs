@@ -1,0 +1,179 @@
+// The start of the app, as 002_HRMSDroid's MainActivity does it (Forms.Init, the plug-ins' Init,
+// LoadApplication(new App(...)), OnStart), on a headless main thread; it reports the page shown.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using HRMS;
+using Plugin.Geolocator;
+using Plugin.Geolocator.Abstractions;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace MobileHost
+{
+    public static class MobileHostRunner
+    {
+        static readonly object initLock = new object();
+        static List<Page> shown = new List<Page>();
+        static string shownPath = "";
+
+        public static UiThread Ui { get; private set; }
+        public static HostSettings Settings { get; private set; }
+        public static App App { get; private set; }
+        public static DeviceServices Services { get; private set; }
+
+        // How an alert is answered: true presses its accept button (when it has one), false its cancel button.
+        public static bool AcceptAlerts { get; set; }
+        public static List<string> Alerts { get; } = new List<string>();
+        public static List<Exception> Errors { get; } = new List<Exception>();
+
+        // The page path shown, e.g. "MenuMaster > NavigationPage > Dashboard", each time it changes.
+        public static event Action<string> PageChanged;
+
+        public static App Start(string baseUrl, string pname, string dbPath) =>
+            Start(new HostSettings { BaseUrl = baseUrl, Pname = pname, DbPath = dbPath });
+
+        public static App Start(HostSettings settings)
+        {
+            Init();
+            return Invoke(() => Load(settings));
+        }
+
+        public static T Invoke<T>(Func<T> func) => Ui.Invoke(func);
+
+        public static void Invoke(Action action) => Ui.Invoke(() => { action(); return true; });
+
+        public static string ShownPath => Invoke(() => shownPath);
+
+        // The innermost page shown (a popup, a modal page, the current page of a navigation).
+        public static Page ShownPage => Invoke(() => Chain().Where(p => p.printed).Select(p => p.page).LastOrDefault());
+
+        // Waits until probe (run on the main thread) gives a value other than null/false.
+        public static T WaitFor<T>(Func<T> probe, int timeoutMs = 20000)
+        {
+            var until = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+            while (true)
+            {
+                var value = Invoke(probe);
+                if (!EqualityComparer<T>.Default.Equals(value, default(T))) return value;
+                if (DateTime.UtcNow > until) throw new TimeoutException("waited " + timeoutMs + " ms; page shown: " + ShownPath + "; last alert: " + Alerts.LastOrDefault());
+                Thread.Sleep(100);
+            }
+        }
+
+        // An element with that x:Name on the pages shown, innermost first.
+        public static T Find<T>(string name) where T : Element =>
+            Invoke(() => Chain().Select(p => p.page).Reverse().Where(p => NameScope.GetNameScope(p) != null)
+                .Select(p => p.FindByName<T>(name)).FirstOrDefault(e => e != null));
+
+        static void Init()
+        {
+            lock (initLock)
+            {
+                if (Ui != null) return;
+                Ui = new UiThread();
+                Ui.Unhandled += e => { lock (Errors) Errors.Add(e); HostLog.Write("error: " + e); };
+                Ui.Idle += CheckShown;
+                Ui.Invoke(() =>
+                {
+                    // Forms.Init
+                    Device.PlatformServices = new HostPlatformServices(Ui);
+                    Device.SetIdiom(TargetIdiom.Phone);
+                    DependencyService.Register<ISystemResourcesProvider, HostSystemResources>();
+                    DependencyService.Register<IDeserializer, HostDeserializer>();
+                    MessagingCenter.Subscribe<Page, AlertArguments>(Ui, "Xamarin.SendAlert", (page, a) =>
+                    {
+                        bool accept = AcceptAlerts && a.Accept != null;
+                        Report("alert: " + a.Title + " | " + a.Message + " -> " + (accept ? a.Accept : a.Cancel));
+                        a.SetResult(accept);
+                    });
+                    MessagingCenter.Subscribe<Page, ActionSheetArguments>(Ui, "Xamarin.ShowActionSheet", (page, a) =>
+                    {
+                        Report("action sheet: " + a.Title + " [" + string.Join(", ", a.Buttons ?? Enumerable.Empty<string>()) + "] -> " + a.Cancel);
+                        a.SetResult(a.Cancel);
+                    });
+                    // The plug-ins' Init calls of MainActivity.
+                    Xamarin.FormsMaps.Init();
+                    Rg.Plugins.Popup.Popup.Init();
+                    return true;
+                });
+            }
+        }
+
+        static void Report(string line)
+        {
+            lock (Alerts) Alerts.Add(line);
+            HostLog.Write(line);
+        }
+
+        static App Load(HostSettings settings)
+        {
+            Settings = settings;
+            Directory.CreateDirectory(settings.DataDir);
+            settings.DbPath = settings.DbPath ?? Path.Combine(settings.DataDir, "HRMSDB.db3");
+            var gps = settings.Gps?.Split(',');
+            GeolocatorImplementation.DevicePosition = gps?.Length == 2 ? new Position(double.Parse(gps[0], CultureInfo.InvariantCulture), double.Parse(gps[1], CultureInfo.InvariantCulture)) : null;
+            Device.Info = new HostDeviceInfo(settings.Width, settings.Height);
+            Services = new DeviceServices(settings, () => Ui.Post(_ => Load(Settings), null));
+            Services.Register();
+
+            App?.SendSleep();
+            PopupNavigation.Instance.PopAllAsync(false);
+            App = new App(settings.Width, settings.Height, settings.DbPath, settings.BaseUrl, settings.Pname, 0, "", "");
+            App.SendStart();
+            return App;
+        }
+
+        // The pages on screen, outermost first; printed: part of the path reported (a master pane is rendered but not named).
+        static List<(Page page, bool printed)> Chain()
+        {
+            var list = new List<(Page, bool)>();
+            var main = Application.Current?.MainPage;
+            if (main == null) return list;
+            Add(list, main);
+            var modal = main.Navigation.ModalStack.LastOrDefault();
+            if (modal != null) Add(list, modal);
+            var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
+            if (popup != null) list.Add((popup, true));
+            return list;
+        }
+
+        static void Add(List<(Page, bool)> list, Page page)
+        {
+            list.Add((page, true));
+            if (page is FlyoutPage md)   // the app's MasterDetailPage
+            {
+                if (md.Flyout != null) list.Add((md.Flyout, false));
+                if (md.Detail != null) Add(list, md.Detail);
+            }
+            else if (page is IPageContainer<Page> container && container.CurrentPage != null)
+                Add(list, container.CurrentPage);
+        }
+
+        // What the Android renderers do when pages come and go: Appearing / Disappearing, then the report.
+        static void CheckShown()
+        {
+            var chain = Chain();
+            var now = chain.Select(p => p.page).ToList();
+            foreach (var gone in shown.Where(p => !now.Contains(p)).Reverse().ToList()) gone.SendDisappearing();
+            var before = shown;
+            shown = now;
+            foreach (var page in now.Where(p => !before.Contains(p)))
+            {
+                page.IsPlatformEnabled = true;   // as a renderer does; alerts wait for it
+                page.SendAppearing();
+            }
+            var path = string.Join(" > ", chain.Where(p => p.printed).Select(p => p.page.GetType().Name));
+            if (path != shownPath)
+            {
+                shownPath = path;
+                HostLog.Write("page: " + path);
+                PageChanged?.Invoke(path);
+            }
+        }
+    }
+}

@@ -1,0 +1,68 @@
+// The example host's command line: MobileHost [silver|braleren|lorrobex|elvaro] [--url URL] [--device ID] [--db PATH]
+// [--gps LAT,LONG] [--version V]. It prints the page shown when it changes; on standard input it takes
+// "set NAME TEXT", "click NAME", "text NAME", "accept on|off", "page" and "quit".
+using System;
+using System.Threading;
+using Xamarin.Forms;
+
+namespace MobileHost
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            var settings = new HostSettings();
+            for (int i = 0; i < args.Length; i++)
+            {
+                string Next() => i + 1 < args.Length ? args[++i] : throw new ArgumentException("a value must follow " + args[i]);
+                switch (args[i])
+                {
+                    case "--url": settings.BaseUrl = Next(); break;
+                    case "--device": settings.DeviceId = Next(); break;
+                    case "--db": settings.DbPath = Next(); break;
+                    case "--gps": settings.Gps = Next(); break;
+                    case "--version": settings.AppVersion = Next(); break;
+                    default: settings.Pname = args[i]; break;
+                }
+            }
+            HostLog.Write("host: edition " + settings.Pname + ", service " + settings.BaseUrl + ", device " + settings.DeviceId);
+            MobileHostRunner.Start(settings);
+
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+                if (parts.Length == 0) continue;
+                try
+                {
+                    switch (parts[0])
+                    {
+                        case "quit": return 0;
+                        case "page": HostLog.Write("shown: " + MobileHostRunner.ShownPath); break;
+                        case "accept": MobileHostRunner.AcceptAlerts = parts.Length > 1 && parts[1] == "on"; break;
+                        case "set":
+                            var input = MobileHostRunner.Find<InputView>(parts[1]);
+                            MobileHostRunner.Invoke(() => input.Text = parts.Length > 2 ? parts[2] : "");
+                            break;
+                        case "click":
+                            var button = MobileHostRunner.Find<Button>(parts[1]);
+                            MobileHostRunner.Invoke(() => button.SendClicked());
+                            break;
+                        case "text":
+                            var element = MobileHostRunner.Find<Element>(parts[1]) ?? throw new NullReferenceException();
+                            HostLog.Write(parts[1] + ": " + MobileHostRunner.Invoke(() => (element as Label)?.Text ?? (element as Button)?.Text ?? (element as InputView)?.Text));
+                            break;
+                        default: HostLog.Write("commands: set NAME TEXT, click NAME, text NAME, accept on|off, page, quit"); break;
+                    }
+                }
+                catch (Exception e)
+                {
+                    HostLog.Write((e is NullReferenceException || e is IndexOutOfRangeException ? "no such element on the pages shown" : e.Message) + ": " + line);
+                }
+            }
+            // No more input: the app keeps running until the host is stopped.
+            Thread.Sleep(Timeout.Infinite);
+            return 0;
+        }
+    }
+}
