@@ -15,10 +15,12 @@ done
 bash scripts/start-db.sh --fresh
 bash scripts/start-portal.sh
 port=${HRMS_MOBILE_PORT:-5080}
-if ! (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null; then
-  (cd stubs/MobileService && nohup dotnet run --no-build >"$run/mobileservice.log" 2>&1 &)
-  for _ in $(seq 60); do (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null && break; sleep 1; done
-fi
+# a fresh mobile service stand-in: it keeps what is posted in memory
+[ -f "$run/mobileservice.pid" ] && kill "$(cat "$run/mobileservice.pid")" 2>/dev/null && sleep 1
+HRMS_MOBILE_PORT=$port nohup dotnet stubs/MobileService/bin/Debug/net10.0/MobileService.dll >"$run/mobileservice.log" 2>&1 </dev/null &
+echo $! >"$run/mobileservice.pid"
+trap 'kill "$(cat "$run/mobileservice.pid")" 2>/dev/null; bash scripts/start-portal.sh --stop >/dev/null' EXIT
+for _ in $(seq 60); do (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null && break; sleep 1; done
 
 passed=0; failed=0; status=0
 for t in tests/*/; do
