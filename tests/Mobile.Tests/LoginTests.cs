@@ -22,5 +22,30 @@ namespace Mobile.Tests
             var header = MobileHostRunner.Invoke(() => menu.FindByName<Label>("lblUserName").Text);
             Assert.Equal(user["EmpCode"] + " - " + user["EmpName"], header);
         }
+
+        [Fact]
+        public void WrongPasswordIsRefusedAndUpdateDeviceMovesTheAccountToThisPhone()
+        {
+            var user = AppDriver.SeedUser("mgr1");
+            AppDriver.Start("silver", "second-phone");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Login.Login);
+            AppDriver.Type("TxtUsername", (string)user["UserName"]);
+
+            int alerts = MobileHostRunner.Alerts.Count;
+            AppDriver.Type("TxtPassword", "not-the-password");
+            AppDriver.Click("BtnLogin");
+            AppDriver.Wait(() => MobileHostRunner.Alerts.Count > alerts);
+            Assert.Contains("Invalid user name or password", MobileHostRunner.Alerts[alerts]);
+
+            alerts = MobileHostRunner.Alerts.Count;
+            AppDriver.Type("TxtPassword", (string)user["Password"]);
+            AppDriver.Click("BtnLogin");
+            AppDriver.Wait(() => MobileHostRunner.Alerts.Count > alerts);
+            Assert.Contains("another device", MobileHostRunner.Alerts[alerts]);
+            Assert.IsType<HRMS.View.Login.Login>(MobileHostRunner.ShownPage);
+
+            AppDriver.Click("BtnUpdateDevicewithlogin");
+            AppDriver.Wait(() => Application.Current.MainPage as MenuMaster);
+        }
     }
 }
