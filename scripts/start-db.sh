@@ -2,19 +2,20 @@
 # Starts the database side of the portal: the Debian PostgreSQL 15 cluster, the database `hrms`
 # (role hrms, password hrms) with stubs/SqlServer/sqlserver_compat.sql and 001_HRMS/db/*.sql loaded,
 # and the SQL Server stand-in (stubs/SqlServer) on 127.0.0.1:${HRMS_SQL_PORT:-1433}.
-# Usage: scripts/start-db.sh [--fresh]   (--fresh drops and recreates role and database). Run as root.
+# The database's name is the one HRMS_PG names. Usage: scripts/start-db.sh [--fresh]   (--fresh drops and recreates the database). Run as root.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 ROOT=$PWD
 PORT=${HRMS_SQL_PORT:-1433}
 export HRMS_PG=${HRMS_PG:-"Host=127.0.0.1;Port=5432;Database=hrms;Username=hrms;Password=hrms"}
+DB=$(sed -nE 's/.*Database=([^;]*).*/\1/p' <<<"$HRMS_PG")
 RUN=${HRMS_RUN_DIR:-/tmp/hrms-run}
 mkdir -p "$RUN"
 FRESH=0; [ "${1:-}" = "--fresh" ] && FRESH=1
 
 asroot_pg() { runuser -u postgres -- "$@"; }
 psql_su() { PGOPTIONS="-c client_min_messages=warning" asroot_pg psql -X -q -v ON_ERROR_STOP=1 -d postgres "$@"; }
-psql_hrms() { PGOPTIONS="-c client_min_messages=warning" PGPASSWORD=hrms psql -X -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U hrms -d hrms "$@"; }
+psql_hrms() { PGOPTIONS="-c client_min_messages=warning" PGPASSWORD=hrms psql -X -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U hrms -d "$DB" "$@"; }
 stop_standin() {
   if [ -f "$RUN/sqlserver.pid" ] && kill -0 "$(cat "$RUN/sqlserver.pid")" 2>/dev/null; then
     kill "$(cat "$RUN/sqlserver.pid")"; sleep 1
@@ -29,14 +30,14 @@ for _ in $(seq 1 30); do asroot_pg pg_isready -q && break; sleep 1; done
 # 2. role and database
 if [ $FRESH = 1 ]; then
   stop_standin
-  psql_su -c "DROP DATABASE IF EXISTS hrms WITH (FORCE)" -c "DROP ROLE IF EXISTS hrms"
+  psql_su -c "DROP DATABASE IF EXISTS \"$DB\" WITH (FORCE)"
 fi
 psql_su -tAc "SELECT 1 FROM pg_roles WHERE rolname='hrms'" | grep -q 1 ||
   psql_su -c "CREATE ROLE hrms LOGIN PASSWORD 'hrms'"
 CREATED=0
-if ! psql_su -tAc "SELECT 1 FROM pg_database WHERE datname='hrms'" | grep -q 1; then
-  psql_su -c "CREATE DATABASE hrms OWNER hrms ENCODING 'UTF8' TEMPLATE template0" \
-          -c "ALTER DATABASE hrms SET datestyle = 'ISO, DMY'"
+if ! psql_su -tAc "SELECT 1 FROM pg_database WHERE datname='$DB'" | grep -q 1; then
+  psql_su -c "CREATE DATABASE \"$DB\" OWNER hrms ENCODING 'UTF8' TEMPLATE template0" \
+          -c "ALTER DATABASE \"$DB\" SET datestyle = 'ISO, DMY'"
   CREATED=1
 fi
 
@@ -47,11 +48,11 @@ SUM=$(cat "${FILES[@]}" | sha256sum | cut -c1-16)
 if [ $CREATED = 1 ]; then
   for f in "${FILES[@]}"; do
     echo "loading $f"
-    psql_hrms -f "$f" >/dev/null || { echo "loading $f failed"; psql_su -c "DROP DATABASE hrms WITH (FORCE)"; exit 1; }
+    psql_hrms -f "$f" >/dev/null || { echo "loading $f failed"; psql_su -c "DROP DATABASE \"$DB\" WITH (FORCE)"; exit 1; }
   done
-  psql_su -c "COMMENT ON DATABASE hrms IS 'loaded $SUM'"
-elif [ "$(psql_su -tAc "SELECT shobj_description(oid,'pg_database') FROM pg_database WHERE datname='hrms'")" != "loaded $SUM" ]; then
-  echo "note: database hrms exists but its SQL files changed since they were loaded; run $0 --fresh to reload"
+  psql_su -c "COMMENT ON DATABASE \"$DB\" IS 'loaded $SUM'"
+elif [ "$(psql_su -tAc "SELECT shobj_description(oid,'pg_database') FROM pg_database WHERE datname='$DB'")" != "loaded $SUM" ]; then
+  echo "note: database $DB exists but its SQL files changed since they were loaded; run $0 --fresh to reload"
 fi
 
 # 4. the SQL Server stand-in
