@@ -130,7 +130,7 @@ namespace HRMS
                 spParams[40] = obj_db.dbParameter("@DML_TYPE", DML_Type, "char", "In");
                 spParams[41] = obj_db.dbParameter("@POUT", "0", "Int32", "Out");
 
-                hid_ORGANIZATION_ID.Value = obj_db.ExecuteSP_GetReturnStringVal("Sp_DML_HR_ORGANIZATION_UNITS", spParams, 31);
+                hid_ORGANIZATION_ID.Value = obj_db.ExecuteSP_GetReturnStringVal("Sp_DML_HR_ORGANIZATION_UNITS", spParams, 41);
             }
             catch (Exception ex)
             {

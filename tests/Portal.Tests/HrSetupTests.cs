@@ -1,0 +1,57 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Portal.Tests
+{
+    /// <summary>Jobs 13 to 22, 34 and 35: the HR organisation set-up, entered through its pages from the menu.</summary>
+    public class HrSetupTests
+    {
+        static readonly string Run = Guid.NewGuid().ToString("N").Substring(0, 6);
+
+        /// <summary>Logs the admin in and opens a page the HR menu links to.</summary>
+        static (Browser, Page) FromMenu(string url)
+        {
+            var browser = new Browser();
+            var home = browser.Login(Users.Admin, Users.AdminPassword);
+            Assert.Contains("<a href='" + url, home.Html);
+            return (browser, browser.Get(url));
+        }
+
+        /// <summary>The client id of a control in the grid row that shows text.</summary>
+        static string InRow(Page page, string text, string control)
+        {
+            var row = Regex.Match(page.Html, "<tr[^>]*>(?:(?!</tr>).)*>" + Regex.Escape(text) + "<(?:(?!</tr>).)*</tr>", RegexOptions.Singleline);
+            Assert.True(row.Success, text + " not listed on " + page.Url);
+            return Regex.Match(row.Value, "id=\"([^\"]*_" + control + "(?:_\\d+)?)\"").Groups[1].Value;
+        }
+
+        /// <summary>The address an anchor's onclick sends the browser to.</summary>
+        static string Href(Page page, string anchor) =>
+            new Uri(new Uri(page.Url), Regex.Match(Page.Attr(page.Tag(anchor), "onclick"), "href='([^']*)'").Groups[1].Value).PathAndQuery;
+
+        [Fact]
+        public void Organization_is_entered_with_its_location_and_costing_then_edited()
+        {
+            var (browser, index) = FromMenu("/HR/Organization/Index.aspx");
+            var form = browser.Get(Href(index, "aNew"));
+            var lov = browser.Post(form, "btn_lov_loc");
+            Assert.Contains("window.open('/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info'", lov.Html);
+            Assert.Contains(">BO<", browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Html);
+            string name = "Org " + Run;
+            var saved = browser.Post(lov, "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_NAME", name), ("ddl_TYPE", "SECTION"),
+                ("hid_location_id", "2"), ("ddl_INTERNAL_EXTERNAL_FLAG", "INT"), ("Txtfdate", "01-02-2024"),
+                ("ctl00_ddl_r_value_0", "02"), ("ctl01_ddl_r_value_1", "200"));
+            Assert.Contains("successfully saved", saved.Text);
+
+            var list = browser.Get("/HR/Organization/Index.aspx");
+            Assert.Matches(Regex.Escape(name) + "</td><td>Section</td><td>Main Business Group</td><td>BO</td><td>02.200</td>", list.Html);
+            var edit = browser.Post(list, InRow(list, name, "lnk_edit"));
+            Assert.Equal(name, edit.Value("txt_NAME"));
+            Assert.Matches("<option selected=\"selected\" value=\"200\">", edit.Html);
+            var updated = browser.Post(edit, "btnSave", ("ctl01_ddl_r_value_1", "100"), ("txt_COMMENTS", "moved"));
+            Assert.Contains("successfully updated", updated.Text);
+            Assert.Contains("02.100", browser.Get("/HR/Organization/Index.aspx").Html);
+        }
+    }
+}
