@@ -68,6 +68,7 @@ namespace Portal.Tests
             foreach (Match m in Regex.Matches(page.Html, "<select[^>]*>(.*?)</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
             {
                 var opt = Regex.Match(m.Groups[1].Value, "<option[^>]*selected[^>]*>") is var s && s.Success ? s : Regex.Match(m.Groups[1].Value, "<option[^>]*>");
+                if (!opt.Success) continue;   // a list without options sends nothing, as a browser's does
                 form.Add(new KeyValuePair<string, string>(Page.Attr(m.Value.Substring(0, m.Value.IndexOf('>') + 1), "name"), Page.Attr(opt.Value, "value") ?? ""));
             }
             foreach (var (id, value) in fields)
@@ -78,6 +79,7 @@ namespace Portal.Tests
             }
             string tag = page.Tag(button) ?? throw new InvalidOperationException("no control " + button + " on " + page.Url);
             var target = Regex.Match(WebUtility.HtmlDecode(tag), "__doPostBack\\('([^']*)'");
+            if (!target.Success) target = Regex.Match(WebUtility.HtmlDecode(tag), "__doPostBack\\(\\\\'([^'\\\\]*)\\\\'");   // AutoPostBack lists
             form.RemoveAll(f => f.Key == "__EVENTTARGET");
             if (target.Success)
                 form.Add(new KeyValuePair<string, string>("__EVENTTARGET", target.Groups[1].Value));

@@ -53,5 +53,25 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", updated.Text);
             Assert.Contains("02.100", browser.Get("/HR/Organization/Index.aspx").Html);
         }
+
+        [Fact]
+        public void Location_is_entered_with_country_and_city_then_edited()
+        {
+            var (browser, index) = FromMenu("/HR/Location/Index.aspx");
+            var form = browser.Get(Href(index, "aNew"));
+            var country = browser.Post(form, "ddl_country", ("ddl_country", "1"));
+            Assert.Contains(">Lahore</option>", country.Html);
+            string code = "L" + Run;
+            var saved = browser.Post(country, "btnSave", ("txt_LOCATION_CODE", code), ("txt_DESCRIPTION", "Depot"), ("ddl_scope", "L"),
+                ("ddl_city", "2"), ("txt_ADDRESS_LINE_1", "1 Mall Road"), ("txt_INACTIVE_DATE", "31-12-2030"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Contains("successfully updated", browser.Post(saved, "btnSave", ("txt_POSTAL_CODE", "54000")).Text);
+
+            var list = browser.Get("/HR/Location/Index.aspx");
+            Assert.Contains(code + "</td><td>Depot</td><td>Lahore</td><td>Pakistan</td><td>31-12-2030", list.Html);
+            var edit = browser.Post(list, InRow(list, code, "lnk_edit"));
+            Assert.Equal("54000", edit.Value("txt_POSTAL_CODE"));
+            Assert.Contains("<option selected=\"selected\" value=\"2\">Lahore", edit.Html);
+        }
     }
 }
