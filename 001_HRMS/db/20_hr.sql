@@ -171,12 +171,14 @@ END $$;
 -- Lookups the pages bind
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
 VALUES ('ORG_TYPE', 1, 'U', 'Organization types', 'Kinds of organization'),
+  ('JOB_GROUP', 1, 'U', 'Job groups', 'Groups of jobs'),
   ('SCOPE', 1, 'S', 'Location scope', 'Where a location is used'),
   ('COS_SCRN_LST', 1, 'S', 'Costing screens', 'Tables whose pages show the costing segments')
 ON CONFLICT DO NOTHING;
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
 VALUES ('ORG_TYPE', 'COMPANY', 'Company', 'Y', '2000-01-01'), ('ORG_TYPE', 'DEPARTMENT', 'Department', 'Y', '2000-01-01'),
   ('ORG_TYPE', 'SECTION', 'Section', 'Y', '2000-01-01'),
+  ('JOB_GROUP', '1', 'Management', 'Y', '2000-01-01'), ('JOB_GROUP', '2', 'Staff', 'Y', '2000-01-01'),
   ('SCOPE', 'G', 'Global', 'Y', '2000-01-01'), ('SCOPE', 'L', 'Local', 'Y', '2000-01-01'),
   ('COS_SCRN_LST', 'HR_ORGANIZATION_UNITS', 'Organizations', 'Y', '2000-01-01'),
   ('COS_SCRN_LST', 'PAY_PAYROLLS', 'Payrolls', 'Y', '2000-01-01'),
@@ -256,6 +258,45 @@ BEGIN
   pout := $1::text;
 END $$;
 
+-- Job 15. Jobs ('%' lists them all); SP_BIND_PER_JOBS is the pick list of jobs
+CREATE OR REPLACE FUNCTION sp_get_per_jobs(job_id text DEFAULT NULL, userid text DEFAULT NULL)
+RETURNS TABLE ("JOB_ID" integer, "BUSINESS_GROUP_ID" integer, "BUSINESS_GROUP_NAME" text, "NAME" text, "COMMENTS" text,
+  "BENCHMARK_JOB_FLAG" text, "BENCHMARK_JOB_ID" integer, "EMP_RIGHTS_FLAG" text, "JOB_GROUP_ID" integer,
+  "JOB_GROUP" text, date_from text, date_to text) LANGUAGE sql STABLE AS $$
+  SELECT j.job_id, j.business_group_id, b.business_group_name, j.name, j.comments, j.benchmark_job_flag,
+    j.benchmark_job_id, j.emp_rights_flag, j.job_group_id, g.meaning, to_char(j.date_from, 'DD-MM-YYYY'),
+    to_char(j.date_to, 'DD-MM-YYYY')
+  FROM per_jobs j LEFT JOIN hr_business_group b ON b.business_group_id = j.business_group_id
+    LEFT JOIN fnd_lookup_values g ON g.lookup_type = 'JOB_GROUP' AND g.lookup_code = j.job_group_id::text
+  WHERE j.job_id::text LIKE $1 ORDER BY j.job_id $$;
+CREATE OR REPLACE FUNCTION sp_bind_per_jobs(job_id text DEFAULT NULL) RETURNS TABLE (id integer, "desc" text)
+LANGUAGE sql STABLE AS $$
+  SELECT j.job_id, j.name FROM per_jobs j WHERE j.job_id::text LIKE coalesce($1, '%') ORDER BY j.name $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_per_jobs(job_id integer DEFAULT NULL, business_group_id integer DEFAULT NULL,
+  date_from date DEFAULT NULL, date_to date DEFAULT NULL, name text DEFAULT NULL, comments text DEFAULT NULL,
+  attribute1 text DEFAULT NULL, attribute2 text DEFAULT NULL, attribute3 text DEFAULT NULL, attribute4 text DEFAULT NULL,
+  attribute5 text DEFAULT NULL, benchmark_job_flag text DEFAULT NULL, benchmark_job_id integer DEFAULT NULL,
+  emp_rights_flag text DEFAULT NULL, job_group_id integer DEFAULT NULL, last_updated_by integer DEFAULT NULL,
+  last_update_login integer DEFAULT NULL, created_by integer DEFAULT NULL, dml_type text DEFAULT NULL,
+  INOUT pout text DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO per_jobs AS j (business_group_id, date_from, date_to, name, comments, attribute1, attribute2, attribute3,
+      attribute4, attribute5, benchmark_job_flag, benchmark_job_id, emp_rights_flag, job_group_id, last_updated_by,
+      last_update_login, created_by)
+    VALUES ($2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15, $16, $17, $18) RETURNING j.job_id INTO job_id;
+  ELSIF dml_type = 'U' THEN
+    UPDATE per_jobs j SET (business_group_id, date_from, date_to, name, comments, attribute1, attribute2, attribute3,
+      attribute4, attribute5, benchmark_job_flag, benchmark_job_id, emp_rights_flag, job_group_id, last_updated_by,
+      last_update_login) = ($2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15, $16, $17)
+    WHERE j.job_id = $1;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM per_jobs j WHERE j.job_id = $1;
+  END IF;
+  pout := $1::text;
+END $$;
+
 -- Menu: the index pages under HR
 CREATE OR REPLACE FUNCTION hr_menu_page(p_code text, p_seq integer, p_descr text, p_url text) RETURNS void
 LANGUAGE sql AS $$
@@ -264,3 +305,4 @@ LANGUAGE sql AS $$
   SELECT 'HR', p_code, p_seq, max(o.objectid) FROM smam_objectmst_st o WHERE o.objectname = p_url $$;
 SELECT hr_menu_page('HR_ORGANIZATIONS', 20, 'Organizations', '/HR/Organization/Index.aspx');
 SELECT hr_menu_page('HR_LOCATIONS', 21, 'Locations', '/HR/Location/Index.aspx');
+SELECT hr_menu_page('HR_JOBS', 22, 'Jobs', '/HR/Job/Index.aspx');

@@ -73,5 +73,22 @@ namespace Portal.Tests
             Assert.Equal("54000", edit.Value("txt_POSTAL_CODE"));
             Assert.Contains("<option selected=\"selected\" value=\"2\">Lahore", edit.Html);
         }
+        [Fact]
+        public void Job_is_entered_in_its_group_then_edited()
+        {
+            var (browser, index) = FromMenu("/HR/Job/Index.aspx");
+            var form = browser.Get(Href(index, "aNew"));
+            string name = "Job " + Run;
+            var saved = browser.Post(form, "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_NAME", name), ("ddl_job_group", "2"),
+                ("Txtfdate", "01-03-2024"), ("chk_benchmark_job", "on"));
+            Assert.Contains("successfully saved", saved.Text);
+            var list = browser.Get("/HR/Job/Index.aspx");
+            Assert.Contains(name + "</td><td>Staff</td><td>Main Business Group</td><td>01-03-2024", list.Html);
+            var edit = browser.Post(list, InRow(list, name, "lnk_edit"));
+            Assert.Contains("checked", edit.Tag("chk_benchmark_job"));
+            var updated = browser.Post(edit, "btnSave", ("ddl_job_group", "1"), ("Txttdate", "31-12-2030"));
+            Assert.Contains("successfully updated", updated.Text);
+            Assert.Contains(name + "</td><td>Management</td><td>Main Business Group</td><td>01-03-2024</td><td>31-12-2030", browser.Get("/HR/Job/Index.aspx").Html);
+        }
     }
 }
