@@ -172,6 +172,8 @@ END $$;
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
 VALUES ('ORG_TYPE', 1, 'U', 'Organization types', 'Kinds of organization'),
   ('JOB_GROUP', 1, 'U', 'Job groups', 'Groups of jobs'),
+  ('UOM_DURATION', 1, 'S', 'Duration units', 'Units of a period'),
+  ('STATUS_LIST', 1, 'S', 'Statuses', 'Active or not'),
   ('SCOPE', 1, 'S', 'Location scope', 'Where a location is used'),
   ('COS_SCRN_LST', 1, 'S', 'Costing screens', 'Tables whose pages show the costing segments')
 ON CONFLICT DO NOTHING;
@@ -179,6 +181,9 @@ INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, 
 VALUES ('ORG_TYPE', 'COMPANY', 'Company', 'Y', '2000-01-01'), ('ORG_TYPE', 'DEPARTMENT', 'Department', 'Y', '2000-01-01'),
   ('ORG_TYPE', 'SECTION', 'Section', 'Y', '2000-01-01'),
   ('JOB_GROUP', '1', 'Management', 'Y', '2000-01-01'), ('JOB_GROUP', '2', 'Staff', 'Y', '2000-01-01'),
+  ('UOM_DURATION', 'D', 'Days', 'Y', '2000-01-01'), ('UOM_DURATION', 'M', 'Months', 'Y', '2000-01-01'),
+  ('UOM_DURATION', 'Y', 'Years', 'Y', '2000-01-01'),
+  ('STATUS_LIST', 'A', 'Active', 'Y', '2000-01-01'), ('STATUS_LIST', 'I', 'Inactive', 'Y', '2000-01-01'),
   ('SCOPE', 'G', 'Global', 'Y', '2000-01-01'), ('SCOPE', 'L', 'Local', 'Y', '2000-01-01'),
   ('COS_SCRN_LST', 'HR_ORGANIZATION_UNITS', 'Organizations', 'Y', '2000-01-01'),
   ('COS_SCRN_LST', 'PAY_PAYROLLS', 'Payrolls', 'Y', '2000-01-01'),
@@ -297,6 +302,58 @@ BEGIN
   pout := $1::text;
 END $$;
 
+-- Job 16. Positions ('%' lists them all); SP_BIND_PER_POSITIONS offers every other position as a successor
+CREATE OR REPLACE FUNCTION sp_get_per_positions(position_id text DEFAULT NULL, userid text DEFAULT NULL)
+RETURNS TABLE ("POSITION_ID" integer, "NAME" text, "BUSINESS_GROUP_ID" integer, "JOB_ID" integer, "JOB_NAME" text,
+  "ORGANIZATION_ID" integer, "ORG_NAME" text, "SUCCESSOR_POSITION_ID" integer, "SUCC_NAME" text, "LOCATION_ID" integer,
+  "LOCATION_CODE" text, "DATE_EFFECTIVE" text, "DATE_END" text, "COMMENTS" text, "PROBATION_PERIOD" numeric,
+  "PROBATION_PERIOD_UNITS" text, "STATUS" text, "TIME_NORMAL_FINISH" text, "TIME_NORMAL_START" text,
+  "WORKING_HOURS" numeric, permanent text) LANGUAGE sql STABLE AS $$
+  SELECT p.position_id, p.name, p.business_group_id, p.job_id, j.name, p.organization_id, o.name,
+    p.successor_position_id, s.name, p.location_id, l.location_code, to_char(p.date_effective, 'DD-MM-YYYY'),
+    to_char(p.date_end, 'DD-MM-YYYY'), p.comments, p.probation_period, coalesce(p.probation_period_units, ''),
+    coalesce(p.status, ''), p.time_normal_finish, p.time_normal_start, p.working_hours, p.permanent
+  FROM per_positions p LEFT JOIN per_jobs j ON j.job_id = p.job_id
+    LEFT JOIN hr_organization_units o ON o.organization_id = p.organization_id
+    LEFT JOIN per_positions s ON s.position_id = p.successor_position_id
+    LEFT JOIN hr_locations l ON l.location_id = p.location_id
+  WHERE p.position_id::text LIKE $1 ORDER BY p.position_id $$;
+CREATE OR REPLACE FUNCTION sp_bind_per_positions(position_id text DEFAULT NULL, userid text DEFAULT NULL)
+RETURNS TABLE (id integer, "desc" text) LANGUAGE sql STABLE AS $$
+  SELECT p.position_id, p.name FROM per_positions p WHERE p.position_id::text <> coalesce($1, '') ORDER BY p.name $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_per_positions(position_id integer DEFAULT NULL, name text DEFAULT NULL,
+  business_group_id integer DEFAULT NULL, job_id integer DEFAULT NULL, job_name text DEFAULT NULL,
+  organization_id integer DEFAULT NULL, org_name text DEFAULT NULL, successor_position_id integer DEFAULT NULL,
+  succ_name text DEFAULT NULL, location_id integer DEFAULT NULL, date_effective date DEFAULT NULL,
+  date_end date DEFAULT NULL, comments text DEFAULT NULL, probation_period numeric DEFAULT NULL,
+  probation_period_units text DEFAULT NULL, prob_units_desc text DEFAULT NULL, status text DEFAULT NULL,
+  time_normal_finish text DEFAULT NULL, time_normal_start text DEFAULT NULL, working_hours numeric DEFAULT NULL,
+  attribute1 text DEFAULT NULL, attribute2 text DEFAULT NULL, attribute3 text DEFAULT NULL, attribute4 text DEFAULT NULL,
+  attribute5 text DEFAULT NULL, last_updated_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL,
+  created_by integer DEFAULT NULL, dml_type text DEFAULT NULL, INOUT pout text DEFAULT NULL,
+  permanent text DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO per_positions AS p (name, business_group_id, job_id, organization_id, successor_position_id, location_id,
+      date_effective, date_end, comments, probation_period, probation_period_units, status, time_normal_finish,
+      time_normal_start, working_hours, attribute1, attribute2, attribute3, attribute4, attribute5, last_updated_by,
+      last_update_login, created_by, permanent)
+    VALUES ($2, $3, $4, $6, $8, $10, $11, $12, $13, $14, $15, $17, $18, $19, $20, $21, $22, $23, $24, $25, $26, $27, $28, $31)
+    RETURNING p.position_id INTO position_id;
+  ELSIF dml_type = 'U' THEN
+    UPDATE per_positions p SET (name, business_group_id, job_id, organization_id, successor_position_id, location_id,
+      date_effective, date_end, comments, probation_period, probation_period_units, status, time_normal_finish,
+      time_normal_start, working_hours, attribute1, attribute2, attribute3, attribute4, attribute5, last_updated_by,
+      last_update_login, permanent)
+    = ($2, $3, $4, $6, $8, $10, $11, $12, $13, $14, $15, $17, $18, $19, $20, $21, $22, $23, $24, $25, $26, $27, $31)
+    WHERE p.position_id = $1;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM per_positions p WHERE p.position_id = $1;
+  END IF;
+  pout := $1::text;
+END $$;
+
 -- Menu: the index pages under HR
 CREATE OR REPLACE FUNCTION hr_menu_page(p_code text, p_seq integer, p_descr text, p_url text) RETURNS void
 LANGUAGE sql AS $$
@@ -306,3 +363,4 @@ LANGUAGE sql AS $$
 SELECT hr_menu_page('HR_ORGANIZATIONS', 20, 'Organizations', '/HR/Organization/Index.aspx');
 SELECT hr_menu_page('HR_LOCATIONS', 21, 'Locations', '/HR/Location/Index.aspx');
 SELECT hr_menu_page('HR_JOBS', 22, 'Jobs', '/HR/Job/Index.aspx');
+SELECT hr_menu_page('HR_POSITIONS', 23, 'Positions', '/HR/Position/Index.aspx');

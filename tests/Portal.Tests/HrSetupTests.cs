@@ -90,5 +90,23 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", updated.Text);
             Assert.Contains(name + "</td><td>Management</td><td>Main Business Group</td><td>01-03-2024</td><td>31-12-2030", browser.Get("/HR/Job/Index.aspx").Html);
         }
+        [Fact]
+        public void Position_is_entered_in_an_organization_with_a_successor_then_edited()
+        {
+            var (browser, index) = FromMenu("/HR/Position/Index.aspx");
+            var form = browser.Get(Href(index, "aNew"));
+            string name = "Pos " + Run;
+            var saved = browser.Post(form, "btnSave", ("txt_NAME", name), ("ddl_SUCCESSOR_POSITION_ID", "12"), ("ddl_status", "A"),
+                ("ddl_BUSINESS_GROUP_ID", "1"), ("ddl_ORGANIZATION_ID", "3"), ("ddl_LOCATION_ID", "2"), ("ddl_JOB_ID", "2"),
+                ("txt_PROBATION_PERIOD", "3"), ("ddl_probation_uom", "M"), ("chk_permanent", "on"));
+            Assert.Contains("successfully saved", saved.Text);
+            var list = browser.Get("/HR/Position/Index.aspx");
+            Assert.Contains(name + "</td><td>Officer</td><td>Finance</td><td>BO</td><td>HR Officer</td>", list.Html);
+            var edit = browser.Post(list, InRow(list, name, "lnk_edit"));
+            Assert.Equal("3", edit.Value("txt_PROBATION_PERIOD"));
+            Assert.Contains("<option selected=\"selected\" value=\"M\">Months", edit.Html);
+            Assert.Contains("successfully updated", browser.Post(edit, "btnSave", ("ddl_ORGANIZATION_ID", "2")).Text);
+            Assert.Contains(name + "</td><td>Officer</td><td>Human Resources</td>", browser.Get("/HR/Position/Index.aspx").Html);
+        }
     }
 }
