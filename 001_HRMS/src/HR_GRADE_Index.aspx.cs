@@ -18,7 +18,7 @@ public partial class HR_GRADE_Index : System.Web.UI.Page
         }
         if (!IsPostBack)
         {
-        string pageURI = "hr_grades.aspx";
+        string pageURI = "HR_GRADES.aspx";
             aNew.Attributes.Add("onclick", "return document.location.href='" + pageURI + "'");
             get_all();
         }

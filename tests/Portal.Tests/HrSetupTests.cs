@@ -108,5 +108,22 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", browser.Post(edit, "btnSave", ("ddl_ORGANIZATION_ID", "2")).Text);
             Assert.Contains(name + "</td><td>Officer</td><td>Human Resources</td>", browser.Get("/HR/Position/Index.aspx").Html);
         }
+        [Fact]
+        public void Grade_is_entered_then_edited()
+        {
+            var (browser, index) = FromMenu("/HR/Grade/Index.aspx");
+            Assert.Equal("/HR/Grade/HR_GRADES.aspx", Href(index, "aNew"));
+            var form = browser.Get(Href(index, "aNew"));
+            string name = "Grade " + Run;
+            var saved = browser.Post(form, "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_NAME", name), ("txt_SHORT_NAME", "G" + Run),
+                ("Txtfdate", "01-01-2024"));
+            Assert.Contains("successfully saved", saved.Text);
+            var list = browser.Get("/HR/Grade/Index.aspx");
+            Assert.Contains(name + "</td><td>G" + Run + "</td><td>Main Business Group</td><td>01-01-2024", list.Html);
+            var edit = browser.Post(list, InRow(list, name, "lnk_edit"));
+            Assert.Equal("G" + Run, edit.Value("txt_SHORT_NAME"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btnSave", ("Txttdate", "31-12-2029")).Text);
+            Assert.Contains("01-01-2024</td><td>31-12-2029", browser.Get("/HR/Grade/Index.aspx").Html);
+        }
     }
 }
