@@ -125,5 +125,20 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", browser.Post(edit, "btnSave", ("Txttdate", "31-12-2029")).Text);
             Assert.Contains("01-01-2024</td><td>31-12-2029", browser.Get("/HR/Grade/Index.aspx").Html);
         }
+        [Fact]
+        public void Person_type_is_entered_on_a_system_type_then_edited()
+        {
+            var (browser, index) = FromMenu("/HR/Person Type/Index.aspx");
+            var form = browser.Get(Href(index, "aNew"));
+            string name = "Type " + Run;
+            var saved = browser.Post(form, "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_USER_PERSON_TYPE", name),
+                ("ddl_SYSTEM_PERSON_TYPE", "1"), ("chk_Active", "on"));
+            Assert.Contains("successfully saved", saved.Text);
+            var list = browser.Get("/HR/Person Type/Index.aspx");
+            Assert.Contains(name + "</td><td>Employee</td><td>Main Business Group</td><td>Y</td><td>N</td>", list.Html);
+            var edit = browser.Post(list, InRow(list, name, "lnk_edit"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btnSave", ("ddl_SYSTEM_PERSON_TYPE", "2"), ("chk_Default", "on")).Text);
+            Assert.Contains(name + "</td><td>Applicant</td><td>Main Business Group</td><td>Y</td><td>Y</td>", browser.Get("/HR/Person Type/Index.aspx").Html);
+        }
     }
 }
