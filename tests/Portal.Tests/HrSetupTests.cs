@@ -140,5 +140,27 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", browser.Post(edit, "btnSave", ("ddl_SYSTEM_PERSON_TYPE", "2"), ("chk_Default", "on")).Text);
             Assert.Contains(name + "</td><td>Applicant</td><td>Main Business Group</td><td>Y</td><td>Y</td>", browser.Get("/HR/Person Type/Index.aspx").Html);
         }
+        [Fact]
+        public void Salary_slab_of_a_grade_is_corrected_in_place_or_updated_with_history()
+        {
+            var (browser, index) = FromMenu("/HR/Salary Slabs/SlabIndex.aspx");
+            var form = browser.Post(index, "btn_new");
+            string from = (Math.Abs(Run.GetHashCode()) % 90000 + 10000).ToString();
+            var saved = browser.Post(form, "btn_save", ("ddl_bg", "1"), ("ddl_grd", "2"), ("txt_rng_frm", from), ("txt_rng_to", "200000"),
+                ("txt_inc", "2500"), ("txt_date_frm", "01-01-2024"));
+            Assert.Contains("successfully saved", saved.Text);
+            var list = browser.Get("/HR/Salary Slabs/SlabIndex.aspx");
+            var edit = browser.Post(list, InRow(list, from, "lnk_edit"));
+            Assert.Equal("2500", edit.Value("txt_inc"));
+            var corrected = browser.Post(edit, "btn_correct", ("txt_inc", "3000"));
+            Assert.Contains("successfully updated", corrected.Text);
+            Assert.Contains(from + "</td><td>200000</td><td>3000</td><td>01-01-2024</td><td>&nbsp;</td>", browser.Get("/HR/Salary Slabs/SlabIndex.aspx").Html);
+
+            // Update ends the slab on the working date and carries the new range on from the next day
+            browser.Post(corrected, "btn_update", ("txt_rng_to", "250000"));
+            var history = browser.Get("/HR/Salary Slabs/SlabIndex.aspx").Html;
+            Assert.Matches(from + "</td><td>200000</td><td>3000</td><td>01-01-2024</td><td>\\d\\d-\\d\\d-\\d{4}</td>", history);
+            Assert.Matches(from + "</td><td>250000</td><td>3000</td><td>\\d\\d-\\d\\d-\\d{4}</td><td>&nbsp;</td>", history);
+        }
     }
 }
