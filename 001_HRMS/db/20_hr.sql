@@ -178,8 +178,8 @@ VALUES ('ORG_TYPE', 1, 'U', 'Organization types', 'Kinds of organization'),
   ('COS_SCRN_LST', 1, 'S', 'Costing screens', 'Tables whose pages show the costing segments')
 ON CONFLICT DO NOTHING;
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
-VALUES ('ORG_TYPE', 'COMPANY', 'Company', 'Y', '2000-01-01'), ('ORG_TYPE', 'DEPARTMENT', 'Department', 'Y', '2000-01-01'),
-  ('ORG_TYPE', 'SECTION', 'Section', 'Y', '2000-01-01'),
+VALUES ('ORG_TYPE', '1', 'Business Group', 'Y', '2000-01-01'), ('ORG_TYPE', '2', 'Company', 'Y', '2000-01-01'),
+  ('ORG_TYPE', '3', 'Department', 'Y', '2000-01-01'),
   ('JOB_GROUP', '1', 'Management', 'Y', '2000-01-01'), ('JOB_GROUP', '2', 'Staff', 'Y', '2000-01-01'),
   ('UOM_DURATION', 'D', 'Days', 'Y', '2000-01-01'), ('UOM_DURATION', 'M', 'Months', 'Y', '2000-01-01'),
   ('UOM_DURATION', 'Y', 'Years', 'Y', '2000-01-01'),
@@ -191,6 +191,9 @@ VALUES ('ORG_TYPE', 'COMPANY', 'Company', 'Y', '2000-01-01'), ('ORG_TYPE', 'DEPA
   ('COS_SCRN_LST', 'PER_ALL_ASSIGNMENTS', 'Assignments', 'Y', '2000-01-01'),
   ('COS_SCRN_LST', 'PAY_ELEMENT_ENTRIES', 'Element entries', 'Y', '2000-01-01')
 ON CONFLICT DO NOTHING;
+
+-- organisation types are numbered (hierarchies join companies, type 2, to departments, type 3)
+UPDATE hr_organization_units SET type = CASE type WHEN 'COMPANY' THEN '2' WHEN 'DEPARTMENT' THEN '3' ELSE type END;
 
 -- The costing key flex: company and cost centre, on every costing screen (value sets in 30_gl.sql)
 INSERT INTO sys_flex_segments (seg_code, seg_name, seg_prompt, seg_column, seg_value_set, is_enable, is_visible, qualifier_lookup_type)
@@ -470,6 +473,59 @@ BEGIN
   pout := $1::text;
 END $$;
 
+-- Job 20 (and 21). Hierarchies: a master names the parent organisation (type O) or position (type P), each
+-- detail a child with its dates; deleting a master deletes its details
+CREATE OR REPLACE FUNCTION sp_getall_hr_hierarchy_master(hierarchy_master_id text DEFAULT NULL)
+RETURNS TABLE ("HIERARCHY_MASTER_ID" integer, "REFERENCE_TYPE_ID" integer, "Organization" text, "Children" bigint)
+LANGUAGE sql STABLE AS $$
+  SELECT m.hierarchy_master_id, m.reference_type_id, o.name,
+    (SELECT count(*) FROM hr_hierarchy_detail d WHERE d.hierarchy_master_id = m.hierarchy_master_id)
+  FROM hr_hierarchy_master m LEFT JOIN hr_organization_units o ON o.organization_id = m.reference_type_id
+  WHERE m.type = 'O' AND m.hierarchy_master_id::text LIKE $1 ORDER BY m.hierarchy_master_id $$;
+CREATE OR REPLACE FUNCTION sp_getall_hr_hierarchy_detail(hierarchy_master_id text DEFAULT NULL,
+  hierarchy_detail_id text DEFAULT NULL)
+RETURNS TABLE ("HIERARCHY_DETAIL_ID" integer, "REFERENCE_TYPE_DTL_ID" integer, "Organization" text, start_date text,
+  end_date text) LANGUAGE sql STABLE AS $$
+  SELECT d.hierarchy_detail_id, d.reference_type_dtl_id, o.name, to_char(d.effective_start_date, 'DD-MM-YYYY'),
+    to_char(d.effective_end_date, 'DD-MM-YYYY')
+  FROM hr_hierarchy_detail d LEFT JOIN hr_organization_units o ON o.organization_id = d.reference_type_dtl_id
+  WHERE d.hierarchy_master_id::text = $1 AND d.hierarchy_detail_id::text LIKE $2 ORDER BY d.hierarchy_detail_id $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_hr_hierarchy_master(hierarchy_master_id integer DEFAULT NULL, type text DEFAULT NULL,
+  reference_type_id integer DEFAULT NULL, last_updated_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL,
+  created_by integer DEFAULT NULL, INOUT p_out text DEFAULT NULL, dml_type text DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO hr_hierarchy_master AS m (type, reference_type_id, last_updated_by, last_update_login, created_by)
+    VALUES ($2, $3, $4, $5, $6) RETURNING m.hierarchy_master_id INTO hierarchy_master_id;
+  ELSIF dml_type = 'U' THEN
+    UPDATE hr_hierarchy_master m SET reference_type_id = $3, last_updated_by = $4, last_update_login = $5
+    WHERE m.hierarchy_master_id = $1;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM hr_hierarchy_detail d WHERE d.hierarchy_master_id = $1;
+    DELETE FROM hr_hierarchy_master m WHERE m.hierarchy_master_id = $1;
+  END IF;
+  p_out := $1::text;
+END $$;
+CREATE OR REPLACE FUNCTION sp_dml_hr_hierarchy_detail(hierarchy_master_id integer DEFAULT NULL,
+  hierarchy_detail_id integer DEFAULT NULL, reference_type_dtl_id integer DEFAULT NULL,
+  effective_start_date date DEFAULT NULL, effective_end_date date DEFAULT NULL, last_updated_by integer DEFAULT NULL,
+  last_update_login integer DEFAULT NULL, created_by integer DEFAULT NULL, INOUT p_out text DEFAULT NULL,
+  dml_type text DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO hr_hierarchy_detail AS d (hierarchy_master_id, reference_type_dtl_id, effective_start_date,
+      effective_end_date, last_updated_by, last_update_login, created_by)
+    VALUES ($1, $3, $4, $5, $6, $7, $8) RETURNING d.hierarchy_detail_id INTO hierarchy_detail_id;
+  ELSIF dml_type = 'U' THEN
+    UPDATE hr_hierarchy_detail d SET reference_type_dtl_id = $3, effective_start_date = $4, effective_end_date = $5,
+      last_updated_by = $6, last_update_login = $7 WHERE d.hierarchy_detail_id = $2;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM hr_hierarchy_detail d WHERE d.hierarchy_detail_id = $2;
+  END IF;
+  p_out := $2::text;
+END $$;
+
 -- Menu: the index pages under HR
 CREATE OR REPLACE FUNCTION hr_menu_page(p_code text, p_seq integer, p_descr text, p_url text) RETURNS void
 LANGUAGE sql AS $$
@@ -483,3 +539,4 @@ SELECT hr_menu_page('HR_POSITIONS', 23, 'Positions', '/HR/Position/Index.aspx');
 SELECT hr_menu_page('HR_GRADES', 24, 'Grades', '/HR/Grade/Index.aspx');
 SELECT hr_menu_page('HR_PERSON_TYPES', 25, 'Person Types', '/HR/Person Type/Index.aspx');
 SELECT hr_menu_page('HR_SALARY_SLABS', 26, 'Salary Slabs', '/HR/Salary Slabs/SlabIndex.aspx');
+SELECT hr_menu_page('HR_ORG_HIERARCHIES', 27, 'Organization Hierarchies', '/HR/Organization_Hierarchy/HR_Organization_Hierarchy_Index.aspx');

@@ -132,6 +132,18 @@ DO $$ BEGIN
   END IF;
 END $$;
 
+-- a string compared with a number is read as a number (HR_ORGANIZATION_UNITS ... where type=2)
+CREATE OR REPLACE FUNCTION tsql_text_eq_int(text, integer) RETURNS boolean
+  LANGUAGE sql IMMUTABLE AS 'SELECT $1::integer = $2';
+CREATE OR REPLACE FUNCTION tsql_int_eq_text(integer, text) RETURNS boolean
+  LANGUAGE sql IMMUTABLE AS 'SELECT $1 = $2::integer';
+DO $$ BEGIN
+  IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '=' AND oprleft = 'text'::regtype AND oprright = 'integer'::regtype) THEN
+    CREATE OPERATOR = (LEFTARG = text, RIGHTARG = integer, FUNCTION = tsql_text_eq_int);
+    CREATE OPERATOR = (LEFTARG = integer, RIGHTARG = text, FUNCTION = tsql_int_eq_text);
+  END IF;
+END $$;
+
 -- SQL Server converts implicitly where PostgreSQL does not: a number LIKE a pattern, a date string
 -- compared with a date (the string is read with the database's DateStyle, ISO or DMY)
 CREATE OR REPLACE FUNCTION tsql_like(numeric, text) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1::text LIKE $2';

@@ -39,13 +39,13 @@ namespace Portal.Tests
             Assert.Contains("window.open('/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info'", lov.Html);
             Assert.Contains(">BO<", browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Html);
             string name = "Org " + Run;
-            var saved = browser.Post(lov, "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_NAME", name), ("ddl_TYPE", "SECTION"),
+            var saved = browser.Post(lov, "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_NAME", name), ("ddl_TYPE", "3"),
                 ("hid_location_id", "2"), ("ddl_INTERNAL_EXTERNAL_FLAG", "INT"), ("Txtfdate", "01-02-2024"),
                 ("ctl00_ddl_r_value_0", "02"), ("ctl01_ddl_r_value_1", "200"));
             Assert.Contains("successfully saved", saved.Text);
 
             var list = browser.Get("/HR/Organization/Index.aspx");
-            Assert.Matches(Regex.Escape(name) + "</td><td>Section</td><td>Main Business Group</td><td>BO</td><td>02.200</td>", list.Html);
+            Assert.Matches(Regex.Escape(name) + "</td><td>Department</td><td>Main Business Group</td><td>BO</td><td>02.200</td>", list.Html);
             var edit = browser.Post(list, InRow(list, name, "lnk_edit"));
             Assert.Equal(name, edit.Value("txt_NAME"));
             Assert.Matches("<option selected=\"selected\" value=\"200\">", edit.Html);
@@ -161,6 +161,31 @@ namespace Portal.Tests
             var history = browser.Get("/HR/Salary Slabs/SlabIndex.aspx").Html;
             Assert.Matches(from + "</td><td>200000</td><td>3000</td><td>01-01-2024</td><td>\\d\\d-\\d\\d-\\d{4}</td>", history);
             Assert.Matches(from + "</td><td>250000</td><td>3000</td><td>\\d\\d-\\d\\d-\\d{4}</td><td>&nbsp;</td>", history);
+        }
+        [Fact]
+        public void Organization_hierarchy_gets_a_parent_and_a_dated_child()
+        {
+            var (browser, index) = FromMenu("/HR/Organization_Hierarchy/HR_Organization_Hierarchy_Index.aspx");
+            var master = browser.Post(browser.Post(index, "btn_addnew"), "btn_save", ("ddl_org", "1"));
+            Assert.Contains("successfully saved", master.Text);
+            var detail = browser.Post(master, "btn_add_detail");
+            Assert.Contains(">Finance</option>", detail.Html);
+            Assert.DoesNotContain(">Head Office</option>", detail.Html);
+            Assert.Contains("successfully saved", browser.Post(detail, "btn_save", ("ddl_org", "3"), ("txt_start_date", "01-01-2024")).Text);
+
+            var children = browser.Post(detail, "btn_cancel");
+            var edit = browser.Post(children, InRow(children, "Finance", "lnk_edit"));
+            Assert.Equal("01-01-2024", edit.Value("txt_start_date"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_end_date", "31-12-2030")).Text);
+            Assert.Contains("Finance</td><td>01-01-2024</td><td>31-12-2030</td>", browser.Post(edit, "btn_cancel").Html);
+
+            var list = browser.Get("/HR/Organization_Hierarchy/HR_Organization_Hierarchy_Index.aspx");
+            var rows = Regex.Matches(list.Html, "<td>(\\d+)</td><td>Head Office</td><td>1</td>");
+            Assert.NotEmpty(rows);
+            string mine = rows[rows.Count - 1].Groups[1].Value + "</td><td>Head Office";
+            var deleted = browser.Post(list, InRow(list, mine, "lnk_delete"));
+            Assert.Contains("successfully deleted", deleted.Text);
+            Assert.DoesNotContain(">" + mine, deleted.Html);
         }
     }
 }
