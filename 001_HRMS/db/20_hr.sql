@@ -526,6 +526,23 @@ BEGIN
   p_out := $2::text;
 END $$;
 
+-- Job 21. Position hierarchies: masters of type P over positions
+CREATE OR REPLACE FUNCTION sp_getall_hr_position_hierarchy_master(hierarchy_master_id text DEFAULT NULL)
+RETURNS TABLE ("HIERARCHY_MASTER_ID" integer, "REFERENCE_TYPE_ID" integer, "Position" text, "Children" bigint)
+LANGUAGE sql STABLE AS $$
+  SELECT m.hierarchy_master_id, m.reference_type_id, p.name,
+    (SELECT count(*) FROM hr_hierarchy_detail d WHERE d.hierarchy_master_id = m.hierarchy_master_id)
+  FROM hr_hierarchy_master m LEFT JOIN per_positions p ON p.position_id = m.reference_type_id
+  WHERE m.type = 'P' AND m.hierarchy_master_id::text LIKE $1 ORDER BY m.hierarchy_master_id $$;
+CREATE OR REPLACE FUNCTION sp_getall_hr_position_hierarchy_detail(hierarchy_master_id text DEFAULT NULL,
+  hierarchy_detail_id text DEFAULT NULL)
+RETURNS TABLE ("HIERARCHY_DETAIL_ID" integer, "REFERENCE_TYPE_DTL_ID" integer, "Position" text, start_date text,
+  end_date text) LANGUAGE sql STABLE AS $$
+  SELECT d.hierarchy_detail_id, d.reference_type_dtl_id, p.name, to_char(d.effective_start_date, 'DD-MM-YYYY'),
+    to_char(d.effective_end_date, 'DD-MM-YYYY')
+  FROM hr_hierarchy_detail d LEFT JOIN per_positions p ON p.position_id = d.reference_type_dtl_id
+  WHERE d.hierarchy_master_id::text = $1 AND d.hierarchy_detail_id::text LIKE $2 ORDER BY d.hierarchy_detail_id $$;
+
 -- Menu: the index pages under HR
 CREATE OR REPLACE FUNCTION hr_menu_page(p_code text, p_seq integer, p_descr text, p_url text) RETURNS void
 LANGUAGE sql AS $$
@@ -540,3 +557,4 @@ SELECT hr_menu_page('HR_GRADES', 24, 'Grades', '/HR/Grade/Index.aspx');
 SELECT hr_menu_page('HR_PERSON_TYPES', 25, 'Person Types', '/HR/Person Type/Index.aspx');
 SELECT hr_menu_page('HR_SALARY_SLABS', 26, 'Salary Slabs', '/HR/Salary Slabs/SlabIndex.aspx');
 SELECT hr_menu_page('HR_ORG_HIERARCHIES', 27, 'Organization Hierarchies', '/HR/Organization_Hierarchy/HR_Organization_Hierarchy_Index.aspx');
+SELECT hr_menu_page('HR_POS_HIERARCHIES', 28, 'Position Hierarchies', '/HR/Position_Hierarchy/HR_Position_Hierarchy_Index.aspx');

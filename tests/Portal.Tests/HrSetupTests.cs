@@ -187,5 +187,20 @@ namespace Portal.Tests
             Assert.Contains("successfully deleted", deleted.Text);
             Assert.DoesNotContain(">" + mine, deleted.Html);
         }
+        [Fact]
+        public void Position_hierarchy_gets_a_parent_and_a_dated_child()
+        {
+            var (browser, index) = FromMenu("/HR/Position_Hierarchy/HR_Position_Hierarchy_Index.aspx");
+            var master = browser.Post(browser.Post(index, "btn_addnew"), "btn_save", ("ddl_position", "12"));
+            Assert.Contains("successfully saved", master.Text);
+            var detail = browser.Post(master, "btn_add_detail");
+            var saved = browser.Post(detail, "btn_save", ("ddl_position", "13"), ("txt_start_date", "01-01-2024"));
+            browser.Post(saved, "btn_save", ("txt_end_date", "31-12-2030"));   // the second save updates the same child
+            var children = browser.Post(saved, "btn_cancel");
+            Assert.Matches("<td>\\d+</td><td>Accountant</td><td>01-01-2024</td><td>31-12-2030</td>", children.Html);
+            Assert.Single(Regex.Matches(children.Html, "<td>Accountant</td>"));
+            Assert.Contains("<option selected=\"selected\" value=\"12\">HR Officer", children.Html);
+            Assert.Matches("<td>HR Officer</td><td>1</td>", browser.Get("/HR/Position_Hierarchy/HR_Position_Hierarchy_Index.aspx").Html);
+        }
     }
 }
