@@ -202,5 +202,21 @@ namespace Portal.Tests
             Assert.Contains("<option selected=\"selected\" value=\"12\">HR Officer", children.Html);
             Assert.Matches("<td>HR Officer</td><td>1</td>", browser.Get("/HR/Position_Hierarchy/HR_Position_Hierarchy_Index.aspx").Html);
         }
+        [Fact]
+        public void Organization_manager_is_assigned_then_edited()
+        {
+            var (browser, index) = FromMenu("/HR/Organization_Manager/Organization_manager_Index.aspx");
+            var form = browser.Post(index, "btn_addnew");
+            var saved = browser.Post(form, "btn_save", ("ddl_org", "3"), ("ddl_person", "4"), ("txt_strt_date", "01-02-2024"));
+            Assert.Contains("successfully saved", saved.Text);
+            var list = browser.Post(saved, "btn_cancel");
+            var ids = Regex.Matches(list.Html, "<td>(\\d+)</td><td>Finance</td><td>Olivia Taylor</td><td>01-02-2024</td><td>&nbsp;</td>");
+            Assert.NotEmpty(ids);
+            var edit = browser.Post(list, InRow(list, ids[ids.Count - 1].Groups[1].Value + "</td><td>Finance", "lnk_edit"));
+            Assert.Contains("<option selected=\"selected\" value=\"4\">Olivia Taylor", edit.Html);
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("ddl_person", "1"), ("txt_end_date", "31-12-2030")).Text);
+            Assert.Contains("<td>" + ids[ids.Count - 1].Groups[1].Value + "</td><td>Finance</td><td>Adam Smith</td><td>01-02-2024</td><td>31-12-2030</td>",
+                browser.Get("/HR/Organization_Manager/Organization_manager_Index.aspx").Html);
+        }
     }
 }
