@@ -218,5 +218,27 @@ namespace Portal.Tests
             Assert.Contains("<td>" + ids[ids.Count - 1].Groups[1].Value + "</td><td>Finance</td><td>Adam Smith</td><td>01-02-2024</td><td>31-12-2030</td>",
                 browser.Get("/HR/Organization_Manager/Organization_manager_Index.aspx").Html);
         }
+        [Fact]
+        public void Special_information_type_is_entered_with_its_segments()
+        {
+            var (browser, index) = FromMenu("/SYS/Sit Setup/Index.aspx");
+            var form = browser.Get(Href(index, "aNew"));
+            string name = "SIT " + Run;
+            var saved = browser.Post(form, "btnSave", ("txt_SIT_NAME", name), ("ddl_WORKFLOW_ID", "1"), ("txt_DATE_FROM", "01-01-2024"));
+            Assert.Contains("successfully saved", saved.Text);
+            string segments = Href(saved, "aNew");
+            Assert.Contains("successfully saved", browser.Post(browser.Get(segments), "btnSave", ("txt_SEQ_NO", "1"), ("ddl_SEGMENT_NAME", "SEGMENT1"),
+                ("txt_PROMPT", "Passport no"), ("ddl_FIELD_TYPE", "T"), ("chk_IS_REQUIRED", "on")).Text);
+            Assert.Contains("successfully saved", browser.Post(browser.Get(segments), "btnSave", ("txt_SEQ_NO", "2"), ("ddl_SEGMENT_NAME", "SEGMENT2"),
+                ("txt_PROMPT", "Gender"), ("ddl_FIELD_TYPE", "D"), ("ddl_LOOKUP_TYPE", "GENDER")).Text);
+
+            var list = browser.Get("/SYS/Sit Setup/Index.aspx");
+            var master = browser.Post(list, InRow(list, name, "lnk_edit"));
+            Assert.Contains("SEGMENT1</td><td>Passport no</td><td>T</td><td>&nbsp;</td><td>Y</td>", master.Html);
+            var segment = browser.Post(master, InRow(master, "Gender", "lnk_edit"));
+            Assert.Contains("<option selected=\"selected\" value=\"GENDER\">", segment.Html);
+            Assert.Contains("successfully updated", browser.Post(segment, "btnSave", ("txt_PROMPT", "Sex")).Text);
+            Assert.Contains("SEGMENT2</td><td>Sex</td><td>D</td><td>GENDER</td>", browser.Post(list, InRow(list, name, "lnk_edit")).Html);
+        }
     }
 }
