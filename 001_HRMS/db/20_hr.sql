@@ -645,6 +645,50 @@ BEGIN
   pout := $1::text;
 END $$;
 
+-- Job 35. Special information entered for a type: its segments in force, in order, with an empty value
+CREATE OR REPLACE FUNCTION sp_bind_sit_segments(sit_id text DEFAULT NULL)
+RETURNS TABLE ("SIT_NAME" text, "SEGMENT_NAME" text, "PROMPT" text, "FIELD_TYPE" text, "LOOKUP_TYPE" text,
+  "DEFAULT_VALUE" text, "IS_REQUIRED" text, "IS_READONLY" text, value text) LANGUAGE sql STABLE AS $$
+  SELECT m.sit_name, g.segment_name, g.prompt, g.field_type, coalesce(g.lookup_type, ''), coalesce(g.default_value, ''),
+    g.is_required, g.is_readonly, NULL::text
+  FROM fnd_sit_master m JOIN fnd_sit_segments g ON g.sit_id = m.sit_id
+  WHERE m.sit_id::text = $1
+    AND current_date BETWEEN coalesce(g.date_from, '-infinity') AND coalesce(g.date_to, 'infinity')
+  ORDER BY g.seq_no, g.sit_seq_id $$;
+CREATE OR REPLACE FUNCTION fn_get_lookup_meaning(lookup_type text, lookup_code text) RETURNS text
+LANGUAGE sql STABLE AS $$
+  SELECT v.meaning FROM fnd_lookup_values v WHERE v.lookup_type = $1 AND v.lookup_code = $2 $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_fnd_sit_transactions(sit_id integer DEFAULT NULL, segment1 text DEFAULT NULL, segment2 text DEFAULT NULL, segment3 text DEFAULT NULL, segment4 text DEFAULT NULL, segment5 text DEFAULT NULL,
+  segment6 text DEFAULT NULL, segment7 text DEFAULT NULL, segment8 text DEFAULT NULL, segment9 text DEFAULT NULL, segment10 text DEFAULT NULL,
+  segment11 text DEFAULT NULL, segment12 text DEFAULT NULL, segment13 text DEFAULT NULL, segment14 text DEFAULT NULL, segment15 text DEFAULT NULL,
+  segment16 text DEFAULT NULL, segment17 text DEFAULT NULL, segment18 text DEFAULT NULL, segment19 text DEFAULT NULL, segment20 text DEFAULT NULL,
+  segment21 text DEFAULT NULL, segment22 text DEFAULT NULL, segment23 text DEFAULT NULL, segment24 text DEFAULT NULL, segment25 text DEFAULT NULL,
+  segment26 text DEFAULT NULL, segment27 text DEFAULT NULL, segment28 text DEFAULT NULL, segment29 text DEFAULT NULL, segment30 text DEFAULT NULL,
+  status text DEFAULT NULL, last_updated_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL,
+  created_by integer DEFAULT NULL, sit_transaction_id integer DEFAULT NULL, dml_type text DEFAULT NULL,
+  INOUT pout text DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO fnd_sit_transactions AS t (sit_id, segment1, segment2, segment3, segment4, segment5, segment6, segment7, segment8, segment9, segment10, segment11, segment12, segment13, segment14, segment15, segment16, segment17, segment18, segment19, segment20, segment21, segment22, segment23, segment24, segment25, segment26, segment27, segment28, segment29, segment30, status, last_updated_by,
+      last_update_login, created_by)
+    VALUES ($1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15, $16, $17, $18, $19, $20, $21, $22, $23, $24, $25, $26, $27, $28, $29, $30, $31, $32, $33, $34, $35) RETURNING t.sit_transaction_id INTO sit_transaction_id;
+  ELSIF dml_type = 'U' THEN
+    UPDATE fnd_sit_transactions t SET (segment1, segment2, segment3, segment4, segment5, segment6, segment7, segment8, segment9, segment10, segment11, segment12, segment13, segment14, segment15, segment16, segment17, segment18, segment19, segment20, segment21, segment22, segment23, segment24, segment25, segment26, segment27, segment28, segment29, segment30, status, last_updated_by, last_update_login)
+      = ($2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15, $16, $17, $18, $19, $20, $21, $22, $23, $24, $25, $26, $27, $28, $29, $30, $31, $32, $33, $34) WHERE t.sit_transaction_id = $36;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM fnd_sit_transactions t WHERE t.sit_transaction_id = $36;
+  END IF;
+  pout := $36::text;
+END $$;
+
+-- a type to start with: passport details, entered from the HR menu
+INSERT INTO fnd_sit_master (sit_name, comments, date_from) VALUES ('Passport', 'Passport details of an employee', '2000-01-01');
+INSERT INTO fnd_sit_segments (sit_id, seq_no, segment_name, prompt, lookup_type, field_type, is_required, is_readonly, date_from)
+SELECT m.sit_id, v.seq, v.seg, v.prompt, v.lt, v.ft, 'Y', 'N', '2000-01-01' FROM fnd_sit_master m,
+  (VALUES (1, 'SEGMENT1', 'Employee number', NULL, 'T'), (2, 'SEGMENT2', 'Passport number', NULL, 'T'),
+    (3, 'SEGMENT3', 'Gender', 'GENDER', 'D')) v(seq, seg, prompt, lt, ft) WHERE m.sit_name = 'Passport';
+
 -- Menu: the index pages under HR
 CREATE OR REPLACE FUNCTION hr_menu_page(p_code text, p_seq integer, p_descr text, p_url text) RETURNS void
 LANGUAGE sql AS $$
@@ -662,3 +706,5 @@ SELECT hr_menu_page('HR_ORG_HIERARCHIES', 27, 'Organization Hierarchies', '/HR/O
 SELECT hr_menu_page('HR_POS_HIERARCHIES', 28, 'Position Hierarchies', '/HR/Position_Hierarchy/HR_Position_Hierarchy_Index.aspx');
 SELECT hr_menu_page('HR_ORG_MANAGERS', 29, 'Organization Managers', '/HR/Organization_Manager/Organization_manager_Index.aspx');
 SELECT hr_menu_page('HR_SIT_TYPES', 30, 'Special Information Types', '/SYS/Sit Setup/Index.aspx');
+SELECT hr_menu_page('HR_SIT_PASSPORT', 31, 'Passport Details', '/SYS/Sit Setup/FND_SIT_TRANSACTION_IND.aspx?sit_id=' ||
+  (SELECT min(sit_id) FROM fnd_sit_master WHERE sit_name = 'Passport') || '&');

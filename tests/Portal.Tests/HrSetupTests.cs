@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -239,6 +240,28 @@ namespace Portal.Tests
             Assert.Contains("<option selected=\"selected\" value=\"GENDER\">", segment.Html);
             Assert.Contains("successfully updated", browser.Post(segment, "btnSave", ("txt_PROMPT", "Sex")).Text);
             Assert.Contains("SEGMENT2</td><td>Sex</td><td>D</td><td>GENDER</td>", browser.Post(list, InRow(list, name, "lnk_edit")).Html);
+        }
+        [Fact]
+        public void Special_information_is_entered_for_a_type_and_listed_by_its_prompts()
+        {
+            var browser = new Browser();
+            var home = browser.Login(Users.Admin, Users.AdminPassword);
+            string url = WebUtility.HtmlDecode(Regex.Match(home.Html, "<a href='(/SYS/Sit Setup/FND_SIT_TRANSACTION_IND.aspx\\?sit_id=\\d+&[^']*)'>Passport Details").Groups[1].Value);
+            var index = browser.Get(url);
+            Assert.Contains("Passport", index.Text);
+            var form = browser.Get(Href(index, "aNew"));
+            Assert.Contains(">Female</option>", form.Html);
+            string passport = "P" + Run;
+            var saved = browser.Post(form, "btnSave", ("ctl00_txt_r_value_0", "E002"), ("ctl01_txt_r_value_1", passport), ("ctl02_ddl_r_value_2", "F"));
+            Assert.Contains("successfully saved", saved.Text);
+
+            var list = browser.Get(url);
+            Assert.Contains("<th scope=\"col\">Passport number</th>", list.Html);
+            Assert.Contains("<td>E002</td><td>" + passport + "</td><td>Female</td>", list.Html);
+            var edit = browser.Post(list, InRow(list, passport, "lnk_edit"));
+            Assert.Contains("<option selected=\"selected\" value=\"F\">Female", edit.Html);
+            Assert.Contains("successfully updated", browser.Post(edit, "btnSave", ("ctl02_ddl_r_value_2", "M")).Text);
+            Assert.Contains("<td>" + passport + "</td><td>Male</td>", browser.Get(url).Html);
         }
     }
 }
