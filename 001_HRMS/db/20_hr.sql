@@ -439,6 +439,9 @@ CREATE TABLE slc_hr_salary_slabs (
   salary_range_end numeric, increment numeric, date_from date, date_to date, business_group_id integer,
   last_updated_by integer, last_update_login integer, created_by integer
 );
+INSERT INTO slc_hr_salary_slabs (grade_id, salary_range_start, salary_range_end, increment, date_from, business_group_id)
+SELECT g.grade_id, v.lo, v.hi, v.inc, '2000-01-01', 1 FROM hr_grades g
+  JOIN (VALUES ('G1', 30000, 60000, 1500), ('G2', 60000, 120000, 3000)) v(short, lo, hi, inc) ON v.short = g.short_name;
 CREATE OR REPLACE FUNCTION sp_getall_slc_hr_salary_slabs(salary_slab_id text DEFAULT NULL)
 RETURNS TABLE ("SALARY_SLAB_ID" integer, "BUSINESS_GROUP_ID" integer, "BUSINESS_GROUP_NAME" text, "GRADE_ID" integer,
   "GRADE_NAME" text, "SALARY_RANGE_START" numeric, "SALARY_RANGE_END" numeric, "INCREMENT" numeric, "DATE_FROM" text,
@@ -549,6 +552,7 @@ CREATE TABLE organization_manager (
   person_id integer, effective_start_date date, effective_end_date date, last_updated_by integer,
   last_update_login integer, created_by integer
 );
+INSERT INTO organization_manager (organization_id, person_id, effective_start_date) VALUES (2, 1, '2020-01-06');
 CREATE OR REPLACE FUNCTION sp_getall_organization_manager(orrganization_manager_id text DEFAULT NULL)
 RETURNS TABLE ("ORRGANIZATION_MANAGER_ID" integer, "ORGANIZATION_ID" integer, "Organization" text, "PERSON_ID" integer,
   "Manager" text, start_date text, end_date text) LANGUAGE sql STABLE AS $$
@@ -708,3 +712,4 @@ SELECT hr_menu_page('HR_ORG_MANAGERS', 29, 'Organization Managers', '/HR/Organiz
 SELECT hr_menu_page('HR_SIT_TYPES', 30, 'Special Information Types', '/SYS/Sit Setup/Index.aspx');
 SELECT hr_menu_page('HR_SIT_PASSPORT', 31, 'Passport Details', '/SYS/Sit Setup/FND_SIT_TRANSACTION_IND.aspx?sit_id=' ||
   (SELECT min(sit_id) FROM fnd_sit_master WHERE sit_name = 'Passport') || '&');
+DROP FUNCTION hr_menu_page(text, integer, text, text);

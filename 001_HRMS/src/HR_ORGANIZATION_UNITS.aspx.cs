@@ -110,17 +110,17 @@ namespace HRMS
                 spParams[25] = obj_db.dbParameter("@segment10", get_cost_rptr_field_value("SEGMENT10"), "String", "In");
 
                 //Balance Account Information
-                spParams[26] = obj_db.dbParameter("@segment11", get_cost_rptr_field_value("SEGMENT11"), "String", "In");
-                spParams[27] = obj_db.dbParameter("@segment12", get_cost_rptr_field_value("SEGMENT12"), "String", "In");
-                spParams[28] = obj_db.dbParameter("@segment13", get_cost_rptr_field_value("SEGMENT13"), "String", "In");
-                spParams[29] = obj_db.dbParameter("@segment14", get_cost_rptr_field_value("SEGMENT14"), "String", "In");
-                spParams[30] = obj_db.dbParameter("@segment15", get_cost_rptr_field_value("SEGMENT15"), "String", "In");
+                spParams[26] = obj_db.dbParameter("@segment11", get_bal_rptr_field_value("SEGMENT11"), "String", "In");
+                spParams[27] = obj_db.dbParameter("@segment12", get_bal_rptr_field_value("SEGMENT12"), "String", "In");
+                spParams[28] = obj_db.dbParameter("@segment13", get_bal_rptr_field_value("SEGMENT13"), "String", "In");
+                spParams[29] = obj_db.dbParameter("@segment14", get_bal_rptr_field_value("SEGMENT14"), "String", "In");
+                spParams[30] = obj_db.dbParameter("@segment15", get_bal_rptr_field_value("SEGMENT15"), "String", "In");
 
-                spParams[31] = obj_db.dbParameter("@segment16", get_cost_rptr_field_value("SEGMENT16"), "String", "In");
-                spParams[32] = obj_db.dbParameter("@segment17", get_cost_rptr_field_value("SEGMENT17"), "String", "In");
-                spParams[33] = obj_db.dbParameter("@segment18", get_cost_rptr_field_value("SEGMENT18"), "String", "In");
-                spParams[34] = obj_db.dbParameter("@segment19", get_cost_rptr_field_value("SEGMENT19"), "String", "In");
-                spParams[35] = obj_db.dbParameter("@segment20", get_cost_rptr_field_value("SEGMENT20"), "String", "In");
+                spParams[31] = obj_db.dbParameter("@segment16", get_bal_rptr_field_value("SEGMENT16"), "String", "In");
+                spParams[32] = obj_db.dbParameter("@segment17", get_bal_rptr_field_value("SEGMENT17"), "String", "In");
+                spParams[33] = obj_db.dbParameter("@segment18", get_bal_rptr_field_value("SEGMENT18"), "String", "In");
+                spParams[34] = obj_db.dbParameter("@segment19", get_bal_rptr_field_value("SEGMENT19"), "String", "In");
+                spParams[35] = obj_db.dbParameter("@segment20", get_bal_rptr_field_value("SEGMENT20"), "String", "In");
                
                 
                 spParams[36] = obj_db.dbParameter("@balance_account", "", "String", "In");

@@ -42,7 +42,7 @@ namespace Portal.Tests
             string name = "Org " + Run;
             var saved = browser.Post(lov, "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_NAME", name), ("ddl_TYPE", "3"),
                 ("hid_location_id", "2"), ("ddl_INTERNAL_EXTERNAL_FLAG", "INT"), ("Txtfdate", "01-02-2024"),
-                ("ctl00_ddl_r_value_0", "02"), ("ctl01_ddl_r_value_1", "200"));
+                ("ctl00_ddl_r_value_0", "02"), ("ctl01_ddl_r_value_1", "200"), ("ctl00_ddl_br_value_0", "01"));
             Assert.Contains("successfully saved", saved.Text);
 
             var list = browser.Get("/HR/Organization/Index.aspx");
@@ -50,6 +50,7 @@ namespace Portal.Tests
             var edit = browser.Post(list, InRow(list, name, "lnk_edit"));
             Assert.Equal(name, edit.Value("txt_NAME"));
             Assert.Matches("<option selected=\"selected\" value=\"200\">", edit.Html);
+            Assert.Matches("<option selected=\"selected\" value=\"01\">01 - Main company", edit.Html);   // the balance company kept
             var updated = browser.Post(edit, "btnSave", ("ctl01_ddl_r_value_1", "100"), ("txt_COMMENTS", "moved"));
             Assert.Contains("successfully updated", updated.Text);
             Assert.Contains("02.100", browser.Get("/HR/Organization/Index.aspx").Html);
