@@ -198,14 +198,16 @@ BEGIN
   END IF;
 END $$;
 
--- Session row: I opens one and returns its code, U closes the one given
+-- Session row: I opens one and returns its code, U closes the one given; @UserId: the user's id (Login1) or name (the
+-- security console's login)
 CREATE OR REPLACE FUNCTION sp_dml_smim_usersession_hi(session_code text DEFAULT NULL, session_type text DEFAULT NULL,
   userid text DEFAULT NULL, session_ip text DEFAULT NULL, outtype text DEFAULT NULL, dmltype text DEFAULT NULL,
   INOUT poutput text DEFAULT NULL) LANGUAGE plpgsql AS $$
 BEGIN
   IF $6 = 'I' THEN
     INSERT INTO smim_usersession_hi (session_type, userid, session_ip, outtype)
-      VALUES ($2, nullif($3, '')::integer, $4, nullif($5, '')) RETURNING smim_usersession_hi.session_code::text INTO poutput;
+      VALUES ($2, (SELECT u.userid FROM smim_userprofile_st u WHERE u.userid::text = $3 OR u.username = $3
+        ORDER BY u.userid::text = $3 DESC LIMIT 1), $4, nullif($5, '')) RETURNING smim_usersession_hi.session_code::text INTO poutput;
   ELSIF $6 = 'U' THEN
     UPDATE smim_usersession_hi s SET logout_on = localtimestamp, outtype = $5
       WHERE s.session_code = nullif($1, '')::integer;

@@ -34,10 +34,10 @@ namespace HRMS
             }
             if (!IsPostBack)
             {
-                if (Request.QueryString["id"] != null)
+                // the index (Theme.SMAM_Object_Index) sends the object's id in clear as uid (0: a new object)
+                if (Request.QueryString["uid"] != null)
                 {
-                    string ObjectId = Request.QueryString["id"].ToString();
-                    ObjectId = HRMS.Global.Decrypt(ObjectId);
+                    string ObjectId = Request.QueryString["uid"].ToString();
                     GetObject(ObjectId);
                 }
                

@@ -17,9 +17,7 @@ public class QueryStringModule
     public string getDecryptParams(string fullUrl)
     {
         int start = fullUrl.IndexOf('?');
-        if (start < 0)
-            return "";
-        string query = fullUrl.Substring(start + 1);
+        string query = start < 0 ? "" : fullUrl.Substring(start + 1);
         int hash = query.IndexOf('#');
         if (hash >= 0)
             query = query.Substring(0, hash);
@@ -31,6 +29,13 @@ public class QueryStringModule
             else if (part != "")
                 result.Add(part);
         }
-        return string.Join("&", result);
+        // The security pages read "user=..&group=.." as the first two pairs; the menu's links (Site1) carry only the
+        // user, so a missing user or group is given empty.
+        List<string> pairs = new List<string>(string.Join("&", result).Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries));
+        if (!(pairs.Count > 0 && pairs[0].StartsWith("user=", StringComparison.Ordinal)))
+            pairs.Insert(0, "user=");
+        if (!pairs.Exists(p => p.StartsWith("group=", StringComparison.Ordinal)))
+            pairs.Insert(1, "group=");
+        return string.Join("&", pairs);
     }
 }

@@ -34,10 +34,10 @@ namespace HRMS
             }
             if (!IsPostBack)
             {
-                if (Request.QueryString["id"] != null)
+                // the index (Theme.SMIM_Index) sends the policy's id in clear as uid (0: a new policy)
+                if (Request.QueryString["uid"] != null)
                 {
-                    string id = Request.QueryString["id"];
-                    string Id = HRMS.Global.Decrypt(id);
+                    string Id = Request.QueryString["uid"];
                     GetPolicy(Id);
                 }
 

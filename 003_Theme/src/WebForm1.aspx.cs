@@ -70,7 +70,8 @@ namespace Theme
 
                 spParams[0] = obj_db.dbParameter("@UserId", hdnUserId.Value.ToString(), "Int32", "In");
                 spParams[1] = obj_db.dbParameter("@UserName", txtUserName.Text, "String", "In");
-                spParams[2] = obj_db.dbParameter("@UserPassword", txtPassword.Text, "String", "In");
+                // kept as the portal's login (Login1) checks it; none given on an update keeps the password
+                spParams[2] = obj_db.dbParameter("@UserPassword", txtPassword.Text == "" ? "" : HRMS.Global.encrypt_password(txtPassword.Text), "String", "In");
                 spParams[3] = obj_db.dbParameter("@UserFaq1", ddlFAQ1.SelectedItem.Text, "String", "In");
                 spParams[4] = obj_db.dbParameter("@UserAns1", txtFAQ1.Text, "String", "In");
                 spParams[5] = obj_db.dbParameter("@UserFaq2", ddlFAQ2.SelectedItem.Text, "String", "In");

@@ -39,19 +39,19 @@ namespace Theme.Security_Administration.Login
                 obj_db = new Database();
                 spParams = new SqlParameter[3];
                 spParams[0] = obj_db.dbParameter("@User", tbx_User.Text, "String", "In");
-                spParams[1] = obj_db.dbParameter("@Password", tbx_password.Text, "String", "In");
+                spParams[1] = obj_db.dbParameter("@Password", HRMS.Global.encrypt_password(tbx_password.Text), "String", "In"); // stored encrypted, as Login1 checks it
                 spParams[2] = obj_db.dbParameter("@Status", "", "String", "Out");
                 string result = obj_db.ExecuteSP_GetReturnStringVal("sp_CheckLogin", spParams, 2);
                 if (result == "F")
                 {
                     obj_db = new Database();
                     ds = new DataSet();
-                    ds = obj_db.Local_GetDataSet("Select Top 1 UGrpId From SMIM_UGroupDtl_ST Where UserId = '" + tbx_User.Text.Replace("'", "''")
-                        + "' ORder by UGrpId");
+                    ds = obj_db.Local_GetDataSet("Select Top 1 UGrpId From SMIM_UGroupDtl_ST Where UserId = (Select UserId From SMIM_UserProfile_ST Where UserName = '" + tbx_User.Text.Replace("'", "''")
+                        + "') ORder by UGrpId");
                     string UGrpId = ds.Tables[0].Rows[0][0].ToString();
                     string url = qrystr.Encrypt("user=" + tbx_User.Text + "&group=" + UGrpId);
                     gen_session();
-                    Response.Redirect("~/FirstLogin" + url);
+                    Response.Redirect("~/First_login.aspx" + url);
                 }
                 else if (result == "-1")
                 {
@@ -63,8 +63,8 @@ namespace Theme.Security_Administration.Login
                     gen_session();
                     obj_db = new Database();
                     ds = new DataSet();
-                    ds = obj_db.Local_GetDataSet("Select Top 1 UGrpId From SMIM_UGroupDtl_ST Where UserId = '" + tbx_User.Text.Replace("'", "''")
-                        + "' ORder by UGrpId");
+                    ds = obj_db.Local_GetDataSet("Select Top 1 UGrpId From SMIM_UGroupDtl_ST Where UserId = (Select UserId From SMIM_UserProfile_ST Where UserName = '" + tbx_User.Text.Replace("'", "''")
+                        + "') ORder by UGrpId");
                     string UGrpId = ds.Tables[0].Rows[0][0].ToString();
                     string url = qrystr.Encrypt("user=" + tbx_User.Text + "&group=" + UGrpId);
                     Response.Redirect("~/SMAM/Objects/Index.aspx" + url);

@@ -1,0 +1,227 @@
+-- SYS set-up and security administration (jobs 170 to 189): procedures of the security pages (objects, menus,
+-- user groups and their menu access, access policies, users) and of the SYS set-up pages, their tables and menu rows.
+-- '%' as the key of a GetAll procedure lists every row.
+
+-- Objects: the pages the menu links to
+CREATE OR REPLACE FUNCTION sp_getall_smam_objectmst_st(objectid text DEFAULT NULL)
+RETURNS TABLE ("ObjectId" integer, "Description" text, "ObjectName" text, "AppCode" text, "MdlCode" text)
+LANGUAGE sql STABLE AS $$
+  SELECT o.objectid, o.description, o.objectname, o.appcode, o.mdlcode FROM smam_objectmst_st o
+  WHERE $1 = '%' OR o.objectid::text = $1 ORDER BY o.objectid $$;
+
+-- I returns the new id, U and D the id given
+CREATE OR REPLACE FUNCTION sp_dml_smam_objectmst_st(objectid text DEFAULT NULL, description text DEFAULT NULL,
+  objectname text DEFAULT NULL, appcode text DEFAULT NULL, mdlcode text DEFAULT NULL, dmltype text DEFAULT NULL,
+  INOUT poutput text DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  IF $6 = 'I' THEN
+    INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode) VALUES ($2, $3, $4, $5)
+      RETURNING smam_objectmst_st.objectid::text INTO poutput;
+  ELSIF $6 = 'U' THEN
+    UPDATE smam_objectmst_st o SET description = $2, objectname = $3, appcode = $4, mdlcode = $5
+      WHERE o.objectid = $1::integer;
+    poutput := $1;
+  ELSIF $6 = 'D' THEN
+    DELETE FROM smam_menudtl_st d WHERE d.objectid = $1::integer;
+    DELETE FROM smam_objectmst_st o WHERE o.objectid = $1::integer;
+    poutput := $1;
+  END IF;
+END $$;
+
+-- Menus (nodes of the tree) and their items (objects)
+CREATE OR REPLACE FUNCTION sp_getall_smam_menumst_st(menucode text DEFAULT NULL)
+RETURNS TABLE ("MenuCode" text, "MenuCategory" text, "Description" text, "AppCode" text, "AppMdlCode" text,
+  "PMenuCode" text, "MenuSeq" integer) LANGUAGE sql STABLE AS $$
+  SELECT m.menucode, m.menucategory, m.description, m.appcode, m.appmdlcode, coalesce(m.pmenucode, ''), m.menuseq
+  FROM smam_menumst_st m WHERE $1 = '%' OR m.menucode = $1 ORDER BY m.menuseq, m.menucode $$;
+
+-- The menu page saves with I both a new and an existing menu
+CREATE OR REPLACE FUNCTION sp_dml_smam_menumst_st(menucode text DEFAULT NULL, menucategory text DEFAULT NULL,
+  description text DEFAULT NULL, appcode text DEFAULT NULL, appmdlcode text DEFAULT NULL, pmenucode text DEFAULT NULL,
+  menuseq text DEFAULT NULL, dml_type text DEFAULT NULL) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+  IF $8 IN ('I', 'U') THEN
+    INSERT INTO smam_menumst_st AS m (menucode, menucategory, description, appcode, appmdlcode, pmenucode, menuseq)
+      VALUES ($1, $2, $3, $4, $5, coalesce($6, ''), nullif($7, '')::integer)
+      ON CONFLICT ON CONSTRAINT smam_menumst_st_pkey DO UPDATE SET menucategory = $2, description = $3,
+        appcode = $4, appmdlcode = $5, pmenucode = coalesce($6, ''), menuseq = nullif($7, '')::integer;
+  ELSIF $8 = 'D' THEN
+    DELETE FROM smim_ugroupaccess_tr a WHERE a.menucode = $1;
+    DELETE FROM smam_menudtl_st d WHERE d.menucode = $1;
+    DELETE FROM smam_menumst_st m WHERE m.menucode = $1;
+  END IF;
+END $$;
+
+CREATE OR REPLACE FUNCTION sp_getall_smam_menudtl_st(menucode text DEFAULT NULL)
+RETURNS TABLE ("MenuCode" text, "MenuDtlCode" text, "MenuDtlSeq" integer, "ObjectId" integer, "Description" text)
+LANGUAGE sql STABLE AS $$
+  SELECT d.menucode, d.menudtlcode, d.menudtlseq, d.objectid, o.description
+  FROM smam_menudtl_st d LEFT JOIN smam_objectmst_st o ON o.objectid = d.objectid
+  WHERE d.menucode = $1 ORDER BY d.menudtlseq, d.menudtlcode $$;
+
+-- @pOutput: the message the page shows
+CREATE OR REPLACE FUNCTION sp_dml_smam_menudtl_st(menucode text DEFAULT NULL, menudtlcode text DEFAULT NULL,
+  menudtlseq text DEFAULT NULL, objectid text DEFAULT NULL, INOUT poutput text DEFAULT NULL,
+  dmltype text DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  IF coalesce($1, '') = '' OR coalesce($2, '') = '' THEN
+    poutput := 'Save the menu and give the item a code first.';
+  ELSIF $6 = 'I' AND coalesce(nullif($4, '')::integer, 0) = 0 THEN
+    poutput := 'Choose the object of the menu item.';
+  ELSIF $6 = 'I' THEN
+    INSERT INTO smam_menudtl_st AS d (menucode, menudtlcode, menudtlseq, objectid)
+      VALUES ($1, $2, nullif($3, '')::integer, $4::integer)
+      ON CONFLICT ON CONSTRAINT smam_menudtl_st_pkey DO UPDATE SET menudtlseq = nullif($3, '')::integer, objectid = $4::integer;
+    poutput := 'Menu item ' || $2 || ' saved.';
+  ELSIF $6 = 'D' THEN
+    DELETE FROM smim_ugroupaccess_tr a WHERE a.menucode = $1 AND a.menudtlcode = $2;
+    DELETE FROM smam_menudtl_st d WHERE d.menucode = $1 AND d.menudtlcode = $2;
+    poutput := 'Menu item ' || $2 || ' deleted.';
+  END IF;
+END $$;
+
+-- User groups. A group's type is the access policy of its members: saving a group or a user keeps the
+-- members (smim_ugroupdtl_st) of the groups so typed to the users holding that policy.
+CREATE OR REPLACE FUNCTION smim_sync_group_members() RETURNS void LANGUAGE sql AS $$
+  DELETE FROM smim_ugroupdtl_st d USING smim_ugroupmst_st g
+    WHERE g.ugrpid = d.ugrpid AND g.ugrptype ~ '^[0-9]+$'
+      AND NOT EXISTS (SELECT 1 FROM smim_userprofile_st u WHERE u.userid = d.userid AND u.uaccpolicyid = g.ugrptype::integer);
+  INSERT INTO smim_ugroupdtl_st (ugrpid, userid)
+    SELECT g.ugrpid, u.userid FROM smim_ugroupmst_st g JOIN smim_userprofile_st u ON g.ugrptype ~ '^[0-9]+$'
+      AND u.uaccpolicyid = g.ugrptype::integer
+  ON CONFLICT DO NOTHING $$;
+
+CREATE OR REPLACE FUNCTION sp_getall_smim_ugroupmst_st(ugrpid text DEFAULT NULL)
+RETURNS TABLE ("UGrpId" integer, "UGrpName" text, "UGrpStatus" text, "UGrpType" text, "Policy" text)
+LANGUAGE sql STABLE AS $$
+  SELECT g.ugrpid, g.ugrpname, g.ugrpstatus, g.ugrptype, p.description FROM smim_ugroupmst_st g
+    LEFT JOIN smim_uaccess_policy_st p ON p.uaccpolicyid::text = g.ugrptype
+  WHERE $1 = '%' OR g.ugrpid::text = $1 ORDER BY g.ugrpid $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_smim_ugroupmst_st(ugrpid text DEFAULT NULL, ugrpname text DEFAULT NULL,
+  ugrpstatus text DEFAULT NULL, ugrptype text DEFAULT NULL, createdon text DEFAULT NULL, createdby text DEFAULT NULL,
+  dmltype text DEFAULT NULL, INOUT poutput text DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  IF $7 = 'I' THEN
+    INSERT INTO smim_ugroupmst_st (ugrpname, ugrpstatus, ugrptype, createdby) VALUES ($2, $3, $4, nullif($6, '')::integer)
+      RETURNING smim_ugroupmst_st.ugrpid::text INTO poutput;
+  ELSIF $7 = 'U' THEN
+    UPDATE smim_ugroupmst_st g SET ugrpname = $2, ugrpstatus = $3, ugrptype = $4 WHERE g.ugrpid = $1::integer;
+    poutput := $1;
+  ELSIF $7 = 'D' THEN
+    DELETE FROM smim_ugroupaccess_tr a WHERE a.ugrpid = $1::integer;
+    DELETE FROM smim_ugroupdtl_st d WHERE d.ugrpid = $1::integer;
+    DELETE FROM smim_ugroupmst_st g WHERE g.ugrpid = $1::integer;
+    poutput := $1;
+  END IF;
+  PERFORM smim_sync_group_members();
+END $$;
+
+-- Table0: the menu; Table1: its items and whether the group may open them (its own row for the item,
+-- else a grant of the whole menu)
+CREATE OR REPLACE FUNCTION sp_getmenu_access(ugrpid text DEFAULT NULL, menucode text DEFAULT NULL,
+  optionallow text DEFAULT NULL) RETURNS SETOF refcursor LANGUAGE plpgsql AS $$
+DECLARE menu refcursor; items refcursor;
+BEGIN
+  OPEN menu FOR SELECT m.menucode AS "MenuCode", m.description AS "Description" FROM smam_menumst_st m
+    WHERE m.menucode = $2;
+  RETURN NEXT menu;
+  OPEN items FOR
+    SELECT d.menudtlcode AS "MenuDtlCode", o.description AS "Description", coalesce(
+      (SELECT a.optionallow FROM smim_ugroupaccess_tr a WHERE a.ugrpid::text = $1 AND a.menucode = d.menucode
+         AND a.menudtlcode = d.menudtlcode ORDER BY a.ugrpaccess_id DESC LIMIT 1),
+      (SELECT max(a.optionallow) FROM smim_ugroupaccess_tr a WHERE a.ugrpid::text = $1 AND a.menucode = d.menucode
+         AND coalesce(a.menudtlcode, '') = ''), 'N') AS "Allow"
+    FROM smam_menudtl_st d JOIN smam_objectmst_st o ON o.objectid = d.objectid
+    WHERE d.menucode = $2 AND (coalesce($3, '%') = '%' OR $3 = 'Y') ORDER BY d.menudtlseq, d.menudtlcode;
+  RETURN NEXT items;
+END $$;
+
+-- One row per group, menu and item (an empty item: the whole menu); saving again replaces the Allow
+CREATE OR REPLACE FUNCTION sp_dml_smim_ugroupaccess_tr("ugrpaccess#" text DEFAULT NULL, ugrpid text DEFAULT NULL,
+  menucode text DEFAULT NULL, menudtlcode text DEFAULT NULL, optionallow text DEFAULT NULL, dmltype text DEFAULT NULL,
+  INOUT poutput text DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  DELETE FROM smim_ugroupaccess_tr a WHERE a.ugrpid = $2::integer AND a.menucode = $3
+    AND coalesce(a.menudtlcode, '') = coalesce($4, '');
+  IF $6 IN ('I', 'U') THEN
+    INSERT INTO smim_ugroupaccess_tr (ugrpid, menucode, menudtlcode, optionallow)
+      VALUES ($2::integer, $3, coalesce($4, ''), $5) RETURNING ugrpaccess_id::text INTO poutput;
+  END IF;
+END $$;
+
+-- Access (password) policies
+CREATE OR REPLACE FUNCTION sp_getall_smim_uaccess_policy_st(uaccpolicy text DEFAULT NULL, description text DEFAULT NULL)
+RETURNS TABLE ("PolicyId" integer, "Description" text, "Min_PswdLen" integer, "Max_PswdLen" integer,
+  "PswdExpiryDays" integer, "PswrdWrongLimit" integer) LANGUAGE sql STABLE AS $$
+  SELECT p.uaccpolicyid, p.description, p.min_pswdlen, p.max_pswdlen, p.pswdexpirydays, p.pswrdwronglimit
+  FROM smim_uaccess_policy_st p
+  WHERE ($1 = '%' OR p.uaccpolicyid::text = $1) AND p.description ILIKE coalesce($2, '%') ORDER BY p.uaccpolicyid $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_smim_uaccess_policy_st(uaccpolicyid text DEFAULT NULL, description text DEFAULT NULL,
+  minpass text DEFAULT NULL, maxpass text DEFAULT NULL, expireon text DEFAULT NULL, wronglimit text DEFAULT NULL,
+  dmltype text DEFAULT NULL, INOUT poutput text DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  IF $7 = 'I' THEN
+    INSERT INTO smim_uaccess_policy_st (description, min_pswdlen, max_pswdlen, pswdexpirydays, pswrdwronglimit)
+      VALUES ($2, $3::integer, $4::integer, $5::integer, $6::integer)
+      RETURNING smim_uaccess_policy_st.uaccpolicyid::text INTO poutput;
+  ELSIF $7 = 'U' THEN
+    UPDATE smim_uaccess_policy_st p SET description = $2, min_pswdlen = $3::integer, max_pswdlen = $4::integer,
+      pswdexpirydays = $5::integer, pswrdwronglimit = $6::integer WHERE p.uaccpolicyid = $1::integer;
+    poutput := $1;
+  ELSIF $7 = 'D' THEN
+    DELETE FROM smim_uaccess_policy_st p WHERE p.uaccpolicyid = $1::integer;
+    poutput := $1;
+  END IF;
+END $$;
+
+-- Users (status A active, F first login, B blocked); an update leaves the password when none is given
+CREATE OR REPLACE FUNCTION sp_getall_smim_userprofile_st(usercode text DEFAULT NULL)
+RETURNS TABLE ("UserId" integer, "UserName" text, "UserFaq1" text, "UserFaq2" text, "UserAns1" text, "UserAns2" text,
+  "UserStatus" text, "UAccPolicyId" integer, "Policy" text) LANGUAGE sql STABLE AS $$
+  SELECT u.userid, u.username, u.userfaq1, u.userfaq2, u.userans1, u.userans2, u.userstatus, u.uaccpolicyid,
+    p.description
+  FROM smim_userprofile_st u LEFT JOIN smim_uaccess_policy_st p ON p.uaccpolicyid = u.uaccpolicyid
+  WHERE $1 = '%' OR u.userid::text = $1 ORDER BY u.userid $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_smim_userprofile_st(userid text DEFAULT NULL, username text DEFAULT NULL,
+  userpassword text DEFAULT NULL, userfaq1 text DEFAULT NULL, userans1 text DEFAULT NULL, userfaq2 text DEFAULT NULL,
+  userans2 text DEFAULT NULL, uaccpolicyid text DEFAULT NULL, userstatus text DEFAULT NULL, createdby text DEFAULT NULL,
+  createdon text DEFAULT NULL, dmltype text DEFAULT NULL, INOUT poutput text DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  IF $12 = 'I' THEN
+    INSERT INTO smim_userprofile_st (username, userpassword, userfaq1, userans1, userfaq2, userans2, uaccpolicyid,
+        userstatus, createdby)
+      VALUES ($2, $3, $4, $5, $6, $7, nullif($8, '0')::integer, $9, nullif($10, '0')::integer)
+      RETURNING smim_userprofile_st.userid::text INTO poutput;
+  ELSIF $12 = 'U' THEN
+    UPDATE smim_userprofile_st u SET username = $2, userpassword = coalesce(nullif($3, ''), u.userpassword),
+      userfaq1 = $4, userans1 = $5, userfaq2 = $6, userans2 = $7, uaccpolicyid = nullif($8, '0')::integer,
+      userstatus = $9 WHERE u.userid = $1::integer;
+    poutput := $1;
+  ELSIF $12 = 'D' THEN
+    DELETE FROM smim_ugroupdtl_st d WHERE d.userid = $1::integer;
+    DELETE FROM smim_userprofile_st u WHERE u.userid = $1::integer;
+    poutput := $1;
+  END IF;
+  PERFORM smim_sync_group_members();
+END $$;
+
+-- the seeded groups hold the users of policy 1 (Administrators) and 2 (Employees)
+UPDATE smim_ugroupmst_st SET ugrptype = ugrpid::text WHERE ugrpid IN (1, 2);
+
+-- Menu: the security pages under SEC; employees keep only Change Password there
+UPDATE smim_ugroupaccess_tr SET menudtlcode = 'SEC_CHANGE_PASS' WHERE ugrpid = 2 AND menucode = 'SEC' AND menudtlcode = '';
+CREATE FUNCTION pg_temp.menu_item(p_menu text, p_code text, p_seq integer, p_desc text, p_url text) RETURNS void
+LANGUAGE sql AS $$
+  INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode) VALUES (p_desc, p_url, 'HRMS', p_menu);
+  INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
+    SELECT p_menu, p_code, p_seq, max(objectid) FROM smam_objectmst_st $$;
+SELECT pg_temp.menu_item('SEC', 'SEC_OBJECTS', 2, 'Objects', '/SMAM/Objects/Index.aspx'),
+  pg_temp.menu_item('SEC', 'SEC_MENUS', 3, 'Menus', '/SMAM/Menu/Index.aspx'),
+  pg_temp.menu_item('SEC', 'SEC_GROUPS', 4, 'User Groups', '/SMIM/User Group/Index.aspx'),
+  pg_temp.menu_item('SEC', 'SEC_GROUP_ACCESS', 5, 'Group Menu Access', '/SMIM/Group Menu Access/GroupAccess.aspx'),
+  pg_temp.menu_item('SEC', 'SEC_POLICIES', 6, 'User Access Policies', '/SMIM/User Access Policy/Index.aspx'),
+  pg_temp.menu_item('SEC', 'SEC_USERS', 7, 'Users', '/SMIM/User Profile/Index.aspx'),
+  pg_temp.menu_item('SEC', 'SEC_CONSOLE', 8, 'Security Console', '/Security_Administration/Login/Login.aspx');

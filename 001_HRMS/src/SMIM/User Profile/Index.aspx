@@ -1,0 +1,30 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Theme.User_Profile_Index" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>HRMS - Security</title>
+    <link rel="stylesheet" href="/node_modules/bootstrap/dist/css/bootstrap.min.css" />
+</head>
+<body>
+<form id="Form1" runat="server">
+<div class="container">
+    <h3>Users <a id="aNew" runat="server" href="#" class="btn btn-primary btn-sm">New</a> <a href="/HR/Dashboard/AdminDashboard.aspx" class="btn btn-default btn-sm">Home</a></h3>
+    <div id="divMessage" runat="server" visible="false" class="alert alert-success"><asp:Label ID="lblMessage" runat="server"></asp:Label></div>
+    <div id="diverrorMessage" runat="server" visible="false" class="alert alert-danger"><asp:Label ID="lblerrorMessage" runat="server"></asp:Label></div>
+    <asp:GridView ID="grdUSer" runat="server" AutoGenerateColumns="false" CssClass="table table-bordered table-condensed" OnRowCommand="grdUser_RowCommand">
+        <Columns>
+            <asp:BoundField DataField="UserId" HeaderText="Id" />
+            <asp:BoundField DataField="UserName" HeaderText="User" />
+            <asp:BoundField DataField="UserStatus" HeaderText="Status" />
+            <asp:BoundField DataField="Policy" HeaderText="Access policy" />
+            <asp:TemplateField><ItemTemplate>
+                <asp:LinkButton ID="lnkEdit" runat="server" CommandName="gEdit" Text="Edit"></asp:LinkButton>
+                <asp:LinkButton ID="lnkDelete" runat="server" CommandName="gDelete" Text="Delete" OnClientClick="return confirm('Delete this user?');"></asp:LinkButton>
+            </ItemTemplate></asp:TemplateField>
+        </Columns>
+    </asp:GridView>
+</div>
+</form>
+</body>
+</html>

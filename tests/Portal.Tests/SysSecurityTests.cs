@@ -1,0 +1,130 @@
+using System;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Portal.Tests
+{
+    /// <summary>SYS set-up and security administration: jobs 170 to 189, opened from the admin's menu.</summary>
+    public class SysSecurityTests
+    {
+        static readonly string Tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+
+        static (Browser, Page) Open(string url)
+        {
+            var browser = new Browser();
+            return (browser, Go(browser, browser.Login(Users.Admin, Users.AdminPassword), url));
+        }
+
+        static Page Go(Browser browser, Page home, string url)
+        {
+            var link = Regex.Match(home.Html, "<li><a href='(" + Regex.Escape(url) + "[^']*)'>");
+            Assert.True(link.Success, "no menu link to " + url);
+            return browser.Get(link.Groups[1].Value);
+        }
+
+        // the client id of the last control whose id holds name (the grids' new row)
+        static string Last(Page page, string name) => Regex.Match(page.Html, "id=\"([^\"]*" + name + "[^\"]*)\"", RegexOptions.RightToLeft).Groups[1].Value;
+
+        static Page AddItem(Browser browser, Page menu, string code) =>
+            browser.Post(menu, Last(menu, "lnkAdd"), (Last(menu, "txtDMenuCode"), code), (Last(menu, "ddlObjects"), "8"), (Last(menu, "txtMenuDtlSeq"), "1"));
+
+        // the page a "New" anchor (document.location.href) or a grid's row link for the row holding text leads to
+        static Page New(Browser browser, Page index) =>
+            browser.Get(new Uri(new Uri(index.Url), Regex.Match(WebUtility.HtmlDecode(index.Tag("aNew")), "href='([^']*)'").Groups[1].Value).PathAndQuery);
+
+        static string RowLink(Page page, string text, string command) =>
+            Regex.Match(page.Html, Regex.Escape(text) + "</td>.*?id=\"([^\"]*" + command + "[^\"]*)\"", RegexOptions.Singleline).Groups[1].Value;
+
+        [Fact]
+        public void Objects_are_added_checked_edited_and_listed()
+        {
+            var (browser, index) = Open("/SMAM/Objects/Index.aspx");
+            var edit = New(browser, index);
+            Assert.Contains("Please fill Object URL", browser.Post(edit, "btnSave").Text);
+            var saved = browser.Post(edit, "btnSave", ("txtObjectName", "/x09/" + Tag + ".aspx"), ("txtDesc", "Obj " + Tag));
+            Assert.Contains("Object succesfully saved", saved.Text);
+            browser.Post(saved, "btnSave", ("txtDesc", "Obj2 " + Tag));
+            var list = browser.Get(new Uri(index.Url).PathAndQuery);
+            var again = browser.Post(list, RowLink(list, "Obj2 " + Tag, "lnkEdit"));
+            Assert.Equal("/x09/" + Tag + ".aspx", again.Value("txtObjectName"));
+        }
+
+        [Fact]
+        public void Menus_are_saved_with_their_items_and_opened_again_from_the_list()
+        {
+            var (browser, index) = Open("/SMAM/Menu/Index.aspx");
+            var menu = browser.Post(New(browser, index), "btnSave", ("txtMenucode", "M" + Tag), ("txtDesc", "Menu " + Tag), ("txtMenuSeq", "50"));
+            Assert.Contains("Menu succesfully saved", menu.Text);
+            Assert.Contains("code first", browser.Post(menu, Last(menu, "lnkAdd")).Text);
+            var item = AddItem(browser, menu, "I" + Tag);
+            Assert.Contains("Menu item I" + Tag + " saved", item.Text);
+            var list = browser.Get(new Uri(index.Url).PathAndQuery);
+            var again = browser.Post(list, RowLink(list, "Menu " + Tag, "lnkEdit"));
+            Assert.Equal("Menu " + Tag, again.Value("txtDesc"));
+            Assert.Equal("I" + Tag, Regex.Match(again.Html, "value=\"(I" + Tag + ")\"").Groups[1].Value);
+        }
+
+        [Fact]
+        public void Access_policies_need_every_field_and_are_edited_from_the_list()
+        {
+            var (browser, index) = Open("/SMIM/User Access Policy/Index.aspx");
+            var edit = New(browser, index);
+            Assert.Contains("Please fill all fields", browser.Post(edit, "btnSave", ("txtDesc", "Pol " + Tag)).Text);
+            browser.Post(edit, "btnSave", ("txtDesc", "Pol " + Tag), ("txtMinPass", "6"), ("txtMaxPass", "12"), ("txtExpire", "30"), ("txtWrong", "4"));
+            var list = browser.Get(new Uri(index.Url).PathAndQuery);
+            var again = browser.Post(list, RowLink(list, "Pol " + Tag, "lnkEdit"));
+            Assert.Equal("12", again.Value("txtMaxPass"));
+            Assert.Contains("successfully updated", browser.Post(again, "btnSave", ("txtWrong", "5")).Text);
+        }
+
+        [Fact]
+        public void User_groups_are_added_and_edited_through_their_edit_page()
+        {
+            var (browser, index) = Open("/SMIM/User Group/Index.aspx");
+            var edit = New(browser, index);
+            Assert.Contains("Please fill the group name", browser.Post(edit, "btnSave").Text);
+            Assert.Contains("successfully saved", browser.Post(edit, "btnSave", ("txtGroupName", "Grp " + Tag)).Text);
+            var list = browser.Get(new Uri(index.Url).PathAndQuery);
+            var again = browser.Post(list, RowLink(list, "Grp " + Tag, "lnkEdit"));
+            browser.Post(again, "btnSave", ("txtGroupName", "Grp2 " + Tag));
+            Assert.Contains("Grp2 " + Tag, browser.Get(new Uri(index.Url).PathAndQuery).Text);
+        }
+
+        // jobs 181/187 and 188: a policy, a group of its users, a menu granted to it and a user of the policy
+        [Fact]
+        public void A_new_user_sees_at_Login1_the_menu_granted_to_the_group_of_the_users_policy()
+        {
+            var browser = new Browser();
+            var home = browser.Login(Users.Admin, Users.AdminPassword);
+            var policy = browser.Post(New(browser, Go(browser, home, "/SMIM/User Access Policy/Index.aspx")), "btnSave", ("txtDesc", "UPol " + Tag), ("txtMinPass", "6"), ("txtMaxPass", "12"), ("txtExpire", "30"), ("txtWrong", "4"));
+            string policyId = policy.Value("hidPolicyId");
+            string groupId = browser.Post(New(browser, Go(browser, home, "/SMIM/User Group/Index.aspx")), "btnSave", ("txtGroupName", "UGrp " + Tag), ("ddlType", policyId)).Value("hidGroupId");
+            var menu = browser.Post(New(browser, Go(browser, home, "/SMAM/Menu/Index.aspx")), "btnSave", ("txtMenucode", "U" + Tag), ("txtDesc", "UMenu " + Tag), ("txtMenuSeq", "60"));
+            AddItem(browser, menu, "UN" + Tag);
+            var items = browser.Post(Go(browser, home, "/SMIM/Group Menu Access/GroupAccess.aspx"), "btnSearch", ("ddlGroup", groupId), ("ddlMenu", "U" + Tag));
+            Assert.Contains("Menu successfully assigned", browser.Post(items, "btnSave", ("chkList_0", "UN" + Tag)).Text);
+
+            var user = browser.Post(New(browser, Go(browser, home, "/SMIM/User Profile/Index.aspx")), "btnSave", ("txtUserName", "u" + Tag), ("txtPassword", "Pass@" + Tag),
+                ("ddlPolicy", policyId), ("txtFAQ1", "a"), ("txtFAQ2", "b"));
+            Assert.Contains("User successfully saved", user.Text);
+
+            var newcomer = new Browser();
+            newcomer.Login("u" + Tag, "Pass@" + Tag);
+            var page = newcomer.Get("/See_all_notification.aspx");
+            Assert.Equal("/See_all_notification.aspx", page.Path);
+            Assert.Contains("<span>UMenu " + Tag + "</span>", page.Html);
+            Assert.DoesNotContain("<span>Security</span>", page.Html);
+        }
+
+        [Fact]
+        public void The_security_console_signs_users_in_and_opens_the_objects()
+        {
+            var (browser, console) = Open("/Security_Administration/Login/Login.aspx");
+            Assert.Contains("User or Password is incorrect", browser.Post(console, "btnLogin", ("tbx_User", Users.Admin), ("tbx_password", "wrong")).Text);
+            var objects = browser.Post(console, "btnLogin", ("tbx_User", Users.Admin), ("tbx_password", Users.AdminPassword));
+            Assert.Equal("/SMAM/Objects/Index.aspx", objects.Path);
+            Assert.Contains("/HR/Dashboard/AdminDashboard.aspx", objects.Text);
+        }
+    }
+}
