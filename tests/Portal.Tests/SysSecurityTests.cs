@@ -126,5 +126,29 @@ namespace Portal.Tests
             Assert.Equal("/SMAM/Objects/Index.aspx", objects.Path);
             Assert.Contains("/HR/Dashboard/AdminDashboard.aspx", objects.Text);
         }
+
+        [Fact]
+        public void Countries_are_saved_and_edited_from_their_grid()
+        {
+            var (browser, page) = Open("/SYS/Country.aspx");
+            var saved = browser.Post(page, "btnSave", ("txt_ctr_code", Tag), ("txt_title", "T" + Tag), ("txt_name", "Land " + Tag), ("txt_frm_date", "01-01-2024"));
+            Assert.Contains("successfully saved", saved.Text);
+            var again = browser.Post(saved, RowLink(saved, "Land " + Tag, "lnkEdit"));
+            Assert.Equal("01-01-2024", again.Value("txt_frm_date"));
+            Assert.Contains("Land2 " + Tag, browser.Post(again, "btnSave", ("txt_name", "Land2 " + Tag)).Text);
+        }
+
+        [Fact]
+        public void States_are_saved_under_a_country_and_edited_from_their_grid()
+        {
+            var (browser, country) = Open("/SYS/Country.aspx");
+            string id = browser.Post(country, "btnSave", ("txt_name", "SLand " + Tag), ("txt_frm_date", "01-01-2024")).Value("hid_country");
+            var (other, page) = Open("/SYS/State.aspx");
+            var saved = other.Post(page, "btnSave", ("ddl_country", id), ("txt_name", "State " + Tag), ("txt_frm_date", "01-02-2024"));
+            Assert.Contains("successfully saved", saved.Text);
+            var again = other.Post(saved, RowLink(saved, "State " + Tag, "lnkEdit"));
+            Assert.Contains("selected=\"selected\" value=\"" + id + "\"", again.Html);
+            Assert.Contains("successfully updated", other.Post(again, "btnSave", ("txt_title", "T")).Text);
+        }
     }
 }
