@@ -150,5 +150,36 @@ namespace Portal.Tests
             Assert.Contains("selected=\"selected\" value=\"" + id + "\"", again.Html);
             Assert.Contains("successfully updated", other.Post(again, "btnSave", ("txt_title", "T")).Text);
         }
+
+        [Fact]
+        public void Lookup_types_get_values_that_are_edited_from_the_type()
+        {
+            var (browser, index) = Open("/SYS/Lookup/Index.aspx");
+            var type = browser.Post(New(browser, index), "btnSave", ("ddl_APPLICATION_ID", "1"), ("txt_LOOKUP_TYPE", "lk_" + Tag),
+                ("txt_MEANING", "Colours"), ("txt_DESCRIPTION", "Colours " + Tag));
+            Assert.Contains("successfully saved", type.Text);
+            var value = New(browser, type);
+            Assert.Contains("successfully saved", browser.Post(value, "btnSave", ("txt_LOOKUP_CODE", "R"), ("txt_MEANING", "Red"), ("txt_START_DATE_ACTIVE", "01-01-2024")).Text);
+            var list = browser.Get(new Uri(index.Url).PathAndQuery);
+            var again = browser.Post(list, RowLink(list, "LK_" + Tag.ToUpper(), "lnkEdit"));
+            var red = browser.Post(again, RowLink(again, ">R", "lnkEdit"));
+            Assert.Equal("01-01-2024", red.Value("txt_START_DATE_ACTIVE"));
+            Assert.Contains("successfully updated", browser.Post(red, "btnSave", ("txt_MEANING", "Dark red")).Text);
+        }
+
+        [Fact]
+        public void Additional_fields_defined_for_a_table_show_on_its_page_and_keep_their_value()
+        {
+            var (browser, index) = Open("/SYS/Flex Field Setup/Index.aspx");
+            var table = browser.Post(New(browser, index), "btnSave", ("ddl_tname", "FND_LOOKUP_VALUES"), ("txtdesc", "Extras " + Tag), ("Txtfdate", "01-01-2024"));
+            var field = browser.Post(New(browser, table), "btnSave", ("ddl_cname", "ATTRIBUTE2"), ("txtPrompt", "Extra " + Tag), ("txtLength", "20"), ("txtSequence", "2"), ("Txtfdate", "01-01-2024"));
+            Assert.Contains("successfully saved", field.Text);
+            var lookups = Go(browser, browser.Get("/See_all_notification.aspx"), "/SYS/Lookup/Index.aspx");
+            var value = New(browser, browser.Post(New(browser, lookups), "btnSave", ("ddl_APPLICATION_ID", "1"), ("txt_LOOKUP_TYPE", "fx_" + Tag),
+                ("txt_MEANING", "Extras"), ("txt_DESCRIPTION", "Extras")));
+            string extra = Regex.Match(value.Html, "Extra " + Tag + "</label><input[^>]*id=\"([^\"]*)\"").Groups[1].Value;
+            var saved = browser.Post(value, "btnSave", ("txt_LOOKUP_CODE", "X" + Tag), ("txt_MEANING", "Other"), (extra, "kept " + Tag));
+            Assert.Contains("value=\"kept " + Tag + "\"", saved.Html);
+        }
     }
 }
