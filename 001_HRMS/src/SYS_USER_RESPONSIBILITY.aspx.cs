@@ -30,7 +30,8 @@ namespace HRMS
                 {
                     bind_resp();
 
-                    string id_cancel = "SMIM_UserProfile_ST.aspx?id=" + Request.QueryString["id"];
+                    // the user's page is the security console's user profile page (Theme.WebForm1), which takes the user's id as uid
+                    string id_cancel = "/SMIM/User Profile/UserProfile.aspx?uid=" + Global.Decrypt(Request.QueryString["id"]);
                     aCancel.Attributes.Add("onclick", "return document.location.href='" + HttpUtility.JavaScriptStringEncode(id_cancel) + "'");
 
                     if (Request.QueryString["id"] != null)

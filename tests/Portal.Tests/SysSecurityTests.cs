@@ -181,5 +181,48 @@ namespace Portal.Tests
             var saved = browser.Post(value, "btnSave", ("txt_LOOKUP_CODE", "X" + Tag), ("txt_MEANING", "Other"), (extra, "kept " + Tag));
             Assert.Contains("value=\"kept " + Tag + "\"", saved.Html);
         }
+
+        [Fact]
+        public void Data_groups_get_scopes_that_list_under_the_group()
+        {
+            var (browser, index) = Open("/SYS/Data Group/Index.aspx");
+            Assert.Contains("successfully saved", browser.Post(New(browser, index), "btnSave", ("txt_DG_NAME", "DG " + Tag)).Text);
+            var list = browser.Get(new Uri(index.Url).PathAndQuery);
+            var group = browser.Post(list, RowLink(list, "DG " + Tag, "lnkEdit"));
+            var scope = browser.Post(New(browser, group), "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("ddl_LOCATION_ID", "2"), ("txt_EFF_START_DATE", "01-01-2024"));
+            Assert.Contains("successfully saved", scope.Text);
+            Assert.Contains("Branch Office</td><td>01-01-2024", browser.Get(new Uri(group.Url).PathAndQuery).Html);
+        }
+
+        // job 172, and 173 from the user's page of the security console
+        [Fact]
+        public void Responsibilities_are_kept_and_given_to_a_user_from_the_users_page()
+        {
+            var (browser, index) = Open("/SYS/RESPONSIBILITY/Index.aspx");
+            var resp = browser.Post(New(browser, index), "btnSave", ("txt_RESP_NAME", "Resp " + Tag), ("ddl_MENUCODE", "SYS"));
+            string id = resp.Value("hid_RESP_ID");
+            var list = browser.Get(new Uri(index.Url).PathAndQuery);
+            Assert.Equal("SYS", Regex.Match(browser.Post(list, RowLink(list, "Resp " + Tag, "lnkEdit")).Html, "selected=\"selected\" value=\"(\\w+)\"").Groups[1].Value);
+
+            var users = Go(browser, browser.Get("/See_all_notification.aspx"), "/SMIM/User Profile/Index.aspx");
+            var user = browser.Post(users, RowLink(users, ">" + Users.Employee, "lnkEdit"));
+            var link = Regex.Match(user.Html, "href=\"(/SYS/RESPONSIBILITY/SYS_USER_RESPONSIBILITY.aspx[^\"]*)\"").Groups[1].Value;
+            var given = browser.Get(WebUtility.HtmlDecode(link));
+            Assert.Equal(Users.Employee, given.Value("txt_Username"));
+            Assert.Contains("successfully saved", browser.Post(given, "btnSave", ("ddl_resp", id), ("txt_DATE_FROM", "01-01-2024")).Text);
+        }
+
+        [Fact]
+        public void Key_flex_segments_are_saved_with_the_screens_that_show_them()
+        {
+            var (browser, index) = Open("/SYS/Segment/Index.aspx");
+            var seg = browser.Post(New(browser, index), "btnSave", ("txt_SEG_CODE", "9"), ("txt_SEG_NAME", "Seg " + Tag), ("txt_SEG_PROMPT", "P"), ("ddl_SEG_COLUMN", "SEGMENT9"));
+            string screen = Regex.Match(seg.Html, "id=\"([^\"]*grd_screenName_ctl03_chk_enable[^\"]*)\"").Groups[1].Value;
+            browser.Post(seg, "btn_save_qual", (screen, "on"));
+            var list = browser.Get(new Uri(index.Url).PathAndQuery);
+            var again = browser.Post(list, RowLink(list, "Seg " + Tag, "lnkEdit"));
+            Assert.Equal("SEGMENT9", Regex.Match(again.Html, "selected=\"selected\" value=\"(SEGMENT\\d+)\"").Groups[1].Value);
+            Assert.Contains("checked", again.Tag(screen));
+        }
     }
 }

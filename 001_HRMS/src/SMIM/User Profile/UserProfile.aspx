@@ -20,6 +20,7 @@
     <div class="form-group"><label>Security question 2</label><asp:DropDownList ID="ddlFAQ2" runat="server" CssClass="form-control"><asp:ListItem>What is the name of your first school?</asp:ListItem><asp:ListItem>What is your mother's maiden name?</asp:ListItem><asp:ListItem>In which city were you born?</asp:ListItem><asp:ListItem>What was the name of your first pet?</asp:ListItem></asp:DropDownList><asp:TextBox ID="txtFAQ2" runat="server" CssClass="form-control" placeholder="Answer"></asp:TextBox></div>
     <asp:Button ID="btnSave" runat="server" Text="Save" CssClass="btn btn-primary" OnClick="btnSave_Click" />
     <a id="aCancel" runat="server" href="#" class="btn btn-default">Back</a>
+    <% if (hdnUserId.Value != "") { %><a class="btn btn-default" href="/SYS/RESPONSIBILITY/SYS_USER_RESPONSIBILITY.aspx?id=<%= HttpUtility.UrlEncode(HRMS.Global.Encrypt(hdnUserId.Value)) %>&amp;uname=<%= HttpUtility.UrlEncode(HRMS.Global.Encrypt(txtUserName.Text)) %>">Responsibilities</a><% } %>
 </div>
 </form>
 </body>
