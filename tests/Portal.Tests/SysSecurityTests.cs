@@ -34,7 +34,7 @@ namespace Portal.Tests
             browser.Get(new Uri(new Uri(index.Url), Regex.Match(WebUtility.HtmlDecode(index.Tag("aNew")), "href='([^']*)'").Groups[1].Value).PathAndQuery);
 
         static string RowLink(Page page, string text, string command) =>
-            Regex.Match(page.Html, Regex.Escape(text) + "</td>.*?id=\"([^\"]*" + command + "[^\"]*)\"", RegexOptions.Singleline).Groups[1].Value;
+            Regex.Match(page.Html, "<td>" + Regex.Escape(text) + "</td>.*?id=\"([^\"]*" + command + "[^\"]*)\"", RegexOptions.Singleline).Groups[1].Value;
 
         [Fact]
         public void Objects_are_added_checked_edited_and_listed()
@@ -162,7 +162,7 @@ namespace Portal.Tests
             Assert.Contains("successfully saved", browser.Post(value, "btnSave", ("txt_LOOKUP_CODE", "R"), ("txt_MEANING", "Red"), ("txt_START_DATE_ACTIVE", "01-01-2024")).Text);
             var list = browser.Get(new Uri(index.Url).PathAndQuery);
             var again = browser.Post(list, RowLink(list, "LK_" + Tag.ToUpper(), "lnkEdit"));
-            var red = browser.Post(again, RowLink(again, ">R", "lnkEdit"));
+            var red = browser.Post(again, RowLink(again, "R", "lnkEdit"));
             Assert.Equal("01-01-2024", red.Value("txt_START_DATE_ACTIVE"));
             Assert.Contains("successfully updated", browser.Post(red, "btnSave", ("txt_MEANING", "Dark red")).Text);
         }
@@ -205,7 +205,7 @@ namespace Portal.Tests
             Assert.Equal("SYS", Regex.Match(browser.Post(list, RowLink(list, "Resp " + Tag, "lnkEdit")).Html, "selected=\"selected\" value=\"(\\w+)\"").Groups[1].Value);
 
             var users = Go(browser, browser.Get("/See_all_notification.aspx"), "/SMIM/User Profile/Index.aspx");
-            var user = browser.Post(users, RowLink(users, ">" + Users.Employee, "lnkEdit"));
+            var user = browser.Post(users, RowLink(users, Users.Employee, "lnkEdit"));
             var link = Regex.Match(user.Html, "href=\"(/SYS/RESPONSIBILITY/SYS_USER_RESPONSIBILITY.aspx[^\"]*)\"").Groups[1].Value;
             var given = browser.Get(WebUtility.HtmlDecode(link));
             Assert.Equal(Users.Employee, given.Value("txt_Username"));
