@@ -279,7 +279,7 @@ sealed class Session
             outRow = r.GetBoolean(1);
         }
         var list = string.Join(", ", args.Select((a, i) =>
-            (a.Name.Length > 1 ? "\"" + a.Name.TrimStart('@').ToLowerInvariant().Replace("\"", "") + "\" => " : "") + "$" + (i + 1)));
+            (a.Name.Length > 1 ? "\"" + a.Name.Trim().TrimStart('@').ToLowerInvariant().Replace("\"", "") + "\" => " : "") + "$" + (i + 1)));
         Log("call", $"{fn}({list}) [{string.Join(", ", args.Select(a => a.Name + "=" + ToPgText(a.Value)))}]");
         var own = tx == null ? pg.BeginTransaction() : null;   // refcursors live until the transaction ends
         using var cmd = new NpgsqlCommand($"SELECT * FROM \"{fn}\"({list})", pg, tx ?? own);

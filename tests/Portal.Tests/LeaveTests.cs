@@ -1,0 +1,51 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Portal.Tests
+{
+    /// <summary>Jobs 66 to 76: leave set-up, absences, self-service leave and its approval, balances, reports, workflow set-up.</summary>
+    public class LeaveTests
+    {
+        static readonly string Tag = DateTime.Now.ToString("HHmmssfff");
+
+        /// <summary>Opens the page of the menu whose link starts with url.</summary>
+        static Page Menu(Browser browser, Page home, string url)
+        {
+            var link = Regex.Match(home.Html, "<li><a href='(" + Regex.Escape(url) + "[^']*)'>");
+            Assert.True(link.Success, "no menu link to " + url);
+            return browser.Get(link.Groups[1].Value);
+        }
+
+        /// <summary>The client id of control id in the grid row that shows text.</summary>
+        static string InRow(Page page, string text, string id)
+        {
+            foreach (Match row in Regex.Matches(page.Html, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline))
+                if (row.Value.Contains(">" + text + "<"))
+                    return Regex.Match(row.Value, "id=\"([^\"]*_" + id + "(?:_\\d+)?)\"").Groups[1].Value;
+            throw new InvalidOperationException("no row " + text + " on " + page.Url);
+        }
+
+        [Fact]
+        public void Absence_types_are_added_edited_and_deleted()
+        {
+            var browser = new Browser();
+            var home = browser.Login(Users.Admin, Users.AdminPassword);
+            var index = Menu(browser, home, "/Leave/Absence Type/Index.aspx");
+            string name = "Study " + Tag;
+            var form = browser.Get("/Leave/Absence Type/PER_ABS_ATTENDANCE_TYPES.aspx");
+            var saved = browser.Post(form, "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_NAME", name),
+                ("ddl_ABSENCE_CATEGORY", "3"), ("txt_EFFECTIVE_START_DATE", "01-01-2026"));
+            Assert.Contains("successfully saved", saved.Text);
+            index = browser.Get(new Uri(index.Url).PathAndQuery);
+            Assert.Contains(">Casual<", index.Html);
+            var edit = browser.Post(index, InRow(index, name, "lnk_edit"));
+            Assert.Equal(name, edit.Value("txt_NAME"));
+            Assert.Equal("01-01-2026", edit.Value("txt_EFFECTIVE_START_DATE"));
+            index = browser.Get(new Uri(index.Url).PathAndQuery);
+            var gone = browser.Post(index, InRow(index, name, "lnk_delete"));
+            Assert.Contains("successfully deleted", gone.Text);
+            Assert.DoesNotContain(name, gone.Html);
+        }
+    }
+}
