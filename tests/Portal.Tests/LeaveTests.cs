@@ -47,5 +47,23 @@ namespace Portal.Tests
             Assert.Contains("successfully deleted", gone.Text);
             Assert.DoesNotContain(name, gone.Html);
         }
+
+        [Fact]
+        public void Accrual_plan_is_saved_with_its_element_and_listed()
+        {
+            var browser = new Browser();
+            var home = browser.Login(Users.Admin, Users.AdminPassword);
+            var index = Menu(browser, home, "/Leave/Accrual Plan/Index.aspx");
+            string name = "PTO " + Tag;
+            var saved = browser.Post(browser.Get("/Leave/Accrual Plan/PAY_ACCRUAL_PLANS.aspx"), "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"),
+                ("txt_ACCRUAL_PLAN_NAME", name), ("txt_DESCRIPTION", "Annual PTO"), ("txt_date", "01-01-2026"), ("ddl_PTO_INPUT_VALUE_ID", "2"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.NotEqual("", saved.Value("hid_elem"));   // the plan's element type
+            Assert.Contains("Accural_band_Index.aspx?ap_id=", saved.Tag("btn_accural_bands"));
+            index = browser.Get(new Uri(index.Url).PathAndQuery);
+            var edit = browser.Post(index, InRow(index, name, "lnk_edit"));
+            Assert.Equal("Annual PTO", edit.Value("txt_DESCRIPTION"));
+            Assert.Equal(saved.Value("hid_elem"), edit.Value("hid_elem"));
+        }
     }
 }
