@@ -4,9 +4,9 @@ namespace HRMS
     {
         protected global::System.Web.UI.HtmlControls.HtmlAnchor aNew;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl divMessage;
-        protected global::System.Web.UI.WebControls.Label lblMessage;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl diverrorMessage;
-        protected global::System.Web.UI.WebControls.Label lblerrorMessage;
         protected global::System.Web.UI.WebControls.GridView grd;
+        protected global::System.Web.UI.WebControls.Label lblMessage;
+        protected global::System.Web.UI.WebControls.Label lblerrorMessage;
     }
 }

@@ -184,7 +184,7 @@ namespace HRMS
                     ddl_INPUT_VALUE_ID.DataTextField = "desc";
                     ddl_INPUT_VALUE_ID.DataSource = ds.Tables[0];
                     ddl_INPUT_VALUE_ID.DataBind();
-                    ddl_INPUT_VALUE_ID.Items.Insert(0, li);
+                    ddl_INPUT_VALUE_ID.Items.Insert(0, new ListItem(li.Text, li.Value));   // its own item: one item in two lists gets selected in both
                 }
                 else
                 {

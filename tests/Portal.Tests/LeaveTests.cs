@@ -65,5 +65,50 @@ namespace Portal.Tests
             Assert.Equal("Annual PTO", edit.Value("txt_DESCRIPTION"));
             Assert.Equal(saved.Value("hid_elem"), edit.Value("hid_elem"));
         }
+
+        /// <summary>Saves an accrual plan and returns its page (with the links to its bands and rules).</summary>
+        static Page NewPlan(Browser browser, string name) =>
+            browser.Post(browser.Get("/Leave/Accrual Plan/PAY_ACCRUAL_PLANS.aspx"), "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"),
+                ("txt_ACCRUAL_PLAN_NAME", name), ("txt_DESCRIPTION", "Annual PTO"), ("txt_date", "01-01-2026"), ("ddl_PTO_INPUT_VALUE_ID", "2"));
+
+        /// <summary>Follows the page-relative link that control id opens on click.</summary>
+        static Page Follow(Browser browser, Page page, string id)
+        {
+            string href = System.Net.WebUtility.HtmlDecode(Regex.Match(System.Net.WebUtility.HtmlDecode(page.Tag(id)), "href='([^']*)'").Groups[1].Value);
+            return browser.Get(new Uri(new Uri(page.Url), href).PathAndQuery);
+        }
+
+        [Fact]
+        public void Accrual_bands_are_listed_by_years_of_service_and_edited()
+        {
+            var browser = new Browser();
+            browser.Login(Users.Admin, Users.AdminPassword);
+            var plan = NewPlan(browser, "Bands " + Tag);
+            var bands = Follow(browser, plan, "btn_accural_bands");
+            browser.Post(Follow(browser, bands, "aNew"), "btnSave", ("txt_LOWER_LIMIT", "5"), ("txt_UPPER_LIMIT", "99"), ("txt_ANNUAL_RATE", "25"));
+            var saved = browser.Post(Follow(browser, bands, "aNew"), "btnSave", ("txt_LOWER_LIMIT", "0"), ("txt_UPPER_LIMIT", "5"), ("txt_ANNUAL_RATE", "20"));
+            Assert.Contains("successfully saved", saved.Text);
+            bands = browser.Get(new Uri(bands.Url).PathAndQuery);
+            Assert.Matches("<td>0</td><td>5</td><td>20</td>.*<td>5</td><td>99</td><td>25</td>", Regex.Replace(bands.Html, "\\s+", ""));
+            var edit = browser.Post(bands, InRow(bands, "99", "lnk_edit"));
+            Assert.Equal("25", edit.Value("txt_ANNUAL_RATE"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btnSave", ("txt_ANNUAL_RATE", "26")).Text);
+        }
+
+        [Fact]
+        public void Net_calculation_rule_subtracts_an_element_from_the_plan()
+        {
+            var browser = new Browser();
+            browser.Login(Users.Admin, Users.AdminPassword);
+            string name = "Rules " + Tag;
+            var plan = NewPlan(browser, name);
+            var rules = Follow(browser, plan, "btn_calc_rule");
+            var saved = browser.Post(Follow(browser, rules, "aNew"), "btnSave", ("ddl_ABSENCE_ATTENDANCE_TYPE_ID", plan.Value("hid_elem")),
+                ("ddl_ADD_OR_SUBTRACT", "Subtract"), ("ddl_INPUT_VALUE_ID", "1"));
+            Assert.Contains("successfully saved", saved.Text);
+            rules = browser.Get(new Uri(rules.Url).PathAndQuery);
+            var edit = browser.Post(rules, InRow(rules, name, "lnk_edit"));
+            Assert.Matches("<option selected=\"selected\" value=\"Subtract\">", edit.Html);
+        }
     }
 }
