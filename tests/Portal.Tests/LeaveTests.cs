@@ -110,5 +110,26 @@ namespace Portal.Tests
             var edit = browser.Post(rules, InRow(rules, name, "lnk_edit"));
             Assert.Matches("<option selected=\"selected\" value=\"Subtract\">", edit.Html);
         }
+
+        [Fact]
+        public void Hr_records_an_absence_that_counts_its_days()
+        {
+            var browser = new Browser();
+            var home = browser.Login(Users.Admin, Users.AdminPassword);
+            var index = Menu(browser, home, "/Leave/Absence Detail/Index.aspx");
+            string note = "Absence " + Tag;
+            var form = browser.Get("/Leave/Absence Detail/PER_ABSENCE_ATTENDANCES.aspx");
+            Assert.Contains("Olivia Taylor", browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Text);   // the employee pick-list
+            var saved = browser.Post(form, "btnSave", ("txt_PERSON_ID", "4"), ("hid_assign", "4"), ("hid_ABSENCE_ATTENDANCE_TYPE_ID", "2"),
+                ("txt_EFFECTIVE_START_DATE", "02-03-2026"), ("txt_EFFECTIVE_END_DATE", "04-03-2026"), ("txt_COMMENTS", note));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Equal("3", saved.Value("txt_ABSENCE_DAYS"));
+            index = browser.Get(new Uri(index.Url).PathAndQuery);
+            string row = InRow(index, "02-03-2026", "lnk_edit");
+            var edit = browser.Post(index, row);
+            Assert.Equal(note, Regex.Match(edit.Html, "<textarea[^>]*txt_COMMENTS\"[^>]*>\\s*([^<]*)<").Groups[1].Value);
+            Assert.Equal("Sick Leave", edit.Value("txt_ABSENCE_ATTENDANCE_TYPE_ID"));
+            Assert.Contains(">Approved<", index.Html);
+        }
     }
 }
