@@ -468,6 +468,37 @@ RETURNS TABLE ("ABSENCE_ATTENDANCE_ID" integer, "PERSON_ID" integer, "PERSON_NAM
     AND (a.business_group_id IS NULL OR a.business_group_id IN (SELECT b.id FROM fn_get_bg_users($2, current_date::text) b))
   ORDER BY a.absence_attendance_id DESC $$;
 
+-- 71. The applicant's own requests (@user_id: the person). NAME is the type's id (ESS/Leave selects the type by it).
+CREATE OR REPLACE FUNCTION sp_get_leave_status(user_id text DEFAULT NULL, absence_attendance_id text DEFAULT NULL)
+RETURNS TABLE ("ABSENCE_ATTENDANCE_ID" integer, "NAME" text, "LEAVE_TYPE" text, category text, start_date text,
+  end_date text, "ABSENCE_DAYS" numeric, status text, r_person text, r_person_id integer, "COMMENTS" text)
+LANGUAGE sql STABLE AS $$
+  SELECT a.absence_attendance_id, a.absence_attendance_type_id::text, t.name,
+    fn_get_lookup_meaning('ABS_CATEGORY', t.absence_category), to_char(a.effective_start_date, 'DD-MM-YYYY'),
+    to_char(a.effective_end_date, 'DD-MM-YYYY'), a.absence_days, a.status, leave_person_name(a.replacement_person_id),
+    a.replacement_person_id, a.comments
+  FROM per_absence_attendances a LEFT JOIN per_abs_attendance_types t
+    ON t.absence_attendance_type_id = a.absence_attendance_type_id
+  WHERE a.person_id::text = $1 AND a.absence_attendance_id::text LIKE $2
+  ORDER BY a.absence_attendance_id DESC $$;
+
+-- 72. One request as the approver and the applicant see it; REMAKRS: the last remark of its workflow
+CREATE OR REPLACE FUNCTION sp_per_absence_attendance_getall(absence_attendance_id text DEFAULT NULL)
+RETURNS TABLE (employee_number text, name text, usr_email text, "BUSINESS_GROUP_NAME" text,
+  "ABSENCE_ATTENDANCE_TYPE_ID" integer, "EFFECTIVE_START_DATE" text, "EFFECTIVE_END_DATE" text,
+  "ABSENCE_DAYS" numeric, "COMMENTS" text, replace_by text, "REMAKRS" text, statuss text) LANGUAGE sql STABLE AS $$
+  SELECT p.employee_number, leave_person_name(a.person_id),
+    (SELECT u.usr_email FROM smim_userprofile_st u WHERE u.person_id = a.person_id ORDER BY u.userid LIMIT 1),
+    b.business_group_name, a.absence_attendance_type_id, to_char(a.effective_start_date, 'DD-MM-YYYY'),
+    to_char(a.effective_end_date, 'DD-MM-YYYY'), a.absence_days, a.comments, leave_person_name(a.replacement_person_id),
+    (SELECT w.remarks FROM wf_activity w WHERE w.process_name = 'lv_prc_1'
+       AND w.process_ref_id = a.absence_attendance_id::text ORDER BY w.activity_id DESC LIMIT 1), a.status
+  FROM per_absence_attendances a
+    LEFT JOIN LATERAL (SELECT * FROM per_all_people x WHERE x.person_id = a.person_id
+      ORDER BY x.effective_start_date DESC LIMIT 1) p ON true
+    LEFT JOIN hr_business_group b ON b.business_group_id = coalesce(a.business_group_id, p.business_group_id)
+  WHERE a.absence_attendance_id::text = $1 $$;
+
 -- Seed: absence categories, a leave type, and the LEAVE menu's pages
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
 VALUES ('ABS_CATEGORY', 1, 'U', 'Absence categories', 'Categories of absence types');
@@ -502,11 +533,16 @@ FROM pay_accrual_plans p JOIN pay_element_types e ON e.element_name = p.accrual_
 INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode)
 VALUES ('Absence Types', '/Leave/Absence Type/Index.aspx', 'HRMS', 'LEAVE'),
   ('Accrual Plans', '/Leave/Accrual Plan/Index.aspx', 'HRMS', 'LEAVE'),
-  ('Absences', '/Leave/Absence Detail/Index.aspx', 'HRMS', 'LEAVE');
+  ('Absences', '/Leave/Absence Detail/Index.aspx', 'HRMS', 'LEAVE'),
+  ('My Leave', '/ESS/leave_status_index.aspx', 'HRMS', 'LEAVE');
 INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
 SELECT 'LEAVE', d.code, d.seq, o.objectid FROM (VALUES ('LV_ABS_TYPE', 1, '/Leave/Absence Type/Index.aspx'),
-    ('LV_ACCRUAL_PLAN', 2, '/Leave/Accrual Plan/Index.aspx'), ('LV_ABSENCE', 3, '/Leave/Absence Detail/Index.aspx')) d(code, seq, url)
+    ('LV_ACCRUAL_PLAN', 2, '/Leave/Accrual Plan/Index.aspx'), ('LV_ABSENCE', 3, '/Leave/Absence Detail/Index.aspx'),
+    ('LV_ESS_LEAVE', 4, '/ESS/leave_status_index.aspx')) d(code, seq, url)
   JOIN smam_objectmst_st o ON o.objectname = d.url;
+-- Employees: their own leave requests and leave report
+INSERT INTO smim_ugroupaccess_tr (ugrpid, menucode, menudtlcode, optionallow)
+SELECT 2, 'LEAVE', c, 'Y' FROM unnest(ARRAY['LV_ESS_LEAVE']) c;
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
 VALUES ('NET_CAL_INPUT_VALUE', 1, 'U', 'Net calculation input values', 'Input values a net calculation rule reads');
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)

@@ -8,6 +8,7 @@ namespace Portal.Tests
     public class LeaveTests
     {
         static readonly string Tag = DateTime.Now.ToString("HHmmssfff");
+        static int slot;
 
         /// <summary>Opens the page of the menu whose link starts with url.</summary>
         static Page Menu(Browser browser, Page home, string url)
@@ -130,6 +131,77 @@ namespace Portal.Tests
             Assert.Equal(note, Regex.Match(edit.Html, "<textarea[^>]*txt_COMMENTS\"[^>]*>\\s*([^<]*)<").Groups[1].Value);
             Assert.Equal("Sick Leave", edit.Value("txt_ABSENCE_ATTENDANCE_TYPE_ID"));
             Assert.Contains(">Approved<", index.Html);
+        }
+
+        /// <summary>The employee applies for three days of annual leave from a day of this run's own; returns the answer page.</summary>
+        static Page Apply(Browser employee, string note, out string from, DateTime? on = null)
+        {
+            var day = on ?? new DateTime(2030, 1, 1).AddDays((int)DateTime.Now.TimeOfDay.TotalSeconds * 4 + 4 * slot++);
+            from = day.ToString("dd-MM-yyyy");
+            var form = employee.Get("/ESS/Leave.aspx");
+            return employee.Post(form, "btn_save", ("ddl_absence_type", "1"), ("txtstartdate", from),
+                ("txtenddate", day.AddDays(2).ToString("dd-MM-yyyy")), ("txtcommentbox", note));
+        }
+
+        /// <summary>Opens the newest notification of the bell.</summary>
+        static Page OpenBell(Browser browser, Page home, string subject)
+        {
+            var link = Regex.Match(home.Html, "id=\"([^\"]*Rpt_notification[^\"]*_LinkButton1[^\"]*)\"[^>]*>" + subject);
+            Assert.True(link.Success, "no notification " + subject);
+            return browser.Post(home, link.Groups[1].Value);
+        }
+
+        [Fact]
+        public void Employee_applies_for_leave_and_sees_it_in_process()
+        {
+            var employee = new Browser();
+            var home = employee.Login(Users.Employee, Users.EmployeePassword);
+            var mine = Menu(employee, home, "/ESS/leave_status_index.aspx");
+            Assert.Equal("/ESS/Leave.aspx", employee.Post(mine, "btn_addnew").Path);
+            string note = "Wedding " + Tag;
+            var sent = Apply(employee, note, out string from);
+            Assert.Contains("Your application has been sent for approval", sent.Text);
+            Assert.Equal("3", sent.Text.Split("Total days:")[1].Trim().Split(' ')[0]);
+            mine = employee.Get("/ESS/leave_status_index.aspx");
+            Assert.Matches("<td>" + from + "</td>.*?<td>3</td><td>InProcess</td>", Regex.Replace(mine.Html, "\\s+", ""));
+            // the same days again: refused
+            Assert.Contains("You have Already got leave", Apply(employee, note, out _, DateTime.ParseExact(from, "dd-MM-yyyy", null)).Text);
+        }
+
+        [Fact]
+        public void Supervisor_approves_from_the_bell_and_the_employee_sees_it_approved()
+        {
+            var employee = new Browser();
+            employee.Login(Users.Employee, Users.EmployeePassword);
+            string note = "Approve me " + Tag;
+            Apply(employee, note, out _);
+            var admin = new Browser();
+            var request = OpenBell(admin, admin.Login(Users.Admin, Users.AdminPassword), "Leave Approval Notification From Emma Jones");
+            Assert.Equal("/ESS/Leave_ReadOnly.aspx", request.Path);
+            Assert.Equal(note, request.Value("txtcomment"));
+            Assert.Equal("Annual", request.Value("txtabs_catgory"));
+            Assert.Contains("Request has been Accepted", admin.Post(request, "Btnapprove", ("txtreason", "Enjoy " + Tag)).Text);
+            var status = OpenBell(employee, employee.Get("/HR/Dashboard/EmployeeDashboard.aspx"), "Your Application has been Approved");
+            Assert.Equal("/Ess/Leave_status.aspx", status.Path);
+            Assert.Equal(note, status.Value("txtcomment"));
+            Assert.Contains(">Approved<", status.Html);
+            Assert.Equal("Enjoy " + Tag, status.Value("txtreason"));
+        }
+
+        [Fact]
+        public void Rejected_request_is_marked_rejected_and_the_employee_is_told()
+        {
+            var employee = new Browser();
+            employee.Login(Users.Employee, Users.EmployeePassword);
+            string note = "Reject me " + Tag;
+            Apply(employee, note, out string from);
+            var admin = new Browser();
+            var request = OpenBell(admin, admin.Login(Users.Admin, Users.AdminPassword), "Leave Approval Notification From Emma Jones");
+            Assert.Equal(note, request.Value("txtcomment"));
+            Assert.Contains("Request has been Rejected", admin.Post(request, "btn_reject", ("txtreason", "Busy month")).Text);
+            var status = OpenBell(employee, employee.Get("/HR/Dashboard/EmployeeDashboard.aspx"), "Your Application has been Rejected");
+            Assert.Contains(">Rejected<", status.Html);
+            Assert.Matches("<td>" + from + "</td>.*?<td>Rejected</td>", Regex.Replace(employee.Get("/ESS/leave_status_index.aspx").Html, "\\s+", ""));
         }
     }
 }

@@ -222,7 +222,7 @@ public partial class Leave : System.Web.UI.Page
 
                 db_obj = new Database();
                 ds = new DataSet();
-                ds = db_obj.Local_GetDataSet("select EFFECTIVE_START_DATE,EFFECTIVE_END_DATE from PER_ABSENCE_ATTENDANCES where EFFECTIVE_END_DATE between '" + sql_str(txtstartdate.Text) + "' and '" + sql_str(txtenddate.Text) + "' and PERSON_ID='" + sql_str(txtempno.Text) + "'");
+                ds = db_obj.Local_GetDataSet("select EFFECTIVE_START_DATE,EFFECTIVE_END_DATE from PER_ABSENCE_ATTENDANCES where EFFECTIVE_END_DATE between '" + sql_str(txtstartdate.Text) + "' and '" + sql_str(txtenddate.Text) + "' and PERSON_ID='" + sql_str(hid_person_id.Value) + "'");
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     divmessage.Visible = true;
@@ -243,7 +243,7 @@ public partial class Leave : System.Web.UI.Page
             {
                 db_obj = new Database();
                 ds = new DataSet();
-                ds = db_obj.Local_GetDataSet("select EFFECTIVE_START_DATE,EFFECTIVE_END_DATE from PER_ABSENCE_ATTENDANCES where EFFECTIVE_END_DATE between '" + sql_str(txtstartdate.Text) + "' and '" + sql_str(txtenddate.Text) + "' and PERSON_ID='" + sql_str(txtempno.Text) + "'");
+                ds = db_obj.Local_GetDataSet("select EFFECTIVE_START_DATE,EFFECTIVE_END_DATE from PER_ABSENCE_ATTENDANCES where EFFECTIVE_END_DATE between '" + sql_str(txtstartdate.Text) + "' and '" + sql_str(txtenddate.Text) + "' and PERSON_ID='" + sql_str(hid_person_id.Value) + "'");
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     divmessage.Visible = true;
