@@ -499,6 +499,45 @@ RETURNS TABLE (employee_number text, name text, usr_email text, "BUSINESS_GROUP_
     LEFT JOIN hr_business_group b ON b.business_group_id = coalesce(a.business_group_id, p.business_group_id)
   WHERE a.absence_attendance_id::text = $1 $$;
 
+-- 73. Accrual balances of an assignment from the start of the year of @DATE to @DATE, per plan of its business
+-- group: the days accrued (the yearly rate of the band of the person's completed years of service, pro rata to the
+-- days of the year gone, at most the band's ceiling), then per net calculation rule the approved absence days of the
+-- rule's element in that time, to add or subtract.
+CREATE OR REPLACE FUNCTION sp_get_emp_accrual_bal(assignment_id text DEFAULT NULL, date text DEFAULT NULL)
+RETURNS TABLE ("Accrual_Plan_Name" text, "ELEMENT" text, "UPTO" text, "VALUE" numeric, "RULE" text)
+LANGUAGE sql STABLE AS $$
+  WITH a AS (
+    SELECT x.person_id, x.business_group_id, coalesce(nullif($2, '')::date, current_date) AS upto,
+      date_trunc('year', coalesce(nullif($2, '')::date, current_date))::date AS yr,
+      (SELECT coalesce(p.original_date_of_hire, p.start_date) FROM per_all_people p WHERE p.person_id = x.person_id
+       ORDER BY p.effective_start_date DESC LIMIT 1) AS hired
+    FROM per_all_assignments x WHERE x.assignment_id::text = $1 ORDER BY x.effective_start_date DESC LIMIT 1),
+  plan AS (
+    SELECT pl.*, a.person_id, a.upto, a.yr, (SELECT b.annual_rate * (a.upto - greatest(a.yr, a.hired) + 1)
+         / ((a.yr + interval '1 year')::date - a.yr) FROM pay_accrual_bands b WHERE b.accrual_plan_id = pl.accrual_plan_id
+         AND extract(year FROM age(a.upto, a.hired)) >= coalesce(b.lower_limit, 0)
+         AND extract(year FROM age(a.upto, a.hired)) < coalesce(b.upper_limit, 2147483647)
+       ORDER BY b.lower_limit DESC NULLS LAST LIMIT 1) AS accrued,
+      (SELECT b.ceiling FROM pay_accrual_bands b WHERE b.accrual_plan_id = pl.accrual_plan_id
+         AND extract(year FROM age(a.upto, a.hired)) >= coalesce(b.lower_limit, 0)
+       ORDER BY b.lower_limit DESC NULLS LAST LIMIT 1) AS ceiling
+    FROM pay_accrual_plans pl JOIN a ON coalesce(pl.business_group_id, a.business_group_id) = a.business_group_id)
+  SELECT u.n, u.el, u.upto, u.v, u.rule FROM (
+  SELECT plan.accrual_plan_name AS n, 'Accrued' AS el, to_char(plan.upto, 'DD-MM-YYYY') AS upto,
+    round(least(coalesce(plan.accrued, 0), coalesce(plan.ceiling, plan.accrued, 0)), 2) AS v, 'Add' AS rule,
+    plan.accrual_plan_id AS pid, 0 AS rid
+  FROM plan
+  UNION ALL
+  SELECT plan.accrual_plan_name, coalesce(e.element_name, 'Absences'), to_char(plan.upto, 'DD-MM-YYYY'),
+    coalesce((SELECT sum(ab.absence_days) FROM per_absence_attendances ab JOIN per_abs_attendance_types t
+        ON t.absence_attendance_type_id = ab.absence_attendance_type_id
+      WHERE ab.person_id = plan.person_id AND ab.status = 'Approved' AND t.element_type_id = r.absence_attendance_type_id
+        AND ab.effective_start_date BETWEEN plan.yr AND plan.upto), 0), r.add_or_subtract, plan.accrual_plan_id,
+    r.net_calculation_rule_id
+  FROM plan JOIN net_calculation_rule r ON r.accrual_plan_id = plan.accrual_plan_id
+    LEFT JOIN pay_element_types e ON e.element_type_id = r.absence_attendance_type_id) u
+  ORDER BY u.pid, u.rid $$;
+
 -- Seed: absence categories, a leave type, and the LEAVE menu's pages
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
 VALUES ('ABS_CATEGORY', 1, 'U', 'Absence categories', 'Categories of absence types');
@@ -534,15 +573,16 @@ INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode)
 VALUES ('Absence Types', '/Leave/Absence Type/Index.aspx', 'HRMS', 'LEAVE'),
   ('Accrual Plans', '/Leave/Accrual Plan/Index.aspx', 'HRMS', 'LEAVE'),
   ('Absences', '/Leave/Absence Detail/Index.aspx', 'HRMS', 'LEAVE'),
-  ('My Leave', '/ESS/leave_status_index.aspx', 'HRMS', 'LEAVE');
+  ('My Leave', '/ESS/leave_status_index.aspx', 'HRMS', 'LEAVE'),
+  ('Leave Balances', '/HR/People/emp_accrual_plan.aspx', 'HRMS', 'LEAVE');
 INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
 SELECT 'LEAVE', d.code, d.seq, o.objectid FROM (VALUES ('LV_ABS_TYPE', 1, '/Leave/Absence Type/Index.aspx'),
     ('LV_ACCRUAL_PLAN', 2, '/Leave/Accrual Plan/Index.aspx'), ('LV_ABSENCE', 3, '/Leave/Absence Detail/Index.aspx'),
-    ('LV_ESS_LEAVE', 4, '/ESS/leave_status_index.aspx')) d(code, seq, url)
+    ('LV_ESS_LEAVE', 4, '/ESS/leave_status_index.aspx'), ('LV_BALANCE', 5, '/HR/People/emp_accrual_plan.aspx')) d(code, seq, url)
   JOIN smam_objectmst_st o ON o.objectname = d.url;
 -- Employees: their own leave requests and leave report
 INSERT INTO smim_ugroupaccess_tr (ugrpid, menucode, menudtlcode, optionallow)
-SELECT 2, 'LEAVE', c, 'Y' FROM unnest(ARRAY['LV_ESS_LEAVE']) c;
+SELECT 2, 'LEAVE', c, 'Y' FROM unnest(ARRAY['LV_ESS_LEAVE', 'LV_BALANCE']) c;
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
 VALUES ('NET_CAL_INPUT_VALUE', 1, 'U', 'Net calculation input values', 'Input values a net calculation rule reads');
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)

@@ -203,5 +203,25 @@ namespace Portal.Tests
             Assert.Contains(">Rejected<", status.Html);
             Assert.Matches("<td>" + from + "</td>.*?<td>Rejected</td>", Regex.Replace(employee.Get("/ESS/leave_status_index.aspx").Html, "\\s+", ""));
         }
+
+        [Fact]
+        public void Balance_accrues_by_band_and_an_approved_absence_is_subtracted()
+        {
+            var employee = new Browser();
+            var home = employee.Login(Users.Employee, Users.EmployeePassword);
+            var before = Menu(employee, home, "/HR/People/emp_accrual_plan.aspx");
+            Assert.Equal("Annual Leave Plan", before.Value("txt_name"));
+            // Emma joined on 01-03-2021: the band of 5 years and more gives 25 days a year, pro rata
+            var today = DateTime.Today;
+            double accrued = Math.Round(25.0 * (today.DayOfYear) / (DateTime.IsLeapYear(today.Year) ? 366 : 365), 2);
+            Assert.Contains("<td>Accrued</td><td>" + today.ToString("dd-MM-yyyy") + "</td><td>" + accrued.ToString("0.00") + "</td><td>Add</td>", before.Html);
+            decimal net = decimal.Parse(before.Value("txt_net_ent"));
+            var hr = new Browser();
+            hr.Login(Users.Admin, Users.AdminPassword);
+            string jan1 = new DateTime(today.Year, 1, 1).ToString("dd-MM-yyyy");
+            hr.Post(hr.Get("/Leave/Absence Detail/PER_ABSENCE_ATTENDANCES.aspx"), "btnSave", ("txt_PERSON_ID", "2"), ("hid_assign", "2"),
+                ("hid_ABSENCE_ATTENDANCE_TYPE_ID", "1"), ("txt_EFFECTIVE_START_DATE", jan1), ("txt_EFFECTIVE_END_DATE", jan1), ("txt_COMMENTS", "Balance " + Tag));
+            Assert.Equal(net - 1, decimal.Parse(employee.Get("/HR/People/emp_accrual_plan.aspx").Value("txt_net_ent")));
+        }
     }
 }

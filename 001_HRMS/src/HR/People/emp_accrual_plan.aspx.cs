@@ -78,7 +78,7 @@ namespace HRMS.HR.People
 
             obj_db = new Database();
             spParams = new SqlParameter[2];
-            spParams[0] = obj_db.dbParameter("@ASSIGNMENT_ID", "59", "String", "In");
+            spParams[0] = obj_db.dbParameter("@ASSIGNMENT_ID", obj_db.ExecuteScalar("select ASSIGNMENT_ID from PER_ALL_ASSIGNMENTS where PRIMARY_FLAG = 'Y' and PERSON_ID = " + Convert.ToInt32(Session["person_id"]) + " and GETDATE() between EFFECTIVE_START_DATE and ISNULL(EFFECTIVE_END_DATE, GETDATE())"), "String", "In");   // the signed-in user's assignment, not a fixed 59
             spParams[1] = obj_db.dbParameter("@DATE", Global.sysdate, "String", "In");
             ds = obj_db.Local_GetDataSetSP("SP_GET_EMP_ACCRUAL_BAL", spParams);
 
