@@ -538,6 +538,20 @@ LANGUAGE sql STABLE AS $$
     LEFT JOIN pay_element_types e ON e.element_type_id = r.absence_attendance_type_id) u
   ORDER BY u.pid, u.rid $$;
 
+-- 74. Leave status report of a person (@user_id), by status and leave type (% for all)
+CREATE OR REPLACE FUNCTION sp_rpt_leave_status(user_id text DEFAULT NULL, status text DEFAULT NULL,
+  leave_type text DEFAULT NULL)
+RETURNS TABLE ("EMPLOYEE_NUMBER" text, "EMPLOYEE_NAME" text, "LEAVE_TYPE" text, "START_DATE" text, "END_DATE" text,
+  "DAYS" numeric, "STATUS" text, "COMMENTS" text) LANGUAGE sql STABLE AS $$
+  SELECT (SELECT p.employee_number FROM per_all_people p WHERE p.person_id = a.person_id
+      ORDER BY p.effective_start_date DESC LIMIT 1), leave_person_name(a.person_id), t.name,
+    to_char(a.effective_start_date, 'DD-MM-YYYY'), to_char(a.effective_end_date, 'DD-MM-YYYY'), a.absence_days,
+    a.status, a.comments
+  FROM per_absence_attendances a LEFT JOIN per_abs_attendance_types t
+    ON t.absence_attendance_type_id = a.absence_attendance_type_id
+  WHERE a.person_id::text = $1 AND coalesce(a.status, '') LIKE $2 AND a.absence_attendance_type_id::text LIKE $3
+  ORDER BY a.effective_start_date, a.absence_attendance_id $$;
+
 -- Seed: absence categories, a leave type, and the LEAVE menu's pages
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
 VALUES ('ABS_CATEGORY', 1, 'U', 'Absence categories', 'Categories of absence types');
@@ -574,15 +588,17 @@ VALUES ('Absence Types', '/Leave/Absence Type/Index.aspx', 'HRMS', 'LEAVE'),
   ('Accrual Plans', '/Leave/Accrual Plan/Index.aspx', 'HRMS', 'LEAVE'),
   ('Absences', '/Leave/Absence Detail/Index.aspx', 'HRMS', 'LEAVE'),
   ('My Leave', '/ESS/leave_status_index.aspx', 'HRMS', 'LEAVE'),
-  ('Leave Balances', '/HR/People/emp_accrual_plan.aspx', 'HRMS', 'LEAVE');
+  ('Leave Balances', '/HR/People/emp_accrual_plan.aspx', 'HRMS', 'LEAVE'),
+  ('Leave Status Report', '/ESS/RPT_leave_status.aspx', 'HRMS', 'LEAVE');
 INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
 SELECT 'LEAVE', d.code, d.seq, o.objectid FROM (VALUES ('LV_ABS_TYPE', 1, '/Leave/Absence Type/Index.aspx'),
     ('LV_ACCRUAL_PLAN', 2, '/Leave/Accrual Plan/Index.aspx'), ('LV_ABSENCE', 3, '/Leave/Absence Detail/Index.aspx'),
-    ('LV_ESS_LEAVE', 4, '/ESS/leave_status_index.aspx'), ('LV_BALANCE', 5, '/HR/People/emp_accrual_plan.aspx')) d(code, seq, url)
+    ('LV_ESS_LEAVE', 4, '/ESS/leave_status_index.aspx'), ('LV_BALANCE', 5, '/HR/People/emp_accrual_plan.aspx'),
+    ('LV_RPT_STATUS', 6, '/ESS/RPT_leave_status.aspx')) d(code, seq, url)
   JOIN smam_objectmst_st o ON o.objectname = d.url;
 -- Employees: their own leave requests and leave report
 INSERT INTO smim_ugroupaccess_tr (ugrpid, menucode, menudtlcode, optionallow)
-SELECT 2, 'LEAVE', c, 'Y' FROM unnest(ARRAY['LV_ESS_LEAVE', 'LV_BALANCE']) c;
+SELECT 2, 'LEAVE', c, 'Y' FROM unnest(ARRAY['LV_ESS_LEAVE', 'LV_BALANCE', 'LV_RPT_STATUS']) c;
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
 VALUES ('NET_CAL_INPUT_VALUE', 1, 'U', 'Net calculation input values', 'Input values a net calculation rule reads');
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)

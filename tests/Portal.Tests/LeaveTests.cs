@@ -223,5 +223,18 @@ namespace Portal.Tests
                 ("hid_ABSENCE_ATTENDANCE_TYPE_ID", "1"), ("txt_EFFECTIVE_START_DATE", jan1), ("txt_EFFECTIVE_END_DATE", jan1), ("txt_COMMENTS", "Balance " + Tag));
             Assert.Equal(net - 1, decimal.Parse(employee.Get("/HR/People/emp_accrual_plan.aspx").Value("txt_net_ent")));
         }
+
+        [Fact]
+        public void Leave_status_report_lists_own_requests_by_status()
+        {
+            var employee = new Browser();
+            var home = employee.Login(Users.Employee, Users.EmployeePassword);
+            string note = "Report " + Tag;
+            Apply(employee, note, out string from);
+            var report = Menu(employee, home, "/ESS/RPT_leave_status.aspx");
+            var inProcess = employee.Post(report, "btn", ("ddl_status", "In Process"), ("ddl_leave_type", "1"));
+            Assert.Matches("<td>" + from + "</td>.*?<td>In Process</td><td>" + note + "</td>", inProcess.Html);
+            Assert.DoesNotContain(note, employee.Post(report, "btn", ("ddl_status", "Approved")).Html);
+        }
     }
 }
