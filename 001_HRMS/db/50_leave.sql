@@ -552,6 +552,45 @@ RETURNS TABLE ("EMPLOYEE_NUMBER" text, "EMPLOYEE_NAME" text, "LEAVE_TYPE" text, 
   WHERE a.person_id::text = $1 AND coalesce(a.status, '') LIKE $2 AND a.absence_attendance_type_id::text LIKE $3
   ORDER BY a.effective_start_date, a.absence_attendance_id $$;
 
+-- 75. Leave dashboard: requests waiting for approval (with who holds them), rejected requests, and approved leave per
+-- department and month of @year (@dept: % for all)
+CREATE TYPE leave_request AS ("EMPLOYEE_NUMBER" text, "EMPLOYEE_NAME" text, "DEPARTMENT" text, "LEAVE_TYPE" text,
+  "START_DATE" text, "END_DATE" text, "DAYS" numeric, "WITH_USER" text, "APPLIED_ON" text);
+CREATE OR REPLACE FUNCTION leave_requests(p_status text) RETURNS SETOF leave_request LANGUAGE sql STABLE AS $$
+  SELECT p.employee_number, leave_person_name(a.person_id), coalesce(o.name, 'Unassigned'), t.name,
+    to_char(a.effective_start_date, 'DD-MM-YYYY'), to_char(a.effective_end_date, 'DD-MM-YYYY'), a.absence_days,
+    (SELECT coalesce(leave_person_name(u.person_id), u.username) FROM wf_notification n
+       JOIN smim_userprofile_st u ON u.userid::text = n.send_to
+     WHERE n.process_name = 'lv_prc_1' AND n.process_ref_id = a.absence_attendance_id::text
+     ORDER BY n.notify_id DESC LIMIT 1), to_char(a.creation_date, 'DD-MM-YYYY')
+  FROM per_absence_attendances a
+    LEFT JOIN per_abs_attendance_types t ON t.absence_attendance_type_id = a.absence_attendance_type_id
+    LEFT JOIN LATERAL (SELECT * FROM per_all_people x WHERE x.person_id = a.person_id
+      ORDER BY x.effective_start_date DESC LIMIT 1) p ON true
+    LEFT JOIN LATERAL (SELECT s.organization_id FROM per_all_assignments s WHERE s.person_id = a.person_id
+      AND coalesce(s.primary_flag, 'Y') = 'Y' ORDER BY s.effective_start_date DESC LIMIT 1) s ON true
+    LEFT JOIN hr_organization_units o ON o.organization_id = s.organization_id
+  WHERE a.status = p_status ORDER BY a.effective_start_date, a.absence_attendance_id $$;
+
+CREATE OR REPLACE FUNCTION sp_get_leave_in_process() RETURNS SETOF leave_request LANGUAGE sql STABLE AS $$
+  SELECT * FROM leave_requests('In Process') $$;
+CREATE OR REPLACE FUNCTION sp_get_leave_rejected() RETURNS SETOF leave_request LANGUAGE sql STABLE AS $$
+  SELECT * FROM leave_requests('Rejected') $$;
+
+CREATE OR REPLACE FUNCTION sp_get_leave_report_by_dept(year text DEFAULT NULL, dept text DEFAULT NULL)
+RETURNS TABLE ("DEPARTMENT" text, "MONTH_NO" integer, "MONTH" text, "LEAVE_TYPE" text, "REQUESTS" bigint,
+  "DAYS" numeric) LANGUAGE sql STABLE AS $$
+  SELECT coalesce(o.name, 'Unassigned'), extract(month FROM a.effective_start_date)::integer,
+    to_char(a.effective_start_date, 'FMMonth'), t.name, count(*), sum(a.absence_days)
+  FROM per_absence_attendances a
+    LEFT JOIN per_abs_attendance_types t ON t.absence_attendance_type_id = a.absence_attendance_type_id
+    LEFT JOIN LATERAL (SELECT s.organization_id FROM per_all_assignments s WHERE s.person_id = a.person_id
+      AND coalesce(s.primary_flag, 'Y') = 'Y' ORDER BY s.effective_start_date DESC LIMIT 1) s ON true
+    LEFT JOIN hr_organization_units o ON o.organization_id = s.organization_id
+  WHERE a.status = 'Approved' AND extract(year FROM a.effective_start_date)::text = $1
+    AND coalesce(o.name, 'Unassigned') LIKE $2
+  GROUP BY 1, 2, 3, 4 ORDER BY 1, 2, 4 $$;
+
 -- Seed: absence categories, a leave type, and the LEAVE menu's pages
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
 VALUES ('ABS_CATEGORY', 1, 'U', 'Absence categories', 'Categories of absence types');
@@ -589,12 +628,17 @@ VALUES ('Absence Types', '/Leave/Absence Type/Index.aspx', 'HRMS', 'LEAVE'),
   ('Absences', '/Leave/Absence Detail/Index.aspx', 'HRMS', 'LEAVE'),
   ('My Leave', '/ESS/leave_status_index.aspx', 'HRMS', 'LEAVE'),
   ('Leave Balances', '/HR/People/emp_accrual_plan.aspx', 'HRMS', 'LEAVE'),
-  ('Leave Status Report', '/ESS/RPT_leave_status.aspx', 'HRMS', 'LEAVE');
+  ('Leave Status Report', '/ESS/RPT_leave_status.aspx', 'HRMS', 'LEAVE'),
+  ('Leave Dashboard', '/Leave/Dashboard/Leave_in_process.aspx', 'HRMS', 'LEAVE'),
+  ('Rejected Leave', '/Leave/Dashboard/Leave_rejected.aspx', 'HRMS', 'LEAVE'),
+  ('Leave Statistics', '/Leave/Dashboard/leave_management_dashboard.aspx', 'HRMS', 'LEAVE');
 INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
 SELECT 'LEAVE', d.code, d.seq, o.objectid FROM (VALUES ('LV_ABS_TYPE', 1, '/Leave/Absence Type/Index.aspx'),
     ('LV_ACCRUAL_PLAN', 2, '/Leave/Accrual Plan/Index.aspx'), ('LV_ABSENCE', 3, '/Leave/Absence Detail/Index.aspx'),
     ('LV_ESS_LEAVE', 4, '/ESS/leave_status_index.aspx'), ('LV_BALANCE', 5, '/HR/People/emp_accrual_plan.aspx'),
-    ('LV_RPT_STATUS', 6, '/ESS/RPT_leave_status.aspx')) d(code, seq, url)
+    ('LV_RPT_STATUS', 6, '/ESS/RPT_leave_status.aspx'), ('LV_DASHBOARD', 7, '/Leave/Dashboard/Leave_in_process.aspx'),
+    ('LV_REJECTED', 8, '/Leave/Dashboard/Leave_rejected.aspx'),
+    ('LV_STATISTICS', 9, '/Leave/Dashboard/leave_management_dashboard.aspx')) d(code, seq, url)
   JOIN smam_objectmst_st o ON o.objectname = d.url;
 -- Employees: their own leave requests and leave report
 INSERT INTO smim_ugroupaccess_tr (ugrpid, menucode, menudtlcode, optionallow)

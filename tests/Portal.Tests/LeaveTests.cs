@@ -236,5 +236,30 @@ namespace Portal.Tests
             Assert.Matches("<td>" + from + "</td>.*?<td>In Process</td><td>" + note + "</td>", inProcess.Html);
             Assert.DoesNotContain(note, employee.Post(report, "btn", ("ddl_status", "Approved")).Html);
         }
+
+        [Fact]
+        public void Dashboard_shows_requests_in_process_and_counts_approved_days_by_department()
+        {
+            var employee = new Browser();
+            employee.Login(Users.Employee, Users.EmployeePassword);
+            Apply(employee, "Dashboard " + Tag, out string from);
+            var admin = new Browser();
+            var home = admin.Login(Users.Admin, Users.AdminPassword);
+            var dashboard = Menu(admin, home, "/Leave/Dashboard/Leave_in_process.aspx");
+            Assert.Matches("<td>EmmaJones</td><td>HumanResources</td><td>AnnualLeave</td><td>" + from + "</td>.*?<td>3</td><td>AdamSmith</td>",
+                Regex.Replace(dashboard.Html, "\\s+", ""));
+            // approved sick days of Finance in January: HR records two more for Olivia
+            string row = "<td>Finance</td><td>1</td><td>January</td><td>Sick Leave</td><td>(\\d+)</td><td>(\\d+)</td>";
+            Func<(int, int)> stats = () =>
+            {
+                var m = Regex.Match(Menu(admin, home, "/Leave/Dashboard/leave_management_dashboard.aspx").Html, row);
+                return m.Success ? (int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value)) : (0, 0);
+            };
+            var before = stats();
+            string jan = new DateTime(DateTime.Today.Year, 1, 1).ToString("dd-MM-yyyy");
+            admin.Post(admin.Get("/Leave/Absence Detail/PER_ABSENCE_ATTENDANCES.aspx"), "btnSave", ("txt_PERSON_ID", "4"), ("hid_assign", "4"),
+                ("hid_ABSENCE_ATTENDANCE_TYPE_ID", "2"), ("txt_EFFECTIVE_START_DATE", jan), ("txt_EFFECTIVE_END_DATE", "02" + jan.Substring(2)));
+            Assert.Equal((before.Item1 + 1, before.Item2 + 2), stats());
+        }
     }
 }
