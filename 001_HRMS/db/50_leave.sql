@@ -591,6 +591,72 @@ RETURNS TABLE ("DEPARTMENT" text, "MONTH_NO" integer, "MONTH" text, "LEAVE_TYPE"
     AND coalesce(o.name, 'Unassigned') LIKE $2
   GROUP BY 1, 2, 3, 4 ORDER BY 1, 2, 4 $$;
 
+-- 76. Workflow set-ups: headers (a process) and their approval lines
+CREATE OR REPLACE FUNCTION sp_dml_wf_setup_header(header_id integer DEFAULT NULL, form_function_name text DEFAULT NULL,
+  table_or_hierarchy text DEFAULT NULL, hierarchy_code integer DEFAULT NULL, hierarchy_level integer DEFAULT NULL,
+  active text DEFAULT NULL, last_updated_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL,
+  created_by integer DEFAULT NULL, dml_type text DEFAULT NULL, INOUT pout integer DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO wf_setup_header (form_function_name, table_or_hierarchy, hierarchy_code, hierarchy_level, active,
+        last_updated_by, last_update_login, created_by)
+      VALUES ($2, nullif($3, ''), $4, $5, $6, $7, $8, $9) RETURNING wf_setup_header.header_id INTO pout;
+  ELSIF dml_type = 'U' THEN
+    UPDATE wf_setup_header h SET form_function_name = $2, active = $6, last_updated_by = $7, last_update_login = $8
+      WHERE h.header_id = $1;
+    pout := $1;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM wf_setup_lines l WHERE l.header_id = $1;
+    DELETE FROM wf_setup_header h WHERE h.header_id = $1;
+    pout := $1;
+  END IF;
+END $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_wf_setup_lines(header_id integer DEFAULT NULL, line_id integer DEFAULT NULL,
+  sequence_id integer DEFAULT NULL, activity_type text DEFAULT NULL, user_name text DEFAULT NULL,
+  procedure_name text DEFAULT NULL, url text DEFAULT NULL, attachment text DEFAULT NULL, active text DEFAULT NULL,
+  last_updated_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL, created_by integer DEFAULT NULL,
+  process_type text DEFAULT NULL, hod_dept text DEFAULT NULL, dml_type text DEFAULT NULL,
+  INOUT p_out integer DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO wf_setup_lines (header_id, sequence_id, activity_type, user_name, procedure_name, url, attachment,
+        active, process_type, hod_dept, last_updated_by, last_update_login, created_by)
+      VALUES ($1, $3, $4, $5, $6, $7, $8, $9, $13, nullif($14, ''), $10, $11, $12)
+      RETURNING wf_setup_lines.line_id INTO p_out;
+  ELSIF dml_type = 'U' THEN
+    UPDATE wf_setup_lines l SET sequence_id = $3, activity_type = $4, user_name = $5, procedure_name = $6, url = $7,
+        attachment = $8, active = $9, process_type = $13, hod_dept = nullif($14, ''), last_updated_by = $10,
+        last_update_login = $11
+      WHERE l.line_id = $2;
+    p_out := $2;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM wf_setup_lines l WHERE l.line_id = $2;
+    p_out := $2;
+  END IF;
+END $$;
+
+-- headers (id: one or %) with their process's name
+CREATE OR REPLACE FUNCTION sp_getdata_wf_setup_master(id text DEFAULT NULL)
+RETURNS TABLE (header_id integer, form_function_name text, process text, active text, lines bigint)
+LANGUAGE sql STABLE AS $$
+  SELECT h.header_id, h.form_function_name, fn_get_lookup_meaning('WF_PROCESS', h.form_function_name), h.active,
+    (SELECT count(*) FROM wf_setup_lines l WHERE l.header_id = h.header_id)
+  FROM wf_setup_header h WHERE h.header_id::text LIKE $1 ORDER BY h.header_id $$;
+
+CREATE OR REPLACE FUNCTION sp_getdata_wf_setup_master_load(id text DEFAULT NULL)
+RETURNS TABLE ("Form_function_name" text, "Active" text) LANGUAGE sql STABLE AS $$
+  SELECT h.form_function_name, h.active FROM wf_setup_header h WHERE h.header_id::text = $1 $$;
+
+-- lines of a header (id: one or %); user_name: the approver's UserId (empty: the applicant's supervisor)
+CREATE OR REPLACE FUNCTION sp_getdata_wf_setup_lines(id text DEFAULT NULL, header_id text DEFAULT NULL)
+RETURNS TABLE (line_id integer, sequence_id integer, activity_type text, user_name text, approver text, url text,
+  a text, procedure_name text, p text, attachment text, hod_dept text) LANGUAGE sql STABLE AS $$
+  SELECT l.line_id, l.sequence_id, l.activity_type, l.user_name,
+    coalesce((SELECT u.username FROM smim_userprofile_st u WHERE u.userid::text = l.user_name), 'Supervisor'), l.url,
+    l.active, l.procedure_name, l.process_type, l.attachment, l.hod_dept
+  FROM wf_setup_lines l WHERE l.line_id::text LIKE $1 AND l.header_id::text = $2 ORDER BY l.sequence_id, l.line_id $$;
+
 -- Seed: absence categories, a leave type, and the LEAVE menu's pages
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
 VALUES ('ABS_CATEGORY', 1, 'U', 'Absence categories', 'Categories of absence types');
@@ -631,14 +697,15 @@ VALUES ('Absence Types', '/Leave/Absence Type/Index.aspx', 'HRMS', 'LEAVE'),
   ('Leave Status Report', '/ESS/RPT_leave_status.aspx', 'HRMS', 'LEAVE'),
   ('Leave Dashboard', '/Leave/Dashboard/Leave_in_process.aspx', 'HRMS', 'LEAVE'),
   ('Rejected Leave', '/Leave/Dashboard/Leave_rejected.aspx', 'HRMS', 'LEAVE'),
-  ('Leave Statistics', '/Leave/Dashboard/leave_management_dashboard.aspx', 'HRMS', 'LEAVE');
+  ('Leave Statistics', '/Leave/Dashboard/leave_management_dashboard.aspx', 'HRMS', 'LEAVE'),
+  ('Workflow Set-ups', '/Work_Flow/WF_SETUP_index.aspx', 'HRMS', 'LEAVE');
 INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
 SELECT 'LEAVE', d.code, d.seq, o.objectid FROM (VALUES ('LV_ABS_TYPE', 1, '/Leave/Absence Type/Index.aspx'),
     ('LV_ACCRUAL_PLAN', 2, '/Leave/Accrual Plan/Index.aspx'), ('LV_ABSENCE', 3, '/Leave/Absence Detail/Index.aspx'),
     ('LV_ESS_LEAVE', 4, '/ESS/leave_status_index.aspx'), ('LV_BALANCE', 5, '/HR/People/emp_accrual_plan.aspx'),
     ('LV_RPT_STATUS', 6, '/ESS/RPT_leave_status.aspx'), ('LV_DASHBOARD', 7, '/Leave/Dashboard/Leave_in_process.aspx'),
     ('LV_REJECTED', 8, '/Leave/Dashboard/Leave_rejected.aspx'),
-    ('LV_STATISTICS', 9, '/Leave/Dashboard/leave_management_dashboard.aspx')) d(code, seq, url)
+    ('LV_STATISTICS', 9, '/Leave/Dashboard/leave_management_dashboard.aspx'), ('LV_WORKFLOW', 10, '/Work_Flow/WF_SETUP_index.aspx')) d(code, seq, url)
   JOIN smam_objectmst_st o ON o.objectname = d.url;
 -- Employees: their own leave requests and leave report
 INSERT INTO smim_ugroupaccess_tr (ugrpid, menucode, menudtlcode, optionallow)
@@ -660,3 +727,8 @@ VALUES (1, 1, 2, 2, date_trunc('year', current_date)::date + 200, date_trunc('ye
     'Rejected', 4);
 INSERT INTO wf_activity (process_name, process_ref_id, status, activity_by, process_seq_no)
 VALUES ('lv_prc_1', '1', 'Initiated', '2', 1), ('lv_prc_1', '2', 'Approved', '1', 1), ('lv_prc_1', '3', 'Rejected', '1', 1);
+-- an inactive alternative of the leave set-up: a named user (admin) approves in one step
+INSERT INTO wf_setup_header (form_function_name, table_or_hierarchy, hierarchy_level, active, created_by)
+VALUES ('lv_prc_1', 'T', 0, 'N', 1);
+INSERT INTO wf_setup_lines (header_id, sequence_id, activity_type, user_name, url, active, process_type, created_by)
+SELECT max(h.header_id), 1, 'APPROVAL', '1', '/ESS/Leave_ReadOnly.aspx', 'Y', 'A', 1 FROM wf_setup_header h WHERE h.active = 'N';

@@ -261,5 +261,27 @@ namespace Portal.Tests
                 ("hid_ABSENCE_ATTENDANCE_TYPE_ID", "2"), ("txt_EFFECTIVE_START_DATE", jan), ("txt_EFFECTIVE_END_DATE", "02" + jan.Substring(2)));
             Assert.Equal((before.Item1 + 1, before.Item2 + 2), stats());
         }
+
+        [Fact]
+        public void Workflow_set_up_gets_an_approval_line_that_is_edited_and_removed()
+        {
+            var admin = new Browser();
+            var home = admin.Login(Users.Admin, Users.AdminPassword);
+            var index = Menu(admin, home, "/Work_Flow/WF_SETUP_index.aspx");
+            // an inactive set-up of the leave process: the live approval stays as it is
+            var header = admin.Post(admin.Post(index, "btn_addnew"), "Btnsave", ("ddlformfuncname", "lv_prc_1"), ("ddlactive", "N"));
+            Assert.Contains("successfully saved", header.Text);
+            var line = admin.Post(header, "btndetail");
+            Assert.Equal("/Work_Flow/WF_.aspx", line.Path);
+            string url = "/ESS/Leave_ReadOnly.aspx?t=" + Tag;
+            Assert.Contains("successfully saved", admin.Post(line, "Btnsave", ("txtsequence", "1"), ("ddluser", "1"), ("txturl", url)).Text);
+            var lines = admin.Post(line, "btn_cancel");
+            Assert.Contains("<td>admin</td><td>" + url + "</td>", lines.Html);
+            var edit = admin.Post(lines, InRow(lines, url, "lnk_edit"));
+            Assert.Equal(url, edit.Value("txturl"));
+            Assert.Matches("<option selected=\"selected\" value=\"1\">admin", edit.Html);
+            lines = admin.Post(edit, "btn_cancel");
+            Assert.DoesNotContain(url, admin.Post(lines, InRow(lines, url, "lnk_delete")).Html);
+        }
     }
 }

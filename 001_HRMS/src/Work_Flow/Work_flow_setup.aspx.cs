@@ -80,7 +80,7 @@ public class Work_flow_setup : System.Web.UI.Page
         if (e.CommandName == "edit")
         {
             string id = row.Cells[0].Text;
-            Response.Redirect("WF_SETUP_DTL.aspx?d_id=" + Global.Encrypt(id) + "&id=" + Global.Encrypt(hid_header_id.Value));
+            Response.Redirect("WF_.aspx?d_id=" + Global.Encrypt(id) + "&id=" + Global.Encrypt(hid_header_id.Value));
         }
         if (e.CommandName == "idelete")
         {
@@ -123,7 +123,7 @@ public class Work_flow_setup : System.Web.UI.Page
         
       
         string header = hid_header_id.Value;
-        Response.Redirect("WF_SETUP_DTL.aspx?id=" + Global.Encrypt(header));
+        Response.Redirect("WF_.aspx?id=" + Global.Encrypt(header));
 
     }
     private void Btnsave_Click(object sender, EventArgs e)
