@@ -561,7 +561,7 @@ CREATE OR REPLACE FUNCTION leave_requests(p_status text) RETURNS SETOF leave_req
     to_char(a.effective_start_date, 'DD-MM-YYYY'), to_char(a.effective_end_date, 'DD-MM-YYYY'), a.absence_days,
     (SELECT coalesce(leave_person_name(u.person_id), u.username) FROM wf_notification n
        JOIN smim_userprofile_st u ON u.userid::text = n.send_to
-     WHERE n.process_name = 'lv_prc_1' AND n.process_ref_id = a.absence_attendance_id::text
+     WHERE p_status = 'In Process' AND n.process_name = 'lv_prc_1' AND n.process_ref_id = a.absence_attendance_id::text
      ORDER BY n.notify_id DESC LIMIT 1), to_char(a.creation_date, 'DD-MM-YYYY')
   FROM per_absence_attendances a
     LEFT JOIN per_abs_attendance_types t ON t.absence_attendance_type_id = a.absence_attendance_type_id
