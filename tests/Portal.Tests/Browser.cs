@@ -67,7 +67,6 @@ namespace Portal.Tests
             }
             foreach (Match m in Regex.Matches(page.Html, "<select[^>]*>(.*?)</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
             {
-                if (!m.Groups[1].Value.Contains("<option")) continue;   // a list without options is not posted
                 var opt = Regex.Match(m.Groups[1].Value, "<option[^>]*selected[^>]*>") is var s && s.Success ? s : Regex.Match(m.Groups[1].Value, "<option[^>]*>");
                 if (!opt.Success) continue;   // a list without options sends nothing, as a browser's does
                 form.Add(new KeyValuePair<string, string>(Page.Attr(m.Value.Substring(0, m.Value.IndexOf('>') + 1), "name"), Page.Attr(opt.Value, "value") ?? ""));
