@@ -163,9 +163,8 @@ namespace HRMS.Purcahsing
             ds = new DataSet();
             spParams = new SqlParameter[1];
 
-            // GetAll passes "%" as @uom_code and does not pass hid_uom. The form is filled from
-            // the first row returned.
-            spParams[0] = obj_db.dbParameter("@uom_code", "%", "String", "In");
+            // The unit being edited (hid_uom) is passed as @uom_code; the form is filled from its row.
+            spParams[0] = obj_db.dbParameter("@uom_code", hid_uom.Value, "String", "In");
 
             ds = obj_db.Local_GetDataSetSP("SP_GETALL_SLC_MTL_UNITS_OF_MEASURE_TL", spParams);
             if (ds.Tables[0].Rows.Count > 0)

@@ -1,0 +1,50 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Portal.Tests
+{
+    /// <summary>Purchasing jobs 125 to 140, driven as the admin from the Purchasing menu.</summary>
+    public class PurchasingTests
+    {
+        static readonly string Tag = Guid.NewGuid().ToString("N").Substring(0, 6).ToUpperInvariant();
+
+        static Browser Admin(out Page home)
+        {
+            var browser = new Browser();
+            home = browser.Login(Users.Admin, Users.AdminPassword);
+            return browser;
+        }
+
+        /// <summary>The id of the link (e.g. lnk_edit_2) in the grid row after the cell holding text.</summary>
+        static string RowLink(Page page, string text, string link) =>
+            Regex.Match(page.Html, ">" + Regex.Escape(text) + "<.*?id=\"[^\"]*_(" + link + "_\\d+)\"", RegexOptions.Singleline).Groups[1].Value;
+
+        [Fact]
+        public void Job126_uom_class_with_units_conversion_and_unit_page()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Purcahsing/UOM_Classes_Index.aspx", home.Html);
+            var form = browser.Post(browser.Get("/Purcahsing/UOM_Classes_Index.aspx"), "btn_addnew");
+            var cls = browser.Post(form, "btn_save", ("txt_UOM", "C" + Tag), ("txt_ClassName", "Class " + Tag), ("txt_desc", "test class"));
+            Assert.Contains("successfully saved", cls.Text);
+            cls = browser.Post(cls, "lnk_add_0", ("txt_uom_name_0", "Each" + Tag), ("txt_uom_0", "E" + Tag), ("chk_bu_0", "on"));
+            cls = browser.Post(cls, "lnk_add_1", ("txt_uom_name_1", "Pack" + Tag), ("txt_uom_1", "P" + Tag));
+            Assert.Equal("Each" + Tag, cls.Value("txt_BaseUnit"));   // the ticked base unit becomes the class's
+
+            var conv = browser.Post(cls, "btn_con");
+            conv = browser.Post(conv, "lnk_add_1", ("txt_conver_1", "6"));
+            Assert.Equal("6", conv.Value("txt_conver_1"));
+
+            var list = browser.Get("/Purcahsing/UOM_Index.aspx");
+            Assert.Contains("Pack" + Tag, list.Text);
+            string id = Regex.Match(list.Html, "<td>(\\d+)</td><td>P" + Tag + "</td>").Groups[1].Value;
+            var unit = browser.Post(list, RowLink(list, "P" + Tag, "lnk_edit"));
+            Assert.Equal("Pack" + Tag, unit.Value("txt_name"));
+            Assert.Equal("Class " + Tag, unit.Value("txt_Class"));
+            Assert.Equal(id, unit.Value("hid_uom"));
+            browser.Post(unit, "btn_save", ("txt_description", "six " + Tag));
+            Assert.Contains("six " + Tag, browser.Get("/Purcahsing/UOM_Index.aspx").Text);
+        }
+    }
+}
