@@ -204,6 +204,16 @@ namespace HRMS
 
         public static string Decrypt(string cipherText)
         {
+            // Mono's Response.Redirect folds the "//" of a relative URL, query included, into "/": a token
+            // that lost a slash is tried with each of its slashes doubled back.
+            if (!string.IsNullOrEmpty(cipherText) && cipherText.Length % 4 != 0)
+                for (int i = cipherText.IndexOf('/'); i >= 0; i = cipherText.IndexOf('/', i + 1))
+                    try { return DecryptToken(cipherText.Insert(i, "/")); } catch (Exception) { }
+            return DecryptToken(cipherText);
+        }
+
+        static string DecryptToken(string cipherText)
+        {
             if (!string.IsNullOrEmpty(cipherText))
             {
                 string key = "abc123";

@@ -268,8 +268,10 @@ sealed class Session
     {
         string fn = proc.Split('.')[^1].Trim('[', ']').ToLowerInvariant();
         bool outRow = false, isVoid = false;
+        string[] argNames = null;
         using (var meta = new NpgsqlCommand(
-            "SELECT p.prorettype = 'void'::regtype, NOT p.proretset AND coalesce(p.proargmodes && '{o,b}'::\"char\"[], false) " +
+            "SELECT p.prorettype = 'void'::regtype, NOT p.proretset AND coalesce(p.proargmodes && '{o,b}'::\"char\"[], false), " +
+            "CASE WHEN p.proargtypes[0] = 'jsonb'::regtype AND p.proargnames[1] = 'params' THEN p.proargnames END " +
             "FROM pg_proc p WHERE p.proname = $1 AND p.pronamespace = 'public'::regnamespace LIMIT 1", pg, tx))
         {
             meta.Parameters.Add(new NpgsqlParameter { Value = fn });
@@ -277,13 +279,23 @@ sealed class Session
             if (!r.Read()) throw new Exception($"Could not find stored procedure '{proc}'.");
             isVoid = r.GetBoolean(0);
             outRow = r.GetBoolean(1);
+            if (!r.IsDBNull(2)) argNames = r.GetFieldValue<string[]>(2);
         }
-        var list = string.Join(", ", args.Select((a, i) =>
+        // PostgreSQL takes at most 100 arguments: a function whose first parameter is "params jsonb" gets the
+        // call's arguments that it does not name itself in one JSON object (name without '@', lower case -> text).
+        var callArgs = args;
+        if (argNames != null)
+        {
+            callArgs = args.Where(a => argNames.Contains(a.Name.TrimStart('@').ToLowerInvariant())).ToList();
+            callArgs.Insert(0, new RpcParam { Name = "@params", Value = System.Text.Json.JsonSerializer.Serialize(args.Except(callArgs)
+                .GroupBy(a => a.Name.TrimStart('@').ToLowerInvariant()).ToDictionary(g => g.Key, g => ToPgText(g.Last().Value))) });
+        }
+        var list = string.Join(", ", callArgs.Select((a, i) =>
             (a.Name.Length > 1 ? "\"" + a.Name.TrimStart('@').ToLowerInvariant().Replace("\"", "") + "\" => " : "") + "$" + (i + 1)));
         Log("call", $"{fn}({list}) [{string.Join(", ", args.Select(a => a.Name + "=" + ToPgText(a.Value)))}]");
         var own = tx == null ? pg.BeginTransaction() : null;   // refcursors live until the transaction ends
         using var cmd = new NpgsqlCommand($"SELECT * FROM \"{fn}\"({list})", pg, tx ?? own);
-        foreach (var a in args) cmd.Parameters.Add(new NpgsqlParameter { NpgsqlDbType = NpgsqlDbType.Unknown, Value = (object)ToPgText(a.Value) ?? DBNull.Value });
+        foreach (var a in callArgs) cmd.Parameters.Add(new NpgsqlParameter { NpgsqlDbType = NpgsqlDbType.Unknown, Value = (object)ToPgText(a.Value) ?? DBNull.Value });
 
         try
         {

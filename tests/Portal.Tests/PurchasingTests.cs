@@ -20,6 +20,45 @@ namespace Portal.Tests
         static string RowLink(Page page, string text, string link) =>
             Regex.Match(page.Html, ">" + Regex.Escape(text) + "<.*?id=\"[^\"]*_(" + link + "_\\d+)\"", RegexOptions.Singleline).Groups[1].Value;
 
+        /// <summary>A unit of measure entered on the unit page; returns its id (what its pick-list gives).</summary>
+        static string NewUnit(Browser browser, string name)
+        {
+            browser.Post(browser.Get("/Purcahsing/UOM.aspx"), "btn_save", ("txt_UOMCode", name), ("txt_name", name), ("txt_description", name));
+            var list = browser.Get("/Purcahsing/UOM_Index.aspx");
+            return Regex.Match(list.Html, "<td>(\\d+)</td><td>" + name + "</td>").Groups[1].Value;
+        }
+
+        /// <summary>Opens a page's pick-list (button lov) and returns the pop-up's rows as text.</summary>
+        static string PickList(Browser browser, Page page, string lov, string ds = "lov")
+        {
+            Assert.Contains("window.open", browser.Post(page, lov).Html);
+            return browser.Get("/Lov/lov.aspx?ds=" + ds + "_ds&rinfo=" + ds + "_rtn_info").Text;
+        }
+
+        [Fact]
+        public void Job125_item_with_its_primary_unit()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Purcahsing/Item_Index.aspx", home.Html);
+            string uom = NewUnit(browser, "U" + Tag);
+            var form = browser.Post(browser.Get("/Purcahsing/Item_Index.aspx"), "btn_addnew");
+            Assert.Contains("U" + Tag, PickList(browser, form, "btn_lov_primary", "lovs"));
+            var empty = browser.Post(form, "btn_save", ("txt_Item", "I" + Tag));
+            Assert.Contains("Buyer is required", empty.Text);   // the page's own words for an empty description
+            var saved = browser.Post(form, "btn_save", ("txt_Item", "I" + Tag), ("txt_Desc", "Bolt " + Tag), ("hid_UOMID", uom),
+                ("txt_primary", "U" + Tag), ("OrgID", "1"), ("txt_Orgname", "Main Business Group"));
+            Assert.Contains("successfully saved", saved.Text);
+
+            var list = browser.Get("/Purcahsing/Item_Index.aspx");
+            Assert.Contains("Bolt " + Tag, list.Text);
+            var item = browser.Post(list, RowLink(list, "U" + Tag, "lnk_edit"));
+            Assert.Equal("I" + Tag, item.Value("txt_Item"));
+            Assert.Equal("U" + Tag, item.Value("txt_primary"));   // the unit's name comes back from its id
+            Assert.Equal("Main Business Group", item.Value("txt_Orgname"));
+            browser.Post(item, "btn_save", ("txt_Desc", "Nut " + Tag));
+            Assert.Contains("Nut " + Tag, browser.Get("/Purcahsing/Item_Index.aspx").Text);
+        }
+
         [Fact]
         public void Job126_uom_class_with_units_conversion_and_unit_page()
         {
