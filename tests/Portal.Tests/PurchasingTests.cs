@@ -8,6 +8,7 @@ namespace Portal.Tests
     public class PurchasingTests
     {
         static readonly string Tag = Guid.NewGuid().ToString("N").Substring(0, 6).ToUpperInvariant();
+        static readonly string Day = "01-01-" + (2100 + new Random().Next(800));   // a date no other test enters
 
         static Browser Admin(out Page home)
         {
@@ -84,6 +85,31 @@ namespace Portal.Tests
             Assert.Equal(id, unit.Value("hid_uom"));
             browser.Post(unit, "btn_save", ("txt_description", "six " + Tag));
             Assert.Contains("six " + Tag, browser.Get("/Purcahsing/UOM_Index.aspx").Text);
+        }
+    
+
+        [Fact]
+        public void Job127_buyer_with_category_and_ship_to_and_the_terms_copy()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Purcahsing/Buyers_Index.aspx", home.Html);
+            var form = browser.Post(browser.Get("/Purcahsing/Buyers_Index.aspx"), "btn_addnew");
+            Assert.Contains("Olivia Taylor", PickList(browser, form, "btn_lov_Agent"));
+            Assert.Contains("Hardware", PickList(browser, form, "btn_lov_Cat", "lovs"));
+            Assert.Contains("Buyer is required", browser.Post(form, "btn_save").Text);
+            var saved = browser.Post(form, "btn_save", ("hid_AgentID", "4"), ("txt_AgentName", "Olivia Taylor"), ("hid_CatID", "1"),
+                ("txt_CategoryName", "Hardware"), ("hidSuppID", "2"), ("txt_ShipName", "Branch Office"), ("txt_BeginDate", Day));
+            Assert.Contains("successfully saved", saved.Text);
+
+            var list = browser.Get("/Purcahsing/Buyers_Index.aspx");
+            var buyer = browser.Post(list, RowLink(list, Day, "lnk_edit"));
+            Assert.Equal("Olivia Taylor", buyer.Value("txt_AgentName"));
+            Assert.Equal("Branch Office", buyer.Value("txt_ShipName"));
+            Assert.Contains("successfully updated", browser.Post(buyer, "btn_save", ("txt_EndDate", "31-12-2999")).Text);
+            Assert.Contains("31-12-2999", browser.Get("/Purcahsing/Buyers_Index.aspx").Text);
+
+            var terms = browser.Post(browser.Get("/Purcahsing/Terms.aspx"), "btn_save", ("hid_AgentID", "4"), ("txt_AgentName", "Olivia Taylor"));
+            Assert.Contains("successfully saved", terms.Text);
         }
     }
 }

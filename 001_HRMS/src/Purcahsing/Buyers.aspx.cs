@@ -208,7 +208,8 @@ namespace HRMS.Purcahsing
             obj_db = new Database();
             ds = new DataSet();
             spParams = new SqlParameter[1];
-            spParams[0] = obj_db.dbParameter("@agent_id", "%", "String", "In");
+            // The buyer being edited (hid_Po_Agent) is passed as @agent_id; the form is filled from its row.
+            spParams[0] = obj_db.dbParameter("@agent_id", hid_Po_Agent.Value, "String", "In");
             ds = obj_db.Local_GetDataSetSP("Sp_GETALL_SLC_PO_AGENTS", spParams);
             if (ds.Tables[0].Rows.Count > 0)
             {
