@@ -111,5 +111,31 @@ namespace Portal.Tests
             var terms = browser.Post(browser.Get("/Purcahsing/Terms.aspx"), "btn_save", ("hid_AgentID", "4"), ("txt_AgentName", "Olivia Taylor"));
             Assert.Contains("successfully saved", terms.Text);
         }
+    
+
+        [Fact]
+        public void Job128_approval_group_with_control_rules()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Purchase/ApprovalGroupsIndex.aspx", home.Html);
+            var form = browser.Post(browser.Get("/Purchase/ApprovalGroupsIndex.aspx"), "btn_addnew");
+            Assert.Equal("/Purchase/Approval_Groups.aspx", form.Path);
+            Assert.Contains("Please Insert Master Record First", browser.Post(form, "lnk_add_0").Text);
+            Assert.Contains("Employee is required", browser.Post(form, "btn_save", ("txt_name", "G" + Tag)).Text);
+            var group = browser.Post(form, "btn_save", ("txt_name", "G" + Tag), ("txt_description", "limits " + Tag),
+                ("hid_operatingunit", "1"), ("txt_operatingunit", "Main Business Group"), ("chkbox_enabled", "on"));
+            Assert.Contains("successfully saved", group.Text);
+            Assert.Contains("Finance", PickList(browser, group, "btn_lov_object_0"));
+            group = browser.Post(group, "lnk_add_0", ("hid_object_0", "3"), ("txt_object_0", "Finance"), ("ddl_type_0", "1"),
+                ("txt_amountlimit_0", "5000"), ("hid_lowvalue_0", "1"), ("txt_lowvalue_0", "x"));
+
+            var list = browser.Get("/Purchase/ApprovalGroupsIndex.aspx");
+            var edit = browser.Post(list, RowLink(list, "limits " + Tag, "lnk_edit"));
+            Assert.Equal("Main Business Group", edit.Value("txt_operatingunit"));
+            Assert.Contains("checked", edit.Tag("chkbox_enabled"));
+            Assert.Equal("Finance", edit.Value("txt_object_0"));   // the rule's organisation and account by name
+            Assert.Equal("01-000-5100", edit.Value("txt_lowvalue_0"));
+            Assert.Contains("selected=\"selected\" value=\"1\"", edit.Html);
+        }
     }
 }

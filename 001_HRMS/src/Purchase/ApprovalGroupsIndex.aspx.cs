@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 namespace HRMS.Purchase
 {
     /// <summary>
-    /// Lists every approval group in a grid and hands off to ApprovalGroups.aspx for adding or
+    /// Lists every approval group in a grid and hands off to Approval_Groups.aspx for adding or
     /// editing one.
     /// </summary>
     public class ApprovalGroupsIndex : System.Web.UI.Page
@@ -70,13 +70,13 @@ namespace HRMS.Purchase
             {
                 // The id travels encrypted in the query string, and the target page has to decrypt
                 // it the same way.
-                Response.Redirect("ApprovalGroups.aspx?id=" + Global.Encrypt(sJobApplicationid));
+                Response.Redirect("Approval_Groups.aspx?id=" + Global.Encrypt(sJobApplicationid));
             }
         }
 
         protected void btn_addnew_Click(object sender, EventArgs e)
         {
-            Response.Redirect("ApprovalGroups.aspx");
+            Response.Redirect("Approval_Groups.aspx");
         }
     }
 }
