@@ -137,5 +137,31 @@ namespace Portal.Tests
             Assert.Equal("01-000-5100", edit.Value("txt_lowvalue_0"));
             Assert.Contains("selected=\"selected\" value=\"1\"", edit.Html);
         }
+    
+
+        [Fact]
+        public void Job129_approval_assignment_of_a_position_to_a_group()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Purcahsing/ApprovalAssignment_Index.aspx", home.Html);
+            var group = browser.Post(browser.Post(browser.Get("/Purchase/ApprovalGroupsIndex.aspx"), "btn_addnew"), "btn_save",
+                ("txt_name", "A" + Tag), ("hid_operatingunit", "1"), ("txt_operatingunit", "Main Business Group"));
+            string groupId = group.Value("hid_controlgroupid");
+            var form = browser.Post(browser.Get("/Purcahsing/ApprovalAssignment_Index.aspx"), "btn_addnew");
+            Assert.Contains("A" + Tag, PickList(browser, form, "btn_lov_ApprovalGroup"));
+            Assert.Contains("Approval is required", browser.Post(form, "btn_save").Text);
+            var saved = browser.Post(form, "btn_save", ("OrgID", "1"), ("txt_OperatingUnit", "Main Business Group"), ("PositionID_code", "13"),
+                ("txt_Position", "x"), ("JOB_ID", "2"), ("OrganizationID", "3"), ("GroupID", groupId), ("txt_defaultefffrom", Day));
+            Assert.Contains("successfully saved", saved.Text);
+
+            var list = browser.Get("/Purcahsing/ApprovalAssignment_Index.aspx");
+            var edit = browser.Post(list, RowLink(list, "A" + Tag, "lnk_edit"));
+            Assert.Equal("Accountant", edit.Value("txt_Position"));   // names come back from the ids
+            Assert.Equal("Finance", edit.Value("txt_Organizatioon"));
+            Assert.Equal(Day, edit.Value("txt_defaultefffrom"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_defaultssefto", "31-12-2999")).Text);
+            list = browser.Get("/Purcahsing/ApprovalAssignment_Index.aspx");
+            Assert.Equal("31-12-2999", browser.Post(list, RowLink(list, "A" + Tag, "lnk_edit")).Value("txt_defaultssefto"));
+        }
     }
 }

@@ -242,7 +242,7 @@ namespace HRMS.Purcahsing
                     GroupID.Value= ds.Tables[0].Rows[0]["CONTROL_GROUP_ID"].ToString();
                     txt_ApprovalGroup.Text= ds.Tables[0].Rows[0]["Groups"].ToString();
                     txt_defaultefffrom.Text= ds.Tables[0].Rows[0]["START_DATE"].ToString();
-                    txt_defaultssefto.Text= ds.Tables[0].Rows[0]["START_DATE"].ToString();
+                    txt_defaultssefto.Text= ds.Tables[0].Rows[0]["END_DATE"].ToString();
                 }
             }
         }

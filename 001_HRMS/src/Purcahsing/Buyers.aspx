@@ -12,7 +12,7 @@
                 <div class="col-sm-3 form-group"><label>Ship name</label><div class="input-group"><asp:TextBox ID="txt_ShipName" runat="server" CssClass="form-control"></asp:TextBox><span class="input-group-btn"><button type="button" id="btn_lov_Ship" runat="server" class="btn btn-default" onserverclick="btn_lov_Ship_Click" causesvalidation="false">...</button></span></div><asp:RequiredFieldValidator ID="Req_ShipName" runat="server" ControlToValidate="txt_ShipName" ErrorMessage="Required" CssClass="text-danger" Display="Dynamic" /></div>
                 <div class="col-sm-3 form-group"><label>Begin date</label><asp:TextBox ID="txt_BeginDate" runat="server" CssClass="form-control" placeholder="dd-mm-yyyy"></asp:TextBox></div>
                 <div class="col-sm-3 form-group"><label>End date</label><asp:TextBox ID="txt_EndDate" runat="server" CssClass="form-control" placeholder="dd-mm-yyyy"></asp:TextBox></div>
-                <div class="col-sm-3 form-group"><label>Due</label><asp:Label ID="lbl_due" runat="server"></asp:Label></div>
+                <div class="col-sm-3 form-group"><asp:Label ID="lbl_due" runat="server"></asp:Label></div>
             </div>
             <asp:Button ID="btn_save" runat="server" Text="Save" CssClass="btn btn-primary" OnClick="btn_save_Click" />
             <asp:Button ID="btn_cancel" runat="server" Text="Cancel" CssClass="btn btn-default" OnClick="btn_cancel_Click" CausesValidation="false" />
