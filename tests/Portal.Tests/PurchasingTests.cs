@@ -163,5 +163,29 @@ namespace Portal.Tests
             list = browser.Get("/Purcahsing/ApprovalAssignment_Index.aspx");
             Assert.Equal("31-12-2999", browser.Post(list, RowLink(list, "A" + Tag, "lnk_edit")).Value("txt_defaultssefto"));
         }
+    
+
+        [Fact]
+        public void Job130_position_hierarchy_with_subordinate_positions()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Purcahsing/PositionHiearchy_Index.aspx", home.Html);
+            var form = browser.Post(browser.Get("/Purcahsing/PositionHiearchy_Index.aspx"), "btn_add");
+            Assert.Contains("HR Officer", PickList(browser, form, "btn_lov_pos"));
+            var saved = browser.Post(form, "btn_save", ("ddl_bg", "1"), ("txt_hierarchy_name", "H" + Tag), ("txt_num", "1"),
+                ("txt_dt_frm", Day), ("hid_pos", "11"), ("txt_pos_name", "HR Manager"));
+            Assert.Contains("successfully saved", saved.Text);
+            saved = browser.Post(saved, "lnk_add_0", ("hid_sub_ord_pos_id_0", "12"));
+            saved = browser.Post(saved, "lnk_add_1", ("hid_sub_ord_pos_id_1", "13"));
+            Assert.Equal("Accountant", saved.Value("txt_name_1"));
+
+            var list = browser.Get("/Purcahsing/PositionHiearchy_Index.aspx");
+            var edit = browser.Post(list, RowLink(list, "H" + Tag, "lnk_edit"));
+            Assert.Equal(Day, edit.Value("txt_dt_frm"));
+            Assert.Equal("HR Manager", edit.Value("txt_pos_name"));   // the parent of the version's positions
+            Assert.Equal("HR Officer", edit.Value("txt_name_0"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_dt_to", "31-12-2999")).Text);
+            Assert.Contains("31-12-2999", browser.Get("/Purcahsing/PositionHiearchy_Index.aspx").Text);
+        }
     }
 }
