@@ -187,5 +187,19 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_dt_to", "31-12-2999")).Text);
             Assert.Contains("31-12-2999", browser.Get("/Purcahsing/PositionHiearchy_Index.aspx").Text);
         }
+    
+
+        [Fact]
+        public void Job131_purchasing_options_page_opens_and_asks_for_its_master_record()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Purcahsing/PurchasingOption_Index.aspx", home.Html);
+            var form = browser.Post(browser.Get("/Purcahsing/PurchasingOption_Index.aspx"), "btn_addnew");
+            Assert.Equal("/Purcahsing/PurchasingOption.aspx", form.Path);
+            Assert.Contains("Purchases expense", PickList(browser, form, "btn_lov_ExpenseAPAccrualAccount"));
+            // the code's Save is empty, so a line has no master record to hang on
+            var saved = browser.Post(form, "btn_save", ("txt_PriceTol", "5"));
+            Assert.Contains("Please Insert Master Record First", browser.Post(saved, "lnk_add_0", ("txt_partname_0", "PO")).Text);
+        }
     }
 }
