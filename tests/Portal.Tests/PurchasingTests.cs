@@ -201,5 +201,27 @@ namespace Portal.Tests
             var saved = browser.Post(form, "btn_save", ("txt_PriceTol", "5"));
             Assert.Contains("Please Insert Master Record First", browser.Post(saved, "lnk_add_0", ("txt_partname_0", "PO")).Text);
         }
+    
+
+        [Fact]
+        public void Job132_receiving_options_of_an_organisation()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Purcahsing/ReceivingOptions_Index.aspx", home.Html);
+            var form = browser.Post(browser.Get("/Purcahsing/ReceivingOptions_Index.aspx"), "btn_addnew");
+            Assert.Contains("Inventory", PickList(browser, form, "btn_lov_recinventory"));
+            string days = new Random().Next(100, 999).ToString();
+            var saved = browser.Post(form, "btn_save", ("ddl_Organizations", "3"), ("txt_Recdays", days), ("txt_RecieptDayLate", "5"),
+                ("txt_overec", "10"), ("ddl_Overrecaction", "WARNING"), ("ddl_RecRouting", "2"), ("hid_RecAccount", "3"),
+                ("txt_NextrecNumber", "1000"), ("chk_Unordered", "on"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Equal("Inventory", saved.Value("txt_recinventory"));   // read back: the account's name from its id
+
+            var list = browser.Get("/Purcahsing/ReceivingOptions_Index.aspx");
+            var edit = browser.Post(list, RowLink(list, days, "lnk_edit"));
+            Assert.Equal(days, edit.Value("txt_Recdays"));
+            Assert.Contains("checked", edit.Tag("chk_Unordered"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_RecieptDayLate", "7")).Text);
+        }
     }
 }

@@ -1,0 +1,41 @@
+<%@ Page Title="Receiving options" Language="C#" MasterPageFile="~/Site1.Master" AutoEventWireup="true" Inherits="HRMS.Purcahsing.Receiving_Options" %>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <div class="panel panel-default">
+        <div class="panel-heading"><b>Receiving options</b></div>
+        <div class="panel-body">
+            <div id="divmessage" runat="server" visible="false" class="alert alert-success"><asp:Label ID="lbl_msg" runat="server"></asp:Label></div>
+            <div id="diverrmessage" runat="server" visible="false" class="alert alert-danger"><asp:Label ID="lbl_err_msg" runat="server"></asp:Label></div>
+            <asp:HiddenField ID="hid_RecID" runat="server" /><asp:HiddenField ID="hid_RecAccount" runat="server" /><asp:HiddenField ID="hid_clearing" runat="server" /><asp:HiddenField ID="hid_hostaccounts" runat="server" /><asp:HiddenField ID="hid_content_owner_id" runat="server" /><asp:HiddenField ID="HiddenField1" runat="server" /><asp:HiddenField ID="HiddenField2" runat="server" /><asp:HiddenField ID="HiddenField3" runat="server" />
+            <div class="row">
+                <div class="col-sm-3 form-group"><label>Organization</label><asp:DropDownList ID="ddl_Organizations" runat="server" CssClass="form-control"></asp:DropDownList><asp:RequiredFieldValidator ID="req_Organiztion" runat="server" ControlToValidate="ddl_Organizations" InitialValue="0" ErrorMessage="Required" CssClass="text-danger" Display="Dynamic" /></div>
+                <div class="col-sm-3 form-group"><label>Enforce ship-to</label><asp:DropDownList ID="ddl_Enforce" runat="server" CssClass="form-control"><asp:ListItem Value="">---- Select ----</asp:ListItem></asp:DropDownList></div>
+                <div class="col-sm-3 form-group"><label><input type="checkbox" id="chk_Unordered" runat="server" /> Allow unordered receipts</label></div>
+                <div class="col-sm-3 form-group"><label>ASN control</label><asp:DropDownList ID="ddl_Asncontrol" runat="server" CssClass="form-control"><asp:ListItem Value="">---- Select ----</asp:ListItem></asp:DropDownList></div>
+                <div class="col-sm-3 form-group"><label><input type="checkbox" id="chk_allowextrans" runat="server" /> Allow express transactions</label></div>
+                <div class="col-sm-3 form-group"><label>Days early receipt allowed</label><asp:TextBox ID="txt_Recdays" runat="server" CssClass="form-control"></asp:TextBox><asp:RequiredFieldValidator ID="req_RecieptDays" runat="server" ControlToValidate="txt_Recdays" ErrorMessage="Required" CssClass="text-danger" Display="Dynamic" /></div>
+                <div class="col-sm-3 form-group"><label><input type="checkbox" id="chk_Allowcastrans" runat="server" /> Allow cascade transactions</label></div>
+                <div class="col-sm-3 form-group"><label>Days late receipt allowed</label><asp:TextBox ID="txt_RecieptDayLate" runat="server" CssClass="form-control"></asp:TextBox><asp:RequiredFieldValidator ID="req_Recdaylate" runat="server" ControlToValidate="txt_RecieptDayLate" ErrorMessage="Required" CssClass="text-danger" Display="Dynamic" /></div>
+                <div class="col-sm-3 form-group"><label><input type="checkbox" id="chk_Allowblindrec" runat="server" /> Allow blind receiving</label></div>
+                <div class="col-sm-3 form-group"><label>Receipt days exceed action</label><asp:DropDownList ID="ddl_Recdayexceed" runat="server" CssClass="form-control"><asp:ListItem Value="">---- Select ----</asp:ListItem></asp:DropDownList></div>
+                <div class="col-sm-3 form-group"><label><input type="checkbox" id="chk_valser" runat="server" /> Validate RMA serial numbers</label></div>
+                <div class="col-sm-3 form-group"><label>Over-receipt tolerance %</label><asp:TextBox ID="txt_overec" runat="server" CssClass="form-control"></asp:TextBox><asp:RequiredFieldValidator ID="req_overrec" runat="server" ControlToValidate="txt_overec" ErrorMessage="Required" CssClass="text-danger" Display="Dynamic" /></div>
+                <div class="col-sm-3 form-group"><label>Receipt number generation</label><asp:DropDownList ID="ddl_Recnumbgen" runat="server" CssClass="form-control"></asp:DropDownList></div>
+                <div class="col-sm-3 form-group"><label>Over-receipt action</label><asp:DropDownList ID="ddl_Overrecaction" runat="server" CssClass="form-control"><asp:ListItem Value="">---- Select ----</asp:ListItem></asp:DropDownList></div>
+                <div class="col-sm-3 form-group"><label>Receipt number type</label><asp:DropDownList ID="ddl_Recnumtype" runat="server" CssClass="form-control"></asp:DropDownList></div>
+                <div class="col-sm-3 form-group"><label>RMA receipt routing</label><asp:DropDownList ID="ddl_Alloerecrou" runat="server" CssClass="form-control"><asp:ListItem Value="">---- Select ----</asp:ListItem></asp:DropDownList></div>
+                <div class="col-sm-3 form-group"><label>Next receipt number</label><asp:TextBox ID="txt_NextrecNumber" runat="server" CssClass="form-control"></asp:TextBox><asp:RequiredFieldValidator ID="req_Nextrec" runat="server" ControlToValidate="txt_NextrecNumber" ErrorMessage="Required" CssClass="text-danger" Display="Dynamic" /></div>
+                <div class="col-sm-3 form-group"><label>Receipt routing</label><asp:DropDownList ID="ddl_RecRouting" runat="server" CssClass="form-control"><asp:ListItem Value="">---- Select ----</asp:ListItem></asp:DropDownList></div>
+                <div class="col-sm-3 form-group"><label>Validate RMA lots</label><asp:DropDownList ID="ddl_Valilotsoff" runat="server" CssClass="form-control"></asp:DropDownList></div>
+                <div class="col-sm-3 form-group"><label><input type="checkbox" id="chk_Allowsubs" runat="server" /> Allow substitute receipts</label></div>
+                <div class="col-sm-3 form-group"><label>Receiving inventory account</label><div class="input-group"><asp:TextBox ID="txt_recinventory" runat="server" CssClass="form-control"></asp:TextBox><span class="input-group-btn"><button type="button" id="btn_lov_recinventory" runat="server" class="btn btn-default" onserverclick="btn_lov_recinventory_Click" causesvalidation="false">...</button></span></div><asp:RequiredFieldValidator ID="req_recinventory" runat="server" ControlToValidate="txt_recinventory" ErrorMessage="Required" CssClass="text-danger" Display="Dynamic" /></div>
+                <div class="col-sm-3 form-group"><label>Retroactive price adjustment account</label><div class="input-group"><asp:TextBox ID="txt_retroactive" runat="server" CssClass="form-control"></asp:TextBox><span class="input-group-btn"><button type="button" id="btn_lov_retroactive" runat="server" class="btn btn-default" onserverclick="btn_lov_retroactive_Click" causesvalidation="false">...</button></span></div></div>
+                <div class="col-sm-3 form-group"><label>Clearing account</label><div class="input-group"><asp:TextBox ID="txt_Cleaaccounts" runat="server" CssClass="form-control"></asp:TextBox><span class="input-group-btn"><button type="button" id="btn_lov_Cleaaccounts" runat="server" class="btn btn-default" onserverclick="btn_lov_Cleaaccounts_Click" causesvalidation="false">...</button></span></div><asp:RequiredFieldValidator ID="req_ClearingAccounts" runat="server" ControlToValidate="txt_Cleaaccounts" ErrorMessage="Required" CssClass="text-danger" Display="Dynamic" /></div>
+                <div class="col-sm-3 form-group"><label><input type="checkbox" id="chk_Interfaceadvance" runat="server" /> Interface to advanced pricing</label></div>
+                <div class="col-sm-3 form-group"><label><input type="checkbox" id="chk_Interfacetrans" runat="server" /> Interface to transportation</label></div>
+                <div class="col-sm-3 form-group"><asp:Label ID="lbl_due" runat="server"></asp:Label></div>
+            </div>
+            <asp:Button ID="btn_save" runat="server" Text="Save" CssClass="btn btn-primary" OnClick="btn_save_Click" />
+            <asp:Button ID="btn_cancel" runat="server" Text="Cancel" CssClass="btn btn-default" OnClick="btn_cancel_Click" CausesValidation="false" />
+        </div>
+    </div>
+</asp:Content>
