@@ -210,7 +210,7 @@ namespace Portal.Tests
             Assert.Contains("/Purcahsing/ReceivingOptions_Index.aspx", home.Html);
             var form = browser.Post(browser.Get("/Purcahsing/ReceivingOptions_Index.aspx"), "btn_addnew");
             Assert.Contains("Inventory", PickList(browser, form, "btn_lov_recinventory"));
-            string days = new Random().Next(100, 999).ToString();
+            string days = new Random().Next(1000, 9999).ToString();
             var saved = browser.Post(form, "btn_save", ("ddl_Organizations", "3"), ("txt_Recdays", days), ("txt_RecieptDayLate", "5"),
                 ("txt_overec", "10"), ("ddl_Overrecaction", "WARNING"), ("ddl_RecRouting", "2"), ("hid_RecAccount", "3"),
                 ("txt_NextrecNumber", "1000"), ("chk_Unordered", "on"));
@@ -222,6 +222,29 @@ namespace Portal.Tests
             Assert.Equal(days, edit.Value("txt_Recdays"));
             Assert.Contains("checked", edit.Tag("chk_Unordered"));
             Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_RecieptDayLate", "7")).Text);
+        }
+    
+
+        [Fact]
+        public void Job133_purchasing_location_on_an_hr_address()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Purchase/PurchaseLocationIndex.aspx", home.Html);
+            var form = browser.Post(browser.Get("/Purchase/PurchaseLocationIndex.aspx"), "btn_addnew");
+            Assert.Contains("Harbour City", PickList(browser, form, "btn_lov_address"));
+            Assert.Contains("Employee is required", browser.Post(form, "btn_save", ("txt_name", "L" + Tag)).Text);
+            var saved = browser.Post(form, "btn_save", ("txt_name", "L" + Tag), ("txt_description", "store " + Tag), ("hid_country", "1"),
+                ("hid_address", "2"), ("txt_address", "x"), ("hid_contact", "2"), ("hid_shiptoloc", "1"), ("hid_invertoryorg", "1"),
+                ("hid_timezone", "1"), ("chk_shiptosite", "on"), ("flexRadioDefault1", "flexRadioDefault1"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Equal("BO", saved.Value("txt_address"));   // names read back from the ids picked
+            Assert.Equal("Emma Jones", saved.Value("txt_contact"));
+
+            var list = browser.Get("/Purchase/PurchaseLocationIndex.aspx");
+            var edit = browser.Post(list, RowLink(list, "store " + Tag, "lnk_edit"));
+            Assert.Equal("Head Office", edit.Value("txt_shiptoloc"));
+            Assert.Contains("checked", edit.Tag("flexRadioDefault1"));   // G is read back as Global
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_ediloc", "E" + Tag)).Text);
         }
     }
 }
