@@ -29,6 +29,15 @@ namespace Portal.Tests
             return Regex.Match(list.Html, "<td>(\\d+)</td><td>" + name + "</td>").Groups[1].Value;
         }
 
+        /// <summary>An item entered on the item page with a new unit; returns (item id, unit id).</summary>
+        static (string item, string uom) NewItem(Browser browser, string name)
+        {
+            string uom = NewUnit(browser, "U" + name);
+            var item = browser.Post(browser.Post(browser.Get("/Purcahsing/Item_Index.aspx"), "btn_addnew"), "btn_save",
+                ("txt_Item", name), ("txt_Desc", "item " + name), ("hid_UOMID", uom));
+            return (item.Value("ItemID"), uom);
+        }
+
         /// <summary>Opens a page's pick-list (button lov) and returns the pop-up's rows as text.</summary>
         static string PickList(Browser browser, Page page, string lov, string ds = "lov")
         {
@@ -245,6 +254,35 @@ namespace Portal.Tests
             Assert.Equal("Head Office", edit.Value("txt_shiptoloc"));
             Assert.Contains("checked", edit.Tag("flexRadioDefault1"));   // G is read back as Global
             Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_ediloc", "E" + Tag)).Text);
+        }
+    
+
+        [Fact]
+        public void Job134_requisition_with_a_line_and_its_distribution()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Purcahsing/Requisition_Index.aspx", home.Html);
+            var (item, uom) = NewItem(browser, "R" + Tag);
+            var form = browser.Post(browser.Get("/Purcahsing/Requisition_Index.aspx"), "btn_add");
+            var req = browser.Post(form, "btn_save", ("hid_ORG_ID", "1"), ("txt_Number", "REQ-" + Tag), ("ddl_type", "PURCHASE"),
+                ("txt_Desc", "bolts " + Tag), ("ddl_status", "INCOMPLETE"), ("ddl_DestinationType", "EXPENSE"), ("ddl_loc", "1"));
+            Assert.Contains("successfully saved", req.Text);
+            Assert.Contains("R" + Tag, PickList(browser, req, "btn_lov_Item_0"));
+            req = browser.Post(req, "lnk_add_0", ("txt_line_Number_0", "1"), ("ddl_line_type_0", "1"), ("hid_Item_0", item),
+                ("hid_UOM_0", uom), ("txt_qty_0", "4"), ("txt_Price_0", "25"), ("txt_Needby_0", Day));
+            Assert.Equal("R" + Tag, req.Value("txt_Item_0"));   // the item and unit picked come back by name
+            Assert.Equal("U" + "R" + Tag, req.Value("txt_UOM_0"));
+            Assert.Equal("100", req.Value("txt_Amount_0"));   // quantity x price
+
+            var dist = browser.Post(req, "lnk_dist_0");
+            Assert.Equal("/Purcahsing/Req_Distribution.aspx", dist.Path);
+            dist = browser.Post(dist, "lnk_add_0", ("txt_qty_0", "4"), ("hid_accrual_0", "1"), ("txt_gl_dt_0", Day));
+            Assert.Equal("Purchases expense", dist.Value("txt_accrual_0"));
+
+            var list = browser.Get("/Purcahsing/Requisition_Index.aspx");
+            var edit = browser.Post(list, RowLink(list, "REQ-" + Tag, "lnk_edit"));
+            Assert.Equal("bolts " + Tag, edit.Value("txt_Desc"));   // the requisition opened, not the first one
+            Assert.Equal(Day, edit.Value("txt_Needby_0"));
         }
     }
 }

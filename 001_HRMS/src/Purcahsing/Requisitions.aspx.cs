@@ -282,7 +282,8 @@ namespace HRMS.Purcahsing
             #endregion
 
             ds = new DataSet();
-            spParams[0] = obj_db.dbParameter("@REQUISITION_HEADER_ID", "%", "String", "In");
+            // The requisition being edited (hid_REQUISITION_ID) is passed; a new one finds no row.
+            spParams[0] = obj_db.dbParameter("@REQUISITION_HEADER_ID", hid_REQUISITION_ID.Value, "String", "In");
 
             #region RETRIEVED DATA FROM DATABASE
 
