@@ -168,3 +168,13 @@ CREATE OR REPLACE VIEW sys.columns AS
   WHERE a.attnum > 0 AND NOT a.attisdropped;
 CREATE OR REPLACE FUNCTION object_id(text) RETURNS integer
   LANGUAGE sql STABLE AS 'SELECT to_regclass(lower($1))::oid::int';
+-- sys.procedures, sys.parameters and sys.types: the database's functions and their parameters (pages that list a
+-- procedure's parameters to write code from them)
+CREATE OR REPLACE VIEW sys.procedures AS
+  SELECT upper(p.proname)::text AS name, p.oid::int AS object_id FROM pg_proc p WHERE p.pronamespace = 'public'::regnamespace;
+CREATE OR REPLACE VIEW sys.types AS
+  SELECT t.typname::text AS name, t.oid::int AS system_type_id, t.oid::int AS user_type_id FROM pg_type t;
+CREATE OR REPLACE VIEW sys.parameters AS
+  SELECT '@' || a.name AS name, p.oid::int AS object_id, a.type::int AS system_type_id, a.type::int AS user_type_id
+  FROM pg_proc p, unnest(coalesce(p.proallargtypes, p.proargtypes::oid[]), p.proargnames) a(type, name)
+  WHERE p.pronamespace = 'public'::regnamespace;

@@ -284,5 +284,32 @@ namespace Portal.Tests
             Assert.Equal("bolts " + Tag, edit.Value("txt_Desc"));   // the requisition opened, not the first one
             Assert.Equal(Day, edit.Value("txt_Needby_0"));
         }
+    
+
+        [Fact]
+        public void Job135_purchase_order_with_a_line_its_shipments_and_the_shell_pages()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Purcahsing/PurchaseOrder_Index.aspx", home.Html);
+            var (item, uom) = NewItem(browser, "P" + Tag);
+            var form = browser.Post(browser.Get("/Purcahsing/PurchaseOrder_Index.aspx"), "btn_addnew");
+            Assert.Contains("Please Insert Master Record First", browser.Post(form, "lnk_add_0").Text);
+            Assert.Contains("Harbour Supplies", PickList(browser, form, "btn_lov_Suppier"));
+            var po = browser.Post(form, "btn_save", ("OrgID", "1"), ("txt_Porecno", "PO-" + Tag), ("ddl_Type", "PO"), ("hid_Supplier", "1"),
+                ("hid_Site", "1"), ("hid_ShipLocation", "1"), ("hid_billto", "2"), ("ddl_Currency", "USD"), ("txt_Desc", "order " + Tag));
+            Assert.Contains("successfully saved", po.Text);
+            po = browser.Post(po, "lnk_add_0", ("ddl_line_type_0", "1"), ("hid_Item_0", item), ("hid_UOM_0", uom), ("txt_qty_0", "3"), ("txt_Price_0", "7"));
+            Assert.Equal("21", po.Value("txt_Amount_0"));   // quantity x price
+            Assert.Equal("P" + Tag, po.Value("txt_Item_0"));
+
+            var list = browser.Get("/Purcahsing/PurchaseOrder_Index.aspx");
+            var edit = browser.Post(list, RowLink(list, "order " + Tag, "lnk_edit"));
+            Assert.Equal("Harbour Supplies Ltd", edit.Value("txt_Suppier"));
+            Assert.Equal("Branch Office", edit.Value("txt_billto"));
+            var shipments = browser.Post(edit, "btn_Shipment");
+            Assert.Contains("PO-" + Tag, shipments.Text);   // the order's line waits for its shipment
+            Assert.Equal("/Purcahsing/Distributions.aspx", browser.Post(shipments, "btn_Distributions").Path);
+            Assert.Equal("/Purcahsing/Currency.aspx", browser.Post(edit, "btn_Currency").Path);
+        }
     }
 }
