@@ -311,5 +311,47 @@ namespace Portal.Tests
             Assert.Equal("/Purcahsing/Distributions.aspx", browser.Post(shipments, "btn_Distributions").Path);
             Assert.Equal("/Purcahsing/Currency.aspx", browser.Post(edit, "btn_Currency").Path);
         }
+    
+
+        /// <summary>A contract section entered on the sections page; returns its id.</summary>
+        static string NewSection(Browser browser, string name)
+        {
+            var page = browser.Post(browser.Get("/Purcahsing/Sections.aspx"), "btn_save", ("txt_code", name), ("txt_name", name), ("txt_dt_frm", Day));
+            return page.Value("hid_sec");
+        }
+
+        [Fact]
+        public void Job136_clause_in_a_section_of_an_operating_unit()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Purcahsing/Clauses_Index.aspx", home.Html);
+            string section = NewSection(browser, "S" + Tag);
+            var form = browser.Post(browser.Get("/Purcahsing/Clauses_Index.aspx"), "btn_addnew");
+            Assert.Contains("S" + Tag, form.Text);   // the sections entered are offered
+            var saved = browser.Post(form, "btn_save", ("ddl_OperatingUnit", "1"), ("ddl_Rlevel", "B"), ("ddl_sec", section), ("ddl_type", "STANDARD"),
+                ("txt_ClauseTitle", "Payment " + Tag), ("txt_num", "CL-" + Tag), ("txt_text", "Pay within 30 days"), ("txt_ver", "1"), ("chk_Provision", "on"));
+            Assert.Contains("successfully saved", saved.Text);
+
+            var list = browser.Get("/Purcahsing/Clauses_Index.aspx");
+            Assert.Contains("S" + Tag, list.Text);   // the section by name
+            var edit = browser.Post(list, RowLink(list, "CL-" + Tag, "lnk_edit"));
+            Assert.Equal("Payment " + Tag, edit.Value("txt_ClauseTitle"));
+            Assert.Contains("checked", edit.Tag("chk_Provision"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_ver", "2")).Text);
+        }
+
+        [Fact]
+        public void Job137_contract_section_entered_and_edited_in_its_grid()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Purcahsing/Sections.aspx", home.Html);
+            var page = browser.Post(browser.Get("/Purcahsing/Sections.aspx"), "btn_save", ("txt_code", "T" + Tag), ("txt_name", "Terms " + Tag), ("txt_dt_frm", Day));
+            Assert.Contains("successfully saved", page.Text);
+            var edit = browser.Post(page, RowLink(page, "T" + Tag, "lnk_edit"));
+            Assert.Equal("Terms " + Tag, edit.Value("txt_name"));
+            page = browser.Post(edit, "btn_save", ("txt_dt_to", "31-12-2999"));
+            Assert.Contains("successfully updated", page.Text);
+            Assert.Matches("T" + Tag + "</td><td>Terms " + Tag + "</td><td>[^<]*</td><td>" + Day + "</td><td>31-12-2999<", page.Html);
+        }
     }
 }
