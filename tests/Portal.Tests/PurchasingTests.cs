@@ -353,5 +353,24 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", page.Text);
             Assert.Matches("T" + Tag + "</td><td>Terms " + Tag + "</td><td>[^<]*</td><td>" + Day + "</td><td>31-12-2999<", page.Html);
         }
+    
+
+        [Fact]
+        public void Job138_contract_variable_with_its_value_set()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Purcahsing/Variable_Index.aspx", home.Html);
+            var form = browser.Post(browser.Get("/Purcahsing/Variable_Index.aspx"), "btn_addnew");
+            Assert.Contains("Contract Templetes is required", browser.Post(form, "btn_save", ("txt_VariableCode", "V" + Tag)).Text);
+            var saved = browser.Post(form, "btn_save", ("txt_VariableCode", "V" + Tag), ("txt_Name", "Days " + Tag), ("ddl_value_set", "1"),
+                ("ddl_Source", "M"), ("ddl_Rlevel", "B"), ("chk_Externalparty", "on"));
+            Assert.Contains("successfully saved", saved.Text);
+
+            var list = browser.Get("/Purcahsing/Variable_Index.aspx");
+            Assert.Matches("V" + Tag + "</td><td>Days " + Tag + "</td><td>[^<]*</td><td>PO_PAYMENT_DAYS<", list.Html);
+            var edit = browser.Post(list, RowLink(list, "V" + Tag, "lnk_edit"));
+            Assert.Contains("checked", edit.Tag("chk_Externalparty"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_desc", "changed")).Text);
+        }
     }
 }
