@@ -372,5 +372,27 @@ namespace Portal.Tests
             Assert.Contains("checked", edit.Tag("chk_Externalparty"));
             Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_desc", "changed")).Text);
         }
+    
+
+        [Fact]
+        public void Job139_contract_template_with_its_document_types()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Purcahsing/ContractTemplates_Index.aspx", home.Html);
+            var form = browser.Post(browser.Get("/Purcahsing/ContractTemplates_Index.aspx"), "btn_addnew");
+            Assert.Contains("Contract Templetes is required", browser.Post(form, "btn_save").Text);
+            var saved = browser.Post(form, "btn_save", ("ddl_OperatingUnit", "1"), ("txt_Name", "Terms " + Tag), ("txt_Status", "DRAFT"),
+                ("txt_StartDate", Day), ("ddl_Rlevel", "B"));
+            string id = saved.Value("hid_Templete");
+            saved = browser.Post(saved, "lnk_add_0", ("ddl_doc_type_0", "PO"), ("chk_def_0", "on"));
+            saved = browser.Post(saved, "lnk_add_1", ("ddl_doc_type_1", "REQ"));
+            Assert.Equal(id, saved.Value("hid_Templete"));   // the lines stay on their template
+
+            var list = browser.Get("/Purcahsing/ContractTemplates_Index.aspx");
+            var edit = browser.Post(list, RowLink(list, "Terms " + Tag, "lnk_edit"));
+            Assert.Equal(Day, edit.Value("txt_StartDate"));
+            Assert.Matches("selected=\"selected\" value=\"PO\"(.|\\n)*selected=\"selected\" value=\"REQ\"", edit.Html);
+            Assert.Contains("checked", edit.Tag("chk_def_0"));
+        }
     }
 }

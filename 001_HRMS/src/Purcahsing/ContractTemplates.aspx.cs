@@ -229,7 +229,8 @@ namespace HRMS.Purcahsing
             obj_db = new Database();
             ds = new DataSet();
             spParams = new SqlParameter[1];
-            spParams[0] = obj_db.dbParameter("@template_id", "%", "String", "In");
+            // The template being edited (hid_Templete) is passed; the form is filled from its row.
+            spParams[0] = obj_db.dbParameter("@template_id", hid_Templete.Value, "String", "In");
             ds = obj_db.Local_GetDataSetSP("SP_GETALL_SLC_OKC_TERMS_TEMPLATES_ALL", spParams);
             if (ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows.Count>0)
             {
