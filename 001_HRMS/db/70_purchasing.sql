@@ -1027,7 +1027,8 @@ LANGUAGE sql STABLE AS $$
   SELECT l.template_line_id, l.template_id, l.document_type, l.default_template FROM slc_okc_terms_templates_lines l
   WHERE l.template_id = $2 AND ($1 = '%' OR l.template_line_id::text = $1) ORDER BY l.template_line_id $$;
 
--- Menu: the index pages under the Purchasing node (PO); the Administrators group sees the whole node
+-- Menu: the index pages under the Purchasing node (PO); the Administrators group sees the whole node. Terms (a copy
+-- of the buyer page) and the purchasing periods page (140: it builds parameters and calls nothing) are reached here too.
 CREATE OR REPLACE FUNCTION po_menu(code text, seq integer, descr text, url text) RETURNS void LANGUAGE sql AS $$
   WITH o AS (INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode)
     VALUES (descr, url, 'HRMS', 'PO') RETURNING objectid)
@@ -1046,7 +1047,8 @@ SELECT po_menu('PO_ITEMS', 1, 'Items', '/Purcahsing/Item_Index.aspx'), po_menu('
   po_menu('PO_CLAUSES', 14, 'Contract Clauses', '/Purcahsing/Clauses_Index.aspx'),
   po_menu('PO_SECTIONS', 15, 'Contract Sections', '/Purcahsing/Sections.aspx'),
   po_menu('PO_VARIABLES', 16, 'Contract Variables', '/Purcahsing/Variable_Index.aspx'),
-  po_menu('PO_TEMPLATES', 17, 'Contract Templates', '/Purcahsing/ContractTemplates_Index.aspx');
+  po_menu('PO_TEMPLATES', 17, 'Contract Templates', '/Purcahsing/ContractTemplates_Index.aspx'),
+  po_menu('PO_PERIODS', 18, 'Control Purchasing Periods', '/Purcahsing/ControlPurchasing_Period.aspx');
 
 -- Lookups the purchasing pages bind (codes that go into number parameters are numbers)
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning)

@@ -394,5 +394,15 @@ namespace Portal.Tests
             Assert.Matches("selected=\"selected\" value=\"PO\"(.|\\n)*selected=\"selected\" value=\"REQ\"", edit.Html);
             Assert.Contains("checked", edit.Tag("chk_def_0"));
         }
+    
+
+        [Fact]
+        public void Job140_purchasing_periods_page_opens_from_the_menu()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Purcahsing/ControlPurchasing_Period.aspx", home.Html);
+            var page = browser.Get("/Purcahsing/ControlPurchasing_Period.aspx");
+            Assert.Contains("Control purchasing periods", page.Text);
+        }
     }
 }
