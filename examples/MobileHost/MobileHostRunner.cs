@@ -70,6 +70,42 @@ namespace MobileHost
             Invoke(() => Chain().Select(p => p.page).Reverse().Where(p => NameScope.GetNameScope(p) != null)
                 .Select(p => p.FindByName<T>(name)).FirstOrDefault(e => e != null));
 
+        // The elements on a page as the screen holds them: its views and the rows its lists show; no page inside.
+        static IEnumerable<Element> Elements(Element e)
+        {
+            yield return e;
+            var children = e is ListView list ? list.TemplatedItems.Cast<Element>() : e is ViewCell cell ? new Element[] { cell.View } :
+                ((IElementController)e).LogicalChildren.Where(c => !(c is Page));
+            foreach (var child in children.Where(c => c != null).ToList())
+                foreach (var d in Elements(child)) yield return d;
+        }
+
+        // What a user's finger finds: the element of that x:Name, else a label or button showing that text (the nth).
+        static Element Spot(string nameOrText, int nth = 0) =>
+            Find<Element>(nameOrText) ?? Chain().Select(p => p.page).Reverse().SelectMany(Elements)
+                .Where(e => (e as Label)?.Text == nameOrText || (e as Button)?.Text == nameOrText).Skip(nth).FirstOrDefault();
+
+        // A tap: a button is pressed, else the nearest element listening for taps gets it, else the list row under it.
+        public static void Tap(string nameOrText, int nth = 0) => Invoke(() =>
+        {
+            var e = Spot(nameOrText, nth) ?? throw new NullReferenceException();
+            if (e is Button button) { button.SendClicked(); return; }
+            for (var at = e; at != null; at = at.Parent)
+            {
+                var tap = (at as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
+                if (tap != null) { tap.SendTapped((View)at); return; }
+                if (at is Cell cell && cell.Parent is ListView list) { list.NotifyRowTapped(list.TemplatedItems.IndexOf(cell), cell); return; }
+            }
+            throw new InvalidOperationException("nothing there answers a tap");
+        });
+
+        // The rows of a list as they show: each row's texts.
+        public static List<string> Rows(string listName) => Invoke(() => Find<ListView>(listName).TemplatedItems
+            .Select(c => string.Join(" | ", Elements(c).Select(e => (e as Label)?.Text ?? (e as Button)?.Text).Where(t => !string.IsNullOrWhiteSpace(t)))).ToList());
+
+        // The phone's back button: the app's pages handle it first; unhandled at the app's root, Android closes the activity.
+        public static bool Back() => Invoke(() => Application.Current.MainPage.SendBackButtonPressed());
+
         static void Init()
         {
             lock (initLock)
@@ -96,6 +132,7 @@ namespace MobileHost
                         Report("action sheet: " + a.Title + " [" + string.Join(", ", a.Buttons ?? Enumerable.Empty<string>()) + "] -> " + a.Cancel);
                         a.SetResult(a.Cancel);
                     });
+                    HRMS.CommonClass.HelperToast.Shown += (message, isLong) => Report("toast: " + message);
                     // The plug-ins' Init calls of MainActivity.
                     Xamarin.FormsMaps.Init();
                     Rg.Plugins.Popup.Popup.Init();
