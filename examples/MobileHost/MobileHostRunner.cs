@@ -85,9 +85,11 @@ namespace MobileHost
             Find<Element>(nameOrText) ?? Chain().Select(p => p.page).Reverse().SelectMany(Elements)
                 .Where(e => (e as Label)?.Text == nameOrText || (e as Button)?.Text == nameOrText).Skip(nth).FirstOrDefault();
 
-        // A tap: a button is pressed, else the nearest element listening for taps gets it, else the list row under it.
+        // A tap: a toolbar item or a button is pressed, else the nearest element listening for taps gets it, else the list row under it.
         public static void Tap(string nameOrText, int nth = 0) => Invoke(() =>
         {
+            var item = Chain().Select(p => p.page).Reverse().SelectMany(p => p.ToolbarItems).FirstOrDefault(t => t.Text == nameOrText);
+            if (item != null) { ((IMenuItemController)item).Activate(); return; }
             var e = Spot(nameOrText, nth) ?? throw new NullReferenceException();
             if (e is Button button) { button.SendClicked(); return; }
             for (var at = e; at != null; at = at.Parent)
@@ -99,9 +101,14 @@ namespace MobileHost
             throw new InvalidOperationException("nothing there answers a tap");
         });
 
-        // The rows of a list as they show: each row's texts.
-        public static List<string> Rows(string listName) => Invoke(() => Find<ListView>(listName).TemplatedItems
-            .Select(c => string.Join(" | ", Elements(c).Select(e => (e as Label)?.Text ?? (e as Button)?.Text).Where(t => !string.IsNullOrWhiteSpace(t)))).ToList());
+        // The rows of a list as they show (each row's texts), or the texts shown inside any other element.
+        public static List<string> Rows(string name) => Invoke(() =>
+        {
+            var e = Find<Element>(name) ?? throw new NullReferenceException();
+            var rows = e is ListView list ? list.TemplatedItems.Cast<Element>() : Elements(e).Where(x => x is Label || x is Button);
+            return rows.Select(c => string.Join(" | ", Elements(c).Select(x => (x as Label)?.Text ?? (x as Button)?.Text)
+                .Where(t => !string.IsNullOrWhiteSpace(t)).Select(t => t.Replace("\n", " ")))).ToList();
+        });
 
         // The phone's back button: the app's pages handle it first; unhandled at the app's root, Android closes the activity.
         public static bool Back() => Invoke(() => Application.Current.MainPage.SendBackButtonPressed());

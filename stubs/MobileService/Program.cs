@@ -21,6 +21,9 @@ app.Use(async (context, next) =>
 
 var svc = app.MapGroup("/HRMSMobileService.svc");
 svc.MapAccount(store);
+svc.MapApplications(store);
+svc.MapAttendance(store);
+svc.MapCompany(store);
 
 Console.WriteLine($"HRMSMobileService stand-in on http://127.0.0.1:{port}/HRMSMobileService.svc");
 app.Run();

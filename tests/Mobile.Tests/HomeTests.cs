@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using HRMS.CommonClass;
 using HRMS.View.MenuMaster;
@@ -19,15 +21,25 @@ namespace Mobile.Tests
             return AppDriver.Wait(() => MobileHostRunner.Alerts.Skip(alerts).FirstOrDefault());
         }
 
-        static MenuMaster LogIn(string pname, string user, string password, string device = "mobilehost-device")
+        static MenuMaster LogIn(string pname, string user, string password, string device = "mobilehost-device") =>
+            LogIn(new HostSettings { Pname = pname, DeviceId = device, DataDir = NewPhone() }, user, password);
+
+        static string NewPhone() => Path.Combine(Path.GetTempPath(), "hrms-mobile-tests", Guid.NewGuid().ToString("N"));
+
+        // A phone (its DataDir keeps its database between starts), signed in through Update Device: other tests move accounts.
+        static MenuMaster LogIn(HostSettings phone, string user, string password)
         {
-            AppDriver.Start(pname, device);
+            phone.BaseUrl = AppDriver.ServiceUrl;
+            MobileHostRunner.Start(phone);
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Login.Login);
             AppDriver.Type("TxtUsername", user);
             AppDriver.Type("TxtPassword", password);
-            AppDriver.Click("BtnLogin");
+            AppDriver.Click("BtnUpdateDevicewithlogin");
             return AppDriver.Wait(() => Application.Current.MainPage as MenuMaster);
         }
+
+        static bool Shows(string element, string text) =>
+            MobileHostRunner.ShownPage is HRMS.View.Home.Dashboard && MobileHostRunner.Rows(element).Any(r => r.Contains(text));
 
         [Fact]
         public void ForgotPasswordMailsThePasswordOnlyToTheUsersOwnDevice()
@@ -79,6 +91,44 @@ namespace Mobile.Tests
             AppDriver.Type("TxtOldPassword", "not-it");
             AppDriver.Type("TxtConfirmPassword", "a");
             Assert.Contains("Old password is incorrect", Alert(() => AppDriver.Click("BtnChangePassword")));
+        }
+    
+        [Fact]
+        public void DashboardShowsTheMonthAndAnApprovedLeaveLowersTheBalanceShown()
+        {
+            LogIn("braleren", "mgr1", "mgr1pass");
+            var rows = AppDriver.Wait(() => Shows("lstLeaveApplicationForApproval", "Cousin's wedding") ? MobileHostRunner.Rows("lstLeaveApplicationForApproval") : null);
+            Assert.Equal("Leave Approve Status", MobileHostRunner.Invoke(() => MobileHostRunner.Find<Label>("lblLeaveStatus").Text));
+            Assert.Contains("approved", Alert(() => MobileHostRunner.Tap("Approve", rows.FindIndex(r => r.Contains("Cousin's wedding")))));
+            AppDriver.Wait(() => !Shows("lstLeaveApplicationForApproval", "Cousin's wedding"));
+
+            LogIn("braleren", "emp1", "emp1pass");
+            AppDriver.Wait(() => Shows("lstLeaveApplication", "21/12/2026 | 23/12/2026 | Approved"));
+            AppDriver.Wait(() => Shows("lstHLstView", "LeaveType = PL, LeaveBalance = 9.00"));
+            AppDriver.Wait(() => Shows("StkForEvents", "ANNUAL DAY"));
+            AppDriver.Wait(() => Shows("MainView", "Mon"));
+        }
+
+        [Fact]
+        public void DashboardSendsAPhoneBackToLoginOnceTheAccountMovedToAnother()
+        {
+            var phone = new HostSettings { Pname = "lorrobex", DeviceId = "mobilehost-device", DataDir = NewPhone() };
+            LogIn(phone, "hod1", "hod1pass");
+            AppDriver.Wait(() => Shows("StkForEvents", "ANNUAL DAY"));
+            LogIn(new HostSettings { Pname = "lorrobex", DeviceId = "hods-new-phone", DataDir = NewPhone() }, "hod1", "hod1pass");
+
+            MobileHostRunner.Start(new HostSettings { BaseUrl = AppDriver.ServiceUrl, Pname = "lorrobex", DeviceId = "mobilehost-device", DataDir = phone.DataDir });
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Home.Dashboard);
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Login.Login);
+            LogIn(new HostSettings { Pname = "lorrobex", DeviceId = "mobilehost-device", DataDir = NewPhone() }, "hod1", "hod1pass");
+        }
+
+        [Fact]
+        public void AnOlderAppIsOfferedTheUpdate()
+        {
+            int alerts = MobileHostRunner.Alerts.Count;
+            LogIn(new HostSettings { Pname = "braleren", AppVersion = "0.9", DataDir = NewPhone() }, "emp1", "emp1pass");
+            AppDriver.Wait(() => MobileHostRunner.Alerts.Skip(alerts).FirstOrDefault(a => a.Contains("Update Available")));
         }
     }
 }
