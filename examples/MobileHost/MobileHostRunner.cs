@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using HRMS;
 using Plugin.Geolocator;
@@ -65,10 +66,12 @@ namespace MobileHost
             }
         }
 
-        // An element with that x:Name on the pages shown, innermost first.
+        // An element with that x:Name (or, on a page built in code, that field name) on the pages shown, innermost first.
         public static T Find<T>(string name) where T : Element =>
-            Invoke(() => Chain().Select(p => p.page).Reverse().Where(p => NameScope.GetNameScope(p) != null)
-                .Select(p => p.FindByName<T>(name)).FirstOrDefault(e => e != null));
+            Invoke(() => Chain().Select(p => p.page).Reverse()
+                .Select(p => (NameScope.GetNameScope(p) != null ? p.FindByName(name) : null) ??
+                    p.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)?.GetValue(p))
+                .OfType<T>().FirstOrDefault());
 
         // The elements on a page as the screen holds them: its views and the rows its lists show; no page inside.
         static IEnumerable<Element> Elements(Element e)

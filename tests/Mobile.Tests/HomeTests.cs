@@ -130,5 +130,35 @@ namespace Mobile.Tests
             LogIn(new HostSettings { Pname = "braleren", AppVersion = "0.9", DataDir = NewPhone() }, "emp1", "emp1pass");
             AppDriver.Wait(() => MobileHostRunner.Alerts.Skip(alerts).FirstOrDefault(a => a.Contains("Update Available")));
         }
+    
+        static byte[] Picture(string image) => MobileHostRunner.Invoke(() =>
+        {
+            var source = MobileHostRunner.Find<FFImageLoading.Forms.CachedImage>(image).Source as StreamImageSource;
+            if (source == null) return null;
+            var bytes = new MemoryStream();
+            source.Stream(default).Result.CopyTo(bytes);
+            return bytes.ToArray();
+        });
+
+        [Fact]
+        public void ProfilePhotoPostedIsShownAgainAfterAFreshLogin()
+        {
+            var photo = NewPhone() + ".jpg";
+            Directory.CreateDirectory(Path.GetDirectoryName(photo));
+            File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 21, 30, 6, 47 });
+            LogIn("braleren", "hod1", "hod1pass");
+            MobileHostRunner.Tap("Profile");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Profile.UserProfile &&
+                MobileHostRunner.Rows("ListPersonal").Contains("Designation | Head of Department"));
+            Plugin.Media.MediaImplementation.PhotoLibraryFile = photo;
+            try { Assert.Contains("updated successfully", Alert(() => MobileHostRunner.Tap("imgEdit"))); }
+            finally { Plugin.Media.MediaImplementation.PhotoLibraryFile = null; }
+
+            LogIn("silver", "hod1", "hod1pass");
+            Assert.Equal(File.ReadAllBytes(photo), Picture("imgUserPlaceholder"));
+            MobileHostRunner.Tap("UserProfileStack");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Profile.CYROFENProfile);
+            Assert.Equal(File.ReadAllBytes(photo), AppDriver.Wait(() => Picture("ImgUserProfile")));
+        }
     }
 }
