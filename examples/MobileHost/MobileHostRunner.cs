@@ -88,10 +88,11 @@ namespace MobileHost
             Find<Element>(nameOrText) ?? Chain().Select(p => p.page).Reverse().SelectMany(Elements)
                 .Where(e => (e as Label)?.Text == nameOrText || (e as Button)?.Text == nameOrText).Skip(nth).FirstOrDefault();
 
-        // A tap: a toolbar item or a button is pressed, else the nearest element listening for taps gets it, else the list row under it.
+        // A tap: a toolbar item (by its text or icon) or a button is pressed, else the nearest element listening for taps gets it, else the list row under it.
         public static void Tap(string nameOrText, int nth = 0) => Invoke(() =>
         {
-            var item = Chain().Select(p => p.page).Reverse().SelectMany(p => p.ToolbarItems).FirstOrDefault(t => t.Text == nameOrText);
+            var item = Chain().Select(p => p.page).Reverse().SelectMany(p => p.ToolbarItems)
+                .FirstOrDefault(t => t.Text == nameOrText || (t.IconImageSource as FileImageSource)?.File == nameOrText);
             if (item != null) { ((IMenuItemController)item).Activate(); return; }
             var e = Spot(nameOrText, nth) ?? throw new NullReferenceException();
             if (e is Button button) { button.SendClicked(); return; }

@@ -160,5 +160,23 @@ namespace Mobile.Tests
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Profile.CYROFENProfile);
             Assert.Equal(File.ReadAllBytes(photo), AppDriver.Wait(() => Picture("ImgUserProfile")));
         }
+    
+        [Fact]
+        public void AStarredPageIsListedInFavouritesAndOpensFromThereUntilUnstarred()
+        {
+            LogIn("lorrobex", "mgr1", "mgr1pass");
+            MobileHostRunner.Tap("Company Communication");
+            MobileHostRunner.Tap("Company Event");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.CompanyComm.CompanyEvents);
+            Assert.Contains("added to favorite", Alert(() => MobileHostRunner.Tap("favourite_normal.png")));
+
+            MobileHostRunner.Tap("Favorite");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Favorite.MyFavorite && MobileHostRunner.Rows("lstFavorite").Contains("Event List"));
+            MobileHostRunner.Tap("Event List");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.CompanyComm.CompanyEvents);
+            MobileHostRunner.Tap("favourite_hover.png");
+            MobileHostRunner.Tap("Favorite");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Favorite.MyFavorite && MobileHostRunner.Find<Frame>("NoRecordFound").IsVisible);
+        }
     }
 }
