@@ -102,7 +102,11 @@ namespace MobileHost
         }
 
         // Android starts the app's activity afresh.
-        public void CloseApp() => closeApp();
+        public void CloseApp()
+        {
+            HostLog.Write("app: closed and started again");
+            closeApp();
+        }
 
         // The host grants every permission.
         public bool Has(PermissionObject permission) => true;

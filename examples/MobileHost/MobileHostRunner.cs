@@ -136,7 +136,7 @@ namespace MobileHost
                     {
                         bool accept = AcceptAlerts && a.Accept != null;
                         Report("alert: " + a.Title + " | " + a.Message + " -> " + (accept ? a.Accept : a.Cancel));
-                        a.SetResult(accept);
+                        Ui.Post(_ => a.SetResult(accept), null);   // the answer comes after the page has gone on, as a user's does
                     });
                     MessagingCenter.Subscribe<Page, ActionSheetArguments>(Ui, "Xamarin.ShowActionSheet", (page, a) =>
                     {

@@ -178,5 +178,36 @@ namespace Mobile.Tests
             MobileHostRunner.Tap("Favorite");
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Favorite.MyFavorite && MobileHostRunner.Find<Frame>("NoRecordFound").IsVisible);
         }
+    
+        [Fact]
+        public void AFaqOpensAndClosesItsAnswerAndBackGoesHome()
+        {
+            LogIn("elvaro", "emp1", "emp1pass");
+            MobileHostRunner.Tap("FAQ");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.FAQs.FAQsPage);
+            bool Open(string answer) => MobileHostRunner.Invoke(() => MobileHostRunner.Find<StackLayout>(answer).IsVisible);
+            MobileHostRunner.Tap("Expnd_FAQImg19");
+            Assert.True(Open("FAQStack19"));
+            Assert.Equal("FAQ 19", MobileHostRunner.Invoke(() => MobileHostRunner.Find<Label>("FAQlbl19").Text));
+            MobileHostRunner.Tap("Expnd_FAQImg19");
+            Assert.False(Open("FAQStack19"));
+            Assert.True(MobileHostRunner.Back());
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Home.Dashboard);
+        }
+
+        [Fact]
+        public void BackOnTheDashboardAsksAndExitingStartsTheAppAgain()
+        {
+            var menu = LogIn("braleren", "emp1", "emp1pass");
+            AppDriver.Wait(() => Shows("StkForEvents", "ANNUAL DAY"));
+            Assert.Contains("exit the app? -> No", Alert(() => Assert.True(MobileHostRunner.Back())));
+            Assert.Same(menu, Application.Current.MainPage);
+
+            MobileHostRunner.AcceptAlerts = true;
+            try { Assert.Contains("-> Yes", Alert(() => MobileHostRunner.Back())); }
+            finally { MobileHostRunner.AcceptAlerts = false; }
+            var again = AppDriver.Wait(() => Application.Current.MainPage is MenuMaster m && m != menu ? m : null);
+            Assert.Equal("E001 - Asha Verma", MobileHostRunner.Invoke(() => again.FindByName<Label>("lblUserName").Text));
+        }
     }
 }

@@ -522,13 +522,14 @@ namespace HRMS.View.Home
         }
 
         /// <summary>
-        /// Returning true cancels the back navigation. On iOS, while _canClose is true, this shows
-        /// the exit prompt and swallows the back press. On other platforms, false lets the default
-        /// back handling run.
+        /// Returning true cancels the back navigation. On Android (the platform with a back button,
+        /// whose exit ShowExitDialog carries out), while _canClose is true, this shows the exit
+        /// prompt and swallows the back press. On other platforms, false lets the default back
+        /// handling run.
         /// </summary>
         protected override bool OnBackButtonPressed()
         {
-            if (Device.RuntimePlatform.Equals("iOS"))
+            if (Device.RuntimePlatform.Equals("Android"))
             {
                 if (_canClose)
                 {
