@@ -105,6 +105,13 @@ namespace MobileHost
             throw new InvalidOperationException("nothing there answers a tap");
         });
 
+        // A pick from a picker's list, as a user makes it.
+        public static void Pick(string name, string item) => Invoke(() =>
+        {
+            var picker = Find<Picker>(name) ?? throw new NullReferenceException();
+            picker.SelectedIndex = picker.Items.IndexOf(item) >= 0 ? picker.Items.IndexOf(item) : throw new ArgumentException(item + " is not offered");
+        });
+
         // The rows of a list as they show (each row's texts), or the texts shown inside any other element.
         public static List<string> Rows(string name) => Invoke(() =>
         {

@@ -1,6 +1,6 @@
 // The example host's command line: MobileHost [silver|braleren|lorrobex|elvaro] [--url URL] [--device ID] [--db PATH]
 // [--gps LAT,LONG] [--version V]. It prints the page shown when it changes; on standard input it takes
-// "set NAME TEXT", "click NAME", "text NAME", "tap NAME|TEXT", "list NAME", "back", "photo FILE", "accept on|off", "page" and "quit".
+// "set NAME TEXT", "click NAME", "text NAME", "tap NAME|TEXT", "pick NAME ITEM", "list NAME", "back", "photo FILE", "accept on|off", "page" and "quit".
 using System;
 using System.Threading;
 using Xamarin.Forms;
@@ -53,6 +53,7 @@ namespace MobileHost
                             HostLog.Write(parts[1] + ": " + MobileHostRunner.Invoke(() => (element as Label)?.Text ?? (element as Button)?.Text ?? (element as InputView)?.Text));
                             break;
                         case "tap": MobileHostRunner.Tap(line.Trim().Substring(4)); break;
+                        case "pick": MobileHostRunner.Pick(parts[1], parts.Length > 2 ? parts[2] : ""); break;
                         case "list":
                             foreach (var row in MobileHostRunner.Rows(parts[1])) HostLog.Write(parts[1] + ": " + row);
                             break;
@@ -61,7 +62,7 @@ namespace MobileHost
                             break;
                         // the picture the phone's camera roll offers when the app asks for a photo
                         case "photo": Plugin.Media.MediaImplementation.PhotoLibraryFile = parts.Length > 1 ? line.Trim().Substring(6) : null; break;
-                        default: HostLog.Write("commands: set NAME TEXT, click NAME, text NAME, tap NAME|TEXT, list NAME, back, photo FILE, accept on|off, page, quit"); break;
+                        default: HostLog.Write("commands: set NAME TEXT, click NAME, text NAME, tap NAME|TEXT, pick NAME ITEM, list NAME, back, photo FILE, accept on|off, page, quit"); break;
                     }
                 }
                 catch (Exception e)

@@ -209,5 +209,20 @@ namespace Mobile.Tests
             var again = AppDriver.Wait(() => Application.Current.MainPage is MenuMaster m && m != menu ? m : null);
             Assert.Equal("E001 - Asha Verma", MobileHostRunner.Invoke(() => again.FindByName<Label>("lblUserName").Text));
         }
+    
+        [Fact]
+        public void TheDashboardCalendarColoursEachDayByItsAttendance()
+        {
+            LogIn("lorrobex", "emp1", "emp1pass");
+            AppDriver.Wait(() => Shows("MainView", "Mon"));
+            MobileHostRunner.Pick("YearPicker", "2026");
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("MonthPicker").IsEnabled);
+            MobileHostRunner.Pick("MonthPicker", "November");
+            string Day(int day) => AppDriver.Wait(() => MobileHostRunner.Find<StackLayout>("MainView").Children.OfType<Grid>().SelectMany(g => g.Children).OfType<Grid>()
+                .SelectMany(g => g.Children).OfType<HRMS.Controls.RoundedButton>().FirstOrDefault(b => b.Date == new DateTime(2026, 11, day) && b.BackgroundColor != Color.FromHex("#CCCCCC"))?.BackgroundColor.ToHex());
+            Assert.Equal("#FFFF5F31", Day(5));   // the approved casual leave
+            Assert.Equal("#FFA733A0", Day(8));   // a Sunday
+            Assert.Equal("#FFFE0000", Day(9));   // no punch
+        }
     }
 }

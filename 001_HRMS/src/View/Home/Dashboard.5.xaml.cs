@@ -510,6 +510,8 @@ namespace HRMS.View.Home
                 // dates are not shown.
                 await Task.Delay(100);
                 MainCalendar.Opacity = 1;
+                // The build ends the calendar's busy state, as the picker handlers do after theirs.
+                ActivityRunningStatus(false);
             }
             catch (Exception e)
             {
