@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using HRMS;
 using Plugin.Geolocator;
@@ -65,10 +66,63 @@ namespace MobileHost
             }
         }
 
-        // An element with that x:Name on the pages shown, innermost first.
+        // An element with that x:Name (or, on a page built in code, that field name) on the pages shown, innermost first.
         public static T Find<T>(string name) where T : Element =>
-            Invoke(() => Chain().Select(p => p.page).Reverse().Where(p => NameScope.GetNameScope(p) != null)
-                .Select(p => p.FindByName<T>(name)).FirstOrDefault(e => e != null));
+            Invoke(() => Chain().Select(p => p.page).Reverse()
+                .Select(p => (NameScope.GetNameScope(p) != null ? p.FindByName(name) : null) ??
+                    p.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)?.GetValue(p))
+                .OfType<T>().FirstOrDefault());
+
+        // The elements on a page as the screen holds them: its views and the rows its lists show; no page inside.
+        static IEnumerable<Element> Elements(Element e)
+        {
+            yield return e;
+            var children = e is ListView list ? list.TemplatedItems.Cast<Element>() : e is ViewCell cell ? new Element[] { cell.View } :
+                ((IElementController)e).LogicalChildren.Where(c => !(c is Page));
+            foreach (var child in children.Where(c => c != null).ToList())
+                foreach (var d in Elements(child)) yield return d;
+        }
+
+        // What a user's finger finds: the element of that x:Name, else a label or button showing that text (the nth).
+        static Element Spot(string nameOrText, int nth = 0) =>
+            Find<Element>(nameOrText) ?? Chain().Select(p => p.page).Reverse().SelectMany(Elements)
+                .Where(e => (e as Label)?.Text == nameOrText || (e as Button)?.Text == nameOrText).Skip(nth).FirstOrDefault();
+
+        // A tap: a toolbar item (by its text or icon) or a button is pressed, else the nearest element listening for taps gets it, else the list row under it.
+        public static void Tap(string nameOrText, int nth = 0) => Invoke(() =>
+        {
+            var item = Chain().Select(p => p.page).Reverse().SelectMany(p => p.ToolbarItems)
+                .FirstOrDefault(t => t.Text == nameOrText || (t.IconImageSource as FileImageSource)?.File == nameOrText);
+            if (item != null) { ((IMenuItemController)item).Activate(); return; }
+            var e = Spot(nameOrText, nth) ?? throw new NullReferenceException();
+            if (e is Button button) { button.SendClicked(); return; }
+            for (var at = e; at != null; at = at.Parent)
+            {
+                var tap = (at as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
+                if (tap != null) { tap.SendTapped((View)at); return; }
+                if (at is Cell cell && cell.Parent is ListView list) { list.NotifyRowTapped(list.TemplatedItems.IndexOf(cell), cell); return; }
+            }
+            throw new InvalidOperationException("nothing there answers a tap");
+        });
+
+        // A pick from a picker's list, as a user makes it.
+        public static void Pick(string name, string item) => Invoke(() =>
+        {
+            var picker = Find<Picker>(name) ?? throw new NullReferenceException();
+            picker.SelectedIndex = picker.Items.IndexOf(item) >= 0 ? picker.Items.IndexOf(item) : throw new ArgumentException(item + " is not offered");
+        });
+
+        // The rows of a list as they show (each row's texts), or the texts shown inside any other element.
+        public static List<string> Rows(string name) => Invoke(() =>
+        {
+            var e = Find<Element>(name) ?? throw new NullReferenceException();
+            var rows = e is ListView list ? list.TemplatedItems.Cast<Element>() : Elements(e).Where(x => x is Label || x is Button);
+            return rows.Select(c => string.Join(" | ", Elements(c).Select(x => (x as Label)?.Text ?? (x as Button)?.Text)
+                .Where(t => !string.IsNullOrWhiteSpace(t)).Select(t => t.Replace("\n", " ")))).ToList();
+        });
+
+        // The phone's back button: the app's pages handle it first; unhandled at the app's root, Android closes the activity.
+        public static bool Back() => Invoke(() => Application.Current.MainPage.SendBackButtonPressed());
 
         static void Init()
         {
@@ -89,13 +143,14 @@ namespace MobileHost
                     {
                         bool accept = AcceptAlerts && a.Accept != null;
                         Report("alert: " + a.Title + " | " + a.Message + " -> " + (accept ? a.Accept : a.Cancel));
-                        a.SetResult(accept);
+                        Ui.Post(_ => a.SetResult(accept), null);   // the answer comes after the page has gone on, as a user's does
                     });
                     MessagingCenter.Subscribe<Page, ActionSheetArguments>(Ui, "Xamarin.ShowActionSheet", (page, a) =>
                     {
                         Report("action sheet: " + a.Title + " [" + string.Join(", ", a.Buttons ?? Enumerable.Empty<string>()) + "] -> " + a.Cancel);
                         a.SetResult(a.Cancel);
                     });
+                    HRMS.CommonClass.HelperToast.Shown += (message, isLong) => Report("toast: " + message);
                     // The plug-ins' Init calls of MainActivity.
                     Xamarin.FormsMaps.Init();
                     Rg.Plugins.Popup.Popup.Init();
