@@ -1,0 +1,48 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Portal.Tests
+{
+    /// <summary>Payroll set-up, jobs 42 to 55: element types, input values, links, entries, payrolls, banks, rates.</summary>
+    public class PayrollSetupTests
+    {
+        static readonly string Tag = DateTime.Now.ToString("HHmmssfff");
+
+        /// <summary>Signs in as admin and opens the Payroll menu's page at url (its link carries the user).</summary>
+        static (Browser, Page) Open(string url)
+        {
+            var browser = new Browser();
+            var home = browser.Login(Users.Admin, Users.AdminPassword);
+            var link = Regex.Match(home.Html, "<a href='(" + Regex.Escape(url) + "[^']*)'>");
+            Assert.True(link.Success, "no menu link to " + url);
+            return (browser, browser.Get(link.Groups[1].Value));
+        }
+
+        /// <summary>The client id of the grid link named link in the row that shows text.</summary>
+        static string RowLink(Page page, string text, string link)
+        {
+            foreach (Match row in Regex.Matches(page.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline))
+                if (row.Value.Contains(text))
+                    return Regex.Match(row.Value, "id=\"([^\"]*" + link + "[^\"]*)\"").Groups[1].Value;
+            throw new InvalidOperationException("no row with " + text);
+        }
+
+        [Fact]
+        public void Element_types_are_added_edited_and_deleted()
+        {
+            var (browser, index) = Open("/PAYROLL/Element Type/Index.aspx");
+            var form = browser.Get("/PAYROLL/Element Type/PAY_ELEMENT_TYPES.aspx");
+            var saved = browser.Post(form, "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_ELEMENT_NAME", "Rent " + Tag),
+                ("txt_DESCRIPTION", "Rent allowance"), ("ddl_CLASSIFICATION_ID", "1"), ("txt_EFFECTIVE_START_DATE", "01-01-2025"));
+            Assert.Contains("successfully saved", saved.Text);
+            var edit = browser.Post(index = browser.Get("/PAYROLL/Element Type/Index.aspx"), RowLink(index, "Rent " + Tag, "lnkEdit"));
+            Assert.Equal("01-01-2025", edit.Value("txt_EFFECTIVE_START_DATE"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btnSave", ("txt_ELEMENT_NAME", "House Rent " + Tag)).Text);
+            index = browser.Get("/PAYROLL/Element Type/Index.aspx");
+            Assert.Contains("House Rent " + Tag, index.Text);
+            var deleted = browser.Post(index, RowLink(index, "House Rent " + Tag, "lnkDelete"));
+            Assert.DoesNotContain(Tag, deleted.Text);
+        }
+    }
+}
