@@ -28,6 +28,13 @@ namespace Portal.Tests
             throw new InvalidOperationException("no row with " + text);
         }
 
+        /// <summary>The page that the control's onclick script (document.location.href='...') opens, from page's folder.</summary>
+        static Page Follow(Browser browser, Page page, string control)
+        {
+            string url = Regex.Match(Page.Attr(page.Tag(control), "onclick") ?? "", "href='([^']*)'").Groups[1].Value;
+            return browser.Get(new Uri(new Uri(page.Url), url).PathAndQuery);
+        }
+
         [Fact]
         public void Element_types_are_added_edited_and_deleted()
         {
@@ -43,6 +50,21 @@ namespace Portal.Tests
             Assert.Contains("House Rent " + Tag, index.Text);
             var deleted = browser.Post(index, RowLink(index, "House Rent " + Tag, "lnkDelete"));
             Assert.DoesNotContain(Tag, deleted.Text);
+        }
+    
+        [Fact]
+        public void Input_values_are_added_to_an_element_type_and_edited()
+        {
+            var (browser, index) = Open("/PAYROLL/Element Type/Index.aspx");
+            var element = browser.Post(browser.Get("/PAYROLL/Element Type/PAY_ELEMENT_TYPES.aspx"), "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"),
+                ("txt_ELEMENT_NAME", "Overtime " + Tag), ("txt_DESCRIPTION", "Overtime"), ("txt_EFFECTIVE_START_DATE", "01-01-2025"));
+            var form = Follow(browser, Follow(browser, element, "btn_input_value"), "aNew");
+            var saved = browser.Post(form, "btnSave", ("txt_NAME", "Hours " + Tag), ("ddl_UOM", "H"), ("txt_DISPLAY_SEQUENCE", "1"),
+                ("txt_EFFECTIVE_START_DATE", "01-01-2025"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Contains("successfully updated", browser.Post(saved, "btnSave", ("txt_NAME", "Hours worked " + Tag)).Text);
+            var list = Follow(browser, saved, "aCancel");
+            Assert.Matches("Hours worked " + Tag + "\\s*</td><td>H</td>", list.Html);
         }
     }
 }
