@@ -35,6 +35,16 @@ namespace Portal.Tests
             return browser.Get(new Uri(new Uri(page.Url), url).PathAndQuery);
         }
 
+        /// <summary>The value of the option that shows text in the list select.</summary>
+        static string Option(Page page, string select, string text) =>
+            Regex.Match(Regex.Match(page.Html, "id=\"[^\"]*" + select + "\".*?</select>", RegexOptions.Singleline).Value,
+                "<option[^>]*value=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "<").Groups[1].Value;
+
+        /// <summary>A new element type of the given name, entered on its page.</summary>
+        static void NewElement(Browser browser, string name) =>
+            Assert.Contains("successfully saved", browser.Post(browser.Get("/PAYROLL/Element Type/PAY_ELEMENT_TYPES.aspx"), "btnSave",
+                ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_ELEMENT_NAME", name), ("txt_DESCRIPTION", name), ("txt_EFFECTIVE_START_DATE", "01-01-2025")).Text);
+
         [Fact]
         public void Element_types_are_added_edited_and_deleted()
         {
@@ -44,12 +54,12 @@ namespace Portal.Tests
                 ("txt_DESCRIPTION", "Rent allowance"), ("ddl_CLASSIFICATION_ID", "1"), ("txt_EFFECTIVE_START_DATE", "01-01-2025"));
             Assert.Contains("successfully saved", saved.Text);
             var edit = browser.Post(index = browser.Get("/PAYROLL/Element Type/Index.aspx"), RowLink(index, "Rent " + Tag, "lnkEdit"));
-            Assert.Equal("01-01-2025", edit.Value("txt_EFFECTIVE_START_DATE"));
+            Assert.True(edit.Value("txt_EFFECTIVE_START_DATE") == "01-01-2025", edit.Url + edit.Text.Substring(edit.Text.Length - 1500));
             Assert.Contains("successfully updated", browser.Post(edit, "btnSave", ("txt_ELEMENT_NAME", "House Rent " + Tag)).Text);
             index = browser.Get("/PAYROLL/Element Type/Index.aspx");
             Assert.Contains("House Rent " + Tag, index.Text);
             var deleted = browser.Post(index, RowLink(index, "House Rent " + Tag, "lnkDelete"));
-            Assert.DoesNotContain(Tag, deleted.Text);
+            Assert.DoesNotContain("House Rent " + Tag, deleted.Text);
         }
     
         [Fact]
@@ -65,6 +75,25 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", browser.Post(saved, "btnSave", ("txt_NAME", "Hours worked " + Tag)).Text);
             var list = Follow(browser, saved, "aCancel");
             Assert.Matches("Hours worked " + Tag + "\\s*</td><td>H</td>", list.Html);
+        }
+    
+        [Fact]
+        public void Element_links_are_saved_with_an_eligibility_calculation()
+        {
+            var (browser, index) = Open("/PAYROLL/Element Link/Index.aspx");
+            NewElement(browser, "Bonus " + Tag);
+            var form = browser.Get("/PAYROLL/Element Link/PAY_ELEMENT_LINKS.aspx");
+            string element = Option(form, "ddl_ELEMENT_TYPE_ID", "Bonus " + Tag);
+            var saved = browser.Post(form, "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("ddl_ELEMENT_TYPE_ID", element),
+                ("ddl_PAYROLL_ID", "1"), ("ddl_ORGANIZATION_ID", "2"));
+            Assert.Contains("successfully saved", saved.Text);
+            var calc = browser.Post(saved, "grdObject_ctl02_lnkAdd_0", ("grdObject_ctl02_ddl_CALC_ELEMENT_TYPE_ID_0", "1"),
+                ("grdObject_ctl02_txt_CALCULATION_VALUE_0", "15"), ("grdObject_ctl02_txt_EFFECTIVE_START_DATE_0", "01-01-2025"));
+            Assert.Equal("15", calc.Value("grdObject_ctl02_txt_CALCULATION_VALUE_0"));
+            var list = browser.Get("/PAYROLL/Element Link/Pay_Element_link_Index.aspx");
+            Assert.Matches("Bonus " + Tag + "</td><td>Monthly Payroll</td><td>Human Resources</td>", list.Html);
+            var edit = browser.Post(list, RowLink(list, "Bonus " + Tag, "lnkEdit"));
+            Assert.Equal("15", edit.Value("grdObject_ctl02_txt_CALCULATION_VALUE_0"));
         }
     }
 }

@@ -1,0 +1,20 @@
+<%@ Page Title="Element Links" Language="C#" MasterPageFile="~/Site1.Master" AutoEventWireup="true" Inherits="HRMS.Pay_Element_link_Index" %>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <h3>Element links <a id="aNew" runat="server" href="#" class="btn btn-primary btn-sm">New</a></h3>
+    <div id="divMessage" runat="server" visible="false" class="alert alert-success"><asp:Label ID="lblMessage" runat="server"></asp:Label></div>
+    <div id="diverrorMessage" runat="server" visible="false" class="alert alert-danger"><asp:Label ID="lblerrorMessage" runat="server"></asp:Label></div>
+    <asp:GridView ID="grd" runat="server" AutoGenerateColumns="false" CssClass="table table-bordered table-condensed" OnRowCommand="grd_RowCommand">
+        <Columns>
+            <asp:BoundField DataField="ELEMENT_LINK_ID" HeaderText="Id" />
+            <asp:BoundField DataField="ELEMENT_NAME" HeaderText="Element" />
+            <asp:BoundField DataField="PAYROLL_NAME" HeaderText="Payroll" />
+            <asp:BoundField DataField="ORGANIZATION_NAME" HeaderText="Organization" />
+            <asp:BoundField DataField="GRADE_NAME" HeaderText="Grade" />
+            <asp:BoundField DataField="LINK_TO_ALL_PAYROLLS_FLAG" HeaderText="All Payrolls" />
+            <asp:TemplateField><ItemTemplate>
+                <asp:LinkButton ID="lnkEdit" runat="server" CommandName="gEdit" Text="Edit" />
+                <asp:LinkButton ID="lnkDelete" runat="server" CommandName="gDelete" Text="Delete" OnClientClick="return confirm('Delete this record?');" />
+            </ItemTemplate></asp:TemplateField>
+        </Columns>
+    </asp:GridView>
+</asp:Content>
