@@ -8,6 +8,8 @@ namespace Portal.Tests
     public class PayrollSetupTests
     {
         static readonly string Tag = DateTime.Now.ToString("HHmmssfff");
+        // the query the assignment page (HR people) opens an assignment's entries with: assignment, payroll, person, group 1
+        const string One = "pYT4cQdUUtIGVIcIOAwL6w==", Assignment1 = "?a_id=" + One + "&prl_id=" + One + "&p_id=" + One + "&bg_id=" + One;
 
         /// <summary>Signs in as admin and opens the Payroll menu's page at url (its link carries the user).</summary>
         static (Browser, Page) Open(string url)
@@ -40,10 +42,21 @@ namespace Portal.Tests
             Regex.Match(Regex.Match(page.Html, "id=\"[^\"]*" + select + "\".*?</select>", RegexOptions.Singleline).Value,
                 "<option[^>]*value=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "<").Groups[1].Value;
 
-        /// <summary>A new element type of the given name, entered on its page.</summary>
-        static void NewElement(Browser browser, string name) =>
-            Assert.Contains("successfully saved", browser.Post(browser.Get("/PAYROLL/Element Type/PAY_ELEMENT_TYPES.aspx"), "btnSave",
-                ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_ELEMENT_NAME", name), ("txt_DESCRIPTION", name), ("txt_EFFECTIVE_START_DATE", "01-01-2025")).Text);
+        /// <summary>A new element type of the given name, entered on its page; returns the page after the save.</summary>
+        static Page NewElement(Browser browser, string name) =>
+            browser.Post(browser.Get("/PAYROLL/Element Type/PAY_ELEMENT_TYPES.aspx"), "btnSave",
+                ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_ELEMENT_NAME", name), ("txt_DESCRIPTION", name), ("txt_EFFECTIVE_START_DATE", "01-01-2025"));
+
+        /// <summary>A new element of the given name linked to all payrolls; returns its type and link ids.</summary>
+        static (string type, string link) NewLinkedElement(Browser browser, string name)
+        {
+            browser.Post(Follow(browser, Follow(browser, NewElement(browser, name), "btn_input_value"), "aNew"), "btnSave",
+                ("txt_NAME", "Pay Value"), ("ddl_UOM", "M"), ("txt_DISPLAY_SEQUENCE", "1"), ("txt_EFFECTIVE_START_DATE", "01-01-2000"));
+            var form = browser.Get("/PAYROLL/Element Link/PAY_ELEMENT_LINKS.aspx");
+            string type = Option(form, "ddl_ELEMENT_TYPE_ID", name);
+            var saved = browser.Post(form, "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("ddl_ELEMENT_TYPE_ID", type), ("chk_LINK_TO_ALL_PAYROLLS_FLAG", "on"));
+            return (type, saved.Value("hid_ELEMENT_LINK_ID"));
+        }
 
         [Fact]
         public void Element_types_are_added_edited_and_deleted()
@@ -66,9 +79,7 @@ namespace Portal.Tests
         public void Input_values_are_added_to_an_element_type_and_edited()
         {
             var (browser, index) = Open("/PAYROLL/Element Type/Index.aspx");
-            var element = browser.Post(browser.Get("/PAYROLL/Element Type/PAY_ELEMENT_TYPES.aspx"), "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"),
-                ("txt_ELEMENT_NAME", "Overtime " + Tag), ("txt_DESCRIPTION", "Overtime"), ("txt_EFFECTIVE_START_DATE", "01-01-2025"));
-            var form = Follow(browser, Follow(browser, element, "btn_input_value"), "aNew");
+            var form = Follow(browser, Follow(browser, NewElement(browser, "Overtime " + Tag), "btn_input_value"), "aNew");
             var saved = browser.Post(form, "btnSave", ("txt_NAME", "Hours " + Tag), ("ddl_UOM", "H"), ("txt_DISPLAY_SEQUENCE", "1"),
                 ("txt_EFFECTIVE_START_DATE", "01-01-2025"));
             Assert.Contains("successfully saved", saved.Text);
@@ -94,6 +105,33 @@ namespace Portal.Tests
             Assert.Matches("Bonus " + Tag + "</td><td>Monthly Payroll</td><td>Human Resources</td>", list.Html);
             var edit = browser.Post(list, RowLink(list, "Bonus " + Tag, "lnkEdit"));
             Assert.Equal("15", edit.Value("grdObject_ctl02_txt_CALCULATION_VALUE_0"));
+        }
+    
+        [Fact]
+        public void Element_entries_keep_their_values_by_date()
+        {
+            var browser = new Browser();
+            browser.Login(Users.Admin, Users.AdminPassword);
+            var (type, link) = NewLinkedElement(browser, "Allowance " + Tag);
+            var index = browser.Get("/HR/People/Index_Element_Entry.aspx" + Assignment1);
+            // the element pick-list fills the hidden type and link of the element picked
+            var saved = browser.Post(Follow(browser, index, "aNew"), "btnSave", ("hid_ELEMENT_TYPE_ID", type), ("hid_ELEMENT_LINK_ID", link),
+                ("txt_ELEMENT_TYPE_Name", "Allowance " + Tag), ("txt_EFFECTIVE_START_DATE", "01-01-2025"));
+            Assert.Contains("successfully saved", saved.Text);
+            string value = "rpt_inputEntries_ctl00_txt_SCREEN_ENTRY_VALUE_0";
+            browser.Post(saved, "btn_correct", (value, "1500"));
+            index = browser.Get("/HR/People/Index_Element_Entry.aspx" + Assignment1);
+            var entry = browser.Post(index, RowLink(index, "Allowance " + Tag, "lnkEdit"));
+            Assert.Equal("1,500.00", entry.Value(value));
+            // an update starts a new value from the working date; the old one stays for the dates before
+            var updated = browser.Post(entry, "btn_update", (value, "1750"));
+            Assert.Equal("1,750.00", updated.Value(value));
+            var earlier = browser.Post(browser.Get("/HR/Dashboard/AdminDashboard.aspx"), "btn_submit", ("txt_effective_date", "01-02-2025"));
+            Assert.Equal("1,500.00", browser.Post(index = browser.Get("/HR/People/Index_Element_Entry.aspx" + Assignment1),
+                RowLink(index, "Allowance " + Tag, "lnkEdit")).Value(value));
+            browser.Post(earlier, "btn_reset");
+            index = browser.Get("/HR/People/Index_Element_Entry.aspx" + Assignment1);
+            Assert.DoesNotContain("Allowance " + Tag, browser.Post(index, RowLink(index, "Allowance " + Tag, "lnkDelete")).Text);
         }
     }
 }
