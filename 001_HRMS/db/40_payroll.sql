@@ -404,7 +404,8 @@ CREATE TABLE pay_element_entries (
   date_earned date, object_version_number integer, balance_adj_cost_flag text, source_asg_action_id integer,
   source_link_id integer, source_trigger_entry integer, source_period integer, source_run_type integer,
   updating_action_type text, source_start_date date, source_end_date date, element_type_id integer,
-  all_entry_values_null text, label_identifier text, prev_upd_action_id integer
+  all_entry_values_null text, label_identifier text, prev_upd_action_id integer,
+  status text
 );
 
 CREATE TABLE pay_element_entry_values (

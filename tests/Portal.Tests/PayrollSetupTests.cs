@@ -10,6 +10,7 @@ namespace Portal.Tests
         static readonly string Tag = DateTime.Now.ToString("HHmmssfff");
         // the query the assignment page (HR people) opens an assignment's entries with: assignment, payroll, person, group 1
         const string One = "pYT4cQdUUtIGVIcIOAwL6w==", Assignment1 = "?a_id=" + One + "&prl_id=" + One + "&p_id=" + One + "&bg_id=" + One;
+        const string Four = "8bCQpn8VVGsW5wce1delRw==", Assignment4 = "?a_id=" + Four + "&prl_id=" + One + "&p_id=" + Four + "&bg_id=" + One;
 
         /// <summary>Signs in as admin and opens the Payroll menu's page at url (its link carries the user).</summary>
         static (Browser, Page) Open(string url)
@@ -132,6 +133,24 @@ namespace Portal.Tests
             browser.Post(earlier, "btn_reset");
             index = browser.Get("/HR/People/Index_Element_Entry.aspx" + Assignment1);
             Assert.DoesNotContain("Allowance " + Tag, browser.Post(index, RowLink(index, "Allowance " + Tag, "lnkDelete")).Text);
+        }
+    
+        [Fact]
+        public void Elements_added_from_the_pay_process_become_entries_of_the_employee()
+        {
+            var browser = new Browser();
+            browser.Login(Users.Admin, Users.AdminPassword);
+            var (type, link) = NewLinkedElement(browser, "Arrears " + Tag);
+            // the pay process opens /add_element.aspx?id= with the employee's assignment; picking the element fills its link
+            var saved = browser.Post(browser.Get("/add_element.aspx?id=" + Four), "btn_save", ("ddl_elemnt_name", type), ("hid_elm_lnk", link),
+                ("txt_date_frm", DateTime.Today.ToString("01-MM-yyyy")));
+            Assert.Contains("successfully saved", saved.Text);
+            var values = browser.Post(saved, "btn_save_inputvalues", ("rpt_inputEntries_ctl00_txt_SCREEN_ENTRY_VALUE_0", "2500"));
+            Assert.Matches("<td>\\d+</td><td>Arrears " + Tag + "</td>", values.Html);
+            var index = browser.Get("/HR/People/Index_Element_Entry.aspx" + Assignment4);
+            var entry = browser.Post(index, RowLink(index, "Arrears " + Tag, "lnkEdit"));
+            Assert.Equal("2,500.00", entry.Value("rpt_inputEntries_ctl00_txt_SCREEN_ENTRY_VALUE_0"));
+            Assert.DoesNotContain("Arrears " + Tag, browser.Post(index, RowLink(index, "Arrears " + Tag, "lnkDelete")).Text);
         }
     }
 }
