@@ -152,5 +152,25 @@ namespace Portal.Tests
             Assert.Equal("2,500.00", entry.Value("rpt_inputEntries_ctl00_txt_SCREEN_ENTRY_VALUE_0"));
             Assert.DoesNotContain("Arrears " + Tag, browser.Post(index, RowLink(index, "Arrears " + Tag, "lnkDelete")).Text);
         }
+    
+        [Fact]
+        public void A_payroll_gets_its_monthly_time_periods_and_a_period_is_edited()
+        {
+            var (browser, index) = Open("/PAYROLL/Payroll/Index.aspx");
+            var saved = browser.Post(Follow(browser, index, "aNew"), "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_PAYROLL_NAME", "Payroll " + Tag),
+                ("ddl_PERIOD_TYPE", "Calendar Month"), ("txt_FIRST_PERIOD_END_DATE", "31-01-2026"), ("txt_NUMBER_OF_YEARS", "1"), ("txt_PAY_DATE_OFFSET", "2"),
+                ("txt_DIRECT_DEPOSIT_DATE_OFFSET", "0"), ("txt_CUT_OFF_DATE_OFFSET", "5"), ("txt_EFFECTIVE_START_DATE", "01-01-2026"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Equal(12, Regex.Matches(saved.Html, "<td>\\w+ 2026</td>").Count);
+            // a period ends on the month's last day and is paid the offset days before it
+            Assert.Contains("<td>December 2026</td><td>01-12-2026</td><td>31-12-2026</td><td>29-12-2026</td><td>O</td>", saved.Html);
+            var period = browser.Post(saved, RowLink(saved, "December 2026", "lnkEdit"));
+            var edited = browser.Post(period, "btnSave", ("txt_DESCRIPTION", "Year end " + Tag), ("ddl_STATUS", "C"));
+            Assert.Contains("successfully updated", edited.Text);
+            var payroll = Follow(browser, edited, "aCancel");
+            Assert.Equal("Payroll " + Tag, payroll.Value("txt_PAYROLL_NAME"));
+            Assert.Contains("<td>December 2026</td><td>01-12-2026</td><td>31-12-2026</td><td>29-12-2026</td><td>C</td>", payroll.Html);
+            Assert.Contains("Payroll " + Tag, browser.Get("/PAYROLL/Payroll/Index.aspx").Text);
+        }
     }
 }
