@@ -172,5 +172,21 @@ namespace Portal.Tests
             Assert.Contains("<td>December 2026</td><td>01-12-2026</td><td>31-12-2026</td><td>29-12-2026</td><td>C</td>", payroll.Html);
             Assert.Contains("Payroll " + Tag, browser.Get("/PAYROLL/Payroll/Index.aspx").Text);
         }
+    
+        [Fact]
+        public void Consolidation_sets_are_kept_and_offered_to_payrolls()
+        {
+            var (browser, index) = Open("/PAYROLL/Consolidation Set/Index.aspx");
+            var saved = browser.Post(Follow(browser, index, "aNew"), "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"),
+                ("txt_CONSOLIDATION_SET_NAME", "Set " + Tag), ("txt_COMMENTS", "monthly"));
+            Assert.Contains("successfully saved", saved.Text);
+            index = browser.Get("/PAYROLL/Consolidation Set/Index.aspx");
+            var edit = browser.Post(index, RowLink(index, "Set " + Tag, "lnkEdit"));
+            Assert.Equal("monthly", edit.Value("txt_COMMENTS"));
+            browser.Post(edit, "btnSave", ("txt_CONSOLIDATION_SET_NAME", "Head office set " + Tag));
+            Assert.Contains(">Head office set " + Tag + "</option>", browser.Get("/PAYROLL/Payroll/PAY_PAYROLLS.aspx").Html);
+            index = browser.Get("/PAYROLL/Consolidation Set/Index.aspx");
+            Assert.DoesNotContain(Tag, browser.Post(index, RowLink(index, "Head office set " + Tag, "lnkDelete")).Text);
+        }
     }
 }
