@@ -188,5 +188,22 @@ namespace Portal.Tests
             index = browser.Get("/PAYROLL/Consolidation Set/Index.aspx");
             Assert.DoesNotContain(Tag, browser.Post(index, RowLink(index, "Head office set " + Tag, "lnkDelete")).Text);
         }
+    
+        [Fact]
+        public void Payment_methods_name_a_bank_account_and_are_offered_to_payrolls()
+        {
+            var (browser, index) = Open("/PAYROLL/Payment Method/Index.aspx");
+            var saved = browser.Post(Follow(browser, index, "aNew"), "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"),
+                ("txt_ORG_PAYMENT_METHOD_NAME", "Transfer " + Tag), ("ddl_PAYMENT_TYPE_ID", "1"), ("ddl_CURRENCY_CODE", "PKR"), ("ddl_BANK_ID", "1"),
+                ("txt_ACCOUNT_NAME", "Salaries"), ("txt_ACCOUNT_NUMBER", "AC-" + Tag), ("txt_EFFECTIVE_START_DATE", "01-01-2025"));
+            Assert.Contains("successfully saved", saved.Text);
+            index = browser.Get("/PAYROLL/Payment Method/Index.aspx");
+            Assert.Contains("Transfer " + Tag + "</td><td>Bank Transfer</td><td>National Bank</td><td>AC-" + Tag, index.Html);
+            var edit = browser.Post(index, RowLink(index, "Transfer " + Tag, "lnkEdit"));
+            Assert.Equal("01-01-2025", edit.Value("txt_EFFECTIVE_START_DATE"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btnSave", ("ddl_PAYMENT_TYPE_ID", "2")).Text);
+            Assert.Contains("Transfer " + Tag + "</td><td>Cheque</td>", browser.Get("/PAYROLL/Payment Method/Index.aspx").Html);
+            Assert.Contains(">Transfer " + Tag + "</option>", browser.Get("/PAYROLL/Payroll/PAY_PAYROLLS.aspx").Html);
+        }
     }
 }
