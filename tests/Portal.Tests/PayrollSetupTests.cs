@@ -205,5 +205,19 @@ namespace Portal.Tests
             Assert.Contains("Transfer " + Tag + "</td><td>Cheque</td>", browser.Get("/PAYROLL/Payment Method/Index.aspx").Html);
             Assert.Contains(">Transfer " + Tag + "</option>", browser.Get("/PAYROLL/Payroll/PAY_PAYROLLS.aspx").Html);
         }
+    
+        [Fact]
+        public void Pay_bases_are_added_and_edited()
+        {
+            var (browser, index) = Open("/PAYROLL/Pay Basis/Index.aspx");
+            var saved = browser.Post(Follow(browser, index, "aNew"), "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_NAME", "Hourly " + Tag),
+                ("txt_PAY_BASIS", "HOURLY"), ("txt_ANNUALIZED_HOURS", "2080"), ("txt_PAY_ANNUALIZATION_FACTOR", "2080"));
+            Assert.Contains("successfully saved", saved.Text);
+            index = browser.Get("/PAYROLL/Pay Basis/Index.aspx");
+            var edit = browser.Post(index, RowLink(index, "Hourly " + Tag, "lnkEdit"));
+            Assert.Equal("2080", edit.Value("txt_ANNUALIZED_HOURS"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btnSave", ("txt_ANNUALIZED_HOURS", "1950")).Text);
+            Assert.Contains("Hourly " + Tag + "</td><td>HOURLY</td><td>&nbsp;</td><td>1950</td>", browser.Get("/PAYROLL/Pay Basis/Index.aspx").Html);
+        }
     }
 }
