@@ -42,6 +42,12 @@ DO $$ BEGIN
     RETURNS TABLE (id integer, "desc" text) LANGUAGE sql STABLE AS
       'SELECT location_id, location_code FROM hr_locations ORDER BY 2';
   END IF;
+  IF to_regproc('sp_bind_lookup_dtl_tag') IS NULL THEN
+    -- the values of a lookup that carry a tag (the cities of a country)
+    CREATE FUNCTION sp_bind_lookup_dtl_tag(lookup_type text DEFAULT NULL, tag text DEFAULT NULL)
+    RETURNS TABLE (id text, "desc" text) LANGUAGE sql STABLE AS
+      'SELECT lookup_code, meaning FROM fnd_lookup_values WHERE lookup_type = $1 AND tag = $2 ORDER BY 2';
+  END IF;
   IF to_regproc('sp_bind_per_jobs') IS NULL THEN
     CREATE FUNCTION sp_bind_per_jobs(job_id text DEFAULT NULL) RETURNS TABLE (id integer, "desc" text)
       LANGUAGE sql STABLE AS 'SELECT job_id, name FROM per_jobs WHERE $1 = ''%'' OR job_id::text = $1 ORDER BY 2';
@@ -803,6 +809,81 @@ BEGIN
 END $$;
 
 
+-- 51. Banks and branches (tables above, with the payment methods that name them)
+-- banks of one type (HR: payroll, GL: payables), '%' for all, or one bank
+CREATE OR REPLACE FUNCTION sp_get_per_banks(bank_id text DEFAULT NULL, userid text DEFAULT NULL, type text DEFAULT NULL)
+RETURNS TABLE ("BANK_ID" integer, business_group_id integer, bank_name text, date_start text, date_end text, country integer,
+  country_name text, enabled text, bank_no text, tax_reg_no text, taxpayer_id integer, "TYPE" text) LANGUAGE sql STABLE AS $$
+  SELECT b.bank_id, b.business_group_id, b.bank_name, to_char(b.date_start, 'DD-MM-YYYY'), to_char(b.date_end, 'DD-MM-YYYY'),
+    b.country, c.meaning, b.enabled, b.bank_no, b.tax_reg_no, b.taxpayer_id, b.type
+  FROM per_banks b LEFT JOIN fnd_lookup_values c ON c.lookup_type = 'COUNTRY_LIST' AND c.lookup_code = b.country::text
+  WHERE ($1 = '%' AND coalesce(b.type, '') = coalesce($3, b.type, '')) OR b.bank_id::text = $1 ORDER BY b.bank_name $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_per_banks(bank_id integer DEFAULT NULL, business_group_id integer DEFAULT NULL, bank_name text DEFAULT NULL,
+  date_start date DEFAULT NULL, date_end date DEFAULT NULL, country integer DEFAULT NULL,
+  enabled text DEFAULT NULL, attribute1 text DEFAULT NULL, attribute2 text DEFAULT NULL,
+  attribute3 text DEFAULT NULL, attribute4 text DEFAULT NULL, attribute5 text DEFAULT NULL,
+  last_updated_by integer DEFAULT NULL, bank_no text DEFAULT NULL, last_update_login integer DEFAULT NULL,
+  tax_reg_no text DEFAULT NULL, created_by integer DEFAULT NULL, taxpayer_id integer DEFAULT NULL,
+  dml_type text DEFAULT NULL, type text DEFAULT NULL, INOUT pout integer DEFAULT NULL)
+LANGUAGE plpgsql AS $$
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO per_banks (business_group_id, bank_name, date_start, date_end, country, enabled, attribute1, attribute2, attribute3,
+      attribute4, attribute5, last_updated_by, bank_no, last_update_login, tax_reg_no, created_by, taxpayer_id,
+      type)
+    VALUES ($2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15, $16, $17, $18, $20) RETURNING per_banks.bank_id INTO pout;
+  ELSIF dml_type = 'U' THEN
+    UPDATE per_banks t SET business_group_id = $2, bank_name = $3, date_start = $4, date_end = $5, country = $6, enabled = $7,
+      attribute1 = $8, attribute2 = $9, attribute3 = $10, attribute4 = $11, attribute5 = $12,
+      last_updated_by = $13, bank_no = $14, last_update_login = $15, tax_reg_no = $16, taxpayer_id = $18,
+      type = $20
+    WHERE t.bank_id = $1;
+    pout := $1;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM per_banks_branch r WHERE r.bank_id = $1;
+    DELETE FROM per_banks t WHERE t.bank_id = $1;
+    pout := $1;
+  END IF;
+END $$;
+
+CREATE OR REPLACE FUNCTION sp_get_per_banks_branch(branch_id text DEFAULT NULL, bank_id text DEFAULT NULL, userid text DEFAULT NULL)
+RETURNS TABLE ("BRANCH_ID" integer, "BANK_ID" integer, business_group_id integer, branch_name text, address_line_1 text,
+  address_line_2 text, city text, city_name text, date_start text, date_end text, enabled text, account_no text)
+LANGUAGE sql STABLE AS $$
+  SELECT r.branch_id, r.bank_id, r.business_group_id, r.branch_name, r.address_line_1, r.address_line_2, r.city, c.meaning,
+    to_char(r.date_start, 'DD-MM-YYYY'), to_char(r.date_end, 'DD-MM-YYYY'), r.enabled, r.account_no
+  FROM per_banks_branch r LEFT JOIN fnd_lookup_values c ON c.lookup_type = 'CITY_LIST' AND c.lookup_code = r.city
+  WHERE r.bank_id::text = $2 AND ($1 = '%' OR r.branch_id::text = $1) ORDER BY r.branch_name $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_per_banks_branch(bank_id integer DEFAULT NULL, account_no text DEFAULT NULL, business_group_id integer DEFAULT NULL,
+  branch_id integer DEFAULT NULL, branch_name text DEFAULT NULL, address_line_1 text DEFAULT NULL,
+  address_line_2 text DEFAULT NULL, city text DEFAULT NULL, date_start date DEFAULT NULL,
+  date_end date DEFAULT NULL, enabled text DEFAULT NULL, attribute1 text DEFAULT NULL,
+  attribute2 text DEFAULT NULL, attribute3 text DEFAULT NULL, attribute4 text DEFAULT NULL,
+  attribute5 text DEFAULT NULL, last_updated_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL,
+  created_by integer DEFAULT NULL, dml_type text DEFAULT NULL, INOUT pout integer DEFAULT NULL)
+LANGUAGE plpgsql AS $$
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO per_banks_branch (bank_id, account_no, business_group_id, branch_name, address_line_1, address_line_2, city, date_start,
+      date_end, enabled, attribute1, attribute2, attribute3, attribute4, attribute5, last_updated_by,
+      last_update_login, created_by)
+    VALUES ($1, $2, $3, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14, $15, $16, $17, $18, $19) RETURNING per_banks_branch.branch_id INTO pout;
+  ELSIF dml_type = 'U' THEN
+    UPDATE per_banks_branch t SET bank_id = $1, account_no = $2, business_group_id = $3, branch_name = $5, address_line_1 = $6,
+      address_line_2 = $7, city = $8, date_start = $9, date_end = $10, enabled = $11, attribute1 = $12,
+      attribute2 = $13, attribute3 = $14, attribute4 = $15, attribute5 = $16, last_updated_by = $17,
+      last_update_login = $18
+    WHERE t.branch_id = $4;
+    pout := $4;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM per_banks_branch t WHERE t.branch_id = $4;
+    pout := $4;
+  END IF;
+END $$;
+
+
 -- Lookups the set-up pages bind
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
 VALUES ('ELEMENT_CLS', 1, 'S', 'Element classifications', 'Classification of a pay element'),
@@ -811,7 +892,9 @@ VALUES ('ELEMENT_CLS', 1, 'S', 'Element classifications', 'Classification of a p
   ('PER_GROUP', 1, 'S', 'People groups', 'Groups of people an element is linked to'),
   ('EMP_CATEGORY', 1, 'S', 'Employment categories', 'Categories of employment'),
   ('PERIOD_TYPE', 1, 'S', 'Payroll period types', 'Length of a payroll period'),
-  ('PAYMENT_TYPE', 1, 'S', 'Payment types', 'How a payment method pays');
+  ('PAYMENT_TYPE', 1, 'S', 'Payment types', 'How a payment method pays'),
+  ('COUNTRY_LIST', 1, 'S', 'Countries', 'Countries of banks'), ('CITY_LIST', 1, 'S', 'Cities', 'Cities of a country (tag)')
+ON CONFLICT DO NOTHING;
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
 VALUES ('ELEMENT_CLS', '1', 'Earnings', 'Y', '2000-01-01'), ('ELEMENT_CLS', '2', 'Deductions', 'Y', '2000-01-01'),
   ('ELEMENT_CLS', '3', 'Information', 'Y', '2000-01-01'),
@@ -822,7 +905,14 @@ VALUES ('ELEMENT_CLS', '1', 'Earnings', 'Y', '2000-01-01'), ('ELEMENT_CLS', '2',
   ('EMP_CATEGORY', 'FR', 'Full-time Regular', 'Y', '2000-01-01'), ('EMP_CATEGORY', 'PR', 'Part-time Regular', 'Y', '2000-01-01'),
   ('PERIOD_TYPE', 'Calendar Month', 'Calendar Month', 'Y', '2000-01-01'),
   ('PAYMENT_TYPE', '1', 'Bank Transfer', 'Y', '2000-01-01'), ('PAYMENT_TYPE', '2', 'Cheque', 'Y', '2000-01-01'),
-  ('PAYMENT_TYPE', '3', 'Cash', 'Y', '2000-01-01');
+  ('PAYMENT_TYPE', '3', 'Cash', 'Y', '2000-01-01')
+ON CONFLICT DO NOTHING;
+-- the bank pages send the country as a number
+INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, tag, enabled_flag, start_date_active)
+VALUES ('COUNTRY_LIST', '1', 'Pakistan', NULL, 'Y', '2000-01-01'), ('COUNTRY_LIST', '2', 'United Arab Emirates', NULL, 'Y', '2000-01-01'),
+  ('CITY_LIST', 'KHI', 'Karachi', '1', 'Y', '2000-01-01'), ('CITY_LIST', 'LHE', 'Lahore', '1', 'Y', '2000-01-01'),
+  ('CITY_LIST', 'DXB', 'Dubai', '2', 'Y', '2000-01-01')
+ON CONFLICT DO NOTHING;
 
 -- Elements (1 is the pay element of the seeded payroll run results), linked to every payroll, and each seeded
 -- employee's basic salary entry with the value of that run
@@ -846,9 +936,10 @@ VALUES (1, '2020-01-01', 1, 1, '150000'), (2, '2020-01-01', 1, 2, '90000'), (3, 
   (4, '2020-01-01', 1, 4, '80000');
 
 -- A bank with a branch, so payment methods can name one
-INSERT INTO per_banks (bank_id, business_group_id, bank_name, date_start, enabled) VALUES (1, 1, 'National Bank', '2000-01-01', 'Y');
+INSERT INTO per_banks (bank_id, business_group_id, bank_name, country, date_start, enabled, type)
+VALUES (1, 1, 'National Bank', 1, '2000-01-01', 'Y', 'HR');
 INSERT INTO per_banks_branch (branch_id, bank_id, business_group_id, branch_name, city, date_start, enabled)
-VALUES (1, 1, 1, 'Main Branch', 'Capital City', '2000-01-01', 'Y');
+VALUES (1, 1, 1, 'Main Branch', 'KHI', '2000-01-01', 'Y');
 
 -- Menu: the pages a user opens from the Payroll node
 WITH m(code, seq, d, u) AS (VALUES
@@ -858,7 +949,8 @@ WITH m(code, seq, d, u) AS (VALUES
   ('PAY_PAYROLLS', 4, 'Payrolls', '/PAYROLL/Payroll/Index.aspx'),
   ('PAY_CONSOLIDATION_SETS', 5, 'Consolidation Sets', '/PAYROLL/Consolidation Set/Index.aspx'),
   ('PAY_PAYMENT_METHODS', 6, 'Payment Methods', '/PAYROLL/Payment Method/Index.aspx'),
-  ('PAY_PAY_BASIS', 7, 'Pay Bases', '/PAYROLL/Pay Basis/Index.aspx')),
+  ('PAY_PAY_BASIS', 7, 'Pay Bases', '/PAYROLL/Pay Basis/Index.aspx'),
+  ('PAY_BANKS', 8, 'Banks and Branches', '/PAYROLL/Bank Branch/Index.aspx')),
 o AS (INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode)
   SELECT d, u, 'HRMS', 'PAY' FROM m RETURNING objectid, objectname)
 INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)

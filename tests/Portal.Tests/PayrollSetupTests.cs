@@ -219,5 +219,25 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", browser.Post(edit, "btnSave", ("txt_ANNUALIZED_HOURS", "1950")).Text);
             Assert.Contains("Hourly " + Tag + "</td><td>HOURLY</td><td>&nbsp;</td><td>1950</td>", browser.Get("/PAYROLL/Pay Basis/Index.aspx").Html);
         }
+    
+        [Fact]
+        public void Banks_get_branches_in_the_cities_of_their_country()
+        {
+            var (browser, index) = Open("/PAYROLL/Bank Branch/Index.aspx");
+            var saved = browser.Post(Follow(browser, index, "aNew"), "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_BANK_NAME", "Bank " + Tag),
+                ("ddl_COUNTRY", "1"), ("chk_ENABLED", "on"), ("txt_DATE_START", "01-01-2025"));
+            Assert.Contains("successfully saved", saved.Text);
+            index = browser.Get("/PAYROLL/Bank Branch/Index.aspx");
+            Assert.Contains("Bank " + Tag + "</td><td>Pakistan</td><td>01-01-2025</td><td>Y</td>", index.Html);
+            var bank = browser.Post(index, RowLink(index, "Bank " + Tag, "lnkEdit"));
+            var branch = Follow(browser, bank, "aNewDtl");
+            Assert.Contains(">Karachi</option>", branch.Html);
+            Assert.DoesNotContain(">Dubai</option>", branch.Html);
+            Assert.Contains("successfully saved", browser.Post(branch, "btnSave", ("txt_BRANCH_NAME", "Saddar " + Tag), ("ddl_CITY", "KHI"),
+                ("txt_ADDRESS_LINE_1", "Main Road"), ("txt_DATE_START", "01-01-2025")).Text);
+            bank = Follow(browser, branch, "aCancel");
+            Assert.Contains("Saddar " + Tag + "</td><td>Karachi</td><td>Main Road</td>", bank.Html);
+            Assert.Equal("Saddar " + Tag, browser.Post(bank, RowLink(bank, "Saddar " + Tag, "lnkEdit")).Value("txt_BRANCH_NAME"));
+        }
     }
 }
