@@ -239,5 +239,25 @@ namespace Portal.Tests
             Assert.Contains("Saddar " + Tag + "</td><td>Karachi</td><td>Main Road</td>", bank.Html);
             Assert.Equal("Saddar " + Tag, browser.Post(bank, RowLink(bank, "Saddar " + Tag, "lnkEdit")).Value("txt_BRANCH_NAME"));
         }
+    
+        [Fact]
+        public void End_of_service_elements_keep_their_years_and_lines()
+        {
+            var (browser, index) = Open("/PAYROLL/End Settlement Elements/EndSett_Index.aspx");
+            NewElement(browser, "Gratuity " + Tag);
+            var form = browser.Post(index, "btn_addnew");
+            // picking the element names the settlement element after it
+            var saved = browser.Post(form, "btn_save", ("ddl_elem", Option(form, "ddl_elem", "Gratuity " + Tag)), ("txt_hlf", "3"), ("txt_full", "5"),
+                ("txt_date_frm", "01-01-2025"));
+            Assert.Contains("successfully saved", saved.Text);
+            var line = browser.Post(saved, "GridView2_ctl02_lnkAdd_0", ("GridView2_ctl02_ddl_elem_0", "2"), ("GridView2_ctl02_ddl_cal_elem_0", "1"),
+                ("GridView2_ctl02_txt_date_frm_0", "01-01-2025"));
+            Assert.Equal("01-01-2025", line.Value("GridView2_ctl02_txt_date_frm_0"));
+            index = browser.Get("/PAYROLL/End Settlement Elements/EndSett_Index.aspx");
+            Assert.Contains("Gratuity " + Tag + "</td><td>Gratuity " + Tag + "</td><td>3</td><td>5</td><td>01-01-2025</td>", index.Html);
+            var edit = browser.Post(index, RowLink(index, "Gratuity " + Tag, "lnkEdit"));
+            Assert.Equal("5", edit.Value("txt_full"));
+            Assert.Matches("GridView2_ctl02_ddl_cal_elem_0.*?<option selected=\"selected\" value=\"1\">", edit.Html.Replace("\n", " "));
+        }
     }
 }
