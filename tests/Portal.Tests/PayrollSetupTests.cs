@@ -259,5 +259,21 @@ namespace Portal.Tests
             Assert.Equal("5", edit.Value("txt_full"));
             Assert.Matches("GridView2_ctl02_ddl_cal_elem_0.*?<option selected=\"selected\" value=\"1\">", edit.Html.Replace("\n", " "));
         }
+    
+        [Fact]
+        public void An_overtime_rate_update_starts_a_new_rate_from_the_working_date()
+        {
+            var (browser, page) = Open("/HR/OverTimeRate_Setup/OverTimeRateSetup.aspx");
+            var saved = browser.Post(page, "btn_save", ("ddl_bg", "1"), ("ddl_grp", "1"), ("txt_rate", "150"), ("txt_desc", "Rate " + Tag),
+                ("txt_datefrm", "01-01-2025"));
+            Assert.Contains("successfully saved", saved.Text);
+            var edit = browser.Post(saved, RowLink(saved, "Rate " + Tag, "lnkEdit"));
+            Assert.Equal("150", edit.Value("txt_rate"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_update", ("txt_rate", "175")).Text);
+            string today = DateTime.Today.ToString("dd-MM-yyyy"), yesterday = DateTime.Today.AddDays(-1).ToString("dd-MM-yyyy");
+            var list = browser.Get("/HR/OverTimeRate_Setup/OverTimeRateSetup.aspx").Html;
+            Assert.Contains("<td>150</td><td>Rate " + Tag + "</td><td>01-01-2025</td><td>" + yesterday + "</td>", list);
+            Assert.Contains("<td>175</td><td>Rate " + Tag + "</td><td>" + today + "</td><td>&nbsp;</td>", list);
+        }
     }
 }
