@@ -155,6 +155,17 @@ BEGIN
   END LOOP;
 END $$;
 
+-- An integer compared with a string (a lookup meaning that holds an id) compares as numbers, as SQL Server
+-- converts the string
+CREATE OR REPLACE FUNCTION tsql_int_eq_text(integer, text) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1 = $2::integer';
+CREATE OR REPLACE FUNCTION tsql_text_eq_int(text, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1::integer = $2';
+DO $$ BEGIN
+  IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '=' AND oprleft = 'integer'::regtype AND oprright = 'text'::regtype) THEN
+    CREATE OPERATOR = (LEFTARG = integer, RIGHTARG = text, FUNCTION = tsql_int_eq_text);
+    CREATE OPERATOR = (LEFTARG = text, RIGHTARG = integer, FUNCTION = tsql_text_eq_int);
+  END IF;
+END $$;
+
 -- Catalog views the flex-field pages read: sys.tables, sys.columns and OBJECT_ID (names in capitals,
 -- as the portal's tables are named)
 CREATE SCHEMA IF NOT EXISTS sys;

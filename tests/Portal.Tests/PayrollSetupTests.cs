@@ -275,5 +275,19 @@ namespace Portal.Tests
             Assert.Contains("<td>150</td><td>Rate " + Tag + "</td><td>01-01-2025</td><td>" + yesterday + "</td>", list);
             Assert.Contains("<td>175</td><td>Rate " + Tag + "</td><td>" + today + "</td><td>&nbsp;</td>", list);
         }
+    
+        [Fact]
+        public void Bulk_increment_raises_the_basic_salary_by_the_grade_slab_from_the_anniversary()
+        {
+            var (browser, page) = Open("/EmployeeListForBulkInc.aspx");
+            // the seeded E401 joined in July on grade G1 (increment 1500): listed when the working date is in July
+            var july = browser.Post(page, "btn_submit", ("txt_effective_date", "01-07-2025"));
+            var row = new Regex("<td>E401</td><td>Tariq Khan</td><td>Grade 1</td><td>01-07-2019</td><td>09-03-1985</td><td>1</td><td>1</td><td>(\\d+)</td><td>01-07-2020</td>");
+            var list = browser.Get("/EmployeeListForBulkInc.aspx");
+            decimal before = decimal.Parse(row.Match(list.Html).Groups[1].Value);
+            browser.Post(list, "btn_proces");
+            Assert.Equal(before + 1500, decimal.Parse(row.Match(browser.Get("/EmployeeListForBulkInc.aspx").Html).Groups[1].Value));
+            browser.Post(july, "btn_reset");
+        }
     }
 }
