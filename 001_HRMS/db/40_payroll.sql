@@ -1067,7 +1067,7 @@ VALUES (1, 1, 'Basic Salary', 'Basic', 'Monthly basic salary', 1, 'R', 'L', 'N',
 INSERT INTO pay_input_values (input_value_id, element_type_id, business_group_id, name, uom, display_sequence,
   effective_start_date)
 VALUES (1, 1, 1, 'Pay Value', 'M', 1, '2000-01-01'), (2, 2, 1, 'Pay Value', 'M', 1, '2000-01-01'),
-  (3, 3, 1, 'Hours', 'H', 1, '2000-01-01');
+  (3, 3, 1, 'Pay Value', 'M', 1, '2000-01-01');
 INSERT INTO pay_element_links (element_link_id, element_type_id, business_group_id, link_to_all_payrolls_flag, standard_link_flag)
 VALUES (1, 1, 1, 'Y', 'N'), (2, 2, 1, 'Y', 'N'), (3, 3, 1, 'Y', 'N');
 INSERT INTO pay_element_entries (element_entry_id, effective_start_date, assignment_id, element_link_id, element_type_id)
@@ -1084,7 +1084,7 @@ INSERT INTO per_banks_branch (branch_id, bank_id, business_group_id, branch_name
 VALUES (1, 1, 1, 'Main Branch', 'KHI', '2000-01-01', 'Y');
 
 -- Grade G1 and its slab as the HR set-up seeds them (if it has not), and an employee who joined in July on that grade,
--- for the bulk increment of July
+-- for the bulk increment of July, in people group 2 for overtime
 INSERT INTO hr_grades (business_group_id, date_from, name, short_name)
 SELECT 1, '2000-01-01', 'Grade 1', 'G1' WHERE NOT EXISTS (SELECT 1 FROM hr_grades WHERE short_name = 'G1');
 INSERT INTO slc_hr_salary_slabs (grade_id, salary_range_start, salary_range_end, increment, date_from, business_group_id)
@@ -1094,8 +1094,11 @@ INSERT INTO per_all_people (person_id, effective_start_date, business_group_id, 
   full_name, sex, date_of_birth, start_date, current_employee_flag)
 VALUES (401, '2019-07-01', 1, 'E401', 'Tariq', 'Khan', 'Tariq Khan', 'M', '1985-03-09', '2019-07-01', 'Y');
 INSERT INTO per_all_assignments (assignment_id, effective_start_date, business_group_id, person_id, organization_id,
-  job_id, location_id, grade_id, primary_flag, assignment_number)
-SELECT 401, '2019-07-01', 1, 401, 3, 2, 2, g.grade_id, 'Y', 'E401' FROM hr_grades g WHERE g.short_name = 'G1';
+  job_id, location_id, grade_id, people_group_id, group_id, primary_flag, assignment_number)
+SELECT 401, '2019-07-01', 1, 401, 3, 2, 2, g.grade_id, 2, 2, 'Y', 'E401' FROM hr_grades g WHERE g.short_name = 'G1';
+-- the overtime rate of E401's people group (2, Staff), which the attendance upload multiplies the hours by
+INSERT INTO slc_hr_overtime_rate_st (ovt_rate_st_id, group_id, rate, description, date_from, business_group_id)
+VALUES (1, 2, 200, 'Staff overtime per hour', '2000-01-01', 1);
 INSERT INTO pay_element_entries (element_entry_id, effective_start_date, assignment_id, element_link_id, element_type_id)
 VALUES (401, '2019-07-01', 401, 1, 1);
 INSERT INTO pay_element_entry_values (element_entry_value_id, effective_start_date, input_value_id, element_entry_id,
@@ -1113,6 +1116,7 @@ WITH m(code, seq, d, u) AS (VALUES
   ('PAY_BANKS', 8, 'Banks and Branches', '/PAYROLL/Bank Branch/Index.aspx'),
   ('PAY_END_SET_ELEMENTS', 9, 'End of Service Elements', '/PAYROLL/End Settlement Elements/EndSett_Index.aspx'),
   ('PAY_OVERTIME_RATES', 10, 'Overtime Rates', '/HR/OverTimeRate_Setup/OverTimeRateSetup.aspx'),
+  ('PAY_UPLOAD_OVERTIME', 11, 'Upload Overtime', '/HR/OverTimeRate_Setup/UploadAtt.aspx'),
   ('PAY_BULK_INCREMENT', 12, 'Bulk Salary Increment', '/EmployeeListForBulkInc.aspx')),
 o AS (INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode)
   SELECT d, u, 'HRMS', 'PAY' FROM m RETURNING objectid, objectname)

@@ -88,6 +88,26 @@ namespace Portal.Tests
             { Content = new FormUrlEncodedContent(form) });
         }
 
+        /// <summary>Posts the page's inputs and the fields given as multipart/form-data, with a file in the file input fileId, as a click on button.</summary>
+        public Page PostFile(Page page, string button, string fileId, string fileName, byte[] data, params (string id, string value)[] fields)
+        {
+            var form = new MultipartFormDataContent();
+            var named = fields.Select(f => (name: Page.Attr(page.Tag(f.id), "name") ?? throw new InvalidOperationException("no field " + f.id), f.value)).ToList();
+            string buttonName = Page.Attr(page.Tag(button), "name");
+            foreach (Match m in Regex.Matches(page.Html, "<input[^>]*>", RegexOptions.IgnoreCase))
+            {
+                string type = (Page.Attr(m.Value, "type") ?? "text").ToLowerInvariant(), name = Page.Attr(m.Value, "name");
+                if (name == null || type == "submit" || type == "button" || type == "image" || type == "file" || named.Any(f => f.name == name)) continue;
+                if ((type == "checkbox" || type == "radio") && !m.Value.Contains("checked")) continue;
+                form.Add(new StringContent(Page.Attr(m.Value, "value") ?? ""), name);
+            }
+            foreach (var (name, value) in named) form.Add(new StringContent(value), name);
+            form.Add(new StringContent(Page.Attr(page.Tag(button), "value") ?? ""), buttonName);
+            form.Add(new ByteArrayContent(data), Page.Attr(page.Tag(fileId), "name"), fileName);
+            string action = Regex.Match(page.Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value;
+            return Send(new HttpRequestMessage(HttpMethod.Post, new Uri(new Uri(page.Url), WebUtility.HtmlDecode(action))) { Content = form });
+        }
+
         /// <summary>Calls a page's [WebMethod] the way the page's script does, and returns the JSON text.</summary>
         public string PageMethod(string path, string method)
         {

@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -288,6 +291,50 @@ namespace Portal.Tests
             browser.Post(list, "btn_proces");
             Assert.Equal(before + 1500, decimal.Parse(row.Match(browser.Get("/EmployeeListForBulkInc.aspx").Html).Groups[1].Value));
             browser.Post(july, "btn_reset");
+        }
+    
+        /// <summary>An .xlsx workbook of one sheet with the rows given (numbers as numbers, the rest as text).</summary>
+        static byte[] Workbook(params object[][] rows)
+        {
+            var sheet = new StringBuilder("<worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData>");
+            foreach (var row in rows)
+            {
+                sheet.Append("<row>");
+                foreach (var v in row)
+                    sheet.Append(v is string t ? "<c t=\"inlineStr\"><is><t>" + t + "</t></is></c>" : "<c><v>" + v + "</v></c>");
+                sheet.Append("</row>");
+            }
+            const string rel = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
+            var files = new (string, string)[] {
+                ("[Content_Types].xml", "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>"),
+                ("_rels/.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"r1\" Type=\"" + rel + "/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>"),
+                ("xl/workbook.xml", "<workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"" + rel + "\"><sheets><sheet name=\"Overtime\" sheetId=\"1\" r:id=\"r1\"/></sheets></workbook>"),
+                ("xl/_rels/workbook.xml.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"r1\" Type=\"" + rel + "/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>"),
+                ("xl/worksheets/sheet1.xml", sheet + "</sheetData></worksheet>") };
+            var zip = new MemoryStream();
+            using (var archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+                foreach (var (name, text) in files)
+                    using (var w = new StreamWriter(archive.CreateEntry(name).Open())) w.Write(text);
+            return zip.ToArray();
+        }
+
+        [Fact]
+        public void Overtime_hours_uploaded_from_excel_become_element_entries_at_the_group_rate()
+        {
+            var (browser, page) = Open("/HR/OverTimeRate_Setup/UploadAtt.aspx");
+            var (type, link) = NewLinkedElement(browser, "Overtime " + Tag);
+            page = browser.Get("/HR/OverTimeRate_Setup/UploadAtt.aspx");
+            // the seeded E401 (assignment 401) is in people group 2, whose seeded rate is 200 an hour
+            var uploaded = browser.PostFile(page, "btn_upld", "FileUpload1", "overtime.xlsx",
+                Workbook(new object[] { "ASSIGNMENT_ID", "NAME", "HOURS" }, new object[] { 401, "Tariq Khan", 7 }, new object[] { 2, "Emma Jones", 3 }));
+            Assert.Contains("<td>401</td><td>Tariq Khan</td><td>7</td>", uploaded.Html);
+            // the element pick-list fills the element's hidden type and link
+            browser.Post(uploaded, "btn_save", ("grd_ctl02_chk_0", "on"), ("hid_elem_id", type), ("hid_elem_lnk_id", link),
+                ("txt_elem_name", "Overtime " + Tag), ("txt_dt_frm", DateTime.Today.ToString("01-MM-yyyy")), ("txt_dt_to", DateTime.Today.ToString("dd-MM-yyyy")));
+            // 7 hours at 200 on E401's entries page (assignment 401 as the assignment page opens it)
+            var entries = browser.Get("/HR/People/Index_Element_Entry.aspx?a_id=gfbdaofZTijh49qt0OdW8w==&prl_id=" + One + "&p_id=" + One + "&bg_id=" + One);
+            var entry = browser.Post(entries, RowLink(entries, "Overtime " + Tag, "lnkEdit"));
+            Assert.Equal("1,400.00", entry.Value("rpt_inputEntries_ctl00_txt_SCREEN_ENTRY_VALUE_0"));
         }
     }
 }
