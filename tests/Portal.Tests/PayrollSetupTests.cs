@@ -189,7 +189,9 @@ namespace Portal.Tests
             browser.Post(edit, "btnSave", ("txt_CONSOLIDATION_SET_NAME", "Head office set " + Tag));
             Assert.Contains(">Head office set " + Tag + "</option>", browser.Get("/PAYROLL/Payroll/PAY_PAYROLLS.aspx").Html);
             index = browser.Get("/PAYROLL/Consolidation Set/Index.aspx");
-            Assert.DoesNotContain(Tag, browser.Post(index, RowLink(index, "Head office set " + Tag, "lnkDelete")).Text);
+            Assert.Contains("successfully deleted", browser.Post(index, RowLink(index, "Head office set " + Tag, "lnkDelete")).Text);
+            // (the list keeps its last rows when none is left, so it is read anew)
+            Assert.DoesNotContain(Tag, browser.Get("/PAYROLL/Consolidation Set/Index.aspx").Text);
         }
     
         [Fact]
