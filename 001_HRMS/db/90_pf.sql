@@ -1,0 +1,88 @@
+-- Provident fund and investment (jobs 159 to 169): PF accounts, opening balances, contributions, PF loans,
+-- investment companies, investments with their member shares and the profit distributed to the members.
+-- pf_account_opening and pf_contr_transaction stand in 02_dashboard.sql.
+
+-- Payroll results the PF pages read: the latest run value of an input value for an assignment, and the sum of
+-- all its run values
+CREATE OR REPLACE FUNCTION fn_get_element_value(input_value_id integer, assignment_id integer) RETURNS numeric
+LANGUAGE sql STABLE AS $$
+  SELECT v.result_value FROM pay_run_result_values v JOIN pay_run_results r ON r.run_result_id = v.run_result_id
+    JOIN pay_assignment_actions aa ON aa.assignment_action_id = r.assignment_action_id
+    JOIN pay_payroll_actions pa ON pa.payroll_action_id = aa.payroll_action_id
+  WHERE v.input_value_id = $1 AND aa.assignment_id = $2 ORDER BY pa.effective_date DESC LIMIT 1 $$;
+CREATE OR REPLACE FUNCTION fn_get_sum_run_result_values(input_value_id integer, assignment_id integer) RETURNS numeric
+LANGUAGE sql STABLE AS $$
+  SELECT sum(v.result_value) FROM pay_run_result_values v JOIN pay_run_results r ON r.run_result_id = v.run_result_id
+    JOIN pay_assignment_actions aa ON aa.assignment_action_id = r.assignment_action_id
+  WHERE v.input_value_id = $1 AND aa.assignment_id = $2 $$;
+-- a date sent as text: dd/mm/yyyy (the portal's culture) or ISO
+CREATE OR REPLACE FUNCTION pf_date(text) RETURNS date LANGUAGE sql IMMUTABLE AS $$
+  SELECT CASE WHEN $1 ~ '^\d{1,2}[/-]\d{1,2}[/-]\d{4}' THEN to_date(substring($1 FROM '^[0-9/-]+'), 'DD/MM/YYYY')
+    ELSE nullif($1, '')::date END $$;
+CREATE OR REPLACE FUNCTION pf_person_name(integer) RETURNS text LANGUAGE sql STABLE AS $$
+  SELECT trim(coalesce(p.first_name, '') || ' ' || coalesce(p.last_name, '')) FROM per_all_people p
+  WHERE p.person_id = $1 ORDER BY p.effective_start_date DESC LIMIT 1 $$;
+
+-- The payroll values the PF pages name: basic pay (input value 4) and the employee's (16) and employer's (17)
+-- PF contribution of the seeded payroll run, 10% of basic each
+INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
+VALUES ('GLB_VL_HRDCODE', 1, 'S', 'Hard-coded values', 'Input values the pages name') ON CONFLICT DO NOTHING;
+INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
+VALUES ('GLB_VL_HRDCODE', 'BASIC_PAY_EL_VL_ID', '4', 'Y', '2000-01-01'),
+  ('GLB_VL_HRDCODE', 'EMP_CONTR_VL_ID', '16', 'Y', '2000-01-01'),
+  ('GLB_VL_HRDCODE', 'EMPL_CONTR_VL_ID', '17', 'Y', '2000-01-01') ON CONFLICT DO NOTHING;
+INSERT INTO pay_run_result_values (run_result_id, input_value_id, result_value)
+SELECT v.run_result_id, i.id, v.result_value * i.f FROM pay_run_result_values v, (VALUES (4, 1), (16, 0.1), (17, 0.1)) i(id, f)
+WHERE v.input_value_id = 1 ON CONFLICT DO NOTHING;
+
+-- 159 PF accounts
+CREATE OR REPLACE FUNCTION sp_getall_pf_account_opening(account_id text DEFAULT '%', date timestamp DEFAULT NULL)
+RETURNS TABLE ("ACCOUNT_ID" integer, "ACCOUNT_CODE" text, "EMPLOYEE_ID" integer, "EMPLOYEE_NAME" text,
+  basic_salary numeric, employeer_contribution numeric, employee_contribution numeric, "Effective_from_date" text,
+  "Effective_to_date" text, employeer_opening_balance numeric, employee_opening_balance numeric,
+  profit_balance numeric, loan_opening numeric) LANGUAGE sql STABLE AS $$
+  SELECT a.account_id, a.account_code, a.employee_id, pf_person_name(a.employee_id), a.basic_salary,
+    a.employeer_contribution, a.employee_contribution, to_char(a.effective_from_date, 'DD-MM-YYYY'),
+    to_char(a.effective_to_date, 'DD-MM-YYYY'), a.employeer_opening_balance, a.employee_opening_balance,
+    a.profit_balance, a.loan_opening
+  FROM pf_account_opening a WHERE a.account_id::text LIKE coalesce(nullif($1, ''), '%') ORDER BY a.account_id $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_pf_account_opening(account_id integer DEFAULT NULL, account_code text DEFAULT NULL,
+  employee_id integer DEFAULT NULL, basic_salary numeric DEFAULT NULL, employeer_contribution numeric DEFAULT NULL,
+  employee_contribution numeric DEFAULT NULL, effective_from_date timestamp DEFAULT NULL,
+  effective_to_date timestamp DEFAULT NULL, employeer_opening_balance numeric DEFAULT NULL,
+  employee_opening_balance numeric DEFAULT NULL, profit_balance numeric DEFAULT NULL, loan_opening numeric DEFAULT NULL,
+  INOUT p_out integer DEFAULT NULL, dml_type text DEFAULT NULL, last_updated_by integer DEFAULT NULL,
+  last_update_login integer DEFAULT NULL, created_by integer DEFAULT NULL) LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO pf_account_opening (account_code, employee_id, basic_salary, employeer_contribution,
+      employee_contribution, effective_from_date, effective_to_date, employeer_opening_balance,
+      employee_opening_balance, profit_balance, loan_opening, last_updated_by, last_update_login, created_by)
+    VALUES (account_code, employee_id, basic_salary, employeer_contribution, employee_contribution,
+      effective_from_date, effective_to_date, employeer_opening_balance, employee_opening_balance, profit_balance,
+      loan_opening, last_updated_by, last_update_login, created_by)
+    RETURNING pf_account_opening.account_id INTO p_out;
+  ELSIF dml_type = 'U' THEN
+    UPDATE pf_account_opening a SET account_code = account_code, employee_id = employee_id,
+      basic_salary = basic_salary, employeer_contribution = employeer_contribution,
+      employee_contribution = employee_contribution, effective_from_date = effective_from_date,
+      effective_to_date = effective_to_date, employeer_opening_balance = employeer_opening_balance,
+      employee_opening_balance = employee_opening_balance, profit_balance = profit_balance,
+      loan_opening = loan_opening, last_updated_by = last_updated_by, last_update_login = last_update_login
+    WHERE a.account_id = account_id;
+    p_out := account_id;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM pf_account_opening a WHERE a.account_id = account_id;
+    p_out := account_id;
+  END IF;
+END $$;
+
+-- The PF menu: one object and one menu detail per page opened from the menu
+CREATE OR REPLACE FUNCTION pf_menu(p_code text, p_seq integer, p_descr text, p_url text) RETURNS void
+LANGUAGE sql AS $$
+  INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode) VALUES (p_descr, p_url, 'HRMS', 'PF');
+  INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
+  SELECT 'PF', p_code, p_seq, max(objectid) FROM smam_objectmst_st WHERE objectname = p_url $$;
+SELECT pf_menu('PF_ACCOUNTS', 1, 'PF Accounts', '/PF_account_opening_Index.aspx');
