@@ -53,5 +53,21 @@ namespace Portal.Tests
             var add = browser.Post(browser.Post(edit, "btn_cancel"), "btn_addnew");
             Assert.Contains("employee_id", browser.Post(add, "btn_save", ("txt_account_code", code + "X")).Text);
         }
+
+        [Fact]
+        public void Opening_balance_keeps_a_value_per_employee()
+        {
+            var (browser, index) = Open("/Provident_Fund/provident_fund_index.aspx");
+            string type = "Opening T160 " + Run;
+            index = browser.Post(browser.Post(browser.Post(index, "btn_addnew"), "btn_save", ("txt_open_type", type)), "btn_cancel");
+            var edit = browser.Post(index, RowLink(index, type, "lnk_edit"));
+            // the empty last row takes a new line
+            var row = Regex.Match(edit.Html, "id=\"[^\"]*(GridView1_ctl\\d+_)lnk_add(_\\d+)\"").Groups;
+            string Id(string c) => row[1].Value + c + row[2].Value;
+            edit = browser.Post(edit, Id("lnk_add"), (Id("dropdown"), "4"), (Id("txt_datefrm"), "01-01-2024"), (Id("txt_value"), "3500.5"));
+            Assert.Equal("3500.5", edit.Value(Id("txt_value")));
+            Assert.Equal("01-01-2024", edit.Value(Id("txt_datefrm")));
+            Assert.Contains("<option selected=\"selected\" value=\"4\">", edit.Html);
+        }
     }
 }
