@@ -147,3 +147,29 @@ BEGIN
   END IF;
 END $$;
 SELECT pf_menu('PF_OPN_BAL', 2, 'PF Opening Balances', '/Provident_Fund/provident_fund_index.aspx');
+
+-- 161 PF contributions of a month (@value: its first day): each account open in the month and not yet posted
+-- for it, with its employee's and employer's contribution
+CREATE OR REPLACE FUNCTION sp_get_contr_value(month text)
+RETURNS TABLE ("ACCOUNT_ID" integer, "EMPLOYEE_NAME" text, "EMP_CONTR_VALUE" numeric, "EMPLR_CONTR_VALUE" numeric)
+LANGUAGE sql STABLE AS $$
+  SELECT a.account_id, pf_person_name(a.employee_id), coalesce(a.employee_contribution, 0),
+    coalesce(a.employeer_contribution, 0)
+  FROM pf_account_opening a, (SELECT pf_date($1) AS d) m
+  WHERE coalesce(a.effective_from_date, m.d) < m.d + interval '1 month' AND coalesce(a.effective_to_date, m.d) >= m.d
+    AND NOT EXISTS (SELECT 1 FROM pf_contr_transaction t WHERE t.account_id = a.account_id AND t.datefrom = m.d)
+  ORDER BY a.account_id $$;
+CREATE OR REPLACE FUNCTION sp_dml_pf_contr_transaction(trans_id integer DEFAULT NULL, datefrom text DEFAULT NULL,
+  dateto text DEFAULT NULL, account_id integer DEFAULT NULL, emp_contr_value numeric DEFAULT NULL,
+  emplr_contr_value numeric DEFAULT NULL, last_updated_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL,
+  created_by integer DEFAULT NULL, dml_type text DEFAULT NULL) RETURNS void LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO pf_contr_transaction (datefrom, dateto, account_id, emp_contr_value, emplr_contr_value,
+      last_updated_by, last_update_login, created_by)
+    VALUES (pf_date(datefrom), pf_date(dateto), account_id, emp_contr_value, emplr_contr_value, last_updated_by,
+      last_update_login, created_by);
+  END IF;
+END $$;
+SELECT pf_menu('PF_CONTR', 3, 'PF Contributions', '/PF_CONTR_TRANSACTION.aspx');

@@ -74,7 +74,7 @@ namespace HRMS
                 // an empty grid posts nothing but still shows the message below.
                 DML("I", grd.Rows[i].Cells[0].Text, grd.Rows[i].Cells[2].Text, grd.Rows[i].Cells[3].Text);
             }
-            diverrorMessage.Visible = true;
+            divMessage.Visible = true;
             lblMessage.Text = "Contribution has been posted...!";
         }
 

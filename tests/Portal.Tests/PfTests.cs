@@ -69,5 +69,27 @@ namespace Portal.Tests
             Assert.Equal("01-01-2024", edit.Value(Id("txt_datefrm")));
             Assert.Contains("<option selected=\"selected\" value=\"4\">", edit.Html);
         }
+
+        [Fact]
+        public void Contributions_run_once_a_month_and_show_in_the_employee_chart()
+        {
+            var (browser, index) = Open("/PF_account_opening_Index.aspx");
+            OpenAccount(browser, index, "PF-T161-" + Run, "2", "1161");
+            var home = browser.Get("/HR/Dashboard/AdminDashboard.aspx");
+            var link = Regex.Match(home.Html, "<li><a href='(/PF_CONTR_TRANSACTION.aspx[^']*)'>").Groups[1].Value;
+            var view = browser.Post(browser.Get(link), "btn_view", ("ddl_yr_month", "2001-5-1"));
+            Assert.Contains("<td>Emma Jones</td><td>1161</td><td>1161</td>", view.Html);
+            Assert.Contains("Contribution has been posted", browser.Post(view, "btn_run").Text);
+            Assert.Contains("Nothing to post for this month.", browser.Post(view, "btn_view").Text);
+
+            var employee = new Browser();
+            var dash = employee.Login(Users.Employee, Users.EmployeePassword);
+            try
+            {
+                dash = employee.Post(dash, "btn_submit", ("txt_effective_date", "15-05-2001"));
+                Assert.Matches("getElementById\\('CanvasEmpPF'\\).*labels: \\['May',\\],datasets: \\[\\{ data: \\[\\d+", dash.Html);
+            }
+            finally { employee.Post(dash, "btn_reset"); }
+        }
     }
 }
