@@ -43,7 +43,9 @@ namespace Portal.Tests
         {
             var (browser, index) = Open("/PF_account_opening_Index.aspx");
             string code = "PF-T159-" + Run;
-            index = OpenAccount(browser, index, code, "3", "700");
+            // two accounts; the second is edited (Mono's redirect folds the "//" that the first's encrypted id holds
+            // on a new database)
+            index = OpenAccount(browser, OpenAccount(browser, index, code + "A", "3", "600"), code, "3", "700");
             Assert.Contains(code, index.Text);
             var edit = browser.Post(index, RowLink(index, code, "lnk_edit"));
             Assert.Equal("700", edit.Value("txt_emp_cont"));
@@ -90,6 +92,20 @@ namespace Portal.Tests
                 Assert.Matches("getElementById\\('CanvasEmpPF'\\).*labels: \\['May',\\],datasets: \\[\\{ data: \\[\\d+", dash.Html);
             }
             finally { employee.Post(dash, "btn_reset"); }
+        }
+
+        [Fact]
+        public void Loan_request_is_saved_approved_and_edited()
+        {
+            var (browser, index) = Open("/PF_Loan_Request/PF_loan_request_Index.aspx");
+            string reason = "T162 " + Run;
+            var saved = browser.Post(browser.Post(index, "btn_add_new"), "btn_save", ("ddl_emp_id", "1"),
+                ("txt_amount", "40000"), ("txt_instalmnt", "4000"), ("txt_reason", reason));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Contains("successfully updated", browser.Post(saved, "btn_save", ("txt_amount", "45000")).Text);
+            index = browser.Post(saved, "btn_cancel");
+            Assert.Contains("<td>45000</td><td>4000</td><td>" + reason + "</td><td>Approved</td>", index.Html);
+            Assert.Equal("45000", browser.Post(index, RowLink(index, reason, "lnk_edit")).Value("txt_amount"));
         }
     }
 }
