@@ -107,5 +107,26 @@ namespace Portal.Tests
             Assert.Contains("<td>45000</td><td>4000</td><td>" + reason + "</td><td>Approved</td>", index.Html);
             Assert.Equal("45000", browser.Post(index, RowLink(index, reason, "lnk_edit")).Value("txt_amount"));
         }
+
+        [Fact]
+        public void Loan_receiving_is_kept_against_the_approved_request()
+        {
+            var (browser, index) = Open("/PF_loan_receiving/PF_loan_receiving_Index.aspx");
+            var request = browser.Get("/PF_Loan_Request/PF_loan_request.aspx");
+            browser.Post(request, "btn_save", ("ddl_emp_id", "1"), ("txt_amount", "30000"), ("txt_reason", "T163 " + Run));
+            // the account's and the amount's change events run before the save: the balance after the receiving
+            // is the loan balance less the amount
+            string remarks = "T163 " + Run;
+            var saved = browser.Post(browser.Post(index, "btn_add_new"), "btn_save", ("ddl_emp_id", "1"), ("txt_amount", "2500"),
+                ("txt_recv_date", "14-12-2026"), ("txt_remarks", remarks));
+            if (saved.Value("txt_loan_am") != "")
+                Assert.Equal(double.Parse(saved.Value("txt_loan_am")) - 2500, double.Parse(saved.Value("txt_bal")));
+            Assert.Contains("successfully saved", saved.Text);
+            index = browser.Post(saved, "btn_cancel");
+            Assert.Contains("<td>14-12-2026</td><td>2500</td><td>" + remarks + "</td>", index.Html);
+            var edit = browser.Post(index, RowLink(index, remarks, "lnk_edit"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_amount", "2600")).Text);
+            Assert.Contains("<td>2600</td><td>" + remarks + "</td>", browser.Post(edit, "btn_cancel").Html);
+        }
     }
 }

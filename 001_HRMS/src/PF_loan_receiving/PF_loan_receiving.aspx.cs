@@ -141,7 +141,7 @@ namespace HRMS.PF_loan_receiving
         }
         protected void txt_amount_TextChanged(object sender, EventArgs e)
         {
-            if (txt_amount.Text != "")
+            if (txt_amount.Text != "" && txt_loan_am.Text != "")
             {
                 double loan_am = Convert.ToDouble(txt_loan_am.Text);
                 double amount = Convert.ToDouble(txt_amount.Text);
