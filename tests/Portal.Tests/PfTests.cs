@@ -28,6 +28,15 @@ namespace Portal.Tests
             throw new InvalidOperationException("no row " + text + " on " + page.Url);
         }
 
+        /// <summary>Saves an investment company through its page and returns the company index.</summary>
+        static Page AddCompany(Browser browser, Page index, string name)
+        {
+            var saved = browser.Post(browser.Post(index, "btn_addnew"), "btn_save", ("txt_company_name", name),
+                ("ddl_status", "A"), ("txt_strt_date", "01-01-2024"), ("txt_phone", "555-0168"));
+            Assert.Contains("successfully saved", saved.Text);
+            return browser.Post(saved, "btn_cncl");
+        }
+
         /// <summary>Opens a PF account for a person through the account page and returns the index page.</summary>
         static Page OpenAccount(Browser browser, Page index, string code, string person, string contribution)
         {
@@ -119,7 +128,7 @@ namespace Portal.Tests
             string remarks = "T163 " + Run;
             var saved = browser.Post(browser.Post(index, "btn_add_new"), "btn_save", ("ddl_emp_id", "1"), ("txt_amount", "2500"),
                 ("txt_recv_date", "14-12-2026"), ("txt_remarks", remarks));
-            if (saved.Value("txt_loan_am") != "")
+            if (!string.IsNullOrEmpty(saved.Value("txt_loan_am")))
                 Assert.Equal(double.Parse(saved.Value("txt_loan_am")) - 2500, double.Parse(saved.Value("txt_bal")));
             Assert.Contains("successfully saved", saved.Text);
             index = browser.Post(saved, "btn_cancel");
@@ -127,6 +136,19 @@ namespace Portal.Tests
             var edit = browser.Post(index, RowLink(index, remarks, "lnk_edit"));
             Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_amount", "2600")).Text);
             Assert.Contains("<td>2600</td><td>" + remarks + "</td>", browser.Post(edit, "btn_cancel").Html);
+        }
+
+        [Fact]
+        public void Investment_company_is_saved_edited_and_listed()
+        {
+            var (browser, index) = Open("/InvCompanyIndex.aspx");
+            string name = "Company T168 " + Run;
+            index = AddCompany(browser, index, name);
+            Assert.Contains("<td>" + name + "</td><td>01-01-2024</td><td>&nbsp;</td><td>Active</td>", index.Html);
+            var edit = browser.Post(index, RowLink(index, name, "lnk_edit"));
+            Assert.Contains("<option selected=\"selected\" value=\"A\">", edit.Html);
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_phone", "555-0169")).Text);
+            Assert.Contains("<td>555-0169</td>", browser.Post(edit, "btn_cncl").Html);
         }
     }
 }
