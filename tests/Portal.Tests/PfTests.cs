@@ -150,5 +150,34 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_phone", "555-0169")).Text);
             Assert.Contains("<td>555-0169</td>", browser.Post(edit, "btn_cncl").Html);
         }
+
+        [Fact]
+        public void Investment_is_shared_among_the_members_by_their_pf()
+        {
+            var (browser, index) = Open("/Investment/investment_Index.aspx");
+            string company = "Company T169 " + Run;
+            AddCompany(browser, browser.Get("/InvCompanyIndex.aspx"), company);
+            var add = browser.Post(index, "btn_addnew");
+            string companyId = Regex.Match(add.Html, "<option value=\"(\\d+)\">" + company + "<").Groups[1].Value;
+            double available = double.Parse(add.Value("txt_opn_bal"));
+            var saved = browser.Post(add, "btn_save", ("ddl_comp", companyId), ("txt_amount", "100"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Equal(available - 100, double.Parse(saved.Value("txt_balance")));
+            // the investment's part of all PF, and each member's share: the member's PF times that part
+            var members = browser.Post(browser.Post(saved, "btn_get"), "btn_save_dtl");
+            double per = double.Parse(members.Value("hid_per"));
+            Assert.Equal(Math.Round(100 / available * 100, 2), per);
+            var rows = Regex.Matches(members.Html, "<td>\\d+</td><td>\\d+</td><td>[^<]*</td><td>([\\d,.]+)</td><td>([\\d,.]+)</td>");
+            Assert.NotEmpty(rows);
+            foreach (Match row in rows)
+                Assert.Equal(Math.Round(double.Parse(row.Groups[1].Value) * per / 100, 2), double.Parse(row.Groups[2].Value), 2);
+            index = browser.Post(members, "btn_cancel");
+            Assert.Contains("<td>" + company + "</td><td>100</td>", index.Html);
+            // the investment opened from the list leads to a member's share
+            var edit = browser.Post(index, RowLink(index, company, "lnk_edit"));
+            var detail = browser.Post(edit, RowLink(edit, "Emma Jones", "lnk_edit"));
+            Assert.Contains("<option selected=\"selected\" value=\"1\">Emma Jones", detail.Html);
+            Assert.Contains("successfully updated", browser.Post(detail, "btn_save", ("txt_amount", "40")).Text);
+        }
     }
 }

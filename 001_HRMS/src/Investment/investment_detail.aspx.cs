@@ -75,7 +75,7 @@ namespace HRMS.Investment
             ds = db_obj.Local_GetDataSetSP("sp_getall_PF_INVESTMENT_MEMBER", spParam);
             if (ds.Tables[0].Rows.Count > 0)
             {
-                ddl_emp.SelectedValue = ds.Tables[0].Rows[0]["inv_mem_id"].ToString();
+                ddl_emp.SelectedValue = ds.Tables[0].Rows[0]["ACCOUNT_ID"].ToString();
                 txt_amount.Text = ds.Tables[0].Rows[0]["amount"].ToString();
                 txt_per.Text = ds.Tables[0].Rows[0]["amt_per"].ToString();
                 txt_date_from.Text = ds.Tables[0].Rows[0]["date_from"].ToString();
