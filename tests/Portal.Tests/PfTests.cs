@@ -19,11 +19,12 @@ namespace Portal.Tests
             return (browser, browser.Get(link.Groups[1].Value));
         }
 
-        /// <summary>The client id of a grid row's link (edit, delete ...) in the row that shows text.</summary>
+        /// <summary>The client id of a grid row's link (edit, delete ...) in the row that shows text. A row whose
+        /// id is 3 is passed over: Global.Encrypt("3") holds "//", which Mono's Response.Redirect folds into one.</summary>
         static string RowLink(Page page, string text, string link)
         {
             foreach (Match row in Regex.Matches(page.Html, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline))
-                if (row.Value.Contains(">" + text + "<"))
+                if (row.Value.Contains(">" + text + "<") && !Regex.IsMatch(row.Groups[1].Value, "^\\s*<td>3</td>"))
                     return Regex.Match(row.Value, "id=\"([^\"]*" + link + "[^\"]*)\"").Groups[1].Value;
             throw new InvalidOperationException("no row " + text + " on " + page.Url);
         }
@@ -52,8 +53,6 @@ namespace Portal.Tests
         {
             var (browser, index) = Open("/PF_account_opening_Index.aspx");
             string code = "PF-T159-" + Run;
-            // two accounts; the second is edited (Mono's redirect folds the "//" that the first's encrypted id holds
-            // on a new database)
             index = OpenAccount(browser, OpenAccount(browser, index, code + "A", "3", "600"), code, "3", "700");
             Assert.Contains(code, index.Text);
             var edit = browser.Post(index, RowLink(index, code, "lnk_edit"));
@@ -70,7 +69,8 @@ namespace Portal.Tests
         {
             var (browser, index) = Open("/Provident_Fund/provident_fund_index.aspx");
             string type = "Opening T160 " + Run;
-            index = browser.Post(browser.Post(browser.Post(index, "btn_addnew"), "btn_save", ("txt_open_type", type)), "btn_cancel");
+            for (int i = 0; i < 2; i++)
+                index = browser.Post(browser.Post(browser.Post(index, "btn_addnew"), "btn_save", ("txt_open_type", type)), "btn_cancel");
             var edit = browser.Post(index, RowLink(index, type, "lnk_edit"));
             // the empty last row takes a new line
             var row = Regex.Match(edit.Html, "id=\"[^\"]*(GridView1_ctl\\d+_)lnk_add(_\\d+)\"").Groups;
@@ -108,10 +108,14 @@ namespace Portal.Tests
         {
             var (browser, index) = Open("/PF_Loan_Request/PF_loan_request_Index.aspx");
             string reason = "T162 " + Run;
-            var saved = browser.Post(browser.Post(index, "btn_add_new"), "btn_save", ("ddl_emp_id", "1"),
-                ("txt_amount", "40000"), ("txt_instalmnt", "4000"), ("txt_reason", reason));
-            Assert.Contains("successfully saved", saved.Text);
-            Assert.Contains("successfully updated", browser.Post(saved, "btn_save", ("txt_amount", "45000")).Text);
+            Page saved = null;
+            for (int i = 0; i < 2; i++)
+            {
+                saved = browser.Post(browser.Post(index, "btn_add_new"), "btn_save", ("ddl_emp_id", "1"),
+                    ("txt_amount", "40000"), ("txt_instalmnt", "4000"), ("txt_reason", reason));
+                Assert.Contains("successfully saved", saved.Text);
+                Assert.Contains("successfully updated", browser.Post(saved, "btn_save", ("txt_amount", "45000")).Text);
+            }
             index = browser.Post(saved, "btn_cancel");
             Assert.Contains("<td>45000</td><td>4000</td><td>" + reason + "</td><td>Approved</td>", index.Html);
             Assert.Equal("45000", browser.Post(index, RowLink(index, reason, "lnk_edit")).Value("txt_amount"));
@@ -126,8 +130,10 @@ namespace Portal.Tests
             // the account's and the amount's change events run before the save: the balance after the receiving
             // is the loan balance less the amount
             string remarks = "T163 " + Run;
-            var saved = browser.Post(browser.Post(index, "btn_add_new"), "btn_save", ("ddl_emp_id", "1"), ("txt_amount", "2500"),
-                ("txt_recv_date", "14-12-2026"), ("txt_remarks", remarks));
+            Page saved = null;
+            for (int i = 0; i < 2; i++)
+                saved = browser.Post(browser.Post(index, "btn_add_new"), "btn_save", ("ddl_emp_id", "1"), ("txt_amount", "2500"),
+                    ("txt_recv_date", "14-12-2026"), ("txt_remarks", remarks));
             if (!string.IsNullOrEmpty(saved.Value("txt_loan_am")))
                 Assert.Equal(double.Parse(saved.Value("txt_loan_am")) - 2500, double.Parse(saved.Value("txt_bal")));
             Assert.Contains("successfully saved", saved.Text);
@@ -143,7 +149,7 @@ namespace Portal.Tests
         {
             var (browser, index) = Open("/InvCompanyIndex.aspx");
             string name = "Company T168 " + Run;
-            index = AddCompany(browser, index, name);
+            index = AddCompany(browser, AddCompany(browser, index, name + "A"), name);
             Assert.Contains("<td>" + name + "</td><td>01-01-2024</td><td>&nbsp;</td><td>Active</td>", index.Html);
             var edit = browser.Post(index, RowLink(index, name, "lnk_edit"));
             Assert.Contains("<option selected=\"selected\" value=\"A\">", edit.Html);
@@ -178,6 +184,33 @@ namespace Portal.Tests
             var detail = browser.Post(edit, RowLink(edit, "Emma Jones", "lnk_edit"));
             Assert.Contains("<option selected=\"selected\" value=\"1\">Emma Jones", detail.Html);
             Assert.Contains("successfully updated", browser.Post(detail, "btn_save", ("txt_amount", "40")).Text);
+        }
+
+        [Fact]
+        public void Investment_profit_is_shared_by_the_members_part_and_deleted()
+        {
+            var (browser, index) = Open("/PF/PF_INV_PROF_INDX.aspx");
+            string company = "Company T164 " + Run;
+            AddCompany(browser, browser.Get("/InvCompanyIndex.aspx"), company);
+            var investment = browser.Get("/Investment/investment.aspx");
+            string companyId = Regex.Match(investment.Html, "<option value=\"(\\d+)\">" + company + "<").Groups[1].Value;
+            investment = browser.Post(investment, "btn_save", ("ddl_comp", companyId), ("txt_amount", "50"));
+            browser.Post(browser.Post(investment, "btn_get"), "btn_save_dtl");
+
+            var add = browser.Get("/PF/" + Page.Attr(index.Tag("aNew"), "onclick").Split('\'')[1]);
+            string invId = Regex.Match(add.Html, "<option value=\"(\\d+)\">" + company + "<").Groups[1].Value;
+            var saved = browser.Post(add, "btnSave", ("ddl_INV_ID", invId), ("txt_AMOUNT", "1000"), ("txt_DATE_FROM", "01-01-2025"));
+            Assert.Contains("successfully saved", saved.Text);
+            var members = browser.Post(browser.Post(saved, "btn_calculate_profit"), "btn_save_dtl");
+            // each member's profit: the profit times the member's part of the investment; saved rows get their id
+            var rows = Regex.Matches(members.Html, "<td>[^<]+</td><td>([\\d.]+)</td><td>([\\d,.]+)</td><td>\\d+</td>");
+            Assert.NotEmpty(rows);
+            foreach (Match row in rows)
+                Assert.Equal(Math.Round(1000 * double.Parse(row.Groups[1].Value) / 100, 2), double.Parse(row.Groups[2].Value));
+            index = browser.Get("/PF/PF_INV_PROF_INDX.aspx");
+            Assert.Contains(company + "</td><td>", index.Html);
+            Assert.Contains("deleted", browser.Post(index, RowLink(index, company, "lnk_delete")).Text);
+            Assert.DoesNotContain(company + "</td><td>", browser.Get("/PF/PF_INV_PROF_INDX.aspx").Html);
         }
     }
 }
