@@ -435,3 +435,19 @@ BEGIN
   END IF;
 END $$;
 SELECT pf_menu('PF_INV_PROFIT', 8, 'PF Investment Profit', '/PF/PF_INV_PROF_INDX.aspx');
+
+-- 165 Contributions posted, per account and month (also the rows of SP_GET_PF_VALUES)
+CREATE TYPE pf_contribution AS ("ACCOUNT_ID" integer, "ACCOUNT_CODE" text, "EMPLOYEE_NAME" text, "MONTH" text,
+  "DATEFROM" text, "DATETO" text, "EMP_CONTR_VALUE" numeric, "EMPLR_CONTR_VALUE" numeric, "TOTAL" numeric);
+CREATE OR REPLACE FUNCTION pf_contributions(p_account text, p_from date, p_to date)
+RETURNS SETOF pf_contribution LANGUAGE sql STABLE AS $$
+  SELECT a.account_id, a.account_code, pf_person_name(a.employee_id), to_char(t.datefrom, 'Mon-YYYY'),
+    to_char(t.datefrom, 'DD-MM-YYYY'), to_char(t.dateto, 'DD-MM-YYYY'), t.emp_contr_value, t.emplr_contr_value,
+    coalesce(t.emp_contr_value, 0) + coalesce(t.emplr_contr_value, 0)
+  FROM pf_contr_transaction t JOIN pf_account_opening a ON a.account_id = t.account_id
+  WHERE a.account_id::text LIKE coalesce(nullif(p_account, ''), '%')
+    AND t.datefrom >= coalesce(p_from, '-infinity') AND t.datefrom < coalesce(p_to, 'infinity')
+  ORDER BY a.account_id, t.datefrom $$;
+CREATE OR REPLACE FUNCTION sp_rpt_get_contr_details(account_id text DEFAULT '%')
+RETURNS SETOF pf_contribution LANGUAGE sql STABLE AS 'SELECT * FROM pf_contributions($1, NULL, NULL)';
+SELECT pf_menu('PF_CONTR_RPT', 9, 'PF Contribution Detail', '/PF/PF_CONTR_DETAIL_RPT.aspx');

@@ -212,5 +212,17 @@ namespace Portal.Tests
             Assert.Contains("deleted", browser.Post(index, RowLink(index, company, "lnk_delete")).Text);
             Assert.DoesNotContain(company + "</td><td>", browser.Get("/PF/PF_INV_PROF_INDX.aspx").Html);
         }
+
+        [Fact]
+        public void Contribution_report_lists_the_contributions_posted()
+        {
+            var (browser, index) = Open("/PF_account_opening_Index.aspx");
+            string code = "PF-T165-" + Run;
+            OpenAccount(browser, index, code, "3", "165");
+            browser.Post(browser.Post(browser.Get("/PF_CONTR_TRANSACTION.aspx"), "btn_view", ("ddl_yr_month", "2002-3-1")), "btn_run");
+            var home = browser.Get("/HR/Dashboard/AdminDashboard.aspx");
+            var report = browser.Get(Regex.Match(home.Html, "<li><a href='(/PF/PF_CONTR_DETAIL_RPT.aspx[^']*)'>").Groups[1].Value);
+            Assert.Contains("<td>" + code + "</td><td>Noah Brown</td><td>Mar-2002</td><td>01-03-2002</td><td>31-03-2002</td><td>165</td><td>165</td><td>330</td>", report.Html);
+        }
     }
 }
