@@ -451,3 +451,29 @@ RETURNS SETOF pf_contribution LANGUAGE sql STABLE AS $$
 CREATE OR REPLACE FUNCTION sp_rpt_get_contr_details(account_id text DEFAULT '%')
 RETURNS SETOF pf_contribution LANGUAGE sql STABLE AS 'SELECT * FROM pf_contributions($1, NULL, NULL)';
 SELECT pf_menu('PF_CONTR_RPT', 9, 'PF Contribution Detail', '/PF/PF_CONTR_DETAIL_RPT.aspx');
+
+-- 166 Each account over a period: its opening balances, the contributions posted, the investment profit given to
+-- its member (on the person's first account), the loans approved and the loan amounts received, and the balance
+CREATE OR REPLACE FUNCTION sp_get_pf_detail_info(start_date timestamp DEFAULT NULL, end_date timestamp DEFAULT NULL)
+RETURNS TABLE ("ACCOUNT_CODE" text, "EMPLOYEE_NAME" text, "OPENING_BALANCE" numeric, "EMP_CONTRIBUTION" numeric,
+  "EMPLR_CONTRIBUTION" numeric, "PROFIT" numeric, "LOAN" numeric, "LOAN_RECEIVED" numeric, "BALANCE" numeric)
+LANGUAGE sql STABLE AS $$
+  SELECT x.account_code, x.name, x.opening, x.emp, x.emplr, x.profit, x.loan, x.received,
+    x.opening + x.emp + x.emplr + x.profit - x.loan + x.received
+  FROM (SELECT a.account_code, pf_person_name(a.employee_id) AS name, a.account_id,
+      coalesce(a.employee_opening_balance, 0) + coalesce(a.employeer_opening_balance, 0) AS opening,
+      coalesce((SELECT sum(t.emp_contr_value) FROM pf_contr_transaction t WHERE t.account_id = a.account_id
+        AND t.datefrom BETWEEN $1::date AND $2::date), 0) AS emp,
+      coalesce((SELECT sum(t.emplr_contr_value) FROM pf_contr_transaction t WHERE t.account_id = a.account_id
+        AND t.datefrom BETWEEN $1::date AND $2::date), 0) AS emplr,
+      CASE WHEN a.account_id = (SELECT min(o.account_id) FROM pf_account_opening o WHERE o.employee_id = a.employee_id)
+        THEN coalesce((SELECT sum(d.amount) FROM pf_investment_profit_dtl d JOIN pf_investment_profit p
+          ON p.inv_prof_id = d.inv_prof_id WHERE d.employee_id = a.employee_id
+          AND p.date_from BETWEEN $1::date AND $2::date), 0) ELSE 0 END AS profit,
+      coalesce((SELECT sum(r.amount) FROM pf_loan_request r WHERE r.account_id = a.account_id
+        AND r.status = 'Approved' AND r.request_date BETWEEN $1::date AND $2::date), 0) AS loan,
+      coalesce((SELECT sum(r.amount) FROM pf_loan_receiving r WHERE r.account_id = a.account_id
+        AND r.receiving_date BETWEEN $1::date AND $2::date), 0) AS received
+    FROM pf_account_opening a) x
+  ORDER BY x.account_id $$;
+SELECT pf_menu('PF_INFO_RPT', 10, 'PF Detail Information', '/RPT_PF_Info.aspx');

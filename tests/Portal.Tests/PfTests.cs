@@ -224,5 +224,22 @@ namespace Portal.Tests
             var report = browser.Get(Regex.Match(home.Html, "<li><a href='(/PF/PF_CONTR_DETAIL_RPT.aspx[^']*)'>").Groups[1].Value);
             Assert.Contains("<td>" + code + "</td><td>Noah Brown</td><td>Mar-2002</td><td>01-03-2002</td><td>31-03-2002</td><td>165</td><td>165</td><td>330</td>", report.Html);
         }
+
+        [Fact]
+        public void Detail_report_sums_an_accounts_contributions_and_loans_of_the_period()
+        {
+            var (browser, index) = Open("/RPT_PF_Info.aspx");
+            string code = "PF-T166-" + Run;
+            var accounts = OpenAccount(browser, browser.Get("/PF_account_opening_Index.aspx"), code, "4", "166");
+            string account = Regex.Match(accounts.Html, "<td>(\\d+)</td><td>" + code + "</td>").Groups[1].Value;
+            browser.Post(browser.Post(browser.Get("/PF_CONTR_TRANSACTION.aspx"), "btn_view", ("ddl_yr_month", "2003-7-1")), "btn_run");
+            browser.Post(browser.Get("/PF_Loan_Request/PF_loan_request.aspx"), "btn_save", ("ddl_emp_id", account),
+                ("txt_req_date", "01-08-2003"), ("txt_amount", "1000"));
+            browser.Post(browser.Get("/PF_loan_receiving/PF_loan_receiving.aspx"), "btn_save", ("ddl_emp_id", account),
+                ("txt_recv_date", "01-09-2003"), ("txt_amount", "100"));
+            // balance: opening + contributions + profit - loan + received
+            var report = browser.Post(index, "btn_run", ("txt_frm", "01-01-2003"), ("txt_dateto", "31-12-2003"));
+            Assert.Contains("<td>" + code + "</td><td>Olivia Taylor</td><td>0</td><td>166</td><td>166</td><td>0</td><td>1000</td><td>100</td><td>-568</td>", report.Html);
+        }
     }
 }
