@@ -477,3 +477,21 @@ LANGUAGE sql STABLE AS $$
     FROM pf_account_opening a) x
   ORDER BY x.account_id $$;
 SELECT pf_menu('PF_INFO_RPT', 10, 'PF Detail Information', '/RPT_PF_Info.aspx');
+
+-- 167 Contributions of a period (@DATE_TO: the day after it): of all accounts, and of one person's accounts with
+-- the PF they add up to from the opening balances on
+CREATE OR REPLACE FUNCTION sp_get_pf_values(date_from timestamp DEFAULT NULL, date_to timestamp DEFAULT NULL)
+RETURNS SETOF pf_contribution LANGUAGE sql STABLE AS 'SELECT * FROM pf_contributions(''%'', $1::date, $2::date)';
+CREATE OR REPLACE FUNCTION sp_get_employee_pf_values(date_from timestamp DEFAULT NULL, date_to timestamp DEFAULT NULL,
+  person_id text DEFAULT NULL)
+RETURNS TABLE ("ACCOUNT_CODE" text, "EMPLOYEE_NAME" text, "MONTH" text, "EMP_CONTR_VALUE" numeric,
+  "EMPLR_CONTR_VALUE" numeric, "TOTAL" numeric, "PF_BALANCE" numeric) LANGUAGE sql STABLE AS $$
+  SELECT c."ACCOUNT_CODE", c."EMPLOYEE_NAME", c."MONTH", c."EMP_CONTR_VALUE", c."EMPLR_CONTR_VALUE", c."TOTAL",
+    coalesce(a.employee_opening_balance, 0) + coalesce(a.employeer_opening_balance, 0)
+      + (SELECT sum(coalesce(t.emp_contr_value, 0) + coalesce(t.emplr_contr_value, 0)) FROM pf_contr_transaction t
+         WHERE t.account_id = a.account_id AND t.datefrom <= to_date(c."DATEFROM", 'DD-MM-YYYY'))
+  FROM pf_account_opening a, pf_contributions(a.account_id::text, $1::date, $2::date) c
+  WHERE a.employee_id = nullif($3, '')::integer $$;
+SELECT pf_menu('PF_EMP_RPT', 11, 'Employee PF', '/HR/People/RPT_EMPLOYEE_PF.aspx');
+SELECT pf_menu('PF_MY_PF', 12, 'My PF', '/HR/People/RPT_EMPLOYEE_PF.aspx?chk=1&');
+INSERT INTO smim_ugroupaccess_tr (ugrpid, menucode, menudtlcode, optionallow) VALUES (2, 'PF', 'PF_MY_PF', 'Y');

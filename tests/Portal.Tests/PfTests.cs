@@ -241,5 +241,25 @@ namespace Portal.Tests
             var report = browser.Post(index, "btn_run", ("txt_frm", "01-01-2003"), ("txt_dateto", "31-12-2003"));
             Assert.Contains("<td>" + code + "</td><td>Olivia Taylor</td><td>0</td><td>166</td><td>166</td><td>0</td><td>1000</td><td>100</td><td>-568</td>", report.Html);
         }
+
+        [Fact]
+        public void Employee_pf_report_shows_all_accounts_to_hr_and_own_ones_to_the_employee()
+        {
+            var (browser, index) = Open("/HR/People/RPT_EMPLOYEE_PF.aspx?q");
+            string emma = "PF-T167-" + Run, noah = "PF-T167N-" + Run;
+            OpenAccount(browser, OpenAccount(browser, browser.Get("/PF_account_opening_Index.aspx"), emma, "2", "167"), noah, "3", "168");
+            browser.Post(browser.Post(browser.Get("/PF_CONTR_TRANSACTION.aspx"), "btn_view", ("ddl_yr_month", "2004-2-1")), "btn_run");
+            var all = browser.Post(index, "btn_run", ("txt_frm", "01-02-2004"), ("txt_dateto", "29-02-2004"));
+            Assert.Contains("<td>" + emma + "</td><td>Emma Jones</td><td>Feb-2004</td>", all.Html);
+            Assert.Contains("<td>" + noah + "</td><td>Noah Brown</td><td>Feb-2004</td>", all.Html);
+
+            var employee = new Browser();
+            var home = employee.Login(Users.Employee, Users.EmployeePassword);
+            var link = Regex.Match(home.Html, "<li><a href='(/HR/People/RPT_EMPLOYEE_PF.aspx\\?chk=1&[^']*)'>My PF<").Groups[1].Value;
+            var own = employee.Post(employee.Get(link), "btn_run", ("txt_frm", "01-02-2004"), ("txt_dateto", "29-02-2004"));
+            // the PF the account adds up to: its opening balances and contributions up to the month
+            Assert.Contains("<td>" + emma + "</td><td>Emma Jones</td><td>Feb-2004</td><td>167</td><td>167</td><td>334</td><td>334</td>", own.Html);
+            Assert.DoesNotContain("Noah Brown", own.Html);
+        }
     }
 }
