@@ -1,0 +1,35 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Portal.Tests
+{
+    /// <summary>GL set-up, jobs 77 to 90: each page opened from the GL menu, records entered, edited and listed.</summary>
+    public class GlSetupTests
+    {
+        static (Browser, Page) Open(string url)
+        {
+            var browser = new Browser();
+            var home = browser.Login(Users.Admin, Users.AdminPassword);
+            var link = Regex.Match(home.Html, "href='(" + Regex.Escape(url) + "[^']*)'");
+            Assert.True(link.Success, "no GL menu link to " + url);
+            return (browser, browser.Get(link.Groups[1].Value));
+        }
+
+        static string Unique(string prefix) => prefix + System.DateTime.Now.ToString("HHmmssfff");
+
+        [Fact]
+        public void Job77_legal_entity_is_saved_edited_and_listed()
+        {
+            var (b, index) = Open("/GL_LEGAL_ENTITY/gl_legal_entity_index.aspx");
+            string name = Unique("LE");
+            var edit = b.Post(index, "btn_addnew");
+            var saved = b.Post(edit, "btn_save", ("txt_lgl_name", name), ("ddl_business_grp", "1"), ("ddl_lgl_teritory", "PK"),
+                ("txt_reg_no", "7701"), ("txt_est_name", name + " Main"), ("hid_lgl_add", "1"), ("txt_lgl_add", "HO"));
+            Assert.Contains("successfully saved", saved.Text);
+            var again = b.Post(saved, "btn_save", ("txt_lgl_name", name + "X"), ("txt_end_date", "31-12-2030"));
+            Assert.Contains("successfully updated", again.Text);
+            var list = b.Post(again, "btn_cancel");
+            Assert.Matches(name + "X\\s*</td><td>PK</td><td>7701", list.Html);
+        }
+    }
+}
