@@ -31,5 +31,23 @@ namespace Portal.Tests
             var list = b.Post(again, "btn_cancel");
             Assert.Matches(name + "X\\s*</td><td>PK</td><td>7701", list.Html);
         }
+
+        [Fact]
+        public void Job78_ledger_second_save_updates_the_same_row()
+        {
+            var (b, index) = Open("/GL_LEGAL_ENTITY/gl_accounting_setup_index.aspx");
+            string name = Unique("LED");
+            var edit = b.Post(index, "btn_addnew");
+            var saved = b.Post(edit, "btn_save", ("txt_led_name", name), ("txt_led_desc", "first"), ("ddl_curr", "PKR"),
+                ("hid_def_pr_endrr_typ", "Corporate"), ("txt_def_pr_endrr_typ", "Corporate exchange rate"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Contains("successfully updated", b.Post(saved, "btn_save", ("txt_led_desc", "second")).Text);
+            var list = b.Post(saved, "btn_cancel");
+            Assert.Single(Regex.Matches(list.Html, name));
+            var row = Regex.Match(list.Html, "<tr>(?:(?!</tr>).)*" + name + ".*?</tr>", RegexOptions.Singleline).Value;
+            var again = b.Post(list, Regex.Match(row, "id=\"([^\"]*lnk_edit[^\"]*)\"").Groups[1].Value);
+            Assert.Equal("second", again.Value("txt_led_desc"));
+            Assert.Equal("Corporate exchange rate", again.Value("txt_def_pr_endrr_typ"));
+        }
     }
 }

@@ -446,9 +446,8 @@ namespace HRMS.GL_LEGAL_ENTITY
                 spParam[91] = obj_db.dbParameter("@EFFECTIVE_END_DATE", txt_end_date.Text, "DateTime", "In");
 
 
-                // The returned output value is discarded, so hid_led_id stays empty after an
-                // insert. A second save on the same page therefore calls "I" again.
-                obj_db.ExecuteSP_GetReturnStringVal("SP_DML_GL_ACCOUNTING_SETUP", spParam, 88);
+                // The returned id goes into hid_led_id, so a second save on the same page is an update.
+                hid_led_id.Value = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_GL_ACCOUNTING_SETUP", spParam, 88);
 
             }
             catch (Exception ex)

@@ -1,0 +1,25 @@
+<%@ Page Title="Accounting Setups" Language="C#" MasterPageFile="~/Site1.Master" AutoEventWireup="true" Inherits="HRMS.GL_LEGAL_ENTITY.gl_accounting_setup_index" %>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <asp:ScriptManager ID="scriptManager" runat="server"></asp:ScriptManager>
+    <asp:UpdatePanel ID="upMain" runat="server"><ContentTemplate>
+    <h3>Accounting Setups</h3>
+    <asp:Button ID="btn_addnew" runat="server" Text="Add New" CssClass="btn btn-primary btn-sm" OnClick="btn_addnew_Click" />
+    <div id="divmessage" runat="server" visible="false" class="alert alert-success"><asp:Label ID="lbl_msg" runat="server"></asp:Label></div>
+    <div id="diverrmessage" runat="server" visible="false" class="alert alert-danger"><asp:Label ID="lbl_err_msg" runat="server"></asp:Label></div>
+    <asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="false" CssClass="table table-bordered table-condensed" OnRowCommand="GridView1_RowCommand">
+        <Columns>
+            <asp:BoundField DataField="LDGER_ID" HeaderText="Id" />
+            <asp:BoundField DataField="LEDGER_NAME" HeaderText="Ledger" />
+            <asp:BoundField DataField="LEDGER_DESCRIPTION" HeaderText="Description" />
+            <asp:BoundField DataField="LEGAL_ENTITY_NAME" HeaderText="Legal Entity" />
+            <asp:BoundField DataField="CURRENCY_CODE" HeaderText="Currency" />
+            <asp:BoundField DataField="period" HeaderText="First Period" />
+            <asp:BoundField DataField="EFFECTIVE_START_DATE" HeaderText="Start Date" />
+            <asp:TemplateField><ItemTemplate>
+                <asp:LinkButton ID="lnk_edit" runat="server" CommandName="iedit" CssClass="fa fa-edit" ToolTip="Edit"></asp:LinkButton>
+                <asp:LinkButton ID="lnk_delete" runat="server" CommandName="idelete" CssClass="fa fa-trash" ToolTip="Delete" OnClientClick="return confirm('Delete this record?');"></asp:LinkButton>
+            </ItemTemplate></asp:TemplateField>
+        </Columns>
+    </asp:GridView>
+    </ContentTemplate></asp:UpdatePanel>
+</asp:Content>
