@@ -11,7 +11,7 @@ DO $do$ BEGIN
   -- additional fields of a table: none where the set-up of additional fields has not been loaded
   IF to_regproc('sp_bind_add_field') IS NULL THEN
     CREATE FUNCTION sp_bind_add_field("table" text DEFAULT NULL, date text DEFAULT NULL)
-    RETURNS TABLE ("COL_NAME" text, "PROMPT" text, value text) LANGUAGE sql STABLE AS $f$ SELECT ''::text, ''::text, ''::text WHERE false $f$;
+    RETURNS TABLE ("COL_NAME" text, value text) LANGUAGE sql STABLE AS $f$ SELECT ''::text, ''::text WHERE false $f$;
   END IF;
 END $do$;
 
@@ -404,6 +404,49 @@ LANGUAGE sql STABLE AS $$
     LEFT JOIN gl_daily_conversion_types t2 ON t2.conversion_type = a.period_average_rate_type
   WHERE a.ldger_id::text LIKE $1 ORDER BY a.ldger_id $$;
 
+-- Job 79: currencies; enabled shows as Yes / No, as the edit page reads it
+CREATE OR REPLACE FUNCTION sp_get_fnd_currencies(currency_code text DEFAULT NULL)
+RETURNS TABLE ("CURRENCY_CODE" text, "Name" text, "DESCRIPTION" text, "ISSUING_TERRITORY_CODE" text, "SYMBOL" text,
+  "PRECISION" integer, "EXTENDED_PRECISION" integer, "MINIMUM_ACCOUNTABLE_UNIT" numeric, "DERIVE_TYPE" text,
+  "DERIVE_FACTOR" numeric, "START_DATE_ACTIVE" text, "END_DATE_ACTIVE" text, "ENABLED_FLAG" text)
+LANGUAGE sql STABLE AS $$
+  SELECT c.currency_code, c.name, c.description, c.issuing_territory_code, c.symbol, c.precision,
+    c.extended_precision, c.minimum_accountable_unit, c.derive_type, c.derive_factor,
+    to_char(c.start_date_active, 'DD-MM-YYYY'), to_char(c.end_date_active, 'DD-MM-YYYY'),
+    CASE c.enabled_flag WHEN 'Y' THEN 'Yes' ELSE 'No' END
+  FROM fnd_currencies c WHERE c.currency_code LIKE $1 ORDER BY c.currency_code $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_fnd_currencies(currency_code text DEFAULT NULL, name text DEFAULT NULL,
+  description text DEFAULT NULL, issuing_territory_code text DEFAULT NULL, symbol text DEFAULT NULL,
+  "precision" integer DEFAULT NULL, extended_precision integer DEFAULT NULL, minimum_accountable_unit numeric DEFAULT NULL,
+  derive_type text DEFAULT NULL, derive_factor numeric DEFAULT NULL, start_date_active date DEFAULT NULL,
+  end_date_active date DEFAULT NULL, enabled_flag text DEFAULT NULL, currency_flag text DEFAULT NULL,
+  attribute1 text DEFAULT NULL, attribute2 text DEFAULT NULL, attribute3 text DEFAULT NULL, attribute4 text DEFAULT NULL,
+  attribute5 text DEFAULT NULL, last_updated_by integer DEFAULT NULL, created_by integer DEFAULT NULL,
+  last_update_login integer DEFAULT NULL, dml_type text DEFAULT NULL) RETURNS void LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO fnd_currencies (currency_code, name, description, issuing_territory_code, symbol, precision,
+      extended_precision, minimum_accountable_unit, derive_type, derive_factor, start_date_active, end_date_active,
+      enabled_flag, currency_flag, attribute1, attribute2, attribute3, attribute4, attribute5, created_by, last_update_login)
+    VALUES (currency_code, name, description, issuing_territory_code, symbol, "precision", extended_precision,
+      minimum_accountable_unit, derive_type, derive_factor, start_date_active, end_date_active, enabled_flag,
+      currency_flag, attribute1, attribute2, attribute3, attribute4, attribute5, created_by, last_update_login);
+  ELSIF dml_type = 'U' THEN
+    UPDATE fnd_currencies c SET description = description, issuing_territory_code = issuing_territory_code,
+      symbol = symbol, precision = "precision", extended_precision = extended_precision,
+      minimum_accountable_unit = minimum_accountable_unit, derive_type = derive_type, derive_factor = derive_factor,
+      start_date_active = start_date_active, end_date_active = end_date_active, enabled_flag = enabled_flag,
+      attribute1 = attribute1, attribute2 = attribute2, attribute3 = attribute3, attribute4 = attribute4,
+      attribute5 = attribute5, last_updated_by = last_updated_by, last_update_date = localtimestamp,
+      last_update_login = last_update_login
+    WHERE c.currency_code = currency_code;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM fnd_currencies c WHERE c.currency_code = currency_code;
+  END IF;
+END $$;
+
 -- Seed: currencies, conversion-rate types and a period type, so that the lists show something
 INSERT INTO fnd_currencies (currency_code, name, description, issuing_territory_code, symbol, precision, enabled_flag, start_date_active)
 VALUES ('PKR', 'Pakistani Rupee', 'Pakistani Rupee', 'PK', 'Rs', 2, 'Y', '2000-01-01'),
@@ -425,9 +468,11 @@ ON CONFLICT DO NOTHING;
 -- Menu: the GL set-up pages a user opens from the menu, under GL
 INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode)
 SELECT d, u, 'HRMS', 'GL' FROM (VALUES ('Legal Entities', '/GL_LEGAL_ENTITY/gl_legal_entity_index.aspx'),
-  ('Accounting Setups', '/GL_LEGAL_ENTITY/gl_accounting_setup_index.aspx')) v(d, u);
+  ('Accounting Setups', '/GL_LEGAL_ENTITY/gl_accounting_setup_index.aspx'),
+  ('Currencies', '/GL/Accounting_Calender/Fnd_Index.aspx')) v(d, u);
 INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
 SELECT 'GL', d.code, d.seq, o.objectid FROM smam_objectmst_st o JOIN (VALUES
   ('GL_LEGAL_ENTITY', 1, '/GL_LEGAL_ENTITY/gl_legal_entity_index.aspx'),
-  ('GL_ACCOUNTING_SETUP', 2, '/GL_LEGAL_ENTITY/gl_accounting_setup_index.aspx')
+  ('GL_ACCOUNTING_SETUP', 2, '/GL_LEGAL_ENTITY/gl_accounting_setup_index.aspx'),
+  ('GL_CURRENCIES', 3, '/GL/Accounting_Calender/Fnd_Index.aspx')
 ) d(code, seq, url) ON o.objectname = d.url;

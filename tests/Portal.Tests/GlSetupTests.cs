@@ -49,5 +49,25 @@ namespace Portal.Tests
             Assert.Equal("second", again.Value("txt_led_desc"));
             Assert.Equal("Corporate exchange rate", again.Value("txt_def_pr_endrr_typ"));
         }
+
+        [Fact]
+        public void Job79_currency_is_added_refused_twice_and_edited()
+        {
+            var (b, index) = Open("/GL/Accounting_Calender/Fnd_Index.aspx");
+            string code = Unique("C");
+            var edit = b.Post(index, "btn_addnew");
+            Assert.EndsWith("/Fnd_Curruncies.aspx", edit.Path);
+            var saved = b.Post(edit, "btn_save", ("txt_currency_code", code), ("txt_name", "Test money"), ("txt_desc", "first"),
+                ("txt_precision", "2"), ("chkbox_enable", "on"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Contains("Duplicate not Allowed!", b.Post(b.Get(edit.Path + "?action=insert"), "btn_save", ("txt_currency_code", code)).Text);
+            var list = b.Get("/GL/Accounting_Calender/Fnd_Index.aspx");
+            var row = Regex.Match(list.Html, "<tr>(?:(?!</tr>).)*>" + code + "<.*?</tr>", RegexOptions.Singleline).Value;
+            var open = b.Post(list, Regex.Match(row, "id=\"([^\"]*lnk_edit[^\"]*)\"").Groups[1].Value);
+            Assert.Contains("checked", open.Tag("chkbox_enable"));
+            var updated = b.Post(open, "btn_save", ("txt_desc", "second"));
+            Assert.Contains("successfully updated", updated.Text);
+            Assert.Matches(code + "</td><td>Test money</td><td>second</td>", b.Post(updated, "btn_cncl").Html);
+        }
     }
 }

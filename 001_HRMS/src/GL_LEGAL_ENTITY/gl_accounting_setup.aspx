@@ -60,7 +60,7 @@
         <div class="col-sm-4">End Date<asp:TextBox ID="txt_end_date" runat="server" CssClass="form-control input-sm"></asp:TextBox></div>
     </div>
     <asp:Repeater ID="add_info" runat="server"><ItemTemplate>
-        <div class="col-sm-4"><%# Eval("PROMPT") %><asp:HiddenField ID="hid_field_name" runat="server" Value='<%# Eval("COL_NAME") %>' />
+        <div class="col-sm-4"><%# Eval("COL_NAME") %><asp:HiddenField ID="hid_field_name" runat="server" Value='<%# Eval("COL_NAME") %>' />
             <asp:TextBox ID="txt_r_value" runat="server" CssClass="form-control input-sm" Text='<%# Eval("value") %>'></asp:TextBox></div>
     </ItemTemplate></asp:Repeater>
     <div class="clearfix"></div>

@@ -66,7 +66,7 @@ namespace HRMS.GL.Accounting_Calender
                 if (e.CommandName == "gEdit")
                 {
                     String cid = gvr.Cells[0].Text.ToString();
-                    Response.Redirect("Fnd_Currencies.aspx?action=edit&id=" + cid);
+                    Response.Redirect("Fnd_Curruncies.aspx?action=edit&id=" + cid);
                 }
                 else if (e.CommandName == "gDelete")
                 {
@@ -117,7 +117,7 @@ namespace HRMS.GL.Accounting_Calender
 
             try
             {
-                Response.Redirect("Fnd_Currencies.aspx?action=insert");
+                Response.Redirect("Fnd_Curruncies.aspx?action=insert");
             }
             catch (Exception ex)
             {
