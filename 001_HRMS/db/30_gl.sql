@@ -447,6 +447,43 @@ BEGIN
   END IF;
 END $$;
 
+-- Job 80: period types
+CREATE OR REPLACE FUNCTION sp_get_gl_period_types(period_type_id text DEFAULT NULL)
+RETURNS TABLE ("PERIOD_TYPE_ID" integer, "PERIOD_TYPE" text, "USER_PERIOD_TYPE" text, "NUMBER_PER_FISCAL_YEAR" integer,
+  "YEAR_TYPE_IN_NAME" text, "YEAR_TYPE" text, "DESCRIPTION" text)
+LANGUAGE sql STABLE AS $$
+  SELECT t.period_type_id, t.period_type, t.user_period_type, t.number_per_fiscal_year, t.year_type_in_name,
+    v.meaning, t.description
+  FROM gl_period_types t
+    LEFT JOIN fnd_lookup_values v ON v.lookup_type = 'PERD_SET_TPE' AND v.lookup_code = t.year_type_in_name
+  WHERE t.period_type_id::text LIKE $1 ORDER BY t.period_type_id $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_gl_period_types(period_type_id integer DEFAULT NULL, last_updated_by integer DEFAULT NULL,
+  number_per_fiscal_year integer DEFAULT NULL, year_type_in_name text DEFAULT NULL, user_period_type text DEFAULT NULL,
+  created_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL, description text DEFAULT NULL,
+  attribute1 text DEFAULT NULL, attribute2 text DEFAULT NULL, attribute3 text DEFAULT NULL, attribute4 text DEFAULT NULL,
+  attribute5 text DEFAULT NULL, context text DEFAULT NULL, period_type text DEFAULT NULL, INOUT pout integer DEFAULT NULL,
+  dml_type text DEFAULT NULL) LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO gl_period_types (period_type, user_period_type, number_per_fiscal_year, year_type_in_name, description,
+      created_by, last_update_login)
+    VALUES (period_type, coalesce(nullif(user_period_type, ''), period_type), number_per_fiscal_year, year_type_in_name,
+      description, created_by, last_update_login)
+    RETURNING gl_period_types.period_type_id INTO pout;
+  ELSIF dml_type = 'U' THEN
+    UPDATE gl_period_types t SET period_type = period_type, user_period_type = period_type,
+      number_per_fiscal_year = number_per_fiscal_year, year_type_in_name = year_type_in_name, description = description,
+      last_updated_by = last_updated_by, last_update_date = localtimestamp, last_update_login = last_update_login
+    WHERE t.period_type_id = period_type_id;
+    pout := period_type_id;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM gl_period_types t WHERE t.period_type_id = period_type_id;
+    pout := period_type_id;
+  END IF;
+END $$;
+
 -- Seed: currencies, conversion-rate types and a period type, so that the lists show something
 INSERT INTO fnd_currencies (currency_code, name, description, issuing_territory_code, symbol, precision, enabled_flag, start_date_active)
 VALUES ('PKR', 'Pakistani Rupee', 'Pakistani Rupee', 'PK', 'Rs', 2, 'Y', '2000-01-01'),
@@ -459,20 +496,24 @@ VALUES ('Month', 'Month', 12, 'C', 'Calendar month');
 
 -- Seed: territories the legal entity pages bind
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
-VALUES ('COUNTRY_LIST', 1, 'U', 'Countries', 'Territories of legal entities and currencies') ON CONFLICT DO NOTHING;
+VALUES ('COUNTRY_LIST', 1, 'U', 'Countries', 'Territories of legal entities and currencies'),
+  ('PERD_SET_TPE', 1, 'S', 'Period year types', 'How a period type names its year') ON CONFLICT DO NOTHING;
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
 VALUES ('COUNTRY_LIST', 'PK', 'Pakistan', 'Y', '2000-01-01'), ('COUNTRY_LIST', 'AE', 'United Arab Emirates', 'Y', '2000-01-01'),
-  ('COUNTRY_LIST', 'GB', 'United Kingdom', 'Y', '2000-01-01'), ('COUNTRY_LIST', 'US', 'United States', 'Y', '2000-01-01')
+  ('COUNTRY_LIST', 'GB', 'United Kingdom', 'Y', '2000-01-01'), ('COUNTRY_LIST', 'US', 'United States', 'Y', '2000-01-01'),
+  ('PERD_SET_TPE', 'C', 'Calendar', 'Y', '2000-01-01'), ('PERD_SET_TPE', 'F', 'Fiscal', 'Y', '2000-01-01')
 ON CONFLICT DO NOTHING;
 
 -- Menu: the GL set-up pages a user opens from the menu, under GL
 INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode)
 SELECT d, u, 'HRMS', 'GL' FROM (VALUES ('Legal Entities', '/GL_LEGAL_ENTITY/gl_legal_entity_index.aspx'),
   ('Accounting Setups', '/GL_LEGAL_ENTITY/gl_accounting_setup_index.aspx'),
-  ('Currencies', '/GL/Accounting_Calender/Fnd_Index.aspx')) v(d, u);
+  ('Currencies', '/GL/Accounting_Calender/Fnd_Index.aspx'),
+  ('Period Types', '/GL/Accounting_Calender/GL_Period_Types_Index.aspx')) v(d, u);
 INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
 SELECT 'GL', d.code, d.seq, o.objectid FROM smam_objectmst_st o JOIN (VALUES
   ('GL_LEGAL_ENTITY', 1, '/GL_LEGAL_ENTITY/gl_legal_entity_index.aspx'),
   ('GL_ACCOUNTING_SETUP', 2, '/GL_LEGAL_ENTITY/gl_accounting_setup_index.aspx'),
-  ('GL_CURRENCIES', 3, '/GL/Accounting_Calender/Fnd_Index.aspx')
+  ('GL_CURRENCIES', 3, '/GL/Accounting_Calender/Fnd_Index.aspx'),
+  ('GL_PERIOD_TYPES', 4, '/GL/Accounting_Calender/GL_Period_Types_Index.aspx')
 ) d(code, seq, url) ON o.objectname = d.url;

@@ -69,5 +69,22 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", updated.Text);
             Assert.Matches(code + "</td><td>Test money</td><td>second</td>", b.Post(updated, "btn_cncl").Html);
         }
+
+        [Fact]
+        public void Job80_period_types_are_entered_in_the_grid_and_edited()
+        {
+            var (b, index) = Open("/GL/Accounting_Calender/GL_Period_Types_Index.aspx");
+            string name = Unique("PT");
+            var grid = b.Post(index, "btn_addnew");
+            string row = Regex.Match(grid.Html, "<input(?![^>]*value=)[^>]*id=\"[^\"]*txt_pr_type_(\\d+)\"").Groups[1].Value;
+            var saved = b.Post(grid, "btn_save", ("txt_pr_type_" + row, name), ("txt_pr_year_" + row, "4"), ("ddl_type_" + row, "F"),
+                ("txt_desc_" + row, "first"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Contains("disabled", saved.Tag("txt_desc_" + row));
+            var open = b.Post(saved, "lnk_edit_" + row);
+            Assert.DoesNotContain("disabled", open.Tag("txt_desc_" + row));
+            Assert.Contains("successfully updated", b.Post(open, "btn_save", ("txt_desc_" + row, "second")).Text);
+            Assert.Matches(name + "</td><td>4</td><td>Fiscal</td><td>second</td>", b.Get(index.Path).Html);
+        }
     }
 }
