@@ -484,6 +484,80 @@ BEGIN
   END IF;
 END $$;
 
+-- Job 81: accounting calendars (period sets) and their periods; status from lookup AP_PERIODS_STATUS
+CREATE OR REPLACE FUNCTION sp_get_gl_period_sets(period_set_id text DEFAULT NULL)
+RETURNS TABLE ("PERIOD_SET_ID" integer, "PERIOD_SET_NAME" text, "DESCRIPTION" text, "SECURITY_FLAG" text)
+LANGUAGE sql STABLE AS $$
+  SELECT s.period_set_id, s.period_set_name, s.description, s.security_flag FROM gl_period_sets s
+  WHERE s.period_set_id::text LIKE $1 ORDER BY s.period_set_id $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_gl_period_sets(period_set_name text DEFAULT NULL, created_by integer DEFAULT NULL,
+  last_updated_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL, description text DEFAULT NULL,
+  attribute1 text DEFAULT NULL, attribute2 text DEFAULT NULL, attribute3 text DEFAULT NULL, attribute4 text DEFAULT NULL,
+  attribute5 text DEFAULT NULL, context text DEFAULT NULL, period_set_id integer DEFAULT NULL,
+  security_flag text DEFAULT NULL, dml_type text DEFAULT NULL, INOUT pout integer DEFAULT NULL) LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO gl_period_sets (period_set_name, description, security_flag, created_by, last_update_login)
+    VALUES (period_set_name, description, security_flag, created_by, last_update_login)
+    RETURNING gl_period_sets.period_set_id INTO pout;
+  ELSIF dml_type = 'U' THEN
+    UPDATE gl_period_sets s SET period_set_name = period_set_name, description = description,
+      security_flag = security_flag, last_updated_by = last_updated_by, last_update_date = localtimestamp
+    WHERE s.period_set_id = period_set_id;
+    pout := period_set_id;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM gl_periods p WHERE p.period_set_id = period_set_id;
+    DELETE FROM gl_period_sets s WHERE s.period_set_id = period_set_id;
+    pout := period_set_id;
+  END IF;
+END $$;
+
+CREATE OR REPLACE FUNCTION sp_get_gl_periods(period_set_id text DEFAULT NULL, period_id text DEFAULT NULL)
+RETURNS TABLE ("PERIOD_ID" integer, "PERIOD_SET_ID" integer, "PERIOD_NAME" text, "PERIOD_TYPE" integer,
+  "PERIOD_TYPE_NAME" text, "PERIOD_YEAR" integer, "QUARTER_NUM" integer, "PERIOD_NUM" integer, "START_DATE" text,
+  "END_DATE" text, "ADJUSTMENT_PERIOD_FLAG" text, "STATUS" text)
+LANGUAGE sql STABLE AS $$
+  SELECT p.period_id, p.period_set_id, p.period_name, p.period_type, t.period_type, p.period_year, p.quarter_num,
+    p.period_num, to_char(p.start_date, 'DD-MM-YYYY'), to_char(p.end_date, 'DD-MM-YYYY'), p.adjustment_period_flag,
+    p.status
+  FROM gl_periods p LEFT JOIN gl_period_types t ON t.period_type_id = p.period_type
+  WHERE p.period_set_id::text = $1 AND p.period_id::text LIKE coalesce(nullif($2, ''), '%')
+  ORDER BY p.start_date, p.period_id $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_gl_periods(period_set_id integer DEFAULT NULL, period_name text DEFAULT NULL,
+  last_updated_by integer DEFAULT NULL, start_date date DEFAULT NULL, end_date date DEFAULT NULL,
+  year_start_date date DEFAULT NULL, quarter_start_date date DEFAULT NULL, period_type numeric DEFAULT NULL,
+  period_year integer DEFAULT NULL, period_num integer DEFAULT NULL, quarter_num integer DEFAULT NULL,
+  adjustment_period_flag text DEFAULT NULL, created_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL,
+  description text DEFAULT NULL, attribute1 text DEFAULT NULL, attribute2 text DEFAULT NULL, attribute3 text DEFAULT NULL,
+  attribute4 text DEFAULT NULL, attribute5 text DEFAULT NULL, attribute6 text DEFAULT NULL, attribute7 text DEFAULT NULL,
+  attribute8 text DEFAULT NULL, context text DEFAULT NULL, dml_type text DEFAULT NULL, INOUT pout integer DEFAULT NULL,
+  period_id integer DEFAULT NULL, status text DEFAULT NULL) LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO gl_periods (period_set_id, period_name, period_type, start_date, end_date, year_start_date,
+      quarter_start_date, period_year, period_num, quarter_num, adjustment_period_flag, description, status,
+      created_by, last_update_login)
+    VALUES (period_set_id, period_name, period_type, start_date, end_date,
+      coalesce(year_start_date, make_date(period_year, 1, 1)), quarter_start_date, period_year, period_num, quarter_num,
+      adjustment_period_flag, description, status, created_by, last_update_login)
+    RETURNING gl_periods.period_id INTO pout;
+  ELSIF dml_type = 'U' THEN
+    UPDATE gl_periods p SET period_name = period_name, period_type = period_type, start_date = start_date,
+      end_date = end_date, period_year = period_year, period_num = period_num, quarter_num = quarter_num,
+      adjustment_period_flag = adjustment_period_flag, status = coalesce(status, p.status),
+      last_updated_by = last_updated_by, last_update_date = localtimestamp
+    WHERE p.period_id = period_id;
+    pout := period_id;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM gl_periods p WHERE p.period_id = period_id;
+    pout := period_id;
+  END IF;
+END $$;
+
 -- Seed: currencies, conversion-rate types and a period type, so that the lists show something
 INSERT INTO fnd_currencies (currency_code, name, description, issuing_territory_code, symbol, precision, enabled_flag, start_date_active)
 VALUES ('PKR', 'Pakistani Rupee', 'Pakistani Rupee', 'PK', 'Rs', 2, 'Y', '2000-01-01'),
@@ -497,11 +571,14 @@ VALUES ('Month', 'Month', 12, 'C', 'Calendar month');
 -- Seed: territories the legal entity pages bind
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
 VALUES ('COUNTRY_LIST', 1, 'U', 'Countries', 'Territories of legal entities and currencies'),
-  ('PERD_SET_TPE', 1, 'S', 'Period year types', 'How a period type names its year') ON CONFLICT DO NOTHING;
+  ('PERD_SET_TPE', 1, 'S', 'Period year types', 'How a period type names its year'),
+  ('AP_PERIODS_STATUS', 1, 'S', 'Period statuses', 'Status of an accounting period') ON CONFLICT DO NOTHING;
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
 VALUES ('COUNTRY_LIST', 'PK', 'Pakistan', 'Y', '2000-01-01'), ('COUNTRY_LIST', 'AE', 'United Arab Emirates', 'Y', '2000-01-01'),
   ('COUNTRY_LIST', 'GB', 'United Kingdom', 'Y', '2000-01-01'), ('COUNTRY_LIST', 'US', 'United States', 'Y', '2000-01-01'),
-  ('PERD_SET_TPE', 'C', 'Calendar', 'Y', '2000-01-01'), ('PERD_SET_TPE', 'F', 'Fiscal', 'Y', '2000-01-01')
+  ('PERD_SET_TPE', 'C', 'Calendar', 'Y', '2000-01-01'), ('PERD_SET_TPE', 'F', 'Fiscal', 'Y', '2000-01-01'),
+  ('AP_PERIODS_STATUS', 'O', 'Open', 'Y', '2000-01-01'), ('AP_PERIODS_STATUS', 'C', 'Closed', 'Y', '2000-01-01'),
+  ('AP_PERIODS_STATUS', 'F', 'Future', 'Y', '2000-01-01'), ('AP_PERIODS_STATUS', 'N', 'Never Opened', 'Y', '2000-01-01')
 ON CONFLICT DO NOTHING;
 
 -- Menu: the GL set-up pages a user opens from the menu, under GL
@@ -509,11 +586,13 @@ INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode)
 SELECT d, u, 'HRMS', 'GL' FROM (VALUES ('Legal Entities', '/GL_LEGAL_ENTITY/gl_legal_entity_index.aspx'),
   ('Accounting Setups', '/GL_LEGAL_ENTITY/gl_accounting_setup_index.aspx'),
   ('Currencies', '/GL/Accounting_Calender/Fnd_Index.aspx'),
-  ('Period Types', '/GL/Accounting_Calender/GL_Period_Types_Index.aspx')) v(d, u);
+  ('Period Types', '/GL/Accounting_Calender/GL_Period_Types_Index.aspx'),
+  ('Accounting Calendars', '/GL_Period_Set_Index.aspx')) v(d, u);
 INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
 SELECT 'GL', d.code, d.seq, o.objectid FROM smam_objectmst_st o JOIN (VALUES
   ('GL_LEGAL_ENTITY', 1, '/GL_LEGAL_ENTITY/gl_legal_entity_index.aspx'),
   ('GL_ACCOUNTING_SETUP', 2, '/GL_LEGAL_ENTITY/gl_accounting_setup_index.aspx'),
   ('GL_CURRENCIES', 3, '/GL/Accounting_Calender/Fnd_Index.aspx'),
-  ('GL_PERIOD_TYPES', 4, '/GL/Accounting_Calender/GL_Period_Types_Index.aspx')
+  ('GL_PERIOD_TYPES', 4, '/GL/Accounting_Calender/GL_Period_Types_Index.aspx'),
+  ('GL_CALENDARS', 5, '/GL_Period_Set_Index.aspx')
 ) d(code, seq, url) ON o.objectname = d.url;

@@ -101,7 +101,7 @@ namespace HRMS
                     divmessage.Visible = true;
                     lbl_msg.Text = Global.delete_msg;
                     // The redirect ends the request, so the message set just above is never shown.
-                    Response.Redirect("Index.aspx");
+                    Response.Redirect("GL_Period_Set_Index.aspx");
                 }
             }
             catch (Exception ex)

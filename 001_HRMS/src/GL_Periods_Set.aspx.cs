@@ -339,7 +339,7 @@ namespace HRMS
             try
             {
 
-                Response.Redirect("Index.aspx");
+                Response.Redirect("GL_Period_Set_Index.aspx");
             }
             catch (Exception ex)
             {

@@ -86,5 +86,23 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", b.Post(open, "btn_save", ("txt_desc_" + row, "second")).Text);
             Assert.Matches(name + "</td><td>4</td><td>Fiscal</td><td>second</td>", b.Get(index.Path).Html);
         }
+
+        [Fact]
+        public void Job81_calendar_holds_its_periods()
+        {
+            var (b, index) = Open("/GL_Period_Set_Index.aspx");
+            string name = Unique("CAL");
+            var set = b.Post(b.Post(index, "btn_addnew"), "btn_save", ("txt_cal", name), ("txt_desc", "calendar"));
+            Assert.Contains("successfully saved", set.Text);
+            var added = b.Post(set, "lnk_add_0", ("txt_namee_0", "Jan-" + name), ("ddl_type_0", "1"), ("txt_year_0", "2026"),
+                ("txt_quat_0", "1"), ("txt_num_0", "1"), ("txt_frm_date_0", "01-01-2026"), ("txt_to_date_0", "31-01-2026"), ("ddl_status_0", "O"));
+            Assert.Equal("Jan-" + name, added.Value("txt_namee_0"));
+            Assert.Contains("disabled", added.Tag("txt_namee_0"));
+            var edited = b.Post(b.Post(added, "lnk_edit_0"), "lnk_add_0", ("txt_to_date_0", "30-01-2026"));
+            Assert.Contains("successfully updated", edited.Text);
+            Assert.Equal("30-01-2026", edited.Value("txt_to_date_0"));
+            Assert.Null(edited.Value("txt_namee_1"));
+            Assert.Contains(name, b.Post(edited, "btn_cancel").Text);
+        }
     }
 }
