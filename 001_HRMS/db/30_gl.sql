@@ -558,6 +558,59 @@ BEGIN
   END IF;
 END $$;
 
+-- Job 82: opening and closing periods. By period name: the period with its latest status row; by ledger: the
+-- ledger's status rows. latest_opn: the latest period opened.
+CREATE OR REPLACE FUNCTION sp_get_sys_gl_period_statuses(ledger_id text DEFAULT NULL, period_name text DEFAULT NULL)
+RETURNS TABLE ("PERIOD_STATUS_ID" integer, "LEDGER_ID" integer, "PERIOD_NAME" text, "CLOSING_STATUS" text,
+  "START_DATE" text, "END_DATE" text, "PERIOD_YEAR" integer, "PERIOD_NUM" integer, "QUARTER_NUM" integer,
+  "ADJUSTMENT_PERIOD_FLAG" text, latest_opn text)
+LANGUAGE sql STABLE AS $$
+  WITH latest AS (SELECT s.period_name FROM sys_gl_period_statuses s WHERE s.closing_status = 'O'
+                  AND ($1 IS NULL OR s.ledger_id::text = $1) ORDER BY s.start_date DESC, s.period_status_id DESC LIMIT 1)
+  SELECT s.period_status_id, s.ledger_id, p.period_name, coalesce(s.closing_status, p.status),
+    to_char(p.start_date, 'DD-MM-YYYY'), to_char(p.end_date, 'DD-MM-YYYY'), p.period_year, p.period_num,
+    p.quarter_num, p.adjustment_period_flag, (SELECT period_name FROM latest)
+  FROM gl_periods p LEFT JOIN LATERAL (SELECT * FROM sys_gl_period_statuses s WHERE s.period_name = p.period_name
+    ORDER BY s.period_status_id DESC LIMIT 1) s ON true
+  WHERE $2 IS NOT NULL AND p.period_name = $2
+  UNION ALL
+  SELECT s.period_status_id, s.ledger_id, s.period_name, s.closing_status, to_char(s.start_date, 'DD-MM-YYYY'),
+    to_char(s.end_date, 'DD-MM-YYYY'), s.period_year, s.period_num, s.quarter_num, s.adjustment_period_flag,
+    (SELECT period_name FROM latest)
+  FROM sys_gl_period_statuses s WHERE $2 IS NULL AND s.ledger_id::text = $1 $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_sys_gl_period_statuses(period_status_id integer DEFAULT NULL,
+  application_id integer DEFAULT NULL, set_of_books_id integer DEFAULT NULL, period_name text DEFAULT NULL,
+  last_updated_by integer DEFAULT NULL, closing_status text DEFAULT NULL, start_date date DEFAULT NULL,
+  end_date date DEFAULT NULL, period_type text DEFAULT NULL, period_year integer DEFAULT NULL,
+  period_num integer DEFAULT NULL, quarter_num integer DEFAULT NULL, adjustment_period_flag text DEFAULT NULL,
+  created_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL, attribute1 text DEFAULT NULL,
+  attribute2 text DEFAULT NULL, attribute3 text DEFAULT NULL, attribute4 text DEFAULT NULL, attribute5 text DEFAULT NULL,
+  context text DEFAULT NULL, year_start_date date DEFAULT NULL, quarter_start_date date DEFAULT NULL,
+  effective_period_num integer DEFAULT NULL, elimination_confirmed_flag text DEFAULT NULL,
+  chronological_seq_status_code text DEFAULT NULL, ledger_id integer DEFAULT NULL,
+  migration_status_code text DEFAULT NULL, track_bc_ytd_flag text DEFAULT NULL, dml_type text DEFAULT NULL,
+  INOUT p_out integer DEFAULT NULL) LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO sys_gl_period_statuses (application_id, set_of_books_id, ledger_id, period_name, closing_status,
+      start_date, end_date, period_type, period_year, period_num, quarter_num, adjustment_period_flag, year_start_date,
+      quarter_start_date, effective_period_num, created_by, last_update_login)
+    VALUES (application_id, set_of_books_id, ledger_id, period_name, closing_status, start_date, end_date, period_type,
+      period_year, period_num, quarter_num, adjustment_period_flag, year_start_date, quarter_start_date,
+      effective_period_num, created_by, last_update_login)
+    RETURNING sys_gl_period_statuses.period_status_id INTO p_out;
+  ELSIF dml_type = 'U' THEN
+    UPDATE sys_gl_period_statuses s SET ledger_id = ledger_id, period_name = period_name,
+      closing_status = closing_status, start_date = start_date, end_date = end_date, period_year = period_year,
+      period_num = period_num, quarter_num = quarter_num, last_updated_by = last_updated_by,
+      last_update_date = localtimestamp
+    WHERE s.period_status_id = period_status_id;
+    p_out := period_status_id;
+  END IF;
+END $$;
+
 -- Seed: currencies, conversion-rate types and a period type, so that the lists show something
 INSERT INTO fnd_currencies (currency_code, name, description, issuing_territory_code, symbol, precision, enabled_flag, start_date_active)
 VALUES ('PKR', 'Pakistani Rupee', 'Pakistani Rupee', 'PK', 'Rs', 2, 'Y', '2000-01-01'),
@@ -587,12 +640,14 @@ SELECT d, u, 'HRMS', 'GL' FROM (VALUES ('Legal Entities', '/GL_LEGAL_ENTITY/gl_l
   ('Accounting Setups', '/GL_LEGAL_ENTITY/gl_accounting_setup_index.aspx'),
   ('Currencies', '/GL/Accounting_Calender/Fnd_Index.aspx'),
   ('Period Types', '/GL/Accounting_Calender/GL_Period_Types_Index.aspx'),
-  ('Accounting Calendars', '/GL_Period_Set_Index.aspx')) v(d, u);
+  ('Accounting Calendars', '/GL_Period_Set_Index.aspx'),
+  ('Open / Close Periods', '/GL/Accounting_Calender/OpenClose.aspx')) v(d, u);
 INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
 SELECT 'GL', d.code, d.seq, o.objectid FROM smam_objectmst_st o JOIN (VALUES
   ('GL_LEGAL_ENTITY', 1, '/GL_LEGAL_ENTITY/gl_legal_entity_index.aspx'),
   ('GL_ACCOUNTING_SETUP', 2, '/GL_LEGAL_ENTITY/gl_accounting_setup_index.aspx'),
   ('GL_CURRENCIES', 3, '/GL/Accounting_Calender/Fnd_Index.aspx'),
   ('GL_PERIOD_TYPES', 4, '/GL/Accounting_Calender/GL_Period_Types_Index.aspx'),
-  ('GL_CALENDARS', 5, '/GL_Period_Set_Index.aspx')
+  ('GL_CALENDARS', 5, '/GL_Period_Set_Index.aspx'),
+  ('GL_OPEN_CLOSE', 6, '/GL/Accounting_Calender/OpenClose.aspx')
 ) d(code, seq, url) ON o.objectname = d.url;

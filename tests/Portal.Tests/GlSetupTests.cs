@@ -15,6 +15,11 @@ namespace Portal.Tests
             return (browser, browser.Get(link.Groups[1].Value));
         }
 
+        /// <summary>The value of the option with the text given in the select whose id ends with id.</summary>
+        static string Option(Page page, string id, string text) =>
+            Regex.Match(Regex.Match(page.Html, "<select[^>]*id=\"[^\"]*" + id + "\".*?</select>", RegexOptions.Singleline).Value,
+                "<option[^>]*value=\"([^\"]*)\">" + Regex.Escape(text) + "<").Groups[1].Value;
+
         static string Unique(string prefix) => prefix + System.DateTime.Now.ToString("HHmmssfff");
 
         [Fact]
@@ -103,6 +108,31 @@ namespace Portal.Tests
             Assert.Equal("30-01-2026", edited.Value("txt_to_date_0"));
             Assert.Null(edited.Value("txt_namee_1"));
             Assert.Contains(name, b.Post(edited, "btn_cancel").Text);
+        }
+
+        [Fact]
+        public void Job82_periods_up_to_the_target_open_and_one_closes()
+        {
+            var (b, _) = Open("/GL/Accounting_Calender/OpenClose.aspx");
+            string name = Unique("OC");
+            b.Post(b.Get("/GL_LEGAL_ENTITY/gl_accounting_setup.aspx"), "btn_save", ("txt_led_name", name), ("txt_led_desc", "ledger"));
+            var set = b.Post(b.Get("/GL_Periods_Set.aspx"), "btn_save", ("txt_cal", name), ("txt_desc", "calendar"));
+            for (int m = 1; m <= 2; m++)
+                set = b.Post(set, "lnk_add_" + (m - 1), ("txt_namee_" + (m - 1), m + "-" + name), ("txt_year_" + (m - 1), "2031"),
+                    ("txt_num_" + (m - 1), m.ToString()), ("txt_frm_date_" + (m - 1), "0" + m + "-01-2031"),
+                    ("txt_to_date_" + (m - 1), "0" + m + "-01-2031"), ("ddl_status_" + (m - 1), "F"));
+            var page = b.Get("/GL/Accounting_Calender/OpenClose.aspx");
+            string ledger = Option(page, "ddl_ledg", name), first = Option(page, "ddl_period", "1-" + name);
+            var found = b.Post(page, "btn_find", ("ddl_ledg", ledger), ("ddl_period", Option(page, "ddl_period", "2-" + name)));
+            Assert.Equal("2-" + name, found.Value("txt_name_0"));
+            var opened = b.Post(found, "btn_opn", ("ddl_trgt", "2031-01-02"));
+            Assert.Contains("Periods Successfully Opened", opened.Text);
+            found = b.Post(opened, "btn_find", ("ddl_period", first));
+            Assert.Equal("2-" + name, found.Value("txt_ltst"));
+            Assert.Contains("selected=\"selected\" value=\"O\"", Regex.Match(found.Html, "<select[^>]*ddl_status_0.*?</select>", RegexOptions.Singleline).Value);
+            var closed = b.Post(found, "lnk_add_0", ("ddl_status_0", "C"));
+            Assert.Contains("successfully updated", closed.Text);
+            Assert.Contains("selected=\"selected\" value=\"C\"", Regex.Match(closed.Html, "<select[^>]*ddl_status_0.*?</select>", RegexOptions.Singleline).Value);
         }
     }
 }

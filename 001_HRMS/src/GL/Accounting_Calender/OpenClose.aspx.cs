@@ -225,8 +225,9 @@ namespace HRMS.GL.Accounting_Calender
                         ds = obj_db.Local_GetDataSet("select START_DATE,END_DATE,PERIOD_YEAR,PERIOD_NUM,QUARTER_NUM from GL_PERIODS where PERIOD_NAME='" + pr_nm_sql + "'");
                         if (ds.Tables[0].Rows.Count > 0)
                         {
-                            string start_dt = ds.Tables[0].Rows[0]["START_DATE"].ToString();
-                            string end_dt = ds.Tables[0].Rows[0]["END_DATE"].ToString();
+                            // DML takes the dates day-first (dd-MM-yyyy), as the grid shows them.
+                            string start_dt = Convert.ToDateTime(ds.Tables[0].Rows[0]["START_DATE"]).ToString("dd-MM-yyyy");
+                            string end_dt = Convert.ToDateTime(ds.Tables[0].Rows[0]["END_DATE"]).ToString("dd-MM-yyyy");
                             string year = ds.Tables[0].Rows[0]["PERIOD_YEAR"].ToString();
                             string num = ds.Tables[0].Rows[0]["PERIOD_NUM"].ToString();
                             string qtr = ds.Tables[0].Rows[0]["QUARTER_NUM"].ToString();
