@@ -611,6 +611,130 @@ BEGIN
   END IF;
 END $$;
 
+-- Job 83: chart-of-accounts structures, their value sets and the values; summary shows as Yes / No, as the value
+-- page reads it. A segment names its value set by name (sys_flex_segments.seg_value_set).
+CREATE OR REPLACE FUNCTION sp_getall_gl_structure(structure_id text DEFAULT NULL)
+RETURNS TABLE ("STRUCTURE_ID" integer, "BUSINESS_GROUP_ID" integer, status text, "STATUS_NAME" text,
+  "STRUCTURE_CODE" text, "STRUCTURE_TITLE" text, "DESCRIPTION" text, "EFFECTIVE_START_DATE" text,
+  "EFFECTIVE_END_DATE" text)
+LANGUAGE sql STABLE AS $$
+  SELECT s.structure_id, s.business_group_id, s.status, v.meaning, s.structure_code, s.structure_title, s.description,
+    to_char(s.effective_start_date, 'DD-MM-YYYY'), to_char(s.effective_end_date, 'DD-MM-YYYY')
+  FROM gl_structure s LEFT JOIN fnd_lookup_values v ON v.lookup_type = 'STATUS_LIST' AND v.lookup_code = s.status
+  WHERE s.structure_id::text LIKE $1 ORDER BY s.structure_id $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_gl_structure(structure_id integer DEFAULT NULL, structure_code text DEFAULT NULL,
+  structure_title text DEFAULT NULL, status text DEFAULT NULL, description text DEFAULT NULL,
+  effective_start_date date DEFAULT NULL, effective_end_date date DEFAULT NULL, last_updated_by integer DEFAULT NULL,
+  created_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL, INOUT p_out integer DEFAULT NULL,
+  dml_type text DEFAULT NULL, business_group_id integer DEFAULT NULL) LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO gl_structure (structure_code, structure_title, status, description, effective_start_date,
+      effective_end_date, business_group_id, created_by, last_update_login)
+    VALUES (structure_code, structure_title, status, description, effective_start_date, effective_end_date,
+      business_group_id, created_by, last_update_login)
+    RETURNING gl_structure.structure_id INTO p_out;
+  ELSIF dml_type = 'U' THEN
+    UPDATE gl_structure s SET structure_code = structure_code, structure_title = structure_title, status = status,
+      description = description, effective_start_date = effective_start_date, effective_end_date = effective_end_date,
+      business_group_id = business_group_id, last_updated_by = last_updated_by, last_update_date = localtimestamp
+    WHERE s.structure_id = structure_id;
+    p_out := structure_id;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM gl_structure s WHERE s.structure_id = structure_id;
+    p_out := structure_id;
+  END IF;
+END $$;
+
+CREATE OR REPLACE FUNCTION sp_get_gl_fnd_flex_value_sets(structure_id text DEFAULT NULL, flex_value_set_id text DEFAULT NULL)
+RETURNS TABLE ("FLEX_VALUE_SET_ID" integer, "FLEX_VALUE_SET_NAME" text, "DESCRIPTION" text, "STRUCTURE_ID" integer)
+LANGUAGE sql STABLE AS $$
+  SELECT v.flex_value_set_id, v.flex_value_set_name, v.description, v.structure_id FROM fnd_flex_value_sets v
+  WHERE v.structure_id::text = $1 AND v.flex_value_set_id::text LIKE $2 ORDER BY v.flex_value_set_id $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_fnd_flex_value_sets(flex_value_set_id integer DEFAULT NULL,
+  flex_value_set_name text DEFAULT NULL, validation_type text DEFAULT NULL, protected_flag text DEFAULT NULL,
+  format_type text DEFAULT NULL, description text DEFAULT NULL, last_updated_by integer DEFAULT NULL,
+  created_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL, INOUT pout integer DEFAULT NULL,
+  dml_type text DEFAULT NULL, structure_id integer DEFAULT NULL) LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO fnd_flex_value_sets (flex_value_set_name, validation_type, protected_flag, format_type, description,
+      structure_id, created_by, last_update_login)
+    VALUES (flex_value_set_name, validation_type, protected_flag, format_type, description, structure_id, created_by,
+      last_update_login)
+    RETURNING fnd_flex_value_sets.flex_value_set_id INTO pout;
+  ELSIF dml_type = 'U' THEN
+    UPDATE fnd_flex_value_sets v SET flex_value_set_name = flex_value_set_name, description = description,
+      last_updated_by = last_updated_by, last_update_date = localtimestamp
+    WHERE v.flex_value_set_id = flex_value_set_id;
+    pout := flex_value_set_id;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM fnd_flex_values f WHERE f.flex_value_set_id = flex_value_set_id;
+    DELETE FROM fnd_flex_value_sets v WHERE v.flex_value_set_id = flex_value_set_id;
+    pout := flex_value_set_id;
+  END IF;
+END $$;
+
+CREATE OR REPLACE FUNCTION sp_get_fnd_flex_values(flex_value_id text DEFAULT NULL, flex_value_set_id text DEFAULT NULL)
+RETURNS TABLE ("FLEX_VALUE_ID" integer, "FLEX_VALUE" text, "FLEX_VALUE_MEANING" text, "DESCRIPTION" text,
+  "HIERARCHY_LEVEL" text, "START_DATE_ACTIVE" text, "END_DATE_ACTIVE" text, "SUMMARY_FLAG" text,
+  "ALLOW_BUDGETING" text, "ALLOW_POSTING" text, "THIRD_PARTY_CONTROL_ACCOUNT" text, "RECONCILE" text,
+  "ACCOUNT_TYPE" text, "ACCOUNT_TYPE_NAME" text, parent_account text)
+LANGUAGE sql STABLE AS $$
+  SELECT f.flex_value_id, f.flex_value, f.flex_value_meaning, f.description, f.hierarchy_level,
+    to_char(f.start_date_active, 'DD-MM-YYYY'), to_char(f.end_date_active, 'DD-MM-YYYY'),
+    CASE f.summary_flag WHEN 'Y' THEN 'Yes' ELSE 'No' END, f.allow_budgeting, f.allow_posting,
+    f.third_party_control_account, f.reconcile, f.account_type, t.meaning, f.parent_account
+  FROM fnd_flex_values f LEFT JOIN fnd_lookup_values t ON t.lookup_type = 'ACC_TYP_LST' AND t.lookup_code = f.account_type
+  WHERE f.flex_value_id::text LIKE $1 AND f.flex_value_set_id::text = $2 ORDER BY f.flex_value $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_fnd_flex_values(flex_value_id integer DEFAULT NULL, flex_value_set_id integer DEFAULT NULL,
+  flex_value text DEFAULT NULL, flex_value_meaning text DEFAULT NULL, description text DEFAULT NULL,
+  enabled_flag text DEFAULT NULL, summary_flag text DEFAULT NULL, start_date_active date DEFAULT NULL,
+  end_date_active date DEFAULT NULL, parent_flex_value_low text DEFAULT NULL, parent_flex_value_high text DEFAULT NULL,
+  hierarchy_level text DEFAULT NULL, allow_budgeting text DEFAULT NULL, allow_posting text DEFAULT NULL,
+  account_type text DEFAULT NULL, third_party_control_account text DEFAULT NULL, reconcile text DEFAULT NULL,
+  attribute1 text DEFAULT NULL, attribute2 text DEFAULT NULL, attribute3 text DEFAULT NULL, attribute4 text DEFAULT NULL,
+  attribute5 text DEFAULT NULL, last_updated_by integer DEFAULT NULL, created_by integer DEFAULT NULL,
+  last_update_login integer DEFAULT NULL, parent_account text DEFAULT NULL, INOUT pout integer DEFAULT NULL,
+  dml_type text DEFAULT NULL) LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO fnd_flex_values (flex_value_set_id, flex_value, flex_value_meaning, description, enabled_flag,
+      summary_flag, start_date_active, end_date_active, hierarchy_level, allow_budgeting, allow_posting, account_type,
+      third_party_control_account, reconcile, parent_account, attribute1, attribute2, attribute3, attribute4,
+      attribute5, created_by, last_update_login)
+    VALUES (flex_value_set_id, flex_value, flex_value_meaning, description, coalesce(nullif(enabled_flag, ''), 'Y'),
+      summary_flag, start_date_active, end_date_active, hierarchy_level, allow_budgeting, allow_posting, account_type,
+      third_party_control_account, reconcile, parent_account, attribute1, attribute2, attribute3, attribute4,
+      attribute5, created_by, last_update_login)
+    RETURNING fnd_flex_values.flex_value_id INTO pout;
+  ELSIF dml_type = 'U' THEN
+    UPDATE fnd_flex_values f SET description = description, summary_flag = summary_flag,
+      start_date_active = start_date_active, end_date_active = end_date_active, hierarchy_level = hierarchy_level,
+      allow_budgeting = allow_budgeting, allow_posting = allow_posting, account_type = account_type,
+      third_party_control_account = third_party_control_account, reconcile = reconcile,
+      parent_account = parent_account, last_updated_by = last_updated_by, last_update_date = localtimestamp
+    WHERE f.flex_value_id = flex_value_id;
+    pout := flex_value_id;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM fnd_flex_values f WHERE f.flex_value_id = flex_value_id;
+    pout := flex_value_id;
+  END IF;
+END $$;
+
+-- the values of a value set, by the set's name, for the segments' lists
+CREATE OR REPLACE FUNCTION sp_bind_vs_dtl(vs_name text DEFAULT NULL)
+RETURNS TABLE (id text, "desc" text) LANGUAGE sql STABLE AS $$
+  SELECT f.flex_value, f.flex_value || ' - ' || coalesce(f.description, '') FROM fnd_flex_values f
+    JOIN fnd_flex_value_sets s ON s.flex_value_set_id = f.flex_value_set_id
+  WHERE s.flex_value_set_name = $1 AND coalesce(f.enabled_flag, 'Y') = 'Y' ORDER BY f.flex_value $$;
+
 -- Seed: currencies, conversion-rate types and a period type, so that the lists show something
 INSERT INTO fnd_currencies (currency_code, name, description, issuing_territory_code, symbol, precision, enabled_flag, start_date_active)
 VALUES ('PKR', 'Pakistani Rupee', 'Pakistani Rupee', 'PK', 'Rs', 2, 'Y', '2000-01-01'),
@@ -625,13 +749,19 @@ VALUES ('Month', 'Month', 12, 'C', 'Calendar month');
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
 VALUES ('COUNTRY_LIST', 1, 'U', 'Countries', 'Territories of legal entities and currencies'),
   ('PERD_SET_TPE', 1, 'S', 'Period year types', 'How a period type names its year'),
-  ('AP_PERIODS_STATUS', 1, 'S', 'Period statuses', 'Status of an accounting period') ON CONFLICT DO NOTHING;
+  ('AP_PERIODS_STATUS', 1, 'S', 'Period statuses', 'Status of an accounting period'),
+  ('STATUS_LIST', 1, 'S', 'Statuses', 'Active or inactive'), ('ACC_TYP_LST', 1, 'S', 'Account types', 'Type of an account')
+ON CONFLICT DO NOTHING;
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
 VALUES ('COUNTRY_LIST', 'PK', 'Pakistan', 'Y', '2000-01-01'), ('COUNTRY_LIST', 'AE', 'United Arab Emirates', 'Y', '2000-01-01'),
   ('COUNTRY_LIST', 'GB', 'United Kingdom', 'Y', '2000-01-01'), ('COUNTRY_LIST', 'US', 'United States', 'Y', '2000-01-01'),
   ('PERD_SET_TPE', 'C', 'Calendar', 'Y', '2000-01-01'), ('PERD_SET_TPE', 'F', 'Fiscal', 'Y', '2000-01-01'),
   ('AP_PERIODS_STATUS', 'O', 'Open', 'Y', '2000-01-01'), ('AP_PERIODS_STATUS', 'C', 'Closed', 'Y', '2000-01-01'),
-  ('AP_PERIODS_STATUS', 'F', 'Future', 'Y', '2000-01-01'), ('AP_PERIODS_STATUS', 'N', 'Never Opened', 'Y', '2000-01-01')
+  ('AP_PERIODS_STATUS', 'F', 'Future', 'Y', '2000-01-01'), ('AP_PERIODS_STATUS', 'N', 'Never Opened', 'Y', '2000-01-01'),
+  ('STATUS_LIST', 'A', 'Active', 'Y', '2000-01-01'), ('STATUS_LIST', 'I', 'Inactive', 'Y', '2000-01-01'),
+  ('ACC_TYP_LST', 'A', 'Asset', 'Y', '2000-01-01'), ('ACC_TYP_LST', 'L', 'Liability', 'Y', '2000-01-01'),
+  ('ACC_TYP_LST', 'O', 'Owners Equity', 'Y', '2000-01-01'), ('ACC_TYP_LST', 'R', 'Revenue', 'Y', '2000-01-01'),
+  ('ACC_TYP_LST', 'E', 'Expense', 'Y', '2000-01-01')
 ON CONFLICT DO NOTHING;
 
 -- Menu: the GL set-up pages a user opens from the menu, under GL
@@ -641,7 +771,8 @@ SELECT d, u, 'HRMS', 'GL' FROM (VALUES ('Legal Entities', '/GL_LEGAL_ENTITY/gl_l
   ('Currencies', '/GL/Accounting_Calender/Fnd_Index.aspx'),
   ('Period Types', '/GL/Accounting_Calender/GL_Period_Types_Index.aspx'),
   ('Accounting Calendars', '/GL_Period_Set_Index.aspx'),
-  ('Open / Close Periods', '/GL/Accounting_Calender/OpenClose.aspx')) v(d, u);
+  ('Open / Close Periods', '/GL/Accounting_Calender/OpenClose.aspx'),
+  ('Chart of Accounts', '/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx')) v(d, u);
 INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
 SELECT 'GL', d.code, d.seq, o.objectid FROM smam_objectmst_st o JOIN (VALUES
   ('GL_LEGAL_ENTITY', 1, '/GL_LEGAL_ENTITY/gl_legal_entity_index.aspx'),
@@ -649,5 +780,6 @@ SELECT 'GL', d.code, d.seq, o.objectid FROM smam_objectmst_st o JOIN (VALUES
   ('GL_CURRENCIES', 3, '/GL/Accounting_Calender/Fnd_Index.aspx'),
   ('GL_PERIOD_TYPES', 4, '/GL/Accounting_Calender/GL_Period_Types_Index.aspx'),
   ('GL_CALENDARS', 5, '/GL_Period_Set_Index.aspx'),
-  ('GL_OPEN_CLOSE', 6, '/GL/Accounting_Calender/OpenClose.aspx')
+  ('GL_OPEN_CLOSE', 6, '/GL/Accounting_Calender/OpenClose.aspx'),
+  ('GL_COA', 7, '/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx')
 ) d(code, seq, url) ON o.objectname = d.url;

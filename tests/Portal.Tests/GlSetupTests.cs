@@ -134,5 +134,27 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", closed.Text);
             Assert.Contains("selected=\"selected\" value=\"C\"", Regex.Match(closed.Html, "<select[^>]*ddl_status_0.*?</select>", RegexOptions.Singleline).Value);
         }
+
+        [Fact]
+        public void Job83_structure_value_set_and_values()
+        {
+            var (b, index) = Open("/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx");
+            string code = Unique("S");
+            var coa = b.Post(b.Post(index, "btn_addnew"), "btn_save", ("ddl_status", "A"), ("txt_str_code", code), ("txt_desc", "structure"));
+            Assert.Contains("successfully saved", coa.Text);
+            var set = b.Post(b.Post(coa, "btn_add_dtl"), "btn_save", ("txt_name", code + "VS"), ("txt_desc", "values"));
+            Assert.Contains("successfully saved", set.Text);
+            var value = b.Post(b.Post(set, "btn_add_detail"), "btn_save", ("txt_val", "1000"), ("txt_flx_val_mean", "Cash"),
+                ("txt_desc", "Cash"), ("ddl_acc_type", "A"));
+            Assert.Contains("successfully saved", value.Text);
+            Assert.Contains("already exist", b.Post(b.Get(new System.Uri(value.Url).PathAndQuery), "btn_save", ("txt_val", "1000"), ("txt_flx_val_mean", "x"), ("txt_desc", "x")).Text);
+            var values = b.Post(value, "btn_cancel");
+            Assert.Contains("<td>1000</td><td>Cash</td><td>Cash</td><td>Asset</td><td>No</td>", values.Html);
+            var edited = b.Post(b.Post(values, "lnk_edit_0"), "btn_save", ("txt_desc", "Cash in hand"), ("chk_sum_flg", "on"));
+            Assert.Contains("successfully updated", edited.Text);
+            Assert.Contains("<td>Cash in hand</td><td>Asset</td><td>Yes</td>", b.Post(edited, "btn_cancel").Html);
+            Assert.Contains(code + "VS", b.Post(values, "btn_cancel").Text);
+            Assert.Contains(code, b.Get(index.Path).Text);
+        }
     }
 }
