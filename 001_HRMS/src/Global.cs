@@ -195,7 +195,8 @@ namespace HRMS
                             cs.Write(clearbytes, 0, clearbytes.Length);
                             cs.Close();
                         }
-                        clearText = Convert.ToBase64String(ms.ToArray());
+                        // '/' is sent as '_': Mono's Response.Redirect folds "//" anywhere in a URL, its query too.
+                        clearText = Convert.ToBase64String(ms.ToArray()).Replace("/", "_");
                     }
                 }
             }
@@ -207,7 +208,7 @@ namespace HRMS
             if (!string.IsNullOrEmpty(cipherText))
             {
                 string key = "abc123";
-                cipherText = cipherText.Replace(" ", "+");
+                cipherText = cipherText.Replace(" ", "+").Replace("_", "/");
                 byte[] cipherBytes = Convert.FromBase64String(cipherText);
                 using (Aes encryptor = Aes.Create())
                 {
