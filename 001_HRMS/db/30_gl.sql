@@ -731,9 +731,63 @@ END $$;
 -- the values of a value set, by the set's name, for the segments' lists
 CREATE OR REPLACE FUNCTION sp_bind_vs_dtl(vs_name text DEFAULT NULL)
 RETURNS TABLE (id text, "desc" text) LANGUAGE sql STABLE AS $$
-  SELECT f.flex_value, f.flex_value || ' - ' || coalesce(f.description, '') FROM fnd_flex_values f
+  SELECT f.flex_value, f.description FROM fnd_flex_values f
     JOIN fnd_flex_value_sets s ON s.flex_value_set_id = f.flex_value_set_id
   WHERE s.flex_value_set_name = $1 AND coalesce(f.enabled_flag, 'Y') = 'Y' ORDER BY f.flex_value $$;
+
+-- Job 84: the key-flex segments. qualifier_lookup_type keeps two sets apart: GL_QUAL_LST, the segments of an account
+-- (its columns segment1..30), and COS_SCRN_LST, those of a costing key. Kept by the SYS module's segment page; made
+-- here where its file has not.
+CREATE TABLE IF NOT EXISTS sys_flex_segments_qlf (
+  seg_id integer, screen_name text, creation_date timestamp, created_by integer
+);
+DO $do$ BEGIN
+  IF to_regproc('sp_get_sys_flex_segments') IS NULL THEN
+    CREATE FUNCTION sp_get_sys_flex_segments(seg_id text DEFAULT NULL, lookup_type text DEFAULT NULL)
+    RETURNS TABLE ("SEG_ID" integer, "SEG_CODE" integer, "SEG_NAME" text, "SEG_PROMPT" text, "SEG_COLUMN" text,
+      "SEG_VALUE_SET" text, "IS_ENABLE" text, "IS_VISIBLE" text, "QUALIFIER_LOOKUP_TYPE" text)
+    LANGUAGE sql STABLE AS $f$
+      SELECT s.seg_id, s.seg_code, s.seg_name, s.seg_prompt, s.seg_column, s.seg_value_set, s.is_enable, s.is_visible,
+        s.qualifier_lookup_type FROM sys_flex_segments s
+      WHERE s.seg_id::text LIKE $1 AND ($2 IS NULL OR s.qualifier_lookup_type = $2) ORDER BY s.seg_code, s.seg_id $f$;
+  END IF;
+  IF to_regproc('sp_dml_sys_flex_segments') IS NULL THEN
+    CREATE FUNCTION sp_dml_sys_flex_segments(seg_id integer DEFAULT NULL, seg_code integer DEFAULT NULL,
+      seg_name text DEFAULT NULL, seg_prompt text DEFAULT NULL, seg_column text DEFAULT NULL,
+      seg_value_set text DEFAULT NULL, is_enable text DEFAULT NULL, is_visible text DEFAULT NULL,
+      last_updated_by integer DEFAULT NULL, created_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL,
+      dml_type text DEFAULT NULL, INOUT pout integer DEFAULT NULL, qualifier_lookup_type text DEFAULT NULL)
+    LANGUAGE plpgsql AS $f$
+    #variable_conflict use_variable
+    BEGIN
+      IF dml_type = 'I' THEN
+        INSERT INTO sys_flex_segments (seg_code, seg_name, seg_prompt, seg_column, seg_value_set, is_enable, is_visible,
+          qualifier_lookup_type, created_by, last_update_login)
+        VALUES (seg_code, seg_name, seg_prompt, seg_column, seg_value_set, is_enable, is_visible, qualifier_lookup_type,
+          created_by, last_update_login)
+        RETURNING sys_flex_segments.seg_id INTO pout;
+      ELSIF dml_type = 'U' THEN
+        UPDATE sys_flex_segments s SET seg_code = seg_code, seg_name = seg_name, seg_prompt = seg_prompt,
+          seg_column = seg_column, seg_value_set = seg_value_set, is_enable = is_enable, is_visible = is_visible,
+          last_updated_by = last_updated_by
+        WHERE s.seg_id = seg_id;
+        pout := seg_id;
+      ELSIF dml_type = 'D' THEN
+        DELETE FROM sys_flex_segments_qlf q WHERE q.seg_id = seg_id;
+        DELETE FROM sys_flex_segments s WHERE s.seg_id = seg_id;
+        pout := seg_id;
+      END IF;
+    END $f$;
+  END IF;
+  -- the qualifiers (screens) of a lookup type, checked where the segment has them
+  IF to_regproc('sp_bind_segment_qualifier') IS NULL THEN
+    CREATE FUNCTION sp_bind_segment_qualifier(p_seg_id text, p_lookup_type text)
+    RETURNS TABLE (screen_name text, meaning text, is_checked text) LANGUAGE sql STABLE AS $f$
+      SELECT v.lookup_code, v.meaning, CASE WHEN EXISTS (SELECT 1 FROM sys_flex_segments_qlf q
+        WHERE q.seg_id::text = $1 AND q.screen_name = v.lookup_code) THEN 'Y' ELSE 'N' END
+      FROM fnd_lookup_values v WHERE v.lookup_type = $2 ORDER BY v.lookup_code $f$;
+  END IF;
+END $do$;
 
 -- Seed: currencies, conversion-rate types and a period type, so that the lists show something
 INSERT INTO fnd_currencies (currency_code, name, description, issuing_territory_code, symbol, precision, enabled_flag, start_date_active)
@@ -745,12 +799,30 @@ VALUES ('Corporate', 'Corporate', 'Corporate exchange rate', 'N'), ('Spot', 'Spo
 INSERT INTO gl_period_types (period_type, user_period_type, number_per_fiscal_year, year_type_in_name, description)
 VALUES ('Month', 'Month', 12, 'C', 'Calendar month');
 
+-- Seed: a small chart of accounts (a structure, its company and account value sets, their GL segments)
+INSERT INTO gl_structure (structure_code, structure_title, status, description, effective_start_date, business_group_id)
+VALUES ('COA', 'Main Chart of Accounts', 'A', 'Company and natural account', '2000-01-01', 1);
+INSERT INTO fnd_flex_value_sets (flex_value_set_name, description, structure_id)
+SELECT v.n, v.d, s.structure_id FROM gl_structure s, (VALUES ('COMPANY', 'Company'), ('ACCOUNT', 'Natural account')) v(n, d)
+WHERE s.structure_code = 'COA';
+INSERT INTO fnd_flex_values (flex_value_set_id, flex_value, flex_value_meaning, description, enabled_flag, summary_flag,
+  allow_posting, account_type, start_date_active)
+SELECT s.flex_value_set_id, v.val, v.d, v.d, 'Y', 'N', 'Y', v.t, '2000-01-01' FROM fnd_flex_value_sets s JOIN (VALUES
+  ('COMPANY', '01', 'Head Office', 'A'), ('ACCOUNT', '1000', 'Cash', 'A'), ('ACCOUNT', '2000', 'Payables', 'L'),
+  ('ACCOUNT', '4000', 'Sales', 'R'), ('ACCOUNT', '5000', 'Salaries', 'E')) v(vs, val, d, t) ON v.vs = s.flex_value_set_name;
+INSERT INTO sys_flex_segments (seg_code, seg_name, seg_prompt, seg_column, seg_value_set, is_enable, is_visible, qualifier_lookup_type)
+VALUES (1, 'Company', 'Company', 'SEGMENT1', 'COMPANY', 'Y', 'Y', 'GL_QUAL_LST'),
+  (2, 'Account', 'Account', 'SEGMENT2', 'ACCOUNT', 'Y', 'Y', 'GL_QUAL_LST');
+
 -- Seed: territories the legal entity pages bind
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
 VALUES ('COUNTRY_LIST', 1, 'U', 'Countries', 'Territories of legal entities and currencies'),
   ('PERD_SET_TPE', 1, 'S', 'Period year types', 'How a period type names its year'),
   ('AP_PERIODS_STATUS', 1, 'S', 'Period statuses', 'Status of an accounting period'),
-  ('STATUS_LIST', 1, 'S', 'Statuses', 'Active or inactive'), ('ACC_TYP_LST', 1, 'S', 'Account types', 'Type of an account')
+  ('STATUS_LIST', 1, 'S', 'Statuses', 'Active or inactive'), ('ACC_TYP_LST', 1, 'S', 'Account types', 'Type of an account'),
+  ('SEGMENT_LST', 1, 'S', 'Segment columns', 'Columns a key-flex segment fills'),
+  ('GL_QUAL_LST', 1, 'S', 'GL segment qualifiers', 'Screens a GL segment shows on'),
+  ('COS_SCRN_LST', 1, 'S', 'Costing screens', 'Screens a costing segment shows on')
 ON CONFLICT DO NOTHING;
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
 VALUES ('COUNTRY_LIST', 'PK', 'Pakistan', 'Y', '2000-01-01'), ('COUNTRY_LIST', 'AE', 'United Arab Emirates', 'Y', '2000-01-01'),
@@ -761,8 +833,13 @@ VALUES ('COUNTRY_LIST', 'PK', 'Pakistan', 'Y', '2000-01-01'), ('COUNTRY_LIST', '
   ('STATUS_LIST', 'A', 'Active', 'Y', '2000-01-01'), ('STATUS_LIST', 'I', 'Inactive', 'Y', '2000-01-01'),
   ('ACC_TYP_LST', 'A', 'Asset', 'Y', '2000-01-01'), ('ACC_TYP_LST', 'L', 'Liability', 'Y', '2000-01-01'),
   ('ACC_TYP_LST', 'O', 'Owners Equity', 'Y', '2000-01-01'), ('ACC_TYP_LST', 'R', 'Revenue', 'Y', '2000-01-01'),
-  ('ACC_TYP_LST', 'E', 'Expense', 'Y', '2000-01-01')
+  ('ACC_TYP_LST', 'E', 'Expense', 'Y', '2000-01-01'),
+  ('GL_QUAL_LST', 'BALANCING', 'Balancing segment', 'Y', '2000-01-01'), ('GL_QUAL_LST', 'NATURAL', 'Natural account', 'Y', '2000-01-01'),
+  ('COS_SCRN_LST', 'ORG', 'Organization', 'Y', '2000-01-01'), ('COS_SCRN_LST', 'ASSIGN', 'Assignment', 'Y', '2000-01-01'),
+  ('COS_SCRN_LST', 'ELEMENT', 'Element link', 'Y', '2000-01-01'), ('COS_SCRN_LST', 'PAYROLL', 'Payroll', 'Y', '2000-01-01')
 ON CONFLICT DO NOTHING;
+INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
+SELECT 'SEGMENT_LST', 'SEGMENT' || i, 'Segment ' || i, 'Y', '2000-01-01' FROM generate_series(1, 30) i ON CONFLICT DO NOTHING;
 
 -- Menu: the GL set-up pages a user opens from the menu, under GL
 INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode)

@@ -15,6 +15,8 @@ namespace HRMS
         DataSet ds;
         string PageName = "sys_flex_segments.aspx";
         string id = "";
+        // The segments' qualifier lookup: costing (COS_SCRN_LST) unless the GL segment index asks for GL_QUAL_LST.
+        string qlf { get { return Request.QueryString["qlf"] ?? "COS_SCRN_LST"; } }
 
         #region Page Events...
         protected void Page_Load(object sender, EventArgs e)
@@ -123,7 +125,7 @@ namespace HRMS
                 spParams[5] = obj_db.dbParameter("@SEG_VALUE_SET", ddl_SEG_VALUE_SET.SelectedValue.ToString(), "String", "In");
                 spParams[6] = obj_db.dbParameter("@IS_ENABLE", chk_enable.Checked ? "Y" : "N", "char", "In");
                 spParams[7] = obj_db.dbParameter("@IS_VISIBLE", chk_display.Checked ? "Y" : "N", "char", "In");
-                spParams[13] = obj_db.dbParameter("@QUALIFIER_LOOKUP_TYPE", "COS_SCRN_LST", "String", "In");
+                spParams[13] = obj_db.dbParameter("@QUALIFIER_LOOKUP_TYPE", qlf, "String", "In");
                 spParams[8] = obj_db.dbParameter("@LAST_UPDATED_BY", Session["u_id"].ToString(), "Int32", "In");
                 spParams[9] = obj_db.dbParameter("@CREATED_BY", Session["u_id"].ToString(), "Int32", "In");
                 spParams[10] = obj_db.dbParameter("@LAST_UPDATE_LOGIN", Session["s_id"].ToString(), "Int32", "In");
@@ -149,7 +151,7 @@ namespace HRMS
                 spParams = new SqlParameter[2];
 
                 spParams[0] = obj_db.dbParameter("@SEG_ID", hid_SEG_ID.Value, "String", "In");
-                spParams[1] = obj_db.dbParameter("@lookup_type", "COS_SCRN_LST", "String", "In");
+                spParams[1] = obj_db.dbParameter("@lookup_type", qlf, "String", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GET_sys_flex_segments", spParams);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -244,7 +246,7 @@ namespace HRMS
             {
 
                 obj_db = new Database();
-                ds = obj_db.Local_GetDataSet("SP_BIND_SEGMENT_QUALIFIER '" + hid_SEG_ID.Value.ToString().Replace("'", "''") + "','COS_SCRN_LST'");
+                ds = obj_db.Local_GetDataSet("SP_BIND_SEGMENT_QUALIFIER '" + hid_SEG_ID.Value.ToString().Replace("'", "''") + "','" + qlf.Replace("'", "''") + "'");
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     grd_screenName.DataSource = ds.Tables[0];

@@ -156,5 +156,30 @@ namespace Portal.Tests
             Assert.Contains(code + "VS", b.Post(values, "btn_cancel").Text);
             Assert.Contains(code, b.Get(index.Path).Text);
         }
+
+        [Fact]
+        public void Job84_gl_segment_is_added_edited_and_deleted_from_the_value_set()
+        {
+            var (b, index) = Open("/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx");
+            string name = Unique("SEG");
+            var coa = b.Post(b.Post(index, "btn_addnew"), "btn_save", ("ddl_status", "A"), ("txt_str_code", name), ("txt_desc", "structure"));
+            var set = b.Post(b.Post(coa, "btn_add_dtl"), "btn_save", ("txt_name", name), ("txt_desc", "values"));
+            var segments = b.Post(b.Post(b.Post(set, "btn_cancel"), "lnk_edit_0"), "btn_seg");
+            Assert.EndsWith("/SYS/Segment/GL_Index.aspx", segments.Path);
+            string add = Regex.Match(System.Net.WebUtility.HtmlDecode(segments.Tag("aNew")), "href='([^']*)'").Groups[1].Value.Replace("\\u0026", "&");
+            var saved = b.Post(b.Get("/SYS/Segment/" + add), "Button1", ("txt_SEG_CODE", "9"), ("txt_SEG_NAME", name), ("txt_SEG_PROMPT", "Test"),
+                ("ddl_SEG_COLUMN", "SEGMENT9"), ("ddl_SEG_VALUE_SET", name), ("chk_enable", "on"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Contains("Natural account", saved.Text);
+            var list = b.Get(segments.Path + "?id=x&d_id=y");
+            string row = Regex.Match(list.Html, "<tr>(?:(?!</tr>).)*>" + name + "<.*?</tr>", RegexOptions.Singleline).Value;
+            Assert.Contains("<td>SEGMENT9</td><td>" + name + "</td><td>Y</td><td>N</td>", row);
+            var edit = b.Post(list, Regex.Match(row, "id=\"([^\"]*lnk_edit[^\"]*)\"").Groups[1].Value);
+            Assert.Contains("successfully updated", b.Post(edit, "Button1", ("txt_SEG_PROMPT", "Tested")).Text);
+            list = b.Get(list.Path + "?id=x&d_id=y");
+            row = Regex.Match(list.Html, "<tr>(?:(?!</tr>).)*>" + name + "<.*?</tr>", RegexOptions.Singleline).Value;
+            Assert.Contains("<td>Tested</td>", row);
+            Assert.DoesNotContain(name, b.Post(list, Regex.Match(row, "id=\"([^\"]*lnk_delete[^\"]*)\"").Groups[1].Value).Text);
+        }
     }
 }

@@ -21,9 +21,8 @@ public partial class GL_Index : System.Web.UI.Page
         }
         if (!IsPostBack)
         {
-            // The id and d_id query values are required here. If either is missing, ToString
-            // throws on first load.
-            string url = "GL_sys_flex_segments.aspx?id=" + Request.QueryString["id"].ToString() + "&d_id=" + Request.QueryString["d_id"].ToString();
+            // GL segments are made on the key-flex segment page, with the GL qualifier lookup.
+            string url = "sys_flex_segments.aspx?qlf=GL_QUAL_LST";
             // The URL is JavaScript-encoded because it is placed inside a quoted string in the
             // onclick attribute.
             aNew.Attributes.Add("onclick", "return document.location.href='" + HttpUtility.JavaScriptStringEncode(url) + "'");
@@ -71,9 +70,8 @@ public partial class GL_Index : System.Web.UI.Page
             string seg_id = grd.Rows[index].Cells[0].Text;
             if (e.CommandName == "gEdit")
             {
-                // The segment id is encrypted for the edit page, while id and d_id are passed
-                // through as received.
-                Response.Redirect("~/SYS/Segment/GL_sys_flex_segments.aspx?sid=" + Global.Encrypt(seg_id)+"&id="+Request.QueryString["id"]+"&d_id="+Request.QueryString["d_id"]);
+                // The key-flex segment page takes the encrypted segment id as "id".
+                Response.Redirect("~/SYS/Segment/sys_flex_segments.aspx?qlf=GL_QUAL_LST&id=" + Global.Encrypt(seg_id));
             }
             else if (e.CommandName == "gDelete")
             {
