@@ -268,8 +268,10 @@ sealed class Session
     {
         string fn = proc.Split('.')[^1].Trim('[', ']').ToLowerInvariant();
         bool outRow = false, isVoid = false;
+        var sent = args;
         using (var meta = new NpgsqlCommand(
-            "SELECT p.prorettype = 'void'::regtype, NOT p.proretset AND coalesce(p.proargmodes && '{o,b}'::\"char\"[], false) " +
+            "SELECT p.prorettype = 'void'::regtype, NOT p.proretset AND coalesce(p.proargmodes && '{o,b}'::\"char\"[], false), " +
+            "coalesce(p.proargnames, '{}') " +
             "FROM pg_proc p WHERE p.proname = $1 AND p.pronamespace = 'public'::regnamespace LIMIT 1", pg, tx))
         {
             meta.Parameters.Add(new NpgsqlParameter { Value = fn });
@@ -277,13 +279,16 @@ sealed class Session
             if (!r.Read()) throw new Exception($"Could not find stored procedure '{proc}'.");
             isVoid = r.GetBoolean(0);
             outRow = r.GetBoolean(1);
+            // PostgreSQL takes at most 100 arguments: a call with more passes only those the function declares.
+            var declared = r.GetFieldValue<string[]>(2);
+            if (args.Count > 100) sent = args.Where(a => declared.Contains(a.Name.TrimStart('@').ToLowerInvariant())).ToList();
         }
-        var list = string.Join(", ", args.Select((a, i) =>
+        var list = string.Join(", ", sent.Select((a, i) =>
             (a.Name.Length > 1 ? "\"" + a.Name.TrimStart('@').ToLowerInvariant().Replace("\"", "") + "\" => " : "") + "$" + (i + 1)));
         Log("call", $"{fn}({list}) [{string.Join(", ", args.Select(a => a.Name + "=" + ToPgText(a.Value)))}]");
         var own = tx == null ? pg.BeginTransaction() : null;   // refcursors live until the transaction ends
         using var cmd = new NpgsqlCommand($"SELECT * FROM \"{fn}\"({list})", pg, tx ?? own);
-        foreach (var a in args) cmd.Parameters.Add(new NpgsqlParameter { NpgsqlDbType = NpgsqlDbType.Unknown, Value = (object)ToPgText(a.Value) ?? DBNull.Value });
+        foreach (var a in sent) cmd.Parameters.Add(new NpgsqlParameter { NpgsqlDbType = NpgsqlDbType.Unknown, Value = (object)ToPgText(a.Value) ?? DBNull.Value });
 
         try
         {
