@@ -799,6 +799,101 @@ VALUES ('Corporate', 'Corporate', 'Corporate exchange rate', 'N'), ('Spot', 'Spo
 INSERT INTO gl_period_types (period_type, user_period_type, number_per_fiscal_year, year_type_in_name, description)
 VALUES ('Month', 'Month', 12, 'C', 'Calendar month');
 
+-- Job 85: GL accounts (code combinations). The account page sends the account id as the segments' values joined
+-- by '-' (in the order of the GL segments' columns) and no segment values: each empty segment column is filled
+-- from its part of the account id. (The page sends 116 arguments; the stand-in passes the ones declared here.)
+CREATE OR REPLACE FUNCTION split(p_text text, p_sep text) RETURNS TABLE (value text)
+LANGUAGE sql IMMUTABLE AS $$ SELECT unnest(string_to_array($1, $2)) $$;
+
+CREATE OR REPLACE FUNCTION sp_getall_gl_code_combinations(code_combination_id text DEFAULT NULL)
+RETURNS TABLE ("CODE_COMBINATION_ID" integer, "ACCOUNT_ID" text, "DESCRIPTION" text, "ACCOUNT_TYPE" text,
+  "START_DATE_ACTIVE" text, "END_DATE_ACTIVE" text, "ALTERNATE_CODE_COMBINATION_ID" integer)
+LANGUAGE sql STABLE AS $$
+  SELECT c.code_combination_id, c.account_id, c.description, c.account_type, to_char(c.start_date_active, 'DD-MM-YYYY'),
+    to_char(c.end_date_active, 'DD-MM-YYYY'), c.alternate_code_combination_id
+  FROM gl_code_combinations c WHERE c.code_combination_id::text LIKE $1 ORDER BY c.account_id $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_gl_code_combinations(code_combination_id integer DEFAULT NULL, chart_of_accounts_id integer DEFAULT NULL, account_id text DEFAULT
+  NULL, detail_posting_allowed_flag text DEFAULT NULL, detail_budgeting_allowed_flag text DEFAULT NULL,
+  account_type text DEFAULT NULL, enabled_flag text DEFAULT NULL, summary_flag text DEFAULT NULL, segment1 text
+  DEFAULT NULL, segment2 text DEFAULT NULL, segment3 text DEFAULT NULL, segment4 text DEFAULT NULL, segment5 text
+  DEFAULT NULL, segment6 text DEFAULT NULL, segment7 text DEFAULT NULL, segment8 text DEFAULT NULL, segment9 text
+  DEFAULT NULL, segment10 text DEFAULT NULL, segment11 text DEFAULT NULL, segment12 text DEFAULT NULL, segment13
+  text DEFAULT NULL, segment14 text DEFAULT NULL, segment15 text DEFAULT NULL, segment16 text DEFAULT NULL,
+  segment17 text DEFAULT NULL, segment18 text DEFAULT NULL, segment19 text DEFAULT NULL, segment20 text DEFAULT
+  NULL, segment21 text DEFAULT NULL, segment22 text DEFAULT NULL, segment23 text DEFAULT NULL, segment24 text
+  DEFAULT NULL, segment25 text DEFAULT NULL, segment26 text DEFAULT NULL, segment27 text DEFAULT NULL, segment28
+  text DEFAULT NULL, segment29 text DEFAULT NULL, segment30 text DEFAULT NULL, description text DEFAULT NULL,
+  template_id integer DEFAULT NULL, allocation_create_flag text DEFAULT NULL, start_date_active date DEFAULT NULL,
+  end_date_active date DEFAULT NULL, attribute1 text DEFAULT NULL, attribute2 text DEFAULT NULL, attribute3 text
+  DEFAULT NULL, attribute4 text DEFAULT NULL, attribute5 text DEFAULT NULL, attribute6 text DEFAULT NULL,
+  attribute7 text DEFAULT NULL, attribute8 text DEFAULT NULL, attribute9 text DEFAULT NULL, attribute10 text
+  DEFAULT NULL, context text DEFAULT NULL, reference1 text DEFAULT NULL, reference2 text DEFAULT NULL, reference3
+  text DEFAULT NULL, reference4 text DEFAULT NULL, reference5 text DEFAULT NULL, jgzz_recon_flag text DEFAULT
+  NULL, jgzz_recon_context text DEFAULT NULL, preserve_flag text DEFAULT NULL, refresh_flag text DEFAULT NULL,
+  igi_balanced_budget_flag text DEFAULT NULL, company_cost_center_org_id integer DEFAULT NULL, revaluation_id
+  integer DEFAULT NULL, ledger_segment text DEFAULT NULL, ledger_type_code text DEFAULT NULL,
+  alternate_code_combination_id numeric DEFAULT NULL, dml_type text DEFAULT NULL, INOUT p_out integer DEFAULT
+  NULL, last_updated_by integer DEFAULT NULL, created_by integer DEFAULT NULL, last_update_login integer DEFAULT
+  NULL)
+LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+DECLARE s record;
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO gl_code_combinations (chart_of_accounts_id, account_id, detail_posting_allowed_flag, detail_budgeting_allowed_flag,
+      account_type, enabled_flag, summary_flag, segment1, segment2, segment3, segment4, segment5, segment6,
+      segment7, segment8, segment9, segment10, segment11, segment12, segment13, segment14, segment15,
+      segment16, segment17, segment18, segment19, segment20, segment21, segment22, segment23, segment24,
+      segment25, segment26, segment27, segment28, segment29, segment30, description, template_id,
+      allocation_create_flag, start_date_active, end_date_active, attribute1, attribute2, attribute3,
+      attribute4, attribute5, attribute6, attribute7, attribute8, attribute9, attribute10, context,
+      reference1, reference2, reference3, reference4, reference5, jgzz_recon_flag, jgzz_recon_context,
+      preserve_flag, refresh_flag, igi_balanced_budget_flag, company_cost_center_org_id, revaluation_id,
+      ledger_segment, ledger_type_code, alternate_code_combination_id, created_by, last_update_login)
+    VALUES (chart_of_accounts_id, account_id, detail_posting_allowed_flag, detail_budgeting_allowed_flag,
+      account_type, enabled_flag, summary_flag, segment1, segment2, segment3, segment4, segment5, segment6,
+      segment7, segment8, segment9, segment10, segment11, segment12, segment13, segment14, segment15,
+      segment16, segment17, segment18, segment19, segment20, segment21, segment22, segment23, segment24,
+      segment25, segment26, segment27, segment28, segment29, segment30, description, template_id,
+      allocation_create_flag, start_date_active, end_date_active, attribute1, attribute2, attribute3,
+      attribute4, attribute5, attribute6, attribute7, attribute8, attribute9, attribute10, context,
+      reference1, reference2, reference3, reference4, reference5, jgzz_recon_flag, jgzz_recon_context,
+      preserve_flag, refresh_flag, igi_balanced_budget_flag, company_cost_center_org_id, revaluation_id,
+      ledger_segment, ledger_type_code, round(alternate_code_combination_id)::integer, created_by,
+      last_update_login)
+    RETURNING gl_code_combinations.code_combination_id INTO p_out;
+  ELSIF dml_type = 'U' THEN
+    UPDATE gl_code_combinations c SET chart_of_accounts_id = chart_of_accounts_id, account_id = account_id, detail_posting_allowed_flag =
+      detail_posting_allowed_flag, detail_budgeting_allowed_flag = detail_budgeting_allowed_flag, account_type
+      = account_type, enabled_flag = enabled_flag, summary_flag = summary_flag, description = description,
+      template_id = template_id, allocation_create_flag = allocation_create_flag, start_date_active =
+      start_date_active, end_date_active = end_date_active, attribute1 = attribute1, attribute2 = attribute2,
+      attribute3 = attribute3, attribute4 = attribute4, attribute5 = attribute5, attribute6 = attribute6,
+      attribute7 = attribute7, attribute8 = attribute8, attribute9 = attribute9, attribute10 = attribute10,
+      context = context, reference1 = reference1, reference2 = reference2, reference3 = reference3, reference4
+      = reference4, reference5 = reference5, jgzz_recon_flag = jgzz_recon_flag, jgzz_recon_context =
+      jgzz_recon_context, preserve_flag = preserve_flag, refresh_flag = refresh_flag, igi_balanced_budget_flag
+      = igi_balanced_budget_flag, company_cost_center_org_id = company_cost_center_org_id, revaluation_id =
+      revaluation_id, ledger_segment = ledger_segment, ledger_type_code = ledger_type_code,
+      alternate_code_combination_id = round(alternate_code_combination_id)::integer, last_update_login =
+      last_update_login,
+      last_updated_by = last_updated_by, last_update_date = localtimestamp
+    WHERE c.code_combination_id = code_combination_id;
+    p_out := code_combination_id;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM gl_code_combinations c WHERE c.code_combination_id = code_combination_id;
+    p_out := code_combination_id;
+  END IF;
+  IF dml_type IN ('I', 'U') THEN
+    FOR s IN SELECT g.seg_column, (string_to_array(account_id, '-'))[row_number() OVER (ORDER BY g.seg_column)] AS part
+             FROM sys_flex_segments g WHERE g.qualifier_lookup_type = 'GL_QUAL_LST' LOOP
+      EXECUTE format('UPDATE gl_code_combinations SET %I = coalesce(nullif(%I, %L), $1) WHERE code_combination_id = $2',
+        lower(s.seg_column), lower(s.seg_column), '') USING s.part, p_out;
+    END LOOP;
+  END IF;
+END $$;
+
 -- Seed: a small chart of accounts (a structure, its company and account value sets, their GL segments)
 INSERT INTO gl_structure (structure_code, structure_title, status, description, effective_start_date, business_group_id)
 VALUES ('COA', 'Main Chart of Accounts', 'A', 'Company and natural account', '2000-01-01', 1);
@@ -849,7 +944,8 @@ SELECT d, u, 'HRMS', 'GL' FROM (VALUES ('Legal Entities', '/GL_LEGAL_ENTITY/gl_l
   ('Period Types', '/GL/Accounting_Calender/GL_Period_Types_Index.aspx'),
   ('Accounting Calendars', '/GL_Period_Set_Index.aspx'),
   ('Open / Close Periods', '/GL/Accounting_Calender/OpenClose.aspx'),
-  ('Chart of Accounts', '/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx')) v(d, u);
+  ('Chart of Accounts', '/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx'),
+  ('GL Accounts', '/GL/GL_Code_Combination/GL_Accounts_Index.aspx')) v(d, u);
 INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
 SELECT 'GL', d.code, d.seq, o.objectid FROM smam_objectmst_st o JOIN (VALUES
   ('GL_LEGAL_ENTITY', 1, '/GL_LEGAL_ENTITY/gl_legal_entity_index.aspx'),
@@ -858,5 +954,6 @@ SELECT 'GL', d.code, d.seq, o.objectid FROM smam_objectmst_st o JOIN (VALUES
   ('GL_PERIOD_TYPES', 4, '/GL/Accounting_Calender/GL_Period_Types_Index.aspx'),
   ('GL_CALENDARS', 5, '/GL_Period_Set_Index.aspx'),
   ('GL_OPEN_CLOSE', 6, '/GL/Accounting_Calender/OpenClose.aspx'),
-  ('GL_COA', 7, '/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx')
+  ('GL_COA', 7, '/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx'),
+  ('GL_ACCOUNTS', 8, '/GL/GL_Code_Combination/GL_Accounts_Index.aspx')
 ) d(code, seq, url) ON o.objectname = d.url;

@@ -20,6 +20,13 @@ namespace Portal.Tests
             Regex.Match(Regex.Match(page.Html, "<select[^>]*id=\"[^\"]*" + id + "\".*?</select>", RegexOptions.Singleline).Value,
                 "<option[^>]*value=\"([^\"]*)\">" + Regex.Escape(text) + "<").Groups[1].Value;
 
+        /// <summary>Posts the row command (lnk_edit, lnk_delete) of the grid row that holds text.</summary>
+        static Page RowCommand(Browser b, Page page, string text, string command)
+        {
+            string row = Regex.Match(page.Html, "<tr>(?:(?!</tr>).)*>" + Regex.Escape(text) + "<.*?</tr>", RegexOptions.Singleline).Value;
+            return b.Post(page, Regex.Match(row, "id=\"([^\"]*" + command + "[^\"]*)\"").Groups[1].Value);
+        }
+
         static string Unique(string prefix) => prefix + System.DateTime.Now.ToString("HHmmssfff");
 
         [Fact]
@@ -180,6 +187,27 @@ namespace Portal.Tests
             row = Regex.Match(list.Html, "<tr>(?:(?!</tr>).)*>" + name + "<.*?</tr>", RegexOptions.Singleline).Value;
             Assert.Contains("<td>Tested</td>", row);
             Assert.DoesNotContain(name, b.Post(list, Regex.Match(row, "id=\"([^\"]*lnk_delete[^\"]*)\"").Groups[1].Value).Text);
+        }
+
+        [Fact]
+        public void Job85_account_is_made_from_segment_values_once()
+        {
+            var (b, index) = Open("/GL/GL_Code_Combination/GL_Accounts_Index.aspx");
+            string value = Unique("7");
+            var coa = RowCommand(b, b.Get("/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx"), "COA", "lnk_edit");
+            var set = RowCommand(b, coa, "ACCOUNT", "lnk_edit");
+            b.Post(b.Post(set, "btn_add_detail"), "btn_save", ("txt_val", value), ("txt_flx_val_mean", "Test"), ("txt_desc", "Test account"));
+            var page = b.Post(index, "btn_addnew");
+            var made = b.Post(page, "btn_rpt_load", ("ddl_r_value_0", "01"), ("ddl_r_value_1", value));
+            Assert.Equal("01-" + value, made.Value("txt_acc"));
+            Assert.Equal("Head Office-Test account", made.Value("txt_desc"));
+            Assert.Contains("successfully saved", b.Post(made, "btn_save").Text);
+            made = b.Post(b.Get(page.Path), "btn_rpt_load", ("ddl_r_value_0", "01"), ("ddl_r_value_1", value));
+            Assert.Contains("Account ID can not be Duplicated...", b.Post(made, "btn_save").Text);
+            var edit = RowCommand(b, b.Get(index.Path), "01-" + value, "lnk_edit");
+            Assert.Contains("selected=\"selected\" value=\"" + value + "\"", edit.Html);
+            Assert.Contains("successfully updated", b.Post(edit, "btn_save", ("txt_desc", "Renamed")).Text);
+            Assert.Contains("01-" + value + "</td><td>Renamed</td>", b.Get(index.Path).Html);
         }
     }
 }
