@@ -894,6 +894,40 @@ BEGIN
   END IF;
 END $$;
 
+-- Job 86: account aliases (shorthand): a name for an account's segment values
+CREATE OR REPLACE FUNCTION sp_getdata_fnd_shorthand_flex_aliases(allias_id text DEFAULT NULL)
+RETURNS TABLE (allias_id integer, alias_name text, concatenated_segments text, description text)
+LANGUAGE sql STABLE AS $$
+  SELECT a.allias_id, a.alias_name, a.concatenated_segments, a.description FROM fnd_shorthand_flex_aliases a
+  WHERE a.allias_id::text LIKE $1 ORDER BY a.alias_name $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_fnd_shorthand_flex_aliases(allias_id integer DEFAULT NULL,
+  id_flex_code text DEFAULT NULL, id_flex_num integer DEFAULT NULL, alias_name text DEFAULT NULL,
+  concatenated_segments text DEFAULT NULL, last_updated_by integer DEFAULT NULL, created_by integer DEFAULT NULL,
+  last_update_login integer DEFAULT NULL, enabled_flag text DEFAULT NULL, description text DEFAULT NULL,
+  start_date_active date DEFAULT NULL, end_date_active date DEFAULT NULL, attribute1 text DEFAULT NULL,
+  attribute2 text DEFAULT NULL, attribute3 text DEFAULT NULL, attribute4 text DEFAULT NULL, attribute5 text DEFAULT NULL,
+  security_group_id integer DEFAULT NULL, INOUT p_out integer DEFAULT NULL, dml_type text DEFAULT NULL)
+LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO fnd_shorthand_flex_aliases (id_flex_code, id_flex_num, alias_name, concatenated_segments,
+      enabled_flag, description, start_date_active, end_date_active, security_group_id, created_by, last_update_login)
+    VALUES (id_flex_code, id_flex_num, alias_name, concatenated_segments, coalesce(nullif(enabled_flag, ''), 'Y'),
+      description, start_date_active, end_date_active, security_group_id, created_by, last_update_login)
+    RETURNING fnd_shorthand_flex_aliases.allias_id INTO p_out;
+  ELSIF dml_type = 'U' THEN
+    UPDATE fnd_shorthand_flex_aliases a SET alias_name = alias_name, concatenated_segments = concatenated_segments,
+      description = description, last_updated_by = last_updated_by, last_update_date = localtimestamp
+    WHERE a.allias_id = allias_id;
+    p_out := allias_id;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM fnd_shorthand_flex_aliases a WHERE a.allias_id = allias_id;
+    p_out := allias_id;
+  END IF;
+END $$;
+
 -- Seed: a small chart of accounts (a structure, its company and account value sets, their GL segments)
 INSERT INTO gl_structure (structure_code, structure_title, status, description, effective_start_date, business_group_id)
 VALUES ('COA', 'Main Chart of Accounts', 'A', 'Company and natural account', '2000-01-01', 1);
@@ -945,7 +979,8 @@ SELECT d, u, 'HRMS', 'GL' FROM (VALUES ('Legal Entities', '/GL_LEGAL_ENTITY/gl_l
   ('Accounting Calendars', '/GL_Period_Set_Index.aspx'),
   ('Open / Close Periods', '/GL/Accounting_Calender/OpenClose.aspx'),
   ('Chart of Accounts', '/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx'),
-  ('GL Accounts', '/GL/GL_Code_Combination/GL_Accounts_Index.aspx')) v(d, u);
+  ('GL Accounts', '/GL/GL_Code_Combination/GL_Accounts_Index.aspx'),
+  ('Account Aliases', '/GL/Alias/Aliases_Index.aspx')) v(d, u);
 INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
 SELECT 'GL', d.code, d.seq, o.objectid FROM smam_objectmst_st o JOIN (VALUES
   ('GL_LEGAL_ENTITY', 1, '/GL_LEGAL_ENTITY/gl_legal_entity_index.aspx'),
@@ -955,5 +990,6 @@ SELECT 'GL', d.code, d.seq, o.objectid FROM smam_objectmst_st o JOIN (VALUES
   ('GL_CALENDARS', 5, '/GL_Period_Set_Index.aspx'),
   ('GL_OPEN_CLOSE', 6, '/GL/Accounting_Calender/OpenClose.aspx'),
   ('GL_COA', 7, '/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx'),
-  ('GL_ACCOUNTS', 8, '/GL/GL_Code_Combination/GL_Accounts_Index.aspx')
+  ('GL_ACCOUNTS', 8, '/GL/GL_Code_Combination/GL_Accounts_Index.aspx'),
+  ('GL_ALIASES', 9, '/GL/Alias/Aliases_Index.aspx')
 ) d(code, seq, url) ON o.objectname = d.url;

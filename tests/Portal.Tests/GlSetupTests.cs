@@ -209,5 +209,19 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", b.Post(edit, "btn_save", ("txt_desc", "Renamed")).Text);
             Assert.Contains("01-" + value + "</td><td>Renamed</td>", b.Get(index.Path).Html);
         }
+
+        [Fact]
+        public void Job86_alias_names_an_account()
+        {
+            var (b, index) = Open("/GL/Alias/Aliases_Index.aspx");
+            string name = Unique("AL");
+            var made = b.Post(b.Post(index, "btn_addnew"), "btn_rpt_load", ("ddl_r_value_0", "01"), ("ddl_r_value_1", "1000"));
+            Assert.Equal("01-1000", made.Value("txt_temp"));
+            Assert.Contains("successfully saved", b.Post(made, "btn_save", ("txt_alias", name)).Text);
+            var edit = RowCommand(b, b.Get(index.Path), name, "lnk_edit");
+            Assert.Contains("selected=\"selected\" value=\"1000\"", edit.Html);
+            Assert.Contains("successfully updated", b.Post(edit, "btn_save", ("txt_desc", "Petty cash")).Text);
+            Assert.Contains(name + "</td><td>01-1000</td><td>Petty cash</td>", b.Get(index.Path).Html);
+        }
     }
 }
