@@ -928,6 +928,78 @@ BEGIN
   END IF;
 END $$;
 
+-- Jobs 87 and 88: journal categories and journal sources
+CREATE OR REPLACE FUNCTION sp_get_gl_je_categories(je_category_id text DEFAULT NULL)
+RETURNS TABLE ("JE_CATEGORY_ID" integer, "JE_CATEGORY_NAME" text, "USER_JE_CATEGORY_NAME" text, "JE_CATEGORY_KEY" text,
+  "DESCRIPTION" text)
+LANGUAGE sql STABLE AS $$
+  SELECT c.je_category_id, c.je_category_name, c.user_je_category_name, c.je_category_key, c.description
+  FROM gl_je_categories c WHERE c.je_category_id::text LIKE $1 ORDER BY c.je_category_id $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_gl_je_categories(je_category_id integer DEFAULT NULL, je_category_name text DEFAULT NULL,
+  user_je_category_name text DEFAULT NULL, last_updated_by integer DEFAULT NULL, created_by integer DEFAULT NULL,
+  last_update_login integer DEFAULT NULL, description text DEFAULT NULL, attribute1 text DEFAULT NULL,
+  attribute2 text DEFAULT NULL, attribute3 text DEFAULT NULL, attribute4 text DEFAULT NULL, attribute5 text DEFAULT NULL,
+  context text DEFAULT NULL, reversal_option_code text DEFAULT NULL, language text DEFAULT NULL,
+  source_lang text DEFAULT NULL, consolidation_flag integer DEFAULT NULL, je_category_key text DEFAULT NULL,
+  dml_type text DEFAULT NULL, INOUT pout integer DEFAULT NULL) LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO gl_je_categories (je_category_name, user_je_category_name, description, je_category_key, created_by,
+      last_update_login)
+    VALUES (je_category_name, user_je_category_name, description, je_category_key, created_by, last_update_login)
+    RETURNING gl_je_categories.je_category_id INTO pout;
+  ELSIF dml_type = 'U' THEN
+    UPDATE gl_je_categories c SET je_category_name = je_category_name, user_je_category_name = user_je_category_name,
+      description = description, je_category_key = je_category_key, last_updated_by = last_updated_by,
+      last_update_date = localtimestamp
+    WHERE c.je_category_id = je_category_id;
+    pout := je_category_id;
+  END IF;
+END $$;
+
+CREATE OR REPLACE FUNCTION sp_get_gl_je_sources(je_source_id text DEFAULT NULL)
+RETURNS TABLE ("JE_SOURCE_ID" integer, "JE_SOURCE_NAME" text, "USER_JE_SOURCE_NAME" text, "JE_SOURCE_KEY" text,
+  "DESCRIPTION" text, "JOURNAL_REFERENCE_FLAG" text, "JOURNAL_APPROVAL_FLAG" text, "IMPORT_USING_KEY_FLAG" text)
+LANGUAGE sql STABLE AS $$
+  SELECT s.je_source_id, s.je_source_name, s.user_je_source_name, s.je_source_key, s.description,
+    s.journal_reference_flag, s.journal_approval_flag, s.import_using_key_flag
+  FROM gl_je_sources s WHERE s.je_source_id::text LIKE $1 ORDER BY s.je_source_id $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_gl_je_sources(je_source_id integer DEFAULT NULL, je_source_name text DEFAULT NULL,
+  last_updated_by integer DEFAULT NULL, override_edits_flag text DEFAULT NULL, user_je_source_name text DEFAULT NULL,
+  journal_reference_flag text DEFAULT NULL, created_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL,
+  description text DEFAULT NULL, attribute1 text DEFAULT NULL, attribute2 text DEFAULT NULL, attribute3 text DEFAULT NULL,
+  attribute4 text DEFAULT NULL, attribute5 text DEFAULT NULL, context text DEFAULT NULL,
+  effective_date_rule_code text DEFAULT NULL, journal_approval_flag text DEFAULT NULL, language text DEFAULT NULL,
+  source_lang integer DEFAULT NULL, import_using_key_flag text DEFAULT NULL, je_source_key text DEFAULT NULL,
+  dml_type text DEFAULT NULL, INOUT pout integer DEFAULT NULL) LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO gl_je_sources (je_source_name, user_je_source_name, override_edits_flag, journal_reference_flag,
+      description, journal_approval_flag, import_using_key_flag, je_source_key, created_by, last_update_login)
+    VALUES (je_source_name, user_je_source_name, override_edits_flag, journal_reference_flag, description,
+      journal_approval_flag, import_using_key_flag, je_source_key, created_by, last_update_login)
+    RETURNING gl_je_sources.je_source_id INTO pout;
+  ELSIF dml_type = 'U' THEN
+    UPDATE gl_je_sources s SET je_source_name = je_source_name, user_je_source_name = user_je_source_name,
+      journal_reference_flag = journal_reference_flag, description = description,
+      journal_approval_flag = journal_approval_flag, import_using_key_flag = import_using_key_flag,
+      je_source_key = je_source_key, last_updated_by = last_updated_by, last_update_date = localtimestamp
+    WHERE s.je_source_id = je_source_id;
+    pout := je_source_id;
+  END IF;
+END $$;
+
+-- Seed: journal categories and sources the journal pages pick
+INSERT INTO gl_je_categories (je_category_name, user_je_category_name, je_category_key, description)
+VALUES ('Adjustment', 'Adjustment', 'ADJ', 'Adjusting entries'), ('Payroll', 'Payroll', 'PAY', 'Payroll entries');
+INSERT INTO gl_je_sources (je_source_name, user_je_source_name, je_source_key, description, journal_reference_flag,
+  journal_approval_flag, import_using_key_flag)
+VALUES ('Manual', 'Manual', 'MAN', 'Entered by hand', 'N', 'N', 'N'), ('Payroll', 'Payroll', 'PAY', 'Payroll posting', 'N', 'N', 'N');
+
 -- Seed: a small chart of accounts (a structure, its company and account value sets, their GL segments)
 INSERT INTO gl_structure (structure_code, structure_title, status, description, effective_start_date, business_group_id)
 VALUES ('COA', 'Main Chart of Accounts', 'A', 'Company and natural account', '2000-01-01', 1);
@@ -980,7 +1052,8 @@ SELECT d, u, 'HRMS', 'GL' FROM (VALUES ('Legal Entities', '/GL_LEGAL_ENTITY/gl_l
   ('Open / Close Periods', '/GL/Accounting_Calender/OpenClose.aspx'),
   ('Chart of Accounts', '/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx'),
   ('GL Accounts', '/GL/GL_Code_Combination/GL_Accounts_Index.aspx'),
-  ('Account Aliases', '/GL/Alias/Aliases_Index.aspx')) v(d, u);
+  ('Account Aliases', '/GL/Alias/Aliases_Index.aspx'), ('Journal Categories', '/GL/Category/Category.aspx'),
+  ('Journal Sources', '/GL/Source/Source.aspx')) v(d, u);
 INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
 SELECT 'GL', d.code, d.seq, o.objectid FROM smam_objectmst_st o JOIN (VALUES
   ('GL_LEGAL_ENTITY', 1, '/GL_LEGAL_ENTITY/gl_legal_entity_index.aspx'),
@@ -991,5 +1064,6 @@ SELECT 'GL', d.code, d.seq, o.objectid FROM smam_objectmst_st o JOIN (VALUES
   ('GL_OPEN_CLOSE', 6, '/GL/Accounting_Calender/OpenClose.aspx'),
   ('GL_COA', 7, '/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx'),
   ('GL_ACCOUNTS', 8, '/GL/GL_Code_Combination/GL_Accounts_Index.aspx'),
-  ('GL_ALIASES', 9, '/GL/Alias/Aliases_Index.aspx')
+  ('GL_ALIASES', 9, '/GL/Alias/Aliases_Index.aspx'), ('GL_JE_CATEGORIES', 10, '/GL/Category/Category.aspx'),
+  ('GL_JE_SOURCES', 11, '/GL/Source/Source.aspx')
 ) d(code, seq, url) ON o.objectname = d.url;

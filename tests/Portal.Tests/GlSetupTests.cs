@@ -27,6 +27,10 @@ namespace Portal.Tests
             return b.Post(page, Regex.Match(row, "id=\"([^\"]*" + command + "[^\"]*)\"").Groups[1].Value);
         }
 
+        /// <summary>The row number of the grid's blank row: the first text box of that id with no value.</summary>
+        static string BlankRow(Page page, string id) =>
+            Regex.Match(page.Html, "<input(?![^>]*value=)[^>]*id=\"[^\"]*" + id + "_(\\d+)\"").Groups[1].Value;
+
         static string Unique(string prefix) => prefix + System.DateTime.Now.ToString("HHmmssfff");
 
         [Fact]
@@ -88,7 +92,7 @@ namespace Portal.Tests
             var (b, index) = Open("/GL/Accounting_Calender/GL_Period_Types_Index.aspx");
             string name = Unique("PT");
             var grid = b.Post(index, "btn_addnew");
-            string row = Regex.Match(grid.Html, "<input(?![^>]*value=)[^>]*id=\"[^\"]*txt_pr_type_(\\d+)\"").Groups[1].Value;
+            string row = BlankRow(grid, "txt_pr_type");
             var saved = b.Post(grid, "btn_save", ("txt_pr_type_" + row, name), ("txt_pr_year_" + row, "4"), ("ddl_type_" + row, "F"),
                 ("txt_desc_" + row, "first"));
             Assert.Contains("successfully saved", saved.Text);
@@ -222,6 +226,36 @@ namespace Portal.Tests
             Assert.Contains("selected=\"selected\" value=\"1000\"", edit.Html);
             Assert.Contains("successfully updated", b.Post(edit, "btn_save", ("txt_desc", "Petty cash")).Text);
             Assert.Contains(name + "</td><td>01-1000</td><td>Petty cash</td>", b.Get(index.Path).Html);
+        }
+
+        [Fact]
+        public void Job87_journal_category_is_added_and_edited_in_the_grid()
+        {
+            var (b, page) = Open("/GL/Category/Category.aspx");
+            string name = Unique("CAT"), row = BlankRow(page, "txt_cat");
+            var saved = b.Post(page, "lnk_add_" + row, ("txt_cat_" + row, name), ("txt_cat_key_" + row, "K"), ("txt_desc_" + row, "first"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Equal(name, saved.Value("txt_cat_" + row));
+            var edited = b.Post(saved, "lnk_add_" + row, ("txt_desc_" + row, "second"));
+            Assert.Contains("successfully updated", edited.Text);
+            Assert.Equal("second", b.Get(page.Path).Value("txt_desc_" + row));
+        }
+
+        [Fact]
+        public void Job88_journal_source_keeps_its_flags()
+        {
+            var (b, page) = Open("/GL/Source/Source.aspx");
+            string name = Unique("SRC"), row = BlankRow(page, "txt_source");
+            var saved = b.Post(page, "lnk_add_" + row, ("txt_source_" + row, name), ("txt_src_key_" + row, "K"),
+                ("txt_desc_" + row, "first"), ("chk_req_journal_app_" + row, "on"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Contains("checked", saved.Tag("chk_req_journal_app_" + row));
+            Assert.DoesNotContain("checked", saved.Tag("chk_imp_using_key_" + row));
+            var edited = b.Post(saved, "lnk_add_" + row, ("txt_desc_" + row, "second"), ("chk_imp_using_key_" + row, "on"));
+            Assert.Contains("successfully updated", edited.Text);
+            var again = b.Get(page.Path);
+            Assert.Equal("second", again.Value("txt_desc_" + row));
+            Assert.Contains("checked", again.Tag("chk_imp_using_key_" + row));
         }
     }
 }
