@@ -993,6 +993,43 @@ BEGIN
   END IF;
 END $$;
 
+-- Job 89: conversion-rate types; a new type's key is the next number (seeded types keep their names as keys)
+CREATE OR REPLACE FUNCTION sp_getdata_gl_daily_conversion_types(conversion_type text DEFAULT NULL)
+RETURNS TABLE ("CONVERSION_TYPE" text, "USER_CONVERSION_TYPE" text, description text, security_flag text)
+LANGUAGE sql STABLE AS $$
+  SELECT t.conversion_type, t.user_conversion_type, t.description, t.security_flag FROM gl_daily_conversion_types t
+  WHERE t.conversion_type LIKE $1 ORDER BY t.user_conversion_type $$;
+
+CREATE OR REPLACE FUNCTION sp_gl_daily_conversion_types(conversion_type text DEFAULT NULL,
+  user_conversion_type text DEFAULT NULL, last_updated_by integer DEFAULT NULL, created_by integer DEFAULT NULL,
+  last_update_login integer DEFAULT NULL, description text DEFAULT NULL, attribute1 text DEFAULT NULL,
+  attribute2 text DEFAULT NULL, attribute3 text DEFAULT NULL, attribute4 text DEFAULT NULL, attribute5 text DEFAULT NULL,
+  attribute6 text DEFAULT NULL, attribute7 text DEFAULT NULL, attribute8 text DEFAULT NULL, attribute9 text DEFAULT NULL,
+  attribute10 text DEFAULT NULL, attribute11 text DEFAULT NULL, attribute12 text DEFAULT NULL,
+  attribute13 text DEFAULT NULL, attribute14 text DEFAULT NULL, attribute15 text DEFAULT NULL,
+  security_flag text DEFAULT NULL, fem_enabled_flag text DEFAULT NULL, fem_scenerio text DEFAULT NULL,
+  fem_rate_type text DEFAULT NULL, fem_timeframe integer DEFAULT NULL, context text DEFAULT NULL,
+  INOUT p_out text DEFAULT NULL, dml_type text DEFAULT NULL) LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO gl_daily_conversion_types (conversion_type, user_conversion_type, description, security_flag,
+      created_by, last_update_login)
+    SELECT coalesce(max(t.conversion_type::integer), 1000) + 1, user_conversion_type, description, security_flag,
+      created_by, last_update_login
+    FROM gl_daily_conversion_types t WHERE t.conversion_type ~ '^[0-9]+$'
+    RETURNING gl_daily_conversion_types.conversion_type INTO p_out;
+  ELSIF dml_type = 'U' THEN
+    UPDATE gl_daily_conversion_types t SET user_conversion_type = user_conversion_type, description = description,
+      security_flag = security_flag, last_updated_by = last_updated_by, last_update_date = localtimestamp
+    WHERE t.conversion_type = conversion_type;
+    p_out := conversion_type;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM gl_daily_conversion_types t WHERE t.conversion_type = conversion_type;
+    p_out := conversion_type;
+  END IF;
+END $$;
+
 -- Seed: journal categories and sources the journal pages pick
 INSERT INTO gl_je_categories (je_category_name, user_je_category_name, je_category_key, description)
 VALUES ('Adjustment', 'Adjustment', 'ADJ', 'Adjusting entries'), ('Payroll', 'Payroll', 'PAY', 'Payroll entries');
@@ -1053,7 +1090,8 @@ SELECT d, u, 'HRMS', 'GL' FROM (VALUES ('Legal Entities', '/GL_LEGAL_ENTITY/gl_l
   ('Chart of Accounts', '/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx'),
   ('GL Accounts', '/GL/GL_Code_Combination/GL_Accounts_Index.aspx'),
   ('Account Aliases', '/GL/Alias/Aliases_Index.aspx'), ('Journal Categories', '/GL/Category/Category.aspx'),
-  ('Journal Sources', '/GL/Source/Source.aspx')) v(d, u);
+  ('Journal Sources', '/GL/Source/Source.aspx'),
+  ('Conversion Rate Types', '/GL/Conversion_Rate_Types/GL_ConversionRateType_index.aspx')) v(d, u);
 INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
 SELECT 'GL', d.code, d.seq, o.objectid FROM smam_objectmst_st o JOIN (VALUES
   ('GL_LEGAL_ENTITY', 1, '/GL_LEGAL_ENTITY/gl_legal_entity_index.aspx'),
@@ -1065,5 +1103,6 @@ SELECT 'GL', d.code, d.seq, o.objectid FROM smam_objectmst_st o JOIN (VALUES
   ('GL_COA', 7, '/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx'),
   ('GL_ACCOUNTS', 8, '/GL/GL_Code_Combination/GL_Accounts_Index.aspx'),
   ('GL_ALIASES', 9, '/GL/Alias/Aliases_Index.aspx'), ('GL_JE_CATEGORIES', 10, '/GL/Category/Category.aspx'),
-  ('GL_JE_SOURCES', 11, '/GL/Source/Source.aspx')
+  ('GL_JE_SOURCES', 11, '/GL/Source/Source.aspx'),
+  ('GL_CONV_TYPES', 12, '/GL/Conversion_Rate_Types/GL_ConversionRateType_index.aspx')
 ) d(code, seq, url) ON o.objectname = d.url;

@@ -257,5 +257,21 @@ namespace Portal.Tests
             Assert.Equal("second", again.Value("txt_desc_" + row));
             Assert.Contains("checked", again.Tag("chk_imp_using_key_" + row));
         }
+
+        [Fact]
+        public void Job89_conversion_type_gets_a_number_and_is_edited()
+        {
+            var (b, index) = Open("/GL/Conversion_Rate_Types/GL_ConversionRateType_index.aspx");
+            string name = Unique("CT");
+            var edit = b.Post(index, "btn_save");
+            Assert.EndsWith("/GL_ConversionRateTypes.aspx", edit.Path);
+            var saved = b.Post(edit, "btn_save", ("txtuserconvType", name), ("txtdesc", "first"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Matches("^\\d+$", saved.Value("hid_conv_type"));
+            Assert.Contains("Duplicate not Allowed!", b.Post(b.Get(edit.Path), "btn_save", ("txtuserconvType", name), ("txtdesc", "x")).Text);
+            var open = RowCommand(b, b.Get(index.Path), name, "lnk_edit");
+            Assert.Contains("successfully updated", b.Post(open, "btn_save", ("txtdesc", "second"), ("chk_enablesecurity", "on")).Text);
+            Assert.Contains(saved.Value("hid_conv_type") + "</td><td>" + name + "</td><td>second</td><td>Y</td>", b.Get(index.Path).Html);
+        }
     }
 }
