@@ -1030,6 +1030,52 @@ BEGIN
   END IF;
 END $$;
 
+-- Job 90: daily conversion rates. The page saves both directions; show_inverse_conversion_rate holds the rate of
+-- a row's from-currency in its to-currency (what the journal pages read), and conversion_rate keeps it too.
+CREATE OR REPLACE FUNCTION sp_get_gl_daily_conversion_rate(conversion_rate_id text DEFAULT NULL)
+RETURNS TABLE ("Conversion_rate_id" integer, "FROM_CURRENCY" text, "TO_CURRENCY" text, "CONVERSION_DATE" text,
+  "CONVERSION_TYPE" text, "USER_CONVERSION_TYPE" text, show_conversion_rate numeric,
+  show_inverse_conversion_rate numeric, "CONVERSION_TO_DATE" text)
+LANGUAGE sql STABLE AS $$
+  SELECT r.conversion_rate_id, r.from_currency, r.to_currency, to_char(r.conversion_date, 'DD-MM-YYYY'),
+    r.conversion_type, t.user_conversion_type, r.show_conversion_rate, r.show_inverse_conversion_rate,
+    to_char(r.conversion_to_date, 'DD-MM-YYYY')
+  FROM gl_daily_conversion_rate r LEFT JOIN gl_daily_conversion_types t ON t.conversion_type = r.conversion_type
+  WHERE r.conversion_rate_id::text LIKE $1 ORDER BY r.conversion_date DESC, r.conversion_rate_id $$;
+
+CREATE OR REPLACE FUNCTION sp_dml_gl_daily_conversion_rate(conversion_rate_id integer DEFAULT NULL,
+  from_currency text DEFAULT NULL, to_currency text DEFAULT NULL, conversion_date date DEFAULT NULL,
+  conversion_type text DEFAULT NULL, conversion_rate numeric DEFAULT NULL, status_code text DEFAULT NULL,
+  created_by integer DEFAULT NULL, last_updated_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL,
+  context text DEFAULT NULL, attribute1 text DEFAULT NULL, attribute2 text DEFAULT NULL, attribute3 text DEFAULT NULL,
+  attribute4 text DEFAULT NULL, attribute5 text DEFAULT NULL, rate_source_code text DEFAULT NULL,
+  show_inverse_conversion_rate numeric DEFAULT NULL, show_conversion_rate numeric DEFAULT NULL,
+  dml_type text DEFAULT NULL, INOUT pout integer DEFAULT NULL, conversion_to_date text DEFAULT NULL)
+LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO gl_daily_conversion_rate (from_currency, to_currency, conversion_date, conversion_to_date,
+      conversion_type, conversion_rate, status_code, show_conversion_rate, show_inverse_conversion_rate,
+      rate_source_code, created_by, last_update_login)
+    VALUES (from_currency, to_currency, conversion_date, nullif(conversion_to_date, '')::date, conversion_type,
+      coalesce(conversion_rate, show_inverse_conversion_rate), status_code, show_conversion_rate,
+      show_inverse_conversion_rate, rate_source_code, created_by, last_update_login)
+    RETURNING gl_daily_conversion_rate.conversion_rate_id INTO pout;
+  ELSIF dml_type = 'U' THEN
+    UPDATE gl_daily_conversion_rate r SET from_currency = from_currency, to_currency = to_currency,
+      conversion_date = conversion_date, conversion_to_date = nullif(conversion_to_date, '')::date,
+      conversion_type = conversion_type, conversion_rate = coalesce(conversion_rate, show_inverse_conversion_rate),
+      show_conversion_rate = show_conversion_rate, show_inverse_conversion_rate = show_inverse_conversion_rate,
+      last_updated_by = last_updated_by, last_update_date = localtimestamp
+    WHERE r.conversion_rate_id = conversion_rate_id;
+    pout := conversion_rate_id;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM gl_daily_conversion_rate r WHERE r.conversion_rate_id = conversion_rate_id;
+    pout := conversion_rate_id;
+  END IF;
+END $$;
+
 -- Seed: journal categories and sources the journal pages pick
 INSERT INTO gl_je_categories (je_category_name, user_je_category_name, je_category_key, description)
 VALUES ('Adjustment', 'Adjustment', 'ADJ', 'Adjusting entries'), ('Payroll', 'Payroll', 'PAY', 'Payroll entries');
@@ -1060,7 +1106,8 @@ VALUES ('COUNTRY_LIST', 1, 'U', 'Countries', 'Territories of legal entities and 
   ('STATUS_LIST', 1, 'S', 'Statuses', 'Active or inactive'), ('ACC_TYP_LST', 1, 'S', 'Account types', 'Type of an account'),
   ('SEGMENT_LST', 1, 'S', 'Segment columns', 'Columns a key-flex segment fills'),
   ('GL_QUAL_LST', 1, 'S', 'GL segment qualifiers', 'Screens a GL segment shows on'),
-  ('COS_SCRN_LST', 1, 'S', 'Costing screens', 'Screens a costing segment shows on')
+  ('COS_SCRN_LST', 1, 'S', 'Costing screens', 'Screens a costing segment shows on'),
+  ('CNVRSN_RT_TYP', 1, 'S', 'Conversion rate types', 'Types of date-wise conversion rates')
 ON CONFLICT DO NOTHING;
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
 VALUES ('COUNTRY_LIST', 'PK', 'Pakistan', 'Y', '2000-01-01'), ('COUNTRY_LIST', 'AE', 'United Arab Emirates', 'Y', '2000-01-01'),
@@ -1074,7 +1121,8 @@ VALUES ('COUNTRY_LIST', 'PK', 'Pakistan', 'Y', '2000-01-01'), ('COUNTRY_LIST', '
   ('ACC_TYP_LST', 'E', 'Expense', 'Y', '2000-01-01'),
   ('GL_QUAL_LST', 'BALANCING', 'Balancing segment', 'Y', '2000-01-01'), ('GL_QUAL_LST', 'NATURAL', 'Natural account', 'Y', '2000-01-01'),
   ('COS_SCRN_LST', 'ORG', 'Organization', 'Y', '2000-01-01'), ('COS_SCRN_LST', 'ASSIGN', 'Assignment', 'Y', '2000-01-01'),
-  ('COS_SCRN_LST', 'ELEMENT', 'Element link', 'Y', '2000-01-01'), ('COS_SCRN_LST', 'PAYROLL', 'Payroll', 'Y', '2000-01-01')
+  ('COS_SCRN_LST', 'ELEMENT', 'Element link', 'Y', '2000-01-01'), ('COS_SCRN_LST', 'PAYROLL', 'Payroll', 'Y', '2000-01-01'),
+  ('CNVRSN_RT_TYP', 'Corporate', 'Corporate', 'Y', '2000-01-01'), ('CNVRSN_RT_TYP', 'Spot', 'Spot', 'Y', '2000-01-01')
 ON CONFLICT DO NOTHING;
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
 SELECT 'SEGMENT_LST', 'SEGMENT' || i, 'Segment ' || i, 'Y', '2000-01-01' FROM generate_series(1, 30) i ON CONFLICT DO NOTHING;
@@ -1091,7 +1139,8 @@ SELECT d, u, 'HRMS', 'GL' FROM (VALUES ('Legal Entities', '/GL_LEGAL_ENTITY/gl_l
   ('GL Accounts', '/GL/GL_Code_Combination/GL_Accounts_Index.aspx'),
   ('Account Aliases', '/GL/Alias/Aliases_Index.aspx'), ('Journal Categories', '/GL/Category/Category.aspx'),
   ('Journal Sources', '/GL/Source/Source.aspx'),
-  ('Conversion Rate Types', '/GL/Conversion_Rate_Types/GL_ConversionRateType_index.aspx')) v(d, u);
+  ('Conversion Rate Types', '/GL/Conversion_Rate_Types/GL_ConversionRateType_index.aspx'),
+  ('Daily Conversion Rates', '/GL/Conversion_Rate/Conversion_Rate_Index.aspx')) v(d, u);
 INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
 SELECT 'GL', d.code, d.seq, o.objectid FROM smam_objectmst_st o JOIN (VALUES
   ('GL_LEGAL_ENTITY', 1, '/GL_LEGAL_ENTITY/gl_legal_entity_index.aspx'),
@@ -1104,5 +1153,6 @@ SELECT 'GL', d.code, d.seq, o.objectid FROM smam_objectmst_st o JOIN (VALUES
   ('GL_ACCOUNTS', 8, '/GL/GL_Code_Combination/GL_Accounts_Index.aspx'),
   ('GL_ALIASES', 9, '/GL/Alias/Aliases_Index.aspx'), ('GL_JE_CATEGORIES', 10, '/GL/Category/Category.aspx'),
   ('GL_JE_SOURCES', 11, '/GL/Source/Source.aspx'),
-  ('GL_CONV_TYPES', 12, '/GL/Conversion_Rate_Types/GL_ConversionRateType_index.aspx')
+  ('GL_CONV_TYPES', 12, '/GL/Conversion_Rate_Types/GL_ConversionRateType_index.aspx'),
+  ('GL_CONV_RATES', 13, '/GL/Conversion_Rate/Conversion_Rate_Index.aspx')
 ) d(code, seq, url) ON o.objectname = d.url;

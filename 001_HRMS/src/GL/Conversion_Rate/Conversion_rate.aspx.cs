@@ -344,8 +344,9 @@ namespace HRMS.GL.Conversion_Rate
                 // Each day is both the from date and the to date of its rows.
                 for (DateTime dt = frm; dt <= to; dt = dt.AddDays(+1))
                 {
-                    Save("I", ddl_d_frm.SelectedValue, ddl_d_to.SelectedValue, dt.ToString(), dt.ToString(), ddl_d_type.SelectedValue, txt_d_frm.Text, txt_d_to.Text);
-                    Save("I", ddl_d_to.SelectedValue, ddl_d_frm.SelectedValue, dt.ToString(), dt.ToString(), ddl_d_type.SelectedValue, txt_d_to.Text, txt_d_frm.Text);
+                    // Save takes the dates day-first (dd-MM-yyyy), as the date boxes hold them.
+                    Save("I", ddl_d_frm.SelectedValue, ddl_d_to.SelectedValue, dt.ToString("dd-MM-yyyy"), dt.ToString("dd-MM-yyyy"), ddl_d_type.SelectedValue, txt_d_frm.Text, txt_d_to.Text);
+                    Save("I", ddl_d_to.SelectedValue, ddl_d_frm.SelectedValue, dt.ToString("dd-MM-yyyy"), dt.ToString("dd-MM-yyyy"), ddl_d_type.SelectedValue, txt_d_to.Text, txt_d_frm.Text);
                     divmessage.Visible = true;
                     lbl_msg.Text = Global.save_msg;
                     // The grid is rebound once per day inside the loop, so a long range costs one
