@@ -60,8 +60,7 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", b.Post(saved, "btn_save", ("txt_led_desc", "second")).Text);
             var list = b.Post(saved, "btn_cancel");
             Assert.Single(Regex.Matches(list.Html, name));
-            var row = Regex.Match(list.Html, "<tr>(?:(?!</tr>).)*" + name + ".*?</tr>", RegexOptions.Singleline).Value;
-            var again = b.Post(list, Regex.Match(row, "id=\"([^\"]*lnk_edit[^\"]*)\"").Groups[1].Value);
+            var again = RowCommand(b, list, name, "lnk_edit");
             Assert.Equal("second", again.Value("txt_led_desc"));
             Assert.Equal("Corporate exchange rate", again.Value("txt_def_pr_endrr_typ"));
         }
@@ -78,8 +77,7 @@ namespace Portal.Tests
             Assert.Contains("successfully saved", saved.Text);
             Assert.Contains("Duplicate not Allowed!", b.Post(b.Get(edit.Path + "?action=insert"), "btn_save", ("txt_currency_code", code)).Text);
             var list = b.Get("/GL/Accounting_Calender/Fnd_Index.aspx");
-            var row = Regex.Match(list.Html, "<tr>(?:(?!</tr>).)*>" + code + "<.*?</tr>", RegexOptions.Singleline).Value;
-            var open = b.Post(list, Regex.Match(row, "id=\"([^\"]*lnk_edit[^\"]*)\"").Groups[1].Value);
+            var open = RowCommand(b, list, code, "lnk_edit");
             Assert.Contains("checked", open.Tag("chkbox_enable"));
             var updated = b.Post(open, "btn_save", ("txt_desc", "second"));
             Assert.Contains("successfully updated", updated.Text);
@@ -183,14 +181,12 @@ namespace Portal.Tests
             Assert.Contains("successfully saved", saved.Text);
             Assert.Contains("Natural account", saved.Text);
             var list = b.Get(segments.Path + "?id=x&d_id=y");
-            string row = Regex.Match(list.Html, "<tr>(?:(?!</tr>).)*>" + name + "<.*?</tr>", RegexOptions.Singleline).Value;
-            Assert.Contains("<td>SEGMENT9</td><td>" + name + "</td><td>Y</td><td>N</td>", row);
-            var edit = b.Post(list, Regex.Match(row, "id=\"([^\"]*lnk_edit[^\"]*)\"").Groups[1].Value);
+            Assert.Contains("<td>SEGMENT9</td><td>" + name + "</td><td>Y</td><td>N</td>", list.Html);
+            var edit = RowCommand(b, list, name, "lnk_edit");
             Assert.Contains("successfully updated", b.Post(edit, "Button1", ("txt_SEG_PROMPT", "Tested")).Text);
             list = b.Get(list.Path + "?id=x&d_id=y");
-            row = Regex.Match(list.Html, "<tr>(?:(?!</tr>).)*>" + name + "<.*?</tr>", RegexOptions.Singleline).Value;
-            Assert.Contains("<td>Tested</td>", row);
-            Assert.DoesNotContain(name, b.Post(list, Regex.Match(row, "id=\"([^\"]*lnk_delete[^\"]*)\"").Groups[1].Value).Text);
+            Assert.Contains("<td>" + name + "</td><td>Tested</td>", list.Html);
+            Assert.DoesNotContain(name, RowCommand(b, list, name, "lnk_delete").Text);
         }
 
         [Fact]
