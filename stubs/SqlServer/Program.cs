@@ -268,10 +268,10 @@ sealed class Session
     {
         string fn = proc.Split('.')[^1].Trim('[', ']').ToLowerInvariant();
         bool outRow = false, isVoid = false;
-        string[] argNames = null;
+        string[] declared; bool packs;
         using (var meta = new NpgsqlCommand(
             "SELECT p.prorettype = 'void'::regtype, NOT p.proretset AND coalesce(p.proargmodes && '{o,b}'::\"char\"[], false), " +
-            "CASE WHEN p.proargtypes[0] = 'jsonb'::regtype AND p.proargnames[1] = 'params' THEN p.proargnames END " +
+            "coalesce(p.proargnames, '{}'), coalesce(p.proargtypes[0] = 'jsonb'::regtype AND p.proargnames[1] = 'params', false) " +
             "FROM pg_proc p WHERE p.proname = $1 AND p.pronamespace = 'public'::regnamespace LIMIT 1", pg, tx))
         {
             meta.Parameters.Add(new NpgsqlParameter { Value = fn });
@@ -279,18 +279,17 @@ sealed class Session
             if (!r.Read()) throw new Exception($"Could not find stored procedure '{proc}'.");
             isVoid = r.GetBoolean(0);
             outRow = r.GetBoolean(1);
-            if (!r.IsDBNull(2)) argNames = r.GetFieldValue<string[]>(2);
+            declared = r.GetFieldValue<string[]>(2);
+            packs = r.GetBoolean(3);
         }
-        // PostgreSQL takes at most 100 arguments: a function whose first parameter is "params jsonb" gets the
-        // call's arguments that it does not name itself in one JSON object (name without '@', lower case -> text).
+        // PostgreSQL takes at most 100 arguments: a call with more passes only those the function declares, and a
+        // function whose first parameter is "params jsonb" gets the others in it as one JSON object (name without '@',
+        // lower case -> text).
         static string Key(RpcParam a) => a.Name.Trim().TrimStart('@').ToLowerInvariant();
-        var callArgs = args;
-        if (argNames != null)
-        {
-            callArgs = args.Where(a => argNames.Contains(Key(a))).ToList();
+        var callArgs = args.Count > 100 || packs ? args.Where(a => declared.Contains(Key(a))).ToList() : args;
+        if (packs)
             callArgs.Insert(0, new RpcParam { Name = "@params", Value = System.Text.Json.JsonSerializer.Serialize(args.Except(callArgs)
                 .GroupBy(Key).ToDictionary(g => g.Key, g => ToPgText(g.Last().Value))) });
-        }
         var list = string.Join(", ", callArgs.Select((a, i) =>
             (a.Name.Length > 1 ? "\"" + Key(a).Replace("\"", "") + "\" => " : "") + "$" + (i + 1)));
         Log("call", $"{fn}({list}) [{string.Join(", ", args.Select(a => a.Name + "=" + ToPgText(a.Value)))}]");

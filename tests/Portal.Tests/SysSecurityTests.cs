@@ -216,7 +216,7 @@ namespace Portal.Tests
         public void Key_flex_segments_are_saved_with_the_screens_that_show_them()
         {
             var (browser, index) = Open("/SYS/Segment/Index.aspx");
-            var seg = browser.Post(New(browser, index), "btnSave", ("txt_SEG_CODE", "9"), ("txt_SEG_NAME", "Seg " + Tag), ("txt_SEG_PROMPT", "P"), ("ddl_SEG_COLUMN", "SEGMENT9"));
+            var seg = browser.Post(New(browser, index), "Button1", ("txt_SEG_CODE", "9"), ("txt_SEG_NAME", "Seg " + Tag), ("txt_SEG_PROMPT", "P"), ("ddl_SEG_COLUMN", "SEGMENT9"));
             string screen = Regex.Match(seg.Html, "id=\"([^\"]*grd_screenName_ctl03_chk_enable[^\"]*)\"").Groups[1].Value;
             browser.Post(seg, "btn_save_qual", (screen, "on"));
             var list = browser.Get(new Uri(index.Url).PathAndQuery);
