@@ -387,8 +387,9 @@ namespace HRMS
         }
         private bool is_inside_folder(string folder, string baseFolder)
         {
-            string root = Path.GetFullPath(baseFolder).TrimEnd('\\') + "\\";
-            string full = Path.GetFullPath(folder).TrimEnd('\\') + "\\";
+            // the separator of the machine the path was made on ('\\' becomes '/' where MONO_IOMAP maps paths)
+            string root = Path.GetFullPath(baseFolder).TrimEnd('\\', Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            string full = Path.GetFullPath(folder).TrimEnd('\\', Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             return full.StartsWith(root, StringComparison.OrdinalIgnoreCase) && full.Length > root.Length;
         }
         private void Update_ATT_DML()

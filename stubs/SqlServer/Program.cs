@@ -267,9 +267,10 @@ sealed class Session
     void Call(TokenWriter w, string proc, List<RpcParam> args, byte doneToken)
     {
         string fn = proc.Split('.')[^1].Trim('[', ']').ToLowerInvariant();
-        bool outRow = false, isVoid = false;
+        bool outRow = false, isVoid = false, packed = false;
         using (var meta = new NpgsqlCommand(
-            "SELECT p.prorettype = 'void'::regtype, NOT p.proretset AND coalesce(p.proargmodes && '{o,b}'::\"char\"[], false) " +
+            "SELECT p.prorettype = 'void'::regtype, NOT p.proretset AND coalesce(p.proargmodes && '{o,b}'::\"char\"[], false), " +
+            "coalesce('params' = ANY(p.proargnames), false) " +
             "FROM pg_proc p WHERE p.proname = $1 AND p.pronamespace = 'public'::regnamespace LIMIT 1", pg, tx))
         {
             meta.Parameters.Add(new NpgsqlParameter { Value = fn });
@@ -277,13 +278,23 @@ sealed class Session
             if (!r.Read()) throw new Exception($"Could not find stored procedure '{proc}'.");
             isVoid = r.GetBoolean(0);
             outRow = r.GetBoolean(1);
+            packed = r.GetBoolean(2);
         }
-        var list = string.Join(", ", args.Select((a, i) =>
+        // PostgreSQL takes at most 100 arguments: a procedure with more is a function of one jsonb argument "params",
+        // which gets them all as an object of lower-case name -> text (output parameters are also passed by name)
+        var callArgs = args;
+        if (packed && !args.Any(a => a.Name.TrimStart('@').Equals("params", StringComparison.OrdinalIgnoreCase)))
+        {
+            var obj = new System.Text.Json.Nodes.JsonObject();
+            foreach (var a in args) obj[a.Name.TrimStart('@').ToLowerInvariant()] = ToPgText(a.Value);
+            callArgs = args.Where(a => a.Output).Prepend(new RpcParam { Name = "@params", Value = obj.ToJsonString() }).ToList();
+        }
+        var list = string.Join(", ", callArgs.Select((a, i) =>
             (a.Name.Length > 1 ? "\"" + a.Name.TrimStart('@').ToLowerInvariant().Replace("\"", "") + "\" => " : "") + "$" + (i + 1)));
         Log("call", $"{fn}({list}) [{string.Join(", ", args.Select(a => a.Name + "=" + ToPgText(a.Value)))}]");
         var own = tx == null ? pg.BeginTransaction() : null;   // refcursors live until the transaction ends
         using var cmd = new NpgsqlCommand($"SELECT * FROM \"{fn}\"({list})", pg, tx ?? own);
-        foreach (var a in args) cmd.Parameters.Add(new NpgsqlParameter { NpgsqlDbType = NpgsqlDbType.Unknown, Value = (object)ToPgText(a.Value) ?? DBNull.Value });
+        foreach (var a in callArgs) cmd.Parameters.Add(new NpgsqlParameter { NpgsqlDbType = NpgsqlDbType.Unknown, Value = (object)ToPgText(a.Value) ?? DBNull.Value });
 
         try
         {

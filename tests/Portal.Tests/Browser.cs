@@ -87,7 +87,19 @@ namespace Portal.Tests
                 form.Add(new KeyValuePair<string, string>(Page.Attr(tag, "name"), Page.Attr(tag, "value") ?? ""));
             string action = Regex.Match(page.Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value;
             return Send(new HttpRequestMessage(HttpMethod.Post, new Uri(new Uri(page.Url), WebUtility.HtmlDecode(action)))
-            { Content = new FormUrlEncodedContent(form) });
+            { Content = Files.Count == 0 ? new FormUrlEncodedContent(form) : Multipart(page, form) });
+        }
+
+        /// <summary>Files (file input id, file name, bytes) that the next Post sends, as a browser's form upload does.</summary>
+        public List<(string id, string name, byte[] data)> Files = new List<(string id, string name, byte[] data)>();
+
+        HttpContent Multipart(Page page, List<KeyValuePair<string, string>> form)
+        {
+            var body = new MultipartFormDataContent();
+            foreach (var f in form) body.Add(new StringContent(f.Value), f.Key);
+            foreach (var (id, name, data) in Files) body.Add(new ByteArrayContent(data), Page.Attr(page.Tag(id), "name"), name);
+            Files.Clear();
+            return body;
         }
 
         /// <summary>Calls a page's [WebMethod] the way the page's script does, and returns the JSON text.</summary>

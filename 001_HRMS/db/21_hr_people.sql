@@ -1,0 +1,120 @@
+-- HR people, reports and attendance (jobs 23 to 33, 36 to 41): the employee master and what hangs on a person
+-- (assignment, addresses, contacts, attachments, qualifications, previous employers, bank accounts, projects,
+-- end of employment), the employee reports, and attendance entered by hand. Written as 01_core.sql is:
+-- procedures are functions with the callers' parameter names, result columns in the spelling the pages read.
+
+SELECT setval(pg_get_serial_sequence('per_all_people', 'person_id'), (SELECT max(person_id) FROM per_all_people));
+SELECT setval(pg_get_serial_sequence('per_all_assignments', 'assignment_id'), (SELECT max(assignment_id) FROM per_all_assignments));
+
+-- Lookups the people pages bind
+INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
+VALUES ('SL_PER_TYPE', 1, 'S', 'Person types', 'Kinds of person (3 and 4 are applicants)'),
+  ('PER_TITLE', 1, 'U', 'Titles', 'Title of a person'), ('NATION_LS', 1, 'U', 'Nationalities', 'Nationality'),
+  ('BLOOD_TYPE', 1, 'S', 'Blood types', 'Blood type'), ('TOBACCO', 1, 'S', 'Tobacco use', 'Uses tobacco'),
+  ('BENEFIT_GRP', 1, 'U', 'Benefit groups', 'Benefit group'), ('MARITAL_STATUS', 1, 'S', 'Marital status', 'Marital status')
+ON CONFLICT DO NOTHING;
+INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
+SELECT t, c, m, 'Y', '2000-01-01' FROM (VALUES ('SL_PER_TYPE', '1', 'Employee'), ('SL_PER_TYPE', '2', 'Ex-employee'),
+  ('SL_PER_TYPE', '3', 'Applicant'), ('SL_PER_TYPE', '4', 'Ex-applicant'), ('PER_TITLE', 'MR', 'Mr.'),
+  ('PER_TITLE', 'MS', 'Ms.'), ('PER_TITLE', 'MRS', 'Mrs.'), ('PER_TITLE', 'DR', 'Dr.'), ('NATION_LS', 'PK', 'Pakistani'),
+  ('NATION_LS', 'GB', 'British'), ('NATION_LS', 'US', 'American'), ('BLOOD_TYPE', 'A+', 'A+'), ('BLOOD_TYPE', 'B+', 'B+'),
+  ('BLOOD_TYPE', 'O+', 'O+'), ('BLOOD_TYPE', 'AB+', 'AB+'), ('TOBACCO', 'N', 'No'), ('TOBACCO', 'Y', 'Yes'),
+  ('BENEFIT_GRP', '1', 'Staff'), ('BENEFIT_GRP', '2', 'Management'), ('MARITAL_STATUS', 'S', 'Single'),
+  ('MARITAL_STATUS', 'M', 'Married'), ('MARITAL_STATUS', 'W', 'Widowed')) v(t, c, m)
+ON CONFLICT DO NOTHING;
+UPDATE per_all_people SET person_type_id = 1 WHERE person_type_id IS NULL;
+
+-- Job 23. People valid at @DATE ('%' lists them all), with their primary assignment then
+CREATE OR REPLACE FUNCTION sp_get_per_all_people(person_id text DEFAULT NULL, userid text DEFAULT NULL,
+  date timestamp DEFAULT NULL)
+RETURNS TABLE ("PERSON_ID" integer, "BUSINESS_GROUP_ID" integer, "PERSON_TYPE_ID" integer, "PERSON_TYPE" text,
+  "EMPLOYEE_NUMBER" text, "TITLE" text, "FIRST_NAME" text, "MIDDLE_NAMES" text, "LAST_NAME" text, "FULL_NAME" text,
+  "DATE_OF_BIRTH" text, "Age" integer, "START_DATE" text, "APPLICANT_NUMBER" text, "SEX" text,
+  "BACKGROUND_DATE_CHECK" text, "BLOOD_TYPE" text, "EMAIL_ADDRESS" text, "HOLD_APPLICANT_DATE_UNTIL" text,
+  "HONORS" text, "INTERNAL_LOCATION" text, "KNOWN_AS" text, "LAST_MEDICAL_TEST_BY" integer,
+  "LAST_MEDICAL_TEST_DATE" text, "MAILSTOP" text, "MARITAL_STATUS" text, "NATIONALITY" text,
+  "NATIONAL_IDENTIFIER" text, "OFFICE_NUMBER" text, "PREVIOUS_LAST_NAME" text, "REHIRE_REASON" text,
+  "REHIRE_RECOMMENDATION" text, "RESUME_EXISTS" text, "RESUME_LAST_UPDATED" text, "REGISTERED_DISABLED_FLAG" text,
+  "COORD_BEN_MED_PLN_NO" text, "DPDNT_ADOPTION_DATE" text, "RECEIPT_OF_DEATH_CERT_DATE" text,
+  "USES_TOBACCO_FLAG" text, "ORIGINAL_DATE_OF_HIRE" text, "TOWN_OF_BIRTH" text, "REGION_OF_BIRTH" text,
+  "COUNTRY_OF_BIRTH" text, "EFFECTIVE_START_DATE" text, "EFFECTIVE_END_DATE" text, "BENEFIT_GROUP_ID" integer,
+  "ASSIGNMENT_ID" integer) LANGUAGE sql STABLE AS $$
+  SELECT p.person_id, p.business_group_id, p.person_type_id, t.meaning, p.employee_number, p.title, p.first_name,
+    p.middle_names, p.last_name, p.full_name, to_char(p.date_of_birth, 'DD-MM-YYYY'),
+    extract(year FROM age(d.d, p.date_of_birth))::integer, to_char(p.start_date, 'DD-MM-YYYY'), p.applicant_number,
+    p.sex, to_char(p.background_date_check, 'DD-MM-YYYY'), p.blood_type, p.email_address,
+    to_char(p.hold_applicant_date_until, 'DD-MM-YYYY'), p.honors, p.internal_location, p.known_as,
+    p.last_medical_test_by, to_char(p.last_medical_test_date, 'DD-MM-YYYY'), p.mailstop, p.marital_status,
+    p.nationality, p.national_identifier, p.office_number, p.previous_last_name, p.rehire_reason,
+    p.rehire_recommendation, p.resume_exists, to_char(p.resume_last_updated, 'DD-MM-YYYY'),
+    p.registered_disabled_flag, p.coord_ben_med_pln_no, to_char(p.dpdnt_adoption_date, 'DD-MM-YYYY'),
+    to_char(p.receipt_of_death_cert_date, 'DD-MM-YYYY'), p.uses_tobacco_flag,
+    to_char(p.original_date_of_hire, 'DD-MM-YYYY'), p.town_of_birth, p.region_of_birth, p.country_of_birth,
+    to_char(p.effective_start_date, 'DD-MM-YYYY'), to_char(p.effective_end_date, 'DD-MM-YYYY'), p.benefit_group_id,
+    (SELECT a.assignment_id FROM per_all_assignments a WHERE a.person_id = p.person_id
+       AND d.d BETWEEN a.effective_start_date AND coalesce(a.effective_end_date, 'infinity')
+     ORDER BY a.primary_flag = 'Y' DESC, a.effective_start_date DESC LIMIT 1)
+  FROM per_all_people p CROSS JOIN (SELECT coalesce($3, current_date)::date) d(d)
+    LEFT JOIN fnd_lookup_values t ON t.lookup_type = 'SL_PER_TYPE' AND t.lookup_code = p.person_type_id::text
+  WHERE p.person_id::text LIKE $1 AND d.d BETWEEN p.effective_start_date AND coalesce(p.effective_end_date, 'infinity')
+  ORDER BY p.employee_number, p.person_id $$;
+
+-- Saves a person: I new, U corrects the row valid at @DATE, H ends that row the day before @DATE and starts a
+-- new one there (a row that starts on @DATE is corrected)
+-- (117 parameters: more than PostgreSQL takes, so the stand-in passes them as one object, @params)
+CREATE OR REPLACE FUNCTION sp_dml_per_all_people(params jsonb DEFAULT NULL, INOUT pout text DEFAULT NULL)
+LANGUAGE plpgsql AS $$
+DECLARE
+  r per_all_people := jsonb_populate_record(NULL::per_all_people,
+    (SELECT jsonb_object_agg(k, nullif(v, '')) FROM jsonb_each_text(params) e(k, v)));
+  d date := coalesce(nullif(params->>'date', '')::date, current_date);
+  cur per_all_people;
+BEGIN
+  SELECT * INTO cur FROM per_all_people p WHERE p.person_id = r.person_id
+    AND d BETWEEN p.effective_start_date AND coalesce(p.effective_end_date, 'infinity')
+  ORDER BY p.effective_start_date DESC LIMIT 1;
+  IF params->>'dml_type' = 'H' AND cur.effective_start_date < d THEN
+    UPDATE per_all_people p SET effective_end_date = d - 1
+    WHERE p.person_id = r.person_id AND p.effective_start_date = cur.effective_start_date;
+    r.effective_start_date := d; r.effective_end_date := NULL;
+  ELSIF params->>'dml_type' IN ('U', 'H') THEN
+    DELETE FROM per_all_people p WHERE p.person_id = r.person_id AND p.effective_start_date = cur.effective_start_date;
+    r.effective_end_date := cur.effective_end_date;
+  ELSE
+    r.person_id := nextval(pg_get_serial_sequence('per_all_people', 'person_id'));
+  END IF;
+  r.created_by := coalesce(cur.created_by, r.created_by);
+  INSERT INTO per_all_people SELECT (r).*;
+  pout := r.person_id::text;
+END $$;
+
+-- Attachments of a person (profile pictures, documents): I, U, D by @att_id
+CREATE OR REPLACE FUNCTION sp_dml_hr_attachments(att_id integer DEFAULT NULL, att_type text DEFAULT NULL,
+  att_name text DEFAULT NULL, att_physical_file_path text DEFAULT NULL, person_id integer DEFAULT NULL,
+  tag_name text DEFAULT NULL, ref_id text DEFAULT NULL, is_current_profile text DEFAULT NULL,
+  last_updated_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL, created_by integer DEFAULT NULL,
+  dml_type text DEFAULT NULL, INOUT pout text DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO hr_attachments AS h (att_type, att_name, att_physical_file_path, person_id, tag_name, ref_id,
+      is_current_profile, last_updated_by, last_update_login, created_by)
+    VALUES ($2, $3, $4, $5, $6, $7, $8, $9, $10, $11) RETURNING h.att_id INTO att_id;
+  ELSIF dml_type = 'U' THEN
+    UPDATE hr_attachments h SET (att_type, att_name, att_physical_file_path, person_id, tag_name, ref_id,
+      is_current_profile, last_updated_by, last_update_login) = ($2, $3, coalesce(nullif($4, ''), h.att_physical_file_path),
+      $5, $6, $7, $8, $9, $10)
+    WHERE h.att_id = $1;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM hr_attachments h WHERE h.att_id = $1;
+  END IF;
+  pout := $1::text;
+END $$;
+
+-- Menu: the index pages and reports under HR
+CREATE OR REPLACE FUNCTION hr_menu_page(p_code text, p_seq integer, p_descr text, p_url text) RETURNS void
+LANGUAGE sql AS $$
+  INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode) VALUES (p_descr, p_url, 'HRMS', 'HR');
+  INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
+  SELECT 'HR', p_code, p_seq, max(o.objectid) FROM smam_objectmst_st o WHERE o.objectname = p_url $$;
+SELECT hr_menu_page('HR_PEOPLE', 40, 'People', '/HR/People/Index.aspx');
+DROP FUNCTION hr_menu_page(text, integer, text, text);

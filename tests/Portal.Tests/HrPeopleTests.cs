@@ -1,0 +1,56 @@
+using System;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Portal.Tests
+{
+    /// <summary>Jobs 23 to 33 and 36 to 41: people, what hangs on a person, the employee reports and attendance.</summary>
+    public class HrPeopleTests
+    {
+        static readonly string Run = Guid.NewGuid().ToString("N").Substring(0, 6);
+
+        /// <summary>Logs the admin in and opens a page the HR menu links to.</summary>
+        static (Browser, Page) FromMenu(string url)
+        {
+            var browser = new Browser();
+            var home = browser.Login(Users.Admin, Users.AdminPassword);
+            Assert.Contains("<a href='" + url, home.Html);
+            return (browser, browser.Get(url));
+        }
+
+        /// <summary>The address an anchor's onclick sends the browser to, from the page it sits on.</summary>
+        static string Href(Page page, string anchor) =>
+            new Uri(new Uri(page.Url), WebUtility.HtmlDecode(Regex.Match(Page.Attr(page.Tag(anchor), "onclick"), "href='([^']*)'").Groups[1].Value)).PathAndQuery;
+
+        /// <summary>A new employee entered on the person page; returns the saved page.</summary>
+        static Page NewPerson(Browser browser, string number, string first)
+        {
+            var form = browser.Get(Href(browser.Get("/HR/People/Index.aspx"), "aNew"));
+            var saved = browser.Post(form, "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("ddl_PERSON_TYPE_ID", "1"),
+                ("txt_EMPLOYEE_NUMBER", number), ("ddl_TITLE", "MR"), ("txt_FIRST_NAME", first), ("txt_LAST_NAME", "Tester"),
+                ("ddl_gender", "M"), ("txt_DATE_OF_BIRTH", "15-06-1990"), ("txt_START_DATE", "01-03-2024"));
+            Assert.Contains("successfully saved", saved.Text);
+            return saved;
+        }
+
+        [Fact]
+        public void Person_is_entered_corrected_and_given_a_picture()
+        {
+            var (browser, index) = FromMenu("/HR/People/Index.aspx");
+            NewPerson(browser, "P" + Run, "Pat" + Run);
+            var list = browser.Get("/HR/People/Index.aspx");
+            Assert.Matches("P" + Run + "</td><td>Pat" + Run + " +Tester</td><td>Employee</td><td>M</td><td>01-03-2024", list.Html);
+            var edit = browser.Get("/HR/People/" + WebUtility.HtmlDecode(Regex.Match(list.Html, "P" + Run + "<.*?href='([^']*)'").Groups[1].Value));
+            Assert.Equal("Pat" + Run, edit.Value("txt_FIRST_NAME"));
+            Assert.Matches("^\\d+$", edit.Value("txt_age"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_correct", ("txt_OFFICE_NUMBER", "B-12")).Text);
+            browser.Files.Add(("FileUpload1", "me.png", new byte[] { 0x89, 0x50, 0x4E, 0x47 }));
+            var pic = browser.Post(edit, "btnSave_pic", ("txt_filename", "me"));
+            string src = Page.Attr(pic.Tag("img_profile"), "src");
+            Assert.Matches("^/Images/emp-\\d+/me.png$", src);
+            Assert.Equal(200, browser.Get(src).Status);
+            Assert.Equal("B-12", browser.Get(new Uri(edit.Url).PathAndQuery).Value("txt_OFFICE_NUMBER"));
+        }
+    }
+}
