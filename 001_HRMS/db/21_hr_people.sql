@@ -110,6 +110,90 @@ BEGIN
   pout := $1::text;
 END $$;
 
+-- Job 24. Assignments. Lookups the assignment page binds
+INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
+VALUES ('ASSIGN_STATUS', 1, 'S', 'Assignment statuses', 'Status of an assignment'),
+  ('EMP_CATEGORY', 1, 'U', 'Employee categories', 'Category of an employee'),
+  ('ASSGN_CATEGORY', 1, 'U', 'Assignment categories', 'Full or part time'), ('PER_GROUP', 1, 'U', 'People groups', 'People group')
+ON CONFLICT DO NOTHING;
+INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
+SELECT t, c, m, 'Y', '2000-01-01' FROM (VALUES ('ASSIGN_STATUS', '1', 'Active Assignment'),
+  ('ASSIGN_STATUS', '2', 'Suspended Assignment'), ('ASSIGN_STATUS', '3', 'Terminated Assignment'),
+  ('EMP_CATEGORY', 'P', 'Permanent'), ('EMP_CATEGORY', 'C', 'Contract'), ('ASSGN_CATEGORY', 'FT', 'Full time'),
+  ('ASSGN_CATEGORY', 'PT', 'Part time'), ('PER_GROUP', '1', 'Head office staff'), ('PER_GROUP', '2', 'Field staff')) v(t, c, m)
+ON CONFLICT DO NOTHING;
+
+-- The assignment valid at @DATE, with its supervisor's name and number
+CREATE OR REPLACE FUNCTION sp_get_per_all_assignments(assignment_id text DEFAULT NULL, date timestamp DEFAULT NULL)
+RETURNS TABLE ("ASSIGNMENT_ID" integer, "PERSON_ID" integer, "EFFECTIVE_START_DATE" text, "EFFECTIVE_END_DATE" text,
+  "GRADE_ID" integer, "POSITION_ID" integer, "JOB_ID" integer, "ASSIGNMENT_STATUS_TYPE_ID" integer, "PAYROLL_ID" integer,
+  "LOCATION_ID" integer, "SUPERVISOR_ID" integer, "Supervisor_Emp_Number" text, "Supervisor_Name" text,
+  "ORGANIZATION_ID" integer, "PEOPLE_GROUP_ID" integer, "PAY_BASIS_ID" integer, "ATTRIBUTE1" text,
+  "ASSIGNMENT_NUMBER" text, "CHANGE_REASON" text, "DATE_PROBATION_END" text, "EMPLOYMENT_CATEGORY" text,
+  "FREQUENCY" text, "INTERNAL_ADDRESS_LINE" text, "NORMAL_HOURS" numeric, "PERF_REVIEW_PERIOD" numeric,
+  "PERF_REVIEW_PERIOD_FREQUENCY" text, "PROBATION_PERIOD" numeric, "PROBATION_UNIT" text, "SAL_REVIEW_PERIOD" numeric,
+  "SAL_REVIEW_PERIOD_FREQUENCY" text, "TIME_NORMAL_FINISH" text, "TIME_NORMAL_START" text, "NOTICE_PERIOD" numeric,
+  balance_account text, "NOTICE_PERIOD_UOM" text, "EMPLOYEE_CATEGORY" text, "WORK_AT_HOME" text, "MANAGER_FLAG" text,
+  "PRIMARY_FLAG" text, "SUPERVISOR_ASSIGNMENT_ID" integer, "PROJECTED_ASSIGNMENT_END" text)
+LANGUAGE sql STABLE AS $$
+  SELECT a.assignment_id, a.person_id, to_char(a.effective_start_date, 'DD-MM-YYYY'), to_char(a.effective_end_date, 'DD-MM-YYYY'),
+    a.grade_id, a.position_id, a.job_id, a.assignment_status_type_id, a.payroll_id, a.location_id, a.supervisor_id,
+    s.employee_number, s.full_name, a.organization_id, a.people_group_id, a.pay_basis_id, a.attribute1,
+    a.assignment_number, a.change_reason, to_char(a.date_probation_end, 'DD-MM-YYYY'), a.employment_category,
+    a.frequency, a.internal_address_line, a.normal_hours, a.perf_review_period, a.perf_review_period_frequency,
+    a.probation_period, a.probation_unit, a.sal_review_period, a.sal_review_period_frequency, a.time_normal_finish,
+    a.time_normal_start, a.notice_period, a.balance_account, a.notice_period_uom, a.employee_category, a.work_at_home,
+    a.manager_flag, a.primary_flag, a.supervisor_assignment_id, to_char(a.projected_assignment_end, 'DD-MM-YYYY')
+  FROM per_all_assignments a CROSS JOIN (SELECT coalesce($2, current_date)::date) d(d)
+    LEFT JOIN per_all_people s ON s.person_id = a.supervisor_id
+      AND d.d BETWEEN s.effective_start_date AND coalesce(s.effective_end_date, 'infinity')
+  WHERE a.assignment_id::text LIKE $1 AND d.d BETWEEN a.effective_start_date AND coalesce(a.effective_end_date, 'infinity') $$;
+
+-- Saves an assignment as Sp_DML_PER_ALL_PEOPLE saves a person (I, U, H at @DATE); parameters as one object
+CREATE OR REPLACE FUNCTION sp_dml_per_all_assignments(params jsonb DEFAULT NULL, INOUT pout text DEFAULT NULL)
+LANGUAGE plpgsql AS $$
+DECLARE
+  r per_all_assignments := jsonb_populate_record(NULL::per_all_assignments,
+    (SELECT jsonb_object_agg(k, nullif(v, '')) FROM jsonb_each_text(params) e(k, v)));
+  d date := coalesce(nullif(params->>'date', '')::date, current_date);
+  cur per_all_assignments;
+BEGIN
+  SELECT * INTO cur FROM per_all_assignments a WHERE a.assignment_id = r.assignment_id
+    AND d BETWEEN a.effective_start_date AND coalesce(a.effective_end_date, 'infinity')
+  ORDER BY a.effective_start_date DESC LIMIT 1;
+  IF params->>'dml_type' = 'H' AND cur.effective_start_date < d THEN
+    UPDATE per_all_assignments a SET effective_end_date = d - 1
+    WHERE a.assignment_id = r.assignment_id AND a.effective_start_date = cur.effective_start_date;
+    r.effective_start_date := d; r.effective_end_date := NULL;
+  ELSIF params->>'dml_type' IN ('U', 'H') THEN
+    DELETE FROM per_all_assignments a WHERE a.assignment_id = r.assignment_id AND a.effective_start_date = cur.effective_start_date;
+    r.effective_end_date := cur.effective_end_date;
+  ELSE
+    r.assignment_id := nextval(pg_get_serial_sequence('per_all_assignments', 'assignment_id'));
+  END IF;
+  r.created_by := coalesce(cur.created_by, r.created_by);
+  INSERT INTO per_all_assignments SELECT (r).*;
+  pout := r.assignment_id::text;
+END $$;
+
+-- Positions an assignment may take: those in force, and the one it holds
+CREATE OR REPLACE FUNCTION sp_bind_assignment_positions(position_id text DEFAULT NULL, userid text DEFAULT NULL)
+RETURNS TABLE (id integer, "desc" text) LANGUAGE sql STABLE AS $$
+  SELECT p.position_id, p.name FROM per_positions p
+  WHERE coalesce(p.date_end, 'infinity') >= current_date OR p.position_id::text = $1 ORDER BY p.name $$;
+
+-- Supervisors a person may have: the other current employees (name, number, assignment, person)
+CREATE OR REPLACE FUNCTION sp_bind_supervisors(person_id text DEFAULT NULL)
+RETURNS TABLE ("NAME" text, "EMPLOYEE_NUMBER" text, "ASSIGNMENT_ID" integer, "PERSON_ID" integer) LANGUAGE sql STABLE AS $$
+  SELECT p.full_name, p.employee_number,
+    (SELECT a.assignment_id FROM per_all_assignments a WHERE a.person_id = p.person_id
+       AND current_date BETWEEN a.effective_start_date AND coalesce(a.effective_end_date, 'infinity')
+     ORDER BY a.primary_flag = 'Y' DESC LIMIT 1), p.person_id
+  FROM per_all_people p
+  WHERE p.person_id::text <> coalesce($1, '') AND coalesce(p.person_type_id, 1) = 1
+    AND current_date BETWEEN p.effective_start_date AND coalesce(p.effective_end_date, 'infinity')
+  ORDER BY p.employee_number $$;
+
 -- Menu: the index pages and reports under HR
 CREATE OR REPLACE FUNCTION hr_menu_page(p_code text, p_seq integer, p_descr text, p_url text) RETURNS void
 LANGUAGE sql AS $$

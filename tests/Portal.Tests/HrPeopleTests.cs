@@ -34,6 +34,10 @@ namespace Portal.Tests
             return saved;
         }
 
+        /// <summary>The person page of an employee, opened from the people list.</summary>
+        static Page Person(Browser browser, string number) => browser.Get("/HR/People/" +
+            WebUtility.HtmlDecode(Regex.Match(browser.Get("/HR/People/Index.aspx").Html, number + "<.*?href='([^']*)'").Groups[1].Value));
+
         [Fact]
         public void Person_is_entered_corrected_and_given_a_picture()
         {
@@ -41,7 +45,7 @@ namespace Portal.Tests
             NewPerson(browser, "P" + Run, "Pat" + Run);
             var list = browser.Get("/HR/People/Index.aspx");
             Assert.Matches("P" + Run + "</td><td>Pat" + Run + " +Tester</td><td>Employee</td><td>M</td><td>01-03-2024", list.Html);
-            var edit = browser.Get("/HR/People/" + WebUtility.HtmlDecode(Regex.Match(list.Html, "P" + Run + "<.*?href='([^']*)'").Groups[1].Value));
+            var edit = Person(browser, "P" + Run);
             Assert.Equal("Pat" + Run, edit.Value("txt_FIRST_NAME"));
             Assert.Matches("^\\d+$", edit.Value("txt_age"));
             Assert.Contains("successfully updated", browser.Post(edit, "btn_correct", ("txt_OFFICE_NUMBER", "B-12")).Text);
@@ -51,6 +55,29 @@ namespace Portal.Tests
             Assert.Matches("^/Images/emp-\\d+/me.png$", src);
             Assert.Equal(200, browser.Get(src).Status);
             Assert.Equal("B-12", browser.Get(new Uri(edit.Url).PathAndQuery).Value("txt_OFFICE_NUMBER"));
+        }
+
+        [Fact]
+        public void Assignment_is_entered_with_a_supervisor_then_corrected()
+        {
+            var (browser, _) = FromMenu("/HR/People/Index.aspx");
+            var person = NewPerson(browser, "A" + Run, "Asa" + Run);
+            var form = browser.Get(Href(person, "btn_assignment"));
+            var lov = browser.Post(form, "btn_lov_SUP");
+            Assert.Contains("window.open('/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info&hinfo=lov_rtn_hinfo'", lov.Html);
+            Assert.Contains(">E001<", browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info&hinfo=lov_rtn_hinfo").Html);
+            var saved = browser.Post(lov, "btnSave", ("ddl_ORGANIZATION_ID", "2"), ("ddl_JOB_ID", "2"), ("ddl_POSITION_ID", "12"),
+                ("ddl_GRADE_ID", "1"), ("ddl_LOCATION_ID", "1"), ("ddl_PAYROLL_ID", "1"), ("ddl_ASSIGNMENT_STATUS_TYPE_ID", "1"),
+                ("txt_ASSIGNMENT_NUMBER", "A" + Run), ("txt_SupervisorName", "Adam Smith"), ("txt_sup_workerno", "E001"),
+                ("hid_sup_person_id", "1"), ("chk_PRIMARY_FLAG", "on"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.DoesNotContain("Error", saved.Text);   // the basic pay entry of grade 1 was made too
+
+            var edit = browser.Get(Href(Person(browser, "A" + Run), "btn_assignment"));
+            Assert.Equal("A" + Run, edit.Value("txt_ASSIGNMENT_NUMBER"));
+            Assert.Equal("E001", edit.Value("txt_sup_workerno"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_correct", ("ddl_ORGANIZATION_ID", "3")).Text);
+            Assert.Contains("<option selected=\"selected\" value=\"3\">Finance", browser.Get(new Uri(edit.Url).PathAndQuery).Html);
         }
     }
 }
