@@ -23,6 +23,14 @@ namespace Portal.Tests
         static string Href(Page page, string anchor) =>
             new Uri(new Uri(page.Url), WebUtility.HtmlDecode(Regex.Match(Page.Attr(page.Tag(anchor), "onclick"), "href='([^']*)'").Groups[1].Value)).PathAndQuery;
 
+        /// <summary>The client id of a control in the grid row that shows text.</summary>
+        static string InRow(Page page, string text, string control)
+        {
+            var row = Regex.Match(page.Html, "<tr[^>]*>(?:(?!</tr>).)*>" + Regex.Escape(text) + "<(?:(?!</tr>).)*</tr>", RegexOptions.Singleline);
+            Assert.True(row.Success, text + " not listed on " + page.Url);
+            return Regex.Match(row.Value, "id=\"([^\"]*_" + control + "(?:_\\d+)?)\"").Groups[1].Value;
+        }
+
         /// <summary>A new employee entered on the person page; returns the saved page.</summary>
         static Page NewPerson(Browser browser, string number, string first)
         {
@@ -78,6 +86,25 @@ namespace Portal.Tests
             Assert.Equal("E001", edit.Value("txt_sup_workerno"));
             Assert.Contains("successfully updated", browser.Post(edit, "btn_correct", ("ddl_ORGANIZATION_ID", "3")).Text);
             Assert.Contains("<option selected=\"selected\" value=\"3\">Finance", browser.Get(new Uri(edit.Url).PathAndQuery).Html);
+        }
+
+        [Fact]
+        public void Address_is_entered_with_country_and_city_then_edited()
+        {
+            var (browser, _) = FromMenu("/HR/People/Index.aspx");
+            NewPerson(browser, "D" + Run, "Dee" + Run);
+            var index = browser.Post(Person(browser, "D" + Run), "btn_address");
+            var form = browser.Post(browser.Post(index, "btn_addnew"), "ddl_cntry", ("ddl_cntry", "1"));
+            string line = Run + " Canal Road";
+            var saved = browser.Post(form, "btn_save", ("txt_d_address_type", "Home"), ("txt_add_line1", line), ("ddl_city", "2"),
+                ("chk_primary_flag", "on"));
+            Assert.Contains("successfully saved", saved.Text);
+            var list = browser.Post(saved, "btn_cancel");
+            Assert.Matches("Dee" + Run + " +Tester</td><td>Home</td><td>" + line + "</td><td>Lahore</td><td>Pakistan</td>", list.Html);
+            var edit = browser.Post(list, InRow(list, line, "lnk_edit"));
+            Assert.Contains("<option selected=\"selected\" value=\"2\">Lahore", edit.Html);
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_postal_code", "54000")).Text);
+            Assert.Equal("54000", browser.Post(browser.Post(edit, "btn_cancel"), InRow(list, line, "lnk_edit")).Value("txt_postal_code"));
         }
     }
 }
