@@ -106,5 +106,23 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_postal_code", "54000")).Text);
             Assert.Equal("54000", browser.Post(browser.Post(edit, "btn_cancel"), InRow(list, line, "lnk_edit")).Value("txt_postal_code"));
         }
+
+        [Fact]
+        public void Contact_is_entered_for_a_person_with_its_age_from_the_birth_date()
+        {
+            var (browser, _) = FromMenu("/HR/People/Index.aspx");
+            NewPerson(browser, "C" + Run, "Cal" + Run);
+            var form = browser.Post(browser.Get(Href(Person(browser, "C" + Run), "acontact")), "btn_addnew");
+            Assert.Matches("^Cal" + Run + " +Tester$", form.Value("emp_name"));
+            var saved = browser.Post(form, "btn_save", ("ddl_rel", "3"), ("ddl_type", "E"), ("ddl_title", "MS"), ("txt_first_name", "Kim" + Run),
+                ("txt_lst_name", "Tester"), ("ddl_gender", "F"), ("txt_dob", DateTime.Today.AddYears(-30).ToString("dd-MM-yyyy")),
+                ("txt_mob", "0300-1"), ("txt_strt_date", "01-01-2020"));
+            Assert.Contains("successfully saved", saved.Text);
+            var list = browser.Post(saved, "btn_bck");
+            Assert.Matches("Kim" + Run + " Tester</td><td>Spouse</td><td>Emergency</td><td>0300-1</td><td>30</td>", list.Html);
+            var edit = browser.Post(list, InRow(list, "Kim" + Run + " Tester", "lnk_edit"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_mob", "0300-2")).Text);
+            Assert.Contains("Kim" + Run + " Tester</td><td>Spouse</td><td>Emergency</td><td>0300-2", browser.Post(edit, "btn_bck").Html);
+        }
     }
 }
