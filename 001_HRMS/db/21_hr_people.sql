@@ -298,6 +298,13 @@ BEGIN
   pout := r.contact_relationship_id::text;
 END $$;
 
+-- Job 27. A person's attachments ('%' lists them all)
+CREATE OR REPLACE FUNCTION sp_get_attachments(att_id text DEFAULT NULL, person_id text DEFAULT NULL)
+RETURNS TABLE (att_id integer, att_type text, att_name text, tag_name text, att_physical_file_path text)
+LANGUAGE sql STABLE AS $$
+  SELECT h.att_id, h.att_type, h.att_name, h.tag_name, h.att_physical_file_path FROM hr_attachments h
+  WHERE h.att_id::text LIKE $1 AND h.person_id::text = $2 ORDER BY h.att_id $$;
+
 -- Menu: the index pages and reports under HR
 CREATE OR REPLACE FUNCTION hr_menu_page(p_code text, p_seq integer, p_descr text, p_url text) RETURNS void
 LANGUAGE sql AS $$

@@ -124,5 +124,21 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_mob", "0300-2")).Text);
             Assert.Contains("Kim" + Run + " Tester</td><td>Spouse</td><td>Emergency</td><td>0300-2", browser.Post(edit, "btn_bck").Html);
         }
+
+        [Fact]
+        public void Attachment_is_entered_renamed_and_deleted()
+        {
+            var (browser, _) = FromMenu("/HR/People/Index.aspx");
+            NewPerson(browser, "T" + Run, "Tia" + Run);
+            var form = browser.Post(browser.Get(Href(Person(browser, "T" + Run), "att")), "btn_addnew");
+            var saved = browser.Post(form, "btn_save", ("att_type", "CV"), ("att_name", "Resume " + Run));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Contains("successfully updated", browser.Post(saved, "btn_save", ("att_name", "Resume 2 " + Run)).Text);
+            var list = browser.Post(saved, "btn_cancel");
+            Assert.Contains("<td>CV</td><td>Resume 2 " + Run + "</td><td>QUALIFICATION</td>", list.Html);
+            Assert.Equal("Resume 2 " + Run, browser.Post(list, InRow(list, "Resume 2 " + Run, "lnk_edit")).Value("att_name"));
+            Assert.Contains("deleted", browser.Post(list, InRow(list, "Resume 2 " + Run, "lnk_delete")).Text);
+            Assert.DoesNotContain("Resume 2 " + Run, browser.Get(new Uri(list.Url).PathAndQuery).Html);
+        }
     }
 }
