@@ -140,5 +140,24 @@ namespace Portal.Tests
             Assert.Contains("deleted", browser.Post(list, InRow(list, "Resume 2 " + Run, "lnk_delete")).Text);
             Assert.DoesNotContain("Resume 2 " + Run, browser.Get(new Uri(list.Url).PathAndQuery).Html);
         }
+
+        [Fact]
+        public void Qualification_is_entered_with_a_document_in_the_persons_folder()
+        {
+            var (browser, _) = FromMenu("/HR/People/Index.aspx");
+            var person = NewPerson(browser, "Q" + Run, "Quin" + Run);
+            browser.Files.Add(("FileUpload1", "me.png", new byte[] { 0x89, 0x50, 0x4E, 0x47 }));
+            browser.Post(person, "btnSave_pic", ("txt_filename", "me"));   // the picture makes the person's folder
+            var form = browser.Post(browser.Get(Href(person, "aQual")), "addnew");
+            var saved = browser.Post(form, "btn_save", ("txt_title", "BSc " + Run), ("txt_grade", "A"), ("txt_awarding_body", "PU"),
+                ("txt_awarded_date", "01-06-2012"));
+            Assert.Contains("successfully saved", saved.Text);
+            browser.Files.Add(("att_file", "degree.pdf", System.Text.Encoding.ASCII.GetBytes("%PDF-1.4 " + Run)));
+            string link = Regex.Match(browser.Post(saved, "btn_att_save", ("txtatt_name", "Degree")).Html, "<a href='(/Images/emp-\\d+/degree.pdf)'>Degree").Groups[1].Value;
+            Assert.Contains(Run, browser.Get(link).Html);
+            var list = browser.Post(saved, "btn_cancel");
+            Assert.Contains("BSc " + Run + "</td><td>A</td><td>PU</td><td>01-06-2012", list.Html);
+            Assert.Contains(link, browser.Post(list, InRow(list, "BSc " + Run, "lnk_edit")).Html);
+        }
     }
 }
