@@ -159,5 +159,23 @@ namespace Portal.Tests
             Assert.Contains("BSc " + Run + "</td><td>A</td><td>PU</td><td>01-06-2012", list.Html);
             Assert.Contains(link, browser.Post(list, InRow(list, "BSc " + Run, "lnk_edit")).Html);
         }
+
+        [Fact]
+        public void Previous_employer_and_job_are_entered_with_their_periods()
+        {
+            var (browser, _) = FromMenu("/HR/People/Index.aspx");
+            NewPerson(browser, "E" + Run, "Eve" + Run);
+            var form = browser.Post(browser.Get(Href(Person(browser, "E" + Run), "aPreEmp")), "btn_addnew");
+            var saved = browser.Post(form, "btn_save", ("txt_employer_name", "Acme " + Run), ("ddl_cntry", "Pakistan"), ("ddl_type", "PRV"),
+                ("txt_strt_date", "01-01-2015"), ("txt_end_date", "15-03-2018"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Equal(("3", "2", "14"), (saved.Value("txt_year"), saved.Value("txt_month"), saved.Value("txt_days")));
+            var job = browser.Post(browser.Post(saved, "btn_addnew_dtl"), "btn_save", ("txt_jobname", "Clerk " + Run),
+                ("txt_emp_category", "Permanent"), ("txt_strt_date", "01-01-2015"), ("txt_end_date", "31-12-2016"));
+            Assert.Contains("successfully saved", job.Text);
+            Assert.Contains("Clerk " + Run + "</td><td>Permanent</td><td>01-01-2015</td><td>31-12-2016</td><td>1y 11m 30d", browser.Post(job, "btn_cancel").Html);
+            Assert.Contains("Acme " + Run + "</td><td>Pakistan</td><td>Private</td><td>01-01-2015</td><td>15-03-2018</td><td>3y 2m 14d",
+                browser.Get(Href(Person(browser, "E" + Run), "aPreEmp")).Html);
+        }
     }
 }
