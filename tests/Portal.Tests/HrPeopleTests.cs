@@ -194,5 +194,27 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("ddl_type", "CHQ")).Text);
             Assert.Contains("Salary " + Run + "</td><td>Cheque</td>", browser.Post(edit, "btn_cancel").Html);
         }
+
+        [Fact]
+        public void Project_is_picked_for_an_employee_then_its_share_changed()
+        {
+            var (browser, _) = FromMenu("/HR/People/Index.aspx");
+            var person = NewPerson(browser, "J" + Run, "Jo" + Run);
+            var asg = browser.Post(browser.Get(Href(person, "btn_assignment")), "btnSave", ("ddl_ORGANIZATION_ID", "2"), ("ddl_JOB_ID", "2"),
+                ("ddl_POSITION_ID", "12"), ("ddl_GRADE_ID", "1"), ("ddl_LOCATION_ID", "1"), ("ddl_ASSIGNMENT_STATUS_TYPE_ID", "1"));
+            var form = browser.Get(Href(asg, "apro"));
+            Assert.Matches("Project Assign to Jo" + Run, form.Text);
+            // the first grid row's controls (Mono numbers a bound row's ids)
+            string Id(Page page, string control) => Regex.Match(page.Html, "id=\"[^\"]*_(ctl02_" + control + "(?:_0)?)\"").Groups[1].Value;
+            Assert.Contains("window.open('/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info'", browser.Post(form, Id(form, "btn_lov")).Html);
+            Assert.Contains(">Project Alpha<", browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Html);
+            var saved = browser.Post(form, "btnSave", (Id(form, "txt_pro"), "01.100"), (Id(form, "txt_date_frm"), "01-01-2024"),
+                (Id(form, "txt_date_to"), "31-12-2024"), (Id(form, "txt_per"), "60"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Equal(("01.100", "01-01-2024", "60"), (saved.Value(Id(saved, "txt_pro")), saved.Value(Id(saved, "txt_date_frm")), saved.Value(Id(saved, "txt_per"))));
+            Assert.Contains("successfully updated", browser.Post(saved, "btnSave", (Id(saved, "txt_per"), "40")).Text);
+            var again = browser.Get(new Uri(saved.Url).PathAndQuery);
+            Assert.Equal("40", again.Value(Id(again, "txt_per")));
+        }
     }
 }
