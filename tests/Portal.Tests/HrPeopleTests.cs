@@ -216,5 +216,27 @@ namespace Portal.Tests
             var again = browser.Get(new Uri(saved.Url).PathAndQuery);
             Assert.Equal("40", again.Value(Id(again, "txt_per")));
         }
+
+        /// <summary>A new employee with an assignment; returns the saved assignment page.</summary>
+        static Page Hired(Browser browser, string number, string first) =>
+            browser.Post(browser.Get(Href(NewPerson(browser, number, first), "btn_assignment")), "btnSave", ("ddl_ORGANIZATION_ID", "3"),
+                ("ddl_JOB_ID", "2"), ("ddl_POSITION_ID", "13"), ("ddl_GRADE_ID", "1"), ("ddl_LOCATION_ID", "2"), ("ddl_ASSIGNMENT_STATUS_TYPE_ID", "1"));
+
+        [Fact]
+        public void Employment_is_ended_then_the_termination_reversed()
+        {
+            var (browser, _) = FromMenu("/HR/People/Index.aspx");
+            var form = browser.Get(Href(Hired(browser, "X" + Run, "Xia" + Run), "btn_end_emp"));
+            Assert.Equal("Xia" + Run + " Tester", form.Value("txt_emp_name"));
+            var saved = browser.Post(form, "btn_trm", ("txt_reason", "Resigned " + Run), ("txt_actual", "31-12-2030"),
+                ("hid_per_id", "1"), ("txt_acc_name", "Adam Smith"), ("txt_acc_num", "E001"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Contains("disabled", saved.Tag("btn_trm"));
+            var list = browser.Get("/HR/People/End_Employeement_Index.aspx");
+            Assert.Matches("X" + Run + "</td><td>Xia" + Run + " +Tester</td><td>", list.Html);
+            Assert.Contains("</td><td>31-12-2030</td><td>Resigned " + Run + "</td><td>Adam Smith</td>", list.Html);
+            Assert.Contains("Termination has been Reversed", browser.Post(list, InRow(list, "Resigned " + Run, "lnk_reverse")).Text);
+            Assert.DoesNotContain("Resigned " + Run, browser.Get("/HR/People/End_Employeement_Index.aspx").Html);
+        }
     }
 }
