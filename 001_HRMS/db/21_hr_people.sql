@@ -575,6 +575,25 @@ BEGIN
   pout := r.period_of_service_id::text;
 END $$;
 
+-- Job 33. Current employees with where they work (primary assignment today)
+CREATE OR REPLACE FUNCTION sp_get_employee_information()
+RETURNS TABLE ("PERSON_ID" integer, "EMPLOYEE_NUMBER" text, "FULL_NAME" text, "ORGANIZATION" text, "JOB" text,
+  "POSITION" text, "GRADE" text, "LOCATION" text, "SUPERVISOR" text, "HIRE_DATE" text, "EMAIL_ADDRESS" text)
+LANGUAGE sql STABLE AS $$
+  SELECT p.person_id, p.employee_number, p.full_name, o.name, j.name, ps.name, g.name, l.location_code, s.full_name,
+    to_char(p.start_date, 'DD-MM-YYYY'), p.email_address
+  FROM per_all_people p
+    JOIN LATERAL (SELECT a.* FROM per_all_assignments a WHERE a.person_id = p.person_id
+      AND current_date BETWEEN a.effective_start_date AND coalesce(a.effective_end_date, 'infinity')
+      ORDER BY a.primary_flag = 'Y' DESC, a.effective_start_date DESC LIMIT 1) a ON true
+    LEFT JOIN hr_organization_units o ON o.organization_id = a.organization_id
+    LEFT JOIN per_jobs j ON j.job_id = a.job_id LEFT JOIN per_positions ps ON ps.position_id = a.position_id
+    LEFT JOIN hr_grades g ON g.grade_id = a.grade_id LEFT JOIN hr_locations l ON l.location_id = a.location_id
+    LEFT JOIN LATERAL (SELECT x.full_name FROM per_all_people x WHERE x.person_id = a.supervisor_id
+      ORDER BY x.effective_start_date DESC LIMIT 1) s ON true
+  WHERE current_date BETWEEN p.effective_start_date AND coalesce(p.effective_end_date, 'infinity')
+  ORDER BY p.employee_number $$;
+
 -- Menu: the index pages and reports under HR
 CREATE OR REPLACE FUNCTION hr_menu_page(p_code text, p_seq integer, p_descr text, p_url text) RETURNS void
 LANGUAGE sql AS $$
@@ -582,5 +601,6 @@ LANGUAGE sql AS $$
   INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid)
   SELECT 'HR', p_code, p_seq, max(o.objectid) FROM smam_objectmst_st o WHERE o.objectname = p_url $$;
 SELECT hr_menu_page('HR_PEOPLE', 40, 'People', '/HR/People/Index.aspx');
+SELECT hr_menu_page('HR_EMP_INFO', 42, 'Employee Information', '/HR/People/employee_information.aspx');
 SELECT hr_menu_page('HR_END_EMPLOYMENT', 41, 'Ended Employments', '/HR/People/End_Employeement_Index.aspx');
 DROP FUNCTION hr_menu_page(text, integer, text, text);

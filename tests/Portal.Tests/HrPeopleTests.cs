@@ -238,5 +238,14 @@ namespace Portal.Tests
             Assert.Contains("Termination has been Reversed", browser.Post(list, InRow(list, "Resigned " + Run, "lnk_reverse")).Text);
             Assert.DoesNotContain("Resigned " + Run, browser.Get("/HR/People/End_Employeement_Index.aspx").Html);
         }
+
+        [Fact]
+        public void Employee_information_lists_a_new_hire_where_he_works()
+        {
+            var (browser, _) = FromMenu("/HR/People/employee_information.aspx");
+            Hired(browser, "I" + Run, "Ian" + Run);
+            Assert.Matches("I" + Run + "</td><td>Ian" + Run + " +Tester</td><td>Finance</td><td>Officer</td><td>Accountant</td><td>Grade 1</td><td>BO</td>",
+                browser.Get("/HR/People/employee_information.aspx").Html);
+        }
     }
 }
