@@ -594,6 +594,21 @@ LANGUAGE sql STABLE AS $$
   WHERE current_date BETWEEN p.effective_start_date AND coalesce(p.effective_end_date, 'infinity')
   ORDER BY p.employee_number $$;
 
+-- Job 36. Employee list report (two pages, one report): current employees and where they work. People valid today
+-- are also the view PER_ALL_PEOPLE_VW that pick lists read.
+CREATE OR REPLACE VIEW per_all_people_vw AS
+  SELECT p.* FROM per_all_people p WHERE current_date BETWEEN p.effective_start_date AND coalesce(p.effective_end_date, 'infinity');
+CREATE OR REPLACE VIEW hr_employee_list AS
+  SELECT e."EMPLOYEE_NUMBER", e."FULL_NAME", p.sex AS "SEX", to_char(p.date_of_birth, 'DD-MM-YYYY') AS "DATE_OF_BIRTH",
+    e."HIRE_DATE", b.business_group_name AS "BUSINESS_GROUP", e."ORGANIZATION", e."JOB", e."POSITION", e."GRADE",
+    e."LOCATION", e."EMAIL_ADDRESS"
+  FROM sp_get_employee_information() e JOIN per_all_people_vw p ON p.person_id = e."PERSON_ID"
+    LEFT JOIN hr_business_group b ON b.business_group_id = p.business_group_id;
+CREATE OR REPLACE FUNCTION sp_rpt_employee_basic() RETURNS SETOF hr_employee_list LANGUAGE sql STABLE AS $$
+  SELECT * FROM hr_employee_list $$;
+CREATE OR REPLACE FUNCTION sp_get_employee_rpt() RETURNS SETOF hr_employee_list LANGUAGE sql STABLE AS $$
+  SELECT * FROM hr_employee_list $$;
+
 -- Menu: the index pages and reports under HR
 CREATE OR REPLACE FUNCTION hr_menu_page(p_code text, p_seq integer, p_descr text, p_url text) RETURNS void
 LANGUAGE sql AS $$
@@ -602,5 +617,7 @@ LANGUAGE sql AS $$
   SELECT 'HR', p_code, p_seq, max(o.objectid) FROM smam_objectmst_st o WHERE o.objectname = p_url $$;
 SELECT hr_menu_page('HR_PEOPLE', 40, 'People', '/HR/People/Index.aspx');
 SELECT hr_menu_page('HR_EMP_INFO', 42, 'Employee Information', '/HR/People/employee_information.aspx');
+SELECT hr_menu_page('HR_RPT_EMP_LIST', 43, 'Employee List', '/HR/People/Rpt_Employee_list.aspx');
+SELECT hr_menu_page('HR_RPT_EMPLOYEES', 44, 'Employee Report', '/HR/People/Employee_report.aspx');
 SELECT hr_menu_page('HR_END_EMPLOYMENT', 41, 'Ended Employments', '/HR/People/End_Employeement_Index.aspx');
 DROP FUNCTION hr_menu_page(text, integer, text, text);

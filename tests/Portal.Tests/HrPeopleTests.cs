@@ -247,5 +247,17 @@ namespace Portal.Tests
             Assert.Matches("I" + Run + "</td><td>Ian" + Run + " +Tester</td><td>Finance</td><td>Officer</td><td>Accountant</td><td>Grade 1</td><td>BO</td>",
                 browser.Get("/HR/People/employee_information.aspx").Html);
         }
+
+        [Fact]
+        public void Employee_list_reports_show_a_new_hire()
+        {
+            var (browser, _) = FromMenu("/HR/People/Rpt_Employee_list.aspx");
+            Hired(browser, "L" + Run, "Lee" + Run);
+            string row = "L" + Run + "</td><td>Lee" + Run + " +Tester</td><td>M</td><td>15-06-1990</td><td>01-03-2024</td><td>Main Business Group</td><td>Finance</td>";
+            Assert.Matches(row, browser.Get("/HR/People/Rpt_Employee_list.aspx").Html);
+            var filters = browser.Post(browser.Get("/HR/People/Employee_report.aspx"), "ddl_busines_g", ("ddl_busines_g", "1"));
+            Assert.Contains(">Finance</option>", filters.Html);
+            Assert.Matches(row, browser.Post(filters, "btn_run").Html);
+        }
     }
 }
