@@ -609,6 +609,27 @@ CREATE OR REPLACE FUNCTION sp_rpt_employee_basic() RETURNS SETOF hr_employee_lis
 CREATE OR REPLACE FUNCTION sp_get_employee_rpt() RETURNS SETOF hr_employee_list LANGUAGE sql STABLE AS $$
   SELECT * FROM hr_employee_list $$;
 
+-- Job 37. Employee detail report: current employees in the business group, department, job and position chosen
+CREATE OR REPLACE FUNCTION sp_get_employee(business_group text DEFAULT NULL, "position" text DEFAULT NULL,
+  job text DEFAULT NULL, organization text DEFAULT NULL)
+RETURNS TABLE ("EMPLOYEE_NUMBER" text, "FULL_NAME" text, "SEX" text, "DATE_OF_BIRTH" text, "MARITAL_STATUS" text,
+  "NATIONALITY" text, "NATIONAL_IDENTIFIER" text, "EMAIL_ADDRESS" text, "HIRE_DATE" text, "BUSINESS_GROUP" text,
+  "ORGANIZATION" text, "JOB" text, "POSITION" text, "GRADE" text, "LOCATION" text, "SUPERVISOR" text)
+LANGUAGE sql STABLE AS $$
+  SELECT p.employee_number, p.full_name, p.sex, to_char(p.date_of_birth, 'DD-MM-YYYY'), m.meaning, n.meaning,
+    p.national_identifier, p.email_address, to_char(p.start_date, 'DD-MM-YYYY'), b.business_group_name, e."ORGANIZATION",
+    e."JOB", e."POSITION", e."GRADE", e."LOCATION", e."SUPERVISOR"
+  FROM sp_get_employee_information() e JOIN per_all_people_vw p ON p.person_id = e."PERSON_ID"
+    JOIN LATERAL (SELECT a.* FROM per_all_assignments a WHERE a.person_id = p.person_id
+      AND current_date BETWEEN a.effective_start_date AND coalesce(a.effective_end_date, 'infinity')
+      ORDER BY a.primary_flag = 'Y' DESC, a.effective_start_date DESC LIMIT 1) a ON true
+    LEFT JOIN hr_business_group b ON b.business_group_id = p.business_group_id
+    LEFT JOIN fnd_lookup_values m ON m.lookup_type = 'MARITAL_STATUS' AND m.lookup_code = p.marital_status
+    LEFT JOIN fnd_lookup_values n ON n.lookup_type = 'NATION_LS' AND n.lookup_code = p.nationality
+  WHERE coalesce(p.business_group_id::text, '') LIKE $1 AND coalesce(a.position_id::text, '') LIKE $2
+    AND coalesce(a.job_id::text, '') LIKE $3 AND coalesce(a.organization_id::text, '') LIKE $4
+  ORDER BY p.employee_number $$;
+
 -- Menu: the index pages and reports under HR
 CREATE OR REPLACE FUNCTION hr_menu_page(p_code text, p_seq integer, p_descr text, p_url text) RETURNS void
 LANGUAGE sql AS $$
@@ -619,5 +640,6 @@ SELECT hr_menu_page('HR_PEOPLE', 40, 'People', '/HR/People/Index.aspx');
 SELECT hr_menu_page('HR_EMP_INFO', 42, 'Employee Information', '/HR/People/employee_information.aspx');
 SELECT hr_menu_page('HR_RPT_EMP_LIST', 43, 'Employee List', '/HR/People/Rpt_Employee_list.aspx');
 SELECT hr_menu_page('HR_RPT_EMPLOYEES', 44, 'Employee Report', '/HR/People/Employee_report.aspx');
+SELECT hr_menu_page('HR_RPT_EMP_DETAIL', 45, 'Employee Detail', '/HR/People/RPT_employee_detail.aspx');
 SELECT hr_menu_page('HR_END_EMPLOYMENT', 41, 'Ended Employments', '/HR/People/End_Employeement_Index.aspx');
 DROP FUNCTION hr_menu_page(text, integer, text, text);

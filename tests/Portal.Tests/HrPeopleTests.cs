@@ -259,5 +259,16 @@ namespace Portal.Tests
             Assert.Contains(">Finance</option>", filters.Html);
             Assert.Matches(row, browser.Post(filters, "btn_run").Html);
         }
+
+        [Fact]
+        public void Employee_detail_report_filters_by_department_and_job()
+        {
+            var (browser, form) = FromMenu("/HR/People/RPT_employee_detail.aspx");
+            Hired(browser, "R" + Run, "Rae" + Run);
+            string row = "R" + Run + "</td><td>Rae" + Run + " +Tester</td><td>M</td><td>15-06-1990</td>";
+            Assert.Matches(row + ".*?<td>Finance</td><td>Officer</td><td>Accountant</td><td>Grade 1</td><td>BO</td>",
+                browser.Post(form, "btn_run", ("ddl_dept", "3"), ("ddl_position", "13")).Html);
+            Assert.DoesNotMatch(row, browser.Post(form, "btn_run", ("ddl_job", "1")).Html);
+        }
     }
 }
