@@ -641,5 +641,6 @@ SELECT hr_menu_page('HR_EMP_INFO', 42, 'Employee Information', '/HR/People/emplo
 SELECT hr_menu_page('HR_RPT_EMP_LIST', 43, 'Employee List', '/HR/People/Rpt_Employee_list.aspx');
 SELECT hr_menu_page('HR_RPT_EMPLOYEES', 44, 'Employee Report', '/HR/People/Employee_report.aspx');
 SELECT hr_menu_page('HR_RPT_EMP_DETAIL', 45, 'Employee Detail', '/HR/People/RPT_employee_detail.aspx');
+SELECT hr_menu_page('HR_RPT_TERMINATION', 46, 'Termination Report', '/HR/People/RPT_Termination.aspx');
 SELECT hr_menu_page('HR_END_EMPLOYMENT', 41, 'Ended Employments', '/HR/People/End_Employeement_Index.aspx');
 DROP FUNCTION hr_menu_page(text, integer, text, text);

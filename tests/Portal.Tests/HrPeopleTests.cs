@@ -270,5 +270,15 @@ namespace Portal.Tests
                 browser.Post(form, "btn_run", ("ddl_dept", "3"), ("ddl_position", "13")).Html);
             Assert.DoesNotMatch(row, browser.Post(form, "btn_run", ("ddl_job", "1")).Html);
         }
+
+        [Fact]
+        public void Termination_report_lists_an_ended_employment()
+        {
+            var (browser, report) = FromMenu("/HR/People/RPT_Termination.aspx");
+            var form = browser.Get(Href(Hired(browser, "Z" + Run, "Zed" + Run), "btn_end_emp"));
+            browser.Post(form, "btn_trm", ("txt_reason", "Retired " + Run), ("txt_actual", "30-06-2031"));
+            Assert.Matches("Z" + Run + "</td><td>Zed" + Run + " +Tester</td><td>\\d\\d-\\d\\d-\\d{4}</td><td>Retired " + Run + "</td>.*?<td>30-06-2031</td>",
+                browser.Post(report, "btn_run").Html);
+        }
     }
 }
