@@ -630,6 +630,55 @@ LANGUAGE sql STABLE AS $$
     AND coalesce(a.job_id::text, '') LIKE $3 AND coalesce(a.organization_id::text, '') LIKE $4
   ORDER BY p.employee_number $$;
 
+-- Job 39. An attendance punch entered by hand: a punch without a resource is the entering user's own, under the
+-- attendance id of the person's current primary assignment (attribute1), where the dashboards and reports read it
+CREATE OR REPLACE FUNCTION sp_dml_sys_time_building_blocks(time_building_block_id integer DEFAULT NULL,
+  type text DEFAULT NULL, measure text DEFAULT NULL, unit_of_measure text DEFAULT NULL, start_time timestamp DEFAULT NULL,
+  stop_time timestamp DEFAULT NULL, parent_building_block_id text DEFAULT NULL, parent_building_block_ovn text DEFAULT NULL,
+  scope text DEFAULT NULL, object_version_number integer DEFAULT NULL, created_by integer DEFAULT NULL,
+  approval_status text DEFAULT NULL, resource_id integer DEFAULT NULL, resource_type text DEFAULT NULL,
+  approval_style_id integer DEFAULT NULL, date_from date DEFAULT NULL, date_to date DEFAULT NULL,
+  comment_text text DEFAULT NULL, application_set_id integer DEFAULT NULL, data_set_id integer DEFAULT NULL,
+  translation_display_key text DEFAULT NULL, dml text DEFAULT NULL) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+  IF coalesce(resource_id, 0) = 0 THEN
+    SELECT nullif(a.attribute1, '')::integer INTO resource_id
+    FROM smim_userprofile_st u JOIN per_all_assignments a ON a.person_id = u.person_id
+    WHERE u.userid = $11 AND current_date BETWEEN a.effective_start_date AND coalesce(a.effective_end_date, 'infinity')
+    ORDER BY a.primary_flag = 'Y' DESC LIMIT 1;
+  END IF;
+  IF dml = 'I' THEN
+    INSERT INTO sys_time_building_blocks (type, measure, unit_of_measure, start_time, stop_time, parent_building_block_id,
+      parent_building_block_ovn, scope, object_version_number, created_by, approval_status, resource_id, resource_type,
+      approval_style_id, date_from, date_to, comment_text, application_set_id, data_set_id, translation_display_key)
+    VALUES ($2, nullif($3, '')::numeric, $4, $5, $6, nullif($7, '')::integer, $8, coalesce(nullif($9, ''), 'DETAIL'), $10,
+      $11, $12, resource_id, coalesce(nullif($14, ''), 'PERSON'), $15, $16, $17, $18, $19, $20, $21);
+  ELSIF dml = 'D' THEN
+    DELETE FROM sys_time_building_blocks b WHERE b.time_building_block_id = $1;
+  END IF;
+END $$;
+
+-- Job 40. Late comers: days whose first punch in came after the assignment's normal start (09:00 where none is set);
+-- APPROVAL_STYLE_ID 1 and COMMENT_TEXT on that punch mark the lateness verified, with its reason
+CREATE OR REPLACE FUNCTION sp_get_late_employee(start_date timestamp DEFAULT NULL, end_date timestamp DEFAULT NULL)
+RETURNS TABLE ("RESOURCE_ID" integer, "EMPLOYEE_NAME" text, "ATTENDANCE_DATE" text, "TIME_IN" text, "START_TIME" text,
+  "APPROVAL_STYLE_ID" integer, "COMMENT_TEXT" text) LANGUAGE sql STABLE AS $$
+  SELECT b.resource_id, e.name, to_char(b.start_time, 'YYYY-MM-DD'), to_char(b.start_time, 'HH24:MI'),
+    to_char(s.due, 'HH24:MI'), b.approval_style_id, b.comment_text
+  FROM (SELECT DISTINCT ON (x.resource_id, x.start_time::date) x.* FROM sys_time_building_blocks x
+        WHERE x.type = 'I' AND x.start_time::date BETWEEN $1::date AND coalesce($2, $1)::date
+        ORDER BY x.resource_id, x.start_time::date, x.start_time) b
+    JOIN hr_employees_at(b.start_time::date) e ON e.attendance_id = b.resource_id::text
+    CROSS JOIN LATERAL (SELECT coalesce((SELECT nullif(a.time_normal_start, '')::time FROM per_all_assignments a
+        WHERE a.assignment_id = e.assignment_id AND b.start_time::date BETWEEN a.effective_start_date
+          AND coalesce(a.effective_end_date, 'infinity') LIMIT 1), '09:00') AS due) s
+  WHERE b.start_time::time > s.due
+  ORDER BY b.start_time::date, e.employee_number $$;
+-- a late morning of E003 (attendance id 103) on the day of loading, so the list shows something
+INSERT INTO sys_time_building_blocks (type, start_time, resource_id, resource_type, scope)
+VALUES ('I', current_date + interval '9 hours 25 minutes', 103, 'PERSON', 'DETAIL'),
+  ('O', current_date + interval '17 hours 30 minutes', 103, 'PERSON', 'DETAIL');
+
 -- Menu: the index pages and reports under HR
 CREATE OR REPLACE FUNCTION hr_menu_page(p_code text, p_seq integer, p_descr text, p_url text) RETURNS void
 LANGUAGE sql AS $$
@@ -643,4 +692,9 @@ SELECT hr_menu_page('HR_RPT_EMPLOYEES', 44, 'Employee Report', '/HR/People/Emplo
 SELECT hr_menu_page('HR_RPT_EMP_DETAIL', 45, 'Employee Detail', '/HR/People/RPT_employee_detail.aspx');
 SELECT hr_menu_page('HR_RPT_TERMINATION', 46, 'Termination Report', '/HR/People/RPT_Termination.aspx');
 SELECT hr_menu_page('HR_END_EMPLOYMENT', 41, 'Ended Employments', '/HR/People/End_Employeement_Index.aspx');
+SELECT hr_menu_page('HR_ATTENDANCE', 47, 'Attendance Entry', '/HR/Attendance/Attendance_Setup.aspx');
+SELECT hr_menu_page('HR_LATE_EMPLOYEES', 48, 'Late Employees', '/HR/Attendance/ATTENDANCE_LATE_EMPLOYEE.aspx');
+SELECT hr_menu_page('HR_RPT_ATTENDANCE', 49, 'Attendance Report', '/Report/Attendance/attendance_all_employees.aspx');
 DROP FUNCTION hr_menu_page(text, integer, text, text);
+-- employees enter their own punches
+INSERT INTO smim_ugroupaccess_tr (ugrpid, menucode, menudtlcode, optionallow) VALUES (2, 'HR', 'HR_ATTENDANCE', 'Y');

@@ -26,6 +26,8 @@ namespace HRMS.HR.Attendance
                  Get_Employee_Info();
                  txt_in_out.Text = DateTime.Now.ToString("hh:mm:ss");
                  txt_day.Text = dt.ToString("dddd");
+                 try   // the time server's time where it can be reached; the server's own clock where it cannot
+                 {
                  System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient("time.nist.gov", 13);
 
                 using (System.IO.StreamReader reader = new System.IO.StreamReader(client.GetStream()))
@@ -34,6 +36,8 @@ namespace HRMS.HR.Attendance
                         "yy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeUniversal);
                     txt_in_out.Text = utcDateTime.ToString("hh:mm:ss");
                 }
+                 }
+                 catch (System.Net.Sockets.SocketException) { }
                 
             }
         }
@@ -85,6 +89,7 @@ namespace HRMS.HR.Attendance
         {
 
             string h = Page.Request.Form["appt"].ToString();
+            DML();   // the punch is written (the handler never saved it)
             btn_save.Enabled = false;
         }
         protected void txt_att_date_TextChanged(object sender, EventArgs e)
