@@ -280,5 +280,43 @@ namespace Portal.Tests
             Assert.Matches("Z" + Run + "</td><td>Zed" + Run + " +Tester</td><td>\\d\\d-\\d\\d-\\d{4}</td><td>Retired " + Run + "</td>.*?<td>30-06-2031</td>",
                 browser.Post(report, "btn_run").Html);
         }
+
+        static readonly string Today = DateTime.Today.ToString("dd-MM-yyyy");
+
+        [Fact]
+        public void Employee_punches_out_by_hand_and_sees_it_on_the_dashboard()
+        {
+            var browser = new Browser();
+            var home = browser.Login(Users.Employee, Users.EmployeePassword);
+            Assert.Contains("<a href='/HR/Attendance/Attendance_Setup.aspx", home.Html);
+            var form = browser.Get("/HR/Attendance/Attendance_Setup.aspx");
+            Assert.Equal("Emma Jones", form.Value("txt_emp_name"));
+            Assert.Contains("disabled", browser.Post(form, "btn_save", ("ddl_type", "O"), ("txt_in_out", "23:59:00")).Tag("btn_save"));
+            Assert.Matches(Today + "</td><td>\\w+</td><td>[0-9:]+</td><td>23:59</td>", browser.Get("/HR/Dashboard/EmployeeDashboard.aspx").Html);
+        }
+
+        [Fact]
+        public void Late_arrival_is_listed_then_verified_with_a_reason()
+        {
+            var (browser, form) = FromMenu("/HR/Attendance/ATTENDANCE_LATE_EMPLOYEE.aspx");
+            var list = browser.Post(form, "btn_get", ("txt_strt_date", Today), ("txt_date_to", Today));
+            Assert.Contains("103</td><td>Noah Brown</td><td>" + DateTime.Today.ToString("yyyy-MM-dd") + "</td><td>09:25</td><td>09:00</td>", list.Html);
+            Assert.DoesNotContain("<td>101</td>", list.Html);   // E001 came at 09:00 sharp
+            var done = browser.Post(list, "btn_updt", (InRow(list, "Noah Brown", "chk"), "on"), (InRow(list, "Noah Brown", "txt_reason"), "Traffic " + Run));
+            Assert.Contains("Attendance Verified Successfully", done.Text);
+            var again = browser.Post(form, "btn_get", ("txt_strt_date", Today), ("txt_date_to", Today));
+            Assert.Contains("checked", again.Tag(InRow(again, "Noah Brown", "chk")));
+            Assert.Equal("Traffic " + Run, again.Value(InRow(again, "Noah Brown", "txt_reason")));
+        }
+
+        [Fact]
+        public void Attendance_report_runs_the_report_chosen_for_the_dates()
+        {
+            var (browser, form) = FromMenu("/Report/Attendance/attendance_all_employees.aspx");
+            var report = browser.Post(form, "btn_run", ("ddl_att", "~/Report/Attendance/RPT_Attendance_Register.rdlc"), ("txt_frm", Today), ("txt_dateto", Today));
+            Assert.Contains("RPT_Attendance_Register", report.Text);
+            Assert.Contains("E003</td><td>Noah Brown</td><td>Human Resources</td><td>" + Today + "</td><td>09:25</td>", report.Html);
+            Assert.Equal(Today, report.Value("txt_frm"));
+        }
     }
 }
