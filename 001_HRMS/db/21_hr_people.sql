@@ -24,7 +24,8 @@ SELECT t, c, m, 'Y', '2000-01-01' FROM (VALUES ('SL_PER_TYPE', '1', 'Employee'),
 ON CONFLICT DO NOTHING;
 UPDATE per_all_people SET person_type_id = 1 WHERE person_type_id IS NULL;
 
--- Job 23. People valid at @DATE ('%' lists them all), with their primary assignment then
+-- Job 23. People valid at @DATE ('%' lists them all), with their primary assignment then. An ended row's end date
+-- comes as yyyy-mm-dd: the page makes it the working date, which is kept in that form
 CREATE OR REPLACE FUNCTION sp_get_per_all_people(person_id text DEFAULT NULL, userid text DEFAULT NULL,
   date timestamp DEFAULT NULL)
 RETURNS TABLE ("PERSON_ID" integer, "BUSINESS_GROUP_ID" integer, "PERSON_TYPE_ID" integer, "PERSON_TYPE" text,
@@ -50,7 +51,7 @@ RETURNS TABLE ("PERSON_ID" integer, "BUSINESS_GROUP_ID" integer, "PERSON_TYPE_ID
     p.registered_disabled_flag, p.coord_ben_med_pln_no, to_char(p.dpdnt_adoption_date, 'DD-MM-YYYY'),
     to_char(p.receipt_of_death_cert_date, 'DD-MM-YYYY'), p.uses_tobacco_flag,
     to_char(p.original_date_of_hire, 'DD-MM-YYYY'), p.town_of_birth, p.region_of_birth, p.country_of_birth,
-    to_char(p.effective_start_date, 'DD-MM-YYYY'), to_char(p.effective_end_date, 'DD-MM-YYYY'), p.benefit_group_id,
+    to_char(p.effective_start_date, 'DD-MM-YYYY'), to_char(p.effective_end_date, 'YYYY-MM-DD'), p.benefit_group_id,
     (SELECT a.assignment_id FROM per_all_assignments a WHERE a.person_id = p.person_id
        AND d.d BETWEEN a.effective_start_date AND coalesce(a.effective_end_date, 'infinity')
      ORDER BY a.primary_flag = 'Y' DESC, a.effective_start_date DESC LIMIT 1)

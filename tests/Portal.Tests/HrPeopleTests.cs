@@ -66,6 +66,24 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Person_updated_at_a_later_working_date_keeps_the_earlier_row()
+        {
+            var (browser, _) = FromMenu("/HR/People/Index.aspx");
+            var person = NewPerson(browser, "H" + Run, "Hal" + Run);
+            browser.Post(browser.Post(person, "btn_correct", ("txt_OFFICE_NUMBER", "Old")), "btn_submit", ("txt_effective_date", "01-01-2031"));
+            try
+            {
+                Assert.Contains("successfully updated", browser.Post(Person(browser, "H" + Run), "btn_update", ("txt_OFFICE_NUMBER", "New")).Text);
+                var later = Person(browser, "H" + Run);
+                Assert.Equal(("New", "01-01-2031"), (later.Value("txt_OFFICE_NUMBER"), later.Value("txt_EFFECTIVE_START_DATE")));
+                browser.Post(later, "btn_reset");   // back to today, where the earlier row holds
+                var earlier = Person(browser, "H" + Run);
+                Assert.Equal(("Old", "2030-12-31"), (earlier.Value("txt_OFFICE_NUMBER"), earlier.Value("txt_EFFECTIVE_END_DATE")));
+            }
+            finally { browser.Post(browser.Get("/HR/People/Index.aspx"), "btn_reset"); }
+        }
+
+        [Fact]
         public void Assignment_is_entered_with_a_supervisor_then_corrected()
         {
             var (browser, _) = FromMenu("/HR/People/Index.aspx");
