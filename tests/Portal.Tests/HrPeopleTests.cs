@@ -238,7 +238,8 @@ namespace Portal.Tests
         /// <summary>A new employee with an assignment; returns the saved assignment page.</summary>
         static Page Hired(Browser browser, string number, string first) =>
             browser.Post(browser.Get(Href(NewPerson(browser, number, first), "btn_assignment")), "btnSave", ("ddl_ORGANIZATION_ID", "3"),
-                ("ddl_JOB_ID", "2"), ("ddl_POSITION_ID", "13"), ("ddl_GRADE_ID", "1"), ("ddl_LOCATION_ID", "2"), ("ddl_ASSIGNMENT_STATUS_TYPE_ID", "1"));
+                ("ddl_JOB_ID", "2"), ("ddl_POSITION_ID", "13"), ("ddl_GRADE_ID", "1"), ("ddl_LOCATION_ID", "2"), ("ddl_ASSIGNMENT_STATUS_TYPE_ID", "1"),
+                ("txt_EFFECTIVE_START_DATE", "01-03-2024"));
 
         [Fact]
         public void Employment_is_ended_then_the_termination_reversed()
@@ -246,15 +247,18 @@ namespace Portal.Tests
             var (browser, _) = FromMenu("/HR/People/Index.aspx");
             var form = browser.Get(Href(Hired(browser, "X" + Run, "Xia" + Run), "btn_end_emp"));
             Assert.Equal("Xia" + Run + " Tester", form.Value("txt_emp_name"));
-            var saved = browser.Post(form, "btn_trm", ("txt_reason", "Resigned " + Run), ("txt_actual", "31-12-2030"),
+            string yesterday = DateTime.Today.AddDays(-1).ToString("dd-MM-yyyy");
+            var saved = browser.Post(form, "btn_trm", ("txt_reason", "Resigned " + Run), ("txt_actual", yesterday),
                 ("hid_per_id", "1"), ("txt_acc_name", "Adam Smith"), ("txt_acc_num", "E001"));
             Assert.Contains("successfully saved", saved.Text);
             Assert.Contains("disabled", saved.Tag("btn_trm"));
+            Assert.DoesNotContain("X" + Run + "<", browser.Get("/HR/People/employee_information.aspx").Html);   // the assignment ended
             var list = browser.Get("/HR/People/End_Employeement_Index.aspx");
             Assert.Matches("X" + Run + "</td><td>Xia" + Run + " +Tester</td><td>", list.Html);
-            Assert.Contains("</td><td>31-12-2030</td><td>Resigned " + Run + "</td><td>Adam Smith</td>", list.Html);
+            Assert.Contains("</td><td>" + yesterday + "</td><td>Resigned " + Run + "</td><td>Adam Smith</td>", list.Html);
             Assert.Contains("Termination has been Reversed", browser.Post(list, InRow(list, "Resigned " + Run, "lnk_reverse")).Text);
             Assert.DoesNotContain("Resigned " + Run, browser.Get("/HR/People/End_Employeement_Index.aspx").Html);
+            Assert.Contains("X" + Run + "<", browser.Get("/HR/People/employee_information.aspx").Html);
         }
 
         [Fact]
