@@ -171,8 +171,10 @@ namespace Portal.Tests
                 ("txt_awarded_date", "01-06-2012"));
             Assert.Contains("successfully saved", saved.Text);
             browser.Files.Add(("att_file", "degree.pdf", System.Text.Encoding.ASCII.GetBytes("%PDF-1.4 " + Run)));
-            string link = Regex.Match(browser.Post(saved, "btn_att_save", ("txtatt_name", "Degree")).Html, "<a href='(/Images/emp-\\d+/degree.pdf)'>Degree").Groups[1].Value;
+            var docs = browser.Post(saved, "btn_att_save", ("txtatt_name", "Degree"));
+            string link = Regex.Match(docs.Html, "<a href='(/Images/emp-\\d+/degree.pdf)'>Degree").Groups[1].Value;
             Assert.Contains(Run, browser.Get(link).Html);
+            Assert.Contains(Run, browser.Post(docs, InRow(docs, "Degree", "lnk_download")).Html);
             var list = browser.Post(saved, "btn_cancel");
             Assert.Contains("BSc " + Run + "</td><td>A</td><td>PU</td><td>01-06-2012", list.Html);
             Assert.Contains(link, browser.Post(list, InRow(list, "BSc " + Run, "lnk_edit")).Html);

@@ -230,7 +230,7 @@ namespace HRMS.GL.Accounting_Calender
             string FileName = (sender as LinkButton).CommandArgument;
             Response.ContentType = ContentType;
             Response.AppendHeader("Content-Disposition", "attachment; filename=" + Path.GetFileName(FileName));
-            Response.WriteFile(FileName);
+            Response.WriteFile(HostingEnvironment.MapPath(FileName));   // the stored path is the file's URL
             Response.End();
         }
         protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
