@@ -163,10 +163,7 @@ namespace Portal.Tests
         public void Qualification_is_entered_with_a_document_in_the_persons_folder()
         {
             var (browser, _) = FromMenu("/HR/People/Index.aspx");
-            var person = NewPerson(browser, "Q" + Run, "Quin" + Run);
-            browser.Files.Add(("FileUpload1", "me.png", new byte[] { 0x89, 0x50, 0x4E, 0x47 }));
-            browser.Post(person, "btnSave_pic", ("txt_filename", "me"));   // the picture makes the person's folder
-            var form = browser.Post(browser.Get(Href(person, "aQual")), "addnew");
+            var form = browser.Post(browser.Get(Href(NewPerson(browser, "Q" + Run, "Quin" + Run), "aQual")), "addnew");
             var saved = browser.Post(form, "btn_save", ("txt_title", "BSc " + Run), ("txt_grade", "A"), ("txt_awarding_body", "PU"),
                 ("txt_awarded_date", "01-06-2012"));
             Assert.Contains("successfully saved", saved.Text);

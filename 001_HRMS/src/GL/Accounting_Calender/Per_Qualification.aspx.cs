@@ -218,6 +218,7 @@ namespace HRMS.GL.Accounting_Calender
         {
             String itemPath = HostingEnvironment.MapPath("~/Images");
             itemPath = itemPath + "\\emp-" + Global.Decrypt(Request.QueryString["p_id"]);
+            Directory.CreateDirectory(itemPath);   // a person without a picture has no folder yet: make it, as the picture upload does
             if (Directory.Exists(itemPath))
             {
                 att_file.SaveAs(itemPath + "\\" + att_file.FileName.ToString());
