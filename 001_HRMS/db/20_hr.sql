@@ -662,7 +662,7 @@ SELECT m.sit_id, v.seq, v.seg, v.prompt, v.lt, v.ft, 'Y', 'N', '2000-01-01' FROM
   (VALUES (1, 'SEGMENT1', 'Employee number', NULL, 'T'), (2, 'SEGMENT2', 'Passport number', NULL, 'T'),
     (3, 'SEGMENT3', 'Gender', 'GENDER', 'D')) v(seq, seg, prompt, lt, ft) WHERE m.sit_name = 'Passport';
 
--- Menu: the index pages under HR
+-- Menu: the index pages under HR (hr_menu_page serves 21_hr_people.sql too)
 CREATE OR REPLACE FUNCTION hr_menu_page(p_code text, p_seq integer, p_descr text, p_url text) RETURNS void
 LANGUAGE sql AS $$
   INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode) VALUES (p_descr, p_url, 'HRMS', 'HR');
@@ -681,4 +681,3 @@ SELECT hr_menu_page('HR_ORG_MANAGERS', 29, 'Organization Managers', '/HR/Organiz
 SELECT hr_menu_page('HR_SIT_TYPES', 30, 'Special Information Types', '/SYS/Sit Setup/Index.aspx');
 SELECT hr_menu_page('HR_SIT_PASSPORT', 31, 'Passport Details', '/SYS/Sit Setup/FND_SIT_TRANSACTION_IND.aspx?sit_id=' ||
   (SELECT min(sit_id) FROM fnd_sit_master WHERE sit_name = 'Passport') || '&');
-DROP FUNCTION hr_menu_page(text, integer, text, text);

@@ -283,12 +283,12 @@ sealed class Session
             packs = r.GetBoolean(3);
         }
         // PostgreSQL takes at most 100 arguments: a call with more passes only those the function declares, and a
-        // function whose first parameter is "params jsonb" gets the others in it as one JSON object (name without '@',
-        // lower case -> text).
+        // function whose first parameter is "params jsonb" gets all of them in it as one JSON object (name without '@',
+        // lower case -> text), those it declares also by name.
         static string Key(RpcParam a) => a.Name.Trim().TrimStart('@').ToLowerInvariant();
         var callArgs = args.Count > 100 || packs ? args.Where(a => declared.Contains(Key(a))).ToList() : args;
         if (packs)
-            callArgs.Insert(0, new RpcParam { Name = "@params", Value = System.Text.Json.JsonSerializer.Serialize(args.Except(callArgs)
+            callArgs.Insert(0, new RpcParam { Name = "@params", Value = System.Text.Json.JsonSerializer.Serialize(args
                 .GroupBy(Key).ToDictionary(g => g.Key, g => ToPgText(g.Last().Value))) });
         var list = string.Join(", ", callArgs.Select((a, i) =>
             (a.Name.Length > 1 ? "\"" + Key(a).Replace("\"", "") + "\" => " : "") + "$" + (i + 1)));

@@ -327,8 +327,9 @@ namespace Portal.Tests
             var (type, link) = NewLinkedElement(browser, "Overtime " + Tag);
             page = browser.Get("/HR/OverTimeRate_Setup/UploadAtt.aspx");
             // the seeded E401 (assignment 401) is in people group 2, whose seeded rate is 200 an hour
-            var uploaded = browser.PostFile(page, "btn_upld", "FileUpload1", "overtime.xlsx",
-                Workbook(new object[] { "ASSIGNMENT_ID", "NAME", "HOURS" }, new object[] { 401, "Tariq Khan", 7 }, new object[] { 2, "Emma Jones", 3 }));
+            browser.Files.Add(("FileUpload1", "overtime.xlsx",
+                Workbook(new object[] { "ASSIGNMENT_ID", "NAME", "HOURS" }, new object[] { 401, "Tariq Khan", 7 }, new object[] { 2, "Emma Jones", 3 })));
+            var uploaded = browser.Post(page, "btn_upld");
             Assert.Contains("<td>401</td><td>Tariq Khan</td><td>7</td>", uploaded.Html);
             // the element pick-list fills the element's hidden type and link
             browser.Post(uploaded, "btn_save", ("grd_ctl02_chk_0", "on"), ("hid_elem_id", type), ("hid_elem_lnk_id", link),

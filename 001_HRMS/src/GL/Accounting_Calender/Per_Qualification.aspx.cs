@@ -218,6 +218,7 @@ namespace HRMS.GL.Accounting_Calender
         {
             String itemPath = HostingEnvironment.MapPath("~/Images");
             itemPath = itemPath + "\\emp-" + Global.Decrypt(Request.QueryString["p_id"]);
+            Directory.CreateDirectory(itemPath);   // a person without a picture has no folder yet: make it, as the picture upload does
             if (Directory.Exists(itemPath))
             {
                 att_file.SaveAs(itemPath + "\\" + att_file.FileName.ToString());
@@ -230,7 +231,7 @@ namespace HRMS.GL.Accounting_Calender
             string FileName = (sender as LinkButton).CommandArgument;
             Response.ContentType = ContentType;
             Response.AppendHeader("Content-Disposition", "attachment; filename=" + Path.GetFileName(FileName));
-            Response.WriteFile(FileName);
+            Response.WriteFile(HostingEnvironment.MapPath(FileName));   // the stored path is the file's URL
             Response.End();
         }
         protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
