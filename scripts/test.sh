@@ -28,6 +28,7 @@ for t in tests/*/; do
   echo "== test $t"
   out=$(dotnet test "$t" -nologo 2>&1) || status=1
   echo "$out" | tail -n 30
+  echo "$out" | grep -E '^ +Failed [A-Za-z]' || true   # every failed test, by name
   line=$(echo "$out" | grep -E 'Passed!|Failed!' | tail -n 1 || true)
   p=$(echo "$line" | sed -nE 's/.*Passed: *([0-9]+).*/\1/p'); f=$(echo "$line" | sed -nE 's/.*Failed: *([0-9]+),.*/\1/p')
   passed=$((passed + ${p:-0})); failed=$((failed + ${f:-0}))
