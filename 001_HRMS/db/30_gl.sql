@@ -1100,3 +1100,6 @@ SELECT s.flex_value_set_id, v.code, v.descr FROM fnd_flex_value_sets s
   JOIN (VALUES ('HR_COMPANY', '01', 'Main company'), ('HR_COMPANY', '02', 'Second company'),
     ('HR_COST_CENTRE', '100', 'Administration'), ('HR_COST_CENTRE', '200', 'Operations')) v(vs, code, descr)
   ON v.vs = s.flex_value_set_name;
+
+-- accounts that employees' projects (job 31, 21_hr_people.sql) are picked from
+INSERT INTO gl_code_combinations (account_id, description) VALUES ('01.100', 'Project Alpha'), ('01.200', 'Project Beta');

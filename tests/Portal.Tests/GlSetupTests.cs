@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -215,13 +216,18 @@ namespace Portal.Tests
         {
             var (b, index) = Open("/GL/Alias/Aliases_Index.aspx");
             string name = Unique("AL");
-            var made = b.Post(b.Post(index, "btn_addnew"), "btn_rpt_load", ("ddl_r_value_0", "01"), ("ddl_r_value_1", "1000"));
-            Assert.Equal("01-1000", made.Value("txt_temp"));
+            // the alias is made of every key-flex segment, the GL's and the costing key's: the first value of each
+            var form = b.Post(index, "btn_addnew");
+            var picks = Regex.Matches(form.Html, "<select[^>]*id=\"[^\"]*(ddl_r_value_\\d+)\"[^>]*>.*?<option value=\"([^\"]+)\"", RegexOptions.Singleline)
+                .Select(m => (m.Groups[1].Value, m.Groups[2].Value)).ToArray();
+            string account = string.Join("-", picks.Select(p => p.Item2));
+            var made = b.Post(form, "btn_rpt_load", picks);
+            Assert.Equal(account, made.Value("txt_temp"));
             Assert.Contains("successfully saved", b.Post(made, "btn_save", ("txt_alias", name)).Text);
             var edit = RowCommand(b, b.Get(index.Path), name, "lnk_edit");
-            Assert.Contains("selected=\"selected\" value=\"1000\"", edit.Html);
+            Assert.Contains("selected=\"selected\" value=\"" + picks[^1].Item2 + "\"", edit.Html);
             Assert.Contains("successfully updated", b.Post(edit, "btn_save", ("txt_desc", "Petty cash")).Text);
-            Assert.Contains(name + "</td><td>01-1000</td><td>Petty cash</td>", b.Get(index.Path).Html);
+            Assert.Contains(name + "</td><td>" + account + "</td><td>Petty cash</td>", b.Get(index.Path).Html);
         }
 
         [Fact]

@@ -202,12 +202,12 @@ namespace Portal.Tests
             var index = browser.Post(browser.Get(Href(Person(browser, "E004"), "btn_assignment")), "btn_other");
             var form = browser.Post(browser.Post(index, "btn_addnew"), "ddl_bnk", ("ddl_bnk", "1"));
             var saved = browser.Post(form, "btn_save", ("txt_org_pay_name", "Salary " + Run), ("ddl_type", "BT"), ("txt_priority", "1"),
-                ("ddl_pay_curr", "PKR"), ("ddl_bnk_branch", "2"), ("txt_acc_no", "AC-" + Run), ("ddl_acc_type", "2"), ("ddl_paye_type", "1"));
+                ("ddl_pay_curr", "PKR"), ("ddl_bnk_branch", "1"), ("txt_acc_no", "AC-" + Run), ("ddl_acc_type", "2"), ("ddl_paye_type", "1"));
             Assert.Contains("successfully saved", saved.Text);
             var list = browser.Post(saved, "btn_cancel");
-            Assert.Contains("Salary " + Run + "</td><td>Bank transfer</td><td>National Bank</td><td>Mall Road</td><td>AC-" + Run, list.Html);
+            Assert.Contains("Salary " + Run + "</td><td>Bank transfer</td><td>National Bank</td><td>Main Branch</td><td>AC-" + Run, list.Html);
             var edit = browser.Post(list, InRow(list, "Salary " + Run, "lnk_edit"));
-            Assert.Contains("<option selected=\"selected\" value=\"2\">Mall Road", edit.Html);
+            Assert.Contains("<option selected=\"selected\" value=\"1\">Main Branch", edit.Html);
             Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("ddl_type", "CHQ")).Text);
             Assert.Contains("Salary " + Run + "</td><td>Cheque</td>", browser.Post(edit, "btn_cancel").Html);
         }

@@ -50,7 +50,7 @@ namespace Portal.Tests
             var edit = browser.Post(list, InRow(list, name, "lnk_edit"));
             Assert.Equal(name, edit.Value("txt_NAME"));
             Assert.Matches("<option selected=\"selected\" value=\"200\">", edit.Html);
-            Assert.Matches("<option selected=\"selected\" value=\"01\">01 - Main company", edit.Html);   // the balance company kept
+            Assert.Matches("<option selected=\"selected\" value=\"01\">Main company", edit.Html);   // the balance company kept
             var updated = browser.Post(edit, "btnSave", ("ctl01_ddl_r_value_1", "100"), ("txt_COMMENTS", "moved"));
             Assert.Contains("successfully updated", updated.Text);
             Assert.Contains("02.100", browser.Get("/HR/Organization/Index.aspx").Html);

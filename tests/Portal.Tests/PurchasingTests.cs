@@ -240,7 +240,7 @@ namespace Portal.Tests
             var browser = Admin(out var home);
             Assert.Contains("/Purchase/PurchaseLocationIndex.aspx", home.Html);
             var form = browser.Post(browser.Get("/Purchase/PurchaseLocationIndex.aspx"), "btn_addnew");
-            Assert.Contains("Harbour City", PickList(browser, form, "btn_lov_address"));
+            Assert.Matches("\\bBO\\b", PickList(browser, form, "btn_lov_address"));
             Assert.Contains("Employee is required", browser.Post(form, "btn_save", ("txt_name", "L" + Tag)).Text);
             var saved = browser.Post(form, "btn_save", ("txt_name", "L" + Tag), ("txt_description", "store " + Tag), ("hid_country", "1"),
                 ("hid_address", "2"), ("txt_address", "x"), ("hid_contact", "2"), ("hid_shiptoloc", "1"), ("hid_invertoryorg", "1"),
@@ -362,7 +362,8 @@ namespace Portal.Tests
             Assert.Contains("/Purcahsing/Variable_Index.aspx", home.Html);
             var form = browser.Post(browser.Get("/Purcahsing/Variable_Index.aspx"), "btn_addnew");
             Assert.Contains("Contract Templetes is required", browser.Post(form, "btn_save", ("txt_VariableCode", "V" + Tag)).Text);
-            var saved = browser.Post(form, "btn_save", ("txt_VariableCode", "V" + Tag), ("txt_Name", "Days " + Tag), ("ddl_value_set", "1"),
+            var saved = browser.Post(form, "btn_save", ("txt_VariableCode", "V" + Tag), ("txt_Name", "Days " + Tag),
+                ("ddl_value_set", Regex.Match(form.Html, "<option value=\"(\\d+)\">PO_PAYMENT_DAYS<").Groups[1].Value),
                 ("ddl_Source", "M"), ("ddl_Rlevel", "B"), ("chk_Externalparty", "on"));
             Assert.Contains("successfully saved", saved.Text);
 
