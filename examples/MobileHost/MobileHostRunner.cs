@@ -105,11 +105,22 @@ namespace MobileHost
             throw new InvalidOperationException("nothing there answers a tap");
         });
 
-        // A pick from a picker's list, as a user makes it.
+        // A pick from a picker's list, as a user makes it; on a date picker a date (dd/MM/yyyy), on a time picker a time (HH:mm).
         public static void Pick(string name, string item) => Invoke(() =>
         {
-            var picker = Find<Picker>(name) ?? throw new NullReferenceException();
+            var element = Find<Element>(name);
+            if (element is DatePicker date) { date.Date = DateTime.ParseExact(item, "dd/MM/yyyy", CultureInfo.InvariantCulture); return; }
+            if (element is TimePicker time) { time.Time = TimeSpan.Parse(item, CultureInfo.InvariantCulture); return; }
+            var picker = element as Picker ?? throw new NullReferenceException();
             picker.SelectedIndex = picker.Items.IndexOf(item) >= 0 ? picker.Items.IndexOf(item) : throw new ArgumentException(item + " is not offered");
+        });
+
+        // A field typed into: the one of that x:Name, else the nth of those a list's rows show under that ClassId.
+        public static void Type(string name, string text, int nth = 0) => Invoke(() =>
+        {
+            var input = Find<InputView>(name) ?? Chain().Select(p => p.page).Reverse().SelectMany(Elements).OfType<InputView>()
+                .Where(e => e.ClassId == name).Skip(nth).FirstOrDefault() ?? throw new NullReferenceException();
+            input.Text = text;
         });
 
         // The rows of a list as they show (each row's texts), or the texts shown inside any other element.

@@ -1,6 +1,6 @@
 // The example host's command line: MobileHost [silver|braleren|lorrobex|elvaro] [--url URL] [--device ID] [--db PATH]
 // [--gps LAT,LONG] [--version V]. It prints the page shown when it changes; on standard input it takes
-// "set NAME TEXT", "click NAME", "text NAME", "tap NAME|TEXT [#N]", "pick NAME ITEM", "list NAME", "back", "photo FILE", "accept on|off", "page" and "quit".
+// "set NAME [#N] TEXT", "click NAME", "text NAME", "tap NAME|TEXT [#N]", "pick NAME ITEM|DATE|TIME", "list NAME", "back", "photo FILE", "accept on|off", "page" and "quit".
 using System;
 using System.Threading;
 using Xamarin.Forms;
@@ -40,9 +40,9 @@ namespace MobileHost
                         case "quit": return 0;
                         case "page": HostLog.Write("shown: " + MobileHostRunner.ShownPath); break;
                         case "accept": MobileHostRunner.AcceptAlerts = parts.Length > 1 && parts[1] == "on"; break;
-                        case "set":
-                            var input = MobileHostRunner.Find<InputView>(parts[1]);
-                            MobileHostRunner.Invoke(() => input.Text = parts.Length > 2 ? parts[2] : "");
+                        case "set":   // "set NAME #N TEXT": the Nth field of a list's rows with that ClassId
+                            var nthRow = System.Text.RegularExpressions.Regex.Match(parts.Length > 2 ? parts[2] : "", @"^#(\d+) ?");
+                            MobileHostRunner.Type(parts[1], parts.Length > 2 ? parts[2].Substring(nthRow.Length) : "", nthRow.Success ? int.Parse(nthRow.Groups[1].Value) - 1 : 0);
                             break;
                         case "click":
                             var button = MobileHostRunner.Find<Button>(parts[1]);
@@ -66,7 +66,7 @@ namespace MobileHost
                             break;
                         // the picture the phone's camera roll offers when the app asks for a photo
                         case "photo": Plugin.Media.MediaImplementation.PhotoLibraryFile = parts.Length > 1 ? line.Trim().Substring(6) : null; break;
-                        default: HostLog.Write("commands: set NAME TEXT, click NAME, text NAME, tap NAME|TEXT [#N], pick NAME ITEM, list NAME, back, photo FILE, accept on|off, page, quit"); break;
+                        default: HostLog.Write("commands: set NAME [#N] TEXT, click NAME, text NAME, tap NAME|TEXT [#N], pick NAME ITEM, list NAME, back, photo FILE, accept on|off, page, quit"); break;
                     }
                 }
                 catch (Exception e)

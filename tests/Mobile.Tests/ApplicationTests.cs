@@ -1,0 +1,74 @@
+using System;
+using System.IO;
+using System.Linq;
+using HRMS.View.MenuMaster;
+using MobileHost;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Mobile.Tests
+{
+    // Applications (leave, OD, C-Off, missed punch, late/early), their status and approval, notifications and the team pages.
+    // The applicant is emp2 (E004), who reports to mgr1 (E002) and whose head of department is hod1 (E003).
+    public class ApplicationTests
+    {
+        static string Alert(Action act)
+        {
+            int alerts = MobileHostRunner.Alerts.Count;
+            act();
+            return AppDriver.Wait(() => MobileHostRunner.Alerts.Skip(alerts).FirstOrDefault());
+        }
+
+        // A new phone, signed in through Update Device (other tests move accounts), on the menu.
+        static void LogIn(string pname, string user)
+        {
+            MobileHostRunner.Start(new HostSettings { BaseUrl = AppDriver.ServiceUrl, Pname = pname,
+                DataDir = Path.Combine(Path.GetTempPath(), "hrms-mobile-tests", Guid.NewGuid().ToString("N")) });
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Login.Login);
+            AppDriver.Type("TxtUsername", user);
+            AppDriver.Type("TxtPassword", (string)AppDriver.SeedUser(user)["Password"]);
+            AppDriver.Click("BtnUpdateDevicewithlogin");
+            AppDriver.Wait(() => Application.Current.MainPage as MenuMaster);
+        }
+
+        static T Open<T>(string menuEntry) where T : Page
+        {
+            MobileHostRunner.Tap(menuEntry);
+            return AppDriver.Wait(() => MobileHostRunner.ShownPage as T);
+        }
+
+        static string Text(string name) => MobileHostRunner.Invoke(() => MobileHostRunner.Find<Label>(name)?.Text ?? MobileHostRunner.Find<InputView>(name).Text);
+
+        // The application form on one kind (its type picker's entry).
+        static void Form(string pname, string user, string kind)
+        {
+            LogIn(pname, user);
+            Open<HRMS.View.Leave.ApplicationForm>("Application Form New");
+            MobileHostRunner.Pick("PckrStatusType", kind);
+        }
+
+        [Fact]
+        public void LeaveAppliedIsReckonedInHalfDaysAndRefusedOverAnotherApplication()
+        {
+            Form("braleren", "emp2", "Leave Application");
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("pckrLeave").Items.Contains("Casual Leave"));
+            MobileHostRunner.Pick("pckrLeave", "Casual Leave");
+            AppDriver.Wait(() => Text("txtboxLeaveAvailable") == "4");
+            MobileHostRunner.Pick("DatePickerLa_FromDate", "18/01/2027");
+            MobileHostRunner.Pick("DatePickerLa_ToDate", "19/01/2027");
+            AppDriver.Wait(() => Text("lblNoOfLeaveAppli") == "2");
+            MobileHostRunner.Pick("PckrLa_ToDay", "First Half");
+            AppDriver.Wait(() => Text("lblNoOfLeaveAppli") == "1.5");
+            Assert.Contains("valid reason", Alert(() => AppDriver.Click("btnLeavesave")));
+            AppDriver.Type("txtboxLa_Reason", "Housewarming");
+            Assert.Contains("submitted successfully", Alert(() => AppDriver.Click("btnLeavesave")));
+
+            MobileHostRunner.Pick("pckrLeave", "Sick Leave");
+            AppDriver.Wait(() => Text("txtboxLeaveAvailable") == "2");   // 3 less the 1 day of sick leave pending (seed)
+            MobileHostRunner.Pick("DatePickerLa_FromDate", "19/01/2027");
+            MobileHostRunner.Pick("DatePickerLa_ToDate", "19/01/2027");
+            AppDriver.Type("txtboxLa_Reason", "Fever");
+            Assert.Contains("already applied for 18/01/2027 to 19/01/2027", Alert(() => AppDriver.Click("btnLeavesave")));
+        }
+    }
+}
