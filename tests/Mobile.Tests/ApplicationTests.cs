@@ -70,5 +70,20 @@ namespace Mobile.Tests
             AppDriver.Type("txtboxLa_Reason", "Fever");
             Assert.Contains("already applied for 18/01/2027 to 19/01/2027", Alert(() => AppDriver.Click("btnLeavesave")));
         }
+
+        [Fact]
+        public void OnDutyCountsTheHalfDaysChosenAndRefusesAPlaceWithSymbols()
+        {
+            Form("silver", "emp2", "OD Application");
+            AppDriver.Type("EntryPlaceName", "Pune/Chakan");
+            MobileHostRunner.Pick("DatePickerOD_ToDate", "26/01/2027");
+            MobileHostRunner.Pick("DatePickerOD_FromDate", "25/01/2027");
+            MobileHostRunner.Pick("PckrOD_FromDay", "Second Half");
+            Assert.Equal("1.5", Text("lblNumberOfDays"));
+            AppDriver.Type("EditorOD_Reasonbox", "Warehouse audit");
+            Assert.Contains("No Special Character in Place Name", Alert(() => AppDriver.Click("btnODsave")));
+            AppDriver.Type("EntryPlaceName", "Chakan warehouse");
+            Assert.Contains("On duty application", Alert(() => AppDriver.Click("btnODsave")));
+        }
     }
 }
