@@ -107,7 +107,7 @@ public static class Applications
     static (decimal Days, string Hours) CompOff(Store store, string empCd, DateTime day)
     {
         var (i, o) = Punches(store, empCd, D(day));
-        var off = day.DayOfWeek == DayOfWeek.Sunday || store.Table<HolidayRow>("holidays").Any(h => h.HolidayDate == D(day));
+        var off = day.DayOfWeek == DayOfWeek.Sunday || store.Table<Attendance.HolidayRow>("holidays").Any(h => h.HolidayDate == D(day));
         if (!off || i == "" || o == "")
             return (0, "");
         var worked = TimeSpan.Parse(o) - TimeSpan.Parse(i);
@@ -120,7 +120,7 @@ public static class Applications
         var date = D(day);
         var (i, o) = Punches(store, e.EmpCode, date);
         var away = All(store).FirstOrDefault(a => a.EmpCd == e.EmpCode && (a.Kind == "LA" || a.Kind == "OD") && a.Status == "A" && Api.Date(a.FromDt) <= day && day <= Api.Date(a.ToDt));
-        var holiday = store.Table<HolidayRow>("holidays").FirstOrDefault(h => h.HolidayDate == date);
+        var holiday = store.Table<Attendance.HolidayRow>("holidays").FirstOrDefault(h => h.HolidayDate == date);
         var remark = i != "" && o != "" ? "Full Day Present" : away?.Kind == "LA" ? "Full Day Leave" : away != null ? "On Duty" : holiday != null ? "Paid Holiday."
             : day.DayOfWeek == DayOfWeek.Sunday ? "Weekly Off : Sunday" : "Absent";
         TimeSpan? tin = i == "" ? null : TimeSpan.Parse(i), tout = o == "" ? null : TimeSpan.Parse(o);
@@ -481,12 +481,6 @@ public static class Applications
     {
         public string Text { get; set; } = "";
         public string Value { get; set; } = "";
-    }
-
-    private sealed class HolidayRow
-    {
-        public string Holiday { get; set; } = "";
-        public string HolidayDate { get; set; } = "";
     }
 
     // What the application forms post (LeaveApplicationFormClass, ODApplicationFormClass, COffApplicationFormClass, MissPunchApplicationFormClass, LateEarlyPost).

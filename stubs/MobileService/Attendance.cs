@@ -15,7 +15,7 @@ public sealed class Punch
 
 public static class Attendance
 {
-    sealed class HolidayRow
+    public sealed class HolidayRow
     {
         public string Holiday { get; set; } = "";
         public string HolidayDate { get; set; } = "";

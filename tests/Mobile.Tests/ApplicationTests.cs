@@ -85,5 +85,20 @@ namespace Mobile.Tests
             AppDriver.Type("EntryPlaceName", "Chakan warehouse");
             Assert.Contains("On duty application", Alert(() => AppDriver.Click("btnODsave")));
         }
+
+        [Fact]
+        public void CompensatoryOffIsEarnedOnlyByASundayOrHolidayWorkedAndAppliedOnce()
+        {
+            Form("lorrobex", "emp2", "C-Off Application");
+            Assert.Contains("No compensatory off is earned", Alert(() => MobileHostRunner.Pick("DatePickerCoffFromDate", "07/12/2026")));
+            MobileHostRunner.Pick("DatePickerCoffFromDate", "06/12/2026");   // a Sunday worked 09:00 to 18:30 (seed)
+            AppDriver.Wait(() => Text("txtNoOfCOFF") == "1.0" && Text("txtTotalOTHours") == "09:30");
+            AppDriver.Type("txtboxCoffReason", "Stock count");
+            Assert.Contains("C-Off application", Alert(() => AppDriver.Click("btnCoffsave")));
+            MobileHostRunner.Pick("DatePickerCoffFromDate", "06/12/2026");
+            AppDriver.Wait(() => Text("txtNoOfCOFF") == "1.0");
+            AppDriver.Type("txtboxCoffReason", "Stock count");
+            Assert.Contains("already applied", Alert(() => AppDriver.Click("btnCoffsave")));
+        }
     }
 }
