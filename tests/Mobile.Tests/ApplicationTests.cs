@@ -44,6 +44,7 @@ namespace Mobile.Tests
         {
             LogIn(pname, user);
             Open<HRMS.View.Leave.ApplicationForm>("Application Form New");
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("PckrOD_FromDay").Items.Count > 0);   // the form has loaded
             MobileHostRunner.Pick("PckrStatusType", kind);
         }
 
@@ -99,6 +100,19 @@ namespace Mobile.Tests
             AppDriver.Wait(() => Text("txtNoOfCOFF") == "1.0");
             AppDriver.Type("txtboxCoffReason", "Stock count");
             Assert.Contains("already applied", Alert(() => AppDriver.Click("btnCoffsave")));
+        }
+
+        [Fact]
+        public void AMissedPunchIsRegularisedForAPastDayOnly()
+        {
+            Form("braleren", "emp2", "Missing Punch Application");
+            MobileHostRunner.Pick("DatePickerAttendanceDate", DateTime.Today.AddDays(1).ToString("dd/MM/yyyy"));
+            MobileHostRunner.Pick("PckrAppType_INOUT", "Out Time");
+            MobileHostRunner.Pick("TimePckr", "18:05");
+            AppDriver.Type("txtboxMissPunchReason", "Forgot to punch out");
+            Assert.Contains("only for a past date", Alert(() => AppDriver.Click("btnMissPunchsave")));
+            MobileHostRunner.Pick("DatePickerAttendanceDate", "08/12/2026");   // only a check-in that day (seed)
+            Assert.Contains("Missed punch application", Alert(() => AppDriver.Click("btnMissPunchsave")));
         }
     }
 }
