@@ -114,5 +114,23 @@ namespace Mobile.Tests
             MobileHostRunner.Pick("DatePickerAttendanceDate", "08/12/2026");   // only a check-in that day (seed)
             Assert.Contains("Missed punch application", Alert(() => AppDriver.Click("btnMissPunchsave")));
         }
+
+        [Fact]
+        public void LateComingAndEarlyGoingAreListedFromThePunchesAndExplainedOnce()
+        {
+            Form("braleren", "emp2", "Late Coming / Early Going");
+            MobileHostRunner.Pick("DatePickerLateEarlyFromDate", "07/12/2026");   // in 09:40, out 17:30 (seed)
+            MobileHostRunner.Pick("DatePckrLateEarlyToDate", "07/12/2026");
+            AppDriver.Click("btnGetData");
+            var rows = AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Leave.LCEGList ? MobileHostRunner.Rows("lst") : null);
+            Assert.Contains("Late Arrival : | 00:40 | Early Departure : | Reason :", rows[0]);
+            Assert.Contains("Early Departure : | 00:30", rows[1]);
+            MobileHostRunner.Type("LateEarly", "Train delayed");
+            Assert.Contains("valid reason", Alert(() => AppDriver.Click("btnSubmit")));
+            MobileHostRunner.Type("LateEarly", "Doctor visit", 1);
+            Assert.Contains("submitted successfully", Alert(() => AppDriver.Click("btnSubmit")));
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Leave.ApplicationForm);
+            Assert.Contains("No late coming or early going", Alert(() => AppDriver.Click("btnGetData")));
+        }
     }
 }
