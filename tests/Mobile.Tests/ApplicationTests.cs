@@ -132,5 +132,37 @@ namespace Mobile.Tests
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Leave.ApplicationForm);
             Assert.Contains("No late coming or early going", Alert(() => AppDriver.Click("btnGetData")));
         }
+
+        // emp2 applies for a day on duty at that place.
+        static void OnDuty(string pname, string place, string date)
+        {
+            Form(pname, "emp2", "OD Application");
+            AppDriver.Type("EntryPlaceName", place);
+            MobileHostRunner.Pick("DatePickerOD_ToDate", date);
+            MobileHostRunner.Pick("DatePickerOD_FromDate", date);
+            AppDriver.Type("EditorOD_Reasonbox", "Client visit");
+            Assert.Contains("On duty application", Alert(() => AppDriver.Click("btnODsave")));
+        }
+
+        static bool Listed(string list, string text) => MobileHostRunner.Rows(list).Any(r => r.Contains(text));
+
+        [Fact]
+        public void TheApplicantsStatusListFiltersByKindAndStatus()
+        {
+            OnDuty("braleren", "Nashik plant", "01/02/2027");
+            Open<HRMS.View.Leave.ApplicationStatus>("Application Status New");
+            MobileHostRunner.Pick("PckrStatusType", "OD Application");
+            MobileHostRunner.Tap("ImgSearch");
+            AppDriver.Wait(() => Listed("lstApplication", "On Duty | 01/02/2027 | 01/02/2027 | 1 | Nashik plant | Client visit | Pending"));
+            MobileHostRunner.Tap("imgForApprove");
+            MobileHostRunner.Tap("ImgSearch");
+            AppDriver.Wait(() => MobileHostRunner.Find<StackLayout>("NoRecordFound").IsVisible);   // none approved
+            MobileHostRunner.Pick("PckrStatusType", "Leave Application");
+            MobileHostRunner.Tap("imgForApprove");
+            MobileHostRunner.Tap("imgForPending");
+            MobileHostRunner.Pick("DPickerFrom", "01/12/2026");
+            MobileHostRunner.Tap("ImgSearch");
+            AppDriver.Wait(() => Listed("lstApplication", "Sick Leave | 02/12/2026 | 02/12/2026 | 1 | Fever | Pending"));   // seed
+        }
     }
 }
