@@ -164,5 +164,60 @@ namespace Mobile.Tests
             MobileHostRunner.Tap("ImgSearch");
             AppDriver.Wait(() => Listed("lstApplication", "Sick Leave | 02/12/2026 | 02/12/2026 | 1 | Fever | Pending"));   // seed
         }
+
+        // The approver's pending list of one kind, on the approval page from the menu.
+        static void Approvals(string pname, string user, string kind, string list, string row)
+        {
+            LogIn(pname, user);
+            Open<HRMS.View.Leave.ApplicationApproval>("Application Approval New");
+            MobileHostRunner.Pick("PckrApplicationType", kind);
+            AppDriver.Wait(() => Listed(list, row));
+        }
+
+        [Fact]
+        public void AnOnDutyApprovedByTheReportingManagerShowsApprovedToTheApplicant()
+        {
+            OnDuty("silver", "Satara depot", "03/02/2027");
+            Approvals("silver", "mgr1", "OD Application", "lstODNotificationDetailsNew", "Satara depot");
+            Assert.Contains("select atleast one", Alert(() => AppDriver.Click("btnApprove")));
+            MobileHostRunner.Tap("Satara depot");
+            Assert.Contains("1 application(s) approved", Alert(() => AppDriver.Click("btnApprove")));
+            AppDriver.Wait(() => !MobileHostRunner.Find<ListView>("lstODNotificationDetailsNew").IsVisible || !Listed("lstODNotificationDetailsNew", "Satara depot"));
+
+            LogIn("silver", "emp2");
+            Open<HRMS.View.Leave.ApplicationStatus>("Application Status New");
+            MobileHostRunner.Pick("PckrStatusType", "OD Application");
+            MobileHostRunner.Tap("ImgSearch");
+            AppDriver.Wait(() => Listed("lstApplication", "Satara depot | Client visit | Approved"));
+        }
+
+        [Fact]
+        public void LeaveApprovedByTheHeadOfDepartmentLowersTheBalanceAndLeaveRejectedDoesNot()
+        {
+            void Apply(string from, string to)
+            {
+                Form("lorrobex", "emp2", "Leave Application");
+                AppDriver.Wait(() => MobileHostRunner.Find<Picker>("pckrLeave").Items.Contains("Privilege Leave"));
+                MobileHostRunner.Pick("pckrLeave", "Privilege Leave");
+                AppDriver.Wait(() => Text("txtboxLeaveAvailable") != "0");
+                MobileHostRunner.Pick("DatePickerLa_FromDate", from);
+                MobileHostRunner.Pick("DatePickerLa_ToDate", to);
+                AppDriver.Type("txtboxLa_Reason", "Trip");
+                Assert.Contains("submitted successfully", Alert(() => AppDriver.Click("btnLeavesave")));
+            }
+            Apply("08/02/2027", "09/02/2027");
+            Apply("15/02/2027", "15/02/2027");
+            Approvals("lorrobex", "hod1", "Leave Application", "lstLeaveNotificationDetails", "08/02/2027");
+            MobileHostRunner.Tap("08/02/2027");
+            Assert.Contains("approved", Alert(() => AppDriver.Click("btnApprove")));
+            AppDriver.Wait(() => Listed("lstLeaveNotificationDetails", "15/02/2027") && !Listed("lstLeaveNotificationDetails", "08/02/2027"));
+            MobileHostRunner.Tap("15/02/2027");
+            Assert.Contains("rejected", Alert(() => AppDriver.Click("btnReject")));
+
+            Form("lorrobex", "emp2", "Leave Application");
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("pckrLeave").Items.Contains("Privilege Leave"));
+            MobileHostRunner.Pick("pckrLeave", "Privilege Leave");
+            AppDriver.Wait(() => Text("txtboxLeaveAvailable") == "6");   // 8 less the 2 days approved
+        }
     }
 }
