@@ -128,7 +128,7 @@ namespace MobileHost
         {
             var e = Find<Element>(name) ?? throw new NullReferenceException();
             var rows = e is ListView list ? list.TemplatedItems.Cast<Element>() : Elements(e).Where(x => x is Label || x is Button);
-            return rows.Select(c => string.Join(" | ", Elements(c).Select(x => (x as Label)?.Text ?? (x as Button)?.Text)
+            return rows.Select(c => string.Join(" | ", Elements(c).Select(x => (x as Label)?.Text ?? (x as Label)?.FormattedText?.ToString() ?? (x as Button)?.Text)
                 .Where(t => !string.IsNullOrWhiteSpace(t)).Select(t => t.Replace("\n", " ")))).ToList();
         });
 

@@ -219,5 +219,21 @@ namespace Mobile.Tests
             MobileHostRunner.Pick("pckrLeave", "Privilege Leave");
             AppDriver.Wait(() => Text("txtboxLeaveAvailable") == "6");   // 8 less the 2 days approved
         }
+
+        [Fact]
+        public void TheManagersTeamIsListedAndAnEmployeeHasNoTeamNorApprovals()
+        {
+            LogIn("silver", "mgr1");
+            Open<HRMS.View.Team.Members>("Team Members");
+            AppDriver.Wait(() => Listed("lstMembers", "E001 - Asha Verma | Software Engineer |  (IT)  | Contact No : | 9000000001 | Ext No : | 201"));
+            Assert.True(Listed("lstMembers", "E004 - Rahul Nair | Field Executive"));
+            Assert.False(Listed("lstMembers", "E002"));
+
+            LogIn("silver", "emp2");
+            var menu = MobileHostRunner.Rows("lstMenu");
+            Assert.Contains("Application Status New", menu);
+            Assert.DoesNotContain("Application Approval New", menu);
+            Assert.DoesNotContain("Team Members", menu);
+        }
     }
 }
