@@ -454,7 +454,7 @@ public static class Applications
                 var kind = Api.Q(r, "Type") == "OD" ? "OD" : "LA";
                 var days = Enumerable.Range(1, DateTime.DaysInMonth(year, month)).Select(d => new DateTime(year, month, d)).Select(day => new
                 {
-                    AttendanceDt = D(day), EmpCd = e.EmpCode, EmpNm = e.EmpName, Remark = day.DayOfWeek == DayOfWeek.Sunday ? "Weekly Off : Sunday" : "",
+                    AttendanceDt = D(day), EmpCd = e.EmpCode, EmpNm = e.EmpName, Remark = day.DayOfWeek == DayOfWeek.Sunday ? "Week Off" : "",
                     EmpLeaveList = All(store).Where(a => a.EmpCd == e.EmpCode && a.Kind == kind && a.Status != "R" && Api.Date(a.FromDt) <= day && day <= Api.Date(a.ToDt)).Select(a => new
                     {
                         a.AppNo, a.AprvDt, DeptNm = e.Department, DesgNm = e.Designation, a.EmpCd, EmpNm = e.EmpName, FromDt = a.FromDt, ToDt = a.ToDt, a.PlaceNm, a.Reason,

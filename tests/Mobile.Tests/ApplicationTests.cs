@@ -235,5 +235,23 @@ namespace Mobile.Tests
             Assert.DoesNotContain("Application Approval New", menu);
             Assert.DoesNotContain("Team Members", menu);
         }
+
+        [Fact]
+        public void TheTeamCalendarColoursAMembersLeaveDaysAndNotAsOnDuty()
+        {
+            LogIn("silver", "mgr1");
+            Open<HRMS.View.Team.TeamCalendar>("Leave OD Calendar");
+            MobileHostRunner.Pick("mp", "Rahul Nair");
+            MobileHostRunner.Pick("PckrStatusType", "Leave Application");
+            for (int n = (DateTime.Today.Year - 2026) * 12 + DateTime.Today.Month - 12; n != 0; n -= Math.Sign(n))
+                MobileHostRunner.Tap(n > 0 ? "<" : ">");
+            string Day(int day) => MobileHostRunner.Invoke(() =>
+                ((StackLayout)MobileHostRunner.Find<HRMS.View.Team.LeaveODCalendar>("cal").Content).Children.OfType<Grid>().Single()
+                .Children.OfType<Label>().Single(l => l.Text == day.ToString()).BackgroundColor.ToHex());
+            AppDriver.Wait(() => Day(2) == "#FFFF5F31");   // the sick leave of 02/12/2026 (seed)
+            Assert.Equal("#FFE5E5E5", Day(3));
+            MobileHostRunner.Pick("PckrStatusType", "OD Application");
+            AppDriver.Wait(() => Day(2) == "#FFE5E5E5");
+        }
     }
 }
