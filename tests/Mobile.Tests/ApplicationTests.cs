@@ -253,5 +253,21 @@ namespace Mobile.Tests
             MobileHostRunner.Pick("PckrStatusType", "OD Application");
             AppDriver.Wait(() => Day(2) == "#FFE5E5E5");
         }
+
+        [Fact]
+        public void AMembersMonthIsListedFromThePunchesAndADayOpensItsDetails()
+        {
+            LogIn("silver", "mgr1");
+            Open<HRMS.View.Team.MonthlyAttendance>("Team Monthly Attendance");
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("MemberPicker").Items.Contains("Rahul Nair"));
+            MobileHostRunner.Pick("MemberPicker", "Rahul Nair");
+            MobileHostRunner.Pick("YearPicker", "2026");
+            MobileHostRunner.Pick("MonthPicker", "December");
+            AppDriver.Wait(() => Listed("ListAttendanceTable", "07/12/2026 | Full Day Present | In Time | Out Time | Working Hours | 09:40 | 17:30 | 07:50"));
+            MobileHostRunner.Tap("07/12/2026");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Attendance.AttendanceDetails);
+            Assert.Equal("Full Day Present", Text("lblRemark"));
+            Assert.Equal("09:40", Text("lblInTime"));
+        }
     }
 }

@@ -536,7 +536,8 @@ namespace HRMS.View.Team
 			// a second copy is not pushed.
 			if (pagesCount[pagesCount.Count - 1].GetType() != typeof(HRMS.View.Attendance.AttendanceDetails))
 			{
-				LstAttendanceDtlDA itmAttDetailslst = (sender as ListView).SelectedItem as LstAttendanceDtlDA;
+				// The row tapped: the ItemSelected handler has already cleared SelectedItem by now.
+				LstAttendanceDtlDA itmAttDetailslst = e.Item as LstAttendanceDtlDA;
 
 				if (itmAttDetailslst != null)
 				{
