@@ -465,12 +465,12 @@ public static class Applications
             }
         });
 
-        // The user's team on one day (FDate): punches, leave or on duty, holiday or weekly off.
+        // The user's team on one day (FDate, which the page sends as MM/dd/yyyy): punches, leave or on duty, holiday or weekly off.
         svc.MapGet("/GetDailyAttendance", (HttpRequest r) =>
         {
             lock (store.Sync)
             {
-                var day = Api.Date(Api.Q(r, "FDate"));
+                DateTime? day = DateTime.TryParseExact(Api.Q(r, "FDate"), "MM/dd/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d : null;
                 var list = day == null ? new List<object>() : Team(store, Api.Q(r, "UserId")).Where(e => Api.Q(r, "EmpCd") == "" || e.EmpCode == Api.Q(r, "EmpCd")).Select(e => Day(store, e, day.Value)).ToList();
                 return Results.Json(new { Flag = list.Count > 0, Message = list.Count > 0 ? "" : "No record found.", lstAttendanceDtl = list }, Api.Json);
             }

@@ -269,5 +269,24 @@ namespace Mobile.Tests
             Assert.Equal("Full Day Present", Text("lblRemark"));
             Assert.Equal("09:40", Text("lblInTime"));
         }
+
+        [Fact]
+        public void AMissedPunchApprovedShowsInTheTeamsDailyAttendance()
+        {
+            Form("braleren", "emp2", "Missing Punch Application");
+            MobileHostRunner.Pick("DatePickerAttendanceDate", "09/12/2026");   // no punch that day (seed)
+            MobileHostRunner.Pick("TimePckr", "09:10");
+            AppDriver.Type("txtboxMissPunchReason", "Card not read");
+            Assert.Contains("Missed punch application", Alert(() => AppDriver.Click("btnMissPunchsave")));
+            Approvals("braleren", "mgr1", "Missing Punch Application", "lstMissPunchNotificationDetails", "09/12/2026");
+            MobileHostRunner.Tap("09/12/2026");
+            Assert.Contains("approved", Alert(() => AppDriver.Click("btnApprove")));
+
+            LogIn("silver", "mgr1");
+            Open<HRMS.View.Team.DailyAttendance>("Team Daily Attendance");
+            MobileHostRunner.Pick("DPicker", "09/12/2026");
+            AppDriver.Wait(() => Listed("lstDA", "E004 - Rahul Nair | In Time | Out Time | Working Hours | 09:10 | 00:00 | 00:00 | Late Arrival | Early Departure | 00:10 |"));
+            Assert.True(Listed("lstDA", "E001 - Asha Verma"));
+        }
     }
 }
