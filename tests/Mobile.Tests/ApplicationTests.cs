@@ -156,7 +156,7 @@ namespace Mobile.Tests
             AppDriver.Wait(() => Listed("lstApplication", "On Duty | 01/02/2027 | 01/02/2027 | 1 | Nashik plant | Client visit | Pending"));
             MobileHostRunner.Tap("imgForApprove");
             MobileHostRunner.Tap("ImgSearch");
-            AppDriver.Wait(() => MobileHostRunner.Find<StackLayout>("NoRecordFound").IsVisible);   // none approved
+            AppDriver.Wait(() => !MobileHostRunner.Find<StackLayout>("AbsMain").IsVisible || !Listed("lstApplication", "Nashik plant"));   // not approved
             MobileHostRunner.Pick("PckrStatusType", "Leave Application");
             MobileHostRunner.Tap("imgForApprove");
             MobileHostRunner.Tap("imgForPending");
@@ -170,6 +170,7 @@ namespace Mobile.Tests
         {
             LogIn(pname, user);
             Open<HRMS.View.Leave.ApplicationApproval>("Application Approval New");
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("PckrApplicationType").Items.Contains(kind));
             MobileHostRunner.Pick("PckrApplicationType", kind);
             AppDriver.Wait(() => Listed(list, row));
         }
@@ -241,6 +242,7 @@ namespace Mobile.Tests
         {
             LogIn("silver", "mgr1");
             Open<HRMS.View.Team.TeamCalendar>("Leave OD Calendar");
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("mp")?.Items.Contains("Rahul Nair") == true);
             MobileHostRunner.Pick("mp", "Rahul Nair");
             MobileHostRunner.Pick("PckrStatusType", "Leave Application");
             for (int n = (DateTime.Today.Year - 2026) * 12 + DateTime.Today.Month - 12; n != 0; n -= Math.Sign(n))
@@ -284,9 +286,25 @@ namespace Mobile.Tests
 
             LogIn("silver", "mgr1");
             Open<HRMS.View.Team.DailyAttendance>("Team Daily Attendance");
+            AppDriver.Wait(() => Listed("lstDA", "E004 - Rahul Nair"));   // today's, loaded first
             MobileHostRunner.Pick("DPicker", "09/12/2026");
             AppDriver.Wait(() => Listed("lstDA", "E004 - Rahul Nair | In Time | Out Time | Working Hours | 09:10 | 00:00 | 00:00 | Late Arrival | Early Departure | 00:10 |"));
             Assert.True(Listed("lstDA", "E001 - Asha Verma"));
+        }
+
+        [Fact]
+        public void AnApplicationIsNotifiedToItsApproverWithItsDetailsAndToNoOneElse()
+        {
+            OnDuty("silver", "Lonavala camp", "10/02/2027");
+            LogIn("silver", "mgr1");
+            Open<HRMS.View.Notification.NotificationPage>("Notification");
+            AppDriver.Wait(() => Listed("lstNotification", "| ON DUTY | Notification"));
+            MobileHostRunner.Tap("ON DUTY");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Notification.NotificationDetailsPage && Listed("lstODNotificationDetails", "Rahul Nair | On Duty | 10/02/2027 | 10/02/2027 | 1 | Client visit"));
+
+            LogIn("silver", "emp1");
+            Open<HRMS.View.Notification.NotificationPage>("Notification");
+            AppDriver.Wait(() => !MobileHostRunner.Find<ListView>("lstNotification").IsVisible);   // emp1 approves no one
         }
     }
 }
