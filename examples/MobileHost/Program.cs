@@ -66,7 +66,7 @@ namespace MobileHost
                             break;
                         // the picture the phone's camera roll offers when the app asks for a photo
                         case "photo": Plugin.Media.MediaImplementation.PhotoLibraryFile = parts.Length > 1 ? line.Trim().Substring(6) : null; break;
-                        default: HostLog.Write("commands: set NAME [#N] TEXT, click NAME, text NAME, tap NAME|TEXT [#N], pick NAME ITEM, list NAME, back, photo FILE, accept on|off, page, quit"); break;
+                        default: HostLog.Write("commands: set NAME [#N] TEXT, click NAME, text NAME, tap NAME|TEXT [#N], pick NAME ITEM|DATE|TIME, list NAME, back, photo FILE, accept on|off, page, quit"); break;
                     }
                 }
                 catch (Exception e)
