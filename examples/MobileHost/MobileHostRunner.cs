@@ -112,6 +112,11 @@ namespace MobileHost
             picker.SelectedIndex = picker.Items.IndexOf(item) >= 0 ? picker.Items.IndexOf(item) : throw new ArgumentException(item + " is not offered");
         });
 
+        // A date or a time set in its picker's dialog, as a user sets it.
+        public static void PickDate(string name, DateTime date) => Invoke(() => (Find<DatePicker>(name) ?? throw new NullReferenceException()).Date = date);
+
+        public static void PickTime(string name, TimeSpan time) => Invoke(() => (Find<TimePicker>(name) ?? throw new NullReferenceException()).Time = time);
+
         // The rows of a list as they show (each row's texts), or the texts shown inside any other element.
         public static List<string> Rows(string name) => Invoke(() =>
         {

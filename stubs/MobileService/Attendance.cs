@@ -1,5 +1,6 @@
-// Stands in for the attendance part of HRMSMobileService.svc that the home dashboard calls: an employee's
-// month, day by day, from the punches recorded, the holidays, the approved leave and the Sunday weekly off.
+// Stands in for the attendance part of HRMSMobileService.svc: an employee's month, day by day, from the
+// punches recorded, the holidays, the approved leave and the Sunday weekly off; the sites, check-in and
+// check-out posted with the phone's position (and selfie), their history and the manager's team view.
 using System.Globalization;
 
 namespace MobileService;
@@ -11,18 +12,155 @@ public sealed class Punch
     public string Date { get; set; } = "";
     public string Time { get; set; } = "";
     public string Type { get; set; } = "CheckIn";
+    public double Latitude { get; set; }
+    public double Longitude { get; set; }
+    public string PlaceName { get; set; } = "";
+    public string DeviceId { get; set; } = "";
+    public string SiteId { get; set; } = "";
+    public bool IsInside { get; set; }
+    public string Remarks { get; set; } = "";
+    /// <summary>The selfie's file name (silver), served at Selfie/{name}.</summary>
+    public string FileName { get; set; } = "";
+    public string Track => Date + " " + TimeSpan.Parse(Time).ToString(@"hh\:mm\:ss");
+}
+
+/// <summary>A check-in or check-out as the app posts it (Post_checkiodata); FileNameAtch is the selfie in Base64.</summary>
+public sealed class PunchPost
+{
+    public string? Emp_Cd { get; set; }
+    public double Latitude { get; set; }
+    public double Longitude { get; set; }
+    public string? PlaceName { get; set; }
+    public string? DeviceId { get; set; }
+    public string? Type { get; set; }
+    public string? SiteId { get; set; }
+    public bool IsInside { get; set; }
+    public string? Remarks { get; set; }
+    public string? FileNameAtch { get; set; }
+}
+
+public sealed class Site
+{
+    public string SiteId { get; set; } = "";
+    public string SiteShortNm { get; set; } = "";
+    public string SiteDetail { get; set; } = "";
+    public string Location { get; set; } = "";
+    public string Line { get; set; } = "";
+    public string Number { get; set; } = "";
+    public string Latitude { get; set; } = "";
+    public string Longitude { get; set; } = "";
+    public string Radius { get; set; } = "";
+    public string ConfigValue { get; set; } = "";
 }
 
 public static class Attendance
 {
+    sealed class AutoAttendance
+    {
+        public string EmpCd { get; set; } = "";
+        public string AttnedTime { get; set; } = "";
+    }
+
     sealed class HolidayRow
     {
         public string Holiday { get; set; } = "";
         public string HolidayDate { get; set; } = "";
     }
 
+    /// <summary>The service's own address, for links into it.</summary>
+    public static string Base(HttpRequest r) => $"{r.Scheme}://{r.Host}/HRMSMobileService.svc";
+
+    public static List<Punch> Punches(Store store) => store.Table<Punch>("punches");
+
+    public static string SiteName(Store store, string id) => store.Table<Site>("sites").FirstOrDefault(s => s.SiteId == id)?.SiteDetail ?? "";
+
+    /// <summary>An employee's punches, newest first (the order they were posted within a second).</summary>
+    static List<Punch> History(Store store, string empCd, DateTime from, DateTime to) =>
+        Punches(store).Select((p, i) => (p, i)).Where(x => x.p.EmpCd == empCd && Api.Date(x.p.Date) >= from && Api.Date(x.p.Date) <= to)
+            .OrderByDescending(x => Api.Date(x.p.Date)).ThenByDescending(x => TimeSpan.Parse(x.p.Time)).ThenByDescending(x => x.i).Select(x => x.p).ToList();
+
+    /// <summary>Records the posted punches at the server's time; a selfie is kept as a file served back.</summary>
+    static IResult Post(Store store, HttpRequest r, List<PunchPost>? list)
+    {
+        var now = DateTime.Now;
+        lock (store.Sync)
+        {
+            var posts = (list ?? new()).Where(p => store.Employee(p.Emp_Cd) != null && (p.Type == "CheckIn" || p.Type == "CheckOut")).ToList();
+            if (posts.Count == 0)
+                return Results.Json(new { Flag = false, Message = "Check-in/out not recorded.", PostedDateTime = "" }, Api.Json);
+            foreach (var p in posts)
+            {
+                var file = "";
+                if (!string.IsNullOrEmpty(p.FileNameAtch))
+                {
+                    file = $"{p.Emp_Cd}-{now:yyyyMMddHHmmss}-{Punches(store).Count}.jpg";
+                    Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "hrms-mobileservice", "Selfie"));
+                    File.WriteAllBytes(Path.Combine(Path.GetTempPath(), "hrms-mobileservice", "Selfie", file), Convert.FromBase64String(p.FileNameAtch));
+                }
+                Punches(store).Add(new Punch
+                {
+                    EmpCd = store.Employee(p.Emp_Cd)!.EmpCode, Date = now.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture), Time = now.ToString("HH:mm:ss"), Type = p.Type!,
+                    Latitude = p.Latitude, Longitude = p.Longitude, PlaceName = p.PlaceName ?? "", DeviceId = p.DeviceId ?? "", SiteId = p.SiteId ?? "",
+                    IsInside = p.IsInside, Remarks = p.Remarks ?? "", FileName = file,
+                });
+            }
+            return Results.Json(new { Flag = true, Message = posts[^1].Type + " recorded.", PostedDateTime = now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) }, Api.Json);
+        }
+    }
+
     public static void MapAttendance(this IEndpointRouteBuilder svc, Store store)
     {
+        svc.MapGet("/GetSiteInfo", () =>
+        {
+            lock (store.Sync)
+            {
+                var sites = store.Table<Site>("sites");
+                return Results.Json(new { Flag = sites.Count > 0, Message = sites.Count > 0 ? "" : "No site found.", LstSiteInfoDtl = sites }, Api.Json);
+            }
+        });
+
+        // The history of check-ins and check-outs, newest first, 10 a page (index from 1); FromDate/ToDate (dd/MM/yyyy) narrow it.
+        svc.MapGet("/GetCheckiodata", (HttpRequest r) =>
+        {
+            lock (store.Sync)
+            {
+                var e = store.Employee(Api.Q(r, "EmpCd"));
+                var rows = e == null ? new List<Punch>() : History(store, e.EmpCode, Api.Date(Api.Q(r, "FromDate")) ?? DateTime.MinValue, Api.Date(Api.Q(r, "ToDate")) ?? DateTime.MaxValue);
+                int index = int.TryParse(Api.Q(r, "index"), out var i) && i > 0 ? i : 1;
+                var page = rows.Skip((index - 1) * 10).Take(10).Select(p => new
+                {
+                    Branch_Cd = e!.BranchCd, p.DeviceId, Emp_Cd = p.EmpCd, p.Latitude, Loc_Cd = e.LocCd, p.Longitude, p.PlaceName, Track_DateTime = p.Track, p.Type,
+                    SiteId = int.TryParse(p.SiteId, out var s) ? s : 0, SiteDetail = SiteName(store, p.SiteId), p.Remarks, FileName = p.FileName,
+                    AttachementLink = p.FileName == "" ? "" : Base(r) + "/Selfie/" + p.FileName,
+                }).ToList();
+                return Results.Json(new { Flag = page.Count > 0, Message = page.Count > 0 ? "" : "No record found.", LstODCheckIODtl = page, TotalCount = rows.Count.ToString() }, Api.Json);
+            }
+        });
+
+        svc.MapPost("/PostCheckiodata", async (HttpRequest r) => Post(store, r, await Api.Body<List<PunchPost>>(r)));
+
+        // The Android head's background service posts the stored positions to the service's base URL itself.
+        svc.MapPost("", async (HttpRequest r) => Post(store, r, await Api.Body<List<PunchPost>>(r)));
+
+        svc.MapGet("/Selfie/{file}", (string file) =>
+        {
+            var path = Path.Combine(Path.GetTempPath(), "hrms-mobileservice", "Selfie", Path.GetFileName(file));
+            return File.Exists(path) ? Results.File(path, "image/jpeg") : Results.NotFound();
+        });
+
+        // The attendance time the app sends after each punch (AttnedTime: dd/MM/yyyy hh:mm:ss) is kept.
+        svc.MapPost("/PostAutoAttndDtlObvivia", async (HttpRequest r) =>
+        {
+            var req = await Api.Body<AutoAttendance>(r);
+            lock (store.Sync)
+            {
+                if (store.Employee(req?.EmpCd) == null)
+                    return Results.Json(new { Flag = false, Message = "Employee not found." }, Api.Json);
+                store.Table<AutoAttendance>("autoAttendance").Add(req!);
+                return Results.Json(new { Flag = true, Message = "Attendance marked." }, Api.Json);
+            }
+        });
+
         svc.MapGet("/GetAttendanceTableList", (HttpRequest r) =>
         {
             lock (store.Sync)

@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using System.Linq;
+using HRMS.View.MenuMaster;
+using MobileHost;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Mobile.Tests
+{
+    public class AttendanceTests
+    {
+        const string AtHeadOffice = "18.55910,73.78690";
+
+        static string Alert(Action act)
+        {
+            int alerts = MobileHostRunner.Alerts.Count;
+            act();
+            return AppDriver.Wait(() => MobileHostRunner.Alerts.Skip(alerts).FirstOrDefault());
+        }
+
+        // A fresh phone at that position, signed in through Update Device (other tests move accounts).
+        static void LogIn(string pname, string user, string gps = AtHeadOffice)
+        {
+            MobileHostRunner.Start(new HostSettings { BaseUrl = AppDriver.ServiceUrl, Pname = pname, Gps = gps,
+                DataDir = Path.Combine(Path.GetTempPath(), "hrms-mobile-tests", Guid.NewGuid().ToString("N")) });
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Login.Login);
+            AppDriver.Type("TxtUsername", user);
+            AppDriver.Type("TxtPassword", (string)AppDriver.SeedUser(user)["Password"]);
+            AppDriver.Click("BtnUpdateDevicewithlogin");
+            AppDriver.Wait(() => Application.Current.MainPage as MenuMaster);
+        }
+
+        static T Open<T>(params string[] menu) where T : Page
+        {
+            foreach (var entry in menu) MobileHostRunner.Tap(entry);
+            return AppDriver.Wait(() => MobileHostRunner.ShownPage as T);
+        }
+
+        static string Text(string name) => MobileHostRunner.Invoke(() => MobileHostRunner.Find<Button>(name)?.Text ?? MobileHostRunner.Find<Label>(name)?.Text);
+
+        static string Today => DateTime.Now.ToString("dd/MM/yyyy");
+
+        static void PickSite(string site)
+        {
+            MobileHostRunner.Tap("lblsiteName");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Site.SiteMaster && MobileHostRunner.Rows("SitePicker").Any(r => r.StartsWith(site)));
+            MobileHostRunner.Tap(site);
+            AppDriver.Wait(() => !(MobileHostRunner.ShownPage is HRMS.View.Site.SiteMaster) && Text("lblsiteName") == site);
+        }
+
+        // Check in or out (whichever is due) at the site; gives what was done.
+        static string Punch(string site)
+        {
+            PickSite(site);
+            var action = AppDriver.Wait(() => MobileHostRunner.Find<Button>("btninout").IsEnabled ? Text("btninout") : null);
+            MobileHostRunner.AcceptAlerts = true;
+            try { MobileHostRunner.Tap("btninout"); }
+            finally { MobileHostRunner.AcceptAlerts = false; }
+            AppDriver.Wait(() => Text("btninout") != action);
+            return action;
+        }
+
+        [Fact]
+        public void ACheckInAtThePickedSiteTopsTheHistoryAndTheStatusReportOfItsDay()
+        {
+            LogIn("braleren", "emp2");
+            Open<HRMS.View.Attendance.CheckInOut>("Attendance Payslip", "Check In Out");
+            var done = Punch("Head Office");
+            AppDriver.Wait(() => MobileHostRunner.Rows("lstApplication").FirstOrDefault(r => r.Contains(Today) && r.Contains("| " + done + " |") && r.EndsWith("Head Office")));
+
+            MobileHostRunner.Tap("Attendance Payslip");
+            Open<HRMS.View.Attendance.CheckInOutStatus>("Check In Out Status");
+            MobileHostRunner.Tap("ImgSearch");
+            AppDriver.Wait(() => MobileHostRunner.Rows("lstApplication").FirstOrDefault(r => r.Contains(Today) && r.Contains("| " + done + " |")));
+        }
+
+        [Fact]
+        public void ACheckInFarFromThePickedSiteIsRefused()
+        {
+            LogIn("lorrobex", "emp2", "18.60000,73.78690");
+            Open<HRMS.View.Attendance.CheckInOut>("Attendance Payslip", "Check In Out");
+            PickSite("Head Office");
+            AppDriver.Wait(() => MobileHostRunner.Find<Button>("btninout").IsEnabled);
+            Assert.Contains("wrong site", Alert(() => MobileHostRunner.Tap("btninout")));
+        }
+    }
+}
