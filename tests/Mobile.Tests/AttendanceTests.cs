@@ -84,5 +84,29 @@ namespace Mobile.Tests
             AppDriver.Wait(() => MobileHostRunner.Find<Button>("btninout").IsEnabled);
             Assert.Contains("wrong site", Alert(() => MobileHostRunner.Tap("btninout")));
         }
+
+        [Fact]
+        public void ElvarosCheckInAndOutOfTheDayShowInItsStatusReport()
+        {
+            LogIn("elvaro", "emp1");
+            Open<HRMS.View.Attendance.ElvaroCheckInOut>("Attendance Payslip", "Check In Out Elvaro");
+            var first = AppDriver.Wait(() => MobileHostRunner.Rows("lstApplication").Count > 0 || MobileHostRunner.Find<Frame>("NoRecordFound").IsVisible ? Text("btninout") : null);
+            MobileHostRunner.AcceptAlerts = true;
+            try
+            {
+                MobileHostRunner.Tap("btninout");
+                AppDriver.Wait(() => Text("btninout") != first);
+                MobileHostRunner.Tap("btninout");
+                AppDriver.Wait(() => Text("btninout") == first);
+            }
+            finally { MobileHostRunner.AcceptAlerts = false; }
+
+            MobileHostRunner.Tap("Attendance Payslip");
+            Open<HRMS.View.Attendance.ElvaroCheckInOutStatus>("Check In Out Status Elvaro");
+            MobileHostRunner.Tap("ImgSearch");
+            var rows = AppDriver.Wait(() => MobileHostRunner.Rows("lstApplication").Where(r => r.Contains(Today)).Take(2).ToList() is var t && t.Count == 2 ? t : null);
+            Assert.Contains("| " + first + " |", rows[1]);
+            Assert.DoesNotContain("| " + first + " |", rows[0]);
+        }
     }
 }
