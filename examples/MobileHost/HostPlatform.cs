@@ -126,8 +126,8 @@ namespace MobileHost
             }
         }
 
-        // No image cache store: nothing renders images headless.
-        public IIsolatedStorageFile GetUserStoreForApplication() => null;
+        // The app's own store (UriImageSource keeps the pictures it downloads there).
+        public IIsolatedStorageFile GetUserStoreForApplication() => new HostStore();
 
         public void OpenUriAction(Uri uri) => HostLog.Write("open uri: " + uri);
 
@@ -141,6 +141,26 @@ namespace MobileHost
 
         // Nothing is measured headless: a view asks for no room.
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest(Size.Zero);
+    }
+
+    // Android's isolated storage of the app: a folder of the host.
+    class HostStore : IIsolatedStorageFile
+    {
+        static readonly string root = Path.Combine(Path.GetTempPath(), "hrms-mobilehost-store");
+
+        static string At(string path) => Path.Combine(root, path);
+
+        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(At(path)));
+
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(At(path)));
+
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(At(path)));
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(At(path))));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => Task.FromResult<Stream>(File.Open(At(path), mode, access));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(File.Open(At(path), mode, access, share));
     }
 
     // The animation clock: 60 signals a second, delivered on the UI thread.

@@ -1,6 +1,6 @@
 // The example host's command line: MobileHost [silver|braleren|lorrobex|elvaro] [--url URL] [--device ID] [--db PATH]
 // [--gps LAT,LONG] [--version V]. It prints the page shown when it changes; on standard input it takes
-// "set NAME TEXT", "click NAME", "text NAME", "tap NAME|TEXT [#N]", "pick NAME ITEM", "date NAME dd/MM/yyyy", "time NAME HH:mm", "list NAME", "back", "photo FILE", "accept on|off", "page" and "quit".
+// "set NAME TEXT", "click NAME", "text NAME", "tap NAME|TEXT [#N]", "pick NAME ITEM", "date NAME dd/MM/yyyy", "time NAME HH:mm", "list NAME", "back", "photo FILE", "camera FILE", "accept on|off", "page" and "quit".
 using System;
 using System.Threading;
 using Xamarin.Forms;
@@ -68,7 +68,9 @@ namespace MobileHost
                             break;
                         // the picture the phone's camera roll offers when the app asks for a photo
                         case "photo": Plugin.Media.MediaImplementation.PhotoLibraryFile = parts.Length > 1 ? line.Trim().Substring(6) : null; break;
-                        default: HostLog.Write("commands: set NAME TEXT, click NAME, text NAME, tap NAME|TEXT [#N], pick NAME ITEM, date NAME dd/MM/yyyy, time NAME HH:mm, list NAME, back, photo FILE, accept on|off, page, quit"); break;
+                        // the picture the phone's camera takes when the app asks for one (a selfie)
+                        case "camera": Plugin.Media.MediaImplementation.CameraFile = parts.Length > 1 ? line.Trim().Substring(7) : null; break;
+                        default: HostLog.Write("commands: set NAME TEXT, click NAME, text NAME, tap NAME|TEXT [#N], pick NAME ITEM, date NAME dd/MM/yyyy, time NAME HH:mm, list NAME, back, photo FILE, camera FILE, accept on|off, page, quit"); break;
                     }
                 }
                 catch (Exception e)

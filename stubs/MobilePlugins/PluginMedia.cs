@@ -1,6 +1,7 @@
 // Stand-in for the Xam.Plugin.Media package (camera and photo library), not served here.
-// The host has no camera: IsCameraAvailable and IsTakePhotoSupported are false and TakePhotoAsync gives null (as a
-// cancelled shot does). Picking works only when the host names a photo file (MediaImplementation.PhotoLibraryFile).
+// The host's camera works only when the host names the picture it takes (MediaImplementation.CameraFile); else
+// IsCameraAvailable and IsTakePhotoSupported are false and TakePhotoAsync gives null (as a cancelled shot does).
+// Picking works only when the host names a photo file (MediaImplementation.PhotoLibraryFile).
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -70,12 +71,16 @@ namespace Plugin.Media
         // The photo the library "holds" for a pick; null: the library offers nothing.
         public static string PhotoLibraryFile { get; set; }
 
+        // The picture the camera "takes"; null: the host has no camera.
+        public static string CameraFile { get; set; }
+
         public Task<bool> Initialize() => Task.FromResult(true);
-        public bool IsCameraAvailable => false;
-        public bool IsTakePhotoSupported => false;
+        public bool IsCameraAvailable => CameraFile != null;
+        public bool IsTakePhotoSupported => CameraFile != null;
         public bool IsPickPhotoSupported => PhotoLibraryFile != null;
 
-        public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options) => Task.FromResult<MediaFile>(null);
+        public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options) =>
+            Task.FromResult(CameraFile != null && File.Exists(CameraFile) ? new MediaFile(CameraFile) : null);
 
         public Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null) =>
             Task.FromResult(PhotoLibraryFile != null && File.Exists(PhotoLibraryFile) ? new MediaFile(PhotoLibraryFile) : null);

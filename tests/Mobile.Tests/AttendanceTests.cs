@@ -108,5 +108,34 @@ namespace Mobile.Tests
             Assert.Contains("| " + first + " |", rows[1]);
             Assert.DoesNotContain("| " + first + " |", rows[0]);
         }
+
+        [Fact]
+        public void ASilverPunchTakesTheSelfieAndRemarkToTheStatusReportAndItsPlaceToTheMap()
+        {
+            var remark = "selfie " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var selfie = Path.Combine(Path.GetTempPath(), "hrms-mobile-tests", remark + ".jpg");
+            Directory.CreateDirectory(Path.GetDirectoryName(selfie));
+            File.WriteAllBytes(selfie, new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 4, 2 });
+            LogIn("silver", "emp2");
+            Open<HRMS.View.CYROFEN.CYROFENCheckInOut>("Attendance", "Check In Out");
+            AppDriver.Type("TxtRemark", remark);
+            Plugin.Media.MediaImplementation.CameraFile = selfie;
+            try { Punch("Head Office"); }
+            finally { Plugin.Media.MediaImplementation.CameraFile = null; }
+            var row = AppDriver.Wait(() => MobileHostRunner.Rows("lstApplication").FirstOrDefault(r => r.EndsWith(remark)));
+            MobileHostRunner.Tap(row.Split(" | ")[0]);
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.CYROFEN.CYROFENCheckInOutMap &&
+                MobileHostRunner.Find<HRMS.Controls.BindableMap>("myMap").VisibleRegion.Center.Latitude == 18.5591);
+
+            MobileHostRunner.Back();
+            MobileHostRunner.Tap("Attendance");
+            Open<HRMS.View.CYROFEN.CYROFENCheckInOutStatus>("Check In Out Status");
+            MobileHostRunner.Tap("ImgSearch");
+            var rows = AppDriver.Wait(() => MobileHostRunner.Rows("lstApplication") is var r && r.Any(x => x.EndsWith(remark)) ? r : null);
+            MobileHostRunner.Tap("ImgSelfie", rows.FindIndex(x => x.EndsWith(remark)));
+            var link = AppDriver.Wait(() => (MobileHostRunner.ShownPage as HRMS.View.CYROFEN.CYROFENSelfieViewer)?.FindByName<FFImageLoading.Forms.CachedImage>("Img").Source as UriImageSource);
+            using (var http = new System.Net.Http.HttpClient())
+                Assert.Equal(File.ReadAllBytes(selfie), http.GetByteArrayAsync(link.Uri).Result);
+        }
     }
 }
