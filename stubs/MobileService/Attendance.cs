@@ -142,6 +142,34 @@ public static class Attendance
         // The Android head's background service posts the stored positions to the service's base URL itself.
         svc.MapPost("", async (HttpRequest r) => Post(store, r, await Api.Body<List<PunchPost>>(r)));
 
+        // The team's punches of a day (TrackDate dd/MM/yyyy) at one site (SiteID, "" for all): one row per employee
+        // reporting to EmpCd (or of whose department EmpCd is the head) who punched, 20 employees a page (Index from 1).
+        svc.MapGet("/GetCheckInCheckOutDtls", (HttpRequest r) =>
+        {
+            lock (store.Sync)
+            {
+                var manager = Api.Q(r, "EmpCd");
+                var day = Api.Date(Api.Q(r, "TrackDate")) ?? DateTime.Today;
+                var site = Api.Q(r, "SiteID");
+                var team = store.Employees.Where(e => manager != "" && e.EmpCode != manager && (e.ReportingTo == manager || e.HOD == manager))
+                    .Select(e => (e, punches: Punches(store).Select((p, i) => (p, i)).Where(x => x.p.EmpCd == e.EmpCode && Api.Date(x.p.Date) == day && (site == "" || x.p.SiteId == site)).ToList()))
+                    .Where(t => t.punches.Count > 0).OrderBy(t => t.e.EmpName).ToList();
+                int index = int.TryParse(Api.Q(r, "Index"), out var i) && i > 0 ? i : 1;
+                var rows = team.Skip((index - 1) * 20).Take(20).Select(t => new
+                {
+                    EmpCd = t.e.EmpCode, Emp_Nm = t.e.EmpName, TrackDate = day.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture),
+                    lstCheckInCheckInner = t.punches.Select(x => new
+                    {
+                        CheckID = x.i.ToString("D6"), Latitude = x.p.Latitude.ToString(CultureInfo.InvariantCulture), Longitude = x.p.Longitude.ToString(CultureInfo.InvariantCulture),
+                        x.p.PlaceName, x.p.Remarks, SiteDetails = SiteName(store, x.p.SiteId), SiteID = x.p.SiteId,
+                        SiteShortNm = store.Table<Site>("sites").FirstOrDefault(s => s.SiteId == x.p.SiteId)?.SiteShortNm ?? "", Track_DateTime = x.p.Track, x.p.Type,
+                        AttachementLink = x.p.FileName == "" ? "" : Base(r) + "/Selfie/" + x.p.FileName,
+                    }).ToList(),
+                }).ToList();
+                return Results.Json(new { Flag = rows.Count > 0, Message = rows.Count > 0 ? "" : "No record found.", TotalCount = team.Count.ToString(), lstCheckInCheckOuter = rows }, Api.Json);
+            }
+        });
+
         svc.MapGet("/Selfie/{file}", (string file) =>
         {
             var path = Path.Combine(Path.GetTempPath(), "hrms-mobileservice", "Selfie", Path.GetFileName(file));

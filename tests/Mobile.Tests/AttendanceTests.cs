@@ -137,5 +137,27 @@ namespace Mobile.Tests
             using (var http = new System.Net.Http.HttpClient())
                 Assert.Equal(File.ReadAllBytes(selfie), http.GetByteArrayAsync(link.Uri).Result);
         }
+
+        [Fact]
+        public void TheManagersTeamDashboardShowsATeamPunchOfItsSiteAndDayAndItsDetail()
+        {
+            var remark = "team " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            LogIn("silver", "emp2", "18.76060,73.86350");
+            Open<HRMS.View.CYROFEN.CYROFENCheckInOut>("Attendance", "Check In Out");
+            AppDriver.Type("TxtRemark", remark);
+            var done = Punch("Warehouse");
+
+            LogIn("silver", "mgr1");
+            Open<HRMS.View.CYROFEN.CYROFENCheckInOutDashboard>("Attendance", "Check In/Out Dashboard");
+            AppDriver.Wait(() => MobileHostRunner.Rows("lstGetEmpChkData").FirstOrDefault(r => r.StartsWith("Rahul Nair | " + done) && r.EndsWith(remark)));
+            MobileHostRunner.Tap("Rahul Nair");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.CYROFEN.CYROFENCheckInOutDetail && MobileHostRunner.Rows("lstEmpChkInOut").Any(r => r.Contains("(" + done + ")") && r.EndsWith(remark)));
+            MobileHostRunner.Back();
+            Open<HRMS.View.CYROFEN.CYROFENCheckInOutDashboard>("Attendance", "Check In/Out Dashboard");
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("PlacePicker").Items.Contains("Head Office"));
+            MobileHostRunner.Pick("PlacePicker", "Head Office");
+            MobileHostRunner.Tap("btnSearch");
+            AppDriver.Wait(() => MobileHostRunner.Find<View>("NoRecordFound").IsVisible || !MobileHostRunner.Rows("lstGetEmpChkData").Any(r => r.EndsWith(remark)));
+        }
     }
 }
