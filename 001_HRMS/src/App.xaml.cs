@@ -257,6 +257,7 @@ namespace HRMS
             if (LocationTimer != null)
             {
                 LocationTimer.Dispose();
+                LocationTimer = null;   // so that the next check-in's TurnOnTimer starts it again
             }
         }
         /// <summary>

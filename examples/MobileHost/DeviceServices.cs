@@ -1,12 +1,18 @@
 // Stand-ins for the device services the app asks DependencyService for (the HRMS.Interface contracts that
 // 002_HRMSDroid/src/DependencyServices implements on Android), answering from the host's settings.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using HRMS;
 using HRMS.Interface;
 using HRMS.ServiceClasses;
+using HRMS.TableAttributes;
+using HRMS.TableRepository;
+using Newtonsoft.Json;
+using static HRMS.ServiceClasses.ServiceClasses;
 using Plugin.Geolocator;
 using Plugin.Geolocator.Abstractions;
 using Xamarin.Forms;
@@ -86,8 +92,45 @@ namespace MobileHost
 
         public bool IsInternetConnected() => settings.InternetOn;
 
-        // Android's service posts the GPS position in the background; the host only notes the call.
-        public void ShowNotification(bool IsAdd) => HostLog.Write("notification: location post requested (" + IsAdd + ")");
+        // What Android's StickyNotificationService does in the background: online, it posts the positions stored offline
+        // and then the phone's position to the service's base URL (Type "", no site); offline, it stores the position.
+        public async void ShowNotification(bool IsAdd)
+        {
+            HostLog.Write("notification: location post requested (" + IsAdd + ")");
+            try
+            {
+                var me = new StorageRepository(App._dbpath).GetAllData()?.FirstOrDefault();
+                var position = settings.GpsOn ? await CrossGeolocator.Current.GetPositionAsync(TimeSpan.FromSeconds(20)) : null;
+                if (!IsAdd || me == null) return;
+                var stored = new CheckInOutRepository(App._dbpath);
+                if (!settings.InternetOn)
+                {
+                    if (position != null)
+                        stored.AddNewLocationAsync(DateTime.Now.ToString("yyyy-MM-dd"), App.GetDateTime(DateTime.Now), position.Latitude, position.Longitude, me.EmpCode, me.DeviceId, "--", "", "", 0, 0, "0", "", true, 1);
+                    return;
+                }
+                var offline = (stored.GetFilteredLocationAsync() ?? new List<SilverCheckInOut>()).Select(l => new Post_checkiodata
+                {
+                    Latitude = l.Latitude, Longitude = l.Longitude, PlaceName = l.PlaceName, Type = l.CheckInOut_status, Emp_Cd = l.EmpCd, DeviceId = l.DeviceID, SiteId = l.SiteId, IsInside = l.IsInside,
+                }).ToList();
+                if (offline.Count > 0 && (await Post(offline))?.Flag == true)
+                    stored.RemoveFilteredLocationAsync();
+                if (position != null)
+                    await Post(new List<Post_checkiodata> { new Post_checkiodata { Emp_Cd = me.EmpCode, Latitude = Math.Round(position.Latitude, 5), Longitude = Math.Round(position.Longitude, 5),
+                        DeviceId = me.DeviceId, Type = "", SiteId = "", PlaceName = "Place Name Not Found." } });
+            }
+            catch (Exception ex)
+            {
+                HostLog.Write("location post failed: " + ex.Message);
+            }
+        }
+
+        async Task<Postcheckioresponse> Post(List<Post_checkiodata> points)
+        {
+            var result = await GetResponseFromWebService.GetResponsePostData<Postcheckioresponse>(settings.BaseUrl, JsonConvert.SerializeObject(points));
+            HostLog.Write("location posted: " + result?.Message);
+            return result;
+        }
 
         public void MoveToLocationSetting() => HostLog.Write("location settings opened");
 

@@ -139,8 +139,21 @@ public static class Attendance
 
         svc.MapPost("/PostCheckiodata", async (HttpRequest r) => Post(store, r, await Api.Body<List<PunchPost>>(r)));
 
-        // The Android head's background service posts the stored positions to the service's base URL itself.
-        svc.MapPost("", async (HttpRequest r) => Post(store, r, await Api.Body<List<PunchPost>>(r)));
+        // The Android head's background service posts the phone's positions (Type "") to the service's base URL itself: kept apart from the punches.
+        svc.MapPost("", async (HttpRequest r) =>
+        {
+            var list = await Api.Body<List<PunchPost>>(r);
+            lock (store.Sync)
+            {
+                var points = (list ?? new()).Where(p => store.Employee(p.Emp_Cd) != null).Select(p => new Punch
+                {
+                    EmpCd = store.Employee(p.Emp_Cd)!.EmpCode, Date = Api.Today(), Time = DateTime.Now.ToString("HH:mm:ss"), Type = p.Type ?? "", Latitude = p.Latitude,
+                    Longitude = p.Longitude, PlaceName = p.PlaceName ?? "", DeviceId = p.DeviceId ?? "", SiteId = p.SiteId ?? "", IsInside = p.IsInside,
+                }).ToList();
+                store.Table<Punch>("positions").AddRange(points);
+                return Results.Json(new { Flag = points.Count > 0, Message = points.Count + " position(s) kept.", PostedDateTime = "" }, Api.Json);
+            }
+        });
 
         // The team's punches of a day (TrackDate dd/MM/yyyy) at one site (SiteID, "" for all): one row per employee
         // reporting to EmpCd (or of whose department EmpCd is the head) who punched, 20 employees a page (Index from 1).

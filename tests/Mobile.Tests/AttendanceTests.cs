@@ -159,5 +159,21 @@ namespace Mobile.Tests
             MobileHostRunner.Tap("btnSearch");
             AppDriver.Wait(() => MobileHostRunner.Find<View>("NoRecordFound").IsVisible || !MobileHostRunner.Rows("lstGetEmpChkData").Any(r => r.EndsWith(remark)));
         }
+
+        [Fact]
+        public void ACheckInStartsTheBackgroundPostOfThePhonesPositionToTheService()
+        {
+            var lines = new System.Collections.Generic.List<string>();
+            var output = HostLog.Output;
+            HostLog.Output = line => { lock (lines) lines.Add(line); output?.Invoke(line); };
+            try
+            {
+                LogIn("braleren", "hod1");
+                Open<HRMS.View.Attendance.CheckInOut>("Attendance Payslip", "Check In Out");
+                if (Punch("Head Office") != "CheckIn") Punch("Head Office");
+                AppDriver.Wait(() => { lock (lines) return lines.Contains("location posted: 1 position(s) kept."); });
+            }
+            finally { HostLog.Output = output; }
+        }
     }
 }
