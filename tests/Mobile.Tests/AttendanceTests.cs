@@ -175,5 +175,21 @@ namespace Mobile.Tests
             }
             finally { HostLog.Output = output; }
         }
+
+        [Fact]
+        public void TheAttendanceCalendarColoursTheSeededDecemberDaysByTheirAttendance()
+        {
+            LogIn("lorrobex", "emp1");
+            Open<HRMS.View.Attendance.AttendanceCalendar>("Attendance Payslip", "Attendance Calendar");
+            var cal = AppDriver.Wait(() => MobileHostRunner.Find<HRMS.View.Attendance.Calendar>("cal"));
+            var shown = DateTime.Now.AddDays(-1);
+            for (int months = (shown.Year - 2026) * 12 + shown.Month - 12; months != 0; months -= Math.Sign(months))
+                MobileHostRunner.Tap(months > 0 ? "<" : ">");
+            string Day(int day) => AppDriver.Wait(() => cal.MonthRecords?.FirstOrDefault()?.AttendanceDt == "01/12/2026" ? ((Grid)((StackLayout)cal.Content).Children[1]).Children.OfType<Label>()
+                .Single(l => l.Text == day.ToString()).BackgroundColor.ToHex() : null);
+            Assert.Equal("#FF00B050", Day(1));   // checked in and out
+            Assert.Equal("#FF4D8597", Day(25));  // Christmas
+            Assert.Equal("#FFA733A0", Day(6));   // a Sunday
+        }
     }
 }

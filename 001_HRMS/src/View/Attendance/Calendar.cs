@@ -62,7 +62,7 @@ namespace HRMS.View.Attendance
             string r = (remark ?? "").ToLower().Trim();
             if (r.Length == 0) return Color.FromHex("#E5E5E5");
             if (r.Contains("holiday")) return Color.FromHex("#4D8597");
-            if (r.Contains("week off") || r.Contains("weekoff") || r == "wo") return Color.FromHex("#A733A0");
+            if (r.Contains("week off") || r.Contains("weekly off") || r.Contains("weekoff") || r == "wo") return Color.FromHex("#A733A0");
             if (r.Contains("half")) return Color.FromHex("#0032CA");
             if (r.Contains("leave")) return Color.FromHex("#FF5F31");
             if (r == "od" || r.Contains("on duty") || r.Contains("onduty")) return Color.FromHex("#556B2F");
