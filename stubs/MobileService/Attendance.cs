@@ -70,6 +70,8 @@ public static class Attendance
     /// <summary>The service's own address, for links into it.</summary>
     public static string Base(HttpRequest r) => $"{r.Scheme}://{r.Host}/HRMSMobileService.svc";
 
+    static string Hm(string? time) => time == null ? "" : TimeSpan.Parse(time).ToString(@"hh\:mm");
+
     public static List<Punch> Punches(Store store) => store.Table<Punch>("punches");
 
     public static string SiteName(Store store, string id) => store.Table<Site>("sites").FirstOrDefault(s => s.SiteId == id)?.SiteDetail ?? "";
@@ -213,7 +215,7 @@ public static class Attendance
                 {
                     var date = day.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
                     var punches = store.Table<Punch>("punches").Where(p => p.EmpCd == e.EmpCode && p.Date == date).OrderBy(p => p.Time).ToList();
-                    string inTime = punches.FirstOrDefault(p => p.Type == "CheckIn")?.Time ?? "", outTime = punches.LastOrDefault(p => p.Type == "CheckOut")?.Time ?? "";
+                    string inTime = Hm(punches.FirstOrDefault(p => p.Type == "CheckIn")?.Time), outTime = Hm(punches.LastOrDefault(p => p.Type == "CheckOut")?.Time);
                     var leave = Applications.Leaves(store).FirstOrDefault(a => a.EmpCd == e.EmpCode && a.Status == "A" && Api.Date(a.FromDt) <= day && day <= Api.Date(a.ToDt));
                     var holiday = store.Table<HolidayRow>("holidays").FirstOrDefault(h => h.HolidayDate == date);
                     var remark = inTime != "" && outTime != "" ? "Full Day Present" : leave != null ? "Full Day Leave" : holiday != null ? "Paid Holiday."

@@ -85,11 +85,9 @@ namespace Mobile.Tests
             Assert.Contains("wrong site", Alert(() => MobileHostRunner.Tap("btninout")));
         }
 
-        [Fact]
-        public void ElvarosCheckInAndOutOfTheDayShowInItsStatusReport()
+        // On elvaro's check-in page: checks in and out (or out and in); gives the first done.
+        static string InAndOut()
         {
-            LogIn("elvaro", "emp1");
-            Open<HRMS.View.Attendance.ElvaroCheckInOut>("Attendance Payslip", "Check In Out Elvaro");
             var first = AppDriver.Wait(() => MobileHostRunner.Rows("lstApplication").Count > 0 || MobileHostRunner.Find<Frame>("NoRecordFound").IsVisible ? Text("btninout") : null);
             MobileHostRunner.AcceptAlerts = true;
             try
@@ -100,6 +98,15 @@ namespace Mobile.Tests
                 AppDriver.Wait(() => Text("btninout") == first);
             }
             finally { MobileHostRunner.AcceptAlerts = false; }
+            return first;
+        }
+
+        [Fact]
+        public void ElvarosCheckInAndOutOfTheDayShowInItsStatusReport()
+        {
+            LogIn("elvaro", "emp1");
+            Open<HRMS.View.Attendance.ElvaroCheckInOut>("Attendance Payslip", "Check In Out Elvaro");
+            var first = InAndOut();
 
             MobileHostRunner.Tap("Attendance Payslip");
             Open<HRMS.View.Attendance.ElvaroCheckInOutStatus>("Check In Out Status Elvaro");
@@ -190,6 +197,21 @@ namespace Mobile.Tests
             Assert.Equal("#FF00B050", Day(1));   // checked in and out
             Assert.Equal("#FF4D8597", Day(25));  // Christmas
             Assert.Equal("#FFA733A0", Day(6));   // a Sunday
+        }
+
+        [Fact]
+        public void TodaysCheckInAndOutMakeTodayPresentInTheAttendanceTableAndItsDetail()
+        {
+            LogIn("elvaro", "mgr1");
+            Open<HRMS.View.Attendance.ElvaroCheckInOut>("Attendance Payslip", "Check In Out Elvaro");
+            InAndOut();
+            MobileHostRunner.Tap("Attendance Payslip");
+            Open<HRMS.View.Attendance.AttendanceList>("Attendance Table");
+            var row = AppDriver.Wait(() => MobileHostRunner.Rows("ListAttendanceTable").FirstOrDefault(r => r.StartsWith(Today)));
+            Assert.StartsWith(Today + " | Full Day Present", row);
+            MobileHostRunner.Tap(Today);
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Attendance.AttendanceDetails && Text("lblRemark") == "Full Day Present" &&
+                Text("lblAttendanceDt") == DateTime.Now.ToString("dd MMMM yyyy") && Text("lblInTime").Length == 5);
         }
     }
 }
