@@ -2,6 +2,7 @@
 // punches recorded, the holidays, the approved leave and the Sunday weekly off; the sites, check-in and
 // check-out posted with the phone's position (and selfie), their history and the manager's team view.
 using System.Globalization;
+using System.Text;
 
 namespace MobileService;
 
@@ -61,6 +62,12 @@ public static class Attendance
         public string AttnedTime { get; set; } = "";
     }
 
+    sealed class Salary
+    {
+        public string EmpCd { get; set; } = "";
+        public decimal Gross { get; set; }
+    }
+
     sealed class HolidayRow
     {
         public string Holiday { get; set; } = "";
@@ -108,6 +115,71 @@ public static class Attendance
             }
             return Results.Json(new { Flag = true, Message = posts[^1].Type + " recorded.", PostedDateTime = now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) }, Api.Json);
         }
+    }
+
+    /// <summary>One day of an employee's month (LstAttendanceDtlDA).</summary>
+    public sealed record Day(string AttendanceDt, string EmpCd, string EmpNm, string InTime, string OutTime, string WorkingHrs, string LateArrival,
+        string EarlyDeparture, string OverTime, string Shift, string Remark, string Reason);
+
+    /// <summary>The employee's month day by day: present (checked in and out), on approved leave, a holiday, the Sunday off, or absent.</summary>
+    public static List<Day> Month(Store store, Employee e, int year, int month) =>
+        Enumerable.Range(1, DateTime.DaysInMonth(year, month)).Select(d => new DateTime(year, month, d)).Select(day =>
+        {
+            var date = day.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+            var punches = store.Table<Punch>("punches").Where(p => p.EmpCd == e.EmpCode && p.Date == date).OrderBy(p => p.Time).ToList();
+            string inTime = Hm(punches.FirstOrDefault(p => p.Type == "CheckIn")?.Time), outTime = Hm(punches.LastOrDefault(p => p.Type == "CheckOut")?.Time);
+            var leave = Applications.Leaves(store).FirstOrDefault(a => a.EmpCd == e.EmpCode && a.Status == "A" && Api.Date(a.FromDt) <= day && day <= Api.Date(a.ToDt));
+            var holiday = store.Table<HolidayRow>("holidays").FirstOrDefault(h => h.HolidayDate == date);
+            var remark = inTime != "" && outTime != "" ? "Full Day Present" : leave != null ? "Full Day Leave" : holiday != null ? "Paid Holiday."
+                : day.DayOfWeek == DayOfWeek.Sunday ? "Weekly Off : Sunday" : "Absent";
+            var hours = inTime != "" && outTime != "" ? (TimeSpan.Parse(outTime) - TimeSpan.Parse(inTime)).ToString(@"hh\:mm") : "";
+            return new Day(date, e.EmpCode, e.EmpName, inTime, outTime, hours, "", "", "", "General", remark,
+                leave != null ? Applications.LeaveName(store, leave.LeaveCd) : holiday?.Holiday ?? "");
+        }).ToList();
+
+    /// <summary>The payslip of a month that has ended: the gross of seed.json's salaries paid for the days not absent.</summary>
+    static byte[] Payslip(Store store, Employee e, int year, int month)
+    {
+        var days = Month(store, e, year, month);
+        decimal gross = store.Table<Salary>("salaries").FirstOrDefault(x => x.EmpCd == e.EmpCode)?.Gross ?? 0;
+        int absent = days.Count(d => d.Remark == "Absent"), paid = days.Count - absent;
+        string Count(string remark) => days.Count(d => d.Remark.StartsWith(remark)).ToString();
+        return Pdf(new[]
+        {
+            "Payslip for " + new DateTime(year, month, 1).ToString("MMMM yyyy", CultureInfo.InvariantCulture), "",
+            $"Employee: {e.EmpCode} - {e.EmpName}", $"Designation: {e.Designation}", $"Department: {e.Department}", "",
+            $"Days in month: {days.Count}", $"Present: {Count("Full Day Present")}", $"Leave: {Count("Full Day Leave")}", $"Holidays: {Count("Paid Holiday")}",
+            $"Weekly off: {Count("Weekly Off")}", $"Absent: {absent}", $"Paid days: {paid}", "",
+            $"Gross salary: {Api.Amount(gross)}", $"Net pay: {Api.Amount(Math.Round(gross * paid / days.Count, 2))}",
+        });
+    }
+
+    /// <summary>A one-page PDF of text lines in Helvetica, written out by hand.</summary>
+    static byte[] Pdf(IEnumerable<string> lines)
+    {
+        var text = new StringBuilder("BT /F1 11 Tf 50 790 Td 16 TL\n");
+        foreach (var line in lines)
+            text.Append('(').Append(line.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)")).Append(") '\n");
+        text.Append("ET");
+        var objects = new[]
+        {
+            "<< /Type /Catalog /Pages 2 0 R >>", "<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
+            "<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 4 0 R >> >> /Contents 5 0 R >>",
+            "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>", $"<< /Length {text.Length} >>\nstream\n{text}\nendstream",
+        };
+        var pdf = new StringBuilder("%PDF-1.4\n");
+        var offsets = new List<int>();
+        for (int i = 0; i < objects.Length; i++)
+        {
+            offsets.Add(pdf.Length);
+            pdf.Append($"{i + 1} 0 obj\n{objects[i]}\nendobj\n");
+        }
+        int xref = pdf.Length;
+        pdf.Append($"xref\n0 {objects.Length + 1}\n0000000000 65535 f \n");
+        foreach (var offset in offsets)
+            pdf.Append($"{offset:D10} 00000 n \n");
+        pdf.Append($"trailer\n<< /Size {objects.Length + 1} /Root 1 0 R >>\nstartxref\n{xref}\n%%EOF\n");
+        return Encoding.ASCII.GetBytes(pdf.ToString());
     }
 
     public static void MapAttendance(this IEndpointRouteBuilder svc, Store store)
@@ -204,6 +276,30 @@ public static class Attendance
             }
         });
 
+        // A month that has ended, from the joining month on: its payslip is mailed and linked.
+        svc.MapGet("/GetPayslip", (HttpRequest r) =>
+        {
+            lock (store.Sync)
+            {
+                var e = store.Employee(Api.Q(r, "EmpCd"));
+                if (e == null || !int.TryParse(Api.Q(r, "PayMonth"), out var month) || !int.TryParse(Api.Q(r, "PayYear"), out var year) || month < 1 || month > 12
+                    || new DateTime(year, month, 1).AddMonths(1) > DateTime.Today || new DateTime(year, month, DateTime.DaysInMonth(year, month)) < (Api.Date(e.Join_Dt) ?? DateTime.MinValue))
+                    return Results.Json(new { AttachementLink = "", Flag = false, Message = "Payslip not generated for this month." }, Api.Json);
+                var link = $"{Base(r)}/Payslip/{e.EmpCode}/{year}/{month}";
+                store.Send(e.Email, "Payslip for " + new DateTime(year, month, 1).ToString("MMMM yyyy", CultureInfo.InvariantCulture), "Your payslip: " + link);
+                return Results.Json(new { AttachementLink = link, Flag = true, Message = "Payslip generated and mailed." }, Api.Json);
+            }
+        });
+
+        svc.MapGet("/Payslip/{empCd}/{year:int}/{month:int}", (string empCd, int year, int month) =>
+        {
+            lock (store.Sync)
+            {
+                var e = store.Employee(empCd);
+                return e == null || month < 1 || month > 12 ? Results.NotFound() : Results.File(Payslip(store, e, year, month), "application/pdf", $"Payslip-{e.EmpCode}-{year}-{month:D2}.pdf");
+            }
+        });
+
         svc.MapGet("/GetAttendanceTableList", (HttpRequest r) =>
         {
             lock (store.Sync)
@@ -211,23 +307,7 @@ public static class Attendance
                 var e = store.Employee(Api.Q(r, "EmpCd"));
                 if (e == null || !int.TryParse(Api.Q(r, "Month"), out var month) || !int.TryParse(Api.Q(r, "Year"), out var year) || month < 1 || month > 12)
                     return Results.Json(new { Flag = false, Message = "No record found.", lstAttendanceDtl = Array.Empty<object>() }, Api.Json);
-                var days = Enumerable.Range(1, DateTime.DaysInMonth(year, month)).Select(d => new DateTime(year, month, d)).Select(day =>
-                {
-                    var date = day.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
-                    var punches = store.Table<Punch>("punches").Where(p => p.EmpCd == e.EmpCode && p.Date == date).OrderBy(p => p.Time).ToList();
-                    string inTime = Hm(punches.FirstOrDefault(p => p.Type == "CheckIn")?.Time), outTime = Hm(punches.LastOrDefault(p => p.Type == "CheckOut")?.Time);
-                    var leave = Applications.Leaves(store).FirstOrDefault(a => a.EmpCd == e.EmpCode && a.Status == "A" && Api.Date(a.FromDt) <= day && day <= Api.Date(a.ToDt));
-                    var holiday = store.Table<HolidayRow>("holidays").FirstOrDefault(h => h.HolidayDate == date);
-                    var remark = inTime != "" && outTime != "" ? "Full Day Present" : leave != null ? "Full Day Leave" : holiday != null ? "Paid Holiday."
-                        : day.DayOfWeek == DayOfWeek.Sunday ? "Weekly Off : Sunday" : "Absent";
-                    var hours = inTime != "" && outTime != "" ? (TimeSpan.Parse(outTime) - TimeSpan.Parse(inTime)).ToString(@"hh\:mm") : "";
-                    return new
-                    {
-                        AttendanceDt = date, EmpCd = e.EmpCode, EmpNm = e.EmpName, InTime = inTime, OutTime = outTime, WorkingHrs = hours,
-                        LateArrival = "", EarlyDeparture = "", OverTime = "", Shift = "General", Remark = remark,
-                        Reason = leave != null ? Applications.LeaveName(store, leave.LeaveCd) : holiday?.Holiday ?? "",
-                    };
-                }).ToList();
+                var days = Month(store, e, year, month);
                 return Results.Json(new { Flag = true, Message = "", lstAttendanceDtl = days }, Api.Json);
             }
         });

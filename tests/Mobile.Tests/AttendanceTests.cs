@@ -167,20 +167,26 @@ namespace Mobile.Tests
             AppDriver.Wait(() => MobileHostRunner.Find<View>("NoRecordFound").IsVisible || !MobileHostRunner.Rows("lstGetEmpChkData").Any(r => r.EndsWith(remark)));
         }
 
-        [Fact]
-        public void ACheckInStartsTheBackgroundPostOfThePhonesPositionToTheService()
+        // What the host writes to its log while act runs, up to the first line that matches.
+        static string Logged(Action act, Func<string, bool> match)
         {
             var lines = new System.Collections.Generic.List<string>();
             var output = HostLog.Output;
             HostLog.Output = line => { lock (lines) lines.Add(line); output?.Invoke(line); };
             try
             {
-                LogIn("braleren", "hod1");
-                Open<HRMS.View.Attendance.CheckInOut>("Attendance Payslip", "Check In Out");
-                if (Punch("Head Office") != "CheckIn") Punch("Head Office");
-                AppDriver.Wait(() => { lock (lines) return lines.Contains("location posted: 1 position(s) kept."); });
+                act();
+                return AppDriver.Wait(() => { lock (lines) return lines.FirstOrDefault(match); });
             }
             finally { HostLog.Output = output; }
+        }
+
+        [Fact]
+        public void ACheckInStartsTheBackgroundPostOfThePhonesPositionToTheService()
+        {
+            LogIn("braleren", "hod1");
+            Open<HRMS.View.Attendance.CheckInOut>("Attendance Payslip", "Check In Out");
+            Logged(() => { if (Punch("Head Office") != "CheckIn") Punch("Head Office"); }, l => l == "location posted: 1 position(s) kept.");
         }
 
         [Fact]
@@ -212,6 +218,29 @@ namespace Mobile.Tests
             MobileHostRunner.Tap(Today);
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Attendance.AttendanceDetails && Text("lblRemark") == "Full Day Present" &&
                 Text("lblAttendanceDt") == DateTime.Now.ToString("dd MMMM yyyy") && Text("lblInTime").Length == 5);
+        }
+
+        [Fact]
+        public void APayslipOfAnEndedMonthIsMailedAndDownloadsThatMonthsPay()
+        {
+            LogIn("lorrobex", "emp1");
+            Open<HRMS.View.Attendance.Payslip>("Attendance Payslip", "Download Payslip");
+            MobileHostRunner.Tap("imgSearch_Android");
+            AppDriver.Wait(() => Text("lblSuccessMsg") == "Payslip of the current month is not generated yet");
+            var month = DateTime.Now.AddMonths(-1);
+            MobileHostRunner.Pick("MonthPicker1", month.ToString("MMMM"));
+            MobileHostRunner.Pick("YearPicker1", month.Year.ToString());
+            MobileHostRunner.Tap("imgSearch_Android");
+            AppDriver.Wait(() => Text("lblSuccessMsg") == "The payslip has been mailed to you");
+            var link = Logged(() => MobileHostRunner.Tap("btnDownload"), l => l.StartsWith("open uri: ")).Substring(10);
+            using (var http = new System.Net.Http.HttpClient())
+            {
+                var pdf = System.Text.Encoding.ASCII.GetString(http.GetByteArrayAsync(link).Result);
+                Assert.StartsWith("%PDF", pdf);
+                Assert.Contains("(Payslip for " + month.ToString("MMMM yyyy") + ")", pdf);
+                Assert.Contains("(Employee: E001 - Asha Verma)", pdf);
+                Assert.Contains("(Gross salary: 60000.00)", pdf);
+            }
         }
     }
 }
