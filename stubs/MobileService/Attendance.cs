@@ -1,6 +1,7 @@
 // Stands in for the attendance part of HRMSMobileService.svc: an employee's month, day by day, from the
 // punches recorded, the holidays, the approved leave and the Sunday weekly off; the sites, check-in and
-// check-out posted with the phone's position (and selfie), their history and the manager's team view.
+// check-out posted with the phone's position (and selfie), their history and the manager's team view; the
+// payslip of a month; the daily time sheet.
 using System.Globalization;
 using System.Text;
 
@@ -60,6 +61,30 @@ public static class Attendance
     {
         public string EmpCd { get; set; } = "";
         public string AttnedTime { get; set; } = "";
+    }
+
+    /// <summary>A time-sheet entry (TimeSheetEntryFormClass as posted, LstTimeSheetDtl as read).</summary>
+    public sealed class TimeSheetRow
+    {
+        public string dailyId { get; set; } = "";
+        public string EmpCd { get; set; } = "";
+        public string ActivityDate { get; set; } = "";
+        public string ActivityTypeCd { get; set; } = "";
+        public string SelfActivityCd { get; set; } = "";
+        public string Flag { get; set; } = "";
+        public string FromTime { get; set; } = "";
+        public string ToTime { get; set; } = "";
+        public string WorkHr { get; set; } = "";
+        public string WorkDetail { get; set; } = "";
+        public string? OpFlag { get; set; }
+        public string? pdailyId { get; set; }
+    }
+
+    sealed class Activity
+    {
+        public string ActivityTypeCd { get; set; } = "";
+        public string Text { get; set; } = "";
+        public string Value { get; set; } = "";
     }
 
     sealed class Salary
@@ -297,6 +322,61 @@ public static class Attendance
             {
                 var e = store.Employee(empCd);
                 return e == null || month < 1 || month > 12 ? Results.NotFound() : Results.File(Payslip(store, e, year, month), "application/pdf", $"Payslip-{e.EmpCode}-{year}-{month:D2}.pdf");
+            }
+        });
+
+        svc.MapGet("/GetActivityType", () =>
+        {
+            lock (store.Sync)
+            {
+                var list = store.Table<Activity>("activityTypes").Select(a => new { a.Text, a.Value }).ToList();
+                return Results.Json(new { Flag = list.Count > 0, Message = list.Count > 0 ? "" : "No activity type found.", lstListComboData = list }, Api.Json);
+            }
+        });
+
+        svc.MapGet("/GetSelfActivity", (HttpRequest r) =>
+        {
+            lock (store.Sync)
+            {
+                var list = store.Table<Activity>("selfActivities").Where(a => a.ActivityTypeCd == Api.Q(r, "ActivityTypeCd")).Select(a => new { a.Text, a.Value }).ToList();
+                return Results.Json(new { Flag = list.Count > 0, Message = list.Count > 0 ? "" : "No activity found.", lstListComboData = list }, Api.Json);
+            }
+        });
+
+        // OpFlag I adds an entry, U changes entry pdailyId; an entry may not overlap another of the same day.
+        svc.MapPost("/PostDailyTimeSheet", async (HttpRequest r) =>
+        {
+            var req = await Api.Body<TimeSheetRow>(r);
+            lock (store.Sync)
+            {
+                var rows = store.Table<TimeSheetRow>("timeSheets");
+                var e = store.Employee(req?.EmpCd);
+                var old = req?.OpFlag == "U" ? rows.FirstOrDefault(t => t.dailyId == req.pdailyId && t.EmpCd == e?.EmpCode) : null;
+                if (e == null || req!.OpFlag != "I" && old == null || Api.Date(req.ActivityDate) == null || !TimeSpan.TryParse(req.FromTime, out var from) || !TimeSpan.TryParse(req.ToTime, out var to))
+                    return Results.Json(new { Flag = false, Message = "Time sheet entry not saved." }, Api.Json);
+                if (rows.Any(t => t != old && t.EmpCd == e.EmpCode && t.ActivityDate == req.ActivityDate && TimeSpan.Parse(t.FromTime) < to && from < TimeSpan.Parse(t.ToTime)))
+                    return Results.Json(new { Flag = false, Message = "The time overlaps an entry already made for that day." }, Api.Json);
+                var row = old ?? new TimeSheetRow { dailyId = (rows.Select(t => int.Parse(t.dailyId)).DefaultIfEmpty(0).Max() + 1).ToString(), EmpCd = e.EmpCode };
+                (row.ActivityDate, row.ActivityTypeCd, row.SelfActivityCd, row.Flag, row.FromTime, row.ToTime, row.WorkHr, row.WorkDetail) =
+                    (req.ActivityDate, req.ActivityTypeCd, req.SelfActivityCd ?? "", req.Flag, req.FromTime, req.ToTime, (to - from).ToString(@"hh\:mm"), req.WorkDetail);
+                if (old == null)
+                    rows.Add(row);
+                return Results.Json(new { Flag = true, Message = old == null ? "Time sheet entry saved." : "Time sheet entry updated." }, Api.Json);
+            }
+        });
+
+        svc.MapGet("/GetDailyTimeSheet", (HttpRequest r) =>
+        {
+            lock (store.Sync)
+            {
+                var e = store.Employee(Api.Q(r, "EmpCd"));
+                var list = store.Table<TimeSheetRow>("timeSheets").Where(t => t.EmpCd == e?.EmpCode && t.ActivityDate == Api.Q(r, "DailyDate")).OrderBy(t => TimeSpan.Parse(t.FromTime)).Select(t => new
+                {
+                    t.ActivityDate, t.ActivityTypeCd, ActivityTypeNm = store.Table<Activity>("activityTypes").FirstOrDefault(a => a.Value == t.ActivityTypeCd)?.Text ?? "",
+                    t.Flag, t.FromTime, t.SelfActivityCd, SelfActivityNm = store.Table<Activity>("selfActivities").FirstOrDefault(a => a.Value == t.SelfActivityCd)?.Text ?? "",
+                    t.ToTime, t.WorkDetail, t.WorkHr, t.dailyId,
+                }).ToList();
+                return Results.Json(new { Flag = list.Count > 0, Message = list.Count > 0 ? "" : "No record found.", lstTimeSheetDtl = list }, Api.Json);
             }
         });
 

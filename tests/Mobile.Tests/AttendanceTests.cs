@@ -242,5 +242,68 @@ namespace Mobile.Tests
                 Assert.Contains("(Gross salary: 60000.00)", pdf);
             }
         }
+
+        // A day of its own for a test's time sheet (an entry may not overlap another of its day).
+        static DateTime SheetDay => DateTime.Today.AddDays(-new Random().Next(1, 3000));
+
+        // Fills the time-sheet entry form and saves it; gives the alert or toast that answers.
+        static string Sheet(DateTime day, string type, string activity, string from, string to, string work)
+        {
+            MobileHostRunner.PickDate("DatePickerDate", day);
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("PckrActivityType").Items.Contains(type));
+            MobileHostRunner.Pick("PckrActivityType", type);
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("PckrSelfActivity").Items.Contains(activity));
+            MobileHostRunner.Pick("PckrSelfActivity", activity);
+            MobileHostRunner.Pick("Pckrflags", "Productive");
+            MobileHostRunner.PickTime("TimePckrFromTime", TimeSpan.Parse(from));
+            MobileHostRunner.PickTime("TimePckrToTime", TimeSpan.Parse(to));
+            AppDriver.Type("txtboxReason", work);
+            return Alert(() => MobileHostRunner.Tap("btnTimeSheetEntrysave"));
+        }
+
+        [Fact]
+        public void ATimeSheetEntrySavedShowsInTheReportOfItsDay()
+        {
+            var day = SheetDay;
+            LogIn("braleren", "emp2");
+            Open<HRMS.View.Attendance.TimeSheetEntry>("Attendance Payslip", "Time Sheet Entry");
+            Assert.Contains("Reason should not be blank", Sheet(day, "Development", "Coding", "09:00", "11:30", ""));
+            Assert.Contains("saved", Sheet(day, "Development", "Coding", "09:00", "11:30", "Wrote the sheet"));
+            MobileHostRunner.Tap("Attendance Payslip");
+            Open<HRMS.View.Attendance.TimeSheetReport>("Time Sheet Record");
+            MobileHostRunner.PickDate("DatePickerDate", day);
+            AppDriver.Wait(() => MobileHostRunner.Rows("lstTimeSheetRecordList").Contains("From : | To : | Working Hours : | 09:00 | 11:30 | 02:30 | Description | Wrote the sheet"));
+        }
+
+        [Fact]
+        public void AnEntryOverlappingAnotherOfItsDayIsRefused()
+        {
+            var day = SheetDay;
+            LogIn("lorrobex", "emp2");
+            Open<HRMS.View.Attendance.TimeSheetEntry>("Attendance Payslip", "Time Sheet Entry");
+            Assert.Contains("saved", Sheet(day, "Meeting", "Client Call", "14:00", "15:00", "Call"));
+            Assert.Contains("overlaps", Sheet(day, "Training", "Classroom", "14:30", "16:00", "Class"));
+            Assert.Contains("saved", Sheet(day, "Training", "Classroom", "15:00", "16:00", "Class"));
+        }
+
+        [Fact]
+        public void ATimeSheetEntryEditedFromTheReportChangesThere()
+        {
+            var day = SheetDay;
+            LogIn("braleren", "hod1");
+            Open<HRMS.View.Attendance.TimeSheetEntry>("Attendance Payslip", "Time Sheet Entry");
+            Assert.Contains("saved", Sheet(day, "Meeting", "Team Meeting", "10:00", "10:30", "Stand-up"));
+            MobileHostRunner.Tap("Attendance Payslip");
+            Open<HRMS.View.Attendance.TimeSheetReport>("Time Sheet Record");
+            MobileHostRunner.PickDate("DatePickerDate", day);
+            AppDriver.Wait(() => MobileHostRunner.Rows("lstTimeSheetRecordList").Any(r => r.EndsWith("Stand-up")));
+            MobileHostRunner.Tap("imgEdit");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Attendance.TimeSheetEntry && Text("lblTotalWorkingHours") == "00:30");
+            MobileHostRunner.PickTime("TimePckrToTime", TimeSpan.Parse("11:15"));
+            AppDriver.Type("txtboxReason", "Stand-up and planning");
+            Assert.Contains("updated", Alert(() => MobileHostRunner.Tap("btnTimeSheetEntrysave")));
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Attendance.TimeSheetReport &&
+                MobileHostRunner.Rows("lstTimeSheetRecordList").SequenceEqual(new[] { "From : | To : | Working Hours : | 10:00 | 11:15 | 01:15 | Description | Stand-up and planning" }));
+        }
     }
 }
