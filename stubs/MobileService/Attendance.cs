@@ -1,7 +1,7 @@
 // Stands in for the attendance part of HRMSMobileService.svc: an employee's month, day by day, from the
 // punches recorded, the holidays, the approved leave and the Sunday weekly off; the sites, check-in and
 // check-out posted with the phone's position (and selfie), their history and the manager's team view; the
-// payslip of a month; the daily time sheet.
+// payslip of a month; the daily time sheet; the holiday list.
 using System.Globalization;
 using System.Text;
 
@@ -377,6 +377,17 @@ public static class Attendance
                     t.ToTime, t.WorkDetail, t.WorkHr, t.dailyId,
                 }).ToList();
                 return Results.Json(new { Flag = list.Count > 0, Message = list.Count > 0 ? "" : "No record found.", lstTimeSheetDtl = list }, Api.Json);
+            }
+        });
+
+        // The employee's holidays from this year's first day on, soonest first.
+        svc.MapGet("/GetHolidayList", (HttpRequest r) =>
+        {
+            lock (store.Sync)
+            {
+                var e = store.Employee(Api.Q(r, "EmpCd"));
+                var list = e == null ? new List<HolidayRow>() : store.Table<HolidayRow>("holidays").Where(h => Api.Date(h.HolidayDate)?.Year >= DateTime.Today.Year).OrderBy(h => Api.Date(h.HolidayDate)).ToList();
+                return Results.Json(new { Flag = list.Count > 0, Message = list.Count > 0 ? "" : "No holiday found.", LstHolidayDtl = list.Select(h => new { EmpCd = e!.EmpCode, h.Holiday, h.HolidayDate }) }, Api.Json);
             }
         });
 

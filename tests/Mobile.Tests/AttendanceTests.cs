@@ -305,5 +305,16 @@ namespace Mobile.Tests
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Attendance.TimeSheetReport &&
                 MobileHostRunner.Rows("lstTimeSheetRecordList").SequenceEqual(new[] { "From : | To : | Working Hours : | 10:00 | 11:15 | 01:15 | Description | Stand-up and planning" }));
         }
+
+        [Fact]
+        public void TheHolidayListShowsTheComingHolidaysSoonestFirst()
+        {
+            LogIn("silver", "emp1");
+            Open<HRMS.View.Attendance.Holidays>("Attendance", "Holiday List");
+            var rows = AppDriver.Wait(() => MobileHostRunner.Rows("lstHolidaysList") is var r && r.Contains("Republic Day | 26 January 2027, Tuesday") ? r : null);
+            var dates = rows.Select(r => DateTime.ParseExact(r.Split(" | ")[1], "dd MMMM yyyy, dddd", null)).ToList();
+            Assert.Equal(dates.OrderBy(d => d), dates);
+            Assert.All(dates, d => Assert.True(d.Year >= DateTime.Today.Year));
+        }
     }
 }
