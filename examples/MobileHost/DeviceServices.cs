@@ -94,9 +94,15 @@ namespace MobileHost
 
         // What Android's StickyNotificationService does in the background: online, it posts the positions stored offline
         // and then the phone's position to the service's base URL (Type "", no site); offline, it stores the position.
-        public async void ShowNotification(bool IsAdd)
+        // The host does it on the main thread, where the app's own work on its database runs.
+        public void ShowNotification(bool IsAdd)
         {
             HostLog.Write("notification: location post requested (" + IsAdd + ")");
+            Device.BeginInvokeOnMainThread(() => PostLocation(IsAdd));
+        }
+
+        async void PostLocation(bool IsAdd)
+        {
             try
             {
                 var me = new StorageRepository(App._dbpath).GetAllData()?.FirstOrDefault();

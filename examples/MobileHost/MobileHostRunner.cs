@@ -41,6 +41,9 @@ namespace MobileHost
         public static App Start(HostSettings settings)
         {
             Init();
+            // Another phone in the same host: the app running lets its pages finish what they await from the service first
+            // (its dashboard would compare its user's device with the new phone's and send the new app to Login).
+            if (App != null) Thread.Sleep(1500);
             return Invoke(() => Load(settings));
         }
 

@@ -10,7 +10,7 @@ namespace MobileService;
 public sealed class Punch
 {
     public string EmpCd { get; set; } = "";
-    /// <summary>dd/MM/yyyy and HH:mm.</summary>
+    /// <summary>dd/MM/yyyy and HH:mm (the seed) or HH:mm:ss (posted).</summary>
     public string Date { get; set; } = "";
     public string Time { get; set; } = "";
     public string Type { get; set; } = "CheckIn";
@@ -21,8 +21,9 @@ public sealed class Punch
     public string SiteId { get; set; } = "";
     public bool IsInside { get; set; }
     public string Remarks { get; set; } = "";
-    /// <summary>The selfie's file name (silver), served at Selfie/{name}.</summary>
+    /// <summary>The selfie (silver) and its file name, served at Selfie/{name}.</summary>
     public string FileName { get; set; } = "";
+    public byte[]? Selfie { get; set; }
     public string Track => Date + " " + TimeSpan.Parse(Time).ToString(@"hh\:mm\:ss");
 }
 
@@ -113,8 +114,8 @@ public static class Attendance
         Punches(store).Select((p, i) => (p, i)).Where(x => x.p.EmpCd == empCd && Api.Date(x.p.Date) >= from && Api.Date(x.p.Date) <= to)
             .OrderByDescending(x => Api.Date(x.p.Date)).ThenByDescending(x => TimeSpan.Parse(x.p.Time)).ThenByDescending(x => x.i).Select(x => x.p).ToList();
 
-    /// <summary>Records the posted punches at the server's time; a selfie is kept as a file served back.</summary>
-    static IResult Post(Store store, HttpRequest r, List<PunchPost>? list)
+    /// <summary>Records the posted punches at the server's time, each with its selfie.</summary>
+    static IResult Post(Store store, List<PunchPost>? list)
     {
         var now = DateTime.Now;
         lock (store.Sync)
@@ -124,18 +125,12 @@ public static class Attendance
                 return Results.Json(new { Flag = false, Message = "Check-in/out not recorded.", PostedDateTime = "" }, Api.Json);
             foreach (var p in posts)
             {
-                var file = "";
-                if (!string.IsNullOrEmpty(p.FileNameAtch))
-                {
-                    file = $"{p.Emp_Cd}-{now:yyyyMMddHHmmss}-{Punches(store).Count}.jpg";
-                    Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "hrms-mobileservice", "Selfie"));
-                    File.WriteAllBytes(Path.Combine(Path.GetTempPath(), "hrms-mobileservice", "Selfie", file), Convert.FromBase64String(p.FileNameAtch));
-                }
+                var selfie = string.IsNullOrEmpty(p.FileNameAtch) ? null : Convert.FromBase64String(p.FileNameAtch);
                 Punches(store).Add(new Punch
                 {
                     EmpCd = store.Employee(p.Emp_Cd)!.EmpCode, Date = now.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture), Time = now.ToString("HH:mm:ss"), Type = p.Type!,
                     Latitude = p.Latitude, Longitude = p.Longitude, PlaceName = p.PlaceName ?? "", DeviceId = p.DeviceId ?? "", SiteId = p.SiteId ?? "",
-                    IsInside = p.IsInside, Remarks = p.Remarks ?? "", FileName = file,
+                    IsInside = p.IsInside, Remarks = p.Remarks ?? "", Selfie = selfie, FileName = selfie == null ? "" : $"{p.Emp_Cd}-{now:yyyyMMddHHmmss}-{Punches(store).Count}.jpg",
                 });
             }
             return Results.Json(new { Flag = true, Message = posts[^1].Type + " recorded.", PostedDateTime = now.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) }, Api.Json);
@@ -236,7 +231,7 @@ public static class Attendance
             }
         });
 
-        svc.MapPost("/PostCheckiodata", async (HttpRequest r) => Post(store, r, await Api.Body<List<PunchPost>>(r)));
+        svc.MapPost("/PostCheckiodata", async (HttpRequest r) => Post(store, await Api.Body<List<PunchPost>>(r)));
 
         // The Android head's background service posts the phone's positions (Type "") to the service's base URL itself: kept apart from the punches.
         svc.MapPost("", async (HttpRequest r) =>
@@ -284,8 +279,11 @@ public static class Attendance
 
         svc.MapGet("/Selfie/{file}", (string file) =>
         {
-            var path = Path.Combine(Path.GetTempPath(), "hrms-mobileservice", "Selfie", Path.GetFileName(file));
-            return File.Exists(path) ? Results.File(path, "image/jpeg") : Results.NotFound();
+            lock (store.Sync)
+            {
+                var selfie = Punches(store).FirstOrDefault(p => p.FileName == file && p.Selfie != null)?.Selfie;
+                return selfie != null ? Results.File(selfie, "image/jpeg") : Results.NotFound();
+            }
         });
 
         // The attendance time the app sends after each punch (AttnedTime: dd/MM/yyyy hh:mm:ss) is kept.

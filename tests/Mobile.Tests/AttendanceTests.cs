@@ -34,7 +34,7 @@ namespace Mobile.Tests
         static T Open<T>(params string[] menu) where T : Page
         {
             foreach (var entry in menu) MobileHostRunner.Tap(entry);
-            return AppDriver.Wait(() => MobileHostRunner.ShownPage as T);
+            return AppDriver.Wait(() => MobileHostRunner.ShownPath.EndsWith(typeof(T).Name) ? MobileHostRunner.ShownPage as T : null);
         }
 
         static string Text(string name) => MobileHostRunner.Invoke(() => MobileHostRunner.Find<Button>(name)?.Text ?? MobileHostRunner.Find<Label>(name)?.Text);
