@@ -77,6 +77,7 @@ static class Translator
                 int idx = paramNames.ToList().FindIndex(n => n.Equals(t.Text, StringComparison.OrdinalIgnoreCase));
                 if (idx >= 0) t = new Tok(K.Op, "$" + (idx + 1));
             }
+            if (t.Text == "''" && Prev(o) is int q && o[q].Text == "=") t = t with { Text = "''::text" };   // = '': a number column reads it as 0
             if (t.Kind == K.Ident && o.Count > 0 && o[^1].Kind == K.Num) o.Add(new Tok(K.Ws, " "));   // "2and": T-SQL ends a number there
             o.Add(t);
         }

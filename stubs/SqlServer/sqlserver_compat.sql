@@ -133,10 +133,11 @@ DO $$ BEGIN
 END $$;
 
 -- a string compared with a number is read as a number (HR_ORGANIZATION_UNITS ... where type=2)
+-- (an empty string reads as 0, as SQL Server converts it: where city_id = '')
 CREATE OR REPLACE FUNCTION tsql_text_eq_int(text, integer) RETURNS boolean
-  LANGUAGE sql IMMUTABLE AS 'SELECT $1::integer = $2';
+  LANGUAGE sql IMMUTABLE AS 'SELECT coalesce(nullif(trim($1), ''''), ''0'')::integer = $2';
 CREATE OR REPLACE FUNCTION tsql_int_eq_text(integer, text) RETURNS boolean
-  LANGUAGE sql IMMUTABLE AS 'SELECT $1 = $2::integer';
+  LANGUAGE sql IMMUTABLE AS 'SELECT $1 = coalesce(nullif(trim($2), ''''), ''0'')::integer';
 DO $$ BEGIN
   IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '=' AND oprleft = 'text'::regtype AND oprright = 'integer'::regtype) THEN
     CREATE OPERATOR = (LEFTARG = text, RIGHTARG = integer, FUNCTION = tsql_text_eq_int);
@@ -169,8 +170,6 @@ END $$;
 
 -- An integer compared with a string (a lookup meaning that holds an id) compares as numbers, as SQL Server
 -- converts the string
-CREATE OR REPLACE FUNCTION tsql_int_eq_text(integer, text) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1 = $2::integer';
-CREATE OR REPLACE FUNCTION tsql_text_eq_int(text, integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1::integer = $2';
 DO $$ BEGIN
   IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '=' AND oprleft = 'integer'::regtype AND oprright = 'text'::regtype) THEN
     CREATE OPERATOR = (LEFTARG = integer, RIGHTARG = text, FUNCTION = tsql_int_eq_text);

@@ -1,0 +1,77 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Portal.Tests
+{
+    /// <summary>Jobs 141 to 158: requisitions and their approval, recruitment set-up, the public job portal, screening,
+    /// interviews, marks and hiring.</summary>
+    public class RecruitmentTests
+    {
+        static readonly string Tag = DateTime.Now.ToString("HHmmssfff");
+
+        /// <summary>Opens the page of the menu whose link starts with url.</summary>
+        static Page Menu(Browser browser, Page home, string url)
+        {
+            var link = Regex.Match(home.Html, "<li><a href='(" + Regex.Escape(url) + "[^']*)'>");
+            Assert.True(link.Success, "no menu link to " + url);
+            return browser.Get(link.Groups[1].Value);
+        }
+
+        /// <summary>The client id of control id in the grid row that shows text.</summary>
+        static string InRow(Page page, string text, string id)
+        {
+            foreach (Match row in Regex.Matches(page.Html, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline))
+                if (row.Value.Contains(text))
+                    return Regex.Match(row.Value, "id=\"([^\"]*_" + id + "(?:_\\d+)?)\"").Groups[1].Value;
+            throw new InvalidOperationException("no row " + text + " on " + page.Url);
+        }
+
+        /// <summary>Follows the link of control id.</summary>
+        static Page Follow(Browser browser, Page page, string id) =>
+            browser.Get(System.Net.WebUtility.HtmlDecode(Page.Attr(page.Tag(id), "href")));
+
+        /// <summary>The employee raises a requisition for vacancies of a position and sends it for approval; returns
+        /// the requisition page.</summary>
+        static Page Raise(Browser employee, string note, string vacancies = "2")
+        {
+            var form = employee.Post(Menu(employee, employee.Get("/HR/Dashboard/EmployeeDashboard.aspx"),
+                "/Recruitment/Recruitment Requisition/RequisitionIndex.aspx"), "btn_addnew");
+            var saved = employee.Post(form, "btn_save", ("ddl_busgroup", "1"), ("txt_req_date", "01-06-2026"),
+                ("hid_req_by_user", "2"), ("txt_req_by_user", "employee"), ("txt_coment", note), ("txt_date_frm", "01-06-2026"),
+                ("txt_due_date", "30-06-2026"));
+            Assert.Contains("successfully saved", saved.Text);
+            var line = employee.Post(saved, "lnk_add_0", ("ddl_position_0", "12"), ("ddl_jobtitle_0", "2"),
+                ("txt_vacancy_0", vacancies), ("ddl_careerlvl_0", "1"), ("txt_applybefore_0", "31-12-2099"),
+                ("ddl_qual_0", "BA"), ("ddl_shift_0", "1"));
+            return employee.Post(line, "lnk_add_0");   // saved again: sent for approval
+        }
+
+        [Fact]
+        public void Employee_raises_a_requisition_with_a_location_and_a_skill()
+        {
+            var employee = new Browser();
+            employee.Login(Users.Employee, Users.EmployeePassword);
+            var form = employee.Post(Menu(employee, employee.Get("/HR/Dashboard/EmployeeDashboard.aspx"),
+                "/Recruitment/Recruitment Requisition/RequisitionIndex.aspx"), "btn_addnew");
+            Assert.Contains("Indicate required information", employee.Post(form, "btn_save", ("txt_coment", "No group")).Text);
+            string note = "Clerks " + Tag;
+            var sent = Raise(employee, note);
+            Assert.Contains("successfully updated", sent.Text);
+            Assert.Contains("<option selected=\"selected\" value=\"12\">HR Officer</option>", sent.Html);
+            var places = Follow(employee, sent, "lnk_location_0");
+            Assert.Equal("HR Officer", places.Value("txt_pos_name_0"));
+            var placed = employee.Post(places, "lnk_add_0", ("ddl_location_0", "1"), ("txt_vaccancies_0", "2"),
+                ("ddl_city_0", "1"));
+            Assert.Contains("successfully saved", placed.Text);
+            Assert.Equal("2", placed.Value("txt_vaccancies_0"));
+            var skills = employee.Post(Follow(employee, sent, "lnk_skills_0"), "lnk_add_0", ("ddl_request_0", "SKILL"),
+                ("txt_desc_0", "Typing " + Tag), ("txt_totalscore_0", "10"), ("txt_minscore_0", "5"),
+                ("txt_sequence_0", "1"), ("chk_publish_0", "on"));
+            Assert.Contains("successfully saved", skills.Text);
+            Assert.Equal("Typing " + Tag, skills.Value("txt_desc_0"));
+            var index = employee.Get("/Recruitment/Recruitment Requisition/RequisitionIndex.aspx");
+            Assert.Matches(note + "</td>.*?<td>Initiated</td>", Regex.Replace(index.Html, "\\s+", " "));
+        }
+    }
+}
