@@ -73,5 +73,31 @@ namespace Portal.Tests
             var index = employee.Get("/Recruitment/Recruitment Requisition/RequisitionIndex.aspx");
             Assert.Matches(note + "</td>.*?<td>Initiated</td>", Regex.Replace(index.Html, "\\s+", " "));
         }
+    
+        /// <summary>Opens the newest notification of the bell whose subject starts with subject.</summary>
+        static Page OpenBell(Browser browser, Page home, string subject)
+        {
+            var link = Regex.Match(home.Html, "id=\"([^\"]*Rpt_notification[^\"]*_LinkButton1[^\"]*)\"[^>]*>" + subject);
+            Assert.True(link.Success, "no notification " + subject);
+            return browser.Post(home, link.Groups[1].Value);
+        }
+
+        [Fact]
+        public void Supervisor_approves_a_requisition_from_the_bell_and_the_employee_sees_it_approved()
+        {
+            var employee = new Browser();
+            employee.Login(Users.Employee, Users.EmployeePassword);
+            string note = "Approve " + Tag;
+            Raise(employee, note);
+            var admin = new Browser();
+            var request = OpenBell(admin, admin.Login(Users.Admin, Users.AdminPassword), "Required HR Officer");
+            Assert.Equal("/Recruitment/Recruitment Requisition/Recruitment_Requisition_ReadOnly.aspx", Uri.UnescapeDataString(request.Path));
+            Assert.Equal(note, request.Value("txt_coment"));
+            Assert.Contains("<td>HR Officer</td><td>Officer</td><td>2</td>", request.Html);
+            Assert.Contains("Request has been Accepted", admin.Post(request, "btn_apr").Text);
+            var status = OpenBell(employee, employee.Get("/HR/Dashboard/EmployeeDashboard.aspx"), "Your Request Against " + note + " has been Approved");
+            Assert.Equal(note, status.Value("txt_coment"));
+            Assert.Matches(note + "</td>.*?<td>Approved</td>", Regex.Replace(employee.Get("/Recruitment/Recruitment Requisition/RequisitionIndex.aspx").Html, "\\s+", " "));
+        }
     }
 }
