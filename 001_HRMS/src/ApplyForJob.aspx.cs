@@ -233,7 +233,8 @@ namespace HRMS
                 {
                     // Normalising the base folder with one trailing backslash lets the prefix
                     // checks below compare whole folder names.
-                    string baseDir = Path.GetFullPath(HostingEnvironment.MapPath("~/Recruitment/RecruitmentCVs")).TrimEnd('\\') + "\\";
+                    // the trailing separators go through GetFullPath too, which writes them as the system's ('/' on Mono)
+                    string baseDir = Path.GetFullPath(Path.GetFullPath(HostingEnvironment.MapPath("~/Recruitment/RecruitmentCVs")).TrimEnd('\\') + "\\");
                     string loc = Path.GetFullPath(baseDir + "Candidate-" + Global.Decrypt(Request.QueryString["req_id"].ToString()) + "-" + Global.Decrypt(Request.QueryString["pos"].ToString()) + "-" + Global.Decrypt(Request.QueryString["loc"].ToString()));
                     // The decrypted query values become part of the folder name; if the resolved
                     // folder is not inside the CV folder the request stops before anything is
@@ -254,7 +255,7 @@ namespace HRMS
                     string target = Path.GetFullPath(loc + "\\" + fileName + "-" + hid_vac.Value);
                     // A file name that resolves outside the candidate folder ends the request
                     // here, after the header row has already been inserted.
-                    if (!target.StartsWith(loc.TrimEnd('\\') + "\\", StringComparison.OrdinalIgnoreCase))
+                    if (!target.StartsWith(Path.GetFullPath(loc.TrimEnd('\\') + "\\"), StringComparison.OrdinalIgnoreCase))
                     {
                         return;
                     }

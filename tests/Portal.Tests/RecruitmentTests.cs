@@ -99,5 +99,65 @@ namespace Portal.Tests
             Assert.Equal(note, status.Value("txt_coment"));
             Assert.Matches(note + "</td>.*?<td>Approved</td>", Regex.Replace(employee.Get("/Recruitment/Recruitment Requisition/RequisitionIndex.aspx").Html, "\\s+", " "));
         }
+    
+        /// <summary>The admin approves the newest requisition from the bell; returns the admin's browser.</summary>
+        static Browser Approve(string note)
+        {
+            var admin = new Browser();
+            var request = OpenBell(admin, admin.Login(Users.Admin, Users.AdminPassword), "Required HR Officer");
+            Assert.Equal(note, request.Value("txt_coment"));
+            admin.Post(request, "btn_apr");
+            return admin;
+        }
+
+        /// <summary>A requisition raised by the employee and approved by the admin; returns the admin's browser.</summary>
+        static Browser Approved(string note)
+        {
+            var employee = new Browser();
+            employee.Login(Users.Employee, Users.EmployeePassword);
+            Raise(employee, note);
+            return Approve(note);
+        }
+
+        /// <summary>A candidate applies on the public portal (no login) for the newest vacancy of HR Officer with a CV.</summary>
+        static Page Apply(string first, string last)
+        {
+            var visitor = new Browser();
+            var jobs = visitor.Post(visitor.Get("/Portal/ViewJobs.aspx"), "btn_search", ("ddl_job", "12"));
+            var job = visitor.Post(jobs, "lnk_title_0");
+            return visitor.PostFile(job, "btn_save", "FileUpload1", "cv.pdf", System.Text.Encoding.ASCII.GetBytes("%PDF-1.4 CV of " + first),
+                ("txt_fname", first), ("txt_lname", last), ("txt_dob", "1990-05-01"), ("txt_mob", "0300-1234567"),
+                ("txt_email", first + "@mail.example"), ("txt_curr_sal", "50000"), ("txt_exp_sal", "70000"), ("txt_notice_pr", "30"));
+        }
+
+        [Fact]
+        public void Approved_vacancy_shows_on_the_public_portal_and_a_candidate_applies_with_a_cv()
+        {
+            string note = "Portal " + Tag;
+            var employee = new Browser();
+            employee.Login(Users.Employee, Users.EmployeePassword);
+            Raise(employee, note);
+            var visitor = new Browser();
+            var jobs = visitor.Post(visitor.Get("/Portal/ViewJobs.aspx"), "btn_search", ("ddl_job", "12"));
+            if (jobs.Tag("lnk_title_0") != null) Assert.DoesNotContain(note, visitor.Post(jobs, "lnk_title_0").Html);   // not yet approved
+            Approve(note);
+            var list = visitor.Get("/Portal/ViewJob.aspx");
+            Assert.Contains(">HR Officer</a>", list.Html);
+            var detail = visitor.Post(list, "lbDetail_0");
+            Assert.Contains("id=\"lbl_JobCategory\">HR Officer<", detail.Html);
+            Assert.Contains("31-12-2099", detail.Html);
+            var job = visitor.Post(visitor.Post(visitor.Get("/Portal/ViewJobs.aspx"), "btn_search", ("ddl_job", "12")), "lnk_title_0");
+            Assert.Equal(note, Regex.Match(job.Html, "id=\"lbl_desc\">([^<]*)<").Groups[1].Value);
+            var sent = Apply("Sara" + Tag, "Malik");
+            Assert.Contains("disabled", sent.Tag("btn_save"));
+            // signed in, the same vacancy is applied for on its own page
+            var admin = new Browser();
+            admin.Login(Users.Admin, Users.AdminPassword);
+            var form = admin.Post(admin.Post(admin.Post(admin.Get("/Portal/ViewJobs.aspx"), "btn_search", ("ddl_job", "12")), "lnk_title_0"), "btn_apply");
+            Assert.Contains("Apply For HR Officer", form.Text);
+            var applied = admin.PostFile(form, "btn_apply", "FileUpload1", "cv.docx", new byte[] { 80, 75, 3, 4 }, ("txt_frst_name", "Omar" + Tag),
+                ("txt_lst_name", "Butt"), ("txt_dob", "1992-02-02"), ("txt_email", "omar@mail.example"), ("txt_current_sal", "40000"), ("txt_exp_salary", "60000"));
+            Assert.Contains("Your Application has been Submited Successfully", applied.Text);
+        }
     }
 }
