@@ -159,5 +159,28 @@ namespace Portal.Tests
                 ("txt_lst_name", "Butt"), ("txt_dob", "1992-02-02"), ("txt_email", "omar@mail.example"), ("txt_current_sal", "40000"), ("txt_exp_salary", "60000"));
             Assert.Contains("Your Application has been Submited Successfully", applied.Text);
         }
+    
+        [Fact]
+        public void Candidate_registers_on_the_public_portal_with_experience_and_education()
+        {
+            var visitor = new Browser();
+            var form = visitor.Get("/Portal/OpenJobPortal.aspx");
+            Assert.Contains(">Head Office</option>", form.Html);
+            var saved = visitor.Post(form, "btn_sv", ("txt_fname", "Hina " + Tag), ("txt_email", "hina@mail.example"), ("txt_mob", "0300-7654321"),
+                ("ddl_loc", "1"));
+            Assert.Contains("successfully saved", saved.Text);
+            var work = visitor.Post(saved, "GridView2_ctl02_lnk_save_0", ("GridView2_ctl02_txt_job_title_0", "Clerk"), ("txt_cmp_nm_0", "Acme " + Tag),
+                ("txt_city_0", "Lahore"), ("GridView2_ctl02_txt_frm_dt_0", "2015-01-01"), ("GridView2_ctl02_txt_to_dt_0", "2019-12-31"), ("txt_desc_0", "Filing"));
+            Assert.Contains("successfully saved", work.Text);
+            var school = visitor.Post(work, "grd_edu_ctl02_lnk_save_0", ("txt_lvl_of_edu_0", "Bachelor"), ("txt_fld_of_stdy_0", "Commerce"),
+                ("txt_schol_0", "Punjab University"), ("grd_edu_ctl02_txt_frm_dt_0", "2010-09-01"), ("grd_edu_ctl02_txt_to_dt_0", "2014-06-30"));
+            Assert.Equal("Acme " + Tag, school.Value("txt_cmp_nm_0"));
+            Assert.Equal("2019-12-31", school.Value("GridView2_ctl02_txt_to_dt_0"));
+            Assert.Equal("Punjab University", school.Value("txt_schol_0"));
+            var edited = visitor.Post(school, "grd_edu_ctl02_lnk_save_0", ("txt_fld_of_stdy_0", "Accounting"));
+            Assert.Contains("successfully updated", edited.Text);
+            Assert.Equal("Accounting", edited.Value("txt_fld_of_stdy_0"));
+            Assert.Contains("Clerk Acme " + Tag, visitor.Post(edited, "lnk_add").Text);
+        }
     }
 }

@@ -24,6 +24,13 @@ namespace HRMS.Portal
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            // the lists and the profile's grids were bound by nobody: the jobs and locations now at the first load,
+            // the grids once the account is saved and after each line
+            if (!IsPostBack)
+            {
+                BindJob();
+                BindLocation();
+            }
         }
 
         //Bind Candidate Work Experience
@@ -86,7 +93,7 @@ namespace HRMS.Portal
             spParam[4] = obj_db.dbParameter("@LOCATION", ddl_loc.SelectedValue, "String", "In");
             spParam[5] = obj_db.dbParameter("@DML_TYPE", "I", "String", "In");
             spParam[6] = obj_db.dbParameter("@POUT", "0", "Int32", "Out");
-            hid_acc.Value = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_VALVIVEL_REC_ACCOUNT_INFO_HEADER", spParam, 26);
+            hid_acc.Value = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_VALVIVEL_REC_ACCOUNT_INFO_HEADER", spParam, 6);
         }
 
         //Insert Candidate Exp
@@ -168,6 +175,8 @@ namespace HRMS.Portal
             {
                 DML();
             }
+            GetCandidateWorkExp();
+            GetCandidateEdu();
             divmessage.Visible = true;
             lbl_msg.Text = Global.save_msg;
         }
@@ -198,6 +207,7 @@ namespace HRMS.Portal
                     divmessage.Visible = true;
                     lbl_msg.Text = Global.update_msg;
                 }
+                GetCandidateWorkExp();
             }
         }
 
@@ -227,6 +237,7 @@ namespace HRMS.Portal
                     divmessage.Visible = true;
                     lbl_msg.Text = Global.update_msg;
                 }
+                GetCandidateEdu();
             }
         }
 
