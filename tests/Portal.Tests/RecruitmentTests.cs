@@ -182,5 +182,23 @@ namespace Portal.Tests
             Assert.Equal("Accounting", edited.Value("txt_fld_of_stdy_0"));
             Assert.Contains("Clerk Acme " + Tag, visitor.Post(edited, "lnk_add").Text);
         }
+    
+        [Fact]
+        public void Recruitment_actions_are_added_edited_and_deleted()
+        {
+            var admin = new Browser();
+            var page = Menu(admin, admin.Login(Users.Admin, Users.AdminPassword), "/Actions.aspx");
+            Assert.DoesNotContain("successfully", admin.Post(page, "btn_save", ("ddl_Busunit", "1"), ("txt_title", "No description")).Text);
+            string title = "Group discussion " + Tag;
+            var saved = admin.Post(page, "btn_save", ("ddl_Busunit", "1"), ("txt_title", title), ("txt_desc", "Six at a table"));
+            Assert.Contains("successfully saved", saved.Text);
+            var edit = admin.Post(saved, InRow(saved, title, "lnk_edit"));
+            Assert.Equal("Six at a table", edit.Value("txt_desc"));
+            var updated = admin.Post(edit, "btn_save", ("txt_desc", "Eight at a table"));
+            Assert.Contains("<td>" + title + "</td><td>Eight at a table</td>", updated.Html);
+            var gone = admin.Post(updated, InRow(updated, title, "lnk_delete"));
+            Assert.Contains("successfully deleted", gone.Text);
+            Assert.DoesNotContain("<td>" + title + "</td>", gone.Html);
+        }
     }
 }
