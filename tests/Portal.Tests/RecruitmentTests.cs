@@ -200,5 +200,22 @@ namespace Portal.Tests
             Assert.Contains("successfully deleted", gone.Text);
             Assert.DoesNotContain("<td>" + title + "</td>", gone.Html);
         }
+    
+        [Fact]
+        public void Evaluation_factors_are_added_and_edited()
+        {
+            var admin = new Browser();
+            var page = Menu(admin, admin.Login(Users.Admin, Users.AdminPassword), "/Recruitment/Factors.aspx");
+            var refused = admin.Post(page, "btn_save", ("ddl_busgroup", "1"), ("txt_title", "No description"));
+            Assert.NotNull(refused.Tag("diverrmessage"));   // the red box shows (its text goes to the hidden green one)
+            Assert.DoesNotContain("<td>No description</td>", refused.Html);
+            string title = "Teamwork " + Tag;
+            var saved = admin.Post(page, "btn_save", ("ddl_busgroup", "1"), ("txt_title", title), ("txt_desc", "Works with others"), ("txt_infodtl", "Ask for examples"));
+            Assert.Contains("successfully saved", saved.Text);
+            var edit = admin.Post(saved, InRow(saved, title, "lnk_edit"));
+            Assert.Equal("Ask for examples", edit.Value("txt_infodtl"));
+            var updated = admin.Post(edit, "btn_save", ("txt_desc", "Shares the work"));
+            Assert.Contains("<td>" + title + "</td><td>Shares the work</td><td>Ask for examples</td>", updated.Html);
+        }
     }
 }
