@@ -217,5 +217,20 @@ namespace Portal.Tests
             var updated = admin.Post(edit, "btn_save", ("txt_desc", "Shares the work"));
             Assert.Contains("<td>" + title + "</td><td>Shares the work</td><td>Ask for examples</td>", updated.Html);
         }
+    
+        [Fact]
+        public void Career_levels_are_added_edited_and_offered_on_a_requisition()
+        {
+            var admin = new Browser();
+            var page = Menu(admin, admin.Login(Users.Admin, Users.AdminPassword), "/Recruitment/Career_Level.aspx");
+            string name = "Senior " + Tag;
+            var saved = admin.Post(page, "btn_save", ("ddl_Busunit", "1"), ("txt_desc", name));
+            Assert.Contains("successfully saved", saved.Text);
+            var edit = admin.Post(saved, InRow(saved, name, "lnk_edit"));
+            var updated = admin.Post(edit, "btn_save", ("txt_desc", name + " manager"));
+            Assert.Contains("<td>" + name + " manager</td>", updated.Html);
+            Assert.Contains(">" + name + " manager</option>", admin.Get("/Recruitment/Recruitment Requisition/Recruitment_requisition.aspx").Html);
+            Assert.Contains("successfully deleted", admin.Post(updated, InRow(updated, name, "lnk_delete")).Text);
+        }
     }
 }
