@@ -232,5 +232,22 @@ namespace Portal.Tests
             Assert.Contains(">" + name + " manager</option>", admin.Get("/Recruitment/Recruitment Requisition/Recruitment_requisition.aspx").Html);
             Assert.Contains("successfully deleted", admin.Post(updated, InRow(updated, name, "lnk_delete")).Text);
         }
+    
+        [Fact]
+        public void Interview_venues_are_added_and_edited()
+        {
+            var admin = new Browser();
+            var page = Menu(admin, admin.Login(Users.Admin, Users.AdminPassword), "/Venue.aspx");
+            string name = "Board room " + Tag;
+            var saved = admin.Post(page, "btn_save", ("txt_name", name), ("txt_address", "2 Mall Road"), ("ddl_city", "2"), ("txt_dt_frm", "01-01-2026"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Equal("01-01-2026", saved.Value("txt_dt_frm"));
+            page = admin.Get("/Venue.aspx");
+            Assert.Contains("<td>" + name + "</td><td>2 Mall Road</td><td>Lahore</td><td>2</td><td>01-01-2026</td>", page.Html);
+            var edit = admin.Post(page, InRow(page, name, "lnk_edit"));
+            Assert.Equal("2 Mall Road", edit.Value("txt_address"));
+            Assert.Contains("successfully updated", admin.Post(edit, "btn_save", ("txt_address", "3 Mall Road"), ("txt_dt_to", "31-12-2026")).Text);
+            Assert.Contains("<td>" + name + "</td><td>3 Mall Road</td><td>Lahore</td><td>2</td><td>01-01-2026</td><td>31-12-2026</td>", admin.Get("/Venue.aspx").Html);
+        }
     }
 }
