@@ -249,5 +249,28 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", admin.Post(edit, "btn_save", ("txt_address", "3 Mall Road"), ("txt_dt_to", "31-12-2026")).Text);
             Assert.Contains("<td>" + name + "</td><td>3 Mall Road</td><td>Lahore</td><td>2</td><td>01-01-2026</td><td>31-12-2026</td>", admin.Get("/Venue.aspx").Html);
         }
+    
+        [Fact]
+        public void Evaluation_criteria_of_an_action_list_their_factors()
+        {
+            var admin = new Browser();
+            var index = Menu(admin, admin.Login(Users.Admin, Users.AdminPassword), "/Recruitment/EvalationCeriteriaIndex.aspx");
+            var form = admin.Post(index, "btn_addnew");
+            Assert.Contains("Please Insert Master Record First", admin.Post(form, "lnk_add_0").Text);
+            string note = "Interview marks " + Tag;
+            var saved = admin.Post(form, "btn_save", ("ddl_Busunit", "1"), ("hid_Actionid", "2"), ("txt_title", "An interview by a panel"),
+                ("txt_FromDt", "01-01-2026"), ("txt_Desc", note));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Equal("01-01-2026", saved.Value("txt_FromDt"));
+            var line = admin.Post(saved, "lnk_add_0", ("hid_Factor_0", "1"), ("txt_Factor_0", "Speaks and writes clearly"), ("ddl_Type_0", "M"),
+                ("txt_efffrom_0", "01-01-2026"));
+            Assert.Contains("successfully saved", line.Text);
+            Assert.Equal("Speaks and writes clearly", line.Value("txt_Factor_0"));
+            Assert.Contains("<option selected=\"selected\" value=\"M\">Marks</option>", line.Html);
+            index = admin.Get(new Uri(index.Url).PathAndQuery);
+            var edit = admin.Post(index, InRow(index, note, "lnk_edit"));
+            Assert.Equal("An interview by a panel", edit.Value("txt_title"));
+            Assert.Equal("01-01-2026", edit.Value("txt_efffrom_0"));
+        }
     }
 }
