@@ -568,3 +568,4 @@ SELECT rec_menu('REC_FACTORS', 3, 'Evaluation Factors', '/Recruitment/Factors.as
 SELECT rec_menu('REC_CAREER', 4, 'Career Levels', '/Recruitment/Career_Level.aspx');
 SELECT rec_menu('REC_VENUES', 5, 'Interview Venues', '/Venue.aspx');
 SELECT rec_menu('REC_EVAL', 6, 'Evaluation Criteria', '/Recruitment/EvalationCeriteriaIndex.aspx');
+SELECT rec_menu('REC_EXCEL', 12, 'Candidates to Excel', '/Recruitment/DownloadCandidateInfoInExcel.aspx');

@@ -272,5 +272,21 @@ namespace Portal.Tests
             Assert.Equal("An interview by a panel", edit.Value("txt_title"));
             Assert.Equal("01-01-2026", edit.Value("txt_efffrom_0"));
         }
+    
+        [Fact]
+        public void Candidates_of_a_position_download_as_a_workbook()
+        {
+            Approved("Excel " + Tag);
+            Apply("Zara" + Tag, "Excel");
+            var admin = new Browser();
+            var page = Menu(admin, admin.Login(Users.Admin, Users.AdminPassword), "/Recruitment/DownloadCandidateInfoInExcel.aspx");
+            var book = admin.Post(page, "btn_dwnld", ("ddl_pos", "12"));
+            Assert.StartsWith("PK", book.Html);   // an .xlsx (zip) workbook
+            string newest = System.Linq.Enumerable.First(System.Linq.Enumerable.OrderByDescending(
+                new System.IO.DirectoryInfo(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../../001_HRMS/src/App_Data/Exports")).GetFiles("*.xlsx"), f => f.LastWriteTime)).FullName;
+            using var zip = System.IO.Compression.ZipFile.OpenRead(newest);
+            using var strings = new System.IO.StreamReader(zip.GetEntry("xl/sharedStrings.xml").Open());
+            Assert.Contains("Zara" + Tag + " Excel", strings.ReadToEnd());
+        }
     }
 }
