@@ -29,7 +29,7 @@ namespace Portal.Tests
 
         /// <summary>Follows the link of control id.</summary>
         static Page Follow(Browser browser, Page page, string id) =>
-            browser.Get(System.Net.WebUtility.HtmlDecode(Page.Attr(page.Tag(id), "href")));
+            browser.Get(new Uri(new Uri(page.Url), Page.Attr(page.Tag(id), "href")).PathAndQuery);
 
         /// <summary>The employee raises a requisition for vacancies of a position and sends it for approval; returns
         /// the requisition page.</summary>
@@ -258,7 +258,7 @@ namespace Portal.Tests
             var form = admin.Post(index, "btn_addnew");
             Assert.Contains("Please Insert Master Record First", admin.Post(form, "lnk_add_0").Text);
             string note = "Interview marks " + Tag;
-            var saved = admin.Post(form, "btn_save", ("ddl_Busunit", "1"), ("hid_Actionid", "2"), ("txt_title", "An interview by a panel"),
+            var saved = admin.Post(form, "btn_save", ("ddl_Busunit", "1"), ("hid_Actionid", "5"), ("txt_title", "An interview by a panel"),
                 ("txt_FromDt", "01-01-2026"), ("txt_Desc", note));
             Assert.Contains("successfully saved", saved.Text);
             Assert.Equal("01-01-2026", saved.Value("txt_FromDt"));
@@ -287,6 +287,55 @@ namespace Portal.Tests
             using var zip = System.IO.Compression.ZipFile.OpenRead(newest);
             using var strings = new System.IO.StreamReader(zip.GetEntry("xl/sharedStrings.xml").Open());
             Assert.Contains("Zara" + Tag + " Excel", strings.ReadToEnd());
+        }
+    
+        /// <summary>An evaluation criterion of action 5 (interview) marking factor 1; returns its id.</summary>
+        static string Criterion(Browser admin, string note)
+        {
+            var saved = admin.Post(admin.Get("/Recruitment/EvalationCeriteria.aspx"), "btn_save", ("ddl_Busunit", "1"), ("hid_Actionid", "5"),
+                ("txt_title", "An interview by a panel"), ("txt_FromDt", "01-01-2026"), ("txt_Desc", note));
+            admin.Post(saved, "lnk_add_0", ("hid_Factor_0", "1"), ("txt_Factor_0", "Speaks and writes clearly"), ("ddl_Type_0", "M"));
+            return saved.Value("hid_Evmst");
+        }
+
+        /// <summary>A plan of the admin's with one line for position 12 in city 1 of requisition req; returns the plan page.</summary>
+        static Page Plan(Browser admin, string name, string req)
+        {
+            var form = admin.Post(Menu(admin, admin.Get("/HR/Dashboard/AdminDashboard.aspx"), "/Recruitment/RecruitmentPlan_Index.aspx"), "btn_addnew");
+            var saved = admin.Post(form, "btn_save", ("ddl_Busunit", "1"), ("txt_pln_name", name), ("txt_PlanDate", "01-06-2026"),
+                ("txt_estimated", "01-07-2026"), ("txt_estienddate", "31-08-2026"));
+            Assert.Contains("successfully saved", saved.Text);
+            return admin.Post(saved, "GridView1_ctl02_lnk_add_0", ("hid_requestID_0", req), ("GridView1_ctl02_txt_ReqId_0", name),
+                ("GridView1_ctl02_hid_PosiID_0", "12"), ("hid_CityID_0", "1"), ("GridView1_ctl02_txt_Pos_0", "HR Officer"),
+                ("txt_ESTIMATEDStart_0", "01-07-2026"), ("txt_salary_rng_frm_0", "40,000"), ("txt_salary_rng_to_0", "60,000"));
+        }
+
+        [Fact]
+        public void Recruitment_plan_line_goes_through_actions_whose_factor_marks_stay_within_the_action()
+        {
+            var admin = new Browser();
+            admin.Login(Users.Admin, Users.AdminPassword);
+            string name = "Plan " + Tag;
+            string criterion = Criterion(admin, "Plan panel " + Tag);
+            var plan = Plan(admin, name, "1");
+            Assert.Contains("successfully saved", plan.Text);
+            Assert.Equal("40000", plan.Value("txt_salary_rng_frm_0"));
+            var actions = Follow(admin, plan, "lnk_actions_0");
+            Assert.Equal("HR Officer", actions.Value("txt_Pos_0"));
+            var saved = admin.Post(actions, "lnk_add_0", ("hid_evelID_Action_0", criterion), ("hid_Acion_ID_0", "5"), ("txt_Totalmarks_0", "100"),
+                ("txt_PassingMarks_0", "50"), ("txt_DATE_FROM_0", "01-07-2026"), ("ddl_NextAction_0", "6"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Contains("<option selected=\"selected\" value=\"6\">", saved.Html);
+            var factors = Follow(admin, saved, "lnk_factors_0");
+            Assert.Contains("<td>Communication</td>", factors.Html);   // the criterion's factor, put on the action
+            Assert.Contains("less then OR equal", admin.Post(factors, "lnk_add_0", ("txt_Totalmarks_0", "150")).Text);
+            var marked = admin.Post(factors, "lnk_add_0", ("txt_Totalmarks_0", "60"), ("txt_PassingMarks_0", "30"));
+            Assert.Contains("successfully updated", marked.Text);
+            Assert.Equal("60", marked.Value("txt_Totalmarks_0"));
+            var index = admin.Get("/Recruitment/RecruitmentPlan_Index.aspx");
+            var edit = admin.Post(index, InRow(index, name, "lnk_edit"));
+            Assert.Equal("01-07-2026", edit.Value("txt_estimated"));
+            Assert.Equal("HR Officer", edit.Value("GridView1_ctl02_txt_Pos_0"));
         }
     }
 }
