@@ -337,5 +337,60 @@ namespace Portal.Tests
             Assert.Equal("01-07-2026", edit.Value("txt_estimated"));
             Assert.Equal("HR Officer", edit.Value("GridView1_ctl02_txt_Pos_0"));
         }
+    
+        /// <summary>The client id of control id in the repeater item (a candidate) that shows text.</summary>
+        static string InItem(Page page, string text, string id)
+        {
+            foreach (string item in page.Html.Split("<div class=\"well well-sm\">"))
+                if (item.Contains(text))
+                    return Regex.Match(item, "id=\"([^\"]*_" + id + "(?:_\\d+)?)\"").Groups[1].Value;
+            throw new InvalidOperationException("no candidate " + text + " on " + page.Url);
+        }
+
+        /// <summary>An approved requisition for HR Officer with a plan: CV filtration (4), then an interview (5) marking
+        /// Communication out of 60, then the final process (6); a candidate applies for it. Returns the admin's browser.</summary>
+        static Browser Pipeline(string candidate)
+        {
+            var employee = new Browser();
+            employee.Login(Users.Employee, Users.EmployeePassword);
+            string note = "Hire " + candidate;
+            string req = Raise(employee, note).Value("hid_requisition");
+            var admin = Approve(note);
+            string criterion = Criterion(admin, "Panel " + candidate);
+            var actions = Follow(admin, Plan(admin, "Plan " + candidate, req), "lnk_actions_0");
+            actions = admin.Post(actions, "lnk_add_0", ("hid_Acion_ID_0", "4"), ("txt_Totalmarks_0", "10"), ("ddl_NextAction_0", "5"));
+            actions = admin.Post(actions, "lnk_add_1", ("hid_evelID_Action_1", criterion), ("hid_Acion_ID_1", "5"), ("txt_Totalmarks_1", "100"),
+                ("ddl_NextAction_1", "6"));
+            admin.Post(Follow(admin, actions, "lnk_factors_1"), "lnk_add_0", ("txt_Totalmarks_0", "60"), ("txt_PassingMarks_0", "30"));
+            Apply(candidate, "Malik");
+            return admin;
+        }
+
+        /// <summary>The admin takes candidate on at action (4 CV filtration, 5 interview, 6 final process) of the candidates page.</summary>
+        static Page Decide(Browser admin, string candidate, string action, string decision, string button, params (string, string)[] marks)
+        {
+            var page = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", action));
+            var fields = new System.Collections.Generic.List<(string, string)>(marks) { (InItem(page, candidate, "ddl_status"), decision),
+                (InItem(page, candidate, "txt_comment"), "Seen " + candidate) };
+            return admin.Post(page, InItem(page, candidate, button), fields.ToArray());
+        }
+
+        [Fact]
+        public void Screening_passes_an_accepted_candidate_on_to_the_interview_and_not_a_rejected_one()
+        {
+            string kept = "Asma" + Tag, dropped = "Bilal" + Tag;
+            var admin = Pipeline(kept);
+            Apply(dropped, "Malik");
+            var screening = admin.Post(Menu(admin, admin.Get("/HR/Dashboard/AdminDashboard.aspx"), "/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "4"));
+            Assert.Contains("Short-listing of the CVs received", screening.Text);
+            Assert.Contains("<td>" + kept + "@mail.example</td><td>0300-1234567</td><td>50000</td><td>70000</td><td>30</td>", screening.Html);
+            var after = Decide(admin, kept, "4", "A", "btn_save_vac_dtl");
+            Decide(admin, dropped, "4", "R", "btn_save_vac_dtl");
+            Assert.DoesNotContain(kept, after.Html);
+            var interview = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "5"));
+            Assert.Contains(kept + " Malik", interview.Html);
+            Assert.DoesNotContain(dropped, interview.Html);
+            Assert.Contains("Communication", interview.Text);
+        }
     }
 }
