@@ -392,5 +392,16 @@ namespace Portal.Tests
             Assert.DoesNotContain(dropped, interview.Html);
             Assert.Contains("Communication", interview.Text);
         }
+    
+        [Fact]
+        public void Screening_opens_the_cv_the_candidate_uploaded()
+        {
+            string candidate = "Cyra" + Tag;
+            var admin = Approved("CV " + Tag);
+            Apply(candidate, "Malik");
+            var screening = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "4"));
+            var cv = Follow(admin, screening, InItem(screening, candidate, "lnk_cv"));
+            Assert.Equal("%PDF-1.4 CV of " + candidate, cv.Html);
+        }
     }
 }
