@@ -403,5 +403,20 @@ namespace Portal.Tests
             var cv = Follow(admin, screening, InItem(screening, candidate, "lnk_cv"));
             Assert.Equal("%PDF-1.4 CV of " + candidate, cv.Html);
         }
+    
+        [Fact]
+        public void Accepted_candidate_is_scheduled_for_an_interview_at_a_venue()
+        {
+            string candidate = "Dua" + Tag;
+            var admin = Pipeline(candidate);
+            Decide(admin, candidate, "4", "A", "btn_save_vac_dtl");
+            var page = Menu(admin, admin.Get("/HR/Dashboard/AdminDashboard.aspx"), "/InterviewSchedule.aspx");
+            var saved = admin.Post(page, InRow(page, candidate, "lnk_add"), (InRow(page, candidate, "ddl_venue"), "1"),
+                (InRow(page, candidate, "txt_datetime"), "05-07-2026 10:30"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Equal("05-07-2026 10:30", saved.Value(InRow(saved, candidate, "txt_datetime")));
+            Assert.Matches(candidate + " Malik</td>.*?<option selected=\"selected\" value=\"1\">Head Office hall</option>.*?<td>Schedule</td>",
+                Regex.Replace(saved.Html, "\\s+", " "));
+        }
     }
 }
