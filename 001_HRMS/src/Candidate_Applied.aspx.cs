@@ -340,8 +340,10 @@ namespace HRMS
 
                 DropDownList ddl_status = (DropDownList)e.Item.FindControl("ddl_status");
                 GridView grd_dtl_fac = (GridView)e.Item.FindControl("grd_fac");
-                HiddenField hid_cmt = (HiddenField)grd_dtl_fac.Rows[e.Item.ItemIndex].FindControl("hid_cmt");
-                HiddenField hid_act_type = (HiddenField)grd_dtl_fac.Rows[e.Item.ItemIndex].FindControl("hid_act_typ");
+                // every factor row of the candidate holds the same comment and decision: the first one's (the item's
+                // index, read here before, is no row of a second candidate's one-factor grid)
+                HiddenField hid_cmt = (HiddenField)grd_dtl_fac.Rows[0].FindControl("hid_cmt");
+                HiddenField hid_act_type = (HiddenField)grd_dtl_fac.Rows[0].FindControl("hid_act_typ");
                 TextBox txt_comment = (TextBox)e.Item.FindControl("txt_comment");
                 Button btn_save = (Button)e.Item.FindControl("btn_save_vac_dtl_for_Intv");
                 

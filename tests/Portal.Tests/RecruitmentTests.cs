@@ -418,5 +418,19 @@ namespace Portal.Tests
             Assert.Matches(candidate + " Malik</td>.*?<option selected=\"selected\" value=\"1\">Head Office hall</option>.*?<td>Schedule</td>",
                 Regex.Replace(saved.Html, "\\s+", " "));
         }
+    
+        [Fact]
+        public void Interview_marks_of_a_candidate_add_up_and_pass_the_candidate_on_to_the_final_process()
+        {
+            string candidate = "Eman" + Tag;
+            var admin = Pipeline(candidate);
+            Decide(admin, candidate, "4", "A", "btn_save_vac_dtl");
+            var remarks = Menu(admin, admin.Get("/HR/Dashboard/AdminDashboard.aspx"), "/Interview_Remarks.aspx");
+            Assert.Matches(candidate + " Malik</b>.*?<td>Communication</td><td>60</td><td>30</td>", Regex.Replace(remarks.Html, "\\s+", " "));
+            var interview = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "5"));
+            Decide(admin, candidate, "5", "A", "btn_save_vac_dtl_for_Intv", (InItem(interview, candidate, "txt_mrk_obt"), "45"));
+            var final = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "6"));
+            Assert.Matches(candidate + " Malik</b>.*?<td>An interview by a panel</td><td>100</td><td>&nbsp;</td><td>45</td>", Regex.Replace(final.Html, "\\s+", " "));
+        }
     }
 }
