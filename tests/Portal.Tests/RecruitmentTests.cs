@@ -432,5 +432,31 @@ namespace Portal.Tests
             var final = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "6"));
             Assert.Matches(candidate + " Malik</b>.*?<td>An interview by a panel</td><td>100</td><td>&nbsp;</td><td>45</td>", Regex.Replace(final.Html, "\\s+", " "));
         }
+    
+        [Fact]
+        public void Final_candidate_gets_an_offer_letter_and_is_hired_as_a_person_of_hr()
+        {
+            string candidate = "Fiza" + Tag;
+            var admin = Pipeline(candidate);
+            Decide(admin, candidate, "4", "A", "btn_save_vac_dtl");
+            var interview = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "5"));
+            Decide(admin, candidate, "5", "A", "btn_save_vac_dtl_for_Intv", (InItem(interview, candidate, "txt_mrk_obt"), "50"));
+            Decide(admin, candidate, "6", "A", "btn_save_vac_dtl_for_final");
+            var page = Menu(admin, admin.Get("/HR/Dashboard/AdminDashboard.aspx"), "/FinalCandidates.aspx");
+            var offered = admin.Post(page, InRow(page, candidate, "lnk_add"), (InRow(page, candidate, "txt_ofr_date"), "01-08-2026"),
+                (InRow(page, candidate, "txt_ofr_acp_date"), "03-08-2026"), (InRow(page, candidate, "txt_doj"), "01-09-2026"));
+            Assert.Contains("successfully saved", offered.Text);
+            Assert.Matches(candidate + " Malik</span>.*?value=\"01-09-2026\".*?<td>Offered</td>", Regex.Replace(offered.Html, "\\s+", " "));
+            var letter = admin.Post(offered, InRow(offered, candidate, "btn_prnt_ofr_ltr"));
+            Assert.StartsWith("%PDF", letter.Html);
+            var hired = admin.Post(offered, InRow(offered, candidate, "btn_cr_emp"));
+            Assert.Contains("Employee has been created", hired.Text);
+            Assert.Matches(candidate + " Malik</span>.*?<td>Hired</td>", Regex.Replace(hired.Html, "\\s+", " "));
+            // the new person is offered where the HR module's people are picked (the plan's panel member list)
+            var plan = admin.Post(admin.Get("/Recruitment/RecruitmentPlan.aspx"), "btn_save", ("ddl_Busunit", "1"), ("txt_pln_name", "Pick " + Tag),
+                ("txt_PlanDate", "01-06-2026"), ("txt_estimated", "01-07-2026"));
+            admin.Post(plan, "btn_lov_Employee_0");
+            Assert.Contains(candidate + " Malik", admin.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Text);
+        }
     }
 }
