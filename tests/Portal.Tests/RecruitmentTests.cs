@@ -458,5 +458,19 @@ namespace Portal.Tests
             admin.Post(plan, "btn_lov_Employee_0");
             Assert.Contains(candidate + " Malik", admin.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Text);
         }
+    
+        [Fact]
+        public void Marks_reports_show_the_marks_each_panel_member_gave()
+        {
+            string candidate = "Gul" + Tag;
+            var admin = Pipeline(candidate);
+            Decide(admin, candidate, "4", "A", "btn_save_vac_dtl");
+            var interview = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "5"));
+            Decide(admin, candidate, "5", "R", "btn_save_vac_dtl_for_Intv", (InItem(interview, candidate, "txt_mrk_obt"), "25"));
+            string row = "<td>" + candidate + " Malik</td><td>HR Officer</td><td>An interview by a panel</td><td>Adam Smith</td><td>Communication</td><td>25</td><td>25</td><td>Rejected</td>";
+            var home = admin.Get("/HR/Dashboard/AdminDashboard.aspx");
+            Assert.Contains(row, Regex.Replace(Menu(admin, home, "/Recruitment/Reports/CandidateMrksPanelWise.aspx").Html, "\\s+(?=<)|(?<=>)\\s+", ""));
+            Assert.Contains(row, Regex.Replace(Menu(admin, home, "/Recruitment/Reports/CandidateMrksUserWise.aspx").Html, "\\s+(?=<)|(?<=>)\\s+", ""));
+        }
     }
 }
