@@ -732,7 +732,8 @@ CREATE OR REPLACE FUNCTION sp_dml_valvivel_hr_instruments(rec_plan_header_id int
   requesition_header_id integer DEFAULT NULL, position_id integer DEFAULT NULL, city_id integer DEFAULT NULL,
   date_from text DEFAULT NULL, date_to text DEFAULT NULL, publish_date text DEFAULT NULL,
   business_group_id integer DEFAULT NULL, dml_type text DEFAULT NULL, INOUT pout integer DEFAULT NULL,
-  instrument_line_id integer DEFAULT NULL, rec_plan_line_id integer DEFAULT NULL, instrument_type text DEFAULT NULL)
+  instrument_line_id integer DEFAULT NULL, rec_plan_line_id integer DEFAULT NULL, instrument_type text DEFAULT NULL,
+  created_by integer DEFAULT NULL, last_update_login integer DEFAULT NULL, last_updated_by integer DEFAULT NULL)
 LANGUAGE plpgsql AS $$
 BEGIN
   IF dml_type = 'I' THEN
