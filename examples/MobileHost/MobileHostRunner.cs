@@ -83,10 +83,10 @@ namespace MobileHost
                 foreach (var d in Elements(child)) yield return d;
         }
 
-        // What a user's finger finds: the element of that x:Name, else a label or button showing that text (the nth).
+        // What a user's finger finds: the element of that x:Name, else a label, button or radio button showing that text (the nth).
         static Element Spot(string nameOrText, int nth = 0) =>
             Find<Element>(nameOrText) ?? Chain().Select(p => p.page).Reverse().SelectMany(Elements)
-                .Where(e => (e as Label)?.Text == nameOrText || (e as Button)?.Text == nameOrText).Skip(nth).FirstOrDefault();
+                .Where(e => (e as Label)?.Text == nameOrText || (e as Button)?.Text == nameOrText || (e as RadioButton)?.Content as string == nameOrText).Skip(nth).FirstOrDefault();
 
         // A tap: a toolbar item (by its text or icon) or a button is pressed, else the nearest element listening for taps gets it, else the list row under it.
         public static void Tap(string nameOrText, int nth = 0) => Invoke(() =>
@@ -96,6 +96,7 @@ namespace MobileHost
             if (item != null) { ((IMenuItemController)item).Activate(); return; }
             var e = Spot(nameOrText, nth) ?? throw new NullReferenceException();
             if (e is Button button) { button.SendClicked(); return; }
+            if (e is RadioButton radio) { radio.IsChecked = true; return; }
             for (var at = e; at != null; at = at.Parent)
             {
                 var tap = (at as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();

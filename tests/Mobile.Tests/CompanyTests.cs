@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using HRMS.View.MenuMaster;
+using MobileHost;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Mobile.Tests
+{
+    public class CompanyTests
+    {
+        static string Alert(Action act)
+        {
+            int alerts = MobileHostRunner.Alerts.Count;
+            act();
+            return AppDriver.Wait(() => MobileHostRunner.Alerts.Skip(alerts).FirstOrDefault());
+        }
+
+        // A fresh phone signed in through Update Device (other tests move accounts between phones).
+        static void LogIn(string pname, string user, string password)
+        {
+            MobileHostRunner.Start(new HostSettings { BaseUrl = AppDriver.ServiceUrl, Pname = pname, DeviceId = "mobilehost-device",
+                DataDir = Path.Combine(Path.GetTempPath(), "hrms-mobile-tests", Guid.NewGuid().ToString("N")) });
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Login.Login);
+            AppDriver.Type("TxtUsername", user);
+            AppDriver.Type("TxtPassword", password);
+            AppDriver.Click("BtnUpdateDevicewithlogin");
+            AppDriver.Wait(() => Application.Current.MainPage as MenuMaster);
+        }
+
+        static void Open<T>(string menu) where T : Page
+        {
+            var before = MobileHostRunner.ShownPage;
+            MobileHostRunner.Tap(menu);
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is T page && page != before);
+        }
+
+        static List<string> Rows(string list) => AppDriver.Wait(() => MobileHostRunner.Rows(list) is var r && r.Count > 0 ? r : null);
+
+        [Fact]
+        public void AnEventOfTheListOpensWithItsDetails()
+        {
+            LogIn("lorrobex", "emp1", "emp1pass");
+            Open<HRMS.View.CompanyComm.CompanyEvents>("Company Event");
+            Assert.Contains("Blood Donation Camp | 10 January 2027", Rows("lstEvents")[0]);
+            MobileHostRunner.Tap("Blood Donation Camp");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.CompanyComm.CompanyEventsDetail && MobileHostRunner.Find<Label>("lblEventLabel").Text == "Blood Donation Camp");
+            Assert.Equal("Blood donation camp with the city hospital.", MobileHostRunner.Invoke(() => MobileHostRunner.Find<Label>("lblEventDetail").Text));
+        }
+
+        [Fact]
+        public void DocumentsNewsAndVacanciesAreListed()
+        {
+            LogIn("braleren", "emp1", "emp1pass");
+            Open<HRMS.View.CompanyComm.Documents>("Document");
+            Assert.Equal(new[] { "Leave Policy", "Travel Policy" }, Rows("lstDocumentList"));
+            Open<HRMS.View.CompanyComm.NewsLetter>("News Letter");
+            Assert.StartsWith("New canteen opens | 01/12/2026", Rows("ListNewsLetter")[0]);
+            Open<HRMS.View.CompanyComm.Vacancy>("Vacancy");
+            Assert.Contains("Sales Manager | Department | Sales", Rows("lstVacancyList")[1]);
+        }
+
+        // The poll's page as it opens again (the menu keeps a page already shown; back leaves it for the dashboard).
+        static double Share(string option)
+        {
+            if (MobileHostRunner.ShownPage is HRMS.View.CompanyComm.OpinionPoll && MobileHostRunner.Back())
+                AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Home.Dashboard);
+            Open<HRMS.View.CompanyComm.OpinionPoll>("Opinion Poll");
+            var poll = AppDriver.Wait(() => MobileHostRunner.ShownPage.BindingContext as HRMS.ServiceClasses.ServiceClasses.OpinionPoolLst);
+            return poll.Value.TryGetValue(option, out var share) ? share : 0;
+        }
+
+        [Fact]
+        public void AVoteCountsInThePollAndAnotherVoteReplacesIt()
+        {
+            LogIn("lorrobex", "hod1", "hod1pass");
+            double before = Share("Sunday");
+            AppDriver.Wait(() => MobileHostRunner.Find<HRMS.Controls.BindableRadioGroup>("MyRadiouGroup").Children.Count == 3);
+            MobileHostRunner.Tap("Sunday");
+            Assert.Contains("opinion", Alert(() => AppDriver.Click("btnSubmit")));
+            double voted = Share("Sunday");
+            Assert.True(voted > before || voted == 100);
+
+            AppDriver.Wait(() => MobileHostRunner.Find<HRMS.Controls.BindableRadioGroup>("MyRadiouGroup").Children.Count == 3);
+            MobileHostRunner.Tap("Friday");
+            Assert.Contains("changed", Alert(() => AppDriver.Click("btnSubmit")));
+            Assert.True(Share("Sunday") < voted);
+        }
+
+        [Fact]
+        public void ASuggestionNeedsATypeAndIsKeptUnderTheNextNumber()
+        {
+            LogIn("braleren", "emp2", "emp2pass");
+            Open<HRMS.View.Miscellaneous.Suggestions>("Suggestion Box");
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("pickerSuggestionBox").Items.Count == 4);
+            Assert.Contains("Select Suggestion Type", Alert(() => AppDriver.Click("btnsave")));
+            int No()
+            {
+                MobileHostRunner.Pick("pickerSuggestionBox", "Welfare");
+                AppDriver.Type("txtSubject", "Water cooler");
+                AppDriver.Type("txtDescription", "A water cooler on the third floor");
+                var toast = Alert(() => AppDriver.Click("btnsave"));
+                return int.Parse(System.Text.RegularExpressions.Regex.Match(toast, @"No\. (\d+) is saved").Groups[1].Value);
+            }
+            int first = No();
+            Assert.Equal(first + 1, No());
+        }
+
+        [Fact]
+        public void AwardMemosAreTheEmployeesOwnAndFilterByKind()
+        {
+            LogIn("lorrobex", "emp1", "emp1pass");
+            Open<HRMS.View.Miscellaneous.AwardMemo>("Award Memo");
+            Assert.Equal(2, Rows("lstAwardMemo").Count(r => r.Contains("E001 |")));
+            MobileHostRunner.Pick("PckrType", "Punishment");
+            Assert.Contains("Punishment : | Late coming | Fine : | INR 500", Assert.Single(MobileHostRunner.Rows("lstAwardMemo")));
+        }
+    }
+}
