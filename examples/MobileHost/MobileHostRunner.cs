@@ -106,10 +106,13 @@ namespace MobileHost
             throw new InvalidOperationException("nothing there answers a tap");
         });
 
-        // A pick from a picker's list, as a user makes it.
+        // A pick from a picker's list, or of a date (dd/MM/yyyy) or a time (HH:mm) from its dialog, as a user makes it.
         public static void Pick(string name, string item) => Invoke(() =>
         {
-            var picker = Find<Picker>(name) ?? throw new NullReferenceException();
+            var dialog = Find<View>(name);
+            if (dialog is DatePicker date) { date.Date = DateTime.ParseExact(item, "dd/MM/yyyy", CultureInfo.InvariantCulture); return; }
+            if (dialog is TimePicker time) { time.Time = TimeSpan.ParseExact(item, @"hh\:mm", CultureInfo.InvariantCulture); return; }
+            var picker = dialog as Picker ?? throw new NullReferenceException();
             picker.SelectedIndex = picker.Items.IndexOf(item) >= 0 ? picker.Items.IndexOf(item) : throw new ArgumentException(item + " is not offered");
         });
 

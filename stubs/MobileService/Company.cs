@@ -1,7 +1,8 @@
 // Stands in for the company-communication and miscellaneous parts of HRMSMobileService.svc: the company's
 // events (soonest first) with their details, documents, newsletter and vacancies from seed.json; the opinion
 // poll, whose results are the votes posted (one per employee, a later vote replaces it); the suggestion box,
-// which keeps what is posted; an employee's award and punishment memos.
+// which keeps what is posted; an employee's award and punishment memos; booking a room or vehicle (refused when
+// it clashes with another booking) and the bookings of a resource.
 namespace MobileService;
 
 public static class Company
@@ -45,6 +46,26 @@ public static class Company
         public string TypeShortCode { get; set; } = ""; public string BenefitTypeShortCd { get; set; } = ""; public string Award_cash { get; set; } = ""; public string Action_taken { get; set; } = "";
         public string RewardDescription { get; set; } = ""; public string FinalActionDt { get; set; } = ""; public string Series_Cheque_Detail { get; set; } = "";
     }
+
+    public sealed class Resource
+    {
+        public string ResourceID { get; set; } = ""; public string ResourceCode { get; set; } = ""; public string ResourceNm { get; set; } = ""; public string Description { get; set; } = "";
+        public string ResourcePreID { get; set; } = ""; public string EffectDt { get; set; } = ""; public string ExpireDt { get; set; } = ""; public string SelfApproval { get; set; } = "";
+    }
+
+    /// <summary>A booking as PostBookResource sends it (BookResource), numbered and with its status.</summary>
+    public sealed class Booking
+    {
+        public int RequestAppNo { get; set; }
+        public string EmpCd { get; set; } = ""; public string ResourceId { get; set; } = ""; public string ApplicationDt { get; set; } = ""; public string RequestDate { get; set; } = "";
+        public string InFromTime { get; set; } = ""; public string InToDate { get; set; } = ""; public string InToTime { get; set; } = ""; public string Remarks { get; set; } = "";
+        public string Purpose { get; set; } = ""; public string ResourceReasonId { get; set; } = ""; public string EstimatedCost { get; set; } = ""; public string OtherInformation { get; set; } = "";
+        public string VisitorName { get; set; } = ""; public string Address { get; set; } = ""; public string ArrivedDate { get; set; } = ""; public string ArrivedTime { get; set; } = "";
+        public string LeavedDate { get; set; } = ""; public string LeaveTime { get; set; } = ""; public string ContactNo { get; set; } = ""; public string Reason { get; set; } = "";
+        public string Status { get; set; } = "";
+    }
+
+    static IResult Done(bool flag, string message) => Results.Json(new { Flag = flag, Message = message }, Api.Json);
 
     static IResult List(string name, IEnumerable<object> rows)
     {
@@ -124,6 +145,55 @@ public static class Company
                 post.Date = Api.Today();
                 kept.Add(post);
                 return Results.Json(new { Flag = true, Message = "Your suggestion No. " + post.SuggestionNo + " is saved." }, Api.Json);
+            }
+        });
+
+        svc.MapGet("/GetResourcePremises", () => { lock (store.Sync) return List("lstListComboData", store.Table<Applications.Lookup>("premises")); });
+        svc.MapGet("/GetResourceReason", () => { lock (store.Sync) return List("lstListComboData", store.Table<Applications.Lookup>("resourceReasons")); });
+        svc.MapGet("/GetResourceName", () => { lock (store.Sync) return List("SbResourceName", store.Table<Resource>("resources")); });
+
+        // A booking is refused when its hours overlap another booking of the resource on that day; a
+        // resource of self approval is approved at once, any other waits for approval.
+        svc.MapPost("/PostBookResource", async (HttpRequest r) =>
+        {
+            var b = await Api.Body<Booking>(r);
+            lock (store.Sync)
+            {
+                var res = store.Table<Resource>("resources").FirstOrDefault(x => x.ResourceID == b?.ResourceId);
+                if (b == null || res == null || store.Employee(b.EmpCd) == null || Api.Date(b.RequestDate) is not DateTime day
+                    || !TimeSpan.TryParse(b.InFromTime, out var from) || !TimeSpan.TryParse(b.InToTime, out var to))
+                    return Done(false, "The booking could not be saved.");
+                if (to <= from) return Done(false, "The time to must be after the time from.");
+                if (day < DateTime.Today) return Done(false, "A resource cannot be booked for a past date.");
+                var bookings = store.Table<Booking>("bookings");
+                var clash = bookings.FirstOrDefault(x => x.ResourceId == b.ResourceId && x.RequestDate == b.RequestDate
+                    && TimeSpan.Parse(x.InFromTime) < to && from < TimeSpan.Parse(x.InToTime));
+                if (clash != null)
+                    return Done(false, $"{res.ResourceNm} is already booked on {clash.RequestDate} from {clash.InFromTime} to {clash.InToTime} by {store.NameOf(clash.EmpCd)}.");
+                b.RequestAppNo = bookings.Select(x => x.RequestAppNo).DefaultIfEmpty().Max() + 1;
+                b.Status = res.SelfApproval == "Y" ? "Approved" : "Pending";
+                bookings.Add(b);
+                return Done(true, $"{res.ResourceNm} is booked (request No. {b.RequestAppNo}, {b.Status.ToLower()}).");
+            }
+        });
+
+        // The bookings of a resource from a date on, ten a page (Index 1, 2 ...).
+        svc.MapGet("/GetResourceBookedResourceList", (HttpRequest r) =>
+        {
+            lock (store.Sync)
+            {
+                var res = store.Table<Resource>("resources").FirstOrDefault(x => x.ResourceID == Api.Q(r, "ResourceID"));
+                var from = Api.Date(Api.Q(r, "FromDate")) ?? DateTime.Today;
+                var rows = store.Table<Booking>("bookings").Where(b => res != null && b.ResourceId == res.ResourceID && Api.Date(b.RequestDate) >= from)
+                    .OrderBy(b => Api.Date(b.RequestDate)).ThenBy(b => b.InFromTime).ToList();
+                var page = rows.Skip(10 * ((int.TryParse(Api.Q(r, "Index"), out var i) ? i : 1) - 1)).Take(10).Select(b => new
+                {
+                    CurrentDate = Api.Today(), FromDate = b.RequestDate, b.ResourceId, FromTime = b.InFromTime, ToDate = b.InToDate, ToTime = b.InToTime,
+                    RequestBy = store.NameOf(b.EmpCd), ResourceAvailability = "Booked", ResourceDescription = res!.Description, ResourceName = res.ResourceNm,
+                    ResourcePremisesID = res.ResourcePreID, ResourceReasonID = b.ResourceReasonId, SelfApprove = b.Status, RequestAppNo = b.RequestAppNo.ToString(),
+                    TotalHours = (TimeSpan.Parse(b.InToTime) - TimeSpan.Parse(b.InFromTime)).ToString(@"hh\:mm"), TotalStayHours = "",
+                }).ToList();
+                return Results.Json(new { Flag = page.Count > 0, Message = page.Count > 0 ? "" : "No record found.", SbOnSelectResourceName = page, TotalCount = rows.Count.ToString() }, Api.Json);
             }
         });
 

@@ -117,5 +117,45 @@ namespace Mobile.Tests
             MobileHostRunner.Pick("PckrType", "Punishment");
             Assert.Contains("Punishment : | Late coming | Fine : | INR 500", Assert.Single(MobileHostRunner.Rows("lstAwardMemo")));
         }
+        static readonly string Day = DateTime.Today.AddDays(30 + new Random().Next(3000)).ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+
+        static string Book(string resource, string from, string to)
+        {
+            MobileHostRunner.Pick("PckrResourceName", resource);
+            MobileHostRunner.Pick("PckrResourceReason", "Meeting");
+            MobileHostRunner.Pick("DatePickerRequesDate", Day);
+            MobileHostRunner.Pick("TimePickerFrom", from);
+            MobileHostRunner.Pick("TimePickerTo", to);
+            return Alert(() => AppDriver.Click("btnSubmit"));
+        }
+
+        static void OpenBooking()
+        {
+            LogIn("elvaro", "emp2", "emp2pass");
+            Open<HRMS.View.Resource.ResourceBooking>("Resource Booking Form");
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("PckrResourceName").Items.Count > 1);
+        }
+
+        [Fact]
+        public void ABookedResourceShowsInItsStatusFromThatDate()
+        {
+            OpenBooking();
+            Assert.Contains("Pool Car is booked", Book("Pool Car", "14:00", "16:00"));
+            Open<HRMS.View.Resource.ResourceStatus>("Booked Resource");
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("PckrResourceName").Items.Count > 1);
+            MobileHostRunner.Pick("PckrResourceName", "Pool Car");
+            MobileHostRunner.Pick("DatePickerRequestDate", Day);
+            AppDriver.Click("BtnSearch");
+            Assert.Contains("Pool Car | From Date | To Date | " + Day + " | " + Day + " | Requested By | Res Status | Rahul Nair | Pending", Rows("LstBookedResources")[0]);
+        }
+
+        [Fact]
+        public void ABookingOverlappingAnotherOfTheResourceIsRefused()
+        {
+            OpenBooking();
+            Assert.Contains("is booked", Book("Conference Room 1", "09:00", "10:00"));
+            Assert.Contains("already booked on " + Day + " from 09:00 to 10:00", Book("Conference Room 1", "09:30", "10:30"));
+            Assert.Contains("Conference Room 1 is booked", Book("Conference Room 1", "10:00", "11:00"));
+        }
     }
 }

@@ -52,10 +52,9 @@ namespace HRMS.View.Resource
 
                 if (App.CheckInternetConnection())
 				{
-					// The resource names are fetched from the service only for this user; for
-					// anyone else online, the picker is left empty and the main grid stays
-					// visible.
-					if(App.pname == "jdoe")
+					// The resource names are fetched from the service for the edition whose menu
+					// leads here (as ResourceBooking does).
+					if(App.pname == "elvaro")
 					{
                         ActIndicator2.IsRunning = true;
                         // The form is hidden while the names load and is shown again by GetName
