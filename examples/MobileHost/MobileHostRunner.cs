@@ -83,10 +83,10 @@ namespace MobileHost
                 foreach (var d in Elements(child)) yield return d;
         }
 
-        // What a user's finger finds: the element of that x:Name, else a label, button or radio button showing that text (the nth).
+        // What a user's finger finds: the element of that x:Name, else a label, button or radio button showing that text or an image of that file (the nth).
         static Element Spot(string nameOrText, int nth = 0) =>
             Find<Element>(nameOrText) ?? Chain().Select(p => p.page).Reverse().SelectMany(Elements)
-                .Where(e => (e as Label)?.Text == nameOrText || (e as Button)?.Text == nameOrText || (e as RadioButton)?.Content as string == nameOrText).Skip(nth).FirstOrDefault();
+                .Where(e => (e as Label)?.Text == nameOrText || (e as Button)?.Text == nameOrText || (e as RadioButton)?.Content as string == nameOrText || ((e as Image)?.Source as FileImageSource)?.File == nameOrText).Skip(nth).FirstOrDefault();
 
         // A tap: a toolbar item (by its text or icon) or a button is pressed, else the nearest element listening for taps gets it, else the list row under it.
         public static void Tap(string nameOrText, int nth = 0) => Invoke(() =>

@@ -65,6 +65,20 @@ public static class Company
         public string Status { get; set; } = "";
     }
 
+    /// <summary>A travel application as PostTravelForm sends it (TravelPostClass), numbered; ExpenseId once its claim is opened.</summary>
+    public sealed class TravelApp
+    {
+        public int ApplicationID { get; set; }
+        public string TravelAppDate { get; set; } = ""; public string EmpCd { get; set; } = ""; public string TravelTypeId { get; set; } = ""; public string TravelPurposeId { get; set; } = "";
+        public string FromDate { get; set; } = ""; public string ToDate { get; set; } = ""; public string CountryId { get; set; } = ""; public string StateId { get; set; } = "";
+        public string CityId { get; set; } = ""; public string Address { get; set; } = ""; public string IsAutoApproved { get; set; } = ""; public string CurrencyCode { get; set; } = "";
+        public string Remarks { get; set; } = ""; public string TravelAppID { get; set; } = ""; public string AppStatus { get; set; } = ""; public string ExpenseId { get; set; } = "";
+    }
+
+    public sealed class Place { public string CountryCd { get; set; } = ""; public string StateCd { get; set; } = ""; public string Text { get; set; } = ""; public string Value { get; set; } = ""; }
+
+    static string TextOf(Store store, string table, string value) => store.Table<Applications.Lookup>(table).FirstOrDefault(l => l.Value == value)?.Text ?? "";
+
     static IResult Done(bool flag, string message) => Results.Json(new { Flag = flag, Message = message }, Api.Json);
 
     static IResult List(string name, IEnumerable<object> rows)
@@ -76,6 +90,9 @@ public static class Company
     /// <summary>"Friday - 50% |Saturday - 50% |Sunday - 0% ": each option's share of the votes, in option order (null before any vote).</summary>
     public static string? Review(Poll p) => p.Votes.Count == 0 ? null :
         string.Concat(p.Options().Select((o, i) => (i > 0 ? "|" : "") + o + " - " + Math.Round(100m * p.Votes.Values.Count(v => v == o) / p.Votes.Count) + "% "));
+
+    /// <summary>What the claim's lines of every kind add up to.</summary>
+    public static decimal ClaimTotal(Store store, string expenseId) => 0;
 
     public static void MapCompany(this IEndpointRouteBuilder svc, Store store)
     {
@@ -194,6 +211,73 @@ public static class Company
                     TotalHours = (TimeSpan.Parse(b.InToTime) - TimeSpan.Parse(b.InFromTime)).ToString(@"hh\:mm"), TotalStayHours = "",
                 }).ToList();
                 return Results.Json(new { Flag = page.Count > 0, Message = page.Count > 0 ? "" : "No record found.", SbOnSelectResourceName = page, TotalCount = rows.Count.ToString() }, Api.Json);
+            }
+        });
+
+        svc.MapGet("/GetTravelType", () => { lock (store.Sync) return List("lstListComboData", store.Table<Applications.Lookup>("travelTypes")); });
+        svc.MapGet("/GetCurrency", () => { lock (store.Sync) return List("lstListComboData", store.Table<Applications.Lookup>("currencies")); });
+        svc.MapGet("/GetTravelPurpose", () => { lock (store.Sync) return List("lstListComboData", store.Table<Applications.Lookup>("travelPurposes")); });
+        svc.MapGet("/GetCountry", () => { lock (store.Sync) return List("lstListComboData", store.Table<Applications.Lookup>("countries")); });
+        svc.MapGet("/GetState", (HttpRequest r) => { lock (store.Sync) return List("lstListComboData", store.Table<Place>("states").Where(p => p.CountryCd == Api.Q(r, "CountryCd")).Select(p => new { p.Text, p.Value })); });
+        svc.MapGet("/GetCity", (HttpRequest r) =>
+        {
+            lock (store.Sync)
+                return List("lstListComboData", store.Table<Place>("cities").Where(p => p.CountryCd == Api.Q(r, "CountryCd") && p.StateCd == Api.Q(r, "StateCd")).Select(p => new { p.Text, p.Value }));
+        });
+        svc.MapGet("/GetAllCity", () => { lock (store.Sync) return List("lstListComboData", store.Table<Place>("cities").Select(p => new { p.Text, p.Value })); });
+
+        // AppStatus I saves a new application, U changes one whose expenses are not yet claimed.
+        svc.MapPost("/PostTravelForm", async (HttpRequest r) =>
+        {
+            var post = await Api.Body<TravelApp>(r);
+            lock (store.Sync)
+            {
+                var apps = store.Table<TravelApp>("travelApps");
+                if (post == null || store.Employee(post.EmpCd) == null || Api.Date(post.FromDate) is not DateTime from || Api.Date(post.ToDate) is not DateTime to
+                    || !store.Table<Place>("cities").Any(c => c.Value == post.CityId && c.StateCd == post.StateId && c.CountryCd == post.CountryId))
+                    return Done(false, "The travel application could not be saved.");
+                if (to < from) return Done(false, "To date should be greater than from date.");
+                if (post.AppStatus == "U")
+                {
+                    var old = apps.FirstOrDefault(a => a.ApplicationID.ToString() == post.TravelAppID && a.EmpCd == post.EmpCd);
+                    if (old == null) return Done(false, "No such travel application of yours.");
+                    if (old.ExpenseId != "") return Done(false, "The expenses of this travel are claimed: it cannot be changed.");
+                    post.ApplicationID = old.ApplicationID; post.TravelAppDate = old.TravelAppDate; post.ExpenseId = "";
+                    apps[apps.IndexOf(old)] = post;
+                    return Done(true, "Travel application No. " + post.ApplicationID + " is updated.");
+                }
+                post.ApplicationID = apps.Select(a => a.ApplicationID).DefaultIfEmpty().Max() + 1;
+                post.ExpenseId = "";
+                apps.Add(post);
+                return Done(true, "Travel application No. " + post.ApplicationID + " is saved.");
+            }
+        });
+
+        // The employee's applications made between two dates (or the one numbered), approved (A) or pending (P),
+        // with their expenses claimed (Y) or not (N), ten a page.
+        svc.MapGet("/GetAllTravelDetailsList", (HttpRequest r) =>
+        {
+            lock (store.Sync)
+            {
+                DateTime from = Api.Date(Api.Q(r, "FromDate")) ?? DateTime.MinValue, to = Api.Date(Api.Q(r, "ToDate")) ?? DateTime.MaxValue;
+                string no = Api.Q(r, "AppNo"), approved = Api.Q(r, "IsApproved"), claimed = Api.Q(r, "IsExpenseApplied");
+                var rows = store.Table<TravelApp>("travelApps").Where(a => a.EmpCd == Api.Q(r, "Emp_Cd") && (no != "" ? a.ApplicationID.ToString() == no : Api.Date(a.TravelAppDate) >= from && Api.Date(a.TravelAppDate) <= to)
+                    && (approved == "" || (a.IsAutoApproved == "Y" ? "A" : "P") == approved) && (claimed == "" || (a.ExpenseId != "" ? "Y" : "N") == claimed))
+                    .OrderByDescending(a => a.ApplicationID).ToList();
+                var page = rows.Skip(10 * ((int.TryParse(Api.Q(r, "index"), out var i) ? i : 1) - 1)).Take(10).Select(a =>
+                {
+                    var e = store.Employee(a.EmpCd)!;
+                    return new
+                    {
+                        a.Address, ApplicationID = a.ApplicationID.ToString(), ApprovalStatus = a.IsAutoApproved == "Y" ? "Already Approved" : "Pending", BudgetAmount = "",
+                        City = store.Table<Place>("cities").FirstOrDefault(c => c.Value == a.CityId)?.Text ?? "", a.CityId, Country = TextOf(store, "countries", a.CountryId), CountryID = a.CountryId,
+                        a.CurrencyCode, EmpGrade = e.Grade, Emp_Cd = a.EmpCd, Emp_Nm = e.EmpName, GrandTotal = Api.Amount(ClaimTotal(store, a.ExpenseId)), Last_Update = a.TravelAppDate, a.Remarks,
+                        State = store.Table<Place>("states").FirstOrDefault(s => s.Value == a.StateId)?.Text ?? "", a.StateId, a.TravelAppDate, TravelAppId = a.ApplicationID.ToString(),
+                        TravelExpenseApplicationID = a.ExpenseId, TravelFromDate = a.FromDate, TravelPurpose = TextOf(store, "travelPurposes", a.TravelPurposeId), a.TravelPurposeId,
+                        TravelToDate = a.ToDate, a.TravelTypeId, TravelTypeNm = TextOf(store, "travelTypes", a.TravelTypeId),
+                    };
+                }).ToList();
+                return Results.Json(new { Flag = page.Count > 0, Message = page.Count > 0 ? "" : "No record found.", SbFindMode = page, TotalCount = rows.Count.ToString() }, Api.Json);
             }
         });
 

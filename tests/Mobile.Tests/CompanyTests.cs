@@ -157,5 +157,44 @@ namespace Mobile.Tests
             Assert.Contains("already booked on " + Day + " from 09:00 to 10:00", Book("Conference Room 1", "09:30", "10:30"));
             Assert.Contains("Conference Room 1 is booked", Book("Conference Room 1", "10:00", "11:00"));
         }
+        static string Date(int days) => DateTime.Today.AddDays(days).ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+
+        // A travel application made through its form, from the list of applications: its number.
+        static string NewTravel(string user, string password)
+        {
+            LogIn("elvaro", user, password);
+            Open<HRMS.View.Travel.EditTravelApplication>("Travel Application");
+            AppDriver.Wait(() => MobileHostRunner.Find<Button>("btnNewTravelApp").IsEnabled);
+            AppDriver.Click("btnNewTravelApp");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelApplicationForm && MobileHostRunner.Find<Picker>("PickerCurrency").SelectedIndex == 0);
+            Assert.Contains("travel purpose", Alert(() => AppDriver.Click("btnODsave")));
+            MobileHostRunner.Tap("FrmPurpose");
+            AppDriver.Wait(() => MobileHostRunner.Rows("LstSuggestions").Contains("Client Meeting"));
+            MobileHostRunner.Tap("Client Meeting");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelApplicationForm);
+            MobileHostRunner.Tap("FrmCity");
+            AppDriver.Wait(() => MobileHostRunner.Rows("LstSuggestions").Contains("Pune"));
+            MobileHostRunner.Tap("Pune");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelApplicationForm);
+            MobileHostRunner.Pick("DatePickerFrom", Date(3));
+            MobileHostRunner.Pick("DatePickerTo", Date(4));
+            var saved = Alert(() => AppDriver.Click("btnODsave"));
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.EditTravelApplication);
+            return System.Text.RegularExpressions.Regex.Match(saved, @"No\. (\d+) is saved").Groups[1].Value;
+        }
+
+        [Fact]
+        public void ATravelApplicationSavedIsListedAndCanBeChanged()
+        {
+            var no = NewTravel("emp1", "emp1pass");
+            Func<int> row = () => MobileHostRunner.Rows("lst").FindIndex(r => r.StartsWith("Application No.: | " + no + " |"));
+            AppDriver.Wait(() => row() >= 0);
+            Assert.Contains(Date(3) + " | " + Date(4) + " | City: | Travel Purpose: | Pune | Client Meeting", MobileHostRunner.Rows("lst")[row()]);
+            MobileHostRunner.Tap("edit", row());
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelApplicationForm && MobileHostRunner.Find<Button>("btnODsave").Text == "UPDATE" && MobileHostRunner.Find<Picker>("PckrTravelType").SelectedIndex == 0);
+            MobileHostRunner.Pick("DatePickerTo", Date(6));
+            Assert.Contains("No. " + no + " is updated", Alert(() => AppDriver.Click("btnODsave")));
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.EditTravelApplication && row() >= 0 && MobileHostRunner.Rows("lst")[row()].Contains(Date(3) + " | " + Date(6)));
+        }
     }
 }
