@@ -30,6 +30,8 @@ namespace MobileHost
         // How an alert is answered: true presses its accept button (when it has one), false its cancel button.
         public static bool AcceptAlerts { get; set; }
         public static List<string> Alerts { get; } = new List<string>();
+        // The button pressed on the next action sheet (when it offers it; else its cancel button).
+        public static string SheetChoice { get; set; }
         public static List<Exception> Errors { get; } = new List<Exception>();
 
         // The page path shown, e.g. "MenuMaster > NavigationPage > Dashboard", each time it changes.
@@ -151,8 +153,10 @@ namespace MobileHost
                     });
                     MessagingCenter.Subscribe<Page, ActionSheetArguments>(Ui, "Xamarin.ShowActionSheet", (page, a) =>
                     {
-                        Report("action sheet: " + a.Title + " [" + string.Join(", ", a.Buttons ?? Enumerable.Empty<string>()) + "] -> " + a.Cancel);
-                        a.SetResult(a.Cancel);
+                        var choice = a.Buttons?.Contains(SheetChoice) == true ? SheetChoice : a.Cancel;
+                        SheetChoice = null;
+                        Report("action sheet: " + a.Title + " [" + string.Join(", ", a.Buttons ?? Enumerable.Empty<string>()) + "] -> " + choice);
+                        a.SetResult(choice);
                     });
                     HRMS.CommonClass.HelperToast.Shown += (message, isLong) => Report("toast: " + message);
                     // The plug-ins' Init calls of MainActivity.

@@ -1,6 +1,6 @@
 // The example host's command line: MobileHost [silver|braleren|lorrobex|elvaro] [--url URL] [--device ID] [--db PATH]
 // [--gps LAT,LONG] [--version V]. It prints the page shown when it changes; on standard input it takes
-// "set NAME TEXT", "click NAME", "text NAME", "tap NAME|TEXT [#N]", "pick NAME ITEM", "list NAME", "back", "photo FILE", "accept on|off", "page" and "quit".
+// "set NAME TEXT", "click NAME", "text NAME", "tap NAME|TEXT [#N]", "pick NAME ITEM|DATE|TIME", "choose ITEM", "list NAME", "back", "photo FILE", "accept on|off", "page" and "quit".
 using System;
 using System.Threading;
 using Xamarin.Forms;
@@ -58,6 +58,7 @@ namespace MobileHost
                             MobileHostRunner.Tap(nth.Success ? what.Substring(0, nth.Index) : what, nth.Success ? int.Parse(nth.Groups[1].Value) - 1 : 0);
                             break;
                         case "pick": MobileHostRunner.Pick(parts[1], parts.Length > 2 ? parts[2] : ""); break;
+                        case "choose": MobileHostRunner.SheetChoice = line.Trim().Substring(6).Trim(); break;   // on the next action sheet
                         case "list":
                             foreach (var row in MobileHostRunner.Rows(parts[1])) HostLog.Write(parts[1] + ": " + row);
                             break;
@@ -66,7 +67,7 @@ namespace MobileHost
                             break;
                         // the picture the phone's camera roll offers when the app asks for a photo
                         case "photo": Plugin.Media.MediaImplementation.PhotoLibraryFile = parts.Length > 1 ? line.Trim().Substring(6) : null; break;
-                        default: HostLog.Write("commands: set NAME TEXT, click NAME, text NAME, tap NAME|TEXT [#N], pick NAME ITEM, list NAME, back, photo FILE, accept on|off, page, quit"); break;
+                        default: HostLog.Write("commands: set NAME TEXT, click NAME, text NAME, tap NAME|TEXT [#N], pick NAME ITEM|DATE|TIME, choose ITEM, list NAME, back, photo FILE, accept on|off, page, quit"); break;
                     }
                 }
                 catch (Exception e)

@@ -73,7 +73,11 @@ public static class Company
         public string FromDate { get; set; } = ""; public string ToDate { get; set; } = ""; public string CountryId { get; set; } = ""; public string StateId { get; set; } = "";
         public string CityId { get; set; } = ""; public string Address { get; set; } = ""; public string IsAutoApproved { get; set; } = ""; public string CurrencyCode { get; set; } = "";
         public string Remarks { get; set; } = ""; public string TravelAppID { get; set; } = ""; public string AppStatus { get; set; } = ""; public string ExpenseId { get; set; } = "";
+        /// <summary>Whether its expense claim is approved (then the form shows it only); nothing here approves one.</summary>
+        public bool ClaimApproved { get; set; }
     }
+
+    public sealed class TravelClass { public string TravelBy { get; set; } = ""; public string Text { get; set; } = ""; public string Value { get; set; } = ""; }
 
     public sealed class Place { public string CountryCd { get; set; } = ""; public string StateCd { get; set; } = ""; public string Text { get; set; } = ""; public string Value { get; set; } = ""; }
 
@@ -91,8 +95,196 @@ public static class Company
     public static string? Review(Poll p) => p.Votes.Count == 0 ? null :
         string.Concat(p.Options().Select((o, i) => (i > 0 ? "|" : "") + o + " - " + Math.Round(100m * p.Votes.Values.Count(v => v == o) / p.Votes.Count) + "% "));
 
+    /// <summary>A line of a travel expense claim, of kind A (travel mode) to F (other), as the app posts it.</summary>
+    public sealed class ExpenseLine
+    {
+        public int Id { get; set; }
+        public string ClaimId { get; set; } = ""; public string Kind { get; set; } = ""; public string ExpenseDate { get; set; } = "";
+        public string FromDate { get; set; } = ""; public string ToDate { get; set; } = ""; public string TypeId { get; set; } = ""; public string ClassId { get; set; } = "";
+        public string CityId { get; set; } = ""; public string WithBill { get; set; } = ""; public decimal Distance { get; set; } public decimal Amount { get; set; }
+        public decimal Eligible { get; set; } public string Details { get; set; } = ""; public string FileName { get; set; } = ""; public string FileExt { get; set; } = "";
+        public byte[]? File { get; set; }
+        public string Link(HttpRequest r) => File == null ? "" : $"{r.Scheme}://{r.Host}/HRMSMobileService.svc/Files/bill-{Id}{FileExt}";
+    }
+
+    /// <summary>Every kind of the posted lines, as the form's six parts send them (JSON names of PostTravelMode ... TravelOther).</summary>
+    sealed class LinePost
+    {
+        public string OperationFlag { get; set; } = ""; public string TravelExpenseApplicationID { get; set; } = ""; public string ExpenseDate { get; set; } = "";
+        public string PTravelModeExpenseID { get; set; } = ""; public string TravelTypeId { get; set; } = ""; public string TravelClassID { get; set; } = ""; public string TicketAmount { get; set; } = ""; public string Remarks { get; set; } = "";
+        public string PTravelLoadgingExpenseID { get; set; } = ""; public string LodgingExpenseFromDate { get; set; } = ""; public string LodgingExpenseToDate { get; set; } = ""; public string LodgingCityID { get; set; } = ""; public string LodgingAmount { get; set; } = ""; public string LodgingDetails { get; set; } = "";
+        public string PTravelMealExpenseID { get; set; } = ""; public string MealCityID { get; set; } = ""; public string drpMealsWithBill { get; set; } = ""; public string drpMealsExpenseType { get; set; } = ""; public string MealsAmount { get; set; } = ""; public string MealDetails { get; set; } = "";
+        public string PTravelPersonalExpenseID { get; set; } = ""; public string drpVehicleType { get; set; } = ""; public string VehicleDistance { get; set; } = ""; public string OwnVehicleExpense { get; set; } = ""; public string PersonalConveyanceDetails { get; set; } = "";
+        public string PTourOtherExpenseID { get; set; } = ""; public string TourOtherId { get; set; } = ""; public string TourOtherExpenseAmount { get; set; } = ""; public string TourOtherDetails { get; set; } = "";
+        public string HasAttachmentFile { get; set; } = ""; public string AttachFileName { get; set; } = ""; public string AttachFileExt { get; set; } = ""; public string AttachmentFileBytes { get; set; } = "";
+    }
+
+    public static readonly Dictionary<string, string> Kinds = new()
+    {
+        ["A"] = "A - Travel Mode Expense", ["B"] = "B - Conveyance – Auto / Taxi Expense", ["C"] = "C - Travel Lodging Expense",
+        ["D"] = "D - Travel Meals Expense", ["E"] = "E - Travel Personal Conveyance Expense", ["F"] = "F - Travel Other Expense",
+    };
+
+    static List<ExpenseLine> Lines(Store store, string claimId, string? kind = null) =>
+        store.Table<ExpenseLine>("expenseLines").Where(l => l.ClaimId == claimId && claimId != "" && (kind == null || l.Kind == kind)).OrderBy(l => Api.Date(l.ExpenseDate)).ThenBy(l => l.Id).ToList();
+
     /// <summary>What the claim's lines of every kind add up to.</summary>
-    public static decimal ClaimTotal(Store store, string expenseId) => 0;
+    public static decimal ClaimTotal(Store store, string claimId) => Lines(store, claimId).Sum(l => l.Amount);
+
+    static decimal Number(string text) => decimal.TryParse(text, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out var d) ? d : 0;
+
+    // Kind: the line's kind; id: the line being changed (U) or 0 (I); the line's own values are set by fill.
+    static async Task<IResult> PostLine(HttpRequest r, Store store, string kind, Func<LinePost, string> id, Action<LinePost, ExpenseLine> fill, bool withId = false)
+    {
+        var post = await Api.Body<LinePost>(r);
+        lock (store.Sync)
+        {
+            var app = store.Table<TravelApp>("travelApps").FirstOrDefault(a => a.ExpenseId != "" && a.ExpenseId == post?.TravelExpenseApplicationID);
+            var lines = store.Table<ExpenseLine>("expenseLines");
+            var line = post?.OperationFlag == "U" ? lines.FirstOrDefault(l => l.Id.ToString() == id(post) && l.Kind == kind && l.ClaimId == post.TravelExpenseApplicationID) : new ExpenseLine();
+            if (post == null || app == null || line == null || Api.Date(post.ExpenseDate) is not DateTime day)
+                return Results.Json(new { Flag = false, Message = "The expense could not be saved." }, Api.Json);
+            if (day < Api.Date(app.FromDate) || day > Api.Date(app.ToDate))
+                return Results.Json(new { Flag = false, Message = $"The expense date must be within the travel, {app.FromDate} to {app.ToDate}." }, Api.Json);
+            fill(post, line);
+            if (line.Amount <= 0) return Results.Json(new { Flag = false, Message = "Enter the amount of the expense." }, Api.Json);
+            line.Kind = kind; line.ClaimId = app.ExpenseId; line.ExpenseDate = post.ExpenseDate;
+            if (line.Eligible == 0) line.Eligible = line.Amount;
+            if (post.HasAttachmentFile == "Y" && post.AttachmentFileBytes != "")
+            {
+                line.File = Convert.FromBase64String(post.AttachmentFileBytes); line.FileName = post.AttachFileName;
+                line.FileExt = post.AttachFileExt.StartsWith('.') ? post.AttachFileExt : "." + post.AttachFileExt;
+            }
+            if (line.Id == 0) { line.Id = lines.Select(l => l.Id).DefaultIfEmpty().Max() + 1; lines.Add(line); }
+            var message = $"{Kinds[kind][4..]} of {Api.Amount(line.Amount)} is {(post.OperationFlag == "U" ? "updated" : "saved")}.";
+            return withId ? Results.Json(new { Flag = true, Message = message, TravelExpenseApplicationID = app.ExpenseId }, Api.Json) : Results.Json(new { Flag = true, Message = message }, Api.Json);
+        }
+    }
+
+    static IResult ReadLines(HttpRequest r, Store store, string kind, string name, Func<ExpenseLine, object> row)
+    {
+        lock (store.Sync)
+        {
+            var claim = Api.Q(r, "TravelExpenseApplicationID");
+            var rows = Lines(store, claim, kind).Select(row).ToList();
+            return Results.Json(new Dictionary<string, object> { ["Flag"] = rows.Count > 0, ["Message"] = rows.Count > 0 ? "" : "No record found.", ["GrandTotal"] = Api.Amount(ClaimTotal(store, claim)), [name] = rows }, Api.Json);
+        }
+    }
+
+    static IResult DeleteLine(HttpRequest r, Store store, string kind, string param)
+    {
+        lock (store.Sync)
+        {
+            var gone = store.Table<ExpenseLine>("expenseLines").RemoveAll(l => l.Kind == kind && l.Id.ToString() == Api.Q(r, param));
+            return Done(gone > 0, gone > 0 ? "The expense is deleted." : "No such expense.");
+        }
+    }
+
+    static string Text(Store store, string table, string value) => store.Table<Applications.Lookup>(table).FirstOrDefault(l => l.Value == value)?.Text ?? value;
+
+    static void MapExpenses(IEndpointRouteBuilder svc, Store store)
+    {
+        // The claim of a travel application: made once, on its first expense line.
+        svc.MapPost("/PostExpenseId", async (HttpRequest r) =>
+        {
+            var post = await Api.Body<Dictionary<string, string>>(r);
+            lock (store.Sync)
+            {
+                var app = store.Table<TravelApp>("travelApps").FirstOrDefault(a => post != null && a.ApplicationID.ToString() == post.GetValueOrDefault("TravelApplicationID") && a.EmpCd == post.GetValueOrDefault("EmpCd"));
+                if (app == null) return Results.Json(new { Flag = false, Message = "No such travel application of yours." }, Api.Json);
+                if (app.ExpenseId == "") app.ExpenseId = "TE" + app.ApplicationID.ToString("00000");
+                return Results.Json(new { Flag = true, Message = "", TravelExpenseApplicationID = app.ExpenseId }, Api.Json);
+            }
+        });
+        svc.MapGet("/GetTravelClass", (HttpRequest r) => { lock (store.Sync) return List("lstListComboData", store.Table<TravelClass>("travelClasses").Where(c => c.TravelBy == Api.Q(r, "TravelBy")).Select(c => new { c.Text, c.Value })); });
+        svc.MapGet("/GetTravelClass_B", () => { lock (store.Sync) return List("lstListComboData", store.Table<Applications.Lookup>("conveyanceClasses")); });
+        svc.MapGet("/FillOtherTravelType", () => { lock (store.Sync) return List("lstListComboData", store.Table<Applications.Lookup>("otherTravelTypes")); });
+
+        svc.MapPost("/PostTravelMode", (HttpRequest r) => PostLine(r, store, "A", p => p.PTravelModeExpenseID, (p, l) => { l.TypeId = p.TravelTypeId; l.ClassId = p.TravelClassID; l.Amount = Number(p.TicketAmount); l.Details = p.Remarks; }));
+        svc.MapPost("/PostLocalConveyance", (HttpRequest r) => PostLine(r, store, "B", p => p.PTravelModeExpenseID, (p, l) => { l.TypeId = p.TravelTypeId; l.ClassId = p.TravelClassID; l.Amount = Number(p.TicketAmount); l.Details = p.Remarks; }));
+        svc.MapPost("/PostTravelLodging", (HttpRequest r) => PostLine(r, store, "C", p => p.PTravelLoadgingExpenseID, (p, l) =>
+        {
+            l.FromDate = p.LodgingExpenseFromDate; l.ToDate = p.LodgingExpenseToDate; l.CityId = p.LodgingCityID; l.Amount = Number(p.LodgingAmount); l.Details = p.LodgingDetails;
+        }, true));
+        svc.MapPost("/PostTravelMeal", (HttpRequest r) => PostLine(r, store, "D", p => p.PTravelMealExpenseID, (p, l) =>
+        {
+            l.CityId = p.MealCityID; l.WithBill = p.drpMealsWithBill; l.TypeId = p.drpMealsExpenseType; l.Amount = Number(p.MealsAmount); l.Details = p.MealDetails;
+        }));
+        // Own vehicle: what is eligible is the distance at the vehicle's rate a kilometre.
+        svc.MapPost("/PostPersonalConvayance", (HttpRequest r) => PostLine(r, store, "E", p => p.PTravelPersonalExpenseID, (p, l) =>
+        {
+            l.TypeId = p.drpVehicleType; l.Distance = Number(p.VehicleDistance); l.Amount = Number(p.OwnVehicleExpense); l.Details = p.PersonalConveyanceDetails;
+            l.Eligible = l.Distance * Number(store.Table<Applications.Lookup>("vehicleRates").FirstOrDefault(v => v.Value == l.TypeId)?.Text ?? "0");
+        }));
+        svc.MapPost("/PostTravelOther", (HttpRequest r) => PostLine(r, store, "F", p => p.PTourOtherExpenseID, (p, l) => { l.TypeId = p.TourOtherId; l.Amount = Number(p.TourOtherExpenseAmount); l.Details = p.TourOtherDetails; }));
+
+        Func<ExpenseLine, HttpRequest, object> ticket = (l, r) => new
+        {
+            Amount = Api.Amount(l.Amount), ApproveAmount = "", AttachFileName = l.FileName, AttachementLink = l.Link(r), AttachFileExt = l.FileExt, Details = l.Details, l.ExpenseDate, TicketNo = "",
+            TravelClass = l.Kind == "A" ? store.Table<TravelClass>("travelClasses").FirstOrDefault(c => c.Value == l.ClassId && c.TravelBy == l.TypeId)?.Text ?? "" : Text(store, "conveyanceClasses", l.ClassId),
+            TravelMode = l.Kind == "A" ? Text(store, "travelModes", l.TypeId) : "Local Conveyance", TravelModeExpenseID = l.Id.ToString(), Warning = "", EligibleAmount = Api.Amount(l.Eligible), ClaimAmount = Api.Amount(l.Amount),
+        };
+        svc.MapGet("/GetTravelModeExpense", (HttpRequest r) => ReadLines(r, store, "A", "SbTravelExpenseList", l => ticket(l, r)));
+        svc.MapGet("/GetLocalConvayanceExpense", (HttpRequest r) => ReadLines(r, store, "B", "SbTravelExpenseList", l => ticket(l, r)));
+        svc.MapGet("/GetTravelLodgingExpense", (HttpRequest r) => ReadLines(r, store, "C", "SbTravelLoadgingExpenseList", l => new
+        {
+            ApproveAmount = "", AttachmentLink = l.Link(r), AttachmentFileName = l.FileName, AttachmentFileExt = l.FileExt, CityID = l.CityId, CityName = store.Table<Place>("cities").FirstOrDefault(c => c.Value == l.CityId)?.Text ?? "",
+            l.Details, EligibleAmount = Api.Amount(l.Eligible), ExpenseAmount = Api.Amount(l.Amount), l.ExpenseDate, ExpenseFromDate = l.FromDate, ExpenseToDate = l.ToDate,
+            TravelLoadgingExpenseID = l.Id.ToString(), Warning = "", ClaimAmount = Api.Amount(l.Amount),
+        }));
+        svc.MapGet("/GetTravelMealExpense", (HttpRequest r) => ReadLines(r, store, "D", "SbTravelMealExpenseList", l => new
+        {
+            ApproveAmount = "", AttachementFileName = l.FileName, AttachementLink = l.Link(r), AttachementFileExt = l.FileExt, CityID = l.CityId, CityName = store.Table<Place>("cities").FirstOrDefault(c => c.Value == l.CityId)?.Text ?? "",
+            EligibleAmount = Api.Amount(l.Eligible), ExpenseAmount = Api.Amount(l.Amount), l.ExpenseDate, ExpenseType = l.TypeId, TravelMealExpenseID = l.Id.ToString(), Warning = "", l.Details, withBill = l.WithBill, ClaimAmount = Api.Amount(l.Amount),
+        }));
+        svc.MapGet("/GetPeronalConvayanceExpense", (HttpRequest r) => ReadLines(r, store, "E", "SbTravelOtherExpenseList", l => new
+        {
+            ApprovedAmount = "", AttachementFileName = l.FileName, AttachementLink = l.Link(r), AttachementFileExt = l.FileExt, l.Details, Distance = l.Distance.ToString("0.##"), EligibleAmount = Api.Amount(l.Eligible),
+            ExpenseAmount = Api.Amount(l.Amount), l.ExpenseDate, VehicleTypeID = l.TypeId, TravelOtherlExpenseID = l.Id.ToString(), Warning = l.Amount > l.Eligible ? "The claim is above the eligible " + Api.Amount(l.Eligible) + "." : "", ClaimAmount = Api.Amount(l.Amount),
+        }));
+        svc.MapGet("/GetTravelOtherExpense", (HttpRequest r) => ReadLines(r, store, "F", "SbTravelTourExpenseLst", l => new
+        {
+            ApprovedAmount = "", AttachementFileName = l.FileName, AttachementLink = l.Link(r), AttachementFileExt = l.FileExt, l.Details, ExpenseAmount = Api.Amount(l.Amount), l.ExpenseDate,
+            OtherTypeID = l.TypeId, TourOtherlExpenseID = l.Id.ToString(), EligibleAmount = Api.Amount(l.Eligible), ClaimAmount = Api.Amount(l.Amount),
+        }));
+        svc.MapGet("/DeleteTravelMode", (HttpRequest r) => DeleteLine(r, store, "A", "TravelExpenseAppId"));
+        svc.MapGet("/DeleteLocalConvayance", (HttpRequest r) => DeleteLine(r, store, "B", "TravelExpenseAppId"));
+        svc.MapGet("/DeleteTravelLodging", (HttpRequest r) => DeleteLine(r, store, "C", "TravelLoadgingExpenseID"));
+        svc.MapGet("/DeleteTravelMeal", (HttpRequest r) => DeleteLine(r, store, "D", "TravelExpenseAppId"));
+        svc.MapGet("/DeletePersonalConvayance", (HttpRequest r) => DeleteLine(r, store, "E", "TravelExpenseAppId"));
+        svc.MapGet("/DeleteTravelOthers", (HttpRequest r) => DeleteLine(r, store, "F", "TravelExpenseAppId"));
+
+        // A bill attached to a line, as its link names it.
+        svc.MapGet("/Files/{name}", (string name) =>
+        {
+            var ext = Path.GetExtension(name);
+            lock (store.Sync)
+            {
+                var line = store.Table<ExpenseLine>("expenseLines").FirstOrDefault(l => "bill-" + l.Id + l.FileExt == name && l.File != null);
+                return line == null ? Results.NotFound() : Results.File(line.File!, ext.Equals(".pdf", StringComparison.OrdinalIgnoreCase) ? "application/pdf" : "image/" + ext.TrimStart('.'));
+            }
+        });
+
+        // The claim's lines kind by kind, with what was claimed, is eligible and is approved (nothing before approval).
+        svc.MapGet("/GetExpenseSummary", (HttpRequest r) =>
+        {
+            lock (store.Sync)
+            {
+                var claim = Api.Q(r, "TravelExpenseApplicationID");
+                var app = store.Table<TravelApp>("travelApps").FirstOrDefault(a => a.ExpenseId != "" && a.ExpenseId == claim);
+                var kinds = Lines(store, claim).GroupBy(l => l.Kind).OrderBy(g => g.Key).Select(g => new
+                {
+                    Title = Kinds[g.Key], TotalExpenseAmount = Api.Amount(g.Sum(l => l.Amount)), TotalEligibleAmount = Api.Amount(g.Sum(l => l.Eligible)), TotalApproveAmount = Api.Amount(0),
+                    ExpenseLst = g.Select(l => new { ApproveAmount = Api.Amount(0), EligibleAmount = Api.Amount(l.Eligible), ExpenseAmount = Api.Amount(l.Amount), l.ExpenseDate }).ToList(),
+                }).ToList();
+                return Results.Json(new
+                {
+                    ExpenseSummaryLst = kinds, Flag = app != null && kinds.Count > 0, GrandTotal = Api.Amount(ClaimTotal(store, claim)), Message = kinds.Count > 0 ? "" : "No record found.",
+                    AppNo = app?.ApplicationID.ToString() ?? "", FromDate = app?.FromDate ?? "", ToDate = app?.ToDate ?? "",
+                }, Api.Json);
+            }
+        });
+    }
 
     public static void MapCompany(this IEndpointRouteBuilder svc, Store store)
     {
@@ -253,7 +445,7 @@ public static class Company
             }
         });
 
-        // The employee's applications made between two dates (or the one numbered), approved (A) or pending (P),
+        // The employee's applications made between two dates (or the one numbered), their claims approved (A) or pending (P),
         // with their expenses claimed (Y) or not (N), ten a page.
         svc.MapGet("/GetAllTravelDetailsList", (HttpRequest r) =>
         {
@@ -262,14 +454,14 @@ public static class Company
                 DateTime from = Api.Date(Api.Q(r, "FromDate")) ?? DateTime.MinValue, to = Api.Date(Api.Q(r, "ToDate")) ?? DateTime.MaxValue;
                 string no = Api.Q(r, "AppNo"), approved = Api.Q(r, "IsApproved"), claimed = Api.Q(r, "IsExpenseApplied");
                 var rows = store.Table<TravelApp>("travelApps").Where(a => a.EmpCd == Api.Q(r, "Emp_Cd") && (no != "" ? a.ApplicationID.ToString() == no : Api.Date(a.TravelAppDate) >= from && Api.Date(a.TravelAppDate) <= to)
-                    && (approved == "" || (a.IsAutoApproved == "Y" ? "A" : "P") == approved) && (claimed == "" || (a.ExpenseId != "" ? "Y" : "N") == claimed))
+                    && (approved == "" || (a.ClaimApproved ? "A" : "P") == approved) && (claimed == "" || (a.ExpenseId != "" ? "Y" : "N") == claimed))
                     .OrderByDescending(a => a.ApplicationID).ToList();
                 var page = rows.Skip(10 * ((int.TryParse(Api.Q(r, "index"), out var i) ? i : 1) - 1)).Take(10).Select(a =>
                 {
                     var e = store.Employee(a.EmpCd)!;
                     return new
                     {
-                        a.Address, ApplicationID = a.ApplicationID.ToString(), ApprovalStatus = a.IsAutoApproved == "Y" ? "Already Approved" : "Pending", BudgetAmount = "",
+                        a.Address, ApplicationID = a.ApplicationID.ToString(), ApprovalStatus = a.ClaimApproved ? "Already Approved" : "Pending", BudgetAmount = "",
                         City = store.Table<Place>("cities").FirstOrDefault(c => c.Value == a.CityId)?.Text ?? "", a.CityId, Country = TextOf(store, "countries", a.CountryId), CountryID = a.CountryId,
                         a.CurrencyCode, EmpGrade = e.Grade, Emp_Cd = a.EmpCd, Emp_Nm = e.EmpName, GrandTotal = Api.Amount(ClaimTotal(store, a.ExpenseId)), Last_Update = a.TravelAppDate, a.Remarks,
                         State = store.Table<Place>("states").FirstOrDefault(s => s.Value == a.StateId)?.Text ?? "", a.StateId, a.TravelAppDate, TravelAppId = a.ApplicationID.ToString(),
@@ -280,6 +472,8 @@ public static class Company
                 return Results.Json(new { Flag = page.Count > 0, Message = page.Count > 0 ? "" : "No record found.", SbFindMode = page, TotalCount = rows.Count.ToString() }, Api.Json);
             }
         });
+
+        MapExpenses(svc, store);
 
         svc.MapGet("/GetAwardList", (HttpRequest r) =>
         {

@@ -37,6 +37,8 @@ namespace Mobile.Tests
             AppDriver.Wait(() => MobileHostRunner.ShownPage is T page && page != before);
         }
 
+        static bool Offers(string row) => MobileHostRunner.ShownPage is HRMS.View.Travel.AutoCompleteView or HRMS.View.Travel.DropDownView && MobileHostRunner.Rows("LstSuggestions").Contains(row);
+
         static List<string> Rows(string list) => AppDriver.Wait(() => MobileHostRunner.Rows(list) is var r && r.Count > 0 ? r : null);
 
         [Fact]
@@ -169,11 +171,11 @@ namespace Mobile.Tests
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelApplicationForm && MobileHostRunner.Find<Picker>("PickerCurrency").SelectedIndex == 0);
             Assert.Contains("travel purpose", Alert(() => AppDriver.Click("btnODsave")));
             MobileHostRunner.Tap("FrmPurpose");
-            AppDriver.Wait(() => MobileHostRunner.Rows("LstSuggestions").Contains("Client Meeting"));
+            AppDriver.Wait(() => Offers("Client Meeting"));
             MobileHostRunner.Tap("Client Meeting");
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelApplicationForm);
             MobileHostRunner.Tap("FrmCity");
-            AppDriver.Wait(() => MobileHostRunner.Rows("LstSuggestions").Contains("Pune"));
+            AppDriver.Wait(() => Offers("Pune"));
             MobileHostRunner.Tap("Pune");
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelApplicationForm);
             MobileHostRunner.Pick("DatePickerFrom", Date(3));
@@ -195,6 +197,94 @@ namespace Mobile.Tests
             MobileHostRunner.Pick("DatePickerTo", Date(6));
             Assert.Contains("No. " + no + " is updated", Alert(() => AppDriver.Click("btnODsave")));
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.EditTravelApplication && row() >= 0 && MobileHostRunner.Rows("lst")[row()].Contains(Date(3) + " | " + Date(6)));
+        }
+        // The claim of a new travel application, opened from the expense list's row of it (its plus or its summary).
+        static string OpenClaim(string user, string password, string image)
+        {
+            var no = NewTravel(user, password);
+            Open<HRMS.View.Travel.TravelExpenseList>("Travel Expense Application");
+            var row = AppDriver.Wait(() => MobileHostRunner.Rows("lst").FindIndex(r => r.StartsWith("Application No.: | " + no + " |")) + 1) - 1;
+            MobileHostRunner.Tap(image, row);
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelExpenseForm && MobileHostRunner.Find<Label>("lblExpenseType").Text == "Travel Mode Expense"
+                && MobileHostRunner.Find<Picker>("OtherType_F").Items.Count > 0 && !MobileHostRunner.Find<ActivityIndicator>("MainIndicator").IsRunning);
+            return no;
+        }
+
+        static void Kind(string popupText, string shown)
+        {
+            MobileHostRunner.Tap("lblExpenseType");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.ExpensePickerPopup);
+            MobileHostRunner.Tap(popupText);
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelExpenseForm && MobileHostRunner.Find<Label>("lblExpenseType").Text == shown
+                && !MobileHostRunner.Find<ActivityIndicator>("MainIndicator").IsRunning);
+        }
+
+        static string Save(string button) => Alert(() => AppDriver.Click(button));
+
+        [Fact]
+        public void ExpensesOfAClaimAddUpAndKeepTheBillAttached()
+        {
+            OpenClaim("mgr1", "mgr1pass", "plus");
+            MobileHostRunner.Pick("PckrTravelMode_A", "Air");
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("pckrTravelClass_A").Items.Contains("Economy"));
+            MobileHostRunner.Pick("pckrTravelClass_A", "Economy");
+            MobileHostRunner.Pick("DpckrTravelDate_A", Date(3));
+            AppDriver.Type("TxtAmount_A", "4500");
+            AppDriver.Type("EditorDetails_A", "Flight to Pune");
+            var bill = Path.Combine(Path.GetTempPath(), "hrms-mobile-tests", Guid.NewGuid().ToString("N") + ".jpg");
+            File.WriteAllBytes(bill, new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3, 24 });
+            Plugin.Media.MediaImplementation.PhotoLibraryFile = bill;
+            MobileHostRunner.SheetChoice = "Gallery";
+            try
+            {
+                AppDriver.Click("BtnBrowse_A");
+                AppDriver.Wait(() => MobileHostRunner.Find<Label>("ImgAttachment_A_Name").Text == Path.GetFileName(bill));
+            }
+            finally { Plugin.Media.MediaImplementation.PhotoLibraryFile = null; }
+            Assert.Contains("Travel Mode Expense of 4500.00 is saved", Save("btnSubmit_A"));
+
+            Kind("TRAVEL LODGING EXPENSE", "Travel Lodging Exp");
+            MobileHostRunner.Tap("lblCity");
+            AppDriver.Wait(() => Offers("Pune"));
+            MobileHostRunner.Tap("Pune");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelExpenseForm && MobileHostRunner.Find<Label>("lblCity").Text == "Pune");
+            foreach (var date in new[] { "DpckrExpense_C", "DPckrFromDate_C", "DPckrToDate_C" }) MobileHostRunner.Pick(date, Date(3));
+            AppDriver.Type("TxtLodgingDays_C", "1");
+            AppDriver.Type("TxtExpenseAmount_C", "3000");
+            AppDriver.Type("EditorDetails_C", "Hotel, one night");
+            Assert.Contains("Travel Lodging Expense of 3000.00 is saved", Save("btnSubmit_C"));
+            Assert.Equal("Grand Total : 7500.00 ₹", MobileHostRunner.Invoke(() => MobileHostRunner.Find<Label>("GrandTotalAmount").Text));
+
+            var lines = (System.Collections.IList)MobileHostRunner.Invoke(() => MobileHostRunner.ShownPage.GetType()
+                .GetField("TravelExpensetemp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(MobileHostRunner.ShownPage));
+            var link = ((HRMS.ServiceClasses.ServiceClasses.SbTravelExpenseList)lines[0]).AttachementLink;
+            Assert.Equal(File.ReadAllBytes(bill), new System.Net.Http.HttpClient().GetByteArrayAsync(link).Result);
+        }
+
+        [Fact]
+        public void TheSummaryAddsUpAClaimAndOwnVehicleIsEligibleByDistance()
+        {
+            var no = OpenClaim("hod1", "hod1pass", "plus");
+            Kind("TRAVEL PERSONAL CONVEYANCE EXPENSE", "Travel Convey Exp");
+            MobileHostRunner.Pick("PckVehicalType_E", "Four Wheeler(Non AC)");
+            MobileHostRunner.Pick("DpckrExpense_E", Date(4));
+            AppDriver.Type("TxtDistance_E", "50");
+            AppDriver.Type("TxtAmount_E", "600");
+            AppDriver.Type("EditorDetails_E", "Own car to the plant");
+            Assert.Contains("saved", Save("btnSubmit_E"));
+            Kind("TRAVEL OTHER EXPENSE", "Travel Other Exp");
+            MobileHostRunner.Pick("DpckrExpense_F", Date(4));
+            AppDriver.Type("TxtExpenseAmount_F", "250");
+            AppDriver.Type("EditorDetails_F", "Parking");
+            Assert.Contains("saved", Save("btnSubmit_F"));
+
+            MobileHostRunner.Back();
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelExpenseList);
+            var row = AppDriver.Wait(() => MobileHostRunner.Rows("lst").FindIndex(r => r.StartsWith("Application No.: | " + no + " |") && r.EndsWith("| 850.00 ₹")) + 1) - 1;
+            MobileHostRunner.Tap("summary", row);
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelExpenseSummary && MobileHostRunner.Find<Label>("lblAppNumber").Text == no);
+            string Shown(string label) => MobileHostRunner.Invoke(() => MobileHostRunner.Find<Label>(label).Text);
+            Assert.Equal(new[] { "600.00", "450.00", "250.00", "Grand Total : 850.00 ₹" }, new[] { Shown("ETotalExpenseAmount"), Shown("ETotalEligibleAmount"), Shown("FTotalExpenseAmount"), Shown("lblGrandTotal") });
         }
     }
 }
