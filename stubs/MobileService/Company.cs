@@ -180,6 +180,48 @@ public static class Company
         }
     }
 
+    /// <summary>The statement of the employee's claims from one application number to another, as a PDF (null when none has a line).</summary>
+    public static byte[]? Statement(Store store, string empCd, int from, int to)
+    {
+        var apps = store.Table<TravelApp>("travelApps").Where(a => a.EmpCd == empCd && a.ApplicationID >= from && a.ApplicationID <= to && Lines(store, a.ExpenseId).Count > 0).OrderBy(a => a.ApplicationID).ToList();
+        if (apps.Count == 0) return null;
+        PdfSharp.Fonts.GlobalFontSettings.FontResolver ??= new FontFiles();
+        var doc = new PdfSharp.Pdf.PdfDocument();
+        doc.Options.CompressContentStreams = false;
+        var page = doc.AddPage();
+        var g = PdfSharp.Drawing.XGraphics.FromPdfPage(page);
+        var options = new PdfSharp.Drawing.XPdfFontOptions(PdfSharp.Pdf.PdfFontEncoding.WinAnsi);
+        PdfSharp.Drawing.XFont font = new("Sans", 9, PdfSharp.Drawing.XFontStyleEx.Regular, options), bold = new("Sans", 10, PdfSharp.Drawing.XFontStyleEx.Bold, options);
+        double y = 40;
+        void Line(string text, PdfSharp.Drawing.XFont f)
+        {
+            if (y > page.Height.Point - 40) { page = doc.AddPage(); g = PdfSharp.Drawing.XGraphics.FromPdfPage(page); y = 40; }
+            g.DrawString(text, f, PdfSharp.Drawing.XBrushes.Black, 40, y); y += f.Size + 6;
+        }
+        Line($"Travel expense statement of {empCd} - {store.NameOf(empCd)}, applications {from} to {to}", bold);
+        foreach (var a in apps)
+        {
+            y += 6;
+            Line($"Application No. {a.ApplicationID}: {a.FromDate} to {a.ToDate}, {store.Table<Place>("cities").FirstOrDefault(c => c.Value == a.CityId)?.Text}, claim {a.ExpenseId}", bold);
+            foreach (var l in Lines(store, a.ExpenseId))
+                Line($"{l.ExpenseDate}  {Kinds[l.Kind]}  {l.Details}  claimed {Api.Amount(l.Amount)}  eligible {Api.Amount(l.Eligible)}{(l.File != null ? "  bill attached" : "")}", font);
+            Line($"Total of application No. {a.ApplicationID}: {Api.Amount(ClaimTotal(store, a.ExpenseId))}", bold);
+        }
+        y += 6;
+        Line($"Grand total: {Api.Amount(apps.Sum(a => ClaimTotal(store, a.ExpenseId)))}", bold);
+        using var pdf = new MemoryStream();
+        doc.Save(pdf);
+        return pdf.ToArray();
+    }
+
+    /// <summary>The TrueType font the statement is set in (DejaVu or Liberation Sans, as the machine has).</summary>
+    sealed class FontFiles : PdfSharp.Fonts.IFontResolver
+    {
+        public PdfSharp.Fonts.FontResolverInfo ResolveTypeface(string familyName, bool isBold, bool isItalic) => new(isBold ? "bold" : "regular");
+        public byte[] GetFont(string faceName) => File.ReadAllBytes(new[] { "dejavu/DejaVuSans", "liberation/LiberationSans-Regular" }
+            .Select(f => "/usr/share/fonts/truetype/" + (faceName == "bold" ? f.Replace("-Regular", "") + "-Bold" : f) + ".ttf").First(File.Exists));
+    }
+
     static string Text(Store store, string table, string value) => store.Table<Applications.Lookup>(table).FirstOrDefault(l => l.Value == value)?.Text ?? value;
 
     static void MapExpenses(IEndpointRouteBuilder svc, Store store)
@@ -254,14 +296,40 @@ public static class Company
         svc.MapGet("/DeletePersonalConvayance", (HttpRequest r) => DeleteLine(r, store, "E", "TravelExpenseAppId"));
         svc.MapGet("/DeleteTravelOthers", (HttpRequest r) => DeleteLine(r, store, "F", "TravelExpenseAppId"));
 
-        // A bill attached to a line, as its link names it.
+        // A bill attached to a line or a statement made, as its link names it.
         svc.MapGet("/Files/{name}", (string name) =>
         {
             var ext = Path.GetExtension(name);
             lock (store.Sync)
             {
+                var statements = store.Table<byte[]>("statements");
+                if (name.StartsWith("statement-") && int.TryParse(Path.GetFileNameWithoutExtension(name)[10..], out var n) && n >= 1 && n <= statements.Count)
+                    return Results.File(statements[n - 1], "application/pdf");
                 var line = store.Table<ExpenseLine>("expenseLines").FirstOrDefault(l => "bill-" + l.Id + l.FileExt == name && l.File != null);
                 return line == null ? Results.NotFound() : Results.File(line.File!, ext.Equals(".pdf", StringComparison.OrdinalIgnoreCase) ? "application/pdf" : "image/" + ext.TrimStart('.'));
+            }
+        });
+
+        // The employee's applications whose expenses are claimed, for the statement's range.
+        svc.MapGet("/FillTravelApplicationId", (HttpRequest r) =>
+        {
+            lock (store.Sync)
+                return List("lstListAppData", store.Table<TravelApp>("travelApps").Where(a => a.EmpCd == Api.Q(r, "UserId") && a.ExpenseId != "").OrderBy(a => a.ApplicationID).Select(a => new
+                {
+                    AppNo = a.ApplicationID.ToString(), CityName = store.Table<Place>("cities").FirstOrDefault(c => c.Value == a.CityId)?.Text ?? "", a.FromDate, a.ToDate, TravelType = TextOf(store, "travelTypes", a.TravelTypeId),
+                }));
+        });
+
+        // The statement PDF is made from the claims' lines when asked for and kept at its link.
+        svc.MapGet("/GetExpenseStatement", (HttpRequest r) =>
+        {
+            lock (store.Sync)
+            {
+                var pdf = int.TryParse(Api.Q(r, "FromApplication"), out var from) && int.TryParse(Api.Q(r, "ToApplication"), out var to) ? Statement(store, Api.Q(r, "EmpCd"), from, to) : null;
+                if (pdf == null) return Results.Json(new { Flag = false, Message = "No expense is claimed for these applications.", AttachementLink = "" }, Api.Json);
+                var kept = store.Table<byte[]>("statements");
+                kept.Add(pdf);
+                return Results.Json(new { Flag = true, Message = "", AttachementLink = $"{r.Scheme}://{r.Host}/HRMSMobileService.svc/Files/statement-{kept.Count}.pdf" }, Api.Json);
             }
         });
 

@@ -166,9 +166,11 @@ namespace Mobile.Tests
         {
             LogIn("elvaro", user, password);
             Open<HRMS.View.Travel.EditTravelApplication>("Travel Application");
-            AppDriver.Wait(() => MobileHostRunner.Find<Button>("btnNewTravelApp").IsEnabled);
-            AppDriver.Click("btnNewTravelApp");
-            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelApplicationForm && MobileHostRunner.Find<Picker>("PickerCurrency").SelectedIndex == 0);
+            AppDriver.Wait(() =>   // pressed again while the list loads (the button is off then)
+            {
+                if (MobileHostRunner.ShownPage is HRMS.View.Travel.EditTravelApplication list) list.FindByName<Button>("btnNewTravelApp").SendClicked();
+                return MobileHostRunner.ShownPage is HRMS.View.Travel.TravelApplicationForm && MobileHostRunner.Find<Picker>("PickerCurrency").SelectedIndex == 0;
+            });
             Assert.Contains("travel purpose", Alert(() => AppDriver.Click("btnODsave")));
             MobileHostRunner.Tap("FrmPurpose");
             AppDriver.Wait(() => Offers("Client Meeting"));
@@ -198,13 +200,13 @@ namespace Mobile.Tests
             Assert.Contains("No. " + no + " is updated", Alert(() => AppDriver.Click("btnODsave")));
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.EditTravelApplication && row() >= 0 && MobileHostRunner.Rows("lst")[row()].Contains(Date(3) + " | " + Date(6)));
         }
-        // The claim of a new travel application, opened from the expense list's row of it (its plus or its summary).
-        static string OpenClaim(string user, string password, string image)
+        // The claim of a new travel application, opened from its row of the expense list.
+        static string OpenClaim(string user, string password)
         {
             var no = NewTravel(user, password);
             Open<HRMS.View.Travel.TravelExpenseList>("Travel Expense Application");
             var row = AppDriver.Wait(() => MobileHostRunner.Rows("lst").FindIndex(r => r.StartsWith("Application No.: | " + no + " |")) + 1) - 1;
-            MobileHostRunner.Tap(image, row);
+            MobileHostRunner.Tap("plus", row);
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelExpenseForm && MobileHostRunner.Find<Label>("lblExpenseType").Text == "Travel Mode Expense"
                 && MobileHostRunner.Find<Picker>("OtherType_F").Items.Count > 0 && !MobileHostRunner.Find<ActivityIndicator>("MainIndicator").IsRunning);
             return no;
@@ -224,7 +226,7 @@ namespace Mobile.Tests
         [Fact]
         public void ExpensesOfAClaimAddUpAndKeepTheBillAttached()
         {
-            OpenClaim("mgr1", "mgr1pass", "plus");
+            OpenClaim("mgr1", "mgr1pass");
             MobileHostRunner.Pick("PckrTravelMode_A", "Air");
             AppDriver.Wait(() => MobileHostRunner.Find<Picker>("pckrTravelClass_A").Items.Contains("Economy"));
             MobileHostRunner.Pick("pckrTravelClass_A", "Economy");
@@ -264,7 +266,7 @@ namespace Mobile.Tests
         [Fact]
         public void TheSummaryAddsUpAClaimAndOwnVehicleIsEligibleByDistance()
         {
-            var no = OpenClaim("hod1", "hod1pass", "plus");
+            var no = OpenClaim("hod1", "hod1pass");
             Kind("TRAVEL PERSONAL CONVEYANCE EXPENSE", "Travel Convey Exp");
             MobileHostRunner.Pick("PckVehicalType_E", "Four Wheeler(Non AC)");
             MobileHostRunner.Pick("DpckrExpense_E", Date(4));
@@ -285,6 +287,28 @@ namespace Mobile.Tests
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelExpenseSummary && MobileHostRunner.Find<Label>("lblAppNumber").Text == no);
             string Shown(string label) => MobileHostRunner.Invoke(() => MobileHostRunner.Find<Label>(label).Text);
             Assert.Equal(new[] { "600.00", "450.00", "250.00", "Grand Total : 850.00 ₹" }, new[] { Shown("ETotalExpenseAmount"), Shown("ETotalEligibleAmount"), Shown("FTotalExpenseAmount"), Shown("lblGrandTotal") });
+        }
+        [Fact]
+        public void TheStatementPdfOfAnApplicationIsMadeFromItsClaim()
+        {
+            var no = OpenClaim("emp2", "emp2pass");
+            Kind("TRAVEL OTHER EXPENSE", "Travel Other Exp");
+            MobileHostRunner.Pick("DpckrExpense_F", Date(3));
+            AppDriver.Type("TxtExpenseAmount_F", "1275.50");
+            AppDriver.Type("EditorDetails_F", "Visa fees");
+            Assert.Contains("saved", Save("btnSubmit_F"));
+
+            Open<HRMS.View.Travel.ExpensePDF>("Travel Expense Statement");
+            MobileHostRunner.Tap("lblFromAppNo");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.ApplicationDetail && MobileHostRunner.Rows("ListApplicationDetail").Any(r => r.StartsWith("App No : | " + no + " |")));
+            MobileHostRunner.Tap(no);
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.ExpensePDF && MobileHostRunner.Find<Label>("lblToAppNo").Text == no);
+            Assert.Contains("pdf generated successfully", Alert(() => MobileHostRunner.Tap("ImgSearch")));
+            var link = MobileHostRunner.Invoke(() => (string)typeof(HRMS.View.Travel.ExpensePDF).GetField("pdflink", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(MobileHostRunner.ShownPage));
+            var pdf = System.Text.Encoding.Latin1.GetString(new System.Net.Http.HttpClient().GetByteArrayAsync(link).Result);
+            Assert.StartsWith("%PDF", pdf);
+            Assert.Contains("F - Travel Other Expense  Visa fees  claimed 1275.50", pdf);
+            Assert.Contains("(Grand total: 1275.50) Tj", pdf);
         }
     }
 }
