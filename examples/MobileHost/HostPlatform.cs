@@ -127,7 +127,21 @@ namespace MobileHost
         }
 
         // No image cache store: nothing renders images headless.
-        public IIsolatedStorageFile GetUserStoreForApplication() => null;
+        // The app's own storage, where Forms caches the pictures it loads from links (UriImageSource).
+        public IIsolatedStorageFile GetUserStoreForApplication() => new HostStore();
+
+        class HostStore : IIsolatedStorageFile
+        {
+            static readonly string root = Path.Combine(Path.GetTempPath(), "hrms-mobilehost-store");
+            static string At(string path) => Path.Combine(root, path);
+            public Task CreateDirectoryAsync(string path) { Directory.CreateDirectory(At(path)); return Task.CompletedTask; }
+            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(At(path)));
+            public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(At(path)));
+            public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(At(path))));
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) =>
+                Task.FromResult<Stream>(new FileStream(At(path), mode, access, share));
+        }
 
         public void OpenUriAction(Uri uri) => HostLog.Write("open uri: " + uri);
 

@@ -217,6 +217,9 @@ namespace MobileHost
                 Add(list, container.CurrentPage);
         }
 
+        // A scroll the app asks for ends at once, as its renderer reports it (ScrollToAsync waits for that).
+        static void Scrolled(object scroll, ScrollToRequestedEventArgs e) => ((IScrollViewController)scroll).SendScrollFinished();
+
         // What the Android renderers do when pages come and go: Appearing / Disappearing, then the report.
         static void CheckShown()
         {
@@ -228,6 +231,7 @@ namespace MobileHost
             foreach (var page in now.Where(p => !before.Contains(p)))
             {
                 page.IsPlatformEnabled = true;   // as a renderer does; alerts wait for it
+                foreach (var scroll in Elements(page).OfType<ScrollView>()) { scroll.ScrollToRequested -= Scrolled; scroll.ScrollToRequested += Scrolled; }
                 page.SendAppearing();
             }
             var path = string.Join(" > ", chain.Where(p => p.printed).Select(p => p.page.GetType().Name));

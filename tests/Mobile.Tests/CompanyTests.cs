@@ -256,6 +256,12 @@ namespace Mobile.Tests
             AppDriver.Type("EditorDetails_C", "Hotel, one night");
             Assert.Contains("Travel Lodging Expense of 3000.00 is saved", Save("btnSubmit_C"));
             Assert.Equal("Grand Total : 7500.00 ₹", MobileHostRunner.Invoke(() => MobileHostRunner.Find<Label>("GrandTotalAmount").Text));
+            Kind("TRAVEL MODE EXPENSE", "Travel Mode Expense");
+            MobileHostRunner.Tap("edit");   // the ticket's
+            AppDriver.Wait(() => MobileHostRunner.Find<Button>("btnSubmit_A").Text == "Update" && !MobileHostRunner.Find<ActivityIndicator>("MainIndicator").IsRunning);
+            AppDriver.Type("TxtAmount_A", "4200");
+            Assert.Contains("Travel Mode Expense of 4200.00 is updated", Save("btnSubmit_A"));
+            Assert.Equal("Grand Total : 7200.00 ₹", MobileHostRunner.Invoke(() => MobileHostRunner.Find<Label>("GrandTotalAmount").Text));
 
             var lines = (System.Collections.IList)MobileHostRunner.Invoke(() => MobileHostRunner.ShownPage.GetType()
                 .GetField("TravelExpensetemp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(MobileHostRunner.ShownPage));
