@@ -222,8 +222,6 @@ public static class Company
             .Select(f => "/usr/share/fonts/truetype/" + (faceName == "bold" ? f.Replace("-Regular", "") + "-Bold" : f) + ".ttf").First(File.Exists));
     }
 
-    static string Text(Store store, string table, string value) => store.Table<Applications.Lookup>(table).FirstOrDefault(l => l.Value == value)?.Text ?? value;
-
     static void MapExpenses(IEndpointRouteBuilder svc, Store store)
     {
         // The claim of a travel application: made once, on its first expense line.
@@ -263,8 +261,8 @@ public static class Company
         Func<ExpenseLine, HttpRequest, object> ticket = (l, r) => new
         {
             Amount = Api.Amount(l.Amount), ApproveAmount = "", AttachFileName = l.FileName, AttachementLink = l.Link(r), AttachFileExt = l.FileExt, Details = l.Details, l.ExpenseDate, TicketNo = "",
-            TravelClass = l.Kind == "A" ? store.Table<TravelClass>("travelClasses").FirstOrDefault(c => c.Value == l.ClassId && c.TravelBy == l.TypeId)?.Text ?? "" : Text(store, "conveyanceClasses", l.ClassId),
-            TravelMode = l.Kind == "A" ? Text(store, "travelModes", l.TypeId) : "Local Conveyance", TravelModeExpenseID = l.Id.ToString(), Warning = "", EligibleAmount = Api.Amount(l.Eligible), ClaimAmount = Api.Amount(l.Amount),
+            TravelClass = l.Kind == "A" ? store.Table<TravelClass>("travelClasses").FirstOrDefault(c => c.Value == l.ClassId && c.TravelBy == l.TypeId)?.Text ?? "" : TextOf(store, "conveyanceClasses", l.ClassId),
+            TravelMode = l.Kind == "A" ? TextOf(store, "travelModes", l.TypeId) : "Local Conveyance", TravelModeExpenseID = l.Id.ToString(), Warning = "", EligibleAmount = Api.Amount(l.Eligible), ClaimAmount = Api.Amount(l.Amount),
         };
         svc.MapGet("/GetTravelModeExpense", (HttpRequest r) => ReadLines(r, store, "A", "SbTravelExpenseList", l => ticket(l, r)));
         svc.MapGet("/GetLocalConvayanceExpense", (HttpRequest r) => ReadLines(r, store, "B", "SbTravelExpenseList", l => ticket(l, r)));
