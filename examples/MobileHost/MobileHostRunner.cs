@@ -30,6 +30,8 @@ namespace MobileHost
         // How an alert is answered: true presses its accept button (when it has one), false its cancel button.
         public static bool AcceptAlerts { get; set; }
         public static List<string> Alerts { get; } = new List<string>();
+        // The button pressed on the next action sheet (when it offers it; else its cancel button).
+        public static string SheetChoice { get; set; }
         public static List<Exception> Errors { get; } = new List<Exception>();
 
         // The page path shown, e.g. "MenuMaster > NavigationPage > Dashboard", each time it changes.
@@ -86,10 +88,12 @@ namespace MobileHost
                 foreach (var d in Elements(child)) yield return d;
         }
 
-        // What a user's finger finds: the element of that x:Name, else a label or button showing that text or an element of a list row of that x:Name (the nth).
+        // What a user's finger finds: the element of that x:Name, else a label, button or radio button showing that text, an image
+        // of that file or an element of a list row of that x:Name (the nth).
         static Element Spot(string nameOrText, int nth = 0) =>
             Find<Element>(nameOrText) ?? Chain().Select(p => p.page).Reverse().SelectMany(Elements)
-                .Where(e => (e as Label)?.Text == nameOrText || (e as Button)?.Text == nameOrText || e.StyleId == nameOrText).Skip(nth).FirstOrDefault();
+                .Where(e => (e as Label)?.Text == nameOrText || (e as Button)?.Text == nameOrText || (e as RadioButton)?.Content as string == nameOrText
+                    || ((e as Image)?.Source as FileImageSource)?.File == nameOrText || e.StyleId == nameOrText).Skip(nth).FirstOrDefault();
 
         // A tap: a toolbar item (by its text or icon) or a button is pressed, else the nearest element listening for taps gets it, else the list row under it.
         public static void Tap(string nameOrText, int nth = 0) => Invoke(() =>
@@ -99,6 +103,7 @@ namespace MobileHost
             if (item != null) { ((IMenuItemController)item).Activate(); return; }
             var e = Spot(nameOrText, nth) ?? throw new NullReferenceException();
             if (e is Button button) { button.SendClicked(); return; }
+            if (e is RadioButton radio) { radio.IsChecked = true; return; }
             for (var at = e; at != null; at = at.Parent)
             {
                 var tap = (at as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
@@ -161,8 +166,10 @@ namespace MobileHost
                     });
                     MessagingCenter.Subscribe<Page, ActionSheetArguments>(Ui, "Xamarin.ShowActionSheet", (page, a) =>
                     {
-                        Report("action sheet: " + a.Title + " [" + string.Join(", ", a.Buttons ?? Enumerable.Empty<string>()) + "] -> " + a.Cancel);
-                        a.SetResult(a.Cancel);
+                        var choice = a.Buttons?.Contains(SheetChoice) == true ? SheetChoice : a.Cancel;
+                        SheetChoice = null;
+                        Report("action sheet: " + a.Title + " [" + string.Join(", ", a.Buttons ?? Enumerable.Empty<string>()) + "] -> " + choice);
+                        a.SetResult(choice);
                     });
                     HRMS.CommonClass.HelperToast.Shown += (message, isLong) => Report("toast: " + message);
                     // The plug-ins' Init calls of MainActivity.
@@ -223,6 +230,9 @@ namespace MobileHost
                 Add(list, container.CurrentPage);
         }
 
+        // A scroll the app asks for ends at once, as its renderer reports it (ScrollToAsync waits for that).
+        static void Scrolled(object scroll, ScrollToRequestedEventArgs e) => ((IScrollViewController)scroll).SendScrollFinished();
+
         // What the Android renderers do when pages come and go: Appearing / Disappearing, then the report.
         static void CheckShown()
         {
@@ -234,6 +244,7 @@ namespace MobileHost
             foreach (var page in now.Where(p => !before.Contains(p)))
             {
                 page.IsPlatformEnabled = true;   // as a renderer does; alerts wait for it
+                foreach (var scroll in Elements(page).OfType<ScrollView>()) { scroll.ScrollToRequested -= Scrolled; scroll.ScrollToRequested += Scrolled; }
                 page.SendAppearing();
             }
             var path = string.Join(" > ", chain.Where(p => p.printed).Select(p => p.page.GetType().Name));
