@@ -1101,5 +1101,7 @@ SELECT s.flex_value_set_id, v.code, v.descr FROM fnd_flex_value_sets s
     ('HR_COST_CENTRE', '100', 'Administration'), ('HR_COST_CENTRE', '200', 'Operations')) v(vs, code, descr)
   ON v.vs = s.flex_value_set_name;
 
--- accounts that employees' projects (job 31, 21_hr_people.sql) are picked from
-INSERT INTO gl_code_combinations (account_id, description) VALUES ('01.100', 'Project Alpha'), ('01.200', 'Project Beta');
+-- accounts that employees' projects (job 31, 21_hr_people.sql) are picked from, numbered apart from the accounts that
+-- the set-up pages and the modules' seeds make
+INSERT INTO gl_code_combinations (code_combination_id, account_id, description)
+VALUES (901, '01.100', 'Project Alpha'), (902, '01.200', 'Project Beta');
