@@ -125,8 +125,8 @@ namespace Portal.Tests
             var visitor = new Browser();
             var jobs = visitor.Post(visitor.Get("/Portal/ViewJobs.aspx"), "btn_search", ("ddl_job", "12"));
             var job = visitor.Post(jobs, "lnk_title_0");
-            return visitor.PostFile(job, "btn_save", "FileUpload1", "cv.pdf", System.Text.Encoding.ASCII.GetBytes("%PDF-1.4 CV of " + first),
-                ("txt_fname", first), ("txt_lname", last), ("txt_dob", "1990-05-01"), ("txt_mob", "0300-1234567"),
+            visitor.Files.Add(("FileUpload1", "cv.pdf", System.Text.Encoding.ASCII.GetBytes("%PDF-1.4 CV of " + first)));
+            return visitor.Post(job, "btn_save", ("txt_fname", first), ("txt_lname", last), ("txt_dob", "1990-05-01"), ("txt_mob", "0300-1234567"),
                 ("txt_email", first + "@mail.example"), ("txt_curr_sal", "50000"), ("txt_exp_sal", "70000"), ("txt_notice_pr", "30"));
         }
 
@@ -155,7 +155,8 @@ namespace Portal.Tests
             admin.Login(Users.Admin, Users.AdminPassword);
             var form = admin.Post(admin.Post(admin.Post(admin.Get("/Portal/ViewJobs.aspx"), "btn_search", ("ddl_job", "12")), "lnk_title_0"), "btn_apply");
             Assert.Contains("Apply For HR Officer", form.Text);
-            var applied = admin.PostFile(form, "btn_apply", "FileUpload1", "cv.docx", new byte[] { 80, 75, 3, 4 }, ("txt_frst_name", "Omar" + Tag),
+            admin.Files.Add(("FileUpload1", "cv.docx", new byte[] { 80, 75, 3, 4 }));
+            var applied = admin.Post(form, "btn_apply", ("txt_frst_name", "Omar" + Tag),
                 ("txt_lst_name", "Butt"), ("txt_dob", "1992-02-02"), ("txt_email", "omar@mail.example"), ("txt_current_sal", "40000"), ("txt_exp_salary", "60000"));
             Assert.Contains("Your Application has been Submited Successfully", applied.Text);
         }
