@@ -1,0 +1,73 @@
+using System;
+using System.Globalization;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Portal.Tests
+{
+    /// <summary>Jobs 56 to 65: the monthly payroll run, tax slabs, loans, the payroll reports. The run is over the
+    /// seeded employee E413 (basic 120000, house rent 30000) in a period of the seeded monthly payroll.</summary>
+    public class PayrollRunTests
+    {
+        static readonly string Run = DateTime.Now.ToString("HHmmssfff");
+
+        /// <summary>Admin's browser on the page the Payroll menu links to.</summary>
+        static (Browser, Page) Open(string path)
+        {
+            var browser = new Browser();
+            var home = browser.Login(Users.Admin, Users.AdminPassword);
+            var link = Regex.Match(home.Html, "<li><a href='(" + Regex.Escape(path) + "[^']*)'>");
+            Assert.True(link.Success, "no Payroll menu link to " + path);
+            return (browser, browser.Get(link.Groups[1].Value));
+        }
+
+        /// <summary>The process grid's row of an employee, run results included.</summary>
+        static string Row(Page page, string employee)
+        {
+            int at = page.Html.IndexOf(">" + employee + "<");
+            Assert.True(at > 0, "no row " + employee + " on " + page.Url);
+            int start = page.Html.LastIndexOf("<tr", at);
+            return page.Html.Substring(start, page.Html.IndexOf("Add Element</a>", at) - start);
+        }
+
+        static string RowControl(Page page, string employee, string id) =>
+            Regex.Match(Row(page, employee), "id=\"([^\"]*" + id + "[^\"]*)\"").Groups[1].Value;
+
+        static string RowText(Page page, string employee) => Regex.Replace(Regex.Replace(Row(page, employee), "<[^>]+>", " "), "\\s+", " ");
+
+        /// <summary>The period months before this one as the period pick-list gives it back to the page.</summary>
+        static (string, string)[] Period(Browser browser, Page page, int monthsBack)
+        {
+            Assert.Contains("window.open('/Lov/lov.aspx", browser.Post(page, "btn_lov_period").Html);
+            string name = "Monthly Payroll - " + DateTime.Today.AddMonths(-monthsBack).ToString("MMM-yyyy", CultureInfo.InvariantCulture);
+            var m = Regex.Match(browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info&hinfo=lov_rtn_hinfo").Html,
+                "<td>(\\d+)</td><td>" + name + "</td><td>([-\\d]+)</td><td>([-\\d]+)</td>");
+            Assert.True(m.Success, "no period " + name);
+            return new[] { ("hid_payroll_id", "1"), ("hid_period_id", m.Groups[1].Value), ("txt_period_name", name),
+                ("hid_period_start_date", m.Groups[2].Value), ("hid_period_end_date", m.Groups[3].Value) };
+        }
+
+        [Fact]
+        public void Payroll_is_taxed_processed_and_rolled_back()
+        {
+            var (browser, page) = Open("/monthly_pay_process.aspx");
+            var list = browser.Post(page, "btn_run", Period(browser, page, 3));
+            if (RowText(list, "E413").Contains("Processed"))   // left by a broken run
+                list = browser.Post(list, RowControl(list, "E413", "lnk_roll"));
+            Assert.Contains("Open", RowText(list, "E413"));
+            var chk = (RowControl(list, "E413", "chk_payroll"), "on");
+            Assert.Contains("Income Tax has been Calculated", browser.Post(list, "btn_tax", chk).Text);
+            var done = browser.Post(list, "btn_run_payroll_process", chk);
+            Assert.Contains("Payroll Process Has Been Compeleted", done.Text);
+            // yearly 1,800,000 falls in the seeded slab from 1,200,000: 15,000 + 12.5% of 600,000, a twelfth a month
+            string row = RowText(done, "E413");
+            Assert.Contains("Processed", row);
+            Assert.Contains("Basic Salary (Earnings): 120000", row);
+            Assert.Contains("House Rent (Earnings): 30000", row);
+            Assert.Contains("Income Tax (Deductions): 7500", row);
+            var back = browser.Post(done, RowControl(done, "E413", "lnk_roll"));
+            Assert.Contains("Rollback Process has been successfully done", back.Text);
+            Assert.Contains("Open", RowText(back, "E413"));
+        }
+    }
+}
