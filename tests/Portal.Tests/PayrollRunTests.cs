@@ -69,5 +69,43 @@ namespace Portal.Tests
             Assert.Contains("Rollback Process has been successfully done", back.Text);
             Assert.Contains("Open", RowText(back, "E413"));
         }
+    
+        /// <summary>The client id of the n-th control named id on the page (the rows of an entry grid).</summary>
+        static string Nth(Page page, string id, int n) =>
+            Regex.Matches(page.Html, "id=\"([^\"]*_" + id + "(?:_\\d+)?)\"")[n].Groups[1].Value;
+
+        [Fact]
+        public void Tax_setup_keeps_its_slabs()
+        {
+            var (browser, index) = Open("/Tax_Setup/TAX_index.aspx");
+            string name = "Tax T58 " + Run;
+            var saved = browser.Post(browser.Post(index, "btn_addnew"), "btn_save", ("txt_name", name), ("txt_desc", "Test slabs"),
+                ("txt_strt_date", "01-07-1990"), ("txt_to_date", "30-06-1991"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Equal("01-07-1990", saved.Value("txt_strt_date"));
+            var slabs = browser.Post(saved, "btn_save_dtl", (Nth(saved, "txt_frm_amt", 0), "0"), (Nth(saved, "txt_to_amt", 0), "500000"),
+                (Nth(saved, "txt_per", 0), "0"), (Nth(saved, "txt_fix_amt", 0), "0"), (Nth(saved, "txt_frm_amt", 1), "500001"),
+                (Nth(saved, "txt_to_amt", 1), "9,000,000"), (Nth(saved, "txt_per", 1), "5"), (Nth(saved, "txt_fix_amt", 1), "1,000"));
+            Assert.Equal("9000000", slabs.Value(Nth(slabs, "txt_to_amt", 1)));
+            Assert.Equal("1000", slabs.Value(Nth(slabs, "txt_fix_amt", 1)));
+            var dropped = browser.Post(slabs, Nth(slabs, "lnk_dlt", 0));
+            Assert.Contains("successfully deleted", dropped.Text);
+            Assert.Equal("500001", dropped.Value(Nth(dropped, "txt_frm_amt", 0)));
+            index = browser.Post(dropped, "btn_cancel");
+            Assert.Contains(name, index.Text);
+            var edit = browser.Post(index, RowLink(index, name, "lnk_edit"));
+            Assert.Equal(name, edit.Value("txt_name"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_desc", "Edited")).Text);
+            Assert.DoesNotContain(name, browser.Post(browser.Get("/Tax_Setup/TAX_index.aspx"), RowLink(index, name, "lnk_delete")).Text);
+        }
+
+        /// <summary>The client id of a link in the index grid's row that shows text.</summary>
+        static string RowLink(Page page, string text, string link)
+        {
+            foreach (Match row in Regex.Matches(page.Html, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline))
+                if (row.Value.Contains(">" + text + "<"))
+                    return Regex.Match(row.Value, "id=\"([^\"]*" + link + "[^\"]*)\"").Groups[1].Value;
+            throw new InvalidOperationException("no row " + text + " on " + page.Url);
+        }
     }
 }
