@@ -74,6 +74,84 @@ CREATE TABLE loan_info_detail (
   created_by integer, last_update_login integer
 );
 
+CREATE OR REPLACE FUNCTION sp_getall_loan_info_master(loan_id text DEFAULT '%', date date DEFAULT NULL)
+RETURNS TABLE ("LOAN_ID" integer, "PERSON_ID" integer, "Name" text, "ADJUST_FROM" text, "NO_OF_INSTALLMENT" text,
+  "LOAN_AMOUNT" numeric, "INSTALLMENT_AMOUNT" numeric, "PAYMENT_FIRST_DATE" text, "START_DATE" text, "END_DATE" text,
+  "DESCRIPTION" text, "PF_VALUE" numeric, "LOAN_TYPE" integer) LANGUAGE sql STABLE AS $$
+  SELECT m.loan_id, m.person_id, (SELECT trim(coalesce(p.first_name, '') || ' ' || coalesce(p.last_name, ''))
+      FROM per_all_people p WHERE p.person_id = m.person_id ORDER BY p.effective_start_date DESC LIMIT 1),
+    m.adjust_from::integer::text, m.no_of_installment, m.loan_amount, round(m.installment_amount, 2),
+    to_char(m.payment_first_date, 'DD-MM-YYYY'), to_char(m.start_date, 'DD-MM-YYYY'), to_char(m.end_date, 'DD-MM-YYYY'),
+    m.description, m.pf_value, m.loan_type
+  FROM loan_info_master m WHERE m.loan_id::text LIKE coalesce(nullif($1, ''), '-') ORDER BY m.loan_id DESC $$;
+-- a loan gives its amount in the month it starts (element 15) and an installment from the first payment on (28);
+-- deleting it takes these entries away
+CREATE OR REPLACE FUNCTION sp_dml_loan_info_master(loan_id integer DEFAULT NULL, person_id integer DEFAULT NULL,
+  adjust_from numeric DEFAULT NULL, ins_months integer DEFAULT NULL, start_date date DEFAULT NULL, end_date date DEFAULT NULL,
+  loan_amount numeric DEFAULT NULL, description text DEFAULT NULL, mark_up numeric DEFAULT NULL,
+  last_updated_by integer DEFAULT NULL, created_by integer DEFAULT NULL, no_of_installment text DEFAULT NULL,
+  last_update_login integer DEFAULT NULL, payment_first_date text DEFAULT NULL, installment_amount numeric DEFAULT NULL,
+  INOUT pout integer DEFAULT NULL, dml_type text DEFAULT NULL, pf_value numeric DEFAULT NULL, loan_type integer DEFAULT NULL)
+LANGUAGE plpgsql AS $$
+DECLARE m loan_info_master;
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO loan_info_master (person_id, adjust_from, ins_months, start_date, end_date, loan_amount, description, mark_up,
+      no_of_installment, payment_first_date, installment_amount, pf_value, loan_type, last_updated_by, created_by, last_update_login)
+    VALUES ($2, $3, $4, $5, $6, $7, $8, $9, $12, nullif($14, '')::date, $15, $18, $19, $10, $11, $13)
+    RETURNING loan_info_master.loan_id INTO pout;
+  ELSIF dml_type = 'U' THEN
+    UPDATE loan_info_master t SET adjust_from = $3, start_date = $5, end_date = $6, description = $8, mark_up = $9,
+      payment_first_date = nullif($14, '')::date, installment_amount = coalesce($15, t.installment_amount), pf_value = $18,
+      loan_type = $19, last_updated_by = $10, last_update_login = $13 WHERE t.loan_id = $1;
+    pout := $1;
+  ELSIF dml_type = 'D' THEN
+    SELECT * INTO m FROM loan_info_master t WHERE t.loan_id = $1;
+    DELETE FROM pay_element_entry_values v USING pay_element_entries e, per_all_assignments a
+    WHERE v.element_entry_id = e.element_entry_id AND a.assignment_id = e.assignment_id AND a.person_id = m.person_id
+      AND ((e.element_type_id = 15 AND e.effective_start_date = date_trunc('month', m.start_date))
+        OR (e.element_type_id = 28 AND e.effective_start_date = m.payment_first_date));
+    DELETE FROM pay_element_entries e USING per_all_assignments a WHERE a.assignment_id = e.assignment_id
+      AND a.person_id = m.person_id AND ((e.element_type_id = 15 AND e.effective_start_date = date_trunc('month', m.start_date))
+        OR (e.element_type_id = 28 AND e.effective_start_date = m.payment_first_date));
+    DELETE FROM loan_info_detail d WHERE d.loan_id = $1;
+    DELETE FROM loan_info_master t WHERE t.loan_id = $1;
+    pout := $1;
+  END IF;
+END $$;
+CREATE OR REPLACE FUNCTION sp_getall_loan_info_detail(loan_detail_id text DEFAULT '%', loan_id text DEFAULT NULL)
+RETURNS TABLE ("LOAN_DETAIL_ID" integer, "RECEIVED_DATE" text, "AMOUNT" numeric, "PAYMENT_MODE" integer, "MARKUP" numeric)
+LANGUAGE sql STABLE AS $$
+  SELECT d.loan_detail_id, to_char(d.received_date, 'DD-MM-YYYY'), d.amount, d.payment_mode, d.markup FROM loan_info_detail d
+  WHERE d.loan_detail_id::text LIKE coalesce(nullif($1, ''), '%') AND d.loan_id::text = $2 ORDER BY d.received_date, 1 $$;
+CREATE OR REPLACE FUNCTION sp_dml_loan_info_detail(loan_id integer DEFAULT NULL, loan_detail_id integer DEFAULT NULL,
+  received_date date DEFAULT NULL, amount numeric DEFAULT NULL, last_updated_by integer DEFAULT NULL,
+  last_update_login integer DEFAULT NULL, created_by integer DEFAULT NULL, INOUT pout integer DEFAULT NULL,
+  dml_type text DEFAULT NULL, payment_mode integer DEFAULT NULL, person_id integer DEFAULT NULL, markup numeric DEFAULT NULL)
+LANGUAGE plpgsql AS $$
+BEGIN
+  IF dml_type = 'I' THEN
+    INSERT INTO loan_info_detail (loan_id, received_date, amount, payment_mode, person_id, markup, last_updated_by, created_by,
+      last_update_login) VALUES ($1, $3, $4, $10, $11, $12, $5, $7, $6) RETURNING loan_info_detail.loan_detail_id INTO pout;
+  ELSIF dml_type = 'U' THEN
+    UPDATE loan_info_detail d SET received_date = $3, amount = $4, payment_mode = $10, markup = $12, last_updated_by = $5,
+      last_update_login = $6 WHERE d.loan_detail_id = $2;
+    pout := $2;
+  ELSIF dml_type = 'D' THEN
+    DELETE FROM loan_info_detail d WHERE d.loan_detail_id = $2;
+    pout := $2;
+  END IF;
+END $$;
+INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)
+VALUES ('LOAN_TYPE', 1, 'S', 'Loan types', 'Kinds of employee loan'),
+  ('LOAN_ADJUST_TYPE', 1, 'S', 'Loan adjustment', 'What a loan is paid back from'),
+  ('PAYMENT_MODE', 1, 'S', 'Payment modes', 'How an installment is received') ON CONFLICT DO NOTHING;
+INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
+VALUES ('LOAN_TYPE', '1', 'Personal Loan', 'Y', '2000-01-01'), ('LOAN_TYPE', '2', 'House Loan', 'Y', '2000-01-01'),
+  ('LOAN_ADJUST_TYPE', '1', 'Salary', 'Y', '2000-01-01'), ('LOAN_ADJUST_TYPE', '2', 'Provident Fund', 'Y', '2000-01-01'),
+  ('PAYMENT_MODE', '1', 'Cash', 'Y', '2000-01-01'), ('PAYMENT_MODE', '2', 'Cheque', 'Y', '2000-01-01'),
+  ('PAYMENT_MODE', '3', 'Payroll', 'Y', '2000-01-01') ON CONFLICT DO NOTHING;
+
 -- 56. The monthly run. An assignment is in a payroll's run when it names the payroll or none.
 CREATE OR REPLACE FUNCTION pay_action_of(p_payroll integer, p_period integer) RETURNS integer LANGUAGE sql STABLE AS
   'SELECT payroll_action_id FROM pay_payroll_actions WHERE payroll_id = $1 AND time_period_id = $2 ORDER BY 1 LIMIT 1';
@@ -193,17 +271,18 @@ RETURNS TABLE ("Amount" numeric) LANGUAGE sql STABLE AS $$
   WHERE coalesce($2, current_date) BETWEEN coalesce(m.from_date, '-infinity') AND coalesce(m.to_date, 'infinity')
   ORDER BY d.from_amount DESC LIMIT 1 $$;
 
--- Elements of the run: income tax (a non-recurring deduction the tax button enters for a period) and the loan
+-- Elements of the run: a loan's amount (15) and income tax (a non-recurring deduction the tax button enters for a period) and the loan
 -- installment (28, the id the pages name), each with a pay value and linked to every payroll
 INSERT INTO pay_element_types (element_type_id, business_group_id, element_name, reporting_name, description,
   classification_id, processing_type, post_termination_rule, standard_link_flag, process_in_run_flag, input_currency_code,
   output_currency_code, processing_priority, effective_start_date)
-VALUES (27, 1, 'Income Tax', 'Tax', 'Monthly income tax', 2, 'N', 'L', 'N', 'Y', 'PKR', 'PKR', 27, '2000-01-01'),
+VALUES (15, 1, 'Loan', 'Loan', 'Loan paid with the salary of its first month', 1, 'N', 'L', 'N', 'Y', 'PKR', 'PKR', 15, '2000-01-01'),
+  (27, 1, 'Income Tax', 'Tax', 'Monthly income tax', 2, 'N', 'L', 'N', 'Y', 'PKR', 'PKR', 27, '2000-01-01'),
   (28, 1, 'Loan Deduction', 'Loan', 'Installment of an employee loan', 2, 'R', 'L', 'N', 'Y', 'PKR', 'PKR', 28, '2000-01-01');
 INSERT INTO pay_input_values (input_value_id, element_type_id, business_group_id, name, uom, display_sequence, effective_start_date)
-VALUES (27, 27, 1, 'Pay Value', 'M', 1, '2000-01-01'), (28, 28, 1, 'Pay Value', 'M', 1, '2000-01-01');
+VALUES (15, 15, 1, 'Pay Value', 'M', 1, '2000-01-01'), (27, 27, 1, 'Pay Value', 'M', 1, '2000-01-01'), (28, 28, 1, 'Pay Value', 'M', 1, '2000-01-01');
 INSERT INTO pay_element_links (element_link_id, element_type_id, business_group_id, link_to_all_payrolls_flag, standard_link_flag)
-VALUES (27, 27, 1, 'Y', 'N'), (28, 28, 1, 'Y', 'N');
+VALUES (15, 15, 1, 'Y', 'N'), (27, 27, 1, 'Y', 'N'), (28, 28, 1, 'Y', 'N');
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
 VALUES ('GLB_VL_HRDCODE', 'TAX_EL_ID', '27', 'Y', '2000-01-01') ON CONFLICT DO NOTHING;
 -- an income tax set-up with its slabs of yearly taxable pay
@@ -217,17 +296,19 @@ INSERT INTO per_time_periods (payroll_id, period_name, period_num, period_type, 
 SELECT 1, to_char(d, 'Mon-YYYY'), extract(month FROM d)::integer, 'Calendar Month', d::date, (d + interval '1 month - 1 day')::date
 FROM generate_series(date_trunc('month', current_date) - interval '12 months', date_trunc('month', current_date) - interval '1 month',
   interval '1 month') d;
--- an employee of the run's tests, on the payroll, with a basic salary and house rent
+-- employees of the run's tests, on the payroll: E413 with a basic salary and house rent, E414 (loans) with a basic salary
 INSERT INTO per_all_people (person_id, effective_start_date, business_group_id, employee_number, first_name, last_name,
   full_name, sex, date_of_birth, start_date, email_address, current_employee_flag)
-VALUES (413, '2015-01-01', 1, 'E413', 'Sara', 'Malik', 'Sara Malik', 'F', '1987-05-14', '2015-01-01', 'sara.malik@hrms.example', 'Y');
+VALUES (413, '2015-01-01', 1, 'E413', 'Sara', 'Malik', 'Sara Malik', 'F', '1987-05-14', '2015-01-01', 'sara.malik@hrms.example', 'Y'),
+  (414, '2016-01-01', 1, 'E414', 'Bilal', 'Ahmed', 'Bilal Ahmed', 'M', '1990-08-02', '2016-01-01', 'bilal.ahmed@hrms.example', 'Y');
 INSERT INTO per_all_assignments (assignment_id, effective_start_date, business_group_id, person_id, organization_id,
   job_id, location_id, payroll_id, primary_flag, assignment_number)
-VALUES (413, '2015-01-01', 1, 413, 3, 2, 2, 1, 'Y', 'E413');
+VALUES (413, '2015-01-01', 1, 413, 3, 2, 2, 1, 'Y', 'E413'), (414, '2016-01-01', 1, 414, 2, 2, 1, 1, 'Y', 'E414');
 INSERT INTO pay_element_entries (element_entry_id, effective_start_date, assignment_id, element_link_id, element_type_id)
-VALUES (413, '2015-01-01', 413, 1, 1), (414, '2015-01-01', 413, 2, 2);
+VALUES (413, '2015-01-01', 413, 1, 1), (414, '2015-01-01', 413, 2, 2), (415, '2016-01-01', 414, 1, 1);
 INSERT INTO pay_element_entry_values (element_entry_value_id, effective_start_date, input_value_id, element_entry_id,
-  screen_entry_value) VALUES (413, '2015-01-01', 1, 413, '120000'), (414, '2015-01-01', 2, 414, '30000');
+  screen_entry_value) VALUES (413, '2015-01-01', 1, 413, '120000'), (414, '2015-01-01', 2, 414, '30000'),
+  (415, '2016-01-01', 1, 415, '60000');
 
 -- identity columns continue after the keys seeded here, from 4 on (Mono's redirect folds the encrypted id 3)
 DO $$ DECLARE r record; BEGIN
@@ -245,4 +326,5 @@ CREATE OR REPLACE FUNCTION pay_run_menu(p_code text, p_seq integer, p_desc text,
     RETURNING objectid)
   INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid) SELECT 'PAY', $1, $2, objectid FROM o $$;
 SELECT pay_run_menu('PAY_MONTHLY_PROCESS', 20, 'Payroll Process', '/monthly_pay_process.aspx'),
-  pay_run_menu('PAY_TAX_SETUP', 22, 'Income Tax Setup', '/Tax_Setup/TAX_index.aspx');
+  pay_run_menu('PAY_TAX_SETUP', 22, 'Income Tax Setup', '/Tax_Setup/TAX_index.aspx'),
+  pay_run_menu('PAY_LOANS', 23, 'Employee Loans', '/LoanIndex.aspx');

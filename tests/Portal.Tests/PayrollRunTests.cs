@@ -99,6 +99,33 @@ namespace Portal.Tests
             Assert.DoesNotContain(name, browser.Post(browser.Get("/Tax_Setup/TAX_index.aspx"), RowLink(index, name, "lnk_delete")).Text);
         }
 
+        [Fact]
+        public void Loan_is_paid_back_by_installments_and_the_payroll()
+        {
+            var (browser, index) = Open("/LoanIndex.aspx");
+            var form = browser.Post(index, "btn_addnew");
+            Assert.Contains("window.open('/Lov/lov.aspx", browser.Post(form, "btn_lov_emp").Html);
+            Assert.Contains("Olivia Taylor", browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info&hinfo=lov_rtn_hinfo").Text);
+            string desc = "Loan T59 " + Run, first = DateTime.Today.AddMonths(-2).ToString("01-MM-yyyy");
+            var saved = browser.Post(form, "btn_save", ("hid_per", "414"), ("hid_assignment", "414"), ("txt_emp", "Bilal Ahmed"),
+                ("ddl_adjst", "1"), ("txt_amount", "60000"), ("txt_no_inst", "6"), ("txt_ints_amt", "10000"), ("txt_pay_frst_date", first),
+                ("txt_strt_date", DateTime.Today.AddMonths(-3).ToString("01-MM-yyyy")), ("ddl_loan_type", "1"), ("txt_desc", desc));
+            Assert.Contains("successfully saved", saved.Text);
+            var paid = browser.Post(saved, Nth(saved, "lnk_add", 0), (Nth(saved, "txt_rcv_date", 0), "05-" + first.Substring(3)),
+                (Nth(saved, "txt_rcv_amount", 0), "5000"), (Nth(saved, "ddl_pay_mode", 0), "1"));
+            Assert.Contains("Amount Received 5,000.00 and Dues 55,000.00", paid.Text);
+            // the payroll of the first payment's month deducts an installment and records it against the loan
+            var (run, page) = Open("/monthly_pay_process.aspx");
+            var list = run.Post(page, "btn_run", Period(run, page, 2));
+            var done = run.Post(list, "btn_run_payroll_process", (RowControl(list, "E414", "chk_payroll"), "on"));
+            Assert.Contains("Loan Deduction (Deductions): 10000", RowText(done, "E414"));
+            index = browser.Get("/LoanIndex.aspx");
+            Assert.Contains("Amount Received 15,000.00 and Dues 45,000.00", browser.Post(index, RowLink(index, desc, "lnk_edit")).Text);
+            run.Post(done, RowControl(done, "E414", "lnk_roll"));
+            Assert.Contains("Amount Received 5,000.00", browser.Post(index, RowLink(index, desc, "lnk_edit")).Text);
+            Assert.DoesNotContain(desc, browser.Post(index, RowLink(index, desc, "lnk_delete")).Text);
+        }
+
         /// <summary>The client id of a link in the index grid's row that shows text.</summary>
         static string RowLink(Page page, string text, string link)
         {
