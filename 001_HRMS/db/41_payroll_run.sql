@@ -271,6 +271,28 @@ RETURNS TABLE ("Amount" numeric) LANGUAGE sql STABLE AS $$
   WHERE coalesce($2, current_date) BETWEEN coalesce(m.from_date, '-infinity') AND coalesce(m.to_date, 'infinity')
   ORDER BY d.from_amount DESC LIMIT 1 $$;
 
+-- 60. The payslip of an assignment's run: a row per element with the slip's totals and net pay
+CREATE VIEW per_all_people_vw AS SELECT * FROM per_all_people
+  WHERE current_date BETWEEN effective_start_date AND coalesce(effective_end_date, 'infinity');
+CREATE VIEW per_all_assignments_vw AS SELECT * FROM per_all_assignments
+  WHERE current_date BETWEEN effective_start_date AND coalesce(effective_end_date, 'infinity');
+CREATE OR REPLACE FUNCTION sp_rpt_employee_payslip(time_period_id integer DEFAULT NULL, assignment_id integer DEFAULT NULL)
+RETURNS TABLE ("EMPLOYEE_NUMBER" text, "EMPLOYEE_NAME" text, "DEPARTMENT" text, "PERIOD_NAME" text, "ELEMENT_NAME" text,
+  "EARNINGS" numeric, "DEDUCTIONS" numeric, "TOTAL_EARNINGS" numeric, "TOTAL_DEDUCTIONS" numeric, "NET_PAY" numeric)
+LANGUAGE sql STABLE AS $$
+  WITH r AS (SELECT * FROM pay_results($1) x WHERE x.assignment_id = $2 AND x.classification_id IN (1, 2))
+  SELECT p.employee_number, trim(coalesce(p.first_name, '') || ' ' || coalesce(p.last_name, '')), o.name, t.period_name,
+    r.element_name, CASE WHEN r.classification_id = 1 THEN r.value END, CASE WHEN r.classification_id = 2 THEN r.value END,
+    sum(CASE WHEN r.classification_id = 1 THEN r.value ELSE 0 END) OVER (),
+    sum(CASE WHEN r.classification_id = 2 THEN r.value ELSE 0 END) OVER (),
+    sum(CASE WHEN r.classification_id = 1 THEN r.value ELSE -r.value END) OVER ()
+  FROM r JOIN per_time_periods t ON t.time_period_id = $1
+    JOIN LATERAL (SELECT * FROM per_all_people x WHERE x.person_id = r.person_id ORDER BY x.effective_start_date DESC LIMIT 1) p ON true
+    LEFT JOIN LATERAL (SELECT a.organization_id FROM per_all_assignments a WHERE a.assignment_id = $2
+      ORDER BY a.effective_start_date DESC LIMIT 1) a ON true
+    LEFT JOIN hr_organization_units o ON o.organization_id = a.organization_id
+  ORDER BY r.classification_id, r.element_type_id $$;
+
 -- Elements of the run: a loan's amount (15) and income tax (a non-recurring deduction the tax button enters for a period) and the loan
 -- installment (28, the id the pages name), each with a pay value and linked to every payroll
 INSERT INTO pay_element_types (element_type_id, business_group_id, element_name, reporting_name, description,
@@ -327,4 +349,6 @@ CREATE OR REPLACE FUNCTION pay_run_menu(p_code text, p_seq integer, p_desc text,
   INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid) SELECT 'PAY', $1, $2, objectid FROM o $$;
 SELECT pay_run_menu('PAY_MONTHLY_PROCESS', 20, 'Payroll Process', '/monthly_pay_process.aspx'),
   pay_run_menu('PAY_TAX_SETUP', 22, 'Income Tax Setup', '/Tax_Setup/TAX_index.aspx'),
-  pay_run_menu('PAY_LOANS', 23, 'Employee Loans', '/LoanIndex.aspx');
+  pay_run_menu('PAY_LOANS', 23, 'Employee Loans', '/LoanIndex.aspx'),
+  pay_run_menu('PAY_MY_PAYSLIP', 30, 'My Payslip', '/PAYROLL/Report/PaySlip/RPT_PAYSLIP_EMP.aspx');
+INSERT INTO smim_ugroupaccess_tr (ugrpid, menucode, menudtlcode, optionallow) VALUES (2, 'PAY', 'PAY_MY_PAYSLIP', 'Y');

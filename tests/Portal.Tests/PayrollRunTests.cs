@@ -11,11 +11,11 @@ namespace Portal.Tests
     {
         static readonly string Run = DateTime.Now.ToString("HHmmssfff");
 
-        /// <summary>Admin's browser on the page the Payroll menu links to.</summary>
-        static (Browser, Page) Open(string path)
+        /// <summary>A user's (admin's) browser on the page the Payroll menu links to.</summary>
+        static (Browser, Page) Open(string path, string user = Users.Admin, string password = Users.AdminPassword)
         {
             var browser = new Browser();
-            var home = browser.Login(Users.Admin, Users.AdminPassword);
+            var home = browser.Login(user, password);
             var link = Regex.Match(home.Html, "<li><a href='(" + Regex.Escape(path) + "[^']*)'>");
             Assert.True(link.Success, "no Payroll menu link to " + path);
             return (browser, browser.Get(link.Groups[1].Value));
@@ -124,6 +124,21 @@ namespace Portal.Tests
             run.Post(done, RowControl(done, "E414", "lnk_roll"));
             Assert.Contains("Amount Received 5,000.00", browser.Post(index, RowLink(index, desc, "lnk_edit")).Text);
             Assert.DoesNotContain(desc, browser.Post(index, RowLink(index, desc, "lnk_delete")).Text);
+        }
+
+        [Fact]
+        public void Employee_reads_the_payslip_of_a_run()
+        {
+            var (browser, page) = Open("/PAYROLL/Report/PaySlip/RPT_PAYSLIP_EMP.aspx", Users.Employee, Users.EmployeePassword);
+            Assert.Contains("window.open('/Lov/lov.aspx", browser.Post(page, "btn_lov_period").Html);
+            string month = DateTime.Today.ToString("MMM-yyyy", CultureInfo.InvariantCulture);
+            var m = Regex.Match(browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info&hinfo=lov_rtn_hinfo").Html,
+                "<td>(\\d+)</td><td>" + month + "</td><td>Monthly Payroll</td><td>([-\\d]+)</td>");
+            Assert.True(m.Success, "no run of " + month + " in the employee's periods");
+            // the seeded run of this month paid Emma Jones (E002) a basic salary of 90000
+            var slip = browser.Post(page, "btn_run", ("hid_period_id", m.Groups[1].Value), ("txt_period_name", month),
+                ("hid_period_start_date", m.Groups[2].Value)).Text;
+            Assert.Matches("E002\\s+Emma Jones\\s+Human Resources\\s+" + month + "\\s+Basic Salary\\s+90000\\s+90000\\s+0\\s+90000", slip);
         }
 
         /// <summary>The client id of a link in the index grid's row that shows text.</summary>
