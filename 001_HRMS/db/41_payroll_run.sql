@@ -293,6 +293,20 @@ LANGUAGE sql STABLE AS $$
     LEFT JOIN hr_organization_units o ON o.organization_id = a.organization_id
   ORDER BY r.classification_id, r.element_type_id $$;
 
+-- 61. The payroll matrix: each employee's element values in the runs of the periods that start between the dates
+CREATE OR REPLACE FUNCTION sp_rpt_matrix(start_date date DEFAULT NULL, end_date date DEFAULT NULL)
+RETURNS TABLE ("PERIOD_NAME" text, "EMPLOYEE_NUMBER" text, "EMPLOYEE_NAME" text, "DEPARTMENT" text, "ELEMENT_NAME" text,
+  "CLASSIFICATION" text, "VALUE" numeric) LANGUAGE sql STABLE AS $$
+  SELECT t.period_name, p.employee_number, trim(coalesce(p.first_name, '') || ' ' || coalesce(p.last_name, '')), o.name,
+    r.element_name, c.meaning, r.value
+  FROM per_time_periods t CROSS JOIN LATERAL pay_results(t.time_period_id) r
+    JOIN LATERAL (SELECT * FROM per_all_people x WHERE x.person_id = r.person_id ORDER BY x.effective_start_date DESC LIMIT 1) p ON true
+    LEFT JOIN LATERAL (SELECT a.organization_id FROM per_all_assignments a WHERE a.assignment_id = r.assignment_id
+      ORDER BY a.effective_start_date DESC LIMIT 1) a ON true
+    LEFT JOIN hr_organization_units o ON o.organization_id = a.organization_id
+    LEFT JOIN fnd_lookup_values c ON c.lookup_type = 'ELEMENT_CLS' AND c.lookup_code = r.classification_id::text
+  WHERE t.start_date BETWEEN $1 AND $2 ORDER BY t.start_date, p.employee_number, r.classification_id, r.element_type_id $$;
+
 -- Elements of the run: a loan's amount (15) and income tax (a non-recurring deduction the tax button enters for a period) and the loan
 -- installment (28, the id the pages name), each with a pay value and linked to every payroll
 INSERT INTO pay_element_types (element_type_id, business_group_id, element_name, reporting_name, description,
@@ -350,5 +364,7 @@ CREATE OR REPLACE FUNCTION pay_run_menu(p_code text, p_seq integer, p_desc text,
 SELECT pay_run_menu('PAY_MONTHLY_PROCESS', 20, 'Payroll Process', '/monthly_pay_process.aspx'),
   pay_run_menu('PAY_TAX_SETUP', 22, 'Income Tax Setup', '/Tax_Setup/TAX_index.aspx'),
   pay_run_menu('PAY_LOANS', 23, 'Employee Loans', '/LoanIndex.aspx'),
-  pay_run_menu('PAY_MY_PAYSLIP', 30, 'My Payslip', '/PAYROLL/Report/PaySlip/RPT_PAYSLIP_EMP.aspx');
+  pay_run_menu('PAY_MY_PAYSLIP', 30, 'My Payslip', '/PAYROLL/Report/PaySlip/RPT_PAYSLIP_EMP.aspx'),
+  pay_run_menu('PAY_MATRIX', 31, 'Payroll Matrix', '/PAYROLL/Payroll/RPT_PAYROLL_MATRIX.aspx'),
+  pay_run_menu('PAY_MATRIX_REPORT', 32, 'Payroll Matrix Report', '/PAYROLL/Report/PayrollMatrixReport/PAYROLL_MATRIX_REPORT.aspx');
 INSERT INTO smim_ugroupaccess_tr (ugrpid, menucode, menudtlcode, optionallow) VALUES (2, 'PAY', 'PAY_MY_PAYSLIP', 'Y');

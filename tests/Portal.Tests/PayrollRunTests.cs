@@ -141,6 +141,20 @@ namespace Portal.Tests
             Assert.Matches("E002\\s+Emma Jones\\s+Human Resources\\s+" + month + "\\s+Basic Salary\\s+90000\\s+90000\\s+0\\s+90000", slip);
         }
 
+        [Fact]
+        public void Payroll_matrix_lists_the_runs_of_the_dates()
+        {
+            string from = DateTime.Today.ToString("01-MM-yyyy"), to = DateTime.Today.AddMonths(1).AddDays(-DateTime.Today.Day).ToString("dd-MM-yyyy");
+            string month = DateTime.Today.ToString("MMM-yyyy", CultureInfo.InvariantCulture);
+            foreach (var path in new[] { "/PAYROLL/Payroll/RPT_PAYROLL_MATRIX.aspx", "/PAYROLL/Report/PayrollMatrixReport/PAYROLL_MATRIX_REPORT.aspx" })
+            {
+                var (browser, page) = Open(path);
+                var report = browser.Post(page, "btn", ("txt_strt_date", from), ("txt_end_date", to));
+                Assert.Matches(month + "\\s+E001\\s+Adam Smith\\s+Human Resources\\s+Basic Salary\\s+Earnings\\s+150000", report.Text);
+                Assert.DoesNotContain(DateTime.Today.AddMonths(-1).ToString("MMM-yyyy", CultureInfo.InvariantCulture), report.Text);
+            }
+        }
+
         /// <summary>The client id of a link in the index grid's row that shows text.</summary>
         static string RowLink(Page page, string text, string link)
         {
