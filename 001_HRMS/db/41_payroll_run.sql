@@ -307,6 +307,32 @@ RETURNS TABLE ("PERIOD_NAME" text, "EMPLOYEE_NUMBER" text, "EMPLOYEE_NAME" text,
     LEFT JOIN fnd_lookup_values c ON c.lookup_type = 'ELEMENT_CLS' AND c.lookup_code = r.classification_id::text
   WHERE t.start_date BETWEEN $1 AND $2 ORDER BY t.start_date, p.employee_number, r.classification_id, r.element_type_id $$;
 
+-- 62. Income tax of the runs whose periods end between the dates (the end date is the day after the last one):
+-- each employee's earnings and tax per period
+CREATE OR REPLACE FUNCTION pay_tax_rows(p_from date, p_to date) RETURNS TABLE (person_id integer,
+  "EMPLOYEE_NUMBER" text, "EMPLOYEE_NAME" text, "PERIOD_NAME" text, "START_DATE" text, "END_DATE" text, "EARNINGS" numeric,
+  "TAX" numeric) LANGUAGE sql STABLE AS $$
+  SELECT r.person_id, p.employee_number, trim(coalesce(p.first_name, '') || ' ' || coalesce(p.last_name, '')), t.period_name,
+    to_char(t.start_date, 'DD-MM-YYYY'), to_char(t.end_date, 'DD-MM-YYYY'),
+    sum(r.value) FILTER (WHERE r.classification_id = 1),
+    sum(r.value) FILTER (WHERE r.element_type_id = (SELECT meaning::integer FROM fnd_lookup_values
+      WHERE lookup_type = 'GLB_VL_HRDCODE' AND lookup_code = 'TAX_EL_ID'))
+  FROM per_time_periods t CROSS JOIN LATERAL pay_results(t.time_period_id) r
+    JOIN LATERAL (SELECT * FROM per_all_people x WHERE x.person_id = r.person_id ORDER BY x.effective_start_date DESC LIMIT 1) p ON true
+  WHERE t.end_date >= $1 AND t.end_date < $2 GROUP BY 1, 2, 3, 4, 5, 6, t.start_date
+  HAVING sum(r.value) FILTER (WHERE r.element_type_id = (SELECT meaning::integer FROM fnd_lookup_values
+      WHERE lookup_type = 'GLB_VL_HRDCODE' AND lookup_code = 'TAX_EL_ID')) IS NOT NULL
+  ORDER BY t.start_date, 2 $$;
+CREATE OR REPLACE FUNCTION sp_get_employee_tax(person_id text DEFAULT NULL, from_date date DEFAULT NULL, to_date date DEFAULT NULL)
+RETURNS TABLE ("EMPLOYEE_NUMBER" text, "EMPLOYEE_NAME" text, "PERIOD_NAME" text, "START_DATE" text, "END_DATE" text,
+  "EARNINGS" numeric, "TAX" numeric) LANGUAGE sql STABLE AS $$
+  SELECT "EMPLOYEE_NUMBER", "EMPLOYEE_NAME", "PERIOD_NAME", "START_DATE", "END_DATE", "EARNINGS", "TAX"
+  FROM pay_tax_rows($2, $3) WHERE person_id::text = $1 $$;
+CREATE OR REPLACE FUNCTION sp_rpt_emp_tax(startdate date DEFAULT NULL, enddate date DEFAULT NULL)
+RETURNS TABLE ("EMPLOYEE_NUMBER" text, "EMPLOYEE_NAME" text, "PERIOD_NAME" text, "START_DATE" text, "END_DATE" text,
+  "EARNINGS" numeric, "TAX" numeric) LANGUAGE sql STABLE AS $$
+  SELECT "EMPLOYEE_NUMBER", "EMPLOYEE_NAME", "PERIOD_NAME", "START_DATE", "END_DATE", "EARNINGS", "TAX" FROM pay_tax_rows($1, $2) $$;
+
 -- Elements of the run: a loan's amount (15) and income tax (a non-recurring deduction the tax button enters for a period) and the loan
 -- installment (28, the id the pages name), each with a pay value and linked to every payroll
 INSERT INTO pay_element_types (element_type_id, business_group_id, element_name, reporting_name, description,
@@ -366,5 +392,8 @@ SELECT pay_run_menu('PAY_MONTHLY_PROCESS', 20, 'Payroll Process', '/monthly_pay_
   pay_run_menu('PAY_LOANS', 23, 'Employee Loans', '/LoanIndex.aspx'),
   pay_run_menu('PAY_MY_PAYSLIP', 30, 'My Payslip', '/PAYROLL/Report/PaySlip/RPT_PAYSLIP_EMP.aspx'),
   pay_run_menu('PAY_MATRIX', 31, 'Payroll Matrix', '/PAYROLL/Payroll/RPT_PAYROLL_MATRIX.aspx'),
-  pay_run_menu('PAY_MATRIX_REPORT', 32, 'Payroll Matrix Report', '/PAYROLL/Report/PayrollMatrixReport/PAYROLL_MATRIX_REPORT.aspx');
-INSERT INTO smim_ugroupaccess_tr (ugrpid, menucode, menudtlcode, optionallow) VALUES (2, 'PAY', 'PAY_MY_PAYSLIP', 'Y');
+  pay_run_menu('PAY_MATRIX_REPORT', 32, 'Payroll Matrix Report', '/PAYROLL/Report/PayrollMatrixReport/PAYROLL_MATRIX_REPORT.aspx'),
+  pay_run_menu('PAY_MY_TAX', 33, 'My Income Tax', '/RPT_EmpTax.aspx'),
+  pay_run_menu('PAY_EMP_TAX', 34, 'Employee Income Tax', '/HR/People/RPT_Emp_Tax.aspx');
+INSERT INTO smim_ugroupaccess_tr (ugrpid, menucode, menudtlcode, optionallow)
+VALUES (2, 'PAY', 'PAY_MY_PAYSLIP', 'Y'), (2, 'PAY', 'PAY_MY_TAX', 'Y');

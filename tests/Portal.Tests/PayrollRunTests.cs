@@ -47,29 +47,66 @@ namespace Portal.Tests
                 ("hid_period_start_date", m.Groups[2].Value), ("hid_period_end_date", m.Groups[3].Value) };
         }
 
-        [Fact]
-        public void Payroll_is_taxed_processed_and_rolled_back()
+        /// <summary>Lists the payroll of the period months back, taxes and processes the employees given (each first
+        /// rolled back if a broken run left it processed) and returns the processed list.</summary>
+        static Page Process(Browser browser, int monthsBack, params string[] employees)
         {
-            var (browser, page) = Open("/monthly_pay_process.aspx");
-            var list = browser.Post(page, "btn_run", Period(browser, page, 3));
-            if (RowText(list, "E413").Contains("Processed"))   // left by a broken run
-                list = browser.Post(list, RowControl(list, "E413", "lnk_roll"));
-            Assert.Contains("Open", RowText(list, "E413"));
-            var chk = (RowControl(list, "E413", "chk_payroll"), "on");
+            var page = browser.Get("/monthly_pay_process.aspx");
+            var list = browser.Post(page, "btn_run", Period(browser, page, monthsBack));
+            foreach (var e in employees)
+                if (RowText(list, e).Contains("Processed"))
+                    list = browser.Post(list, RowControl(list, e, "lnk_roll"));
+            var chk = Array.ConvertAll(employees, e => (RowControl(list, e, "chk_payroll"), "on"));
             Assert.Contains("Income Tax has been Calculated", browser.Post(list, "btn_tax", chk).Text);
             var done = browser.Post(list, "btn_run_payroll_process", chk);
             Assert.Contains("Payroll Process Has Been Compeleted", done.Text);
+            return done;
+        }
+
+        static Page Rollback(Browser browser, Page done, params string[] employees)
+        {
+            foreach (var e in employees)
+            {
+                done = browser.Post(done, RowControl(done, e, "lnk_roll"));
+                Assert.Contains("Rollback Process has been successfully done", done.Text);
+                Assert.Contains("Open", RowText(done, e));
+            }
+            return done;
+        }
+
+        [Fact]
+        public void Payroll_is_taxed_processed_and_rolled_back()
+        {
+            var (browser, _) = Open("/monthly_pay_process.aspx");
+            var done = Process(browser, 3, "E413");
             // yearly 1,800,000 falls in the seeded slab from 1,200,000: 15,000 + 12.5% of 600,000, a twelfth a month
             string row = RowText(done, "E413");
             Assert.Contains("Processed", row);
             Assert.Contains("Basic Salary (Earnings): 120000", row);
             Assert.Contains("House Rent (Earnings): 30000", row);
             Assert.Contains("Income Tax (Deductions): 7500", row);
-            var back = browser.Post(done, RowControl(done, "E413", "lnk_roll"));
-            Assert.Contains("Rollback Process has been successfully done", back.Text);
-            Assert.Contains("Open", RowText(back, "E413"));
+            Rollback(browser, done, "E413");
         }
-    
+
+        [Fact]
+        public void Tax_reports_show_the_tax_of_the_runs()
+        {
+            var (browser, mine) = Open("/RPT_EmpTax.aspx");
+            var done = Process(browser, 4, "E001", "E413");
+            var month = DateTime.Today.AddMonths(-4);
+            var dates = new[] { ("txt_frm", month.ToString("01-MM-yyyy")), ("txt_dateto", month.AddMonths(1).AddDays(-month.Day).ToString("dd-MM-yyyy")) };
+            string name = month.ToString("MMM-yyyy", CultureInfo.InvariantCulture);
+            // admin is E001 (basic 150000): his own tax only; the HR report has every taxed employee
+            string own = browser.Post(mine, "btn_run", dates).Text;
+            Assert.Matches("E001\\s+Adam Smith\\s+" + name + "\\s+[-\\d]+\\s+[-\\d]+\\s+150000\\s+7500", own);
+            Assert.DoesNotContain("E413", own);
+            var all = browser.Get("/HR/People/RPT_Emp_Tax.aspx");
+            string report = browser.Post(all, "btn_run", dates).Text;
+            Assert.Matches("E413\\s+Sara Malik\\s+" + name + "\\s+[-\\d]+\\s+[-\\d]+\\s+150000\\s+7500", report);
+            Rollback(browser, done, "E001", "E413");
+            Assert.Contains("No Data Found", browser.Post(all, "btn_run", dates).Text);
+        }
+
         /// <summary>The client id of the n-th control named id on the page (the rows of an entry grid).</summary>
         static string Nth(Page page, string id, int n) =>
             Regex.Matches(page.Html, "id=\"([^\"]*_" + id + "(?:_\\d+)?)\"")[n].Groups[1].Value;
