@@ -333,20 +333,48 @@ RETURNS TABLE ("EMPLOYEE_NUMBER" text, "EMPLOYEE_NAME" text, "PERIOD_NAME" text,
   "EARNINGS" numeric, "TAX" numeric) LANGUAGE sql STABLE AS $$
   SELECT "EMPLOYEE_NUMBER", "EMPLOYEE_NAME", "PERIOD_NAME", "START_DATE", "END_DATE", "EARNINGS", "TAX" FROM pay_tax_rows($1, $2) $$;
 
+-- 63. End-of-service settlement of a leaver: for each settlement element in force at the leaving date, the monthly
+-- pay of its lines' calculating elements times the completed years of service; none below its half-pay years,
+-- half below its full-pay years
+CREATE OR REPLACE FUNCTION sp_get_end_settlement(start_date date DEFAULT NULL, end_date date DEFAULT NULL,
+  assignmentid integer DEFAULT NULL)
+RETURNS TABLE ("EMPLOYEE_NUMBER" text, "EMPLOYEE_NAME" text, "START_DATE" text, "END_DATE" text, "YEARS_OF_SERVICE" integer,
+  "ELEMENT_NAME" text, "MONTHLY_BASIS" numeric, "PAY_RATE" text, "AMOUNT" numeric) LANGUAGE sql STABLE AS $$
+  WITH y AS (SELECT date_part('year', age($2, $1))::integer n),
+  s AS (SELECT h.end_set_element_header_id, coalesce(ty.element_name, h.name) element_name, h.min_val, h.max_val,
+      (SELECT sum(fn_get_element_value(l.element_type_id::text, $3)) FROM slc_end_set_element_lines l
+       WHERE l.end_set_element_header_id = h.end_set_element_header_id AND l.calculate_element = 1) basis
+    FROM slc_end_set_element_header h LEFT JOIN pay_element_types ty ON ty.element_type_id = h.element_type_id
+    WHERE $2 BETWEEN coalesce(h.date_from, '-infinity') AND coalesce(h.date_to, 'infinity'))
+  SELECT p.employee_number, trim(coalesce(p.first_name, '') || ' ' || coalesce(p.last_name, '')), to_char($1, 'DD-MM-YYYY'),
+    to_char($2, 'DD-MM-YYYY'), y.n, s.element_name, s.basis,
+    CASE WHEN y.n < coalesce(s.min_val, 0) THEN 'None' WHEN y.n < coalesce(s.max_val, 0) THEN 'Half' ELSE 'Full' END,
+    CASE WHEN y.n < coalesce(s.min_val, 0) THEN 0 WHEN y.n < coalesce(s.max_val, 0) THEN y.n * s.basis / 2 ELSE y.n * s.basis END
+  FROM y, s, per_all_assignments a
+    JOIN LATERAL (SELECT * FROM per_all_people x WHERE x.person_id = a.person_id ORDER BY x.effective_start_date DESC LIMIT 1) p ON true
+  WHERE a.assignment_id = $3 AND a.effective_start_date = (SELECT max(b.effective_start_date) FROM per_all_assignments b
+    WHERE b.assignment_id = $3) ORDER BY s.end_set_element_header_id $$;
+
 -- Elements of the run: a loan's amount (15) and income tax (a non-recurring deduction the tax button enters for a period) and the loan
 -- installment (28, the id the pages name), each with a pay value and linked to every payroll
 INSERT INTO pay_element_types (element_type_id, business_group_id, element_name, reporting_name, description,
   classification_id, processing_type, post_termination_rule, standard_link_flag, process_in_run_flag, input_currency_code,
   output_currency_code, processing_priority, effective_start_date)
 VALUES (15, 1, 'Loan', 'Loan', 'Loan paid with the salary of its first month', 1, 'N', 'L', 'N', 'Y', 'PKR', 'PKR', 15, '2000-01-01'),
+  (29, 1, 'Gratuity', 'Gratuity', 'End-of-service gratuity', 1, 'N', 'L', 'N', 'Y', 'PKR', 'PKR', 29, '2000-01-01'),
   (27, 1, 'Income Tax', 'Tax', 'Monthly income tax', 2, 'N', 'L', 'N', 'Y', 'PKR', 'PKR', 27, '2000-01-01'),
   (28, 1, 'Loan Deduction', 'Loan', 'Installment of an employee loan', 2, 'R', 'L', 'N', 'Y', 'PKR', 'PKR', 28, '2000-01-01');
 INSERT INTO pay_input_values (input_value_id, element_type_id, business_group_id, name, uom, display_sequence, effective_start_date)
-VALUES (15, 15, 1, 'Pay Value', 'M', 1, '2000-01-01'), (27, 27, 1, 'Pay Value', 'M', 1, '2000-01-01'), (28, 28, 1, 'Pay Value', 'M', 1, '2000-01-01');
+VALUES (15, 15, 1, 'Pay Value', 'M', 1, '2000-01-01'), (27, 27, 1, 'Pay Value', 'M', 1, '2000-01-01'), (29, 29, 1, 'Pay Value', 'M', 1, '2000-01-01'), (28, 28, 1, 'Pay Value', 'M', 1, '2000-01-01');
 INSERT INTO pay_element_links (element_link_id, element_type_id, business_group_id, link_to_all_payrolls_flag, standard_link_flag)
-VALUES (15, 15, 1, 'Y', 'N'), (27, 27, 1, 'Y', 'N'), (28, 28, 1, 'Y', 'N');
+VALUES (15, 15, 1, 'Y', 'N'), (27, 27, 1, 'Y', 'N'), (28, 28, 1, 'Y', 'N'), (29, 29, 1, 'Y', 'N');
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
 VALUES ('GLB_VL_HRDCODE', 'TAX_EL_ID', '27', 'Y', '2000-01-01') ON CONFLICT DO NOTHING;
+-- gratuity at settlement: a month's basic salary a year of service, half from one year, full from five
+WITH h AS (INSERT INTO slc_end_set_element_header (name, element_type_id, min_val, max_val, date_from)
+  VALUES ('Gratuity', 29, 1, 5, '2000-01-01') RETURNING end_set_element_header_id)
+INSERT INTO slc_end_set_element_lines (end_set_element_header_id, element_type_id, date_from, name, calculate_element)
+SELECT end_set_element_header_id, 1, '2000-01-01', 'Gratuity', 1 FROM h;
 -- an income tax set-up with its slabs of yearly taxable pay
 INSERT INTO tax_setup_master (tax_id, from_date, to_date, city, name, description)
 VALUES (1, '2000-01-01', NULL, 1, 'Income Tax', 'Salaried persons');
@@ -358,19 +386,27 @@ INSERT INTO per_time_periods (payroll_id, period_name, period_num, period_type, 
 SELECT 1, to_char(d, 'Mon-YYYY'), extract(month FROM d)::integer, 'Calendar Month', d::date, (d + interval '1 month - 1 day')::date
 FROM generate_series(date_trunc('month', current_date) - interval '12 months', date_trunc('month', current_date) - interval '1 month',
   interval '1 month') d;
--- employees of the run's tests, on the payroll: E413 with a basic salary and house rent, E414 (loans) with a basic salary
+-- employees of the run's tests, on the payroll: E413 with a basic salary and house rent, E414 (loans) with a basic salary,
+-- E415 who leaves in a month
 INSERT INTO per_all_people (person_id, effective_start_date, business_group_id, employee_number, first_name, last_name,
   full_name, sex, date_of_birth, start_date, email_address, current_employee_flag)
 VALUES (413, '2015-01-01', 1, 'E413', 'Sara', 'Malik', 'Sara Malik', 'F', '1987-05-14', '2015-01-01', 'sara.malik@hrms.example', 'Y'),
   (414, '2016-01-01', 1, 'E414', 'Bilal', 'Ahmed', 'Bilal Ahmed', 'M', '1990-08-02', '2016-01-01', 'bilal.ahmed@hrms.example', 'Y');
+INSERT INTO per_all_people (person_id, effective_start_date, effective_end_date, business_group_id, employee_number, first_name,
+  last_name, full_name, sex, date_of_birth, start_date, email_address, current_employee_flag)
+VALUES (415, '2018-03-01', current_date + 30, 1, 'E415', 'Usman', 'Raza', 'Usman Raza', 'M', '1984-11-21', '2018-03-01',
+  'usman.raza@hrms.example', 'Y');
 INSERT INTO per_all_assignments (assignment_id, effective_start_date, business_group_id, person_id, organization_id,
   job_id, location_id, payroll_id, primary_flag, assignment_number)
 VALUES (413, '2015-01-01', 1, 413, 3, 2, 2, 1, 'Y', 'E413'), (414, '2016-01-01', 1, 414, 2, 2, 1, 1, 'Y', 'E414');
+INSERT INTO per_all_assignments (assignment_id, effective_start_date, effective_end_date, business_group_id, person_id,
+  organization_id, job_id, location_id, payroll_id, primary_flag, assignment_number)
+VALUES (415, '2018-03-01', current_date + 30, 1, 415, 2, 2, 1, 1, 'Y', 'E415');
 INSERT INTO pay_element_entries (element_entry_id, effective_start_date, assignment_id, element_link_id, element_type_id)
-VALUES (413, '2015-01-01', 413, 1, 1), (414, '2015-01-01', 413, 2, 2), (415, '2016-01-01', 414, 1, 1);
+VALUES (413, '2015-01-01', 413, 1, 1), (414, '2015-01-01', 413, 2, 2), (415, '2016-01-01', 414, 1, 1), (416, '2018-03-01', 415, 1, 1);
 INSERT INTO pay_element_entry_values (element_entry_value_id, effective_start_date, input_value_id, element_entry_id,
   screen_entry_value) VALUES (413, '2015-01-01', 1, 413, '120000'), (414, '2015-01-01', 2, 414, '30000'),
-  (415, '2016-01-01', 1, 415, '60000');
+  (415, '2016-01-01', 1, 415, '60000'), (416, '2018-03-01', 1, 416, '100000');
 
 -- identity columns continue after the keys seeded here, from 4 on (Mono's redirect folds the encrypted id 3)
 DO $$ DECLARE r record; BEGIN
@@ -394,6 +430,7 @@ SELECT pay_run_menu('PAY_MONTHLY_PROCESS', 20, 'Payroll Process', '/monthly_pay_
   pay_run_menu('PAY_MATRIX', 31, 'Payroll Matrix', '/PAYROLL/Payroll/RPT_PAYROLL_MATRIX.aspx'),
   pay_run_menu('PAY_MATRIX_REPORT', 32, 'Payroll Matrix Report', '/PAYROLL/Report/PayrollMatrixReport/PAYROLL_MATRIX_REPORT.aspx'),
   pay_run_menu('PAY_MY_TAX', 33, 'My Income Tax', '/RPT_EmpTax.aspx'),
-  pay_run_menu('PAY_EMP_TAX', 34, 'Employee Income Tax', '/HR/People/RPT_Emp_Tax.aspx');
+  pay_run_menu('PAY_EMP_TAX', 34, 'Employee Income Tax', '/HR/People/RPT_Emp_Tax.aspx'),
+  pay_run_menu('PAY_END_SETTLEMENT', 35, 'End of Service Settlement', '/RPT_EndSettlement.aspx');
 INSERT INTO smim_ugroupaccess_tr (ugrpid, menucode, menudtlcode, optionallow)
 VALUES (2, 'PAY', 'PAY_MY_PAYSLIP', 'Y'), (2, 'PAY', 'PAY_MY_TAX', 'Y');

@@ -192,6 +192,27 @@ namespace Portal.Tests
             }
         }
 
+        [Fact]
+        public void Settlement_pays_gratuity_for_the_years_of_service()
+        {
+            var (browser, page) = Open("/RPT_EndSettlement.aspx");
+            Assert.Contains("window.open('/Lov/lov.aspx", browser.Post(page, "btn_lov_person").Html);
+            // E415 joined on 01-03-2018 and leaves in a month: a month's basic salary (100000) a completed year
+            var m = Regex.Match(browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info&hinfo=lov_rtn_hinfo").Html,
+                "<td>E415</td><td>Usman Raza</td>");
+            Assert.True(m.Success, "the leaver is not in the pick-list");
+            var end = DateTime.Today.AddDays(30);
+            int years = end.Year - 2018 - (end < new DateTime(end.Year, 3, 1) ? 1 : 0);
+            string report = browser.Post(page, "btn_run", ("txt_emp_name", "Usman Raza"), ("hid_effe_startdate", "2018-03-01"),
+                ("hid_effe_end_date", end.ToString("yyyy-MM-dd")), ("hid_assignment", "415")).Text;
+            Assert.Matches("E415\\s+Usman Raza\\s+01-03-2018\\s+" + end.ToString("dd-MM-yyyy") + "\\s+" + years +
+                "\\s+Gratuity\\s+100000\\s+Full\\s+" + years * 100000 + "\\b", report);
+            // three years in, the half rate
+            report = browser.Post(page, "btn_run", ("txt_emp_name", "Usman Raza"), ("hid_effe_startdate", "2018-03-01"),
+                ("hid_effe_end_date", "2021-05-31"), ("hid_assignment", "415")).Text;
+            Assert.Matches("\\s3\\s+Gratuity\\s+100000\\s+Half\\s+150000\\b", report);
+        }
+
         /// <summary>The client id of a link in the index grid's row that shows text.</summary>
         static string RowLink(Page page, string text, string link)
         {
