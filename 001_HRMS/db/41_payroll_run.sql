@@ -355,6 +355,23 @@ RETURNS TABLE ("EMPLOYEE_NUMBER" text, "EMPLOYEE_NAME" text, "START_DATE" text, 
   WHERE a.assignment_id = $3 AND a.effective_start_date = (SELECT max(b.effective_start_date) FROM per_all_assignments b
     WHERE b.assignment_id = $3) ORDER BY s.end_set_element_header_id $$;
 
+-- 64. Loans that start between the dates (a person id pattern, as the pages send it): amount, installment, what was
+-- received up to the end date and what is still due
+CREATE OR REPLACE FUNCTION sp_get_rpt_loan(datefrom date DEFAULT NULL, dateto date DEFAULT NULL, person_id text DEFAULT '%')
+RETURNS TABLE ("EMPLOYEE_NUMBER" text, "EMPLOYEE_NAME" text, "LOAN_ID" integer, "LOAN_TYPE" text, "DESCRIPTION" text,
+  "START_DATE" text, "LOAN_AMOUNT" numeric, "INSTALLMENT_AMOUNT" numeric, "RECEIVED" numeric, "BALANCE" numeric)
+LANGUAGE sql STABLE AS $$
+  SELECT p.employee_number, trim(coalesce(p.first_name, '') || ' ' || coalesce(p.last_name, '')), m.loan_id, t.meaning,
+    m.description, to_char(m.start_date, 'DD-MM-YYYY'), m.loan_amount, round(m.installment_amount, 2), coalesce(d.amt, 0),
+    m.loan_amount - coalesce(d.amt, 0)
+  FROM loan_info_master m
+    JOIN LATERAL (SELECT * FROM per_all_people x WHERE x.person_id = m.person_id ORDER BY x.effective_start_date DESC LIMIT 1) p ON true
+    LEFT JOIN fnd_lookup_values t ON t.lookup_type = 'LOAN_TYPE' AND t.lookup_code = m.loan_type::text
+    LEFT JOIN LATERAL (SELECT sum(x.amount) amt FROM loan_info_detail x WHERE x.loan_id = m.loan_id
+      AND x.received_date <= coalesce($2, 'infinity')) d ON true
+  WHERE m.start_date BETWEEN coalesce($1, '-infinity') AND coalesce($2, 'infinity') AND m.person_id::text LIKE coalesce($3, '%')
+  ORDER BY m.start_date, m.loan_id $$;
+
 -- Elements of the run: a loan's amount (15) and income tax (a non-recurring deduction the tax button enters for a period) and the loan
 -- installment (28, the id the pages name), each with a pay value and linked to every payroll
 INSERT INTO pay_element_types (element_type_id, business_group_id, element_name, reporting_name, description,
@@ -431,6 +448,8 @@ SELECT pay_run_menu('PAY_MONTHLY_PROCESS', 20, 'Payroll Process', '/monthly_pay_
   pay_run_menu('PAY_MATRIX_REPORT', 32, 'Payroll Matrix Report', '/PAYROLL/Report/PayrollMatrixReport/PAYROLL_MATRIX_REPORT.aspx'),
   pay_run_menu('PAY_MY_TAX', 33, 'My Income Tax', '/RPT_EmpTax.aspx'),
   pay_run_menu('PAY_EMP_TAX', 34, 'Employee Income Tax', '/HR/People/RPT_Emp_Tax.aspx'),
-  pay_run_menu('PAY_END_SETTLEMENT', 35, 'End of Service Settlement', '/RPT_EndSettlement.aspx');
+  pay_run_menu('PAY_END_SETTLEMENT', 35, 'End of Service Settlement', '/RPT_EndSettlement.aspx'),
+  pay_run_menu('PAY_LOAN_REPORT', 36, 'Loan Report', '/RPT_Loan.aspx'),
+  pay_run_menu('PAY_MY_LOANS', 37, 'My Loans', '/RPT_Loan_Userwise.aspx');
 INSERT INTO smim_ugroupaccess_tr (ugrpid, menucode, menudtlcode, optionallow)
-VALUES (2, 'PAY', 'PAY_MY_PAYSLIP', 'Y'), (2, 'PAY', 'PAY_MY_TAX', 'Y');
+VALUES (2, 'PAY', 'PAY_MY_PAYSLIP', 'Y'), (2, 'PAY', 'PAY_MY_TAX', 'Y'), (2, 'PAY', 'PAY_MY_LOANS', 'Y');

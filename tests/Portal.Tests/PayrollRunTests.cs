@@ -136,18 +136,27 @@ namespace Portal.Tests
             Assert.DoesNotContain(name, browser.Post(browser.Get("/Tax_Setup/TAX_index.aspx"), RowLink(index, name, "lnk_delete")).Text);
         }
 
+        /// <summary>Saves a loan of 60000 in 6 installments through the loan page (the person and assignment as the
+        /// employee pick-list gives them back), starting a month before the first payment, months back.</summary>
+        static Page SaveLoan(Browser browser, string person, string name, int monthsBack, string desc)
+        {
+            var form = browser.Post(browser.Get("/LoanIndex.aspx"), "btn_addnew");
+            var saved = browser.Post(form, "btn_save", ("hid_per", person), ("hid_assignment", person), ("txt_emp", name),
+                ("ddl_adjst", "1"), ("txt_amount", "60000"), ("txt_no_inst", "6"), ("txt_ints_amt", "10000"),
+                ("txt_pay_frst_date", DateTime.Today.AddMonths(-monthsBack).ToString("01-MM-yyyy")),
+                ("txt_strt_date", DateTime.Today.AddMonths(-monthsBack - 1).ToString("01-MM-yyyy")), ("ddl_loan_type", "1"), ("txt_desc", desc));
+            Assert.Contains("successfully saved", saved.Text);
+            return saved;
+        }
+
         [Fact]
         public void Loan_is_paid_back_by_installments_and_the_payroll()
         {
             var (browser, index) = Open("/LoanIndex.aspx");
-            var form = browser.Post(index, "btn_addnew");
-            Assert.Contains("window.open('/Lov/lov.aspx", browser.Post(form, "btn_lov_emp").Html);
+            Assert.Contains("window.open('/Lov/lov.aspx", browser.Post(browser.Post(index, "btn_addnew"), "btn_lov_emp").Html);
             Assert.Contains("Olivia Taylor", browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info&hinfo=lov_rtn_hinfo").Text);
             string desc = "Loan T59 " + Run, first = DateTime.Today.AddMonths(-2).ToString("01-MM-yyyy");
-            var saved = browser.Post(form, "btn_save", ("hid_per", "414"), ("hid_assignment", "414"), ("txt_emp", "Bilal Ahmed"),
-                ("ddl_adjst", "1"), ("txt_amount", "60000"), ("txt_no_inst", "6"), ("txt_ints_amt", "10000"), ("txt_pay_frst_date", first),
-                ("txt_strt_date", DateTime.Today.AddMonths(-3).ToString("01-MM-yyyy")), ("ddl_loan_type", "1"), ("txt_desc", desc));
-            Assert.Contains("successfully saved", saved.Text);
+            var saved = SaveLoan(browser, "414", "Bilal Ahmed", 2, desc);
             var paid = browser.Post(saved, Nth(saved, "lnk_add", 0), (Nth(saved, "txt_rcv_date", 0), "05-" + first.Substring(3)),
                 (Nth(saved, "txt_rcv_amount", 0), "5000"), (Nth(saved, "ddl_pay_mode", 0), "1"));
             Assert.Contains("Amount Received 5,000.00 and Dues 55,000.00", paid.Text);
@@ -211,6 +220,30 @@ namespace Portal.Tests
             report = browser.Post(page, "btn_run", ("txt_emp_name", "Usman Raza"), ("hid_effe_startdate", "2018-03-01"),
                 ("hid_effe_end_date", "2021-05-31"), ("hid_assignment", "415")).Text;
             Assert.Matches("\\s3\\s+Gratuity\\s+100000\\s+Half\\s+150000\\b", report);
+        }
+
+        [Fact]
+        public void Loan_reports_show_amount_received_and_due()
+        {
+            var (browser, page) = Open("/RPT_Loan.aspx");
+            string desc = "Loan T64 " + Run, start = DateTime.Today.AddMonths(-6).ToString("01-MM-yyyy");
+            var loan = SaveLoan(browser, "414", "Bilal Ahmed", 5, desc);
+            browser.Post(loan, Nth(loan, "lnk_add", 0), (Nth(loan, "txt_rcv_date", 0), DateTime.Today.AddMonths(-5).ToString("01-MM-yyyy")),
+                (Nth(loan, "txt_rcv_amount", 0), "10000"), (Nth(loan, "ddl_pay_mode", 0), "2"));
+            SaveLoan(browser, "1", "Adam Smith", 5, desc + " own");
+            Assert.Contains("window.open('/Lov/lov.aspx", browser.Post(page, "btn_lov_emp").Html);
+            Assert.Contains("Bilal Ahmed", browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Text);
+            string report = browser.Post(page, "btn_run", ("hid_per", "414"), ("txt_emp", "Bilal Ahmed"), ("txt_date_frm", start)).Text;
+            Assert.Matches("E414\\s+Bilal Ahmed\\s+\\d+\\s+Personal Loan\\s+" + desc + "\\s+[-\\d]+\\s+60000\\s+10000(\\.00)?\\s+10000\\s+50000", report);
+            Assert.DoesNotContain(desc + " own", report);
+            // admin (E001) sees his own loans only
+            var (own, mine) = Open("/RPT_Loan_Userwise.aspx");
+            report = own.Post(mine, "btn_run", ("txt_date_frm", start)).Text;
+            Assert.Matches("E001\\s+Adam Smith\\s+\\d+\\s+Personal Loan\\s+" + desc + " own\\s+[-\\d]+\\s+60000\\s+10000(\\.00)?\\s+0\\s+60000", report);
+            Assert.DoesNotContain("E414", report);
+            var index = browser.Get("/LoanIndex.aspx");
+            index = browser.Post(index, RowLink(index, desc, "lnk_delete"));
+            Assert.DoesNotContain(desc, browser.Post(index, RowLink(index, desc + " own", "lnk_delete")).Text);
         }
 
         /// <summary>The client id of a link in the index grid's row that shows text.</summary>
