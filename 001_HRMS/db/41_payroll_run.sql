@@ -372,6 +372,24 @@ LANGUAGE sql STABLE AS $$
   WHERE m.start_date BETWEEN coalesce($1, '-infinity') AND coalesce($2, 'infinity') AND m.person_id::text LIKE coalesce($3, '%')
   ORDER BY m.start_date, m.loan_id $$;
 
+-- 65. Bank transfers: each employee's bank account (personal payment method in force) and the net pay of the
+-- assignment's latest run
+CREATE OR REPLACE FUNCTION sp_get_employees_bank_detail()
+RETURNS TABLE ("EMPLOYEE_NUMBER" text, "EMPLOYEE_NAME" text, "BANK_NAME" text, "BRANCH_NAME" text, "ACCOUNT_NUMBER" text,
+  "ACCOUNT_NAME" text, "PERIOD_NAME" text, "NET_PAY" numeric) LANGUAGE sql STABLE AS $$
+  SELECT p.employee_number, trim(coalesce(p.first_name, '') || ' ' || coalesce(p.last_name, '')), b.bank_name, r.branch_name,
+    m.account_number, m.account_name, t.period_name,
+    (SELECT sum(CASE x.classification_id WHEN 1 THEN x.value WHEN 2 THEN -x.value END) FROM pay_results(t.time_period_id) x
+     WHERE x.assignment_id = m.assignment_id)
+  FROM pay_paersonal_payment_method m
+    JOIN LATERAL (SELECT * FROM per_all_people x WHERE x.person_id = m.person_id ORDER BY x.effective_start_date DESC LIMIT 1) p ON true
+    LEFT JOIN per_banks b ON b.bank_id = m.bank_name LEFT JOIN per_banks_branch r ON r.branch_id = m.bank_branch
+    LEFT JOIN LATERAL (SELECT tp.* FROM per_time_periods tp JOIN pay_payroll_actions pa ON pa.time_period_id = tp.time_period_id
+      JOIN pay_assignment_actions aa ON aa.payroll_action_id = pa.payroll_action_id AND aa.assignment_id = m.assignment_id
+      ORDER BY tp.end_date DESC LIMIT 1) t ON true
+  WHERE current_date BETWEEN coalesce(m.effective_start_date, '-infinity') AND coalesce(m.effective_end_date, 'infinity')
+  ORDER BY p.employee_number, m.priority $$;
+
 -- Elements of the run: a loan's amount (15) and income tax (a non-recurring deduction the tax button enters for a period) and the loan
 -- installment (28, the id the pages name), each with a pay value and linked to every payroll
 INSERT INTO pay_element_types (element_type_id, business_group_id, element_name, reporting_name, description,
@@ -392,6 +410,11 @@ WITH h AS (INSERT INTO slc_end_set_element_header (name, element_type_id, min_va
   VALUES ('Gratuity', 29, 1, 5, '2000-01-01') RETURNING end_set_element_header_id)
 INSERT INTO slc_end_set_element_lines (end_set_element_header_id, element_type_id, date_from, name, calculate_element)
 SELECT end_set_element_header_id, 1, '2000-01-01', 'Gratuity', 1 FROM h;
+-- salaries paid into accounts at the seeded bank
+INSERT INTO pay_paersonal_payment_method (effective_start_date, business_group_id, assignment_id, person_id, priority,
+  payment_type_name, currency_code, bank_name, bank_branch, account_number, account_name, account_type)
+VALUES ('2000-01-01', 1, 2, 2, 1, 'BT', 'PKR', 1, 1, '0100-2002-0002', 'Emma Jones', 1),
+  ('2015-01-01', 1, 413, 413, 1, 'BT', 'PKR', 1, 1, '0100-2413-0413', 'Sara Malik', 2);
 -- an income tax set-up with its slabs of yearly taxable pay
 INSERT INTO tax_setup_master (tax_id, from_date, to_date, city, name, description)
 VALUES (1, '2000-01-01', NULL, 1, 'Income Tax', 'Salaried persons');
@@ -450,6 +473,7 @@ SELECT pay_run_menu('PAY_MONTHLY_PROCESS', 20, 'Payroll Process', '/monthly_pay_
   pay_run_menu('PAY_EMP_TAX', 34, 'Employee Income Tax', '/HR/People/RPT_Emp_Tax.aspx'),
   pay_run_menu('PAY_END_SETTLEMENT', 35, 'End of Service Settlement', '/RPT_EndSettlement.aspx'),
   pay_run_menu('PAY_LOAN_REPORT', 36, 'Loan Report', '/RPT_Loan.aspx'),
-  pay_run_menu('PAY_MY_LOANS', 37, 'My Loans', '/RPT_Loan_Userwise.aspx');
+  pay_run_menu('PAY_MY_LOANS', 37, 'My Loans', '/RPT_Loan_Userwise.aspx'),
+  pay_run_menu('PAY_BANK_REPORT', 38, 'Bank Transfer Report', '/HR/RPT_bank_report.aspx');
 INSERT INTO smim_ugroupaccess_tr (ugrpid, menucode, menudtlcode, optionallow)
 VALUES (2, 'PAY', 'PAY_MY_PAYSLIP', 'Y'), (2, 'PAY', 'PAY_MY_TAX', 'Y'), (2, 'PAY', 'PAY_MY_LOANS', 'Y');

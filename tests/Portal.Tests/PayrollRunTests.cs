@@ -246,6 +246,19 @@ namespace Portal.Tests
             Assert.DoesNotContain(desc, browser.Post(index, RowLink(index, desc + " own", "lnk_delete")).Text);
         }
 
+        [Fact]
+        public void Bank_report_transfers_the_net_pay_of_the_last_run()
+        {
+            var (browser, page) = Open("/HR/RPT_bank_report.aspx");
+            string month = DateTime.Today.ToString("MMM-yyyy", CultureInfo.InvariantCulture);
+            Assert.Matches("E002\\s+Emma Jones\\s+National Bank\\s+Main Branch\\s+0100-2002-0002\\s+Emma Jones\\s+" + month + "\\s+90000", page.Text);
+            // E413's run: 150000 earned less 7500 tax
+            var done = Process(browser, 5, "E413");
+            Assert.Matches("E413\\s+Sara Malik\\s+National Bank\\s+Main Branch\\s+0100-2413-0413\\s+Sara Malik\\s+" +
+                DateTime.Today.AddMonths(-5).ToString("MMM-yyyy", CultureInfo.InvariantCulture) + "\\s+142500", browser.Get("/HR/RPT_bank_report.aspx").Text);
+            Rollback(browser, done, "E413");
+        }
+
         /// <summary>The client id of a link in the index grid's row that shows text.</summary>
         static string RowLink(Page page, string text, string link)
         {
