@@ -390,19 +390,22 @@ RETURNS TABLE ("EMPLOYEE_NUMBER" text, "EMPLOYEE_NAME" text, "BANK_NAME" text, "
   WHERE current_date BETWEEN coalesce(m.effective_start_date, '-infinity') AND coalesce(m.effective_end_date, 'infinity')
   ORDER BY p.employee_number, m.priority $$;
 
--- Elements of the run: a loan's amount (15) and income tax (a non-recurring deduction the tax button enters for a period) and the loan
+-- Elements: the leave days carried forward (30, a non-payment the carry-forward process enters), a loan's amount (15)
+-- and income tax (a non-recurring deduction the tax button enters for a period) and the loan
 -- installment (28, the id the pages name), each with a pay value and linked to every payroll
 INSERT INTO pay_element_types (element_type_id, business_group_id, element_name, reporting_name, description,
   classification_id, processing_type, post_termination_rule, standard_link_flag, process_in_run_flag, input_currency_code,
   output_currency_code, processing_priority, effective_start_date)
 VALUES (15, 1, 'Loan', 'Loan', 'Loan paid with the salary of its first month', 1, 'N', 'L', 'N', 'Y', 'PKR', 'PKR', 15, '2000-01-01'),
+  (30, 1, 'Leave Carry Forward', 'Carry Forward', 'Leave days carried forward', 3, 'N', 'L', 'N', 'N', 'PKR', 'PKR', 30, '2000-01-01'),
   (29, 1, 'Gratuity', 'Gratuity', 'End-of-service gratuity', 1, 'N', 'L', 'N', 'Y', 'PKR', 'PKR', 29, '2000-01-01'),
   (27, 1, 'Income Tax', 'Tax', 'Monthly income tax', 2, 'N', 'L', 'N', 'Y', 'PKR', 'PKR', 27, '2000-01-01'),
   (28, 1, 'Loan Deduction', 'Loan', 'Installment of an employee loan', 2, 'R', 'L', 'N', 'Y', 'PKR', 'PKR', 28, '2000-01-01');
 INSERT INTO pay_input_values (input_value_id, element_type_id, business_group_id, name, uom, display_sequence, effective_start_date)
-VALUES (15, 15, 1, 'Pay Value', 'M', 1, '2000-01-01'), (27, 27, 1, 'Pay Value', 'M', 1, '2000-01-01'), (29, 29, 1, 'Pay Value', 'M', 1, '2000-01-01'), (28, 28, 1, 'Pay Value', 'M', 1, '2000-01-01');
+VALUES (15, 15, 1, 'Pay Value', 'M', 1, '2000-01-01'), (27, 27, 1, 'Pay Value', 'M', 1, '2000-01-01'), (29, 29, 1, 'Pay Value', 'M', 1, '2000-01-01'), (30, 30, 1, 'Days', 'N', 1, '2000-01-01'), (28, 28, 1, 'Pay Value', 'M', 1, '2000-01-01');
 INSERT INTO pay_element_links (element_link_id, element_type_id, business_group_id, link_to_all_payrolls_flag, standard_link_flag)
-VALUES (15, 15, 1, 'Y', 'N'), (27, 27, 1, 'Y', 'N'), (28, 28, 1, 'Y', 'N'), (29, 29, 1, 'Y', 'N');
+VALUES (15, 15, 1, 'Y', 'N'), (27, 27, 1, 'Y', 'N'), (28, 28, 1, 'Y', 'N'), (29, 29, 1, 'Y', 'N'), (30, 30, 1, 'Y', 'N');
+UPDATE pay_element_types SET non_payments_flag = 'Y' WHERE element_type_id = 30;
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
 VALUES ('GLB_VL_HRDCODE', 'TAX_EL_ID', '27', 'Y', '2000-01-01') ON CONFLICT DO NOTHING;
 -- gratuity at settlement: a month's basic salary a year of service, half from one year, full from five
@@ -464,6 +467,7 @@ CREATE OR REPLACE FUNCTION pay_run_menu(p_code text, p_seq integer, p_desc text,
     RETURNING objectid)
   INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid) SELECT 'PAY', $1, $2, objectid FROM o $$;
 SELECT pay_run_menu('PAY_MONTHLY_PROCESS', 20, 'Payroll Process', '/monthly_pay_process.aspx'),
+  pay_run_menu('PAY_OTHER_PROCESS', 21, 'Leave Carry Forward', '/Other_Process.aspx'),
   pay_run_menu('PAY_TAX_SETUP', 22, 'Income Tax Setup', '/Tax_Setup/TAX_index.aspx'),
   pay_run_menu('PAY_LOANS', 23, 'Employee Loans', '/LoanIndex.aspx'),
   pay_run_menu('PAY_MY_PAYSLIP', 30, 'My Payslip', '/PAYROLL/Report/PaySlip/RPT_PAYSLIP_EMP.aspx'),

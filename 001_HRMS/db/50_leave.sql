@@ -318,9 +318,10 @@ RETURNS TABLE (employee_number text, name text, usr_email text, "BUSINESS_GROUP_
 -- 73. Accrual balances of an assignment from the start of the year of @DATE to @DATE, per plan of its business
 -- group: the days accrued (the yearly rate of the band of the person's completed years of service, pro rata to the
 -- days of the year gone, at most the band's ceiling), then per net calculation rule the approved absence days of the
--- rule's element in that time, to add or subtract.
+-- rule's element in that time, to add or subtract (the value third and the rule fourth: the carry-forward process
+-- reads them by position).
 CREATE OR REPLACE FUNCTION sp_get_emp_accrual_bal(assignment_id text DEFAULT NULL, date text DEFAULT NULL)
-RETURNS TABLE ("Accrual_Plan_Name" text, "ELEMENT" text, "UPTO" text, "VALUE" numeric, "RULE" text)
+RETURNS TABLE ("Accrual_Plan_Name" text, "ELEMENT" text, "VALUE" numeric, "RULE" text, "UPTO" text)
 LANGUAGE sql STABLE AS $$
   WITH a AS (
     SELECT x.person_id, x.business_group_id, coalesce(nullif($2, '')::date, current_date) AS upto,
@@ -338,7 +339,7 @@ LANGUAGE sql STABLE AS $$
          AND extract(year FROM age(a.upto, a.hired)) >= coalesce(b.lower_limit, 0)
        ORDER BY b.lower_limit DESC NULLS LAST LIMIT 1) AS ceiling
     FROM pay_accrual_plans pl JOIN a ON coalesce(pl.business_group_id, a.business_group_id) = a.business_group_id)
-  SELECT u.n, u.el, u.upto, u.v, u.rule FROM (
+  SELECT u.n, u.el, u.v, u.rule, u.upto FROM (
   SELECT plan.accrual_plan_name AS n, 'Accrued' AS el, to_char(plan.upto, 'DD-MM-YYYY') AS upto,
     round(least(coalesce(plan.accrued, 0), coalesce(plan.ceiling, plan.accrued, 0)), 2) AS v, 'Add' AS rule,
     plan.accrual_plan_id AS pid, 0 AS rid

@@ -259,6 +259,29 @@ namespace Portal.Tests
             Rollback(browser, done, "E413");
         }
 
+        [Fact]
+        public void Leave_balance_is_carried_forward_to_an_element_entry()
+        {
+            var (browser, page) = Open("/Other_Process.aspx");
+            // working date tomorrow: the process carries the balance up to today into an entry from tomorrow
+            var dashboard = browser.Post(browser.Get("/HR/Dashboard/AdminDashboard.aspx"), "btn_submit",
+                ("txt_effective_date", DateTime.Today.AddDays(1).ToString("dd-MM-yyyy")));
+            var list = browser.Post(page, "ddl_cat", ("ddl_cat", "1"));
+            var done = browser.Post(list, "btn_process", (RowLink(list, "Adam Smith", "chk_emp"), "on"));
+            Assert.Contains("Carry Over Successfully Processed for selected Employee(s)", done.Text);
+            const string One = "pYT4cQdUUtIGVIcIOAwL6w==";   // assignment 1 (admin, E001) as the assignment page opens it
+            var entries = browser.Get("/HR/People/Index_Element_Entry.aspx?a_id=" + One + "&prl_id=" + One + "&p_id=" + One + "&bg_id=" + One);
+            string carried = browser.Post(entries, RowLink(entries, "Leave Carry Forward", "lnkEdit")).Value("rpt_inputEntries_ctl00_txt_SCREEN_ENTRY_VALUE_0");
+            browser.Post(entries, RowLink(entries, "Leave Carry Forward", "lnkDelete"));
+            browser.Post(dashboard, "btn_reset");
+            // the leave module's balances of today: accrued days less the days taken, over every plan
+            decimal net = 0;
+            foreach (Match m in Regex.Matches(browser.Get("/HR/People/emp_accrual_plan.aspx").Html, "<td>[-\\d]+</td><td>([-\\d.]+)</td><td>(Add|Subtract)</td>"))
+                net += (m.Groups[2].Value == "Add" ? 1 : -1) * decimal.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture);
+            Assert.True(net > 0, "no accrual balance");
+            Assert.Equal(net.ToString("N2", CultureInfo.InvariantCulture), carried);
+        }
+
         /// <summary>The client id of a link in the index grid's row that shows text.</summary>
         static string RowLink(Page page, string text, string link)
         {
