@@ -39,11 +39,12 @@ LANGUAGE sql STABLE AS $$
   WHERE nullif($2, '')::date BETWEEN coalesce(o.date_from, '-infinity') AND coalesce(o.date_to, 'infinity') ORDER BY 2 $$;
 
 -- Costing segments a screen (table) shows: SEGMENT1..10 of the key flex; their balance-account twins are
--- SEGMENT11..20 (the same segment ten columns on)
+-- SEGMENT11..20 (the same segment ten columns on). ROW_NO counts from 0: the pay process's GL transfer indexes
+-- its list of segments by it
 CREATE OR REPLACE FUNCTION sp_bind_add_field_cost("table" text DEFAULT NULL)
 RETURNS TABLE ("COL_NAME" text, "PROMPT" text, "ROW_NO" bigint, "SEG_VALUE_SET" text, value text)
 LANGUAGE sql STABLE AS $$
-  SELECT s.seg_column, coalesce(s.seg_prompt, s.seg_name), row_number() OVER (ORDER BY s.seg_column), s.seg_value_set, NULL::text
+  SELECT s.seg_column, coalesce(s.seg_prompt, s.seg_name), row_number() OVER (ORDER BY s.seg_column) - 1, s.seg_value_set, NULL::text
   FROM sys_flex_segments s
   WHERE coalesce(s.is_enable, 'Y') = 'Y'
     AND EXISTS (SELECT 1 FROM sys_flex_segments_qlf q WHERE q.seg_id = s.seg_id AND upper(q.screen_name) = upper($1))

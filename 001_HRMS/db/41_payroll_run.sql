@@ -253,6 +253,33 @@ CREATE OR REPLACE FUNCTION sp_get_run_result_values(element_type_id integer DEFA
     JOIN pay_input_values i ON i.input_value_id = v.input_value_id
   WHERE r.assignment_action_id = pay_asg_action($2, $3) AND r.element_type_id = $1 ORDER BY i.display_sequence $$;
 
+-- 56. GL transfer: the value of an element's run results in a payroll's periods between the dates, over the
+-- assignments of an organisation; CLASS_SEQ 1 (deductions) the same for an element link's element, CLASS_SEQ 0 the
+-- accrued payroll: every costed earning of the organisations that post to GL (those naming a flex value)
+CREATE OR REPLACE FUNCTION pay_gl_results(p_payroll text, p_from text, p_to text) RETURNS TABLE (organization_id integer,
+  element_type_id integer, classification_id integer, value numeric) LANGUAGE sql STABLE AS $$
+  SELECT a.organization_id, r.element_type_id, r.classification_id, r.value
+  FROM per_time_periods t CROSS JOIN LATERAL pay_results(t.time_period_id) r
+    JOIN LATERAL (SELECT x.organization_id FROM per_all_assignments x WHERE x.assignment_id = r.assignment_id
+      AND x.effective_start_date <= t.end_date ORDER BY x.effective_start_date DESC LIMIT 1) a ON true
+  WHERE t.payroll_id::text = $1 AND t.start_date >= nullif($2, '')::date AND t.end_date <= nullif($3, '')::date $$;
+CREATE OR REPLACE FUNCTION sp_get_value_org_wise(organization_id text DEFAULT NULL, element_type_id text DEFAULT NULL,
+  payroll_id text DEFAULT NULL, datefrom text DEFAULT NULL, dateto text DEFAULT NULL, date text DEFAULT NULL)
+RETURNS TABLE ("VALUE" numeric) LANGUAGE sql STABLE AS $$
+  SELECT sum(g.value) FROM pay_gl_results($3, $4, $5) g
+  WHERE g.organization_id::text = $1 AND g.element_type_id::text = $2 HAVING sum(g.value) IS NOT NULL $$;
+CREATE OR REPLACE FUNCTION sp_get_values(organization_id text DEFAULT NULL, payroll_id text DEFAULT NULL,
+  class_seq text DEFAULT NULL, element_link_id text DEFAULT NULL, datefrom text DEFAULT NULL, dateto text DEFAULT NULL,
+  date text DEFAULT NULL) RETURNS TABLE ("CLASS_SEQ" text, "VALUE" numeric) LANGUAGE sql STABLE AS $$
+  SELECT $3, sum(g.value) FROM pay_gl_results($2, $5, $6) g
+  WHERE CASE WHEN $3 = '1' THEN g.organization_id::text = $1
+      AND g.element_type_id = (SELECT l.element_type_id FROM pay_element_links l WHERE l.element_link_id::text = $4)
+    ELSE g.classification_id = 1 AND EXISTS (SELECT 1 FROM hr_organization_units o JOIN fnd_flex_values f
+        ON f.flex_value_id::text = o.attribute1 WHERE o.organization_id = g.organization_id)
+      AND EXISTS (SELECT 1 FROM pay_element_links l WHERE l.element_type_id = g.element_type_id
+        AND l.cost_allocation_keyflex_id IS NOT NULL) END
+  HAVING sum(g.value) IS NOT NULL $$;
+
 -- Monthly income tax: the slab of the set-up in force at the date that holds the yearly earnings of the assignment's
 -- recurring entries; fixed amount plus the slab's percentage of what is over its start, over twelve months
 CREATE OR REPLACE FUNCTION sp_tax_calculate(assignment_id text DEFAULT NULL, date date DEFAULT NULL)
@@ -450,6 +477,27 @@ VALUES (413, '2015-01-01', 413, 1, 1), (414, '2015-01-01', 413, 2, 2), (415, '20
 INSERT INTO pay_element_entry_values (element_entry_value_id, effective_start_date, input_value_id, element_entry_id,
   screen_entry_value) VALUES (413, '2015-01-01', 1, 413, '120000'), (414, '2015-01-01', 2, 414, '30000'),
   (415, '2016-01-01', 1, 415, '60000'), (416, '2018-03-01', 1, 416, '100000');
+
+-- GL transfer set-up: the ledger, a GL period for each payroll period, the two accounts the payroll posts to, and the
+-- costing: E413's department names the company (01) and posts to GL, the element links name the cost centres (100
+-- expense, 200 balance), the payroll the balancing company
+INSERT INTO gl_accounting_setup (ledger_name, currency_code) VALUES ('Primary Ledger', 'PKR');
+INSERT INTO gl_periods (period_name, start_date, end_date)
+SELECT to_char(start_date, 'Mon-YY'), start_date, end_date FROM per_time_periods WHERE payroll_id = 1;
+INSERT INTO gl_code_combinations (account_id, description)
+VALUES ('01-100', 'Main company-Administration'), ('01-200', 'Main company-Operations');
+WITH k AS (INSERT INTO sys_pay_cost_allocation_keyflex (concatenated_segments, enabled_flag, segment1, segment2, segment11,
+    segment12) VALUES ('01', 'Y', '01', NULL, NULL, NULL), ('100.200', 'Y', NULL, '100', NULL, '200'),
+    ('.01', 'Y', NULL, NULL, '01', NULL) RETURNING cost_allocation_keyflex_id id, concatenated_segments c),
+o AS (INSERT INTO hr_organization_units (name, business_group_id, location_id, date_from, type, cost_allocation_keyflex_id,
+    attribute1) SELECT 'Payroll Accounts', 1, 1, '2000-01-01', 'DEPARTMENT', k.id, f.flex_value_id::text FROM k, fnd_flex_values f
+    JOIN fnd_flex_value_sets vs ON vs.flex_value_set_id = f.flex_value_set_id AND vs.flex_value_set_name = 'HR_COMPANY'
+  WHERE k.c = '01' AND f.flex_value = '01' RETURNING organization_id),
+l AS (UPDATE pay_element_links SET cost_allocation_keyflex_id = (SELECT id FROM k WHERE c = '100.200')
+  WHERE element_link_id IN (1, 2, 27))
+UPDATE pay_payrolls SET cost_allocation_keyflex_id = (SELECT id FROM k WHERE c = '.01') WHERE payroll_id = 1;
+UPDATE per_all_assignments SET organization_id = (SELECT organization_id FROM hr_organization_units WHERE name = 'Payroll Accounts')
+WHERE assignment_id = 413;
 
 -- identity columns continue after the keys seeded here, from 4 on (Mono's redirect folds the encrypted id 3)
 DO $$ DECLARE r record; BEGIN

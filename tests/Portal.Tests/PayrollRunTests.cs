@@ -89,6 +89,23 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Processed_payroll_goes_to_GL_and_is_kept()
+        {
+            var (browser, page) = Open("/monthly_pay_process.aspx");
+            var list = browser.Post(page, "btn_run", Period(browser, page, 6));
+            var chk = (RowControl(list, "E413", "chk_payroll"), "on");
+            if (RowText(list, "E413").Contains("Open"))   // a later run of the tests finds the period transferred
+            {
+                browser.Post(list, "btn_tax", chk);
+                list = browser.Post(list, "btn_run_payroll_process", chk);
+            }
+            var gl = browser.Post(list, "btn_tr_gl");
+            Assert.Matches("GL Transfer (Successfully|Already) Processed of Payroll Monthly Payroll", gl.Text);
+            Assert.DoesNotContain("Error", gl.Text);
+            Assert.Contains("because GL Transfer has been Processed", browser.Post(gl, RowControl(gl, "E413", "lnk_roll")).Text);
+        }
+
+        [Fact]
         public void Tax_reports_show_the_tax_of_the_runs()
         {
             var (browser, mine) = Open("/RPT_EmpTax.aspx");
@@ -279,7 +296,7 @@ namespace Portal.Tests
             foreach (Match m in Regex.Matches(browser.Get("/HR/People/emp_accrual_plan.aspx").Html, "<td>[-\\d]+</td><td>([-\\d.]+)</td><td>(Add|Subtract)</td>"))
                 net += (m.Groups[2].Value == "Add" ? 1 : -1) * decimal.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture);
             Assert.True(net > 0, "no accrual balance");
-            Assert.Equal(net.ToString("N2", CultureInfo.InvariantCulture), carried);
+            Assert.Equal(net, decimal.Parse(carried, NumberStyles.Number, CultureInfo.InvariantCulture));
         }
 
         /// <summary>The client id of a link in the index grid's row that shows text.</summary>
