@@ -14,7 +14,7 @@ mkdir -p "$NGX/tmp"
 
 stop_host() {
   local pids=""
-  for f in "$NGX/nginx.pid" "$RUN/fastcgi.pid"; do
+  for f in "$NGX/nginx.pid" "$RUN/fastcgi.pid" "$RUN/mail.pid"; do
     [ -f "$f" ] && kill -0 "$(cat "$f")" 2>/dev/null && pids="$pids $(cat "$f")"
   done
   if [ -n "$pids" ]; then
@@ -24,7 +24,7 @@ stop_host() {
       [ $alive = 0 ] && break; sleep 0.5
     done
   fi
-  rm -f "$NGX/nginx.pid" "$RUN/fastcgi.pid"
+  rm -f "$NGX/nginx.pid" "$RUN/fastcgi.pid" "$RUN/mail.pid"
 }
 if [ "${1:-}" = "--stop" ]; then stop_host; echo "portal stopped"; exit 0; fi
 
@@ -51,6 +51,22 @@ export MONO_IOMAP=all
 nohup fastcgi-mono-server4 --applications="/:$SRC" --socket="tcp:127.0.0.1:$FCGI" --printlog --loglevels=Standard \
   >"$RUN/fastcgi.log" 2>&1 &
 echo $! >"$RUN/fastcgi.pid"
+# the payslips' mail server (mail.quaretec.example:25, STARTTLS) resolves to this machine, where a mail sink keeps what
+# it receives in the maildir $RUN/mail (scripts/mail-sink.py; its certificate, made once a machine, is added to the
+# trust store of Mono's user)
+grep -q ' mail.quaretec.example$' /etc/hosts || echo '127.0.0.1 mail.quaretec.example' >>/etc/hosts
+CERT=${XDG_CONFIG_HOME:-$HOME/.config}/hrms-mail
+if [ ! -f "$CERT/mail.crt" ]; then
+  mkdir -p "$CERT"
+  openssl req -x509 -newkey rsa:2048 -nodes -subj /CN=mail.quaretec.example -addext subjectAltName=DNS:mail.quaretec.example \
+    -days 3650 -keyout "$CERT/mail.key" -out "$CERT/mail.crt" 2>/dev/null
+  cert-sync --user --quiet "$CERT/mail.crt"
+fi
+mkdir -p "$RUN/mail/cur" "$RUN/mail/new" "$RUN/mail/tmp"
+if ! (echo >/dev/tcp/127.0.0.1/25) 2>/dev/null; then
+  nohup /usr/bin/python3 scripts/mail-sink.py 127.0.0.1 25 "$CERT/mail.crt" "$CERT/mail.key" "$RUN/mail" >"$RUN/mail.log" 2>&1 &
+  echo $! >"$RUN/mail.pid"
+fi
 sed -e "s|@ROOT@|$SRC|g" -e "s|@PORT@|$PORT|g" -e "s|@FCGI@|$FCGI|g" scripts/nginx.conf >"$NGX/nginx.conf"
 nginx -p "$NGX/" -c "$NGX/nginx.conf"
 
@@ -67,4 +83,5 @@ fi
 echo "HRMS portal: $URL/Login1.aspx"
 echo "users: admin / Admin@123 (access policy 1, admin dashboard), employee / Employee@123 (policy 2, employee dashboard),"
 echo "       newuser / Welcome@123 (first login: must change the password), blocked / Blocked@123 (blocked)"
+echo "payslip e-mails: the maildir $RUN/mail"
 echo "stop with: scripts/start-portal.sh --stop"

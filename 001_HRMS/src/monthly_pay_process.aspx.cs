@@ -1903,6 +1903,7 @@ namespace HRMS
                         msg.Body += "O:  +00-00-00000000<br/>";
                         msg.Body += "E: hr.director@quaretec.example";
 
+                        CreatePDF("PAYSLIP - " + assignment_ids + "-" + period.Trim(), assignment_ids);   // the payslip attached below: nothing else wrote it
                         if (System.IO.File.Exists(str_p + "PAYSLIP - " + assignment_ids + "-" + period.Trim() + ".pdf") == true)
                         {
                             Attachment attach = new Attachment(str_p + "PAYSLIP - " + assignment_ids.ToString() + "-" + period.Trim() + ".pdf");

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -103,6 +104,23 @@ namespace Portal.Tests
             Assert.Matches("GL Transfer (Successfully|Already) Processed of Payroll Monthly Payroll", gl.Text);
             Assert.DoesNotContain("Error", gl.Text);
             Assert.Contains("because GL Transfer has been Processed", browser.Post(gl, RowControl(gl, "E413", "lnk_roll")).Text);
+        }
+
+        [Fact]
+        public void Payslips_are_mailed_to_the_processed_employees()
+        {
+            var (browser, _) = Open("/monthly_pay_process.aspx");
+            var done = Process(browser, 7, "E413");
+            var sent = browser.Post(done, "btneml", (RowControl(done, "E413", "chk_payroll"), "on"),
+                ("txt_eml", "hr.director@quaretec.example"), ("txt_ps", "secret"));
+            Assert.Contains("Email Has Been Sent", sent.Text);
+            // the mail sink keeps the message in the run folder's maildir, the payslip attached
+            var box = new System.IO.DirectoryInfo(System.IO.Path.Combine(Environment.GetEnvironmentVariable("HRMS_RUN_DIR") ?? "/tmp/hrms-run", "mail", "new"));
+            string mail = System.IO.File.ReadAllText(box.GetFiles().OrderBy(f => f.LastWriteTimeUtc).Last().FullName);
+            Assert.Contains("To: sara.malik@hrms.example", mail);
+            Assert.Contains("Subject: PAYSLIP - " + DateTime.Today.AddMonths(-7).Year, mail);
+            Assert.Matches("application/pdf|\\.pdf", mail);
+            Rollback(browser, sent, "E413");
         }
 
         [Fact]
