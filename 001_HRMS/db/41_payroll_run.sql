@@ -436,15 +436,15 @@ UPDATE pay_element_types SET non_payments_flag = 'Y' WHERE element_type_id = 30;
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, enabled_flag, start_date_active)
 VALUES ('GLB_VL_HRDCODE', 'TAX_EL_ID', '27', 'Y', '2000-01-01') ON CONFLICT DO NOTHING;
 -- gratuity at settlement: a month's basic salary a year of service, half from one year, full from five
-WITH h AS (INSERT INTO slc_end_set_element_header (name, element_type_id, min_val, max_val, date_from)
-  VALUES ('Gratuity', 29, 1, 5, '2000-01-01') RETURNING end_set_element_header_id)
-INSERT INTO slc_end_set_element_lines (end_set_element_header_id, element_type_id, date_from, name, calculate_element)
-SELECT end_set_element_header_id, 1, '2000-01-01', 'Gratuity', 1 FROM h;
+INSERT INTO slc_end_set_element_header (end_set_element_header_id, name, element_type_id, min_val, max_val, date_from)
+VALUES (4101, 'Gratuity', 29, 1, 5, '2000-01-01');
+INSERT INTO slc_end_set_element_lines (end_set_element_header_id, end_set_element_line_id, element_type_id, date_from, name,
+  calculate_element) VALUES (4101, 4101, 1, '2000-01-01', 'Gratuity', 1);
 -- salaries paid into accounts at the seeded bank
-INSERT INTO pay_paersonal_payment_method (effective_start_date, business_group_id, assignment_id, person_id, priority,
-  payment_type_name, currency_code, bank_name, bank_branch, account_number, account_name, account_type)
-VALUES ('2000-01-01', 1, 2, 2, 1, 'BT', 'PKR', 1, 1, '0100-2002-0002', 'Emma Jones', 1),
-  ('2015-01-01', 1, 413, 413, 1, 'BT', 'PKR', 1, 1, '0100-2413-0413', 'Sara Malik', 2);
+INSERT INTO pay_paersonal_payment_method (personal_payment_method_id, effective_start_date, business_group_id, assignment_id,
+  person_id, priority, payment_type_name, currency_code, bank_name, bank_branch, account_number, account_name, account_type)
+VALUES (4101, '2000-01-01', 1, 2, 2, 1, 'BT', 'PKR', 1, 1, '0100-2002-0002', 'Emma Jones', 1),
+  (4102, '2015-01-01', 1, 413, 413, 1, 'BT', 'PKR', 1, 1, '0100-2413-0413', 'Sara Malik', 2);
 -- an income tax set-up with its slabs of yearly taxable pay
 INSERT INTO tax_setup_master (tax_id, from_date, to_date, city, name, description)
 VALUES (1, '2000-01-01', NULL, 1, 'Income Tax', 'Salaried persons');
@@ -480,24 +480,25 @@ INSERT INTO pay_element_entry_values (element_entry_value_id, effective_start_da
 
 -- GL transfer set-up: the ledger, a GL period for each payroll period, the two accounts the payroll posts to, and the
 -- costing: E413's department names the company (01) and posts to GL, the element links name the cost centres (100
--- expense, 200 balance), the payroll the balancing company
+-- expense, 200 balance), the payroll the balancing company (keys of their own: the sequences stay as the
+-- modules that own these tables left them)
 INSERT INTO gl_accounting_setup (ledger_name, currency_code) VALUES ('Primary Ledger', 'PKR');
 INSERT INTO gl_periods (period_name, start_date, end_date)
 SELECT to_char(start_date, 'Mon-YY'), start_date, end_date FROM per_time_periods WHERE payroll_id = 1;
-INSERT INTO gl_code_combinations (account_id, description)
-VALUES ('01-100', 'Main company-Administration'), ('01-200', 'Main company-Operations');
-WITH k AS (INSERT INTO sys_pay_cost_allocation_keyflex (concatenated_segments, enabled_flag, segment1, segment2, segment11,
-    segment12) VALUES ('01', 'Y', '01', NULL, NULL, NULL), ('100.200', 'Y', NULL, '100', NULL, '200'),
-    ('.01', 'Y', NULL, NULL, '01', NULL) RETURNING cost_allocation_keyflex_id id, concatenated_segments c),
-o AS (INSERT INTO hr_organization_units (name, business_group_id, location_id, date_from, type, cost_allocation_keyflex_id,
-    attribute1) SELECT 'Payroll Accounts', 1, 1, '2000-01-01', 'DEPARTMENT', k.id, f.flex_value_id::text FROM k, fnd_flex_values f
+INSERT INTO gl_code_combinations (code_combination_id, account_id, description)
+VALUES (4101, '01-100', 'Main company-Administration'), (4102, '01-200', 'Main company-Operations');
+WITH k AS (INSERT INTO sys_pay_cost_allocation_keyflex (cost_allocation_keyflex_id, concatenated_segments, enabled_flag, segment1,
+    segment2, segment11, segment12) VALUES (4101, '01', 'Y', '01', NULL, NULL, NULL), (4102, '100.200', 'Y', NULL, '100', NULL, '200'),
+    (4103, '.01', 'Y', NULL, NULL, '01', NULL) RETURNING cost_allocation_keyflex_id id, concatenated_segments c),
+o AS (INSERT INTO hr_organization_units (organization_id, name, business_group_id, location_id, date_from, type,
+    cost_allocation_keyflex_id, attribute1) SELECT 413, 'Payroll Accounts', 1, 1, '2000-01-01', 'DEPARTMENT', k.id,
+    f.flex_value_id::text FROM k, fnd_flex_values f
     JOIN fnd_flex_value_sets vs ON vs.flex_value_set_id = f.flex_value_set_id AND vs.flex_value_set_name = 'HR_COMPANY'
   WHERE k.c = '01' AND f.flex_value = '01' RETURNING organization_id),
 l AS (UPDATE pay_element_links SET cost_allocation_keyflex_id = (SELECT id FROM k WHERE c = '100.200')
   WHERE element_link_id IN (1, 2, 27))
 UPDATE pay_payrolls SET cost_allocation_keyflex_id = (SELECT id FROM k WHERE c = '.01') WHERE payroll_id = 1;
-UPDATE per_all_assignments SET organization_id = (SELECT organization_id FROM hr_organization_units WHERE name = 'Payroll Accounts')
-WHERE assignment_id = 413;
+UPDATE per_all_assignments SET organization_id = 413 WHERE assignment_id = 413;
 
 -- identity columns continue after the keys seeded here, from 4 on (Mono's redirect folds the encrypted id 3)
 DO $$ DECLARE r record; BEGIN
