@@ -37,5 +37,33 @@ namespace Portal.Tests
             Assert.Matches(name + "</td><td>second</td><td>Mar-26</td><td>01-03-2026", list.Html);
             Assert.Equal("second", RowCommand(b, list, name, "lnk_edit").Value("txt_desc"));
         }
+
+        /// <summary>Enters a journal on the journal page: lines of (account, debit, credit), each added with the row's add
+        /// link (which finds the account), then saved. Returns the saved page.</summary>
+        static Page EnterJournal(Browser b, Page journal, string name, string date, string period, params (string acc, string dr, string cr)[] lines)
+        {
+            var page = journal;
+            for (int i = 0; i < lines.Length; i++)
+                page = b.Post(page, "lnk_add_" + i, ("txt_acc_" + i, lines[i].acc), ("txt_debit_" + i, lines[i].dr),
+                    ("txt_credit_" + i, lines[i].cr), ("txt_a_desc_" + i, name + " line " + i));
+            return b.Post(page, "btn_save", ("txt_journal", name), ("ddl_ledger", "1"), ("txt_period", period),
+                ("txt_effective_date", date), ("ddl_cat", "1"), ("ddl_source", ""), ("txt_desc", name));
+        }
+
+        [Fact]
+        public void Job92_journal_is_entered_listed_and_posted()
+        {
+            var (b, index) = Open("/Journal_Index.aspx");
+            string name = Unique("JV");
+            var saved = EnterJournal(b, b.Post(index, "btn_addnew"), name, "10-02-2026", "Feb-26", ("01-5000", "1500", ""), ("01-2000", "", "1500"));
+            Assert.Contains("successfully saved", saved.Text);
+            var list = b.Post(b.Get(index.Path), "btn", ("txt_frm", "10-02-2026"), ("txt_to", "10-02-2026"));
+            Assert.Matches(name + "</td><td>" + name + "</td><td>Feb-26</td><td>1,500.00</td><td>1,500.00</td><td>Unposted", list.Html);
+            var open = RowCommand(b, list, name, "lnk_edit");
+            Assert.Equal("01-2000", open.Value("txt_acc_1"));
+            var posted = b.Post(open, "btn_post");
+            Assert.Contains("Transaction Posted Successfully", posted.Text);
+            Assert.Contains("Posted", b.Post(b.Get(index.Path), "btn", ("txt_frm", "10-02-2026"), ("txt_to", "10-02-2026")).Text);
+        }
     }
 }
