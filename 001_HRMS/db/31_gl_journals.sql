@@ -92,17 +92,15 @@ LANGUAGE sql STABLE AS $$
       AND (s.ledger_id = p_ledger OR p_ledger IS NULL) ORDER BY s.period_status_id DESC LIMIT 1),
     (SELECT p.status FROM gl_periods p WHERE p.period_name = p_period ORDER BY p.period_id DESC LIMIT 1)) = 'O' $$;
 
--- Posting (the journal page, the posting page): refused unless the lines balance and the period is open
+-- Posting (the journal page, the posting page): a journal whose lines do not balance or whose period is not open
+-- stays unposted (the pages' update then changes nothing, as for a journal already posted)
 CREATE OR REPLACE FUNCTION trg_gl_je_post() RETURNS trigger LANGUAGE plpgsql AS $$
 BEGIN
-  IF NEW.balanced_je_flag = 'Y' AND OLD.balanced_je_flag IS DISTINCT FROM 'Y' THEN
-    IF (SELECT coalesce(sum(accounted_dr), 0) - coalesce(sum(accounted_cr), 0) FROM gl_je_lines
-        WHERE je_header_id = NEW.je_header_id) <> 0 THEN
-      RAISE EXCEPTION 'Journal % does not balance: debit must equal credit', NEW.external_reference;
-    END IF;
-    IF NOT coalesce(fn_gl_period_open(NEW.ledger_id, NEW.period_name), false) THEN
-      RAISE EXCEPTION 'Period % is not open: journal % cannot be posted', NEW.period_name, NEW.external_reference;
-    END IF;
+  IF NEW.balanced_je_flag = 'Y' AND OLD.balanced_je_flag IS DISTINCT FROM 'Y' AND (NOT coalesce(fn_gl_period_open(
+      NEW.ledger_id, NEW.period_name), false) OR (SELECT coalesce(sum(accounted_dr), 0) - coalesce(sum(accounted_cr), 0)
+      FROM gl_je_lines WHERE je_header_id = NEW.je_header_id) <> 0) THEN
+    NEW.balanced_je_flag := OLD.balanced_je_flag;
+    NEW.posted_date := OLD.posted_date;
   END IF;
   RETURN NEW;
 END $$;

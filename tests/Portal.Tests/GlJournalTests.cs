@@ -65,5 +65,43 @@ namespace Portal.Tests
             Assert.Contains("Transaction Posted Successfully", posted.Text);
             Assert.Contains("Posted", b.Post(b.Get(index.Path), "btn", ("txt_frm", "10-02-2026"), ("txt_to", "10-02-2026")).Text);
         }
+
+        /// <summary>The id of the control named id in the grid row that holds text.</summary>
+        static string InRow(Page page, string text, string id) =>
+            Regex.Match(Regex.Match(page.Html, "<tr>(?:(?!</tr>).)*>" + Regex.Escape(text) + "<.*?</tr>", RegexOptions.Singleline).Value,
+                "id=\"[^\"]*(" + id + "_\\d+)\"").Groups[1].Value;
+
+        /// <summary>The value of the option with the text given in the select whose id ends with id.</summary>
+        static string Option(Page page, string id, string text) =>
+            Regex.Match(Regex.Match(page.Html, "<select[^>]*id=\"[^\"]*" + id + "\".*?</select>", RegexOptions.Singleline).Value,
+                "<option[^>]*value=\"([^\"]*)\">" + Regex.Escape(text) + "<").Groups[1].Value;
+
+        static Page NewJournal(Browser b, string name, string date, string period, string amount) =>
+            EnterJournal(b, b.Get("/Journal.aspx"), name, date, period, ("01-5000", amount, ""), ("01-1000", "", amount));
+
+        [Fact]
+        public void Job95_ticked_journals_are_posted()
+        {
+            var (b, page) = Open("/GL/TransPosting/TransPosting.aspx");
+            string name = Unique("TP");
+            Assert.Contains("successfully saved", NewJournal(b, name, "11-04-2026", "Apr-26", "700").Text);
+            var list = b.Post(page, "btn_get", ("txt_frm_date", "11-04-2026"), ("txt_todate", "11-04-2026"));
+            Assert.Matches(name + "</td><td>700</td><td>700</td><td>Unposted", list.Html);
+            var posted = b.Post(list, "btn_save", (InRow(list, name, "chk_post"), "on"));
+            Assert.Contains("Transaction Posted Successfully", posted.Text);
+            Assert.Matches(name + "</td><td>700</td><td>700</td><td>Posted", posted.Html);
+        }
+
+        [Fact]
+        public void Journal_in_a_closed_period_is_not_posted()
+        {
+            var (b, page) = Open("/GL/Accounting_Calender/OpenClose.aspx");
+            var found = b.Post(page, "btn_find", ("ddl_ledg", Option(page, "ddl_ledg", "Main Ledger")), ("ddl_period", Option(page, "ddl_period", "Nov-26")));
+            Assert.Contains("successfully", b.Post(found, "lnk_add_0", ("ddl_status_0", "C")).Text);
+            string name = Unique("CL");
+            NewJournal(b, name, "12-11-2026", "Nov-26", "300");
+            var list = b.Post(b.Get("/GL/TransPosting/TransPosting.aspx"), "btn_get", ("txt_frm_date", "12-11-2026"), ("txt_todate", "12-11-2026"));
+            Assert.Matches(name + "</td><td>300</td><td>300</td><td>Unposted", b.Post(list, "btn_save", (InRow(list, name, "chk_post"), "on")).Html);
+        }
     }
 }
