@@ -103,5 +103,35 @@ namespace Portal.Tests
             var list = b.Post(b.Get("/GL/TransPosting/TransPosting.aspx"), "btn_get", ("txt_frm_date", "12-11-2026"), ("txt_todate", "12-11-2026"));
             Assert.Matches(name + "</td><td>300</td><td>300</td><td>Unposted", b.Post(list, "btn_save", (InRow(list, name, "chk_post"), "on")).Html);
         }
+
+        [Fact]
+        public void Job96_ticked_unposted_journal_is_reversed()
+        {
+            var (b, page) = Open("/Halfday.aspx");
+            string name = Unique("RV");
+            NewJournal(b, name, "13-05-2026", "May-26", "450");
+            var list = b.Post(page, "btn_get", ("txt_frm_date", "13-05-2026"), ("txt_todate", "13-05-2026"));
+            var reversed = b.Post(list, "btn_rev", (InRow(list, name, "chk"), "on"));
+            Assert.Contains("successfully saved", reversed.Text);
+            Assert.DoesNotContain(name, reversed.Text);
+            var journals = b.Post(b.Get("/Journal_Index.aspx"), "btn", ("txt_frm", "13-05-2026"), ("txt_to", ""));
+            var rev = RowCommand(b, journals, "RE: " + name, "lnk_edit");
+            Assert.Equal("01-5000", rev.Value("txt_acc_0"));
+            Assert.Equal("450.00", rev.Value("txt_credit_0"));
+            Assert.Null(rev.Value("txt_debit_0"));
+        }
+
+        [Fact]
+        public void Job97_voucher_prints_the_journal_lines()
+        {
+            var (b, index) = Open("/Journal_Index.aspx");
+            string name = Unique("PV");
+            NewJournal(b, name, "14-06-2026", "Jun-26", "820");
+            var list = b.Post(index, "btn", ("txt_frm", "14-06-2026"), ("txt_to", "14-06-2026"));
+            string row = Regex.Match(list.Html, "<tr>(?:(?!</tr>).)*>" + name + "<.*?</tr>", RegexOptions.Singleline).Value;
+            var voucher = b.Get("/" + System.Net.WebUtility.HtmlDecode(Regex.Match(row, "href='(Vouchers.aspx[^']*)'").Groups[1].Value));
+            Assert.Matches("01-5000</td><td>Head Office-Salaries</td><td>" + name + " line 0</td><td>820", voucher.Html);
+            Assert.Contains("14-06-2026", voucher.Text);
+        }
     }
 }
