@@ -133,5 +133,99 @@ namespace Portal.Tests
             Assert.Matches("01-5000</td><td>Head Office-Salaries</td><td>" + name + " line 0</td><td>820", voucher.Html);
             Assert.Contains("14-06-2026", voucher.Text);
         }
+
+        /// <summary>Enters a journal of the two lines given, and posts it from the journal page.</summary>
+        static void PostJournal(Browser b, string name, string date, params (string acc, string dr, string cr)[] lines)
+        {
+            var saved = EnterJournal(b, b.Get("/Journal.aspx"), name, date, "Jul-26", lines);
+            Assert.Contains("Transaction Posted Successfully", b.Post(saved, "btn_post").Text);
+        }
+
+        /// <summary>Runs the report opened from the menu with the fields given; the cells of its row that holds text.</summary>
+        static string[] ReportRow(Browser b, string url, string text, params (string, string)[] fields)
+        {
+            var report = b.Post(b.Get(url), "btn_run", fields);
+            string row = Regex.Match(report.Html, "<tr>(?:(?!</tr>).)*<td>" + Regex.Escape(text) + "</td>.*?</tr>", RegexOptions.Singleline).Value;
+            var cells = new System.Collections.Generic.List<string>();
+            foreach (Match m in Regex.Matches(row, "<td>(.*?)</td>")) cells.Add(m.Groups[1].Value);
+            return cells.ToArray();
+        }
+
+        static decimal Num(string text) => text == "" ? 0 : decimal.Parse(text, System.Globalization.CultureInfo.GetCultureInfo("en-GB"));
+
+        [Fact]
+        public void Job98_date_wise_vouchers_list_each_voucher_line()
+        {
+            var (b, _) = Open("/RPT_Voucher.aspx");
+            string name = Unique("DW");
+            NewJournal(b, name, "21-07-2026", "Jul-26", "640");
+            var row = ReportRow(b, "/RPT_Voucher.aspx", name + " line 1", ("txt_date_frm", "21-07-2026"), ("txt_date_to", "21-07-2026"));
+            Assert.Equal(new[] { "21-07-2026", name, "01-1000", "Head Office-Cash", name + " line 1", "0", "640", "Unposted" }, row[1..]);
+        }
+
+        [Fact]
+        public void Job99_trial_balance_moves_by_the_posted_journal_only()
+        {
+            var (b, _) = Open("/GL/RPT_Trial_Balance/RPT_trial_balance.aspx");
+            const string url = "/GL/RPT_Trial_Balance/RPT_trial_balance.aspx";
+            var range = new[] { ("txt_date_frm", "01-07-2026"), ("txt_date_to", "31-07-2026") };
+            var before = ReportRow(b, url, "01-2000", range);
+            PostJournal(b, Unique("TB"), "22-07-2026", ("01-5000", "250", ""), ("01-2000", "", "250"));
+            NewJournal(b, Unique("TBU"), "22-07-2026", "Jul-26", "999");
+            var after = ReportRow(b, url, "01-2000", range);
+            Assert.Equal("Head Office-Payables", after[1]);
+            Assert.Equal(250m, Num(after[5]) - Num(before.Length > 0 ? before[5] : ""));
+            Assert.Equal(-250m, Num(after[6]) - Num(before.Length > 0 ? before[6] : ""));
+        }
+
+        [Fact]
+        public void Job100_profit_and_loss_nets_revenue_against_expense()
+        {
+            var (b, _) = Open("/GL/Reports/RPT_Profit_and_Loss.aspx");
+            const string url = "/GL/Reports/RPT_Profit_and_Loss.aspx";
+            var range = new[] { ("txt_date_frm", "01-07-2026"), ("txt_date_to", "31-07-2026") };
+            decimal net = Num(ReportRow(b, url, "Net Income", range)[3]);
+            PostJournal(b, Unique("PL"), "23-07-2026", ("01-1000", "900", ""), ("01-4000", "", "900"));
+            PostJournal(b, Unique("PL"), "23-07-2026", ("01-5000", "300", ""), ("01-1000", "", "300"));
+            Assert.Equal(net + 600, Num(ReportRow(b, url, "Net Income", range)[3]));
+        }
+
+        [Fact]
+        public void Job101_account_analysis_lists_posted_lines_with_the_running_balance()
+        {
+            var (b, _) = Open("/GL/RPT_Account_Analysis/RPT_Account_Analysis.aspx");
+            string name = Unique("AA");
+            PostJournal(b, name, "24-07-2026", ("01-4000", "75", ""), ("01-2000", "", "75"));
+            var row = ReportRow(b, "/GL/RPT_Account_Analysis/RPT_Account_Analysis.aspx", name + " line 0", ("txt_date_frm", "24-07-2026"),
+                ("txt_date_to", "24-07-2026"), ("ddl_rng_frm", "01-4000"), ("ddl_rng_to", "01-4000"));
+            Assert.Equal(new[] { "01-4000", "Head Office-Sales" }, row[..2]);
+            Assert.Equal(new[] { "24-07-2026", name + " line 0", "75", "0" }, row[3..7]);
+        }
+
+        [Fact]
+        public void Job102_ledger_opens_with_the_earlier_balance()
+        {
+            var (b, page) = Open("/RPT_ledger.aspx");
+            string acc = Option(page, "ddl_acc", "Head Office-Payables"), name = Unique("GL");
+            PostJournal(b, name, "25-07-2026", ("01-5000", "40", ""), ("01-2000", "", "40"));
+            var range = new[] { ("ddl_acc", acc), ("txt_date_frm", "25-07-2026"), ("txt_date_to", "25-07-2026") };
+            decimal opening = Num(ReportRow(b, "/RPT_ledger.aspx", "Opening balance", range)[5]);
+            var row = ReportRow(b, "/RPT_ledger.aspx", name + " line 1", range);
+            Assert.Equal(new[] { "0", "40" }, row[3..5]);
+            Assert.True(Num(row[5]) <= opening - 40);
+        }
+
+        [Fact]
+        public void Job103_and_104_expenses_and_expenditure_follow_posted_expense_lines()
+        {
+            var (b, _) = Open("/GL/RPT_Expense/RPT_Expense.aspx");
+            var range = new[] { ("txt_date_frm", "26-07-2026"), ("txt_date_to", "26-07-2026") };
+            decimal spent = Num(ReportRow(b, "/RPT_Expenditure.aspx", "01-5000", range) is var r && r.Length > 0 ? r[2] : "");
+            string name = Unique("EX");
+            PostJournal(b, name, "26-07-2026", ("01-5000", "125", ""), ("01-1000", "", "125"));
+            var row = ReportRow(b, "/GL/RPT_Expense/RPT_Expense.aspx", name + " line 0", range);
+            Assert.Equal(new[] { "26-07-2026", "01-5000", "Head Office-Salaries", name + " line 0", "125" }, new[] { row[0], row[2], row[3], row[4], row[5] });
+            Assert.Equal(spent + 125, Num(ReportRow(b, "/RPT_Expenditure.aspx", "01-5000", range)[2]));
+        }
     }
 }
