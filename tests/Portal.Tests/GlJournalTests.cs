@@ -227,5 +227,21 @@ namespace Portal.Tests
             Assert.Equal(new[] { "26-07-2026", "01-5000", "Head Office-Salaries", name + " line 0", "125" }, new[] { row[0], row[2], row[3], row[4], row[5] });
             Assert.Equal(spent + 125, Num(ReportRow(b, "/RPT_Expenditure.aspx", "01-5000", range)[2]));
         }
+
+        [Fact]
+        public void Job94_voucher_template_is_saved_with_its_lines()
+        {
+            var (b, index) = Open("/V_Template_Index.aspx");
+            var seeded = RowCommand(b, index, "Salaries paid in cash", "lnk_edit");
+            string salaries = seeded.Value("hid_comb_0"), cash = seeded.Value("hid_comb_1"), title = Unique("VT");
+            var saved = b.Post(b.Post(index, "btn_addnew"), "btn_save", ("ddl_type", "CRV"), ("txt_title", title), ("txt_desc", "first"));
+            Assert.Contains("successfully saved", saved.Text);
+            var line = b.Post(saved, "lnk_add_0", ("hid_acc_0", cash), ("txt_acc_0", "01-1000"), ("txt_debit_0", "200"), ("txt_a_desc_0", "cash in"));
+            line = b.Post(line, "lnk_add_1", ("hid_acc_1", salaries), ("txt_acc_1", "01-5000"), ("txt_credit_1", "200"), ("txt_a_desc_1", "refund"));
+            Assert.Equal("refund", line.Value("txt_a_desc_1"));
+            Assert.Equal("200.00", line.Value("txt_credit_1"));
+            Assert.Contains("successfully updated", b.Post(line, "btn_save", ("txt_desc", "second")).Text);
+            Assert.Matches("Cash Receipt Voucher</td><td>" + title + "</td><td>second<", b.Get(index.Path).Html);
+        }
     }
 }
