@@ -662,9 +662,9 @@ INSERT INTO voucher_template_headers (voucher_type, voucher_temp_title, descript
 VALUES ('CPV', 'Salaries paid in cash', 'Salaries paid in cash');
 INSERT INTO voucher_template_lines (voucher_temp_id, code_combination_id, description, accounted_dr, accounted_cr)
 SELECT t.voucher_temp_id, c.code_combination_id, v.d, v.dr, v.cr FROM voucher_template_headers t
-  JOIN (VALUES ('01-5000', 'Salaries', 1000, NULL), ('01-1000', 'Cash paid', NULL, 1000)) v(acc, d, dr, cr) ON true
+  JOIN (VALUES (1, '01-5000', 'Salaries', 1000, NULL), (2, '01-1000', 'Cash paid', NULL, 1000)) v(n, acc, d, dr, cr) ON true
   JOIN gl_code_combinations c ON c.account_id = v.acc
-WHERE t.voucher_temp_title = 'Salaries paid in cash';
+WHERE t.voucher_temp_title = 'Salaries paid in cash' ORDER BY v.n;
 
 -- Menu: the journal pages, the posting and reversal processes and the reports, under GL
 INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode)

@@ -243,5 +243,22 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", b.Post(line, "btn_save", ("txt_desc", "second")).Text);
             Assert.Matches("Cash Receipt Voucher</td><td>" + title + "</td><td>second<", b.Get(index.Path).Html);
         }
+
+        [Fact]
+        public void Job93_voucher_from_a_template_is_saved_posted_and_printed()
+        {
+            var (b, page) = Open("/Voucher.aspx");
+            var filled = b.Post(page, "ddl_vch", ("ddl_vch", Option(page, "ddl_vch", "Salaries paid in cash")));
+            Assert.Equal("1,000.00", filled.Value("txt_debit_0"));
+            string name = Unique("VC");
+            var saved = b.Post(filled, "btn_save", ("txt_journal", name), ("txt_period", "Aug-26"), ("txt_effective_date", "17-08-2026"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Equal("Cash paid", saved.Value("txt_a_desc_1"));
+            Assert.Contains("Transaction Posted Successfully", b.Post(saved, "btn_post").Text);
+            var list = b.Post(b.Get("/Journal_Index.aspx"), "btn", ("txt_frm", "17-08-2026"), ("txt_to", "17-08-2026"));
+            Assert.Matches(name + "</td><td>Salaries paid in cash</td><td>Aug-26</td><td>1,000.00</td><td>1,000.00</td><td>Posted", list.Html);
+            var pdf = b.Post(saved, "btn_prnt");
+            Assert.StartsWith("%PDF", pdf.Html);
+        }
     }
 }
