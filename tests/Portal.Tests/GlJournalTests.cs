@@ -260,5 +260,17 @@ namespace Portal.Tests
             var pdf = b.Post(saved, "btn_prnt");
             Assert.StartsWith("%PDF", pdf.Html);
         }
+
+        [Fact]
+        public void Unbalanced_journal_is_saved_but_not_posted()
+        {
+            var (b, _) = Open("/Journal_Index.aspx");
+            string name = Unique("UB");
+            var saved = EnterJournal(b, b.Get("/Journal.aspx"), name, "18-09-2026", "Sep-26", ("01-5000", "500", ""), ("01-1000", "", "400"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Contains("Credit Balance must be Equal to Debit Balance", b.Post(saved, "btn_post").Text);
+            var list = b.Post(b.Get("/GL/TransPosting/TransPosting.aspx"), "btn_get", ("txt_frm_date", "18-09-2026"), ("txt_todate", "18-09-2026"));
+            Assert.Contains("Debit Amount must be equal to Credit Amount", b.Post(list, "btn_save", (InRow(list, name, "chk_post"), "on")).Text);
+        }
     }
 }
