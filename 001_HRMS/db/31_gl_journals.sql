@@ -641,12 +641,13 @@ INSERT INTO gl_accounting_setup (ledger_name, short_name, ledger_description, cu
   accounted_period_type)
 SELECT 'Main Ledger', 'MAIN', 'Main ledger in rupees', 'PKR', s.period_set_id::text, 'Month' FROM gl_period_sets s
 WHERE s.period_set_name = 'Main Calendar';
-INSERT INTO gl_code_combinations (account_id, segment1, segment2, description, account_type, enabled_flag,
-  detail_posting_allowed_flag, start_date_active)
-VALUES ('01-1000', '01', '1000', 'Head Office-Cash', 'A', 'Y', 'Y', '2000-01-01'),
-  ('01-2000', '01', '2000', 'Head Office-Payables', 'L', 'Y', 'Y', '2000-01-01'),
-  ('01-4000', '01', '4000', 'Head Office-Sales', 'R', 'Y', 'Y', '2000-01-01'),
-  ('01-5000', '01', '5000', 'Head Office-Salaries', 'E', 'Y', 'Y', '2000-01-01');
+-- the accounts take ids of their own, so that the ids later modules' seeds count on (1, 2 ...) stay theirs
+INSERT INTO gl_code_combinations (code_combination_id, account_id, segment1, segment2, description, account_type,
+  enabled_flag, detail_posting_allowed_flag, start_date_active)
+VALUES (9001, '01-1000', '01', '1000', 'Head Office-Cash', 'A', 'Y', 'Y', '2000-01-01'),
+  (9002, '01-2000', '01', '2000', 'Head Office-Payables', 'L', 'Y', 'Y', '2000-01-01'),
+  (9003, '01-4000', '01', '4000', 'Head Office-Sales', 'R', 'Y', 'Y', '2000-01-01'),
+  (9004, '01-5000', '01', '5000', 'Head Office-Salaries', 'E', 'Y', 'Y', '2000-01-01');
 INSERT INTO gl_je_batches (name, description, default_period_name, date_created)
 VALUES ('General', 'General journals', 'Jan-26', '2026-01-01');
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning, description)

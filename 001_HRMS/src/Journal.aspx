@@ -24,7 +24,7 @@
             <asp:RegularExpressionValidator ID="regexpName" runat="server" ControlToValidate="txt_effective_date" ValidationExpression="\d{2}-\d{2}-\d{4}" ErrorMessage="dd-mm-yyyy" Display="Dynamic" ForeColor="Red"></asp:RegularExpressionValidator>
             <asp:RequiredFieldValidator ID="RequiredFieldValidator2" runat="server" ControlToValidate="txt_effective_date" ErrorMessage="Enter the date" Display="Dynamic" ForeColor="Red"></asp:RequiredFieldValidator></div>
         <div class="col-sm-3"><span id="lbl_cur" runat="server">Currency</span><asp:TextBox ID="txt_currency" runat="server" CssClass="form-control input-sm" ReadOnly="true"></asp:TextBox>
-            <div id="div_chng_cur" runat="server"><button id="btn_chng_curr" runat="server" type="button" class="btn btn-link btn-sm" onclick="document.getElementById('ContentPlaceHolder1_curr').style.display='block';">Change currency</button></div></div>
+            <div id="div_chng_cur" runat="server"><button id="btn_chng_curr" runat="server" type="button" class="btn btn-link btn-sm" onclick="document.querySelector('[id$=_curr]').style.display='block';">Change currency</button></div></div>
         <div class="col-sm-3">Category<asp:TextBox ID="txt_category" runat="server" Visible="false"></asp:TextBox><asp:DropDownList ID="ddl_cat" runat="server" CssClass="form-control input-sm"></asp:DropDownList></div>
         <div class="col-sm-3">Source<asp:DropDownList ID="ddl_source" runat="server" CssClass="form-control input-sm" AutoPostBack="true" OnSelectedIndexChanged="ddl_source_SelectedIndexChanged"></asp:DropDownList></div>
     </div>
