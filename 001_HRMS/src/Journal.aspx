@@ -68,7 +68,7 @@
                 <asp:HiddenField ID="hid_acc" runat="server" /><asp:HiddenField ID="hid_comb" runat="server" Value='<%# Eval("CODE_COMBINATION_ID") %>' />
                 <asp:HiddenField ID="hf_desc" runat="server" Value='<%# Eval("desc") %>' /><asp:HiddenField ID="hid_acc_desc" runat="server" />
                 <asp:HiddenField ID="hid_ldgr" runat="server" Value='<%# Eval("LEDGER_ID") %>' />
-                <div class="input-group"><asp:TextBox ID="txt_acc" runat="server" CssClass="form-control input-sm" Text='<%# Eval("ACCOUNT_ID") %>' onfocus='<%# "document.getElementById(\"ContentPlaceHolder1_row_id\").value=" + Container.DataItemIndex %>'></asp:TextBox>
+                <div class="input-group"><asp:TextBox ID="txt_acc" runat="server" CssClass="form-control input-sm" Text='<%# Eval("ACCOUNT_ID") %>' onfocus='<%# "document.querySelector(\"[id$=_row_id]\").value=" + Container.DataItemIndex %>'></asp:TextBox>
                 <span class="input-group-btn"><asp:Button ID="btn_lov" runat="server" Text="..." CssClass="btn btn-default btn-sm" CausesValidation="false" OnClick="btn_lov_Click" />
                 <asp:Button ID="btn_desc" runat="server" Text="?" CssClass="btn btn-default btn-sm" CausesValidation="false" OnClick="btn_desc_Click" /></span></div>
             </ItemTemplate></asp:TemplateField>
