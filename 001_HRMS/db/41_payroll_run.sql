@@ -477,13 +477,16 @@ INSERT INTO pay_element_entry_values (element_entry_value_id, effective_start_da
   screen_entry_value) VALUES (413, '2015-01-01', 1, 413, '120000'), (414, '2015-01-01', 2, 414, '30000'),
   (415, '2016-01-01', 1, 415, '60000'), (416, '2018-03-01', 1, 416, '100000');
 
--- GL transfer set-up: the ledger, a GL period for each payroll period, the two accounts the payroll posts to, and the
+-- GL transfer set-up: an open GL period of the GL journals' calendar (31_gl_journals.sql, whose ledger the page takes) for
+-- each payroll period it lacks, the two accounts the payroll posts to, and the
 -- costing: E413's department names the company (01) and posts to GL, the element links name the cost centres (100
 -- expense, 200 balance), the payroll the balancing company (keys of their own: the sequences stay as the
 -- modules that own these tables left them)
-INSERT INTO gl_accounting_setup (ledger_name, currency_code) VALUES ('Primary Ledger', 'PKR');
-INSERT INTO gl_periods (period_name, start_date, end_date)
-SELECT to_char(start_date, 'Mon-YY'), start_date, end_date FROM per_time_periods WHERE payroll_id = 1;
+INSERT INTO gl_periods (period_set_id, period_name, start_date, end_date, status)
+SELECT (SELECT g.period_set_id FROM gl_period_sets g WHERE g.period_set_name = 'Main Calendar'), to_char(t.start_date, 'Mon-YY'),
+  t.start_date, t.end_date, 'O'
+FROM per_time_periods t WHERE t.payroll_id = 1
+  AND NOT EXISTS (SELECT 1 FROM gl_periods g WHERE g.period_name = to_char(t.start_date, 'Mon-YY'));
 INSERT INTO gl_code_combinations (code_combination_id, account_id, description)
 VALUES (4101, '01-100', 'Main company-Administration'), (4102, '01-200', 'Main company-Operations');
 WITH k AS (INSERT INTO sys_pay_cost_allocation_keyflex (cost_allocation_keyflex_id, concatenated_segments, enabled_flag, segment1,
