@@ -218,14 +218,15 @@ namespace Portal.Tests
             string name = Unique("AL");
             // the alias is made of every key-flex segment, the GL's and the costing key's: the first value of each
             var form = b.Post(index, "btn_addnew");
-            var picks = Regex.Matches(form.Html, "<select[^>]*id=\"[^\"]*(ddl_r_value_\\d+)\"[^>]*>.*?<option value=\"([^\"]+)\"", RegexOptions.Singleline)
-                .Select(m => (m.Groups[1].Value, m.Groups[2].Value)).ToArray();
+            // (a segment that another test left without values adds an empty part)
+            var picks = Regex.Matches(form.Html, "<select[^>]*id=\"[^\"]*(ddl_r_value_\\d+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline)
+                .Select(m => (m.Groups[1].Value, Regex.Match(m.Groups[2].Value, "<option value=\"([^\"]+)\"").Groups[1].Value)).ToArray();
             string account = string.Join("-", picks.Select(p => p.Item2));
             var made = b.Post(form, "btn_rpt_load", picks);
             Assert.Equal(account, made.Value("txt_temp"));
             Assert.Contains("successfully saved", b.Post(made, "btn_save", ("txt_alias", name)).Text);
             var edit = RowCommand(b, b.Get(index.Path), name, "lnk_edit");
-            Assert.Contains("selected=\"selected\" value=\"" + picks[^1].Item2 + "\"", edit.Html);
+            Assert.Contains("selected=\"selected\" value=\"" + picks.Last(p => p.Item2 != "").Item2 + "\"", edit.Html);
             Assert.Contains("successfully updated", b.Post(edit, "btn_save", ("txt_desc", "Petty cash")).Text);
             Assert.Contains(name + "</td><td>" + account + "</td><td>Petty cash</td>", b.Get(index.Path).Html);
         }
