@@ -493,7 +493,7 @@ WITH k AS (INSERT INTO sys_pay_cost_allocation_keyflex (cost_allocation_keyflex_
     segment2, segment11, segment12) VALUES (4101, '01', 'Y', '01', NULL, NULL, NULL), (4102, '100.200', 'Y', NULL, '100', NULL, '200'),
     (4103, '.01', 'Y', NULL, NULL, '01', NULL) RETURNING cost_allocation_keyflex_id id, concatenated_segments c),
 o AS (INSERT INTO hr_organization_units (organization_id, name, business_group_id, location_id, date_from, type,
-    cost_allocation_keyflex_id, attribute1) SELECT 413, 'Payroll Accounts', 1, 1, '2000-01-01', 'DEPARTMENT', k.id,
+    cost_allocation_keyflex_id, attribute1) SELECT 413, 'Payroll Accounts', 1, 1, '2000-01-01', '3', k.id,
     f.flex_value_id::text FROM k, fnd_flex_values f
     JOIN fnd_flex_value_sets vs ON vs.flex_value_set_id = f.flex_value_set_id AND vs.flex_value_set_name = 'HR_COMPANY'
   WHERE k.c = '01' AND f.flex_value = '01' RETURNING organization_id),
