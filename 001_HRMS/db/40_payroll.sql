@@ -950,11 +950,11 @@ VALUES ('ELEMENT_CLS', '1', 'Earnings', 'Y', '2000-01-01'), ('ELEMENT_CLS', '2',
   ('PAYMENT_TYPE', '1', 'Bank Transfer', 'Y', '2000-01-01'), ('PAYMENT_TYPE', '2', 'Cheque', 'Y', '2000-01-01'),
   ('PAYMENT_TYPE', '3', 'Cash', 'Y', '2000-01-01'), ('GLB_VL_HRDCODE', 'BASIC_PAY_EL_VL_ID', '1', 'Y', '2000-01-01')
 ON CONFLICT DO NOTHING;
--- the bank pages send the country as a number
+-- the bank pages send the country as a number, the tax set-up the city
 INSERT INTO fnd_lookup_values (lookup_type, lookup_code, meaning, tag, enabled_flag, start_date_active)
 VALUES ('COUNTRY_LIST', '1', 'Pakistan', NULL, 'Y', '2000-01-01'), ('COUNTRY_LIST', '2', 'United Arab Emirates', NULL, 'Y', '2000-01-01'),
-  ('CITY_LIST', 'KHI', 'Karachi', '1', 'Y', '2000-01-01'), ('CITY_LIST', 'LHE', 'Lahore', '1', 'Y', '2000-01-01'),
-  ('CITY_LIST', 'DXB', 'Dubai', '2', 'Y', '2000-01-01')
+  ('CITY_LIST', '1', 'Karachi', '1', 'Y', '2000-01-01'), ('CITY_LIST', '2', 'Lahore', '1', 'Y', '2000-01-01'),
+  ('CITY_LIST', '3', 'Dubai', '2', 'Y', '2000-01-01')
 ON CONFLICT DO NOTHING;
 
 -- Elements (1 is the pay element of the seeded payroll run results), linked to every payroll, and each seeded
@@ -982,7 +982,7 @@ VALUES (1, '2020-01-01', 1, 1, '150000'), (2, '2020-01-01', 1, 2, '90000'), (3, 
 INSERT INTO per_banks (bank_id, business_group_id, bank_name, country, date_start, enabled, type)
 VALUES (1, 1, 'National Bank', 1, '2000-01-01', 'Y', 'HR');
 INSERT INTO per_banks_branch (branch_id, bank_id, business_group_id, branch_name, city, date_start, enabled)
-VALUES (1, 1, 1, 'Main Branch', 'KHI', '2000-01-01', 'Y');
+VALUES (1, 1, 1, 'Main Branch', '1', '2000-01-01', 'Y');
 
 -- Grade G1 and its slab as the HR set-up seeds them (if it has not), and an employee who joined in July on that grade,
 -- for the bulk increment of July, in people group 2 for overtime

@@ -152,7 +152,7 @@ namespace Portal.Tests
             var (browser, index) = Open("/Tax_Setup/TAX_index.aspx");
             string name = "Tax T58 " + Run;
             var saved = browser.Post(browser.Post(index, "btn_addnew"), "btn_save", ("txt_name", name), ("txt_desc", "Test slabs"),
-                ("txt_strt_date", "01-07-1990"), ("txt_to_date", "30-06-1991"));
+                ("txt_strt_date", "01-07-1990"), ("txt_to_date", "30-06-1991"), ("ddl_city", "1"));
             Assert.Contains("successfully saved", saved.Text);
             Assert.Equal("01-07-1990", saved.Value("txt_strt_date"));
             var slabs = browser.Post(saved, "btn_save_dtl", (Nth(saved, "txt_frm_amt", 0), "0"), (Nth(saved, "txt_to_amt", 0), "500000"),
@@ -167,6 +167,7 @@ namespace Portal.Tests
             Assert.Contains(name, index.Text);
             var edit = browser.Post(index, RowLink(index, name, "lnk_edit"));
             Assert.Equal(name, edit.Value("txt_name"));
+            Assert.Contains("selected=\"selected\" value=\"1\">Karachi", edit.Html);
             Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_desc", "Edited")).Text);
             Assert.DoesNotContain(name, browser.Post(browser.Get("/Tax_Setup/TAX_index.aspx"), RowLink(index, name, "lnk_delete")).Text);
         }

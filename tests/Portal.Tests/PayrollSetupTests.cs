@@ -238,7 +238,7 @@ namespace Portal.Tests
             var branch = Follow(browser, bank, "aNewDtl");
             Assert.Contains(">Karachi</option>", branch.Html);
             Assert.DoesNotContain(">Dubai</option>", branch.Html);
-            Assert.Contains("successfully saved", browser.Post(branch, "btnSave", ("txt_BRANCH_NAME", "Saddar " + Tag), ("ddl_CITY", "KHI"),
+            Assert.Contains("successfully saved", browser.Post(branch, "btnSave", ("txt_BRANCH_NAME", "Saddar " + Tag), ("ddl_CITY", "1"),
                 ("txt_ADDRESS_LINE_1", "Main Road"), ("txt_DATE_START", "01-01-2025")).Text);
             bank = Follow(browser, branch, "aCancel");
             Assert.Contains("Saddar " + Tag + "</td><td>Karachi</td><td>Main Road</td>", bank.Html);
