@@ -1,0 +1,17 @@
+<%@ Page Title="Suppliers" Language="C#" MasterPageFile="~/Site1.Master" AutoEventWireup="true" Inherits="HRMS.SupplierIndex" %>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <h3>Suppliers</h3>
+    <div id="divMessage" runat="server" visible="false" class="alert alert-success"><asp:Label ID="lblMessage" runat="server"></asp:Label></div>
+    <div id="diverrorMessage" runat="server" visible="false" class="alert alert-danger"><asp:Label ID="lblerrorMessage" runat="server"></asp:Label></div>
+    <asp:Button ID="btn_addnew" runat="server" Text="Add new" CssClass="btn btn-primary" OnClick="btn_addnew_Click" />
+    <asp:GridView ID="grd" runat="server" AutoGenerateColumns="false" CssClass="table table-bordered table-condensed" OnRowCommand="grd_RowCommand" EmptyDataText="No suppliers.">
+        <Columns>
+            <asp:BoundField DataField="vendor_id" HeaderText="Id" />
+            <asp:BoundField DataField="vendor_name" HeaderText="Supplier" />
+            <asp:BoundField DataField="vendor_name_alt" HeaderText="Alias" />
+            <asp:BoundField DataField="num_1099" HeaderText="Taxpayer id" />
+            <asp:BoundField DataField="vat_registration_num" HeaderText="Tax registration no." />
+            <asp:TemplateField><ItemTemplate><asp:LinkButton ID="lnk_edit" runat="server" CommandName="gEdit" Text="Edit" /></ItemTemplate></asp:TemplateField>
+        </Columns>
+    </asp:GridView>
+</asp:Content>

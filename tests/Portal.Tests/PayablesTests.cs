@@ -1,0 +1,56 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Portal.Tests
+{
+    /// <summary>Payables and EB tax jobs 105 to 124, driven as the admin from the Payables and EBTax menus.</summary>
+    public class PayablesTests
+    {
+        static readonly string Tag = Guid.NewGuid().ToString("N").Substring(0, 6).ToUpperInvariant();
+
+        static Browser Admin(out Page home)
+        {
+            var browser = new Browser();
+            home = browser.Login(Users.Admin, Users.AdminPassword);
+            return browser;
+        }
+
+        /// <summary>The id of the link (e.g. lnk_edit_2) in the grid row after the cell holding text.</summary>
+        static string RowLink(Page page, string text, string link) =>
+            Regex.Match(page.Html, ">" + Regex.Escape(text) + "<.*?id=\"[^\"]*_(" + link + "_\\d+)\"", RegexOptions.Singleline).Groups[1].Value;
+
+        /// <summary>The value of the first option (after the empty one) of list id.</summary>
+        static string First(Page page, string id) =>
+            Regex.Match(page.Html, "id=\"[^\"]*" + id + "\".*?<option[^>]*value=\"([^\"]+)\"", RegexOptions.Singleline).Groups[1].Value;
+
+        /// <summary>A supplier with one pay site entered on the supplier and site pages; returns the supplier page.</summary>
+        static Page NewSupplier(Browser browser, string name)
+        {
+            var form = browser.Post(browser.Get("/Payables/SupplierIndex.aspx"), "btn_addnew");
+            var saved = browser.Post(form, "btn_save", ("txt_supp", name), ("txt_taxpayer_id", "NTN-" + Tag));
+            var site = browser.Post(browser.Post(saved, "btn_dtl"), "ddl_country", ("ddl_country", "1"));
+            site = browser.Post(site, "ddl_state", ("ddl_state", First(site, "ddl_state")));
+            site = browser.Post(site, "btn_save", ("txt_add1", "Site " + name), ("txt_phn1", "021-555"), ("chk_pay", "on"),
+                ("ddl_city", First(site, "ddl_city")));
+            Assert.Contains("successfully saved", site.Text);
+            return browser.Post(site, "btn_cancel");
+        }
+
+        [Fact]
+        public void Job105_supplier_with_a_site_and_an_edit()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Payables/SupplierIndex.aspx", home.Html);
+            var empty = browser.Post(browser.Post(browser.Get("/Payables/SupplierIndex.aspx"), "btn_addnew"), "btn_save");
+            Assert.Contains("Supplier is required", empty.Text);
+            var supplier = NewSupplier(browser, "Sup" + Tag);
+            Assert.Contains("Site Sup" + Tag, supplier.Text);
+            var list = browser.Get("/Payables/SupplierIndex.aspx");
+            var edit = browser.Post(list, RowLink(list, "Sup" + Tag, "lnk_edit"));
+            Assert.Equal("Sup" + Tag, edit.Value("txt_supp"));
+            browser.Post(edit, "btn_save", ("txt_alias", "Alias" + Tag));
+            Assert.Contains("Alias" + Tag, browser.Get("/Payables/SupplierIndex.aspx").Text);
+        }
+    }
+}
