@@ -48,9 +48,16 @@ BEGIN
   p_out := po_save('ap_supplier_sites_all', 'vendor_site_id', params->>'dml', params->>'vendor_site_id', params);
 END $$;
 
+-- 106. Banks and branches: the payroll set-up's tables and procedures (40_payroll.sql); payables banks are of type GL
+INSERT INTO per_banks (business_group_id, bank_name, country, date_start, enabled, type, bank_no)
+VALUES (1, 'Commerce Bank', 1, '2000-01-01', 'Y', 'GL', '0042');
+INSERT INTO per_banks_branch (bank_id, business_group_id, branch_name, city, date_start, enabled)
+SELECT bank_id, 1, 'City Branch', 'KHI', '2000-01-01', 'Y' FROM per_banks WHERE bank_name = 'Commerce Bank';
+
 -- Menu: the index pages under the Payables (AP) and EBTax nodes; the Administrators group sees whole nodes
 CREATE OR REPLACE FUNCTION ap_menu(node text, code text, seq integer, descr text, url text) RETURNS void LANGUAGE sql AS $$
   WITH o AS (INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode)
     VALUES (descr, url, 'HRMS', node) RETURNING objectid)
   INSERT INTO smam_menudtl_st (menucode, menudtlcode, menudtlseq, objectid) SELECT node, code, seq, objectid FROM o $$;
-SELECT ap_menu('AP', 'AP_SUPPLIERS', 1, 'Suppliers', '/Payables/SupplierIndex.aspx');
+SELECT ap_menu('AP', 'AP_SUPPLIERS', 1, 'Suppliers', '/Payables/SupplierIndex.aspx'),
+  ap_menu('AP', 'AP_BANKS', 2, 'Banks', '/Payables/Bank Setup/Index.aspx');

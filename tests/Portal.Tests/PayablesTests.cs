@@ -52,5 +52,23 @@ namespace Portal.Tests
             browser.Post(edit, "btn_save", ("txt_alias", "Alias" + Tag));
             Assert.Contains("Alias" + Tag, browser.Get("/Payables/SupplierIndex.aspx").Text);
         }
+
+        [Fact]
+        public void Job106_payables_bank_with_a_branch()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Payables/Bank Setup/Index.aspx", home.Html);
+            var form = browser.Get("/Payables/Bank Setup/BankSetup.aspx");
+            browser.Post(form, "btnSave", ("txt_BANK_NAME", "Bank" + Tag), ("ddl_COUNTRY", "1"), ("txt_bnk_no", "77"), ("txt_taxpay_id", "123"),
+                ("txt_tax_reg_no", "TR" + Tag), ("txt_DATE_START", "01-01-2024"));
+            var list = browser.Get("/Payables/Bank Setup/Index.aspx");
+            Assert.DoesNotContain("National Bank", list.Text);   // the payroll banks stay in the payroll list
+            var bank = browser.Post(list, RowLink(list, "Bank" + Tag, "lnkEdit"));
+            Assert.Equal("TR" + Tag, bank.Value("txt_tax_reg_no"));
+            string add = Regex.Match(System.Net.WebUtility.HtmlDecode(bank.Tag("aNewDtl")), "href='([^']*?) ?'").Groups[1].Value;
+            var branch = browser.Get("/Payables/Bank Setup/" + add);
+            browser.Post(branch, "btnSave", ("txt_BRANCH_NAME", "Br" + Tag), ("ddl_CITY", "LHE"), ("txt_DATE_START", "01-01-2024"));
+            Assert.Matches("Br" + Tag + "\\s+Lahore", browser.Get(new Uri(bank.Url).PathAndQuery).Text);
+        }
     }
 }
