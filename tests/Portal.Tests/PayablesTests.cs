@@ -70,5 +70,31 @@ namespace Portal.Tests
             browser.Post(branch, "btnSave", ("txt_BRANCH_NAME", "Br" + Tag), ("ddl_CITY", "LHE"), ("txt_DATE_START", "01-01-2024"));
             Assert.Matches("Br" + Tag + "\\s+Lahore", browser.Get(new Uri(bank.Url).PathAndQuery).Text);
         }
+
+        /// <summary>A bank account of the seeded GL bank's branch, with the cash account picked from the list.</summary>
+        static void NewBankAccount(Browser browser, string name)
+        {
+            var form = browser.Post(browser.Get("/Payables/Bank Setup/BankAccIndex.aspx"), "btn_addnew");
+            form = browser.Post(form, "ddl_bnk", ("ddl_bnk", Regex.Match(form.Html, "value=\"(\\d+)\">Commerce Bank").Groups[1].Value));
+            browser.Post(form, "btn_lov_lgl_add");
+            Assert.Contains("01-000-5100", browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Text);
+            var saved = browser.Post(form, "btn_save", ("txt_acc_name", name), ("txt_acC_no", "99" + Tag), ("ddl_curr", "PKR"), ("ddl_bk_acc_owner", "1"),
+                ("ddl_branch", First(form, "ddl_branch")), ("hid_cash_acc", "1"), ("txt_acc", "01-000-5100"), ("txt_strt_date", "01-01-2024"), ("chk_payable", "on"));
+            Assert.Contains("successfully saved", saved.Text);
+        }
+
+        [Fact]
+        public void Job107_bank_account_with_its_cash_account()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Payables/Bank Setup/BankAccIndex.aspx", home.Html);
+            NewBankAccount(browser, "Acc" + Tag);
+            var list = browser.Get("/Payables/Bank Setup/BankAccIndex.aspx");
+            Assert.Matches("Acc" + Tag + "\\s+Commerce Bank\\s+City Branch\\s+PKR\\s+01-000-5100", list.Text);
+            var edit = browser.Post(list, RowLink(list, "Acc" + Tag, "lnk_edit"));
+            Assert.NotEqual("99" + Tag, edit.Value("txt_acc_enc"));   // the number is shown masked
+            browser.Post(edit, "btn_save", ("txt_acc_name", "Acc2" + Tag));
+            Assert.Contains("Acc2" + Tag, browser.Get("/Payables/Bank Setup/BankAccIndex.aspx").Text);
+        }
     }
 }
