@@ -96,5 +96,43 @@ namespace Portal.Tests
             browser.Post(edit, "btn_save", ("txt_acc_name", "Acc2" + Tag));
             Assert.Contains("Acc2" + Tag, browser.Get("/Payables/Bank Setup/BankAccIndex.aspx").Text);
         }
+
+        /// <summary>A payment format entered on the format page; returns its id.</summary>
+        static string NewFormat(Browser browser, string code)
+        {
+            var saved = browser.Post(browser.Get("/Payables/Format.aspx"), "btn_save", ("txt_code", code), ("txt_name", "Cheque " + code));
+            return Regex.Match(saved.Html, "<td>(\\d+)</td><td>" + code + "<").Groups[1].Value;
+        }
+
+        [Fact]
+        public void Job109_payment_format_entered_and_renamed()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Payables/Format.aspx", home.Html);
+            NewFormat(browser, "F" + Tag);
+            var page = browser.Get("/Payables/Format.aspx");
+            var edit = browser.Post(page, RowLink(page, "F" + Tag, "lnk_edit"));
+            var saved = browser.Post(edit, "btn_save", ("txt_name", "Wide " + Tag));
+            Assert.Matches("F" + Tag + "\\s+Wide " + Tag, saved.Text);
+        }
+
+        [Fact]
+        public void Job108_cheque_book_of_an_account_in_a_format()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Payables/Bank Setup/ChequeIndex.aspx", home.Html);
+            NewBankAccount(browser, "ChqAcc" + Tag);
+            string format = NewFormat(browser, "CF" + Tag);
+            var form = browser.Post(browser.Get("/Payables/Bank Setup/ChequeIndex.aspx"), "btn_addnew");
+            browser.Post(form, "btn_lov_format");
+            Assert.Contains("Cheque CF" + Tag, browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Text);
+            browser.Post(form, "btn_save", ("txt_name", "Book" + Tag), ("ddl_acc", Regex.Match(form.Html, "value=\"(\\d+)\">ChqAcc" + Tag).Groups[1].Value),
+                ("hid_format", format), ("txt_format", "Cheque CF" + Tag), ("txt_f_doc_no", "1001"), ("txt_l_doc_no", "1050"));
+            var list = browser.Get("/Payables/Bank Setup/ChequeIndex.aspx");
+            Assert.Matches("Book" + Tag + "\\s+ChqAcc" + Tag + "\\s+Cheque CF" + Tag + "\\s+1001\\s+1050", list.Text);
+            var edit = browser.Post(list, RowLink(list, "Book" + Tag, "lnk_edit"));
+            browser.Post(edit, "btn_save", ("txt_l_doc_no", "1100"));
+            Assert.Matches("Book" + Tag + ".*?1001\\s+1100", browser.Get("/Payables/Bank Setup/ChequeIndex.aspx").Text);
+        }
     }
 }
