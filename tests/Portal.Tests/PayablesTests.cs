@@ -134,5 +134,24 @@ namespace Portal.Tests
             browser.Post(edit, "btn_save", ("txt_l_doc_no", "1100"));
             Assert.Matches("Book" + Tag + ".*?1001\\s+1100", browser.Get("/Payables/Bank Setup/ChequeIndex.aspx").Text);
         }
+
+        [Fact]
+        public void Job110_payment_process_profile_in_a_format()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Payables/Payment Process Profile/Index.aspx", home.Html);
+            string format = NewFormat(browser, "PF" + Tag);
+            var form = browser.Post(browser.Get("/Payables/Payment Process Profile/Index.aspx"), "btn_addnew");
+            browser.Post(form, "btn_lov_lgl_add");
+            Assert.Contains("Cheque PF" + Tag, browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Text);
+            browser.Post(form, "btn_save", ("txt_code", "P" + Tag), ("txt_name", "Profile " + Tag), ("ddl_type", "PRINTED"), ("ddl_status", "A"),
+                ("rd_snd_to_prt", "rd_snd_to_prt"), ("hid_pay_fmt", format), ("txt_pay_fmt", "Cheque PF" + Tag));
+            var list = browser.Get("/Payables/Payment Process Profile/Index.aspx");
+            Assert.Matches("P" + Tag + "\\s+Profile " + Tag + "\\s+Printed\\s+Cheque PF" + Tag, list.Text);
+            var edit = browser.Post(list, RowLink(list, "P" + Tag, "lnk_edit"));
+            Assert.Contains("checked", edit.Tag("rd_snd_to_prt"));
+            browser.Post(edit, "btn_save", ("ddl_type", "ELECTRONIC"));
+            Assert.Matches("Profile " + Tag + "\\s+Electronic", browser.Get("/Payables/Payment Process Profile/Index.aspx").Text);
+        }
     }
 }
