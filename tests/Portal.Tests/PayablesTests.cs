@@ -153,5 +153,20 @@ namespace Portal.Tests
             browser.Post(edit, "btn_save", ("ddl_type", "ELECTRONIC"));
             Assert.Matches("Profile " + Tag + "\\s+Electronic", browser.Get("/Payables/Payment Process Profile/Index.aspx").Text);
         }
+
+        [Fact]
+        public void Job111_distribution_set_totals_its_lines()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Payables/Distribution Set/DistIndex.aspx", home.Html);
+            var form = browser.Post(browser.Get("/Payables/Distribution Set/DistIndex.aspx"), "btn_addnew");
+            var set = browser.Post(form, "btn_save", ("ddl_legal_entity", "1"), ("txt_name", "Set" + Tag), ("txt_desc", "Rent and power"));
+            browser.Post(set, "btn_lov_0");
+            Assert.Contains("01-000-5100", browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Text);
+            set = browser.Post(set, "lnk_add_0", ("txt_per_0", "60"), ("hid_acc_0", "1"), ("txt_acc_0", "01-000-5100"), ("txt_desc_0", "Rent"));
+            set = browser.Post(set, "lnk_add_1", ("txt_per_1", "40"), ("hid_acc_1", "2"), ("txt_acc_1", "01-000-5000"), ("txt_desc_1", "Power"));
+            Assert.Equal("01-000-5000", set.Value("txt_acc_1"));
+            Assert.Matches("Set" + Tag + "\\s+Rent and power\\s+Main Legal Entity\\s+100", browser.Get("/Payables/Distribution Set/DistIndex.aspx").Text);
+        }
     }
 }
