@@ -168,5 +168,77 @@ namespace Portal.Tests
             Assert.Equal("01-000-5000", set.Value("txt_acc_1"));
             Assert.Matches("Set" + Tag + "\\s+Rent and power\\s+Main Legal Entity\\s+100", browser.Get("/Payables/Distribution Set/DistIndex.aspx").Text);
         }
+
+        /// <summary>A withholding tax code on the supplier's first site with one rate of pct percent; returns the supplier's id.</summary>
+        static string NewTaxCode(Browser browser, string code, string supplier, string pct)
+        {
+            var form = browser.Post(browser.Get("/Payables/TaxCode/TaxcodeIndex.aspx"), "btn_addnew");
+            string vendor = Regex.Match(form.Html, "value=\"(\\d+)\">" + supplier + "<").Groups[1].Value;
+            form = browser.Post(form, "ddl_vendor", ("ddl_vendor", vendor));
+            var saved = browser.Post(form, "btn_save", ("ddl_ou", "1"), ("txt_taxcode", code), ("ddl_site", First(form, "ddl_site")),
+                ("txt_desc", "Services " + pct + "%"), ("hid_account", "3"), ("txt_account", "01-000-1400"));
+            browser.Post(saved, "lnk_add_0", ("ddl_type_0", "STANDARD"), ("txt_frm_date_0", "01-01-2020"), ("txt_to_date_0", "31-12-2030"),
+                ("txt_amt_rng_frm_0", "0"), ("txt_amt_rng_to_0", "1000000"), ("txt_rate_0", pct));
+            return vendor;
+        }
+
+        [Fact]
+        public void Job114_withholding_tax_code_with_a_rate()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Payables/TaxCode/TaxcodeIndex.aspx", home.Html);
+            NewSupplier(browser, "Wht" + Tag);
+            NewTaxCode(browser, "W" + Tag, "Wht" + Tag, "5");
+            var list = browser.Get("/Payables/TaxCode/TaxcodeIndex.aspx");
+            Assert.Matches("W" + Tag + "\\s+Services 5%\\s+Wht" + Tag + "\\s+Site Wht" + Tag + "\\s+01-000-1400", list.Text);
+            var edit = browser.Post(list, RowLink(list, "W" + Tag, "lnk_edit"));
+            Assert.Equal("5", edit.Value("txt_rate_0"));
+        }
+
+        [Fact]
+        public void Job115_withholding_tax_group_of_codes()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Payables/TaxGroup/TaxGrpIndex.aspx", home.Html);
+            NewSupplier(browser, "Grp" + Tag);
+            NewTaxCode(browser, "G" + Tag, "Grp" + Tag, "3");
+            var group = browser.Post(browser.Post(browser.Get("/Payables/TaxGroup/TaxGrpIndex.aspx"), "btn_addnew"), "btn_save",
+                ("txt_name", "Group" + Tag), ("txt_desc", "Service taxes"));
+            browser.Post(group, "btn_lov_0");
+            Assert.Contains("G" + Tag, browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Text);
+            group = browser.Post(group, "lnk_add_0", ("ddl_ou_0", "1"), ("txt_rank_0", "1"), ("txt_tax_code_0", "G" + Tag));
+            Assert.Equal("Grp" + Tag, group.Value("txt_name_0"));
+            Assert.Matches("Group" + Tag + "\\s+Service taxes\\s+G" + Tag, browser.Get("/Payables/TaxGroup/TaxGrpIndex.aspx").Text);
+        }
+
+        [Fact]
+        public void Job116_special_calendar_with_a_period()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Payables/Special Calender/Cal_Index.aspx", home.Html);
+            var cal = browser.Post(browser.Post(browser.Get("/Payables/Special Calender/Cal_Index.aspx"), "btn_addnew"), "btn_save",
+                ("txt_name", "Cal" + Tag), ("txt_desc", "Withholding periods"), ("txt_period_year", "12"), ("chk_with_h_tax", "on"));
+            cal = browser.Post(cal, "lnk_add_0", ("txt_name_0", "JAN-" + Tag), ("txt_year_0", "2026"), ("txt_pr_no_0", "1"),
+                ("txt_strt_date_0", "01-01-2026"), ("txt_end_date_0", "31-01-2026"), ("txt_due_date_0", "15-02-2026"));
+            Assert.Equal("15-02-2026", cal.Value("txt_due_date_0"));
+            var list = browser.Get("/Payables/Special Calender/Cal_Index.aspx");
+            Assert.Matches("Cal" + Tag + "\\s+Withholding periods\\s+12\\s+1", list.Text);
+            Assert.Contains("checked", browser.Post(list, RowLink(list, "Cal" + Tag, "lnk_edit")).Tag("chk_with_h_tax"));
+        }
+
+        [Fact]
+        public void Job117_AP_period_opened_then_closed()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Payables/AP_Periods.aspx", home.Html);
+            var page = browser.Post(browser.Get("/Payables/AP_Periods.aspx"), "ddl_ledger", ("ddl_ledger", "1"));
+            int row = Regex.Matches(page.Html, "id=\"[^\"]*txt_name_\\d+\"").Count - 1;   // the blank row
+            page = browser.Post(page, "lnk_add_" + row, ("txt_name_" + row, "P" + Tag), ("ddl_status_" + row, "O"), ("txt_year_" + row, "2026"),
+                ("txt_pr_no_" + row, "1"), ("txt_strt_date_" + row, "01-01-2026"), ("txt_end_date_" + row, "31-01-2026"));
+            Assert.Equal("P" + Tag, page.Value("txt_name_" + row));
+            page = browser.Post(page, "lnk_add_" + row, ("ddl_status_" + row, "C"));
+            Assert.Contains("updated", page.Text);
+            Assert.Matches("selected=\"selected\" value=\"C\"", Regex.Match(page.Html, "ddl_status_" + row + "\".*?</select>", RegexOptions.Singleline).Value);
+        }
     }
 }

@@ -1,0 +1,18 @@
+<%@ Page Title="Withholding tax codes" Language="C#" MasterPageFile="~/Site1.Master" AutoEventWireup="true" Inherits="HRMS.TaxcodeIndex" %>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <h3>Withholding tax codes</h3>
+    <div id="divMessage" runat="server" visible="false" class="alert alert-success"><asp:Label ID="lblMessage" runat="server"></asp:Label></div>
+    <div id="diverrorMessage" runat="server" visible="false" class="alert alert-danger"><asp:Label ID="lblerrorMessage" runat="server"></asp:Label></div>
+    <asp:Button ID="btn_addnew" runat="server" Text="Add new" CssClass="btn btn-primary" OnClick="btn_addnew_Click" />
+    <asp:GridView ID="grd" runat="server" AutoGenerateColumns="false" CssClass="table table-bordered table-condensed" OnRowCommand="grd_RowCommand" EmptyDataText="No records.">
+        <Columns>
+            <asp:BoundField DataField="tax_code_id" HeaderText="Id" />
+            <asp:BoundField DataField="name" HeaderText="Tax code" />
+            <asp:BoundField DataField="description" HeaderText="Description" />
+            <asp:BoundField DataField="vendor_name" HeaderText="Supplier" />
+            <asp:BoundField DataField="site" HeaderText="Site" />
+            <asp:BoundField DataField="account_id" HeaderText="Account" />
+            <asp:TemplateField><ItemTemplate><asp:LinkButton ID="lnk_edit" runat="server" CommandName="gEdit" Text="Edit" /></ItemTemplate></asp:TemplateField>
+        </Columns>
+    </asp:GridView>
+</asp:Content>
