@@ -457,9 +457,9 @@ namespace HRMS
                 spParam[187] = obj_db.dbParameter("@REMIT_TO_SUPPLIER_ID", DBNull.Value.ToString(), "Int32", "In");
                 spParam[188] = obj_db.dbParameter("@REMIT_TO_SUPPLIER_SITE", "", "String", "In");
                 spParam[189] = obj_db.dbParameter("@REMIT_TO_SUPPLIER_SITE_ID", DBNull.Value.ToString(), "Int32", "In");
-                spParam[190] = obj_db.dbParameter("@P_OUT", DBNull.Value.ToString(), "Int32", "OUT");
+                spParam[190] = obj_db.dbParameter("@P_OUT", DBNull.Value.ToString(), "Int32", "Out");
                 spParam[191] = obj_db.dbParameter("@DML", dml_type, "String", "In");
-                hid_inv_id.Value = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_AP_INVOICES_ALL", spParam, 191);
+                hid_inv_id.Value = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_AP_INVOICES_ALL", spParam, 190);
             }
             catch (Exception ex)
             {

@@ -498,7 +498,7 @@ namespace HRMS
                 spParam[152] = obj_db.dbParameter("@PAYCARD_REFERENCE_ID", Convert.DBNull.ToString(), "Int32", "In");
                 // This is the output slot that the procedure fills with the check id. Its index,
                 // 153, is the one read back on the call below.
-                spParam[153] = obj_db.dbParameter("@P_OUT", "0", "Out", "In");
+                spParam[153] = obj_db.dbParameter("@P_OUT", "0", "Int32", "Out");
                 spParam[154] = obj_db.dbParameter("@DML", dml_type, "String", "In");
                 // If the procedure throws, hid_check keeps its previous value and the error is
                 // shown in diverrmessage.

@@ -240,5 +240,65 @@ namespace Portal.Tests
             Assert.Contains("updated", page.Text);
             Assert.Matches("selected=\"selected\" value=\"C\"", Regex.Match(page.Html, "ddl_status_" + row + "\".*?</select>", RegexOptions.Singleline).Value);
         }
+
+        /// <summary>An invoice of amount for the supplier's first site, entered on the invoice page; returns the invoice page reopened from the list.</summary>
+        static Page NewInvoice(Browser browser, string vendor, string number, string amount, string type = "STANDARD")
+        {
+            var form = browser.Post(browser.Post(browser.Get("/Payables/Invoices/InvoiceIndex.aspx"), "btn_addnew"), "ddl_supplier", ("ddl_supplier", vendor));
+            var saved = browser.Post(form, "btn_save", ("ddl_ou", "1"), ("ddl_type", type), ("ddl_sup_site", First(form, "ddl_sup_site")),
+                ("txt_date", "01-06-2026"), ("txt_inv_no", number), ("ddl_inv_curr", "PKR"), ("txt_inv_amt", amount), ("txt_gl_date", "01-06-2026"),
+                ("ddl_pay_curr", "PKR"), ("txt_term_date", "01-06-2026"), ("ddl_pay_method", "CHECK"));
+            Assert.Contains("successfully saved", saved.Text);
+            var list = browser.Get("/Payables/Invoices/InvoiceIndex.aspx");
+            return browser.Post(list, RowLink(list, number, "lnk_edit"));
+        }
+
+        [Fact]
+        public void Job112_invoice_with_lines_distribution_and_withholding()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Payables/Invoices/InvoiceIndex.aspx", home.Html);
+            NewSupplier(browser, "Inv" + Tag);
+            string vendor = NewTaxCode(browser, "I" + Tag, "Inv" + Tag, "5");
+            var invoice = NewInvoice(browser, vendor, "N" + Tag, "1000");
+            Assert.Equal("1000", invoice.Value("txt_inv_amt"));
+            browser.Post(invoice, "btn_lov_0");
+            Assert.Contains("01-000-5100", browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Text);
+            invoice = browser.Post(invoice, "lnk_add_0", ("ddl_type_0", "1"), ("txt_amount_0", "600"), ("hid_acc_0", "1"), ("txt_acc_0", "01-000-5100"),
+                ("txt_qty_inv_0", "2"), ("ddl_uom_0", "EA"), ("txt_u_price_0", "300"), ("txt_desc_0", "Bolts"));
+            invoice = browser.Post(invoice, "lnk_add_1", ("ddl_type_1", "2"), ("txt_amount_1", "400"), ("txt_desc_1", "Freight"));
+            var dist = browser.Post(invoice, "lnk_dist_1");   // the freight line has no account: its distributions are entered
+            dist = browser.Post(dist, "lnk_add_0", ("ddl_type_0", "STANDARD"), ("txt_amount_0", "1200"), ("txt_gl_date_0", "01-06-2026"),
+                ("hid_acc_0", "2"), ("txt_account_0", "01-000-5000"), ("txt_desc_0", "Freight " + Tag));
+            Assert.Equal("01-000-5000", dist.Value("txt_account_0"));
+            var validated = browser.Post(browser.Post(dist, "btn_cancel"), "btn_validate");   // 1200 distributed on a 1000 invoice: held
+            Assert.Contains("hid_hold_1", validated.Html);
+            Assert.Matches("N" + Tag + "\\s+Inv" + Tag + "\\s+01-06-2026\\s+1000\\s+50.00\\s+0\\s+950.00\\s+Unpaid", browser.Get("/Payables/Invoices/InvoiceIndex.aspx").Text);
+            var pre = NewInvoice(browser, vendor, "PRE" + Tag, "300", "PREPAYMENT");
+            Assert.Matches("PRE" + Tag + "\\s+01-06-2026\\s+300", browser.Post(pre, "btn_app").Text);
+        }
+
+        [Fact]
+        public void Job113_payment_pays_an_invoice_net_of_withholding()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Payables/Payment/PaymentIndex.aspx", home.Html);
+            NewSupplier(browser, "Pay" + Tag);
+            string vendor = NewTaxCode(browser, "P" + Tag, "Pay" + Tag, "5");
+            NewBankAccount(browser, "PayAcc" + Tag);
+            NewInvoice(browser, vendor, "B" + Tag, "2000");
+            var form = browser.Post(browser.Post(browser.Get("/Payables/Payment/PaymentIndex.aspx"), "btn_addnew"), "ddl_partner", ("ddl_partner", vendor));
+            var saved = browser.Post(form, "btn_save", ("ddl_type", "M"), ("ddl_ou", "1"), ("ddl_supplier_site", First(form, "ddl_supplier_site")),
+                ("ddl_bank_acc", Regex.Match(form.Html, "value=\"(\\d+)\">" + ("PayAcc" + Tag).Substring(0, 7) + "-").Groups[1].Value), ("txt_pay_amt", "1900"), ("ddl_pay_curr", "PKR"),
+                ("ddl_pay_method", "2"), ("txt_doc_co", "5001"), ("txt_pay_doc", "Book"));
+            var apply = browser.Post(saved, "btn_inv_payment");
+            apply = browser.Post(apply, "ddl_inv_no_0", ("ddl_inv_no_0", Regex.Match(apply.Html, "value=\"(\\d+)\">B" + Tag).Groups[1].Value));
+            Assert.Equal("2000", apply.Value("txt_amount_0"));   // the page offers the invoice's amount less its payments
+            Assert.Contains("Amount Mismatch", browser.Post(apply, "btn_save").Text);   // 2000 against a payment of 1900
+            apply = browser.Post(apply, "btn_save", ("txt_amount_0", "1900"));
+            Assert.Equal("Paid", apply.Value("txt_status_0"));
+            Assert.Matches("B" + Tag + "\\s+Pay" + Tag + "\\s+01-06-2026\\s+2000\\s+100.00\\s+1900\\s+0.00\\s+Paid", browser.Get("/Payables/Invoices/InvoiceIndex.aspx").Text);
+            Assert.Matches("5001\\s+Pay" + Tag + "\\s+\\S+\\s+PayAcc" + Tag + "\\s+1900\\s+1900", browser.Get("/Payables/Payment/PaymentIndex.aspx").Text);
+        }
     }
 }
