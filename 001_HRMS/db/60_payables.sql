@@ -361,6 +361,16 @@ BEGIN
   p_out := po_save('ap_invoice_payments_all', 'invoice_payment_id', params->>'dml_type', params->>'invoice_payment_id', params);
 END $$;
 
+-- 118. Invoices by the unit (legal entity) that entered them, with their withholding, payments and status
+CREATE OR REPLACE FUNCTION sp_get_invoices(invoice_id text DEFAULT NULL)
+RETURNS TABLE ("DEPARTMENT" text, "INVOICE_NUM" text, "INVOICE_DATE" text, "SUPPLIER" text, "INVOICE_AMOUNT" numeric,
+  "WITHHELD" numeric, "PAID" numeric, "REMAINING" numeric, "STATUS" text) LANGUAGE sql STABLE AS $$
+  SELECT e.legal_entity_name, i.invoice_num, to_char(i.invoice_date, 'DD-MM-YYYY'), v.vendor_name, i.invoice_amount, b.withheld,
+    b.paid, b.amount_remaining, b.status
+  FROM ap_invoices_all i JOIN ap_invoice_balances b ON b.invoice_id = i.invoice_id
+    LEFT JOIN gl_legal_entity e ON e.legal_entity_id = i.legal_entity_id LEFT JOIN ap_suppliers v ON v.vendor_id = i.vendor_id
+  WHERE $1 IN ('%', '') OR i.invoice_id::text = $1 ORDER BY 1, i.invoice_date, i.invoice_id $$;
+
 -- Menu: the index pages under the Payables (AP) and EBTax nodes; the Administrators group sees whole nodes
 CREATE OR REPLACE FUNCTION ap_menu(node text, code text, seq integer, descr text, url text) RETURNS void LANGUAGE sql AS $$
   WITH o AS (INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode)
@@ -378,7 +388,8 @@ SELECT ap_menu('AP', 'AP_SUPPLIERS', 1, 'Suppliers', '/Payables/SupplierIndex.as
   ap_menu('AP', 'AP_CALENDARS', 10, 'Special Calendars', '/Payables/Special Calender/Cal_Index.aspx'),
   ap_menu('AP', 'AP_PERIODS', 11, 'AP Periods', '/Payables/AP_Periods.aspx'),
   ap_menu('AP', 'AP_INVOICES', 12, 'Invoices', '/Payables/Invoices/InvoiceIndex.aspx'),
-  ap_menu('AP', 'AP_PAYMENTS', 13, 'Payments', '/Payables/Payment/PaymentIndex.aspx');
+  ap_menu('AP', 'AP_PAYMENTS', 13, 'Payments', '/Payables/Payment/PaymentIndex.aspx'),
+  ap_menu('AP', 'AP_RPT_DEPT_INVOICES', 14, 'Department-wise Invoices', '/Payables/DeptWise_Invoices.aspx');
 
 -- Lookups the payables pages bind
 INSERT INTO fnd_lookup_types (lookup_type, application_id, customization_level, meaning)

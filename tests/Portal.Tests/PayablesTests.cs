@@ -300,5 +300,16 @@ namespace Portal.Tests
             Assert.Matches("B" + Tag + "\\s+Pay" + Tag + "\\s+01-06-2026\\s+2000\\s+100.00\\s+1900\\s+0.00\\s+Paid", browser.Get("/Payables/Invoices/InvoiceIndex.aspx").Text);
             Assert.Matches("5001\\s+Pay" + Tag + "\\s+\\S+\\s+PayAcc" + Tag + "\\s+1900\\s+1900", browser.Get("/Payables/Payment/PaymentIndex.aspx").Text);
         }
+
+        [Fact]
+        public void Job118_department_wise_invoices_report()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/Payables/DeptWise_Invoices.aspx", home.Html);
+            NewSupplier(browser, "Rpt" + Tag);
+            NewInvoice(browser, Regex.Match(browser.Get("/Payables/SupplierIndex.aspx").Html, "<td>(\\d+)</td><td>Rpt" + Tag + "<").Groups[1].Value, "R" + Tag, "700");
+            var report = browser.Post(browser.Get("/Payables/DeptWise_Invoices.aspx"), "btn_run", ("txt_frm", "01-01-2026"), ("txt_dateto", "31-12-2026"));
+            Assert.Contains("<td>Main Legal Entity</td><td>R" + Tag + "</td><td>01-06-2026</td><td>Rpt" + Tag + "</td><td>700</td><td>0</td><td>0</td><td>700</td><td>Unpaid</td>", report.Html);
+        }
     }
 }
