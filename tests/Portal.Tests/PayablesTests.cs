@@ -311,5 +311,35 @@ namespace Portal.Tests
             var report = browser.Post(browser.Get("/Payables/DeptWise_Invoices.aspx"), "btn_run", ("txt_frm", "01-01-2026"), ("txt_dateto", "31-12-2026"));
             Assert.Contains("<td>Main Legal Entity</td><td>R" + Tag + "</td><td>01-06-2026</td><td>Rpt" + Tag + "</td><td>700</td><td>0</td><td>0</td><td>700</td><td>Unpaid</td>", report.Html);
         }
+
+        /// <summary>A tax regime for the seeded country in rupees, entered on the regime page.</summary>
+        static void NewRegime(Browser browser, string code)
+        {
+            var form = browser.Post(browser.Get("/EBTax/TaxregimesIndex.aspx"), "btn_addnew");
+            Assert.Contains("Employee is required", browser.Post(form, "btn_save", ("txt_regimecode", code), ("txt_Name", "Sales tax " + code)).Text);   // no country picked
+            browser.Post(form, "btn_lov_Country");
+            Assert.Contains("Pakistan", browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Text);
+            var saved = browser.Post(form, "btn_save", ("txt_regimecode", code), ("txt_Name", "Sales tax " + code), ("hid_countryId", "1"),
+                ("txt_Country", "Pakistan"), ("txt_Efrom", "01-07-2025"), ("hid_taxcurId", "PKR"), ("txt_taxCur", "Pakistani Rupee"),
+                ("hid_exchraId", "Corporate"), ("txt_exchratype", "Corporate rate"), ("txt_taxpercision", "2"), ("txt_minaccunit", "1"),
+                ("ddl_RoundingRole", "NEAREST"), ("ddl_Allowtaxinclu", "1"), ("ddl_Defrecstat", "IMMEDIATE"), ("ContentPlaceHolder1_chkbox_Allrec", "on"));
+            Assert.Contains("successfully saved", saved.Text);
+        }
+
+        [Fact]
+        public void Job119_tax_regime_with_a_usage()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/EBTax/TaxregimesIndex.aspx", home.Html);
+            NewRegime(browser, "RG" + Tag);
+            var list = browser.Get("/EBTax/TaxregimesIndex.aspx");
+            Assert.Matches("RG" + Tag + "\\s+Sales tax RG" + Tag + "\\s+Pakistan\\s+01-07-2025\\s+Pakistani Rupee", list.Text);
+            var edit = browser.Post(list, RowLink(list, "RG" + Tag, "lnk_edit"));
+            Assert.Contains("checked", edit.Tag("ContentPlaceHolder1_chkbox_Allrec"));
+            edit = browser.Post(edit, "lnk_add_0", ("hid_partcode_0", "1"), ("txt_partname_0", "Main Legal Entity"));
+            Assert.Equal("Main Legal Entity", edit.Value("txt_partname_0"));
+            browser.Post(edit, "btn_save", ("txt_Name", "VAT " + Tag));
+            Assert.Contains("VAT " + Tag, browser.Get("/EBTax/TaxregimesIndex.aspx").Text);
+        }
     }
 }
