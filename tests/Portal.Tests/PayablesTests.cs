@@ -341,5 +341,34 @@ namespace Portal.Tests
             browser.Post(edit, "btn_save", ("txt_Name", "VAT " + Tag));
             Assert.Contains("VAT " + Tag, browser.Get("/EBTax/TaxregimesIndex.aspx").Text);
         }
+
+        /// <summary>A tax of a new regime, entered on the tax page; returns the saved tax page.</summary>
+        static Page NewTax(Browser browser, string code)
+        {
+            NewRegime(browser, "RX" + code);
+            var form = browser.Post(browser.Get("/EBTax/TaxesIndex.aspx"), "btn_addnew");
+            browser.Post(form, "btn_lov_regimecode");
+            string regime = Regex.Match(browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Html, "<td>(\\d+)</td><td>RX" + code + "</td>").Groups[1].Value;
+            return browser.Post(form, "btn_save", ("hid_RegCode", regime), ("hid_regimeid", "RX" + code), ("txt_regimecode", "Sales tax RX" + code),
+                ("hid_configowner", "1"), ("txt_configowner", "Main Legal Entity"), ("hid_taxcurrency", "PKR"), ("txt_taxcurrency", "Pakistani Rupee"),
+                ("ddl_taxsource", "1"), ("txt_tax", code), ("txt_taxname", "Tax " + code), ("ddl_roundingrule", "NEAREST"), ("txt_effectivefrom", "01-07-2025"),
+                ("ddl_appliedamount", "DIST_VARIANCE"), ("ddl_allowtaxinc", "1"), ("ddl_defaultrecsattelment", "IMMEDIATE"), ("chkbox_maketaxavi", "on"));
+        }
+
+        [Fact]
+        public void Job120_tax_with_its_accounts_in_a_ledger()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/EBTax/TaxesIndex.aspx", home.Html);
+            var tax = NewTax(browser, "TX" + Tag);
+            Assert.Equal("TX" + Tag, tax.Value("txt_tax"));   // the page reloads the tax it saved
+            Assert.Contains("Ledger is required", browser.Post(tax, "btn_create").Text);
+            var accounts = browser.Post(tax, "btn_create", ("hid_ledger", "1"), ("txt_ledger", "Main ledger"));
+            browser.Post(accounts, "btn_lov_liability");
+            Assert.Contains("Inventory", browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Text);
+            browser.Post(accounts, "btn_save", ("hid_liability", "3"), ("txt_liability", "Inventory"), ("hid_taxexpense", "1"), ("txt_taxexpense", "Purchases expense"));
+            Assert.Matches("Main Ledger\\s+Purchases expense\\s+Inventory", browser.Post(accounts, "btn_cancel").Text);
+            Assert.Matches("TX" + Tag + "\\s+Tax TX" + Tag + "\\s+Sales tax RXTX" + Tag + "\\s+01-07-2025", browser.Get("/EBTax/TaxesIndex.aspx").Text);
+        }
     }
 }

@@ -778,7 +778,7 @@ namespace HRMS.EBTax
             spParam[114] = obj_db.dbParameter("@DML_TYPE", dml_type.ToString(), "char", "In");
             spParam[115] = obj_db.dbParameter("@Pout", "0", "Int32", "Out");
             spParam[116] = obj_db.dbParameter("@TAX_REGIME_ID", this.hid_RegCode.Value.ToString(), "Int32", "In");
-            hid_tax_id.Value = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_SLC_ZX_TAXES_B", spParam, 116);
+            hid_tax_id.Value = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_SLC_ZX_TAXES_B", spParam, 115);
         }
 
         #endregion
