@@ -370,5 +370,33 @@ namespace Portal.Tests
             Assert.Matches("Main Ledger\\s+Purchases expense\\s+Inventory", browser.Post(accounts, "btn_cancel").Text);
             Assert.Matches("TX" + Tag + "\\s+Tax TX" + Tag + "\\s+Sales tax RXTX" + Tag + "\\s+01-07-2025", browser.Get("/EBTax/TaxesIndex.aspx").Text);
         }
+
+        /// <summary>The (id, regime id) of tax code in the tax pick list, and the regime's code: what a page picks for it.</summary>
+        static (string id, string regime) PickTax(Browser browser, Page page, string lov, string code)
+        {
+            browser.Post(page, lov);
+            var m = Regex.Match(browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Html, "<td>(\\d+)</td><td>Tax " + code + "</td><td>" + code + "</td>");
+            browser.Post(page, "btn_lov_regimecode");
+            var r = Regex.Match(browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Html, "<td>(\\d+)</td><td>RX" + code + "</td>");
+            return (m.Groups[1].Value, r.Groups[1].Value);
+        }
+
+        [Fact]
+        public void Job121_tax_status_of_a_tax()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/EBTax/TaxStatus_Index.aspx", home.Html);
+            NewTax(browser, "ST" + Tag);
+            var form = browser.Post(browser.Get("/EBTax/TaxStatus_Index.aspx"), "btn_addnew");
+            var (tax, regime) = PickTax(browser, form, "btn_lov_tax", "ST" + Tag);
+            Assert.Contains("Employee is required", browser.Post(form, "btn_save", ("txt_taxstatus", "S" + Tag)).Text);   // no regime picked
+            var saved = browser.Post(form, "btn_save", ("hid_tax_regimeid", regime), ("hid_tax_regime_code", "RXST" + Tag), ("txt_regimecode", "Sales tax RXST" + Tag),
+                ("hid_content_owner_id", "1"), ("txt_ConfigOwner", "Main Legal Entity"), ("hid_tax", tax), ("hid_tax_Title", "ST" + Tag), ("txt_tax", "Tax ST" + Tag),
+                ("txt_taxstatus", "S" + Tag), ("txt_Name", "Standard " + Tag), ("txt_Efrom", "01-07-2025"), ("chk_setas", "on"));
+            browser.Post(saved, "btn_save", ("txt_Name", "Standard rated " + Tag));   // the second save updates the status just saved
+            var list = browser.Get("/EBTax/TaxStatus_Index.aspx");
+            Assert.Matches("S" + Tag + "\\s+Standard rated " + Tag + "\\s+Sales tax RXST" + Tag + "\\s+Tax ST" + Tag + "\\s+01-07-2025", list.Text);
+            Assert.Contains("checked", browser.Post(list, RowLink(list, "S" + Tag, "lnk_edit")).Tag("chk_setas"));
+        }
     }
 }

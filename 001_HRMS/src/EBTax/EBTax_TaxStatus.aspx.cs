@@ -262,7 +262,7 @@ namespace HRMS.EBTax
             spParam[44] = obj_db.dbParameter("@Pout", "0", "Int32", "Out");
             spParam[45] = obj_db.dbParameter("@TAX_ID", hid_tax.Value, "Int32", "In");
             spParam[46] = obj_db.dbParameter("@TAX_REGIME_ID", hid_tax_regimeid.Value, "Int32", "In");               
-            hid_TAX_STATUS_ID.Value = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_SLC_ZX_STATUS_B", spParam, 46); 
+            hid_TAX_STATUS_ID.Value = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_SLC_ZX_STATUS_B", spParam, 44); 
         }       
         private void GetAll()
         {
