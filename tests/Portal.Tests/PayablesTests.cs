@@ -371,13 +371,15 @@ namespace Portal.Tests
             Assert.Matches("TX" + Tag + "\\s+Tax TX" + Tag + "\\s+Sales tax RXTX" + Tag + "\\s+01-07-2025", browser.Get("/EBTax/TaxesIndex.aspx").Text);
         }
 
-        /// <summary>The (id, regime id) of tax code in the tax pick list, and the regime's code: what a page picks for it.</summary>
+        /// <summary>Opens a page's pick-list (button lov) as the pop-up the page opens and returns its rows (HTML).</summary>
+        static string Lov(Browser browser, Page page, string lov) =>
+            browser.Get(Regex.Match(browser.Post(page, lov).Html, "window.open\\('(/Lov/lov.aspx[^']*)'").Groups[1].Value).Html;
+
+        /// <summary>The ids of tax code and of its regime in the page's pick lists: what a page picks for them.</summary>
         static (string id, string regime) PickTax(Browser browser, Page page, string lov, string code)
         {
-            browser.Post(page, lov);
-            var m = Regex.Match(browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Html, "<td>(\\d+)</td><td>Tax " + code + "</td><td>" + code + "</td>");
-            browser.Post(page, "btn_lov_regimecode");
-            var r = Regex.Match(browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Html, "<td>(\\d+)</td><td>RX" + code + "</td>");
+            var m = Regex.Match(Lov(browser, page, lov), "<td>(\\d+)</td><td>(Tax )?" + code + "</td><td>(Tax )?" + code + "</td>");
+            var r = Regex.Match(Lov(browser, page, "btn_lov_regimecode"), "<td>(\\d+)</td><td>RX" + code + "</td>");
             return (m.Groups[1].Value, r.Groups[1].Value);
         }
 
@@ -397,6 +399,46 @@ namespace Portal.Tests
             var list = browser.Get("/EBTax/TaxStatus_Index.aspx");
             Assert.Matches("S" + Tag + "\\s+Standard rated " + Tag + "\\s+Sales tax RXST" + Tag + "\\s+Tax ST" + Tag + "\\s+01-07-2025", list.Text);
             Assert.Contains("checked", browser.Post(list, RowLink(list, "S" + Tag, "lnk_edit")).Tag("chk_setas"));
+        }
+
+        [Fact]
+        public void Job123_tax_rate_of_a_status()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/EBTax/Tax_RateIndex.aspx", home.Html);
+            NewTax(browser, "RT" + Tag);
+            var status = browser.Post(browser.Get("/EBTax/TaxStatus_Index.aspx"), "btn_addnew");
+            var (tax, regime) = PickTax(browser, status, "btn_lov_tax", "RT" + Tag);
+            browser.Post(status, "btn_save", ("hid_tax_regimeid", regime), ("hid_tax_regime_code", "RXRT" + Tag), ("hid_content_owner_id", "1"),
+                ("hid_tax", tax), ("hid_tax_Title", "RT" + Tag), ("txt_taxstatus", "Q" + Tag), ("txt_Name", "Standard " + Tag), ("txt_Efrom", "01-07-2025"));
+            var form = browser.Post(browser.Get("/EBTax/Tax_RateIndex.aspx"), "btn_addnew");
+            string st = Regex.Match(Lov(browser, form, "btn_lov_taxstauscode"), "<td>(\\d+)</td><td>Q" + Tag + "</td>").Groups[1].Value;
+            Assert.Contains("Rate is required", browser.Post(form, "btn_save", ("txt_taxRatecode", "R" + Tag)).Text);   // no regime picked
+            var saved = browser.Post(form, "btn_save", ("tax_regime_code", regime), ("txt_regimecode", "RXRT" + Tag), ("content_owner_id", "1"),
+                ("hid_Tax", tax), ("txt_tax", "RT" + Tag), ("hid_taxcode", st), ("txt_taxstauscode", "Q" + Tag), ("txt_taxRatecode", "R" + Tag));
+            browser.Post(saved, "btn_save", ("ddl_Ratetype", "QUANTITY"));   // updates the rate just saved
+            var list = browser.Get("/EBTax/Tax_RateIndex.aspx");
+            Assert.Matches("R" + Tag + "\\s+Sales tax RXRT" + Tag + "\\s+Tax RT" + Tag + "\\s+Standard " + Tag + "\\s+QUANTITY", list.Text);
+            var edit = browser.Post(list, RowLink(list, "R" + Tag, "lnk_edit"));
+            Assert.Equal("Standard " + Tag, edit.Value("txt_taxstatusName"));
+            Assert.EndsWith("/EBTax/Tax_RateIndex.aspx", browser.Post(edit, "btn_cancel").Path);
+        }
+
+        [Fact]
+        public void Job124_tax_recovery_rate_with_its_percentage()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/EBTax/Tax_RecoveryRateIndex.aspx", home.Html);
+            NewTax(browser, "RR" + Tag);
+            var form = browser.Post(browser.Get("/EBTax/Tax_RecoveryRateIndex.aspx"), "btn_addnew");
+            var (tax, regime) = PickTax(browser, form, "btn_lov_tax", "RR" + Tag);
+            browser.Post(form, "btn_save", ("hid_tax_regime_code", regime), ("txt_regimecode", "RXRR" + Tag), ("hid_configowner", "1"),
+                ("txt_Configowner", "Main Legal Entity"), ("hid_tax", tax), ("txt_tax", "RR" + Tag), ("txt_taxRatecode", "C" + Tag));
+            var list = browser.Get("/EBTax/Tax_RecoveryRateIndex.aspx");
+            var edit = browser.Post(list, RowLink(list, "C" + Tag, "lnk_edit"));
+            edit = browser.Post(edit, "lnk_add_0", ("txt_perrecovery_0", "40"), ("txt_efffrom_0", "01-07-2025"));
+            Assert.Equal("01-07-2025", edit.Value("txt_efffrom_0"));
+            Assert.Matches("C" + Tag + "\\s+Sales tax RXRR" + Tag + "\\s+Tax RR" + Tag + "\\s+PERCENTAGE\\s+40", browser.Get("/EBTax/Tax_RecoveryRateIndex.aspx").Text);
         }
     }
 }

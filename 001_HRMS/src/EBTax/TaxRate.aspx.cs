@@ -219,7 +219,7 @@ namespace HRMS.EBTax
         /// </summary>
         protected void btn_cancel_Click(object sender, EventArgs e)
         {
-            Response.Redirect("TaxRateIndex.aspx");
+            Response.Redirect("Tax_RateIndex.aspx");
         }
         protected void btn_lov_partname_Click(object sender, EventArgs e)
         {
@@ -372,7 +372,7 @@ namespace HRMS.EBTax
             // The stored procedure's result string replaces the hidden rate id, so after a
             // successful insert the next Save on the same page takes the update branch with the
             // new id.
-            hid_taxrate.Value = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_VALVIVEL_ZX_RATES_B", spParam, 70);
+            hid_taxrate.Value = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_VALVIVEL_ZX_RATES_B", spParam, 66);
 
 
         }

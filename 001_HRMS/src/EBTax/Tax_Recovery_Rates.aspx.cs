@@ -32,6 +32,7 @@ namespace HRMS.EBTax
                     hid_tax_rate_id.Value = Global.Decrypt(Request.QueryString["id"].ToString());
 
                     GetAll();
+                    GetAllDetail();
                
                 
                 }
@@ -233,7 +234,7 @@ namespace HRMS.EBTax
             spParam[69] = obj_db.dbParameter("@TAX_JURISDICTION_ID",System.Convert.DBNull.ToString(), "Int32", "In");
             spParam[70] = obj_db.dbParameter("@TAX_STATUS_ID", System.Convert.DBNull.ToString(), "Int32", "In");
 
-            hid_tax_rate_id.Value = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_SLC_ZX_RATES_B", spParam, 70);
+            hid_tax_rate_id.Value = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_SLC_ZX_RATES_B", spParam, 66);
            
         }
        
