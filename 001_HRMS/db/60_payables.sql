@@ -500,7 +500,8 @@ CREATE TABLE slc_zx_rates_b (
   tax_regime_code text, tax_regime_id integer, tax text, tax_id integer, tax_status_code text, tax_status_id integer,
   tax_jurisdiction_code text, tax_jurisdiction_id integer, content_owner_id integer, rate_type_code text,
   recovery_type_code text, percentage_rate numeric, effective_from date, effective_to date, default_rate_flag text,
-  default_flg_effective_from date, default_flg_effective_to date, allow_adhoc_tax_rate_flag text, created_by integer,
+  default_flg_effective_from date, default_flg_effective_to date, allow_adhoc_tax_rate_flag text, quantity_rate numeric,
+  uom_code text, created_by integer,
   last_updated_by integer, last_update_login integer
 );
 -- the pages name the E-Business tax tables also VALVIVEL_x: the same rows
@@ -524,11 +525,37 @@ CREATE OR REPLACE FUNCTION sp_getall_slc_zx_rates_b_per(tax_rate_id text DEFAULT
   SELECT ap_rows('slc_zx_rates_b', '{tax_rate_id}', ARRAY[coalesce(nullif(tax_rate_id, ''), '0')]) $$;
 CREATE OR REPLACE FUNCTION sp_dml_slc_zx_rates_b(params jsonb, INOUT pout text DEFAULT NULL) LANGUAGE plpgsql AS $$
 BEGIN
-  pout := po_save('slc_zx_rates_b', 'tax_rate_id', params->>'dml_type', params->>'tax_rate_id', params);
+  IF params->>'dml_type' = 'D' THEN
+    DELETE FROM slc_zx_rates_b t WHERE t.tax_rate_id::text = params->>'tax_rate_id';
+  ELSE
+    pout := po_save('slc_zx_rates_b', 'tax_rate_id', params->>'dml_type', params->>'tax_rate_id', params);
+  END IF;
 END $$;
 CREATE OR REPLACE FUNCTION sp_dml_valvivel_zx_rates_b(params jsonb, INOUT pout text DEFAULT NULL) LANGUAGE plpgsql AS $$
 BEGIN
   pout := po_save('slc_zx_rates_b', 'tax_rate_id', params->>'dml_type', params->>'tax_rate_id', params);
+END $$;
+
+CREATE OR REPLACE FUNCTION sp_getall_slc_zx_jurisdictions_b(tax_jurisdiction_id text DEFAULT NULL) RETURNS refcursor LANGUAGE sql AS $$
+  SELECT ap_rows('slc_zx_jurisdictions_b', '{tax_jurisdiction_id}', ARRAY[tax_jurisdiction_id], ', r.tax_regime_name,
+    t.tax AS tax_code, x.tax_name, c.meaning AS coll_tax_authority_name, g.country_name AS zone_geography_name,
+    a.meaning AS rep_tax_authority_name', 'LEFT JOIN slc_zx_regimes_b r ON r.tax_regime_id = t.tax_regime_id
+    LEFT JOIN slc_zx_taxes_b x ON x.tax_id = t.tax_id LEFT JOIN slc_country g ON g.country_id = t.zone_geography_id
+    LEFT JOIN fnd_lookup_values c ON c.lookup_type = ''CNVRSN_RT_TYP'' AND c.lookup_code = t.coll_tax_authority_id::text
+    LEFT JOIN fnd_lookup_values a ON a.lookup_type = ''CNVRSN_RT_TYP'' AND a.lookup_code = t.rep_tax_authority_id::text') $$;
+CREATE OR REPLACE FUNCTION sp_dml_slc_zx_jurisdictions_b(params jsonb, INOUT pout text DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  IF params->>'dml_type' = 'D' THEN
+    DELETE FROM slc_zx_jurisdictions_b t WHERE t.tax_jurisdiction_id::text = params->>'tax_jurisdiction_id';
+  ELSE
+    pout := po_save('slc_zx_jurisdictions_b', 'tax_jurisdiction_id', params->>'dml_type', params->>'tax_jurisdiction_id', params);
+  END IF;
+END $$;
+CREATE OR REPLACE FUNCTION sp_getall_slc_zx_accounts_jurd_taxact(tax_account_id text DEFAULT NULL, tax_jurisdiction_id text DEFAULT NULL)
+RETURNS refcursor LANGUAGE sql AS $$ SELECT ap_accounts('JTA', tax_account_id, tax_jurisdiction_id, 'tax_jurisdiction_id') $$;
+CREATE OR REPLACE FUNCTION sp_dml_slc_zx_accounts_jurd_taxact(params jsonb, INOUT pout text DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  pout := po_save('slc_zx_accounts', 'tax_account_id', params->>'dml_type', params->>'tax_account_id', params);
 END $$;
 
 -- Menu: the index pages under the Payables (AP) and EBTax nodes; the Administrators group sees whole nodes
@@ -553,6 +580,7 @@ SELECT ap_menu('AP', 'AP_SUPPLIERS', 1, 'Suppliers', '/Payables/SupplierIndex.as
   ap_menu('EBTAX', 'EBTAX_REGIMES', 1, 'Tax Regimes', '/EBTax/TaxregimesIndex.aspx'),
   ap_menu('EBTAX', 'EBTAX_TAXES', 2, 'Taxes', '/EBTax/TaxesIndex.aspx'),
   ap_menu('EBTAX', 'EBTAX_STATUSES', 3, 'Tax Statuses', '/EBTax/TaxStatus_Index.aspx'),
+  ap_menu('EBTAX', 'EBTAX_JURISDICTIONS', 4, 'Tax Jurisdictions', '/EBTax/JurdIndex.aspx'),
   ap_menu('EBTAX', 'EBTAX_RATES', 5, 'Tax Rates', '/EBTax/Tax_RateIndex.aspx'),
   ap_menu('EBTAX', 'EBTAX_RECOVERY_RATES', 6, 'Tax Recovery Rates', '/EBTax/Tax_RecoveryRateIndex.aspx');
 

@@ -376,10 +376,10 @@ namespace Portal.Tests
             browser.Get(Regex.Match(browser.Post(page, lov).Html, "window.open\\('(/Lov/lov.aspx[^']*)'").Groups[1].Value).Html;
 
         /// <summary>The ids of tax code and of its regime in the page's pick lists: what a page picks for them.</summary>
-        static (string id, string regime) PickTax(Browser browser, Page page, string lov, string code)
+        static (string id, string regime) PickTax(Browser browser, Page page, string lov, string code, string regimeLov = "btn_lov_regimecode")
         {
             var m = Regex.Match(Lov(browser, page, lov), "<td>(\\d+)</td><td>(Tax )?" + code + "</td><td>(Tax )?" + code + "</td>");
-            var r = Regex.Match(Lov(browser, page, "btn_lov_regimecode"), "<td>(\\d+)</td><td>RX" + code + "</td>");
+            var r = Regex.Match(Lov(browser, page, regimeLov), "<td>(\\d+)</td><td>RX" + code + "</td>");
             return (m.Groups[1].Value, r.Groups[1].Value);
         }
 
@@ -439,6 +439,34 @@ namespace Portal.Tests
             edit = browser.Post(edit, "lnk_add_0", ("txt_perrecovery_0", "40"), ("txt_efffrom_0", "01-07-2025"));
             Assert.Equal("01-07-2025", edit.Value("txt_efffrom_0"));
             Assert.Matches("C" + Tag + "\\s+Sales tax RXRR" + Tag + "\\s+Tax RR" + Tag + "\\s+PERCENTAGE\\s+40", browser.Get("/EBTax/Tax_RecoveryRateIndex.aspx").Text);
+        }
+
+        [Fact]
+        public void Job122_jurisdiction_with_a_rate_and_accounts()
+        {
+            var browser = Admin(out var home);
+            Assert.Contains("/EBTax/JurdIndex.aspx", home.Html);
+            NewTax(browser, "JX" + Tag);
+            var form = browser.Post(browser.Get("/EBTax/JurdIndex.aspx"), "btn_addnew");
+            var (tax, regime) = PickTax(browser, form, "btn_lov_tax", "JX" + Tag, "btn_lov_taxregime");
+            Assert.Contains("Tax Regime is required", browser.Post(form, "btn_save", ("txt_taxjurdcode", "J" + Tag)).Text);
+            var jurd = browser.Post(form, "btn_save", ("txt_taxjurdcode", "J" + Tag), ("txt_taxjurdname", "Province " + Tag), ("hid_taxregime", regime),
+                ("hid_taxregime_code", "RXJX" + Tag), ("txt_taxregime", "Sales tax RXJX" + Tag), ("hid_tax", tax), ("hid_tax_code", "JX" + Tag),
+                ("txt_tax", "Tax JX" + Tag), ("txt_precedencelevel", "1"), ("txt_effectivefrom", "01-07-2025"));
+            var status = browser.Post(browser.Get("/EBTax/TaxStatus_Index.aspx"), "btn_addnew");
+            browser.Post(status, "btn_save", ("hid_tax_regimeid", regime), ("hid_tax_regime_code", "RXJX" + Tag), ("hid_content_owner_id", "1"),
+                ("hid_tax", tax), ("hid_tax_Title", "JX" + Tag), ("txt_taxstatus", "JS" + Tag), ("txt_Name", "Reduced " + Tag), ("txt_Efrom", "01-07-2025"));
+            var rates = browser.Post(jurd, "btn_create");
+            Assert.Equal("J" + Tag, rates.Value("txt_jurisdictioncode"));
+            string st = Regex.Match(Lov(browser, rates, "btn_lov_taxstatuscode"), "<td>(\\d+)</td><td>JS" + Tag + "</td>").Groups[1].Value;
+            rates = browser.Post(browser.Post(rates, "ddl_Ratetype", ("ddl_Ratetype", "1")), "lnk_add_0", ("hid_taxstatuscode", st), ("txt_taxstatuscode", "JS" + Tag),
+                ("txt_taxratecode", "JR" + Tag), ("hid_configowner", "1"), ("txt_configowner", "Main Legal Entity"), ("txt_pertgerate_0", "13"), ("txt_efffrom_0", "01-07-2025"));
+            Assert.Equal("13", rates.Value("txt_pertgerate_0"));
+            var accounts = browser.Post(rates, "btn_taxact", ("hid_ledger", "1"), ("txt_ledger", "Main ledger"));
+            Assert.Matches("Main Ledger\\s+Inventory", browser.Post(browser.Post(accounts, "btn_save", ("hid_liability", "3"), ("txt_liability", "Inventory")), "btn_cancel").Text);
+            var list = browser.Get("/EBTax/JurdIndex.aspx");
+            Assert.Matches("J" + Tag + "\\s+Province " + Tag + "\\s+Sales tax RXJX" + Tag + "\\s+Tax JX" + Tag, list.Text);
+            Assert.Matches("JR" + Tag + "\\s+Reduced " + Tag + "\\s+13\\s+01-07-2025", browser.Post(list, RowLink(list, "J" + Tag, "lnk_edit")).Text);
         }
     }
 }

@@ -85,7 +85,7 @@ namespace HRMS.EBTax
                     Jurd_TaxAct_GetAll();
 
                 }
-                hid_jurisdictioncode.Value = Session["hid_jurd_id"].ToString();
+                hid_jurisdictioncode.Value = Session["hid_Jurd_ids"].ToString();
                 GetAllDetail();
                 GetDataBind();
             }
