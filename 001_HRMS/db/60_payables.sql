@@ -290,7 +290,7 @@ CREATE OR REPLACE VIEW ap_invoice_balances AS
   SELECT i.invoice_id, w.withheld, p.paid, i.invoice_amount - w.withheld - p.paid AS amount_remaining,
     CASE WHEN i.invoice_amount - w.withheld - p.paid <= 0 THEN 'Paid' WHEN p.paid > 0 THEN 'Partly paid' ELSE 'Unpaid' END AS status
   FROM ap_invoices_all i
-  CROSS JOIN LATERAL (SELECT coalesce(round(sum(i.invoice_amount * r.tax_rate / 100), 2), 0) AS withheld
+  CROSS JOIN LATERAL (SELECT round(coalesce(sum(i.invoice_amount * r.tax_rate / 100), 0), 2) AS withheld
     FROM sys_ap_awt_tax_rates_all r WHERE r.vendor_id = i.vendor_id AND (r.vendor_site_id IS NULL OR r.vendor_site_id = i.vendor_site_id)
       AND i.invoice_date BETWEEN coalesce(r.start_date, i.invoice_date) AND coalesce(r.end_date, i.invoice_date)
       AND i.invoice_amount BETWEEN coalesce(r.start_amount, i.invoice_amount) AND coalesce(r.end_amount, i.invoice_amount)) w

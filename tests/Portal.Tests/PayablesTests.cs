@@ -309,7 +309,7 @@ namespace Portal.Tests
             NewSupplier(browser, "Rpt" + Tag);
             NewInvoice(browser, Regex.Match(browser.Get("/Payables/SupplierIndex.aspx").Html, "<td>(\\d+)</td><td>Rpt" + Tag + "<").Groups[1].Value, "R" + Tag, "700");
             var report = browser.Post(browser.Get("/Payables/DeptWise_Invoices.aspx"), "btn_run", ("txt_frm", "01-01-2026"), ("txt_dateto", "31-12-2026"));
-            Assert.Contains("<td>Main Legal Entity</td><td>R" + Tag + "</td><td>01-06-2026</td><td>Rpt" + Tag + "</td><td>700</td><td>0</td><td>0</td><td>700</td><td>Unpaid</td>", report.Html);
+            Assert.Contains("<td>Main Legal Entity</td><td>R" + Tag + "</td><td>01-06-2026</td><td>Rpt" + Tag + "</td><td>700</td><td>0.00</td><td>0</td><td>700.00</td><td>Unpaid</td>", report.Html);
         }
 
         /// <summary>A tax regime for the seeded country in rupees, entered on the regime page.</summary>
