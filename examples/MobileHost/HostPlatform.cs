@@ -62,11 +62,9 @@ namespace MobileHost
                     try { item.callback(item.state); }
                     catch (Exception e) { Unhandled?.Invoke(e); }
                 }
-                if (queue.Count == 0)
-                {
-                    try { Idle?.Invoke(); }
-                    catch (Exception e) { Unhandled?.Invoke(e); }
-                }
+                // after every item, as a renderer sends Appearing within the push, before any reply the page awaits
+                try { Idle?.Invoke(); }
+                catch (Exception e) { Unhandled?.Invoke(e); }
             }
         }
     }
