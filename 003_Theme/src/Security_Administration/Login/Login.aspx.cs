@@ -107,6 +107,18 @@ namespace Theme.Security_Administration.Login
             try
             {
                 obj_db = new Database();
+                // The session values that Login1 sets and the pages this one leads to read (u_id, UA_Policy, ...)
+                SqlDataAdapter ada = new SqlDataAdapter("select UserId,person_id,UAccPolicyId, (select FIRST_NAME +' '+p.LAST_NAME from PER_ALL_PEOPLE as p where p.PERSON_ID=u.PERSON_ID and GETDATE() between EFFECTIVE_START_DATE and ISNULL(EFFECTIVE_END_DATE,GETDATE())) as Name from SMIM_UserProfile_ST as u where Username = @User", obj_db.GetConnection());
+                ada.SelectCommand.Parameters.AddWithValue("@User", tbx_User.Text);
+                ds = new DataSet();
+                ada.Fill(ds);
+                if (ds.Tables[0].Rows.Count > 0)
+                {
+                    Session["u_id"] = ds.Tables[0].Rows[0]["UserId"].ToString();
+                    Session["person_id"] = ds.Tables[0].Rows[0]["person_id"].ToString();
+                    Session["UA_Policy"] = ds.Tables[0].Rows[0]["UAccPolicyId"].ToString();
+                    Session["PersonName"] = ds.Tables[0].Rows[0]["Name"].ToString();
+                }
                 spParams = new SqlParameter[7];
                 spParams[0] = obj_db.dbParameter("@Session_Code", "0", "Int", "In");
                 spParams[1] = obj_db.dbParameter("@Session_Type", "W", "String", "In");
