@@ -483,6 +483,12 @@ CREATE TABLE sys_user_responsibility (
   resp_id integer, userid integer, date_from date, date_to date, last_updated_by integer, last_update_login integer,
   created_by integer, PRIMARY KEY (resp_id, userid)
 );
+-- admin and employee: a responsibility whose data group covers the seeded business group (their data-access scope)
+INSERT INTO sys_datagroup_mst (dg_code, dg_name, description) VALUES ('DG0', 'Main Business Group', 'All of the seeded business group');
+INSERT INTO sys_datagroup_dtl (dgd_code, dg_code, business_group_id) VALUES ('DG0-0', 'DG0', 1);
+WITH r AS (INSERT INTO sys_responsibility (resp_name, description, dg_code) VALUES ('Main Business Group', 'Main Business Group data', 'DG0')
+  RETURNING resp_id)
+INSERT INTO sys_user_responsibility (resp_id, userid, created_by) SELECT r.resp_id, u.userid, 1 FROM r, (VALUES (1), (2)) u(userid);
 
 CREATE OR REPLACE FUNCTION sp_get_sys_responsibility(resp_id text DEFAULT NULL)
 RETURNS TABLE ("RESP_ID" integer, "RESP_NAME" text, "DESCRIPTION" text, "MENUCODE" text, "MENU" text, "DG_CODE" text,

@@ -23,20 +23,33 @@ CREATE TABLE sys_pay_cost_allocation_keyflex (
   last_update_login integer, created_by integer
 );
 
--- The data a user may pick from (business groups, locations, organisations in force at the date)
+-- The data a user may pick from (business groups, locations, organisations in force at the date): what the data
+-- groups of the user's responsibilities current on the date cover. A scope row with no location covers all
+-- locations (a location names no business group) and the organisations of its business group
+CREATE OR REPLACE FUNCTION fn_get_dg_users(userid text, date text) RETURNS TABLE (business_group_id integer, location_id integer)
+LANGUAGE sql STABLE AS $$
+  SELECT d.business_group_id, d.location_id FROM sys_user_responsibility u JOIN sys_responsibility r ON r.resp_id = u.resp_id
+    JOIN sys_datagroup_dtl d ON d.dg_code = r.dg_code
+  WHERE u.userid::text = $1 AND coalesce(nullif($2, '')::date, current_date) BETWEEN coalesce(u.date_from, '-infinity') AND coalesce(u.date_to, 'infinity')
+    AND coalesce(nullif($2, '')::date, current_date) BETWEEN coalesce(r.date_from, '-infinity') AND coalesce(r.date_to, 'infinity')
+    AND coalesce(nullif($2, '')::date, current_date) BETWEEN coalesce(d.eff_start_date, '-infinity') AND coalesce(d.eff_end_date, 'infinity') $$;
 CREATE OR REPLACE FUNCTION fn_get_bg_users(userid text, date text) RETURNS TABLE (id integer, "desc" text)
 LANGUAGE sql STABLE AS $$
-  SELECT b.business_group_id, b.business_group_name FROM hr_business_group b ORDER BY 1 $$;
+  SELECT b.business_group_id, b.business_group_name FROM hr_business_group b
+  WHERE b.business_group_id IN (SELECT g.business_group_id FROM fn_get_dg_users($1, $2) g) ORDER BY 1 $$;
 CREATE OR REPLACE FUNCTION fn_get_loc_users(userid text, date text)
 RETURNS TABLE (id integer, "desc" text, location_id integer, location_code text, address_line_1 text,
   address_line_2 text, address_line_3 text) LANGUAGE sql STABLE AS $$
   SELECT l.location_id, l.location_code, l.location_id, l.location_code, coalesce(l.address_line_1, ''),
     coalesce(l.address_line_2, ''), coalesce(l.address_line_3, '')
-  FROM hr_locations l WHERE l.inactive_date IS NULL OR l.inactive_date > nullif($2, '')::date ORDER BY 1 $$;
+  FROM hr_locations l WHERE (l.inactive_date IS NULL OR l.inactive_date > nullif($2, '')::date)
+    AND EXISTS (SELECT 1 FROM fn_get_dg_users($1, $2) g WHERE g.location_id IS NULL OR g.location_id = l.location_id) ORDER BY 1 $$;
 CREATE OR REPLACE FUNCTION fn_get_org_users(userid text, date text) RETURNS TABLE (id integer, "desc" text)
 LANGUAGE sql STABLE AS $$
   SELECT o.organization_id, o.name FROM hr_organization_units o
-  WHERE nullif($2, '')::date BETWEEN coalesce(o.date_from, '-infinity') AND coalesce(o.date_to, 'infinity') ORDER BY 2 $$;
+  WHERE nullif($2, '')::date BETWEEN coalesce(o.date_from, '-infinity') AND coalesce(o.date_to, 'infinity')
+    AND EXISTS (SELECT 1 FROM fn_get_dg_users($1, $2) g WHERE g.business_group_id = o.business_group_id
+      AND (g.location_id IS NULL OR g.location_id = o.location_id)) ORDER BY 2 $$;
 
 -- Costing segments a screen (table) shows: SEGMENT1..10 of the key flex; their balance-account twins are
 -- SEGMENT11..20 (the same segment ten columns on). ROW_NO counts from 0: the pay process's GL transfer indexes
