@@ -117,14 +117,39 @@ namespace Portal.Tests
             Assert.DoesNotContain("<span>Security</span>", page.Html);
         }
 
+        // job 182 in a fresh browser: the console's sign-in alone opens the objects' edit page
         [Fact]
         public void The_security_console_signs_users_in_and_opens_the_objects()
         {
-            var (browser, console) = Open("/Security_Administration/Login/Login.aspx");
+            var browser = new Browser();
+            var console = browser.Get("/Security_Administration/Login/Login.aspx");
             Assert.Contains("User or Password is incorrect", browser.Post(console, "btnLogin", ("tbx_User", Users.Admin), ("tbx_password", "wrong")).Text);
             var objects = browser.Post(console, "btnLogin", ("tbx_User", Users.Admin), ("tbx_password", Users.AdminPassword));
             Assert.Equal("/SMAM/Objects/Index.aspx", objects.Path);
             Assert.Contains("/HR/Dashboard/AdminDashboard.aspx", objects.Text);
+            Assert.Contains("Object succesfully saved", browser.Post(New(browser, objects), "btnSave", ("txtObjectName", "/x10/" + Tag + ".aspx"), ("txtDesc", "CObj " + Tag)).Text);
+            var list = browser.Get(new Uri(objects.Url).PathAndQuery);
+            Assert.Contains("Object succesfully updated", browser.Post(browser.Post(list, RowLink(list, "CObj " + Tag, "lnkEdit")), "btnSave", ("txtDesc", "CObj2 " + Tag)).Text);
+        }
+
+        // job 182: a user who must change the password signs in at the console, changes it, and signs in with it
+        [Fact]
+        public void A_first_login_user_at_the_security_console_changes_the_password()
+        {
+            var (browser, index) = Open("/SMIM/User Access Policy/Index.aspx");
+            string policyId = browser.Post(New(browser, index), "btnSave", ("txtDesc", "FPol " + Tag), ("txtMinPass", "6"), ("txtMaxPass", "12"), ("txtExpire", "30"), ("txtWrong", "4")).Value("hidPolicyId");
+            var home = browser.Get("/See_all_notification.aspx");
+            browser.Post(New(browser, Go(browser, home, "/SMIM/User Group/Index.aspx")), "btnSave", ("txtGroupName", "FGrp " + Tag), ("ddlType", policyId));
+            browser.Post(New(browser, Go(browser, home, "/SMIM/User Profile/Index.aspx")), "btnSave", ("txtUserName", "f" + Tag), ("txtPassword", "Pass@" + Tag),
+                ("ddlPolicy", policyId), ("ddlStatus", "F"), ("txtFAQ1", "a"), ("txtFAQ2", "b"));
+
+            var user = new Browser();
+            var first = user.Post(user.Get("/Security_Administration/Login/Login.aspx"), "btnLogin", ("tbx_User", "f" + Tag), ("tbx_password", "Pass@" + Tag));
+            Assert.Equal("/First_login.aspx", first.Path);
+            user.Post(first, "btnSave", ("txt_CurrentPass", "Pass@" + Tag), ("txt_new_pass", "New@" + Tag), ("txt_confirm_pass", "New@" + Tag), ("txt_f_answer", "a"), ("txt_s_answer", "b"));
+            var again = new Browser();
+            var objects = again.Post(again.Get("/Security_Administration/Login/Login.aspx"), "btnLogin", ("tbx_User", "f" + Tag), ("tbx_password", "New@" + Tag));
+            Assert.Equal("/SMAM/Objects/Index.aspx", objects.Path);
         }
 
         [Fact]
@@ -210,6 +235,40 @@ namespace Portal.Tests
             var given = browser.Get(WebUtility.HtmlDecode(link));
             Assert.Equal(Users.Employee, given.Value("txt_Username"));
             Assert.Contains("successfully saved", browser.Post(given, "btnSave", ("ddl_resp", id), ("txt_DATE_FROM", "01-01-2024")).Text);
+        }
+
+        // jobs 171 to 173: a user picks from what the data groups of the user's current responsibilities cover
+        [Fact]
+        public void A_responsibility_scoped_to_one_location_limits_the_users_lists_until_it_ends()
+        {
+            var (browser, index) = Open("/SYS/Data Group/Index.aspx");
+            browser.Post(New(browser, index), "btnSave", ("txt_DG_NAME", "LDG " + Tag));
+            var list = browser.Get(new Uri(index.Url).PathAndQuery);
+            var group = browser.Post(list, RowLink(list, "LDG " + Tag, "lnkEdit"));
+            browser.Post(New(browser, group), "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("ddl_LOCATION_ID", "2"), ("txt_EFF_START_DATE", "01-01-2024"));
+            var home = browser.Get("/See_all_notification.aspx");
+            string resp = browser.Post(New(browser, Go(browser, home, "/SYS/RESPONSIBILITY/Index.aspx")), "btnSave", ("txt_RESP_NAME", "LResp " + Tag), ("ddl_DG_CODE", group.Value("hid_DG_CODE"))).Value("hid_RESP_ID");
+            var user = browser.Post(New(browser, Go(browser, home, "/SMIM/User Profile/Index.aspx")), "btnSave", ("txtUserName", "l" + Tag), ("txtPassword", "Pass@" + Tag),
+                ("ddlPolicy", "1"), ("txtFAQ1", "a"), ("txtFAQ2", "b"));
+            var given = browser.Get(WebUtility.HtmlDecode(Regex.Match(user.Html, "href=\"(/SYS/RESPONSIBILITY/SYS_USER_RESPONSIBILITY.aspx[^\"]*)\"").Groups[1].Value));
+            given = browser.Post(given, "btnSave", ("ddl_resp", resp), ("txt_DATE_FROM", "01-01-2024"));
+
+            // the organisation page's business groups and location pick-list
+            Func<(string, string)> lists = () =>
+            {
+                var scoped = new Browser();
+                scoped.Login("l" + Tag, "Pass@" + Tag);
+                var org = scoped.Post(New(scoped, scoped.Get("/HR/Organization/Index.aspx")), "btn_lov_loc");
+                return (Regex.Match(org.Html, "ddl_BUSINESS_GROUP_ID\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Value, scoped.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Html);
+            };
+            var (groups, locations) = lists();
+            Assert.Contains("Main Business Group", groups);
+            Assert.Contains(">BO<", locations);
+            Assert.DoesNotContain(">HO<", locations);
+            browser.Post(given, "btnSave", ("txt_DATE_TO", DateTime.Today.AddDays(-1).ToString("dd-MM-yyyy")));
+            (groups, locations) = lists();
+            Assert.DoesNotContain("Main Business Group", groups);
+            Assert.DoesNotContain(">BO<", locations);
         }
 
         [Fact]
