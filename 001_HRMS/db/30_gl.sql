@@ -722,7 +722,8 @@ RETURNS TABLE (id text, "desc" text) LANGUAGE sql STABLE AS $$
 
 -- Job 85: GL accounts (code combinations). The account page sends the account id as the segments' values joined
 -- by '-' (in the order of the GL segments' columns) and no segment values: each empty segment column is filled
--- from its part of the account id. (The page sends 116 arguments; the stand-in passes the ones declared here.)
+-- from its part of the account id; an account sent with no type takes the type of its natural-account segment's value
+-- (the segment qualified NATURAL). (The page sends 116 arguments; the stand-in passes the ones declared here.)
 -- the n-th part of a value split at a delimiter (an account's segment)
 CREATE OR REPLACE FUNCTION fn_get_segment_value(value text, delimiter text, n integer) RETURNS text
   LANGUAGE sql IMMUTABLE AS 'SELECT split_part($1, $2, $3)';
@@ -816,6 +817,12 @@ BEGIN
       EXECUTE format('UPDATE gl_code_combinations SET %I = coalesce(nullif(%I, %L), $1) WHERE code_combination_id = $2',
         lower(s.seg_column), lower(s.seg_column), '') USING s.part, p_out;
     END LOOP;
+    UPDATE gl_code_combinations c SET account_type = v.account_type
+    FROM sys_flex_segments g JOIN sys_flex_segments_qlf q ON q.seg_id = g.seg_id AND q.screen_name = 'NATURAL'
+      JOIN fnd_flex_value_sets vs ON vs.flex_value_set_name = g.seg_value_set
+      JOIN fnd_flex_values v ON v.flex_value_set_id = vs.flex_value_set_id
+    WHERE c.code_combination_id = p_out AND coalesce(c.account_type, '') = '' AND g.qualifier_lookup_type = 'GL_QUAL_LST'
+      AND v.flex_value = to_jsonb(c) ->> lower(g.seg_column);
   END IF;
 END $$;
 
@@ -1032,6 +1039,8 @@ SELECT s.flex_value_set_id, v.val, v.d, v.d, 'Y', 'N', 'Y', v.t, '2000-01-01' FR
 INSERT INTO sys_flex_segments (seg_code, seg_name, seg_prompt, seg_column, seg_value_set, is_enable, is_visible, qualifier_lookup_type)
 VALUES (1, 'Company', 'Company', 'SEGMENT1', 'COMPANY', 'Y', 'Y', 'GL_QUAL_LST'),
   (2, 'Account', 'Account', 'SEGMENT2', 'ACCOUNT', 'Y', 'Y', 'GL_QUAL_LST');
+INSERT INTO sys_flex_segments_qlf (seg_id, screen_name, creation_date, created_by)
+SELECT seg_id, 'NATURAL', localtimestamp, 1 FROM sys_flex_segments WHERE seg_value_set = 'ACCOUNT' AND qualifier_lookup_type = 'GL_QUAL_LST';
 
 -- Seed: the lookups the GL pages bind (territories, year types, statuses, account types, segment columns and
 -- qualifiers, rate types)

@@ -40,7 +40,7 @@ namespace Portal.Tests
 
         /// <summary>Enters a journal on the journal page: lines of (account, debit, credit), each added with the row's add
         /// link (which finds the account), then saved. Returns the saved page.</summary>
-        static Page EnterJournal(Browser b, Page journal, string name, string date, string period, params (string acc, string dr, string cr)[] lines)
+        internal static Page EnterJournal(Browser b, Page journal, string name, string date, string period, params (string acc, string dr, string cr)[] lines)
         {
             var page = journal;
             for (int i = 0; i < lines.Length; i++)
@@ -142,7 +142,7 @@ namespace Portal.Tests
         }
 
         /// <summary>Runs the report opened from the menu with the fields given; the cells of its row that holds text.</summary>
-        static string[] ReportRow(Browser b, string url, string text, params (string, string)[] fields)
+        internal static string[] ReportRow(Browser b, string url, string text, params (string, string)[] fields)
         {
             var report = b.Post(b.Get(url), "btn_run", fields);
             string row = Regex.Match(report.Html, "<tr>(?:(?!</tr>).)*<td>" + Regex.Escape(text) + "</td>.*?</tr>", RegexOptions.Singleline).Value;

@@ -212,6 +212,23 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Job85_account_made_on_the_page_is_reported_by_its_values_type()
+        {
+            var (b, index) = Open("/GL/GL_Code_Combination/GL_Accounts_Index.aspx");
+            string value = Unique("6");
+            var set = RowCommand(b, RowCommand(b, b.Get("/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx"), "COA", "lnk_edit"), "ACCOUNT", "lnk_edit");
+            b.Post(b.Post(set, "btn_add_detail"), "btn_save", ("txt_val", value), ("txt_flx_val_mean", "Travel"), ("txt_desc", "Travel"), ("ddl_acc_type", "E"));
+            var made = b.Post(b.Post(index, "btn_addnew"), "btn_rpt_load", ("ddl_r_value_0", "01"), ("ddl_r_value_1", value));
+            Assert.Contains("successfully saved", b.Post(made, "btn_save").Text);
+            var journal = GlJournalTests.EnterJournal(b, b.Get("/Journal.aspx"), value, "27-10-2026", "Oct-26", ("01-" + value, "230", ""), ("01-1000", "", "230"));
+            Assert.Contains("Transaction Posted Successfully", b.Post(journal, "btn_post").Text);
+            var range = new[] { ("txt_date_frm", "27-10-2026"), ("txt_date_to", "27-10-2026") };
+            Assert.Equal(new[] { "Expense", "01-" + value, "Head Office-Travel", "230" },
+                GlJournalTests.ReportRow(b, "/GL/Reports/RPT_Profit_and_Loss.aspx", "01-" + value, range));
+            Assert.Equal("230", GlJournalTests.ReportRow(b, "/GL/RPT_Expense/RPT_Expense.aspx", value + " line 0", range)[5]);
+        }
+
+        [Fact]
         public void Job86_alias_names_an_account()
         {
             var (b, index) = Open("/GL/Alias/Aliases_Index.aspx");
