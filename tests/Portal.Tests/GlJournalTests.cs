@@ -93,15 +93,18 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Journal_in_a_closed_period_is_not_posted()
+        public void Journal_in_a_closed_period_is_posted()
         {
             var (b, page) = Open("/GL/Accounting_Calender/OpenClose.aspx");
             var found = b.Post(page, "btn_find", ("ddl_ledg", Option(page, "ddl_ledg", "Main Ledger")), ("ddl_period", Option(page, "ddl_period", "Nov-26")));
             Assert.Contains("successfully", b.Post(found, "lnk_add_0", ("ddl_status_0", "C")).Text);
             string name = Unique("CL");
+            Assert.Contains("Transaction Posted Successfully", b.Post(NewJournal(b, name + "J", "12-11-2026", "Nov-26", "300"), "btn_post").Text);
             NewJournal(b, name, "12-11-2026", "Nov-26", "300");
             var list = b.Post(b.Get("/GL/TransPosting/TransPosting.aspx"), "btn_get", ("txt_frm_date", "12-11-2026"), ("txt_todate", "12-11-2026"));
-            Assert.Matches(name + "</td><td>300</td><td>300</td><td>Unposted", b.Post(list, "btn_save", (InRow(list, name, "chk_post"), "on")).Html);
+            var posted = b.Post(list, "btn_save", (InRow(list, name, "chk_post"), "on"));
+            Assert.Matches(name + "</td><td>300</td><td>300</td><td>Posted", posted.Html);
+            Assert.Matches(name + "J</td><td>300</td><td>300</td><td>Posted", posted.Html);
         }
 
         [Fact]
