@@ -99,7 +99,7 @@
     <asp:Button ID="btn_rev" runat="server" Text="Reverse" CssClass="btn btn-warning btn-sm" Visible="false" CausesValidation="false" OnClick="btn_rev_Click" />
     <asp:Button ID="btn_roll_bck" runat="server" Text="Roll Back" CssClass="btn btn-danger btn-sm" Visible="false" CausesValidation="false" OnClick="btn_roll_bck_Click" />
     <asp:Button ID="btn_prnt" runat="server" Text="Print" CssClass="btn btn-default btn-sm" CausesValidation="false" OnClick="btn_prnt_Click" />
-    <asp:Button ID="btn_detail" runat="server" Text="Line Detail" CssClass="btn btn-default btn-sm" Visible="false" CausesValidation="false" OnClick="btn_detail_Click" />
+    <asp:Button ID="btn_detail" runat="server" Text="Line Detail" CssClass="btn btn-default btn-sm" CausesValidation="false" OnClick="btn_detail_Click" />
     <asp:Button ID="btn_cl" runat="server" Text="Clear" CssClass="btn btn-default btn-sm" CausesValidation="false" OnClick="btn_cl_Click" />
     <asp:Button ID="btn_clear" runat="server" Text="New" CssClass="btn btn-default btn-sm" CausesValidation="false" OnClick="btn_clear_Click" />
     <asp:Button ID="btn_cancel" runat="server" Text="Back" CssClass="btn btn-default btn-sm" CausesValidation="false" OnClick="btn_cancel_Click" />

@@ -108,6 +108,20 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Job92_line_detail_adds_a_line_to_the_saved_journal()
+        {
+            var (b, index) = Open("/Journal_Index.aspx");
+            string name = Unique("LD");
+            var detail = b.Post(NewJournal(b, name, "16-03-2026", "Mar-26", "250"), "btn_detail");
+            Assert.EndsWith("/journal_detail.aspx", detail.Path);
+            Assert.Contains("successfully saved", b.Post(detail, "btn_save", ("txt_debit", "40"), ("txt_dtl_desc", name + " detail")).Text);
+            var list = b.Post(b.Get(index.Path), "btn", ("txt_frm", "16-03-2026"), ("txt_to", "16-03-2026"));
+            var journal = RowCommand(b, list, name, "lnk_edit");
+            Assert.Equal(new[] { name + " line 1", name + " detail" }, new[] { journal.Value("txt_a_desc_1"), journal.Value("txt_a_desc_2") });
+            Assert.Equal("40.00", journal.Value("txt_debit_2"));
+        }
+
+        [Fact]
         public void Job96_ticked_unposted_journal_is_reversed()
         {
             var (b, page) = Open("/Halfday.aspx");
