@@ -479,8 +479,9 @@ INSERT INTO pay_element_entry_values (element_entry_value_id, effective_start_da
 
 -- GL transfer set-up: an open GL period of the GL journals' calendar (31_gl_journals.sql, whose ledger the page takes) for
 -- each payroll period it lacks, the two accounts the payroll posts to, and the
--- costing: E413's department names the company (01) and posts to GL, the element links name the cost centres (100
--- expense, 200 balance), the payroll the balancing company (keys of their own: the sequences stay as the
+-- costing: E413's department names the company (01) and posts to GL, the element links name the cost centre (100
+-- expense); each of the three names the balancing company and cost centre (01, 200: segment11, segment12), so that
+-- the transfer forms the balance account whatever link it reads (keys of their own: the sequences stay as the
 -- modules that own these tables left them)
 INSERT INTO gl_periods (period_set_id, period_name, start_date, end_date, status)
 SELECT (SELECT g.period_set_id FROM gl_period_sets g WHERE g.period_set_name = 'Main Calendar'), to_char(t.start_date, 'Mon-YY'),
@@ -490,8 +491,8 @@ FROM per_time_periods t WHERE t.payroll_id = 1
 INSERT INTO gl_code_combinations (code_combination_id, account_id, description)
 VALUES (4101, '01-100', 'Main company-Administration'), (4102, '01-200', 'Main company-Operations');
 WITH k AS (INSERT INTO sys_pay_cost_allocation_keyflex (cost_allocation_keyflex_id, concatenated_segments, enabled_flag, segment1,
-    segment2, segment11, segment12) VALUES (4101, '01', 'Y', '01', NULL, NULL, NULL), (4102, '100.200', 'Y', NULL, '100', NULL, '200'),
-    (4103, '.01', 'Y', NULL, NULL, '01', NULL) RETURNING cost_allocation_keyflex_id id, concatenated_segments c),
+    segment2, segment11, segment12) VALUES (4101, '01', 'Y', '01', NULL, '01', '200'), (4102, '100.200', 'Y', NULL, '100', '01', '200'),
+    (4103, '.01', 'Y', NULL, NULL, '01', '200') RETURNING cost_allocation_keyflex_id id, concatenated_segments c),
 o AS (INSERT INTO hr_organization_units (organization_id, name, business_group_id, location_id, date_from, type,
     cost_allocation_keyflex_id, attribute1) SELECT 413, 'Payroll Accounts', 1, 1, '2000-01-01', '3', k.id,
     f.flex_value_id::text FROM k, fnd_flex_values f

@@ -93,6 +93,13 @@ namespace Portal.Tests
         public void Processed_payroll_goes_to_GL_and_is_kept()
         {
             var (browser, page) = Open("/monthly_pay_process.aspx");
+            // an earning linked on the link page has a costing key without balancing segments, as the transfer may read last
+            string bonus = "Bonus " + Run;
+            browser.Post(browser.Get("/PAYROLL/Element Type/PAY_ELEMENT_TYPES.aspx"), "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"),
+                ("txt_ELEMENT_NAME", bonus), ("txt_DESCRIPTION", bonus), ("ddl_CLASSIFICATION_ID", "1"), ("txt_EFFECTIVE_START_DATE", "01-01-2025"));
+            var link = browser.Get("/PAYROLL/Element Link/PAY_ELEMENT_LINKS.aspx");
+            browser.Post(link, "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("chk_LINK_TO_ALL_PAYROLLS_FLAG", "on"),
+                ("ddl_ELEMENT_TYPE_ID", Regex.Match(link.Html, "<option value=\"(\\d+)\">" + bonus + "<").Groups[1].Value));
             var list = browser.Post(page, "btn_run", Period(browser, page, 6));
             var chk = (RowControl(list, "E413", "chk_payroll"), "on");
             if (RowText(list, "E413").Contains("Open"))   // a later run of the tests finds the period transferred
@@ -104,6 +111,13 @@ namespace Portal.Tests
             Assert.Matches("GL Transfer (Successfully|Already) Processed of Payroll Monthly Payroll", gl.Text);
             Assert.DoesNotContain("Error", gl.Text);
             Assert.Contains("because GL Transfer has been Processed", browser.Post(gl, RowControl(gl, "E413", "lnk_roll")).Text);
+            // the journal balances (earnings and tax debited, tax and the payable credited) and posts from the journal page
+            string month = DateTime.Today.AddMonths(-6).ToString("MMM-yy", CultureInfo.InvariantCulture), name = "Salary Payable " + month;
+            var journals = browser.Post(browser.Get("/Journal_Index.aspx"), "btn", ("txt_frm", "01-01-2000"), ("txt_to", DateTime.Today.ToString("dd-MM-yyyy")));
+            Assert.Matches(name + "</td><td>[^<]*</td><td>" + month + "</td><td>157,500.00</td><td>157,500.00</td>", journals.Html);
+            string row = Regex.Match(journals.Html, "<tr>(?:(?!</tr>).)*>" + name + "<.*?</tr>", RegexOptions.Singleline).Value;
+            var journal = browser.Post(journals, Regex.Match(row, "id=\"([^\"]*lnk_edit[^\"]*)\"").Groups[1].Value);
+            Assert.Contains("Transaction Posted Successfully", browser.Post(journal, "btn_post").Text);
         }
 
         [Fact]
