@@ -40,7 +40,7 @@ namespace Portal.Tests
 
         /// <summary>Enters a journal on the journal page: lines of (account, debit, credit), each added with the row's add
         /// link (which finds the account), then saved. Returns the saved page.</summary>
-        static Page EnterJournal(Browser b, Page journal, string name, string date, string period, params (string acc, string dr, string cr)[] lines)
+        internal static Page EnterJournal(Browser b, Page journal, string name, string date, string period, params (string acc, string dr, string cr)[] lines)
         {
             var page = journal;
             for (int i = 0; i < lines.Length; i++)
@@ -93,15 +93,32 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Journal_in_a_closed_period_is_not_posted()
+        public void Journal_in_a_closed_period_is_posted()
         {
             var (b, page) = Open("/GL/Accounting_Calender/OpenClose.aspx");
             var found = b.Post(page, "btn_find", ("ddl_ledg", Option(page, "ddl_ledg", "Main Ledger")), ("ddl_period", Option(page, "ddl_period", "Nov-26")));
             Assert.Contains("successfully", b.Post(found, "lnk_add_0", ("ddl_status_0", "C")).Text);
             string name = Unique("CL");
+            Assert.Contains("Transaction Posted Successfully", b.Post(NewJournal(b, name + "J", "12-11-2026", "Nov-26", "300"), "btn_post").Text);
             NewJournal(b, name, "12-11-2026", "Nov-26", "300");
             var list = b.Post(b.Get("/GL/TransPosting/TransPosting.aspx"), "btn_get", ("txt_frm_date", "12-11-2026"), ("txt_todate", "12-11-2026"));
-            Assert.Matches(name + "</td><td>300</td><td>300</td><td>Unposted", b.Post(list, "btn_save", (InRow(list, name, "chk_post"), "on")).Html);
+            var posted = b.Post(list, "btn_save", (InRow(list, name, "chk_post"), "on"));
+            Assert.Matches(name + "</td><td>300</td><td>300</td><td>Posted", posted.Html);
+            Assert.Matches(name + "J</td><td>300</td><td>300</td><td>Posted", posted.Html);
+        }
+
+        [Fact]
+        public void Job92_line_detail_adds_a_line_to_the_saved_journal()
+        {
+            var (b, index) = Open("/Journal_Index.aspx");
+            string name = Unique("LD");
+            var detail = b.Post(NewJournal(b, name, "16-03-2026", "Mar-26", "250"), "btn_detail");
+            Assert.EndsWith("/journal_detail.aspx", detail.Path);
+            Assert.Contains("successfully saved", b.Post(detail, "btn_save", ("txt_debit", "40"), ("txt_dtl_desc", name + " detail")).Text);
+            var list = b.Post(b.Get(index.Path), "btn", ("txt_frm", "16-03-2026"), ("txt_to", "16-03-2026"));
+            var journal = RowCommand(b, list, name, "lnk_edit");
+            Assert.Equal(new[] { name + " line 1", name + " detail" }, new[] { journal.Value("txt_a_desc_1"), journal.Value("txt_a_desc_2") });
+            Assert.Equal("40.00", journal.Value("txt_debit_2"));
         }
 
         [Fact]
@@ -142,7 +159,7 @@ namespace Portal.Tests
         }
 
         /// <summary>Runs the report opened from the menu with the fields given; the cells of its row that holds text.</summary>
-        static string[] ReportRow(Browser b, string url, string text, params (string, string)[] fields)
+        internal static string[] ReportRow(Browser b, string url, string text, params (string, string)[] fields)
         {
             var report = b.Post(b.Get(url), "btn_run", fields);
             string row = Regex.Match(report.Html, "<tr>(?:(?!</tr>).)*<td>" + Regex.Escape(text) + "</td>.*?</tr>", RegexOptions.Singleline).Value;
