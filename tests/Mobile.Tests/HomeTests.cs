@@ -104,7 +104,7 @@ namespace Mobile.Tests
 
             LogIn("braleren", "emp1", "emp1pass");
             AppDriver.Wait(() => Shows("lstLeaveApplication", "21/12/2026 | 23/12/2026 | Approved"));
-            AppDriver.Wait(() => Shows("lstHLstView", "LeaveType = PL, LeaveBalance = 9.00"));
+            AppDriver.Wait(() => Shows("lstHLstView", "PL 9.00"));
             AppDriver.Wait(() => Shows("StkForEvents", "ANNUAL DAY"));
             AppDriver.Wait(() => Shows("MainView", "Mon"));
         }

@@ -23,7 +23,8 @@ namespace HRMS.Controls
             if (ItemsSource == null) return;
             foreach (var item in ItemsSource)
             {
-                var text = item is Tuple<string, string> pair ? pair.Item1 + "\n" + pair.Item2 : Convert.ToString(item);
+                var type = item.GetType();   // the dashboard's pairs are Tuples (offline) or { LeaveType, LeaveBalance } (online)
+                var text = item is Tuple<string, string> pair ? pair.Item1 + "\n" + pair.Item2 : type.GetProperty("LeaveType").GetValue(item) + "\n" + type.GetProperty("LeaveBalance").GetValue(item);
                 strip.Children.Add(new Label { Text = text, HorizontalTextAlignment = TextAlignment.Center });
             }
         }
