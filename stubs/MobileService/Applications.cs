@@ -86,6 +86,10 @@ public static class Applications
     static LeaveApp? Overlap(Store store, string empCd, DateTime from, DateTime to) =>
         All(store).FirstOrDefault(a => a.EmpCd == empCd && (a.Kind == "LA" || a.Kind == "OD") && a.Status != "R" && Api.Date(a.FromDt) <= to && from <= Api.Date(a.ToDt));
 
+    /// <summary>The approved leave or on-duty application that covers the day (the employee's month and the team's day).</summary>
+    public static LeaveApp? Away(Store store, string empCd, DateTime day) =>
+        All(store).FirstOrDefault(a => a.EmpCd == empCd && (a.Kind == "LA" || a.Kind == "OD") && a.Status == "A" && Api.Date(a.FromDt) <= day && day <= Api.Date(a.ToDt));
+
     static LeaveApp Add(Store store, LeaveApp a)
     {
         a.AppNo = All(store).Select(x => x.AppNo).DefaultIfEmpty().Max() + 1;
@@ -119,7 +123,7 @@ public static class Applications
     {
         var date = D(day);
         var (i, o) = Punches(store, e.EmpCode, date);
-        var away = All(store).FirstOrDefault(a => a.EmpCd == e.EmpCode && (a.Kind == "LA" || a.Kind == "OD") && a.Status == "A" && Api.Date(a.FromDt) <= day && day <= Api.Date(a.ToDt));
+        var away = Away(store, e.EmpCode, day);
         var holiday = store.Table<Attendance.HolidayRow>("holidays").FirstOrDefault(h => h.HolidayDate == date);
         var remark = i != "" && o != "" ? "Full Day Present" : away?.Kind == "LA" ? "Full Day Leave" : away != null ? "On Duty" : holiday != null ? "Paid Holiday."
             : day.DayOfWeek == DayOfWeek.Sunday ? "Weekly Off : Sunday" : "Absent";

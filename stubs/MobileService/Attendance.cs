@@ -1,5 +1,5 @@
 // Stands in for the attendance part of HRMSMobileService.svc: an employee's month, day by day, from the
-// punches recorded, the holidays, the approved leave and the Sunday weekly off; the sites, check-in and
+// punches recorded, the holidays, the approved leave or on duty and the Sunday weekly off; the sites, check-in and
 // check-out posted with the phone's position (and selfie), their history and the manager's team view; the
 // payslip of a month; the daily time sheet; the holiday list.
 using System.Globalization;
@@ -141,20 +141,20 @@ public static class Attendance
     public sealed record Day(string AttendanceDt, string EmpCd, string EmpNm, string InTime, string OutTime, string WorkingHrs, string LateArrival,
         string EarlyDeparture, string OverTime, string Shift, string Remark, string Reason);
 
-    /// <summary>The employee's month day by day: present (checked in and out), on approved leave, a holiday, the Sunday off, or absent.</summary>
+    /// <summary>The employee's month day by day: present (checked in and out), on approved leave or on duty, a holiday, the Sunday off, or absent.</summary>
     public static List<Day> Month(Store store, Employee e, int year, int month) =>
         Enumerable.Range(1, DateTime.DaysInMonth(year, month)).Select(d => new DateTime(year, month, d)).Select(day =>
         {
             var date = day.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
             var punches = store.Table<Punch>("punches").Where(p => p.EmpCd == e.EmpCode && p.Date == date).OrderBy(p => p.Time).ToList();
             string inTime = Hm(punches.FirstOrDefault(p => p.Type == "CheckIn")?.Time), outTime = Hm(punches.LastOrDefault(p => p.Type == "CheckOut")?.Time);
-            var leave = Applications.Leaves(store).FirstOrDefault(a => a.EmpCd == e.EmpCode && a.Status == "A" && Api.Date(a.FromDt) <= day && day <= Api.Date(a.ToDt));
+            var leave = Applications.Away(store, e.EmpCode, day);
             var holiday = store.Table<HolidayRow>("holidays").FirstOrDefault(h => h.HolidayDate == date);
-            var remark = inTime != "" && outTime != "" ? "Full Day Present" : leave != null ? "Full Day Leave" : holiday != null ? "Paid Holiday."
+            var remark = inTime != "" && outTime != "" ? "Full Day Present" : leave?.Kind == "LA" ? "Full Day Leave" : leave != null ? "On Duty" : holiday != null ? "Paid Holiday."
                 : day.DayOfWeek == DayOfWeek.Sunday ? "Weekly Off : Sunday" : "Absent";
             var hours = inTime != "" && outTime != "" ? (TimeSpan.Parse(outTime) - TimeSpan.Parse(inTime)).ToString(@"hh\:mm") : "";
             return new Day(date, e.EmpCode, e.EmpName, inTime, outTime, hours, "", "", "", "General", remark,
-                leave != null ? Applications.LeaveName(store, leave.LeaveCd) : holiday?.Holiday ?? "");
+                leave == null ? holiday?.Holiday ?? "" : leave.Kind == "LA" ? Applications.LeaveName(store, leave.LeaveCd) : leave.PlaceNm);
         }).ToList();
 
     /// <summary>The payslip of a month that has ended: the gross of seed.json's salaries paid for the days not absent.</summary>
@@ -168,7 +168,7 @@ public static class Attendance
         {
             "Payslip for " + new DateTime(year, month, 1).ToString("MMMM yyyy", CultureInfo.InvariantCulture), "",
             $"Employee: {e.EmpCode} - {e.EmpName}", $"Designation: {e.Designation}", $"Department: {e.Department}", "",
-            $"Days in month: {days.Count}", $"Present: {Count("Full Day Present")}", $"Leave: {Count("Full Day Leave")}", $"Holidays: {Count("Paid Holiday")}",
+            $"Days in month: {days.Count}", $"Present: {Count("Full Day Present")}", $"Leave: {Count("Full Day Leave")}", $"On duty: {Count("On Duty")}", $"Holidays: {Count("Paid Holiday")}",
             $"Weekly off: {Count("Weekly Off")}", $"Absent: {absent}", $"Paid days: {paid}", "",
             $"Gross salary: {Api.Amount(gross)}", $"Net pay: {Api.Amount(Math.Round(gross * paid / days.Count, 2))}",
         });

@@ -134,7 +134,7 @@ namespace Mobile.Tests
         }
 
         // emp2 applies for a day on duty at that place.
-        static void OnDuty(string pname, string place, string date)
+        internal static void OnDuty(string pname, string place, string date)
         {
             Form(pname, "emp2", "OD Application");
             AppDriver.Type("EntryPlaceName", place);
@@ -166,7 +166,7 @@ namespace Mobile.Tests
         }
 
         // The approver's pending list of one kind, on the approval page from the menu.
-        static void Approvals(string pname, string user, string kind, string list, string row)
+        internal static void Approvals(string pname, string user, string kind, string list, string row)
         {
             LogIn(pname, user);
             Open<HRMS.View.Leave.ApplicationApproval>("Application Approval New");

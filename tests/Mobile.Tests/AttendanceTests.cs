@@ -243,6 +243,33 @@ namespace Mobile.Tests
             }
         }
 
+        [Fact]
+        public void AnOnDutyDayApprovedIsOnDutyInTheMonthAndPaidInThePayslip()
+        {
+            var month = DateTime.Now.AddMonths(-1);
+            var day = new DateTime(month.Year, month.Month, 12);   // no holiday, no other test's application
+            if (day.DayOfWeek == DayOfWeek.Sunday) day = day.AddDays(1);
+            ApplicationTests.OnDuty("silver", "Ranjangaon site", day.ToString("dd/MM/yyyy"));
+            ApplicationTests.Approvals("silver", "mgr1", "OD Application", "lstODNotificationDetailsNew", "Ranjangaon site");
+            MobileHostRunner.Tap("Ranjangaon site");
+            Assert.Contains("approved", Alert(() => AppDriver.Click("btnApprove")));
+
+            LogIn("lorrobex", "emp2");
+            Open<HRMS.View.Attendance.AttendanceCalendar>("Attendance Payslip", "Attendance Calendar");
+            var cal = AppDriver.Wait(() => MobileHostRunner.Find<HRMS.View.Attendance.Calendar>("cal"));
+            MobileHostRunner.Tap("<");
+            AppDriver.Wait(() => cal.MonthRecords?.FirstOrDefault()?.AttendanceDt == day.AddDays(1 - day.Day).ToString("dd/MM/yyyy") && ((Grid)((StackLayout)cal.Content).Children[1])
+                .Children.OfType<Label>().Single(l => l.Text == day.Day.ToString()).BackgroundColor.ToHex() == "#FF556B2F");   // the legend's On Duty
+            Open<HRMS.View.Attendance.Payslip>("Attendance Payslip", "Download Payslip");
+            MobileHostRunner.Pick("MonthPicker1", month.ToString("MMMM"));
+            MobileHostRunner.Pick("YearPicker1", month.Year.ToString());
+            MobileHostRunner.Tap("imgSearch_Android");
+            AppDriver.Wait(() => Text("lblSuccessMsg") == "The payslip has been mailed to you");
+            var link = Logged(() => MobileHostRunner.Tap("btnDownload"), l => l.StartsWith("open uri: ")).Substring(10);
+            using (var http = new System.Net.Http.HttpClient())
+                Assert.Contains("(On duty: 1)", System.Text.Encoding.ASCII.GetString(http.GetByteArrayAsync(link).Result));
+        }
+
         // A day of its own for a test's time sheet (an entry may not overlap another of its day).
         static DateTime SheetDay => DateTime.Today.AddDays(-new Random().Next(1, 3000));
 
