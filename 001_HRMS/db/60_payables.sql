@@ -305,8 +305,8 @@ BEGIN
 END $$;
 CREATE OR REPLACE FUNCTION sp_dml_ap_invoice_distributions_all(params jsonb, INOUT p_out text DEFAULT NULL) LANGUAGE plpgsql AS $$
 BEGIN
-  IF params->>'dml' = 'I' THEN
-    p_out := po_save('ap_invoice_distributions_all', 'distribution_line_number', 'I', NULL, params);
+  IF params->>'dml' = 'I' OR params->>'distribution_line_number' <> '' THEN
+    p_out := po_save('ap_invoice_distributions_all', 'distribution_line_number', params->>'dml', params->>'distribution_line_number', params);
   END IF;
 END $$;
 CREATE OR REPLACE FUNCTION sp_getall_ap_holds_all(invoice_id text DEFAULT NULL, hold_id text DEFAULT NULL) RETURNS refcursor

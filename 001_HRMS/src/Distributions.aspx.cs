@@ -182,7 +182,7 @@ namespace HRMS
         /// SP_DML_AP_INVOICE_DISTRIBUTIONS_ALL. Only the date, account, type, amount, description,
         /// invoice, line and user fields carry values. Every other parameter is sent empty.
         /// </summary>
-        void DML(string dml_type, string Type, string amount, string desc, string dist_cc_id, string gl_date)
+        void DML(string dml_type, string Type, string amount, string desc, string dist_cc_id, string gl_date, string dist_id)
         {
             obj_db = new Database();
             // There are 244 slots: 242 columns, then @P_OUT at 242 and @DML at 243. Adding a
@@ -196,7 +196,7 @@ namespace HRMS
             spParams[2] = obj_db.dbParameter("@ASSETS_ADDITION_FLAG", "", "String", "In");
             spParams[3] = obj_db.dbParameter("@ASSETS_TRACKING_FLAG", "", "String", "In");
             spParams[4] = obj_db.dbParameter("@CASH_POSTED_FLAG", "", "String", "In");
-            spParams[5] = obj_db.dbParameter("@DISTRIBUTION_LINE_NUMBER", Convert.DBNull.ToString(), "Int32", "In");
+            spParams[5] = obj_db.dbParameter("@DISTRIBUTION_LINE_NUMBER", dist_id, "Int32", "In");
             spParams[6] = obj_db.dbParameter("@DIST_CODE_COMBINATION_ID", dist_cc_id, "Int32", "In");
             // The invoice id comes encrypted in the "id" query value. A missing value is passed to
             // Decrypt as an empty string.
@@ -478,7 +478,7 @@ namespace HRMS
                     // is inserted. Any other row is updated.
                     if (hid_dist.Value == "")
                     {
-                        DML("I", ddl_type.SelectedValue, txt_amount.Text, txt_desc.Text, hid_acc.Value, txt_gl_date.Text);
+                        DML("I", ddl_type.SelectedValue, txt_amount.Text, txt_desc.Text, hid_acc.Value, txt_gl_date.Text, hid_dist.Value);
                         // The grid is rebound in the same mode it was opened in, so edit mode gets
                         // a fresh blank row after each save.
                         GetAll((Request.QueryString["Enb"] ?? "") == "Y" ? "Y" : "N");
@@ -490,7 +490,7 @@ namespace HRMS
                     }
                     else if (hid_dist.Value != "")
                     {
-                        DML("U", ddl_type.SelectedValue, txt_amount.Text, txt_desc.Text, hid_acc.Value, txt_gl_date.Text);
+                        DML("U", ddl_type.SelectedValue, txt_amount.Text, txt_desc.Text, hid_acc.Value, txt_gl_date.Text, hid_dist.Value);
                         GetAll((Request.QueryString["Enb"] ?? "") == "Y" ? "Y" : "N");
                         diverrmessage.Visible = false;
                         divmessage.Visible = true;

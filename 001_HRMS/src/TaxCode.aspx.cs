@@ -143,11 +143,11 @@ namespace HRMS
         /// line is tied to the header through hid_taxcode, so the header has to be saved first or
         /// the line gets an empty code id.
         /// </summary>
-        private void DML_DTL(String dml_type, string type, string date_from, string date_to, string amt_frm, string amt_to, string rate, string cmnt)
+        private void DML_DTL(String dml_type, string type, string date_from, string date_to, string amt_frm, string amt_to, string rate, string cmnt, string rate_id)
         {
             obj_db = new Database();
             spParam = new SqlParameter[59];
-            spParam[0] = obj_db.dbParameter("@TAX_RATE_ID", Convert.DBNull.ToString(), "Int32", "In");
+            spParam[0] = obj_db.dbParameter("@TAX_RATE_ID", rate_id, "Int32", "In");
             spParam[1] = obj_db.dbParameter("@TAX_NAME",  "", "String", "In");
             // Rate and both amount bounds are sent as Int32, so fractional input such as 2.5 does
             // not fit these parameter types.
@@ -446,7 +446,7 @@ namespace HRMS
 
                 if (hid_tax_dtl.Value == "" && ddl_type.SelectedValue != "")
                 {
-                    DML_DTL("I", ddl_type.SelectedValue, txt_frm_date.Text, txt_to_date.Text, txt_amt_rng_frm.Text, txt_amt_rng_to.Text, txt_rate.Text, txt_cmnt.Text);
+                    DML_DTL("I", ddl_type.SelectedValue, txt_frm_date.Text, txt_to_date.Text, txt_amt_rng_frm.Text, txt_amt_rng_to.Text, txt_rate.Text, txt_cmnt.Text, hid_tax_dtl.Value);
                     // Rebinding reloads the saved lines and adds a fresh blank entry row.
                     GetAllDtl();
                     diverrmessage.Visible = false;
@@ -455,7 +455,7 @@ namespace HRMS
                 }
                 else if (hid_tax_dtl.Value != "" && ddl_type.SelectedValue != "")
                 {
-                    DML_DTL("U", ddl_type.SelectedValue, txt_frm_date.Text, txt_to_date.Text, txt_amt_rng_frm.Text, txt_amt_rng_to.Text, txt_rate.Text, txt_cmnt.Text);
+                    DML_DTL("U", ddl_type.SelectedValue, txt_frm_date.Text, txt_to_date.Text, txt_amt_rng_frm.Text, txt_amt_rng_to.Text, txt_rate.Text, txt_cmnt.Text, hid_tax_dtl.Value);
                     GetAllDtl();
 
                     diverrmessage.Visible = false;

@@ -188,11 +188,16 @@ namespace Portal.Tests
             var browser = Admin(out var home);
             Assert.Contains("/Payables/TaxCode/TaxcodeIndex.aspx", home.Html);
             NewSupplier(browser, "Wht" + Tag);
-            NewTaxCode(browser, "W" + Tag, "Wht" + Tag, "5");
+            string vendor = NewTaxCode(browser, "W" + Tag, "Wht" + Tag, "4");
             var list = browser.Get("/Payables/TaxCode/TaxcodeIndex.aspx");
-            Assert.Matches("W" + Tag + "\\s+Services 5%\\s+Wht" + Tag + "\\s+Site Wht" + Tag + "\\s+01-000-1400", list.Text);
+            Assert.Matches("W" + Tag + "\\s+Services 4%\\s+Wht" + Tag + "\\s+Site Wht" + Tag + "\\s+01-000-1400", list.Text);
             var edit = browser.Post(list, RowLink(list, "W" + Tag, "lnk_edit"));
-            Assert.Equal("5", edit.Value("txt_rate_0"));
+            Assert.Equal("4", edit.Value("txt_rate_0"));
+            Assert.Contains("updated", browser.Post(edit, "lnk_add_0", ("txt_rate_0", "5")).Text);
+            list = browser.Get("/Payables/TaxCode/TaxcodeIndex.aspx");
+            Assert.Equal("5", browser.Post(list, RowLink(list, "W" + Tag, "lnk_edit")).Value("txt_rate_0"));
+            NewInvoice(browser, vendor, "W" + Tag, "1000");   // the supplier's next invoice withholds at the new rate
+            Assert.Matches("W" + Tag + "\\s+Wht" + Tag + "\\s+01-06-2026\\s+1000\\s+50.00", browser.Get("/Payables/Invoices/InvoiceIndex.aspx").Text);
         }
 
         [Fact]
@@ -268,9 +273,11 @@ namespace Portal.Tests
                 ("txt_qty_inv_0", "2"), ("ddl_uom_0", "EA"), ("txt_u_price_0", "300"), ("txt_desc_0", "Bolts"));
             invoice = browser.Post(invoice, "lnk_add_1", ("ddl_type_1", "2"), ("txt_amount_1", "400"), ("txt_desc_1", "Freight"));
             var dist = browser.Post(invoice, "lnk_dist_1");   // the freight line has no account: its distributions are entered
-            dist = browser.Post(dist, "lnk_add_0", ("ddl_type_0", "STANDARD"), ("txt_amount_0", "1200"), ("txt_gl_date_0", "01-06-2026"),
+            dist = browser.Post(dist, "lnk_add_0", ("ddl_type_0", "STANDARD"), ("txt_amount_0", "1100"), ("txt_gl_date_0", "01-06-2026"),
                 ("hid_acc_0", "2"), ("txt_account_0", "01-000-5000"), ("txt_desc_0", "Freight " + Tag));
             Assert.Equal("01-000-5000", dist.Value("txt_account_0"));
+            dist = browser.Post(dist, "lnk_add_0", ("txt_amount_0", "1200"));   // a saved distribution's amount changed
+            Assert.Equal("1200", dist.Value("txt_amount_0"));
             var validated = browser.Post(browser.Post(dist, "btn_cancel"), "btn_validate");   // 1200 distributed on a 1000 invoice: held
             Assert.Contains("hid_hold_1", validated.Html);
             Assert.Matches("N" + Tag + "\\s+Inv" + Tag + "\\s+01-06-2026\\s+1000\\s+50.00\\s+0\\s+950.00\\s+Unpaid", browser.Get("/Payables/Invoices/InvoiceIndex.aspx").Text);
