@@ -316,7 +316,8 @@ RETURNS TABLE (employee_number text, name text, usr_email text, "BUSINESS_GROUP_
   WHERE a.absence_attendance_id::text = $1 $$;
 
 -- 73. Accrual balances of an assignment from the start of the year of @DATE to @DATE, per plan of its business
--- group: the days accrued (the yearly rate of the band of the person's completed years of service, pro rata to the
+-- group that it is enrolled in (an entry of the plan's element, named as the plan, on the assignment at @DATE):
+-- the days accrued (the yearly rate of the band of the person's completed years of service, pro rata to the
 -- days of the year gone, at most the band's ceiling), then per net calculation rule the approved absence days of the
 -- rule's element in that time, to add or subtract (the value third and the rule fourth: the carry-forward process
 -- reads them by position).
@@ -338,7 +339,10 @@ LANGUAGE sql STABLE AS $$
       (SELECT b.ceiling FROM pay_accrual_bands b WHERE b.accrual_plan_id = pl.accrual_plan_id
          AND extract(year FROM age(a.upto, a.hired)) >= coalesce(b.lower_limit, 0)
        ORDER BY b.lower_limit DESC NULLS LAST LIMIT 1) AS ceiling
-    FROM pay_accrual_plans pl JOIN a ON coalesce(pl.business_group_id, a.business_group_id) = a.business_group_id)
+    FROM pay_accrual_plans pl JOIN a ON coalesce(pl.business_group_id, a.business_group_id) = a.business_group_id
+    WHERE EXISTS (SELECT 1 FROM pay_element_entries e JOIN pay_element_types t ON t.element_type_id = e.element_type_id
+      WHERE t.element_name = pl.accrual_plan_name AND e.assignment_id::text = $1
+        AND a.upto BETWEEN coalesce(e.effective_start_date, '-infinity') AND coalesce(e.effective_end_date, 'infinity')))
   SELECT u.n, u.el, u.v, u.rule, u.upto FROM (
   SELECT plan.accrual_plan_name AS n, 'Accrued' AS el, to_char(plan.upto, 'DD-MM-YYYY') AS upto,
     round(least(coalesce(plan.accrued, 0), coalesce(plan.ceiling, plan.accrued, 0)), 2) AS v, 'Add' AS rule,
@@ -504,6 +508,10 @@ INSERT INTO net_calculation_rule (accrual_plan_id, business_group_id, object_ver
   add_or_subtract, absence_attendance_type_id, created_by)
 SELECT p.accrual_plan_id, 1, 1, 1, 'Subtract', e.element_type_id, 1
 FROM pay_accrual_plans p JOIN pay_element_types e ON e.element_name = p.accrual_plan_name ORDER BY p.accrual_plan_id;
+-- the first employees are enrolled in the annual leave plan: an entry of its element on their assignments
+INSERT INTO pay_element_entries (effective_start_date, assignment_id, element_type_id)
+SELECT '2020-01-01', a.assignment_id, e.element_type_id FROM per_all_assignments a
+  JOIN pay_element_types e ON e.element_name = 'Annual Leave Plan' WHERE a.assignment_id <= 4;
 
 INSERT INTO smam_objectmst_st (description, objectname, appcode, mdlcode)
 VALUES ('Absence Types', '/Leave/Absence Type/Index.aspx', 'HRMS', 'LEAVE'),

@@ -216,6 +216,10 @@ namespace Portal.Tests
             double accrued = Math.Round(25.0 * (today.DayOfYear) / (DateTime.IsLeapYear(today.Year) ? 366 : 365), 2);
             Assert.Contains("<td>Accrued</td><td>" + today.ToString("dd-MM-yyyy") + "</td><td>" + accrued.ToString("0.00") + "</td><td>Add</td>", before.Html);
             decimal net = decimal.Parse(before.Value("txt_net_ent"));
+            // only the plan Emma is enrolled in: its accrued days less its taken days, no Sick or Casual Leave Plan rows
+            decimal taken = decimal.Parse(Regex.Match(before.Html, "<td>Annual Leave Plan</td><td>Annual Leave Plan</td><td>[^<]*</td><td>([\\d.]+)</td><td>Subtract</td>").Groups[1].Value);
+            Assert.Equal((decimal)accrued - taken, net);
+            Assert.DoesNotContain("Sick Leave Plan", before.Html);
             var hr = new Browser();
             hr.Login(Users.Admin, Users.AdminPassword);
             string jan1 = new DateTime(today.Year, 1, 1).ToString("dd-MM-yyyy");
