@@ -273,6 +273,9 @@ namespace Portal.Tests
             Assert.Equal("R" + Tag, req.Value("txt_Item_0"));   // the item and unit picked come back by name
             Assert.Equal("U" + "R" + Tag, req.Value("txt_UOM_0"));
             Assert.Equal("100", req.Value("txt_Amount_0"));   // quantity x price
+            req = browser.Post(req, "lnk_add_1", ("txt_line_Number_1", "2"), ("ddl_line_type_1", "1"), ("hid_Item_1", item),
+                ("hid_UOM_1", uom), ("txt_qty_1", "2"), ("txt_Price_1", "10"), ("txt_Needby_1", Day));   // a second line in the same visit
+            Assert.Equal("20", req.Value("txt_Amount_1"));
 
             var dist = browser.Post(req, "lnk_dist_0");
             Assert.Equal("/Purcahsing/Req_Distribution.aspx", dist.Path);
@@ -283,6 +286,7 @@ namespace Portal.Tests
             var edit = browser.Post(list, RowLink(list, "REQ-" + Tag, "lnk_edit"));
             Assert.Equal("bolts " + Tag, edit.Value("txt_Desc"));   // the requisition opened, not the first one
             Assert.Equal(Day, edit.Value("txt_Needby_0"));
+            Assert.Equal(("100", "20"), (edit.Value("txt_Amount_0"), edit.Value("txt_Amount_1")));
         }
     
 
@@ -301,11 +305,14 @@ namespace Portal.Tests
             po = browser.Post(po, "lnk_add_0", ("ddl_line_type_0", "1"), ("hid_Item_0", item), ("hid_UOM_0", uom), ("txt_qty_0", "3"), ("txt_Price_0", "7"));
             Assert.Equal("21", po.Value("txt_Amount_0"));   // quantity x price
             Assert.Equal("P" + Tag, po.Value("txt_Item_0"));
+            po = browser.Post(po, "lnk_add_1", ("ddl_line_type_1", "1"), ("hid_Item_1", item), ("hid_UOM_1", uom), ("txt_qty_1", "2"), ("txt_Price_1", "5"));
+            Assert.Equal("10", po.Value("txt_Amount_1"));   // a second line in the same visit
 
             var list = browser.Get("/Purcahsing/PurchaseOrder_Index.aspx");
             var edit = browser.Post(list, RowLink(list, "order " + Tag, "lnk_edit"));
             Assert.Equal("Harbour Supplies Ltd", edit.Value("txt_Suppier"));
             Assert.Equal("Branch Office", edit.Value("txt_billto"));
+            Assert.Equal(("21", "10"), (edit.Value("txt_Amount_0"), edit.Value("txt_Amount_1")));
             var shipments = browser.Post(edit, "btn_Shipment");
             Assert.Contains("PO-" + Tag, shipments.Text);   // the order's line waits for its shipment
             Assert.Equal("/Purcahsing/Distributions.aspx", browser.Post(shipments, "btn_Distributions").Path);

@@ -568,6 +568,10 @@ namespace HRMS.Purcahsing
                     }
                     else { divmessage.Visible = true; lbl_msg.Text = "Fields are Required...!"; }
                     GetAllDetail(GridView1);
+                    GetAllDetail(GridView2);
+                    GetAllDetail(GridView3);
+                    GetAllDetail(GridView4);
+                    GetAllDetail(GridView5);
                     diverrmessage.Visible = false;
 
                 }

@@ -1212,6 +1212,9 @@ namespace HRMS.Purcahsing
             }
 
             GetAllLines(Grd_Line);
+            GetAllLines(Grd_Source);
+            GetAllLines(Grd_Dtl);
+            GetAllLines(Grd_Curr);
 
         }
 
