@@ -136,7 +136,8 @@ namespace Portal.Tests
             string note = "Portal " + Tag;
             var employee = new Browser();
             employee.Login(Users.Employee, Users.EmployeePassword);
-            Raise(employee, note);
+            employee.Post(Follow(employee, Raise(employee, note), "lnk_skills_0"), "lnk_add_0", ("ddl_request_0", "SKILL"),
+                ("txt_desc_0", "Filing " + Tag), ("txt_totalscore_0", "10"), ("txt_minscore_0", "5"), ("txt_sequence_0", "1"), ("chk_publish_0", "on"));
             var visitor = new Browser();
             var jobs = visitor.Post(visitor.Get("/Portal/ViewJobs.aspx"), "btn_search", ("ddl_job", "12"));
             if (jobs.Tag("lnk_title_0") != null) Assert.DoesNotContain(note, visitor.Post(jobs, "lnk_title_0").Html);   // not yet approved
@@ -148,6 +149,7 @@ namespace Portal.Tests
             Assert.Contains("31-12-2099", detail.Html);
             var job = visitor.Post(visitor.Post(visitor.Get("/Portal/ViewJobs.aspx"), "btn_search", ("ddl_job", "12")), "lnk_title_0");
             Assert.Equal(note, Regex.Match(job.Html, "id=\"lbl_desc\">([^<]*)<").Groups[1].Value);
+            Assert.Contains("<li>Filing " + Tag + "</li>", job.Html);   // the published skill
             var sent = Apply("Sara" + Tag, "Malik");
             Assert.Contains("disabled", sent.Tag("btn_save"));
             // signed in, the same vacancy is applied for on its own page

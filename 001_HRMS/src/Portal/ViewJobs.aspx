@@ -23,7 +23,7 @@
             <div class="panel-body">
                 <asp:HiddenField ID="hid_position" runat="server" /><asp:HiddenField ID="hid_req" runat="server" /><asp:HiddenField ID="hid_vac" runat="server" />
                 <p><asp:Label ID="lbl_desc" runat="server"></asp:Label></p>
-                <asp:ListView ID="ListView1" runat="server"><ItemTemplate><li><%# Eval("DESCRIPTION") %></li></ItemTemplate></asp:ListView>
+                <asp:ListView ID="ListView1" runat="server"><LayoutTemplate><ul><asp:PlaceHolder ID="itemPlaceholder" runat="server" /></ul></LayoutTemplate><ItemTemplate><li><%# Eval("DESCRIPTION") %></li></ItemTemplate></asp:ListView>
                 <p>Career level: <asp:Label ID="lbl_career" runat="server"></asp:Label> &middot; Work hours: <asp:Label ID="lbl_wrk_hr" runat="server"></asp:Label> &middot; Vacancies: <asp:Label ID="lbl_no_vac" runat="server"></asp:Label> &middot; Gender: <asp:Label ID="lbl_gender" runat="server"></asp:Label></p>
                 <p>Education: <asp:Label ID="lbl_education" runat="server"></asp:Label> &middot; Travel: <asp:Label ID="lbl_trvl_req" runat="server"></asp:Label> &middot; Shift: <asp:Label ID="lbl_job_shft" runat="server"></asp:Label> &middot; Apply before: <asp:Label ID="lbl_lst_doa" runat="server"></asp:Label> &middot; <asp:Label ID="lbl_loc" runat="server"></asp:Label></p>
                 <asp:Button ID="btn_apply" runat="server" Text="Apply with an account" CssClass="btn btn-default" OnClick="btn_apply_Click" CausesValidation="false" />
