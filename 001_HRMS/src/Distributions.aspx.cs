@@ -179,7 +179,7 @@ namespace HRMS
         }
         /// <summary>
         /// Inserts ("I") or updates ("U") one distribution through
-        /// SP_DML_AP_INVOICE_DISTRIBUTIONS_ALL. Only the date, account, type, amount, description,
+        /// SP_DML_AP_INVOICE_DISTRIBUTIONS_ALL. Only the id, date, account, type, amount, description,
         /// invoice, line and user fields carry values. Every other parameter is sent empty.
         /// </summary>
         void DML(string dml_type, string Type, string amount, string desc, string dist_cc_id, string gl_date, string dist_id)
