@@ -324,7 +324,7 @@ namespace Portal.Tests
             string carried = browser.Post(entries, RowLink(entries, "Leave Carry Forward", "lnkEdit")).Value("rpt_inputEntries_ctl00_txt_SCREEN_ENTRY_VALUE_0");
             browser.Post(entries, RowLink(entries, "Leave Carry Forward", "lnkDelete"));
             browser.Post(dashboard, "btn_reset");
-            // the leave module's balances of today: accrued days less the days taken, over every plan
+            // the leave module's balances of today: accrued days less the days taken, over the plans the assignment is enrolled in
             decimal net = 0;
             foreach (Match m in Regex.Matches(browser.Get("/HR/People/emp_accrual_plan.aspx").Html, "<td>[-\\d]+</td><td>([-\\d.]+)</td><td>(Add|Subtract)</td>"))
                 net += (m.Groups[2].Value == "Add" ? 1 : -1) * decimal.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture);
