@@ -6,7 +6,7 @@
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 cd "$root"
-export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
+export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 DOTNET_hostBuilder__reloadConfigOnChange=false   # the machine caps inotify instances
 run=${HRMS_RUN_DIR:-/tmp/hrms-run}; mkdir -p "$run"
 port=${HRMS_MOBILE_PORT:-5080}
 export HRMS_MOBILE_URL=${HRMS_MOBILE_URL:-http://127.0.0.1:$port/HRMSMobileService.svc}

@@ -4,7 +4,7 @@
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 cd "$root"
-export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
+export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 DOTNET_hostBuilder__reloadConfigOnChange=false   # the machine caps inotify instances
 run=${HRMS_RUN_DIR:-/tmp/hrms-run}; mkdir -p "$run"
 
 for p in 001_HRMS/src/HRMS.Web.csproj stubs/MobileService/MobileService.csproj \
