@@ -228,19 +228,23 @@ namespace Mobile.Tests
             MobileHostRunner.Tap("imgSearch_Android");
             AppDriver.Wait(() => Text("lblSuccessMsg") == "Payslip of the current month is not generated yet");
             var month = DateTime.Now.AddMonths(-1);
+            var pdf = Payslip(month);
+            Assert.StartsWith("%PDF", pdf);
+            Assert.Contains("(Payslip for " + month.ToString("MMMM yyyy") + ")", pdf);
+            Assert.Contains("(Employee: E001 - Asha Verma)", pdf);
+            Assert.Contains("(Gross salary: 60000.00)", pdf);
+        }
+
+        // The payslip of a month, picked on the open payslip page, mailed, then downloaded: the PDF's text.
+        static string Payslip(DateTime month)
+        {
             MobileHostRunner.Pick("MonthPicker1", month.ToString("MMMM"));
             MobileHostRunner.Pick("YearPicker1", month.Year.ToString());
             MobileHostRunner.Tap("imgSearch_Android");
             AppDriver.Wait(() => Text("lblSuccessMsg") == "The payslip has been mailed to you");
             var link = Logged(() => MobileHostRunner.Tap("btnDownload"), l => l.StartsWith("open uri: ")).Substring(10);
             using (var http = new System.Net.Http.HttpClient())
-            {
-                var pdf = System.Text.Encoding.ASCII.GetString(http.GetByteArrayAsync(link).Result);
-                Assert.StartsWith("%PDF", pdf);
-                Assert.Contains("(Payslip for " + month.ToString("MMMM yyyy") + ")", pdf);
-                Assert.Contains("(Employee: E001 - Asha Verma)", pdf);
-                Assert.Contains("(Gross salary: 60000.00)", pdf);
-            }
+                return System.Text.Encoding.ASCII.GetString(http.GetByteArrayAsync(link).Result);
         }
 
         [Fact]
@@ -261,13 +265,7 @@ namespace Mobile.Tests
             AppDriver.Wait(() => cal.MonthRecords?.FirstOrDefault()?.AttendanceDt == day.AddDays(1 - day.Day).ToString("dd/MM/yyyy") && ((Grid)((StackLayout)cal.Content).Children[1])
                 .Children.OfType<Label>().Single(l => l.Text == day.Day.ToString()).BackgroundColor.ToHex() == "#FF556B2F");   // the legend's On Duty
             Open<HRMS.View.Attendance.Payslip>("Attendance Payslip", "Download Payslip");
-            MobileHostRunner.Pick("MonthPicker1", month.ToString("MMMM"));
-            MobileHostRunner.Pick("YearPicker1", month.Year.ToString());
-            MobileHostRunner.Tap("imgSearch_Android");
-            AppDriver.Wait(() => Text("lblSuccessMsg") == "The payslip has been mailed to you");
-            var link = Logged(() => MobileHostRunner.Tap("btnDownload"), l => l.StartsWith("open uri: ")).Substring(10);
-            using (var http = new System.Net.Http.HttpClient())
-                Assert.Contains("(On duty: 1)", System.Text.Encoding.ASCII.GetString(http.GetByteArrayAsync(link).Result));
+            Assert.Contains("(On duty: 1)", Payslip(month));
         }
 
         // A day of its own for a test's time sheet (an entry may not overlap another of its day).
