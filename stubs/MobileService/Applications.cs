@@ -86,9 +86,16 @@ public static class Applications
     static LeaveApp? Overlap(Store store, string empCd, DateTime from, DateTime to) =>
         All(store).FirstOrDefault(a => a.EmpCd == empCd && (a.Kind == "LA" || a.Kind == "OD") && a.Status != "R" && Api.Date(a.FromDt) <= to && from <= Api.Date(a.ToDt));
 
-    /// <summary>The approved leave or on-duty application that covers the day (the employee's month and the team's day).</summary>
-    public static LeaveApp? Away(Store store, string empCd, DateTime day) =>
-        All(store).FirstOrDefault(a => a.EmpCd == empCd && (a.Kind == "LA" || a.Kind == "OD") && a.Status == "A" && Api.Date(a.FromDt) <= day && day <= Api.Date(a.ToDt));
+    /// <summary>An employee's day as the employee's month and the team's day show it: present (checked in and out), on approved
+    /// leave or on duty (the application that covers it), a holiday, the Sunday off, or absent; with its reason.</summary>
+    public static (string Remark, string Reason, LeaveApp? Away) Status(Store store, string empCd, DateTime day, bool present)
+    {
+        var away = All(store).FirstOrDefault(a => a.EmpCd == empCd && (a.Kind == "LA" || a.Kind == "OD") && a.Status == "A" && Api.Date(a.FromDt) <= day && day <= Api.Date(a.ToDt));
+        var holiday = store.Table<Attendance.HolidayRow>("holidays").FirstOrDefault(h => h.HolidayDate == D(day));
+        var remark = present ? "Full Day Present" : away?.Kind == "LA" ? "Full Day Leave" : away != null ? "On Duty" : holiday != null ? "Paid Holiday."
+            : day.DayOfWeek == DayOfWeek.Sunday ? "Weekly Off : Sunday" : "Absent";
+        return (remark, away == null ? holiday?.Holiday ?? "" : away.Kind == "LA" ? LeaveName(store, away.LeaveCd) : away.PlaceNm, away);
+    }
 
     static LeaveApp Add(Store store, LeaveApp a)
     {
@@ -123,16 +130,13 @@ public static class Applications
     {
         var date = D(day);
         var (i, o) = Punches(store, e.EmpCode, date);
-        var away = Away(store, e.EmpCode, day);
-        var holiday = store.Table<Attendance.HolidayRow>("holidays").FirstOrDefault(h => h.HolidayDate == date);
-        var remark = i != "" && o != "" ? "Full Day Present" : away?.Kind == "LA" ? "Full Day Leave" : away != null ? "On Duty" : holiday != null ? "Paid Holiday."
-            : day.DayOfWeek == DayOfWeek.Sunday ? "Weekly Off : Sunday" : "Absent";
+        var (remark, reason, away) = Status(store, e.EmpCode, day, i != "" && o != "");
         TimeSpan? tin = i == "" ? null : TimeSpan.Parse(i), tout = o == "" ? null : TimeSpan.Parse(o);
         return new
         {
             AttendanceDt = date, EmpCd = e.EmpCode, EmpNm = e.EmpName, InTime = i, OutTime = o, WorkingHrs = tin != null && tout != null ? Hours(tout.Value - tin.Value) : "",
             LateArrival = tin > ShiftStart ? Hours(tin.Value - ShiftStart) : "", EarlyDeparture = tout < ShiftEnd ? Hours(ShiftEnd - tout.Value) : "", OverTime = "",
-            Shift = "General", Remark = remark, Reason = away == null ? holiday?.Holiday ?? "" : away.Kind == "LA" ? LeaveName(store, away.LeaveCd) : away.PlaceNm,
+            Shift = "General", Remark = remark, Reason = reason,
             Leave_Cd = away == null ? "" : away.Kind == "LA" ? away.LeaveCd : "OD",
         };
     }

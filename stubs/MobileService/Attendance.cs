@@ -148,13 +148,9 @@ public static class Attendance
             var date = day.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
             var punches = store.Table<Punch>("punches").Where(p => p.EmpCd == e.EmpCode && p.Date == date).OrderBy(p => p.Time).ToList();
             string inTime = Hm(punches.FirstOrDefault(p => p.Type == "CheckIn")?.Time), outTime = Hm(punches.LastOrDefault(p => p.Type == "CheckOut")?.Time);
-            var leave = Applications.Away(store, e.EmpCode, day);
-            var holiday = store.Table<HolidayRow>("holidays").FirstOrDefault(h => h.HolidayDate == date);
-            var remark = inTime != "" && outTime != "" ? "Full Day Present" : leave?.Kind == "LA" ? "Full Day Leave" : leave != null ? "On Duty" : holiday != null ? "Paid Holiday."
-                : day.DayOfWeek == DayOfWeek.Sunday ? "Weekly Off : Sunday" : "Absent";
+            var (remark, reason, _) = Applications.Status(store, e.EmpCode, day, inTime != "" && outTime != "");
             var hours = inTime != "" && outTime != "" ? (TimeSpan.Parse(outTime) - TimeSpan.Parse(inTime)).ToString(@"hh\:mm") : "";
-            return new Day(date, e.EmpCode, e.EmpName, inTime, outTime, hours, "", "", "", "General", remark,
-                leave == null ? holiday?.Holiday ?? "" : leave.Kind == "LA" ? Applications.LeaveName(store, leave.LeaveCd) : leave.PlaceNm);
+            return new Day(date, e.EmpCode, e.EmpName, inTime, outTime, hours, "", "", "", "General", remark, reason);
         }).ToList();
 
     /// <summary>The payslip of a month that has ended: the gross of seed.json's salaries paid for the days not absent.</summary>
