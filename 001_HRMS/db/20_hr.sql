@@ -29,10 +29,10 @@ CREATE TABLE sys_pay_cost_allocation_keyflex (
 CREATE OR REPLACE FUNCTION fn_get_dg_users(userid text, date text) RETURNS TABLE (business_group_id integer, location_id integer)
 LANGUAGE sql STABLE AS $$
   SELECT d.business_group_id, d.location_id FROM sys_user_responsibility u JOIN sys_responsibility r ON r.resp_id = u.resp_id
-    JOIN sys_datagroup_dtl d ON d.dg_code = r.dg_code
-  WHERE u.userid::text = $1 AND coalesce(nullif($2, '')::date, current_date) BETWEEN coalesce(u.date_from, '-infinity') AND coalesce(u.date_to, 'infinity')
-    AND coalesce(nullif($2, '')::date, current_date) BETWEEN coalesce(r.date_from, '-infinity') AND coalesce(r.date_to, 'infinity')
-    AND coalesce(nullif($2, '')::date, current_date) BETWEEN coalesce(d.eff_start_date, '-infinity') AND coalesce(d.eff_end_date, 'infinity') $$;
+    JOIN sys_datagroup_dtl d ON d.dg_code = r.dg_code, (SELECT coalesce(nullif($2, '')::date, current_date) AS day) t
+  WHERE u.userid::text = $1 AND t.day BETWEEN coalesce(u.date_from, '-infinity') AND coalesce(u.date_to, 'infinity')
+    AND t.day BETWEEN coalesce(r.date_from, '-infinity') AND coalesce(r.date_to, 'infinity')
+    AND t.day BETWEEN coalesce(d.eff_start_date, '-infinity') AND coalesce(d.eff_end_date, 'infinity') $$;
 CREATE OR REPLACE FUNCTION fn_get_bg_users(userid text, date text) RETURNS TABLE (id integer, "desc" text)
 LANGUAGE sql STABLE AS $$
   SELECT b.business_group_id, b.business_group_name FROM hr_business_group b
