@@ -298,7 +298,7 @@ namespace Portal.Tests
         public void Job90_rates_are_kept_both_ways_and_day_by_day()
         {
             var (b, index) = Open("/GL/Conversion_Rate/Conversion_Rate_Index.aspx");
-            string rate = "3." + System.DateTime.Now.ToString("HHmmssfff");
+            string rate = "3." + System.DateTime.Now.ToString("HHmmssfff") + "1";   // a last 0 would not be shown (the grid shows the longest scale stored)
             var page = b.Post(index, "btn_addnew");
             var saved = b.Post(page, "btn_save", ("ddl_from", "USD"), ("ddl_to", "AED"), ("ddl_type", "Corporate"),
                 ("txt_show_convo_rate", rate), ("txt_show_inv_convo_rate", "0.27"), ("txt_from_date", "01-06-2031"));
@@ -308,7 +308,7 @@ namespace Portal.Tests
             var edit = RowCommand(b, saved, rate, "lnk_edit");
             Assert.StartsWith(rate, edit.Value("txt_show_inv_convo_rate"));
             Assert.Contains("successfully updated", b.Post(edit, "btn_save", ("txt_show_convo_rate", "0.28")).Text);
-            string day = "4." + System.DateTime.Now.ToString("HHmmssfff");
+            string day = "4." + System.DateTime.Now.ToString("HHmmssfff") + "1";
             var days = b.Post(b.Get(page.Path), "btn_save_datewise", ("ddl_d_frm", "USD"), ("ddl_d_to", "PKR"), ("txt_d_frm", day),
                 ("txt_d_to", "0.2"), ("txt_d_frmdate", "01-07-2031"), ("txt_d_todate", "02-07-2031"), ("ddl_d_type", "Spot"));
             Assert.DoesNotContain("alert alert-danger", days.Html);
