@@ -1,7 +1,7 @@
 <%@ Page Title="GL Account" Language="C#" MasterPageFile="~/Site1.Master" AutoEventWireup="true" Inherits="HRMS.GL.GL_Code_Combination.GL_Accounts" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:ScriptManager ID="scriptManager" runat="server"></asp:ScriptManager>
-    <asp:UpdatePanel ID="upMain" runat="server"><ContentTemplate>
+    <asp:UpdatePanel ID="upMain" runat="server"><Triggers><asp:PostBackTrigger ControlID="btn_lov_loc" /></Triggers><ContentTemplate>
     <h3>GL Account</h3>
     <div id="divmessage" runat="server" visible="false" class="alert alert-success"><asp:Label ID="lbl_msg" runat="server"></asp:Label></div>
     <div id="diverrmessage" runat="server" visible="false" class="alert alert-danger"><asp:Label ID="lbl_err_msg" runat="server"></asp:Label></div>
