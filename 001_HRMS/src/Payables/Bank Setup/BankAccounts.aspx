@@ -1,5 +1,6 @@
 <%@ Page Title="Bank account" Language="C#" MasterPageFile="~/Site1.Master" AutoEventWireup="true" Inherits="HRMS.Payables.Bank_Setup.BankAccounts" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <asp:ScriptManager ID="ScriptManager1" runat="server"></asp:ScriptManager>
     <div class="panel panel-default">
         <div class="panel-heading"><b>Bank account</b></div>
         <div class="panel-body">

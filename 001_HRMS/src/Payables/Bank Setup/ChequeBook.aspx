@@ -1,5 +1,6 @@
 <%@ Page Title="Cheque book" Language="C#" MasterPageFile="~/Site1.Master" AutoEventWireup="true" Inherits="HRMS.ChequeBook" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <asp:ScriptManager ID="ScriptManager1" runat="server"></asp:ScriptManager>
     <div class="panel panel-default">
         <div class="panel-heading"><b>Cheque book</b></div>
         <div class="panel-body">

@@ -1,5 +1,6 @@
 <%@ Page Title="Payment process profile" Language="C#" MasterPageFile="~/Site1.Master" AutoEventWireup="true" Inherits="HRMS.PayProcessProfile" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <asp:ScriptManager ID="ScriptManager1" runat="server"></asp:ScriptManager>
     <div class="panel panel-default">
         <div class="panel-heading"><b>Payment process profile</b></div>
         <div class="panel-body">
