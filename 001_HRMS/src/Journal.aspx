@@ -69,8 +69,8 @@
                 <asp:HiddenField ID="hf_desc" runat="server" Value='<%# Eval("desc") %>' /><asp:HiddenField ID="hid_acc_desc" runat="server" />
                 <asp:HiddenField ID="hid_ldgr" runat="server" Value='<%# Eval("LEDGER_ID") %>' />
                 <div class="input-group"><asp:TextBox ID="txt_acc" runat="server" CssClass="form-control input-sm" Text='<%# Eval("ACCOUNT_ID") %>' onfocus='<%# "document.querySelector(\"[id$=_row_id]\").value=" + Container.DataItemIndex %>'></asp:TextBox>
-                <span class="input-group-btn"><asp:Button ID="btn_lov" runat="server" Text="..." CssClass="btn btn-default btn-sm" CausesValidation="false" OnClick="btn_lov_Click" />
-                <asp:Button ID="btn_desc" runat="server" Text="?" CssClass="btn btn-default btn-sm" CausesValidation="false" OnClick="btn_desc_Click" /></span></div>
+                <span class="input-group-btn"><asp:LinkButton ID="btn_lov" runat="server" Text="..." CssClass="btn btn-default btn-sm" CausesValidation="false" OnClick="btn_lov_Click"></asp:LinkButton>
+                <asp:LinkButton ID="btn_desc" runat="server" Text="?" CssClass="btn btn-default btn-sm" CausesValidation="false" OnClick="btn_desc_Click"></asp:LinkButton></span></div>
             </ItemTemplate></asp:TemplateField>
             <asp:TemplateField><HeaderTemplate><asp:Label ID="dbt" runat="server" Text="Debit"></asp:Label></HeaderTemplate><ItemTemplate>
                 <asp:TextBox ID="txt_debit" runat="server" CssClass="form-control input-sm" Text='<%# Eval("ACCOUNTED_DR") %>' AutoPostBack="true" OnTextChanged="txt_debit_TextChanged"></asp:TextBox>

@@ -18,7 +18,7 @@
                 <asp:Label ID="lbl_id" runat="server" Text='<%# Eval("VOUCHER_TEMP_DETAIL_ID") %>' Visible="false"></asp:Label>
                 <asp:HiddenField ID="hid_acc" runat="server" /><asp:HiddenField ID="hid_comb" runat="server" Value='<%# Eval("CODE_COMBINATION_ID") %>' />
                 <div class="input-group"><asp:TextBox ID="txt_acc" runat="server" CssClass="form-control input-sm" Text='<%# Eval("ACCOUNT_ID") %>'></asp:TextBox>
-                <span class="input-group-btn"><asp:Button ID="btn_lov" runat="server" Text="..." CssClass="btn btn-default btn-sm" OnClick="btn_lov_Click" /></span></div>
+                <span class="input-group-btn"><asp:LinkButton ID="btn_lov" runat="server" Text="..." CssClass="btn btn-default btn-sm" OnClick="btn_lov_Click"></asp:LinkButton></span></div>
             </ItemTemplate></asp:TemplateField>
             <asp:TemplateField HeaderText="Debit"><ItemTemplate>
                 <asp:TextBox ID="txt_debit" runat="server" CssClass="form-control input-sm" Text='<%# Eval("ACCOUNTED_DR") %>' AutoPostBack="true" OnTextChanged="txt_debit_TextChanged"></asp:TextBox>
