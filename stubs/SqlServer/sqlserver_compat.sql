@@ -9,6 +9,8 @@ CREATE OR REPLACE FUNCTION isnull(text, text) RETURNS text
   LANGUAGE sql IMMUTABLE AS 'SELECT coalesce($1, $2)';
 CREATE OR REPLACE FUNCTION isnull(text, timestamp) RETURNS text
   LANGUAGE sql IMMUTABLE AS 'SELECT coalesce($1, $2::text)';
+CREATE OR REPLACE FUNCTION isnull(text, integer) RETURNS text
+  LANGUAGE sql IMMUTABLE AS 'SELECT coalesce($1, $2::text)';
 
 CREATE OR REPLACE FUNCTION getdate() RETURNS timestamp
   LANGUAGE sql STABLE AS 'SELECT localtimestamp(3)';

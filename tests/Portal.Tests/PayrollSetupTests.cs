@@ -116,11 +116,15 @@ namespace Portal.Tests
         {
             var browser = new Browser();
             browser.Login(Users.Admin, Users.AdminPassword);
-            var (type, link) = NewLinkedElement(browser, "Allowance " + Tag);
-            var index = browser.Get("/HR/People/Index_Element_Entry.aspx" + Assignment1);
-            // the element pick-list fills the hidden type and link of the element picked
-            var saved = browser.Post(Follow(browser, index, "aNew"), "btnSave", ("hid_ELEMENT_TYPE_ID", type), ("hid_ELEMENT_LINK_ID", link),
-                ("txt_ELEMENT_TYPE_Name", "Allowance " + Tag), ("txt_EFFECTIVE_START_DATE", "01-01-2025"));
+            NewLinkedElement(browser, "Allowance " + Tag);
+            // the entries are opened from the assignment page, and the element is picked from the pick-list that "..." opens
+            var index = Follow(browser, browser.Get("/HR/People/PER_ALL_ASSIGNMENTS.aspx?p_id=" + One + "&bg_id=" + One + "&a_id=" + One), "btn_entries");
+            var form = browser.Post(Follow(browser, index, "aNew"), "btn_lov_Element_Type");
+            var lov = browser.Get(Regex.Match(form.Html, "window.open\\('([^']*)'").Groups[1].Value);
+            string row = Regex.Match(lov.Html, "\\{[^{}]*\"Allowance " + Tag + "\"[^{}]*\\}").Value;
+            string Picked(string id) => Regex.Match(row, "\"(?:[^\"]*_)?" + id + "\":\"([^\"]*)\"").Groups[1].Value;
+            var saved = browser.Post(form, "btnSave", ("hid_ELEMENT_TYPE_ID", Picked("hid_ELEMENT_TYPE_ID")), ("hid_ELEMENT_LINK_ID", Picked("hid_ELEMENT_LINK_ID")),
+                ("txt_ELEMENT_TYPE_Name", Picked("txt_ELEMENT_TYPE_Name")), ("txt_EFFECTIVE_START_DATE", "01-01-2025"));
             Assert.Contains("successfully saved", saved.Text);
             string value = "rpt_inputEntries_ctl00_txt_SCREEN_ENTRY_VALUE_0";
             browser.Post(saved, "btn_correct", (value, "1500"));
