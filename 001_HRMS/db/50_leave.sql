@@ -488,8 +488,9 @@ INSERT INTO per_abs_attendance_types (business_group_id, name, effective_start_d
   increasing_or_decreasing_flag, absence_overlap_flag, created_by)
 VALUES (1, 'Annual Leave', '2000-01-01', '1', 'D', 'D', 'N', 1), (1, 'Sick Leave', '2000-01-01', '2', 'D', 'D', 'N', 1),
   (1, 'Casual Leave', '2000-01-01', '3', 'D', 'D', 'N', 1);
--- an accrual plan per leave type, with its element (that the type's absences are entered against), its bands by
--- years of service and the rule that subtracts the type's absences
+-- an element per leave type (that the type's absences are entered against), and one accrual plan, the annual leave
+-- plan (the assignment page reads the only plan), with its element, its bands by years of service and the rule that
+-- subtracts annual leave
 SELECT sp_dml_pay_element_types(business_group_id := 1, element_name := t.name || ' Plan', reporting_name := t.name,
   processing_type := 'R', classification_id := 3, effective_start_date := '2000-01-01', created_by := 1, dml_type := 'I')
 FROM per_abs_attendance_types t ORDER BY t.absence_attendance_type_id;
@@ -498,12 +499,12 @@ FROM pay_element_types e WHERE e.element_name = t.name || ' Plan';
 INSERT INTO pay_accrual_plans (business_group_id, accrual_plan_name, accrual_start, description, start_date,
   pto_input_value_id, balance_element_type_id, created_by)
 SELECT 1, t.name || ' Plan', 'BOY', t.name || ' entitlement', '2000-01-01', 2, 3, 1
-FROM per_abs_attendance_types t ORDER BY t.absence_attendance_type_id;
+FROM per_abs_attendance_types t WHERE t.name = 'Annual Leave';
 INSERT INTO pay_accrual_bands (business_group_id, accrual_plan_id, annual_rate, lower_limit, upper_limit, ceiling,
   max_carry_over, created_by)
 SELECT 1, p.accrual_plan_id, b.rate, b.lo, b.hi, b.rate + 10, 5, 1
-FROM pay_accrual_plans p JOIN (VALUES ('Annual Leave Plan', 20, 0, 5), ('Annual Leave Plan', 25, 5, 99),
-  ('Sick Leave Plan', 10, 0, 99), ('Casual Leave Plan', 8, 0, 99)) b(plan, rate, lo, hi) ON b.plan = p.accrual_plan_name;
+FROM pay_accrual_plans p JOIN (VALUES ('Annual Leave Plan', 20, 0, 5), ('Annual Leave Plan', 25, 5, 99))
+  b(plan, rate, lo, hi) ON b.plan = p.accrual_plan_name;
 INSERT INTO net_calculation_rule (accrual_plan_id, business_group_id, object_version_number, input_value_id,
   add_or_subtract, absence_attendance_type_id, created_by)
 SELECT p.accrual_plan_id, 1, 1, 1, 'Subtract', e.element_type_id, 1

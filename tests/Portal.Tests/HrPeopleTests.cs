@@ -104,6 +104,10 @@ namespace Portal.Tests
             Assert.Equal("E001", edit.Value("txt_sup_workerno"));
             Assert.Contains("successfully updated", browser.Post(edit, "btn_correct", ("ddl_ORGANIZATION_ID", "3")).Text);
             Assert.Contains("<option selected=\"selected\" value=\"3\">Finance", browser.Get(new Uri(edit.Url).PathAndQuery).Html);
+            // a new grade by Update: the page also looks up the accrual plan (the one plan) to end and make again its entry
+            var updated = browser.Post(browser.Get(new Uri(edit.Url).PathAndQuery), "btn_update", ("ddl_GRADE_ID", "2"));
+            Assert.Contains("successfully updated", updated.Text);
+            Assert.DoesNotContain("Error", updated.Text);
         }
 
         [Fact]

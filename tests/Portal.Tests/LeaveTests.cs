@@ -65,12 +65,20 @@ namespace Portal.Tests
             var edit = browser.Post(index, InRow(index, name, "lnk_edit"));
             Assert.Equal("Annual PTO", edit.Value("txt_DESCRIPTION"));
             Assert.Equal(saved.Value("hid_elem"), edit.Value("hid_elem"));
+            DeletePlan(browser, name);
         }
 
         /// <summary>Saves an accrual plan and returns its page (with the links to its bands and rules).</summary>
         static Page NewPlan(Browser browser, string name) =>
             browser.Post(browser.Get("/Leave/Accrual Plan/PAY_ACCRUAL_PLANS.aspx"), "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"),
                 ("txt_ACCRUAL_PLAN_NAME", name), ("txt_DESCRIPTION", "Annual PTO"), ("txt_date", "01-01-2026"), ("ddl_PTO_INPUT_VALUE_ID", "2"));
+
+        /// <summary>Deletes the plan from the plans' list: the assignment page's grade update reads the one seeded plan.</summary>
+        static void DeletePlan(Browser browser, string name)
+        {
+            var plans = browser.Get("/Leave/Accrual Plan/Index.aspx");
+            Assert.DoesNotContain(name, browser.Post(plans, InRow(plans, name, "lnk_delete")).Html);
+        }
 
         /// <summary>Follows the page-relative link that control id opens on click.</summary>
         static Page Follow(Browser browser, Page page, string id)
@@ -94,6 +102,7 @@ namespace Portal.Tests
             var edit = browser.Post(bands, InRow(bands, "99", "lnk_edit"));
             Assert.Equal("25", edit.Value("txt_ANNUAL_RATE"));
             Assert.Contains("successfully updated", browser.Post(edit, "btnSave", ("txt_ANNUAL_RATE", "26")).Text);
+            DeletePlan(browser, "Bands " + Tag);
         }
 
         [Fact]
@@ -110,6 +119,7 @@ namespace Portal.Tests
             rules = browser.Get(new Uri(rules.Url).PathAndQuery);
             var edit = browser.Post(rules, InRow(rules, name, "lnk_edit"));
             Assert.Matches("<option selected=\"selected\" value=\"Subtract\">", edit.Html);
+            DeletePlan(browser, name);
         }
 
         [Fact]
@@ -216,10 +226,9 @@ namespace Portal.Tests
             double accrued = Math.Round(25.0 * (today.DayOfYear) / (DateTime.IsLeapYear(today.Year) ? 366 : 365), 2);
             Assert.Contains("<td>Accrued</td><td>" + today.ToString("dd-MM-yyyy") + "</td><td>" + accrued.ToString("0.00") + "</td><td>Add</td>", before.Html);
             decimal net = decimal.Parse(before.Value("txt_net_ent"));
-            // only the plan Emma is enrolled in: its accrued days less its taken days, no Sick or Casual Leave Plan rows
+            // the plan's accrued days less its taken days
             decimal taken = decimal.Parse(Regex.Match(before.Html, "<td>Annual Leave Plan</td><td>Annual Leave Plan</td><td>[^<]*</td><td>([\\d.]+)</td><td>Subtract</td>").Groups[1].Value);
             Assert.Equal((decimal)accrued - taken, net);
-            Assert.DoesNotContain("Sick Leave Plan", before.Html);
             var hr = new Browser();
             hr.Login(Users.Admin, Users.AdminPassword);
             string jan1 = new DateTime(today.Year, 1, 1).ToString("dd-MM-yyyy");
