@@ -1235,7 +1235,7 @@ namespace HRMS
 
         protected void btn_detail_Click(object sender, System.EventArgs e)
         {
-            Response.Redirect("journal_detail.aspx?id=" + Global.Encrypt(hid_journal.Value));
+            Response.Redirect("journal_detail.aspx?id=" + Global.Encrypt(hid_journal.Value) + "&date=" + Global.Encrypt(txt_effective_date.Text));
         }
         protected void btn_lov_Click(object sender, System.EventArgs e)//LOV DESC
         {

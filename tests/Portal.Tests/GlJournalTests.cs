@@ -110,15 +110,19 @@ namespace Portal.Tests
         [Fact]
         public void Job92_line_detail_adds_a_line_to_the_saved_journal()
         {
-            var (b, index) = Open("/Journal_Index.aspx");
+            var (b, _) = Open("/Journal_Index.aspx");
             string name = Unique("LD");
             var detail = b.Post(NewJournal(b, name, "16-03-2026", "Mar-26", "250"), "btn_detail");
             Assert.EndsWith("/journal_detail.aspx", detail.Path);
-            Assert.Contains("successfully saved", b.Post(detail, "btn_save", ("txt_debit", "40"), ("txt_dtl_desc", name + " detail")).Text);
-            var list = b.Post(b.Get(index.Path), "btn", ("txt_frm", "16-03-2026"), ("txt_to", "16-03-2026"));
-            var journal = RowCommand(b, list, name, "lnk_edit");
+            // the account as the pick-list fills it: the hidden code combination and the account shown
+            b.Post(detail, "btn_lov");
+            var pick = Regex.Match(b.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Html, "hid_allias\":\"(\\d+)\",\"[^\"]*txt_account\":\"01-5000\"");
+            Assert.True(pick.Success, "no 01-5000 in the account pick-list");
+            var saved = b.Post(detail, "btn_save", ("hid_allias", pick.Groups[1].Value), ("txt_account", "01-5000"), ("txt_debit", "40"), ("txt_dtl_desc", name + " detail"));
+            Assert.Contains("successfully saved", saved.Text);
+            var journal = b.Post(saved, "btn_bck");   // Back returns to the journal, its lines listed
             Assert.Equal(new[] { name + " line 1", name + " detail" }, new[] { journal.Value("txt_a_desc_1"), journal.Value("txt_a_desc_2") });
-            Assert.Equal("40.00", journal.Value("txt_debit_2"));
+            Assert.Equal(("01-5000", "40.00"), (journal.Value("txt_acc_2"), journal.Value("txt_debit_2")));
         }
 
         [Fact]

@@ -31,7 +31,7 @@ namespace HRMS.GL.Voucher
         protected void btn_lov_Click(object sender, EventArgs e)
         {
              db_obj = new Database();
-            string query = "select allias_id,alias_name,concatenated_segments from FND_SHORTHAND_FLEX_ALIASES";
+            string query = "select CODE_COMBINATION_ID, account_id,DESCRIPTION  from GL_CODE_COMBINATIONS where getdate() between START_DATE_ACTIVE and isnull(END_DATE_ACTIVE,getdate())";
             ds = new DataSet();
             ds = db_obj.Local_GetDataSet(query);
             if (ds.Tables[0].Rows.Count > 0)
@@ -191,7 +191,7 @@ namespace HRMS.GL.Voucher
 
         protected void btn_bck_Click(object sender, EventArgs e)
         {
-            Response.Redirect("Journal.aspx?id=" + Request.QueryString["id"]);
+            Response.Redirect("Journal.aspx?id=" + Request.QueryString["id"] + "&date=" + Request.QueryString["date"]);
         }
     }
 }
