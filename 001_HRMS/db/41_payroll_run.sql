@@ -255,7 +255,8 @@ CREATE OR REPLACE FUNCTION sp_get_run_result_values(element_type_id integer DEFA
 
 -- 56. GL transfer: the value of an element's run results in a payroll's periods between the dates, over the
 -- assignments of an organisation; CLASS_SEQ 1 (deductions) the same for an element link's element, CLASS_SEQ 0 the
--- accrued payroll: every costed earning of the organisations that post to GL (those naming a flex value)
+-- accrued payroll: the earnings that the debit side debits, those of the organisations that post to GL (naming a flex value)
+-- whose link's costing forms an account (each costing segment named by the organisation's, the link's or the payroll's key)
 CREATE OR REPLACE FUNCTION pay_gl_results(p_payroll text, p_from text, p_to text) RETURNS TABLE (organization_id integer,
   element_type_id integer, classification_id integer, value numeric) LANGUAGE sql STABLE AS $$
   SELECT a.organization_id, r.element_type_id, r.classification_id, r.value
@@ -276,8 +277,13 @@ CREATE OR REPLACE FUNCTION sp_get_values(organization_id text DEFAULT NULL, payr
       AND g.element_type_id = (SELECT l.element_type_id FROM pay_element_links l WHERE l.element_link_id::text = $4)
     ELSE g.classification_id = 1 AND EXISTS (SELECT 1 FROM hr_organization_units o JOIN fnd_flex_values f
         ON f.flex_value_id::text = o.attribute1 WHERE o.organization_id = g.organization_id)
-      AND EXISTS (SELECT 1 FROM pay_element_links l WHERE l.element_type_id = g.element_type_id
-        AND l.cost_allocation_keyflex_id IS NOT NULL) END
+      AND EXISTS (SELECT 1 FROM pay_element_links l, hr_organization_units o, pay_payrolls p
+        WHERE l.element_type_id = g.element_type_id AND l.cost_allocation_keyflex_id IS NOT NULL
+          AND o.organization_id = g.organization_id AND p.payroll_id::text = $2
+          AND NOT EXISTS (SELECT 1 FROM sp_bind_add_field_cost('HR_ORGANIZATION_UNITS') s WHERE NOT EXISTS (SELECT 1
+            FROM sys_pay_cost_allocation_keyflex c JOIN fnd_flex_value_sets vs ON vs.flex_value_set_name = s."SEG_VALUE_SET"
+              JOIN fnd_flex_values v ON v.flex_value_set_id = vs.flex_value_set_id AND v.flex_value = to_jsonb(c) ->> lower(s."COL_NAME")
+            WHERE c.cost_allocation_keyflex_id IN (o.cost_allocation_keyflex_id, l.cost_allocation_keyflex_id, p.cost_allocation_keyflex_id)))) END
   HAVING sum(g.value) IS NOT NULL $$;
 
 -- Monthly income tax: the slab of the set-up in force at the date that holds the yearly earnings of the assignment's

@@ -93,19 +93,31 @@ namespace Portal.Tests
         public void Processed_payroll_goes_to_GL_and_is_kept()
         {
             var (browser, page) = Open("/monthly_pay_process.aspx");
-            // an earning linked on the link page has a costing key without balancing segments, as the transfer may read last
+            // an earning linked on the link page with its costing left empty (a key without segments, as the transfer may
+            // read last), with a pay value, paid to E413 in the month: neither debited nor in the payable
             string bonus = "Bonus " + Run;
-            browser.Post(browser.Get("/PAYROLL/Element Type/PAY_ELEMENT_TYPES.aspx"), "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"),
-                ("txt_ELEMENT_NAME", bonus), ("txt_DESCRIPTION", bonus), ("ddl_CLASSIFICATION_ID", "1"), ("txt_EFFECTIVE_START_DATE", "01-01-2025"));
+            var type = browser.Post(browser.Get("/PAYROLL/Element Type/PAY_ELEMENT_TYPES.aspx"), "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"),
+                ("txt_ELEMENT_NAME", bonus), ("txt_DESCRIPTION", bonus), ("ddl_CLASSIFICATION_ID", "1"), ("chk_PROCESS_IN_RUN_FLAG", "on"), ("txt_EFFECTIVE_START_DATE", "01-01-2025"));
+            browser.Post(browser.Get("/PAYROLL/Element Type/PAY_INPUT_VALUES" + Regex.Match(Page.Attr(type.Tag("btn_input_value"), "onclick"), "Index_InputValues([^']*)").Groups[1].Value),
+                "btnSave", ("txt_NAME", "Pay Value"), ("ddl_UOM", "M"), ("txt_DISPLAY_SEQUENCE", "1"), ("txt_EFFECTIVE_START_DATE", "01-01-2000"));
             var link = browser.Get("/PAYROLL/Element Link/PAY_ELEMENT_LINKS.aspx");
-            browser.Post(link, "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("chk_LINK_TO_ALL_PAYROLLS_FLAG", "on"),
-                ("ddl_ELEMENT_TYPE_ID", Regex.Match(link.Html, "<option value=\"(\\d+)\">" + bonus + "<").Groups[1].Value));
-            var list = browser.Post(page, "btn_run", Period(browser, page, 6));
+            string bonusType = Regex.Match(link.Html, "<option value=\"(\\d+)\">" + bonus + "<").Groups[1].Value;
+            link = browser.Post(link, "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("chk_LINK_TO_ALL_PAYROLLS_FLAG", "on"), ("ddl_ELEMENT_TYPE_ID", bonusType));
+            var period = Period(browser, page, 6);
+            var list = browser.Post(page, "btn_run", period);
             var chk = (RowControl(list, "E413", "chk_payroll"), "on");
             if (RowText(list, "E413").Contains("Open"))   // a later run of the tests finds the period transferred
             {
+                // entered from the run's Add Element on a working date in the month, whose value the page then shows
+                var working = browser.Post(browser.Get("/HR/Dashboard/AdminDashboard.aspx"), "btn_submit", ("txt_effective_date", DateTime.Today.AddMonths(-6).ToString("01-MM-yyyy")));
+                var entry = browser.Get(Regex.Match(browser.Post(list, RowControl(list, "E413", "lnk_elem")).Html, "window.open\\('([^']*)'").Groups[1].Value);
+                entry = browser.Post(entry, "btn_save", ("ddl_elemnt_name", bonusType), ("hid_elm_lnk", link.Value("hid_ELEMENT_LINK_ID")),
+                    ("txt_date_frm", period[3].Item2), ("txt_date_to", period[4].Item2));
+                browser.Post(entry, "btn_save_inputvalues", ("rpt_inputEntries_ctl00_txt_SCREEN_ENTRY_VALUE_0", "5000"));
+                browser.Post(working, "btn_reset");
                 browser.Post(list, "btn_tax", chk);
                 list = browser.Post(list, "btn_run_payroll_process", chk);
+                Assert.Contains(bonus + " (Earnings): 5000", RowText(list, "E413"));
             }
             var gl = browser.Post(list, "btn_tr_gl");
             Assert.Matches("GL Transfer (Successfully|Already) Processed of Payroll Monthly Payroll", gl.Text);
