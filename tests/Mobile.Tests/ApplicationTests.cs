@@ -261,7 +261,8 @@ namespace Mobile.Tests
         {
             LogIn("silver", "mgr1");
             Open<HRMS.View.Team.MonthlyAttendance>("Team Monthly Attendance");
-            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("MemberPicker").Items.Contains("Rahul Nair"));
+            // the first member's month, loaded when the list comes, is in before another member is picked
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("MemberPicker").Items.Contains("Rahul Nair") && !MobileHostRunner.Find<ActivityIndicator>("actIndicator2").IsRunning);
             MobileHostRunner.Pick("MemberPicker", "Rahul Nair");
             MobileHostRunner.Pick("YearPicker", "2026");
             MobileHostRunner.Pick("MonthPicker", "December");

@@ -43,6 +43,7 @@ namespace Mobile.Tests
 
         static void PickSite(string site)
         {
+            AppDriver.Wait(() => MobileHostRunner.Find<View>("frmSitename").IsEnabled);   // the page has loaded: its site takes a tap
             MobileHostRunner.Tap("lblsiteName");
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Site.SiteMaster && MobileHostRunner.Rows("SitePicker").Any(r => r.StartsWith(site)));
             MobileHostRunner.Tap(site);
