@@ -41,6 +41,12 @@ namespace HRMS
                 GridView1.DataBind();
                 btn_updt.Visible = true;
             }
+            else
+            {
+                GridView1.DataSource = null;
+                GridView1.DataBind();
+                btn_updt.Visible = false;
+            }
             for(int i=0; i < GridView1.Rows.Count && i < ds.Tables[0].Rows.Count; i++)
             {
                 CheckBox chck = (CheckBox)GridView1.Rows[i].FindControl("chk");
