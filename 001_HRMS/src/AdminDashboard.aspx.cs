@@ -106,7 +106,7 @@ namespace HRMS
                 string vallist1;
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    scipt1 = scipt1 + "'" + ds.Tables[0].Rows[i]["GENDER"].ToString() + "',";
+                    scipt1 = scipt1 + "'" + HttpUtility.JavaScriptStringEncode(ds.Tables[0].Rows[i]["GENDER"].ToString()) + "',";
                     
                 } 
                 scipt1 = scipt1 + "],datasets: [{ data: [";
@@ -148,7 +148,7 @@ namespace HRMS
                 string vallist1;
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    scipt1 = scipt1 + "'" + ds.Tables[0].Rows[i]["NAME"].ToString() + "',";
+                    scipt1 = scipt1 + "'" + HttpUtility.JavaScriptStringEncode(ds.Tables[0].Rows[i]["NAME"].ToString()) + "',";
 
                 }
                 scipt1 = scipt1 + "],datasets: [{ data: [";
@@ -189,7 +189,7 @@ namespace HRMS
                 string vallist1;
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    scipt1 = scipt1 + "'" + ds.Tables[0].Rows[i]["DESCRIPTION"].ToString() + "',";
+                    scipt1 = scipt1 + "'" + HttpUtility.JavaScriptStringEncode(ds.Tables[0].Rows[i]["DESCRIPTION"].ToString()) + "',";
 
                 }
                 scipt1 = scipt1 + "],datasets: [{ data: [";
@@ -230,7 +230,7 @@ namespace HRMS
                 string vallist1;
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    scipt1 = scipt1 + "'" + ds.Tables[0].Rows[i]["PAYROLL_NAME"].ToString() + "',";
+                    scipt1 = scipt1 + "'" + HttpUtility.JavaScriptStringEncode(ds.Tables[0].Rows[i]["PAYROLL_NAME"].ToString()) + "',";
 
                 }
                 scipt1 = scipt1 + "],datasets: [{ data: [";
@@ -271,7 +271,7 @@ namespace HRMS
                 string vallist1;
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    scipt1 = scipt1 + "'" + ds.Tables[0].Rows[i]["ORGANIZATION"].ToString() + "',";
+                    scipt1 = scipt1 + "'" + HttpUtility.JavaScriptStringEncode(ds.Tables[0].Rows[i]["ORGANIZATION"].ToString()) + "',";
 
                 }
                 scipt1 = scipt1 + "],datasets: [{ data: [";
