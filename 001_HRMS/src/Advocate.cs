@@ -480,6 +480,7 @@ namespace HRMS
 			}
 			catch(Exception)
 			{
+				throw;
 			}
 			finally
 			{
