@@ -7,6 +7,7 @@ using Rg.Plugins.Popup.Extensions;
 using HRMS.View.Login;
 using HRMS.AppResource;
 using System.Threading;
+using System.Globalization;
 using HRMS.TableRepository;
 using HRMS.TableAttributes;
 using Xamarin.Forms.Xaml;
@@ -132,6 +133,8 @@ namespace HRMS
                                                 MainPage = new MenuMaster(true, message);
                                             
                                             }
+                                            else
+                                                MainPage = new MenuMaster(false, "");
                                         }
                                         else
                                         {
@@ -158,6 +161,8 @@ namespace HRMS
                                         {
                                             MainPage = new MenuMaster(true, message);
                                         }
+                                        else
+                                            MainPage = new MenuMaster(false, "");
                                     }
                                     else
                                     {
@@ -426,7 +431,7 @@ namespace HRMS
         {
             var newdate = DateTime.Now;
             if (date != null)
-                newdate = DateTime.ParseExact(date, "dd/MM/yyyy", null);
+                newdate = DateTime.ParseExact(date, "dd/MM/yyyy", CultureInfo.InvariantCulture);
             return newdate;
         }
 
