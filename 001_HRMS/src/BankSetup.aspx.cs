@@ -166,6 +166,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message.ToString();
+                throw;
             }
         }
 
