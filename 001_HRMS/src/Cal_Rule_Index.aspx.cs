@@ -44,7 +44,7 @@ protected void Page_Load(object sender, System.EventArgs e)
                 spParams[0] = obj_db.dbParameter("@ACCRUAL_PLAN_ID", ViewState["ap_id"].ToString(), "String", "In");
                 spParams[1] = obj_db.dbParameter("@NET_CALCULATION_RULE_ID", "%", "String", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GET_NET_CALCULATION_RULE", spParams);
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
