@@ -66,8 +66,9 @@ namespace HRMS
 
             ds = Obj_db.Local_GetDataSet(stringsql);
 
-            // When no steps are found, the dropdown is not rebound and keeps the items it already
-            // had.
+            // The old steps are cleared first, so when no steps are found the dropdown is left
+            // empty.
+            ddl_action.Items.Clear();
             if (ds.Tables[0].Rows.Count > 0)
             {
                 ddl_action.DataTextField = "desc";
@@ -318,6 +319,18 @@ namespace HRMS
             DropDownList ddl_status = (DropDownList)row.FindControl("ddl_status");
 
             double TotalMarks = 0;
+
+            foreach (GridViewRow chk in grd_factors.Rows)
+            {
+                TextBox txtMarks = (TextBox)chk.FindControl("txt_mrk_obt");
+                double mark;
+                if (txtMarks.Text == "" || !double.TryParse(txtMarks.Text, out mark))
+                {
+                    divmessage.Visible = true;
+                    lbl_msg.Text = "All Fields are Required...!";
+                    return;
+                }
+            }
             
             // The detail line is inserted before the factor loop because its new id, left in
             // vacancyApplyDtlId, becomes the parent key of every evaluation line saved below. A
@@ -330,9 +343,8 @@ namespace HRMS
                 HiddenField factorID = (HiddenField)dr.FindControl("hid_factor");
                 TextBox txtObtMarks = (TextBox)dr.FindControl("txt_mrk_obt");
 
-                // A blank mark shows the message, is left out of the total and is not saved. The
-                // loop still goes on to the remaining factors, and the detail line above has
-                // already been inserted.
+                // Blank or non-numeric marks are turned away before the detail line is inserted,
+                // so this branch is not reached for them.
                 if (txtObtMarks.Text == "")
                 {
                     divmessage.Visible = true;
