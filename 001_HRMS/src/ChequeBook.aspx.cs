@@ -80,6 +80,7 @@ namespace HRMS
                 txt_pay_doc_cat.Text = ds.Tables[0].Rows[0]["PAYMENT_DOC_CATEGORY"].ToString();
                 txt_f_doc_no.Text = ds.Tables[0].Rows[0]["FIRST_AVAILABLE_DOCUMENT_NUM"].ToString();
                 txt_l_doc_no.Text = ds.Tables[0].Rows[0]["LAST_AVAILABLE_DOCUMENT_NUMBER"].ToString();
+                txt_remt.Text = ds.Tables[0].Rows[0]["NUMBER_OF_LINES_PER_REMIT_STUB"].ToString();
                 // Setting SelectedValue to an id not in the bound list makes the drop-down throw
                 // on render, so the account must still be in SYS_CE_BANK_ACCOUNTS.
                 ddl_acc.SelectedValue = ds.Tables[0].Rows[0]["INTERNAL_BANK_ACCOUNT_ID"].ToString();
