@@ -51,9 +51,9 @@ namespace HRMS
 
                 ds = obj_db.Local_GetDataSetSP("SP_GET_PAY_CONSOLIDATION_SETS", spParams);
 
-                // The grid is bound only when rows come back; with none it keeps whatever it
-                // showed before.
-                if (ds.Tables[0].Rows.Count > 0)
+                // The grid is bound whenever a table comes back, even with no rows, so it never
+                // keeps rows it showed before.
+                if (ds.Tables.Count > 0)
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
