@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Microsoft.VisualBasic;
@@ -216,8 +217,8 @@ namespace HRMS
                 ")";
 
 
-                // Any error is logged and not rethrown, so CreateConsumer still commits the Person
-                // row even when this insert fails.
+                // Any error is logged and rethrown, so CreateConsumer rolls back the Person row
+                // when this insert fails.
                 clsDataAccessFunctions.AddData(sSql, "Person$Consumer", "DataSource");
 
 
@@ -227,13 +228,14 @@ namespace HRMS
             catch (Exception exc)
             {
                 clsFunctions.ErrorLog(DateAndTime.Today, "HRMS", "Consumer", "CreateWithNoTransaction", exc.Message);
+                throw;
             }
 
         }
 
         /// <summary>
         /// Writes every consumer column for the row whose ConsumerID equals LeafID; errors are
-        /// logged and swallowed, so the caller's transaction still commits.
+        /// logged and rethrown, so the caller's transaction rolls back.
         /// </summary>
         protected void UpdateWithNoTransaction()
         
@@ -274,6 +276,7 @@ namespace HRMS
             catch (Exception exc)
             {
                 clsFunctions.ErrorLog(DateAndTime.Today, "HRMS", "Consumer", "UpdateWithNoTransaction", exc.Message);
+                throw;
             }
 
 
@@ -310,8 +313,8 @@ namespace HRMS
 
         /// <summary>
         /// Updates Person and then the consumer row in one transaction and always returns 0.
-        /// Failures inside UpdateWithNoTransaction are logged there, so they never reach this
-        /// rollback.
+        /// Failures inside UpdateWithNoTransaction are logged there and rethrown, so they reach
+        /// this rollback.
         /// </summary>
         public int UpdateConsumer()
         {
@@ -502,8 +505,8 @@ namespace HRMS
 
         /// <summary>
         /// Fills pyConsumer from the first row. Any failed conversion, such as a NULL date, Height
-        /// or Gender, stops the copy at that field. The exception is swallowed, so the object is
-        /// returned half filled, with later fields left at their defaults.
+        /// or Gender, stops the copy at that field. The exception is swallowed and pyConsumer is
+        /// set to null.
         /// </summary>
         private void Initialise_Consumer(ref Consumer pyConsumer, DataTable pdtConsumer)
         {
@@ -595,7 +598,7 @@ namespace HRMS
 
             catch (Exception)
             {
-
+                pyConsumer = null;
             }
             finally
             {
@@ -649,7 +652,7 @@ namespace HRMS
 
                 //Enquiry Date between
                 if (!(DateTime.Compare(pdtEnqDateFrom, new DateTime(1900, 1, 1)) == 0) & !(DateTime.Compare(pdtEnqDateTo, new DateTime(1900, 1, 1)) == 0))
-                    sSql = sSql + " AND convert(datetime,p.CreatedOn) between '" + pdtEnqDateFrom + "' AND '" + pdtEnqDateTo + "'";
+                    sSql = sSql + " AND convert(datetime,p.CreatedOn) between '" + pdtEnqDateFrom.ToString("yyyyMMdd HH:mm:ss", CultureInfo.InvariantCulture) + "' AND '" + pdtEnqDateTo.ToString("yyyyMMdd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
                 // End of Enquiry Date between
 
 
