@@ -124,12 +124,12 @@ namespace HRMS
             {
                 // The grid renders an empty cell as "&nbsp;", so it is stripped; an empty hidden
                 // id makes the next save an insert rather than an update.
-                hid_country.Value = grv.Cells[0].Text.Replace("&nbsp;", "");
-                txt_title.Text = grv.Cells[1].Text.Replace("&nbsp;", "");
-                txt_name.Text = grv.Cells[2].Text.Replace("&nbsp;", "");
-                txt_frm_date.Text = grv.Cells[3].Text.Replace("&nbsp;", "");
-                txt_date_to.Text = grv.Cells[4].Text.Replace("&nbsp;", "");
-                txt_ctr_code.Text = grv.Cells[5].Text.Replace("&nbsp;", "");                
+                hid_country.Value = HttpUtility.HtmlDecode(grv.Cells[0].Text.Replace("&nbsp;", ""));
+                txt_title.Text = HttpUtility.HtmlDecode(grv.Cells[1].Text.Replace("&nbsp;", ""));
+                txt_name.Text = HttpUtility.HtmlDecode(grv.Cells[2].Text.Replace("&nbsp;", ""));
+                txt_frm_date.Text = HttpUtility.HtmlDecode(grv.Cells[3].Text.Replace("&nbsp;", ""));
+                txt_date_to.Text = HttpUtility.HtmlDecode(grv.Cells[4].Text.Replace("&nbsp;", ""));
+                txt_ctr_code.Text = HttpUtility.HtmlDecode(grv.Cells[5].Text.Replace("&nbsp;", ""));                
             }
         }
     }
