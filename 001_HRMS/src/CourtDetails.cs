@@ -544,6 +544,8 @@ public class CourtDetails : IDisposable
                 strSQLMain += " AND  PCourtNameId IN (" + SafeIdList(psPetitionerCourtNameId) + ")";
             if ((psPetitionerCourtType ?? "") != "")
                 strSQLMain += " AND  PCourtType IN (" + clsFunctions.GetQuoteForIn(psPetitionerCourtType) + ")";
+            if ((psPetitionerId ?? "") != "")
+                strSQLMain += " AND  CCD.PetitionerId IN (" + SafeIdList(psPetitionerId) + ")";
             if ((psRespondentCourtType ?? "") != "")
                 strSQLMain += " AND  RCourtType IN (" + clsFunctions.GetQuoteForIn(psRespondentCourtType) + ")";
             if (DateTime.Compare(pdtRespondentAffidavitDateFrom, new DateTime(1900, 1, 1)) != 0)
@@ -552,6 +554,8 @@ public class CourtDetails : IDisposable
                 strSQLMain += " AND  ResAffDate <= " + clsFunctions.GetQuote(pdtRespondentAffidavitDateTo, false) + " ";
             if ((psRespondentCourtNameId ?? "") != "")
                 strSQLMain += " AND  RCourtNameId IN (" + SafeIdList(psRespondentCourtNameId) + ")";
+            if ((psRespondentId ?? "") != "")
+                strSQLMain += " AND  CCD.RespondentId IN (" + SafeIdList(psRespondentId) + ")";
             strSQLMain = strSQLMain + " Order by " + SafeSortOn(psSortOn) + "  " + Interaction.IIf(pbSortOrder, "Asc", "DESC");
 
             //Get Data from Database
@@ -737,13 +741,13 @@ public class CourtDetails : IDisposable
             pyCourtDetails.CompensationAmount  = Conversions.ToSingle(pdtCourtDetails.Rows[0]["CompensationAmount"]);
             pyCourtDetails.Judgement  = Conversions.ToString(pdtCourtDetails.Rows[0]["Judgement"]);
             pyCourtDetails.CanAppealToUpperCourt  = Conversions.ToByte(pdtCourtDetails.Rows[0]["CanAppealToUpperCourt"]);
-            pyCourtDetails.PetitionerCourtNameId  = Conversions.ToInteger( pdtCourtDetails.Rows[0]["PCourtNameId"]);
+            pyCourtDetails.PetitionerCourtNameId  = pdtCourtDetails.Rows[0]["PCourtNameId"] is DBNull ? 0 : Conversions.ToInteger( pdtCourtDetails.Rows[0]["PCourtNameId"]);
             pyCourtDetails.PetitionerCourtType  = Conversions.ToString(pdtCourtDetails.Rows[0]["PCourtType"]);
-            pyCourtDetails.PetitionerId  = Conversions.ToInteger(pdtCourtDetails.Rows[0]["PetitionerId"]);
+            pyCourtDetails.PetitionerId  = pdtCourtDetails.Rows[0]["PetitionerId"] is DBNull ? 0 : Conversions.ToInteger(pdtCourtDetails.Rows[0]["PetitionerId"]);
             pyCourtDetails.RespondentAffidavitDate  = Conversions.ToDate(pdtCourtDetails.Rows[0]["ResAffDate"]);
-            pyCourtDetails.RespondentCourtNameId  = Conversions.ToInteger(pdtCourtDetails.Rows[0]["RCourtNameId"]);
+            pyCourtDetails.RespondentCourtNameId  = pdtCourtDetails.Rows[0]["RCourtNameId"] is DBNull ? 0 : Conversions.ToInteger(pdtCourtDetails.Rows[0]["RCourtNameId"]);
             pyCourtDetails.RespondentCourtType  = Conversions.ToString(pdtCourtDetails.Rows[0]["RCourtType"]);
-            pyCourtDetails.RespondentId  = Conversions.ToInteger(pdtCourtDetails.Rows[0]["RespondentId"]);
+            pyCourtDetails.RespondentId  = pdtCourtDetails.Rows[0]["RespondentId"] is DBNull ? 0 : Conversions.ToInteger(pdtCourtDetails.Rows[0]["RespondentId"]);
             pyCourtDetails.ActionTaken  = Conversions.ToString(pdtCourtDetails.Rows[0]["ActionTaken"]);
             pyCourtDetails.TimeForAppeal  = Conversions.ToInteger(pdtCourtDetails.Rows[0]["TimeForAppeal"]);
             pyCourtDetails.CaseType  = Conversions.ToByte(pdtCourtDetails.Rows[0]["CaseType"]);
