@@ -180,8 +180,8 @@ namespace HRMS
                     if (!System.Text.RegularExpressions.Regex.IsMatch(psCourtNameId, @"^[0-9,\s]+$")) return dtCourtName;
                     sSQL = sSQL + " AND  CourtNameId IN (" + psCourtNameId + ")";
                 }
-                // Filters on the column Name, while the select list and INSERT use CourtName.
-                if (!string.IsNullOrEmpty(psName)) sSQL = sSQL + " AND  Name IN (" + clsFunctions.GetQuoteForIn(psName) + ")";
+                // Filters on the column CourtName, as the select list and INSERT use.
+                if (!string.IsNullOrEmpty(psName)) sSQL = sSQL + " AND  CourtName IN (" + clsFunctions.GetQuoteForIn(psName) + ")";
                 if (!string.IsNullOrEmpty(psCourtType)) sSQL = sSQL + " AND  CourtType IN (" + clsFunctions.GetQuoteForIn(psCourtType) + ")";
                 if (!string.IsNullOrEmpty(psBenchName)) sSQL = sSQL + " AND  BenchName IN (" + clsFunctions.GetQuoteForIn(psBenchName) + ")";
                 if (!string.IsNullOrEmpty(psAuthority)) sSQL = sSQL + " AND  Authority IN (" + clsFunctions.GetQuoteForIn(psAuthority) + ")";
