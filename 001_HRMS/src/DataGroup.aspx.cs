@@ -182,6 +182,11 @@ namespace HRMS
                     grd_dtl.DataSource = ds.Tables[0];
                     grd_dtl.DataBind();
                 }
+                else
+                {
+                    grd_dtl.DataSource = null;
+                    grd_dtl.DataBind();
+                }
                 obj_db = null;
                 ds = null;
                 spParams = null;
