@@ -80,6 +80,8 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+                txt_EFF_START_DATE.Text = Global.YMDtoDMY(txt_EFF_START_DATE.Text);
+                txt_EFF_END_DATE.Text = Global.YMDtoDMY(txt_EFF_END_DATE.Text);
             }
         }
 
@@ -114,6 +116,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+                throw;
             }
         }
 
