@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using RALNETEC.DataAccess;
 
 namespace HRMS
@@ -123,6 +124,7 @@ namespace HRMS
             }
             catch (Exception Ex)
             {
+                throw;
             }
             finally
             {
@@ -182,12 +184,11 @@ namespace HRMS
                     if (ID <= 0)
                     {
                         // Dates are written as the .Date part inside quotes, so the time of day is
-                        // dropped and the text format follows the current culture's
-                        // DateTime.ToString.
+                        // dropped and the text uses the culture-independent yyyyMMdd form.
                         sSQL = "INSERT INTO DE_EnqiryDetails (AccusedEmpId,OfficeId,LetterRefNo,LetterRefDate,RefById,AppointmentOrderNo," +
                            "InspectionDate,DeptEnquiryProcess,DateOfDeptEnqiry,Status,Reason,DisciplinaryAction,EconomiccrimeInvesProcess,PunishmentOrder,Remark) VALUES (" +
-                           this.AccusedEmployeeId + "," + this.OfficeId + "," + clsFunctions.GetQuote(this.LetterRefNumber, false) + ",'" + this.LetterRefDate.Date + "'," + this.ReferanceById + "," +
-                           clsFunctions.GetQuote(this.AppointmentOrderNo, false) + ",'" + this.InspectionDate.Date + "'," + clsFunctions.GetQuote(this.DepartmentalEnquiryProcess, false) + ",'" + this.DateOfDeptEnqiry.Date + "'," +
+                           this.AccusedEmployeeId + "," + this.OfficeId + "," + clsFunctions.GetQuote(this.LetterRefNumber, false) + ",'" + this.LetterRefDate.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'," + this.ReferanceById + "," +
+                           clsFunctions.GetQuote(this.AppointmentOrderNo, false) + ",'" + this.InspectionDate.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'," + clsFunctions.GetQuote(this.DepartmentalEnquiryProcess, false) + ",'" + this.DateOfDeptEnqiry.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'," +
                            this.Status + "," + clsFunctions.GetQuote(this.Reason, false) + "," + clsFunctions.GetQuote(this.DisciplinaryAction, false) + "," +
                            clsFunctions.GetQuote(this.CrimeInvistigationProcess, false) + "," + clsFunctions.GetQuote(this.PunishmentOrder, false) + "," + clsFunctions.GetQuote(this.Remark, false) + ")";
 
@@ -196,9 +197,9 @@ namespace HRMS
                     else
                     {
                         sSQL = "UPDATE DE_EnqiryDetails SET AccusedEmpId=" + this.AccusedEmployeeId + ",OfficeId=" + this.OfficeId + "" +
-                                  ",LetterRefNo=" + clsFunctions.GetQuote(this.LetterRefNumber, false) + ",LetterRefDate='" + this.LetterRefDate.Date + "',RefById=" + this.ReferanceById +
-                                  ",AppointmentOrderNo=" + clsFunctions.GetQuote(this.AppointmentOrderNo, false) + ",InspectionDate='" + this.InspectionDate.Date + "',DeptEnquiryProcess=" + clsFunctions.GetQuote(this.DepartmentalEnquiryProcess, false) +
-                                  ",DateOfDeptEnqiry='" + this.DateOfDeptEnqiry.Date + "',Status=" + this.Status + ",Reason=" + clsFunctions.GetQuote(this.Reason, false) + ",DisciplinaryAction=" + clsFunctions.GetQuote(this.DisciplinaryAction, false) +
+                                  ",LetterRefNo=" + clsFunctions.GetQuote(this.LetterRefNumber, false) + ",LetterRefDate='" + this.LetterRefDate.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "',RefById=" + this.ReferanceById +
+                                  ",AppointmentOrderNo=" + clsFunctions.GetQuote(this.AppointmentOrderNo, false) + ",InspectionDate='" + this.InspectionDate.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "',DeptEnquiryProcess=" + clsFunctions.GetQuote(this.DepartmentalEnquiryProcess, false) +
+                                  ",DateOfDeptEnqiry='" + this.DateOfDeptEnqiry.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "',Status=" + this.Status + ",Reason=" + clsFunctions.GetQuote(this.Reason, false) + ",DisciplinaryAction=" + clsFunctions.GetQuote(this.DisciplinaryAction, false) +
                                   ",EconomiccrimeInvesProcess=" + clsFunctions.GetQuote(this.CrimeInvistigationProcess, false) + ",PunishmentOrder=" + clsFunctions.GetQuote(this.PunishmentOrder, false) +
                                   ",Remark=" + clsFunctions.GetQuote(this.Remark, false) + " WHERE ID=" + this.ID;
 
@@ -211,9 +212,10 @@ namespace HRMS
                 }
                 catch (Exception Exc)
                 {
-                    // A failed save is rolled back and the exception is swallowed; ID stays
+                    // A failed save is rolled back and the exception is rethrown; ID stays
                     // unchanged, at 0 for a failed insert.
                     clsDataAccessFunctions.RollBackTrans(ref lbTransaction, "DataSource");
+                    throw;
                 }
                 finally
                 {
