@@ -225,7 +225,7 @@ namespace HRMS
 
                     if (i == 0)
                     {
-                        txt_acc.Text = txt_acc.Text + d2.SelectedValue.ToString();
+                        txt_acc.Text = d2.SelectedValue.ToString();
                     }
                     else if (i > 0)
                     {
