@@ -85,6 +85,9 @@ namespace HRMS.EBTax
             // read.
             if (!IsPostBack)
             {
+                Bind_Rounding_Role();
+                Bind_Allow_Tax_Inc();
+                Bind_Defl_Rec_Setel();
                 if(Request.QueryString["id"]!=null)
                 {
                     // The id arrives encrypted in the query string. Its decrypted form is kept in
@@ -94,9 +97,6 @@ namespace HRMS.EBTax
                 
                     GetAll();
                 }
-                Bind_Rounding_Role();
-                Bind_Allow_Tax_Inc();
-                Bind_Defl_Rec_Setel();
                 // This runs even for a new regime with an empty id, so the grid still renders with
                 // its blank entry row.
                 GetAllDetail();
@@ -139,7 +139,7 @@ namespace HRMS.EBTax
             spParam[22] = obj_db.dbParameter("@tax_rate_rule_flag", System.DBNull.Value.ToString(), "String", "In");
             spParam[23] = obj_db.dbParameter("@taxable_basis_rule_flag", System.DBNull.Value.ToString(), "String", "In");
             // This checkbox is sent twice. Here it goes as a Y/N flag, and at index 65 it goes as
-            // "1"/"0". GetAll reads tax_inclusive_override_flag back by comparing it with "Y".
+            // "1"/"0". GetAll reads tax_inclusive_override_flag back by comparing it with "1".
             spParam[24] = obj_db.dbParameter("@def_inclusive_tax_flag", ContentPlaceHolder1_chkbox_Allow_override.Checked ? "Y" : "N", "String", "In");
             spParam[25] = obj_db.dbParameter("@has_other_jurisdictions_flag", chkbox_Allow_Jurisdictions.Checked ? "Y" : "N", "String", "In");
             spParam[26] = obj_db.dbParameter("@allow_rounding_override_flag", ContentPlaceHolder1_chkbox_Rounding.Checked ? "Y" : "N", "String", "In");
@@ -329,7 +329,7 @@ namespace HRMS.EBTax
             obj_db = new Database();
             // Column order matters here too. The first column fills the hidden parent code and the
             // second fills the visible parent box.
-            String strSQL = "Select parent_regime_code, has_sub_regime_flag From SLC_ZX_REGIMES_B";
+            String strSQL = "Select tax_regime_code, tax_regime_name From SLC_ZX_REGIMES_B";
             ds = new DataSet();
             ds = obj_db.Local_GetDataSet(strSQL);
             if (ds.Tables[0].Rows.Count > 0)
@@ -702,7 +702,7 @@ namespace HRMS.EBTax
                 {
                     ContentPlaceHolder1_chkbox_allow_exemptions.Checked = false;
                 }
-                if (ds.Tables[0].Rows[0]["tax_inclusive_override_flag"].ToString() == "Y")
+                if (ds.Tables[0].Rows[0]["tax_inclusive_override_flag"].ToString() == "1")
                 {
                     ContentPlaceHolder1_chkbox_Allow_override.Checked = true;
                 }
@@ -731,8 +731,8 @@ namespace HRMS.EBTax
                 txt_minaccunit.Text= ds.Tables[0].Rows[0]["minimum_accountable_unit"].ToString();
                 hid_exchraId.Value = ds.Tables[0].Rows[0]["exchange_rate_type"].ToString();
                 txt_exchratype.Text  = ds.Tables[0].Rows[0]["exchDesc"].ToString();
-                // These dropdowns are filled only after GetAll has run. The selections rely on the
-                // list keeping the chosen value until its items are bound.
+                // These dropdowns are filled before GetAll runs, so the stored codes must be among
+                // their items.
                 ddl_RoundingRole.SelectedValue  = ds.Tables[0].Rows[0]["rounding_rule_code"].ToString();
                 txt_taxpercision.Text  = ds.Tables[0].Rows[0]["tax_precision"].ToString();
                 ddl_Allowtaxinclu.SelectedValue  = ds.Tables[0].Rows[0]["rep_tax_authority_id"].ToString();
