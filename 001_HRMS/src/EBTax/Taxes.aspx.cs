@@ -27,6 +27,7 @@ namespace HRMS.EBTax
 
             if (!IsPostBack)
             {
+                Bind_Create_Tax_Act();
                 if (Request.QueryString["id"] != null)
                 {
                     hid_tax_id.Value = Global.Decrypt(Request.QueryString["id"].ToString());
