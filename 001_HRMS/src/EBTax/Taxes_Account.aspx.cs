@@ -169,11 +169,11 @@ namespace HRMS.EBTax
             {
                 Dictionary<string, int> rtn_info = new Dictionary<string, int>();
                 rtn_info.Add(hid_taxexpense.ClientID, 1);
-                rtn_info.Add(txt_taxexpense.ClientID, 2);
-                // Column position 3 is account_ID from this query. It is copied into
+                rtn_info.Add(txt_taxexpense.ClientID, 3);
+                // Column position 2 is account_ID from this query. It is copied into
                 // hid_Accountid, the same field Page_Load fills from the decrypted query-string
                 // id.
-                rtn_info.Add(hid_Accountid.ClientID, 3);
+                rtn_info.Add(hid_Accountid.ClientID, 2);
                 Session["lov_ds"] = ds;
                 Session["lov_rtn_info"] = rtn_info;
             }
