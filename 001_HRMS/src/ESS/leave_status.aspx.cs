@@ -66,7 +66,7 @@ namespace HRMS.ESS
         private string get_category_meaning(string code)
         {
             db_obj = new Database();
-            string str = "select  dbo.FN_GET_LOOKUP_MEANING ('ABS_CATEGORY' , " + code + ") as meaning";
+            string str = "select  dbo.FN_GET_LOOKUP_MEANING ('ABS_CATEGORY' , '" + (code ?? "").Replace("'", "''") + "') as meaning";
             ds = new DataSet();
             ds = db_obj.Local_GetDataSet(str);
             return ds.Tables[0].Rows[0]["meaning"].ToString();
