@@ -234,7 +234,7 @@ namespace HRMS
         {
             try
             {
-                foreach (GridViewRow gv_row in GridView1.Rows)
+                foreach (GridViewRow gv_row in GridView1.Rows.Cast<GridViewRow>().ToList())
                 {
                     string emp_assign_id = ((HiddenField)gv_row.FindControl("hid_emp_assign") as HiddenField).Value;
                     string project = ((TextBox)gv_row.FindControl("txt_pro") as TextBox).Text;
