@@ -33,7 +33,6 @@ namespace HRMS
                 if (Request.QueryString["id"] != null)
                 {
                     hid_contact.Value = Global.Decrypt(Request.QueryString["id"] ?? "");
-                    GetAll();
                 }
 
                 emp_name.Text = Global.Decrypt(Request.QueryString["emp"] ?? "");
@@ -42,6 +41,11 @@ namespace HRMS
                 bind_Gender();
                 bind_ContactType();
                 bind_Relationship();
+
+                if (Request.QueryString["id"] != null)
+                {
+                    GetAll();
+                }
             }
         }
         private void GetAll()
@@ -56,21 +60,28 @@ namespace HRMS
             if (ds.Tables[0].Rows.Count > 0)
             {
                 txt_first_name.Text = ds.Tables[0].Rows[0]["FIRST_NAME"].ToString();
-                ddl_title.SelectedValue = ds.Tables[0].Rows[0]["TITLE"].ToString();
+                SetSelected(ddl_title, ds.Tables[0].Rows[0]["TITLE"].ToString());
                 txt_mid_name.Text = ds.Tables[0].Rows[0]["MIDDLE_NAMES"].ToString();
                 txt_lst_name.Text = ds.Tables[0].Rows[0]["LAST_NAME"].ToString();
                 txt_dob.Text = ds.Tables[0].Rows[0]["DATE_OF_BIRTH"].ToString();
                 txt_mob.Text = ds.Tables[0].Rows[0]["MOBILE_NO"].ToString();
                 txt_age.Text = ds.Tables[0].Rows[0]["AGE"].ToString();
-                ddl_gender.SelectedValue = ds.Tables[0].Rows[0]["GENDER"].ToString();
-                ddl_type.SelectedValue = ds.Tables[0].Rows[0]["CONTACT_TYPE"].ToString();
-                ddl_rel.SelectedValue = ds.Tables[0].Rows[0]["CONTACT_PERSON_ID"].ToString();
+                SetSelected(ddl_gender, ds.Tables[0].Rows[0]["GENDER"].ToString());
+                SetSelected(ddl_type, ds.Tables[0].Rows[0]["CONTACT_TYPE"].ToString());
+                SetSelected(ddl_rel, ds.Tables[0].Rows[0]["CONTACT_PERSON_ID"].ToString());
                 chk_prim_cont.Checked = ds.Tables[0].Rows[0]["PRIMARY_CONTACT_FLAG"].ToString() == "Y" ? true : false;
                 chk_pr.Checked = ds.Tables[0].Rows[0]["PERSONAL_FLAG"].ToString() == "Y" ? true : false;
                 chk_benf.Checked = ds.Tables[0].Rows[0]["BENEFICIARY_FLAG"].ToString() == "Y" ? true : false;
                 chk_dep.Checked = ds.Tables[0].Rows[0]["DEPENDENT_FLAG"].ToString() == "Y" ? true : false;
                 txt_strt_date.Text = ds.Tables[0].Rows[0]["DATE_START"].ToString();
                 txt_end_date.Text = ds.Tables[0].Rows[0]["DATE_END"].ToString();
+            }
+        }
+        private void SetSelected(DropDownList ddl, string value)
+        {
+            if (ddl.Items.FindByValue(value) != null)
+            {
+                ddl.SelectedValue = value;
             }
         }
         private void bind_per_title()
