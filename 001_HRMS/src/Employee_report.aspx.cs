@@ -62,7 +62,7 @@ namespace HRMS
             obj_db = new Database();
             ds = new DataSet();
 
-            ds = obj_db.Local_GetDataSet("select ORGANIZATION_ID as id, NAME as [desc] from HR_ORGANIZATION_UNITS where BUSINESS_GROUP_ID like '%" + ddl_busines_g.SelectedValue.Replace("'", "''") + "%'"); 
+            ds = obj_db.Local_GetDataSet("select ORGANIZATION_ID as id, NAME as [desc] from HR_ORGANIZATION_UNITS where ('" + ddl_busines_g.SelectedValue.Replace("'", "''") + "' = '' or BUSINESS_GROUP_ID like '" + ddl_busines_g.SelectedValue.Replace("'", "''") + "')"); 
             if (ds.Tables[0].Rows.Count > 0)
             {
                 ddl_dept.DataValueField = "id";
@@ -86,7 +86,7 @@ namespace HRMS
             obj_db = new Database();
             ds = new DataSet();
 
-            ds = obj_db.Local_GetDataSet("select POSITION_ID as id, NAME as [desc] from PER_POSITIONS where BUSINESS_GROUP_ID like '%" + ddl_busines_g.SelectedValue.Replace("'", "''") + "%' and JOB_ID like '%" + ddl_job.SelectedValue.Replace("'", "''") + "%' and ORGANIZATION_ID like '%" + ddl_dept.SelectedValue.Replace("'", "''") + "%'");
+            ds = obj_db.Local_GetDataSet("select POSITION_ID as id, NAME as [desc] from PER_POSITIONS where ('" + ddl_busines_g.SelectedValue.Replace("'", "''") + "' = '' or BUSINESS_GROUP_ID like '" + ddl_busines_g.SelectedValue.Replace("'", "''") + "') and ('" + ddl_job.SelectedValue.Replace("'", "''") + "' = '' or JOB_ID like '" + ddl_job.SelectedValue.Replace("'", "''") + "') and ('" + ddl_dept.SelectedValue.Replace("'", "''") + "' = '' or ORGANIZATION_ID like '" + ddl_dept.SelectedValue.Replace("'", "''") + "')");
             if (ds.Tables[0].Rows.Count > 0)
             {
                 ddl_position.DataValueField = "id";
