@@ -677,9 +677,9 @@ namespace HRMS
 			try
 			{
 				// Optional ids that are NULL become 0, matching the rule the insert and update use
-				// to write NULL. Dates, text and the other columns are converted directly, so a
-				// NULL there throws; the catch then leaves the object partly filled, holding
-				// whatever fields were set before the failure.
+				// to write NULL. NULL relieving and end dates become the default date. Other dates,
+				// text and the other columns are converted directly, so a NULL there throws; the
+				// catch then rethrows, so the loaders return null instead of a partly filled object.
 				var _with1 = pyServiceDetails;
 				_with1.Flag = Convert.ToByte(pdtServiceDetails.Rows[0]["Flag"]);
 				_with1.GradeType = Convert.ToByte(pdtServiceDetails.Rows[0]["GradeType"]);
@@ -693,7 +693,7 @@ namespace HRMS
 				_with1.OrderNumber = Conversions.ToString(pdtServiceDetails.Rows[0]["OrderNumber"]);
 				_with1.OrderStatus = Convert.ToByte(pdtServiceDetails.Rows[0]["OrderStatus"]);
 				_with1.PostStatus = Convert.ToByte(pdtServiceDetails.Rows[0]["PostStatus"]);
-				_with1.RelievingDate = Convert.ToDateTime(pdtServiceDetails.Rows[0]["RelievingDate"]);
+				_with1.RelievingDate = Information.IsDBNull(pdtServiceDetails.Rows[0]["RelievingDate"]) ? default(DateTime) : Convert.ToDateTime(pdtServiceDetails.Rows[0]["RelievingDate"]);
 				_with1.Remarks = Conversions.ToString(pdtServiceDetails.Rows[0]["Remarks"]);
 				// IIf evaluates both branches, so the raw column value is read even when it is
 				// DBNull; only the chosen result is converted.
@@ -701,7 +701,7 @@ namespace HRMS
 				_with1.ReportingToId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["ReportingToId"]), 0, pdtServiceDetails.Rows[0]["ReportingToId"]));
 				_with1.RelievingBeforeNoon = Convert.ToBoolean(pdtServiceDetails.Rows[0]["RelievingBeforeNoon"]);
 				_with1.RelievingAuthorityId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["RelievingAuthorityId"]), 0, pdtServiceDetails.Rows[0]["RelievingAuthorityId"]));
-				_with1.EndDate = Convert.ToDateTime(pdtServiceDetails.Rows[0]["EndDate"]);
+				_with1.EndDate = Information.IsDBNull(pdtServiceDetails.Rows[0]["EndDate"]) ? default(DateTime) : Convert.ToDateTime(pdtServiceDetails.Rows[0]["EndDate"]);
 				_with1.ReservationCategory = Conversions.ToString(pdtServiceDetails.Rows[0]["ReservationCategory"]);
 				_with1.CreatedOn = Convert.ToDateTime(pdtServiceDetails.Rows[0]["CreatedOn"]);
 				_with1.ModifiedOn = Convert.ToDateTime(pdtServiceDetails.Rows[0]["ModifiedOn"]);
@@ -717,6 +717,7 @@ namespace HRMS
 			}
 			catch (Exception ex)
 			{
+				throw;
 			}
 		}
 
