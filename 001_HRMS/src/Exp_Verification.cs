@@ -684,6 +684,9 @@ namespace HRMS
 			}
 			catch (Exception ex)
 			{
+				clsFunctions.ErrorLog(DateAndTime.Today, "Expert", "Expert", "Get Expert Verification", ex.Message);
+				VErr = new VError();
+				VErr.SetErrorMsg((long) 1, ModVariables.GetErrorMessage((long) 1));
 			}
 			 return functionReturnValue;
 		}
@@ -836,7 +839,7 @@ namespace HRMS
 		/// <summary>
 		/// Fills pyExpert from row 0 of pdtExpert, which must contain every column it reads. Date,
 		/// flag and percentage columns have no DBNull handling, so a null there throws. The
-		/// exception is swallowed, and every property after that point keeps its default value.
+		/// exception is passed on to the caller.
 		/// CreatedOn and ModifiedOn are never copied even though the query selects them.
 		/// </summary>
 		private void Initialise_ExpertVerification(ref Exp_Verification pyExpert, DataTable pdtExpert)
@@ -875,6 +878,7 @@ namespace HRMS
 			}
 			catch (Exception ex)
 			{
+				throw;
 			}
 		}
 
