@@ -684,14 +684,14 @@ public partial class Expert:Person, IDisposable {
 				sbSQL.Append(" And P.OfficeID in( Select id from Record$Locationopt").Append(" Where parentid=" + psOfficeID + ")");
 		}
 		if (string.Compare(piSrNo, "") != 0 && string.Compare(psName, "") != 0) {
-			sbSQL.Append(" And GPFNumber=" + piSrNo);
+			sbSQL.Append(" And (GPFNumber='" + Strings.Replace(piSrNo, "'", "''") + "'");
 			if (pbStartWith)
-				sbSQL.Append(" or replace(name,'$','') like '" + Strings.Replace(psName, "'", "''") + "%'");
+				sbSQL.Append(" or replace(name,'$','') like '" + Strings.Replace(psName, "'", "''") + "%')");
 			else {
-				sbSQL.Append(" or replace(name,'$','') like '%" + Strings.Replace(psName, "'", "''") + "%'");
+				sbSQL.Append(" or replace(name,'$','') like '%" + Strings.Replace(psName, "'", "''") + "%')");
 			}
 		} else if (string.Compare(piSrNo, "") != 0) {
-			sbSQL.Append(" And GPFNumber=" + piSrNo);
+			sbSQL.Append(" And GPFNumber='" + Strings.Replace(piSrNo, "'", "''") + "'");
 		} else if (string.Compare(psName, "") != 0) {
 			if (pbStartWith)
 				sbSQL.Append(" And replace(name,'$','') like '" + Strings.Replace(psName, "'", "''") + "%'");
