@@ -83,16 +83,24 @@ namespace HRMS
                 // successful insert it is disabled, so the next Save on this page sends "U".
                 if (txt_LOOKUP_CODE.Enabled == true)
                 {
+                    diverrorMessage.Visible = false;
                     DML("I");
-                    divMessage.Visible = true;
-                    lblMessage.Text = Global.save_msg;
-                    txt_LOOKUP_CODE.Enabled = false;
+                    if (!diverrorMessage.Visible)
+                    {
+                        divMessage.Visible = true;
+                        lblMessage.Text = Global.save_msg;
+                        txt_LOOKUP_CODE.Enabled = false;
+                    }
                 }
                 else if (txt_LOOKUP_CODE.Enabled == false)
                 {
+                    diverrorMessage.Visible = false;
                     DML("U");
-                    divMessage.Visible = true;
-                    lblMessage.Text = Global.update_msg;
+                    if (!diverrorMessage.Visible)
+                    {
+                        divMessage.Visible = true;
+                        lblMessage.Text = Global.update_msg;
+                    }
                 }
                 // DML rewrote both date boxes with Global.DMYtoYMD, so they are converted back
                 // here for display. DML swallows its own errors, so this still runs when the save
