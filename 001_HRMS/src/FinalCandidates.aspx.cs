@@ -252,13 +252,12 @@ namespace HRMS
             var bytes = v.LocalReport.Render(
             "PDF", "<DeviceInfo><OutputFormat>PDF</OutputFormat><HumanReadablePDF>False</HumanReadablePDF></DeviceInfo>", out mimeType, out encoding, out extension, out streamids, out warnings);
 
-            using (var fs = System.IO.File.Create(System.Web.HttpContext.Current.Server.MapPath("~/PDF/") + "voucher001.pdf"))
-            {
-                fs.Write(bytes, 0, bytes.Length);
-            }
-            string s = Server.MapPath("~/PDF/myfilename.pdf");
-            string url = "http://" + Request.ServerVariables["http_host"] + "/PDF/voucher001.pdf";
-            Response.Redirect(url, false);
+            Response.Clear();
+            Response.ContentType = mimeType;
+            Response.AddHeader("Content-Disposition", "inline; filename=OfferLetter.pdf");
+            Response.Cache.SetCacheability(HttpCacheability.NoCache);
+            Response.BinaryWrite(bytes);
+            Response.End();
         }
 
         protected void btn_cr_emp_Click(object sender, EventArgs e)
