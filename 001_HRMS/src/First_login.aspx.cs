@@ -68,8 +68,8 @@ namespace HRMS
         {
             try
             {
-                // The save runs only when all three password boxes are filled.
-                if (txt_CurrentPass.Text != "" && txt_confirm_pass.Text != "" && txt_new_pass.Text != "")
+                // The save runs only when all three password boxes are filled and the page is valid.
+                if (Page.IsValid && txt_CurrentPass.Text != "" && txt_confirm_pass.Text != "" && txt_new_pass.Text != "")
                 {
                     // The system date is set as a day-month-year string before the change is made.
                     Global.SetSysDate(DateTime.Now.ToString("dd-MM-yyyy"));
@@ -185,6 +185,19 @@ namespace HRMS
         {
             try
             {
+                if (ddl_f_question.SelectedValue == "" || ddl_s_question.SelectedValue == "")
+                {
+                    // A wrong current password is still reported as such, as the save would.
+                    obj_db = new Database();
+                    ds = new DataSet();
+                    SqlCommand objCmd = new SqlCommand("select UserPassword from SMIM_UserProfile_ST where UserId=@UserId and UserPassword=@UserPassword", obj_db.GetConnection());
+                    objCmd.Parameters.AddWithValue("@UserId", Session["u_id"]);
+                    objCmd.Parameters.AddWithValue("@UserPassword", Global.encrypt_password(txt_CurrentPass.Text));
+                    new SqlDataAdapter(objCmd).Fill(ds);
+                    diverrorMessage.Visible = true;
+                    lblerrorMessage.Text = ds.Tables[0].Rows.Count == 0 ? "Current password is worng!." : "Please select both security questions.";
+                    return;
+                }
                 obj_db = new Database();
                 spParams = new SqlParameter[8];
                 spParams[0] = obj_db.dbParameter("@userid", Session["u_id"].ToString(), "String", "In");
