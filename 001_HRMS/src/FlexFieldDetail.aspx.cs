@@ -19,6 +19,7 @@ namespace HRMS
         Database obj_db;
         SqlParameter[] spParams;
         DataSet ds;
+        bool dml_failed;
         protected void Page_Load(object sender, EventArgs e)
         {
             // Response.Redirect here ends the response, so nothing below runs for a request with
@@ -146,26 +147,28 @@ namespace HRMS
             }
             catch (Exception ex)
             {
+                dml_failed = true;
+                diverrorMessage.Visible = true;
                 lblerrorMessage.Text = ex.Message;
             }
         }
 
         /// <summary>
         /// An empty hidSatCId means a new column and a non-empty one means an existing one. The
-        /// success message is shown even when dml caught an error and wrote it to lblerrorMessage.
+        /// success message is hidden when dml caught an error and wrote it to lblerrorMessage.
         /// </summary>
         protected void btnSave_Click(object sender, EventArgs e)
         {
             if (string.IsNullOrEmpty(this.hidSatCId.Value))
             {
                 dml("I");
-                this.divMessage.Visible = true;
+                this.divMessage.Visible = !dml_failed;
                 this.lblMessage.Text = "The record has been successfully saved...";
             }
             else if (this.hidSatCId.Value != null)
             {
                 dml("U");
-                this.divMessage.Visible = true;
+                this.divMessage.Visible = !dml_failed;
                 this.lblMessage.Text = "The record has been successfully updated...";
             }
         }
