@@ -18,6 +18,7 @@ namespace HRMS
         Database obj_db;
         SqlParameter[] spParams;
         DataSet ds;
+        bool dml_failed;
         protected void Page_Load(object sender, EventArgs e)
         {
             if (Session["s_id"] == null || Session["u_id"] == null)
@@ -42,21 +43,27 @@ namespace HRMS
         }
         /// <summary>
         /// An empty hidSatId means insert and anything else means update. The success text is set
-        /// regardless of any error caught inside dml.
+        /// only when dml caught no error.
         /// </summary>
         protected void btnSave_Click(object sender, EventArgs e)
         {
             if (string.IsNullOrEmpty(this.hidSatId.Value))
             {
                 dml("I");
-                this.divMessage.Visible = true;
-                this.lblMessage.Text = "The record has been successfully saved...";
+                if (!dml_failed)
+                {
+                    this.divMessage.Visible = true;
+                    this.lblMessage.Text = "The record has been successfully saved...";
+                }
             }
             else if (this.hidSatId.Value != null)
             {
                 dml("U");
-                this.divMessage.Visible = true;
-                this.lblMessage.Text = "The record has been successfully updated...";
+                if (!dml_failed)
+                {
+                    this.divMessage.Visible = true;
+                    this.lblMessage.Text = "The record has been successfully updated...";
+                }
             }
         }
 
@@ -112,6 +119,8 @@ namespace HRMS
             }
             catch (Exception ex)
             {
+                dml_failed = true;
+                diverrorMessage.Visible = true;
                 lblerrorMessage.Text = ex.Message;
             }
         }
