@@ -105,9 +105,9 @@ namespace HRMS
             GridViewRow row = (GridViewRow)((LinkButton)e.CommandSource).NamingContainer;
             if (e.CommandName == "gEdit")
             {
-                hid_format.Value = row.Cells[0].Text;
-                txt_code.Text = row.Cells[1].Text;
-                txt_name.Text = row.Cells[2].Text;
+                hid_format.Value = Server.HtmlDecode(row.Cells[0].Text.Replace("&nbsp;", ""));
+                txt_code.Text = Server.HtmlDecode(row.Cells[1].Text.Replace("&nbsp;", ""));
+                txt_name.Text = Server.HtmlDecode(row.Cells[2].Text.Replace("&nbsp;", ""));
             }
 
         }
