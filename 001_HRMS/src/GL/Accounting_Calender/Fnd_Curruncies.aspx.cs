@@ -60,7 +60,10 @@ namespace HRMS.GL.Accounting_Calender
                         }
                     }
                 }
-                get_add_fields();
+                if (!(IsPostBack))
+                {
+                    get_add_fields();
+                }
             }
             catch (Exception ex)
             {
@@ -111,7 +114,7 @@ namespace HRMS.GL.Accounting_Calender
             {
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = ex.Message;
-
+                throw;
             }
         }
 
@@ -260,6 +263,8 @@ namespace HRMS.GL.Accounting_Calender
             {
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = ex.Message;
+                txt_from.Text = Global.YMDtoDMY(txt_from.Text);
+                txt_to.Text = Global.YMDtoDMY(txt_to.Text);
             }
         }
        
