@@ -14,6 +14,7 @@ namespace HRMS.GL.Accounting_Calender
         System.Data.SqlClient.SqlParameter[] spParam;
         DataSet ds;
         DateTime dt;
+        bool dml_failed;
         
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -82,6 +83,7 @@ namespace HRMS.GL.Accounting_Calender
 
     private void dml(String dml_type)
         {
+            dml_failed = false;
             try
             {
                 txt_from.Text = Global.DMYtoYMD(txt_from.Text);
@@ -120,6 +122,7 @@ namespace HRMS.GL.Accounting_Calender
             }
             catch (Exception ex)
             {
+                dml_failed = true;
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = ex.Message;
             }
@@ -161,16 +164,22 @@ namespace HRMS.GL.Accounting_Calender
                 if (hid_period.Value == "")
                 {
                     dml("I");
-                    divmessage.Visible = true;
-                    lbl_msg.Text = Global.save_msg;
+                    if (!dml_failed)
+                    {
+                        divmessage.Visible = true;
+                        lbl_msg.Text = Global.save_msg;
+                    }
                     txt_from.Text = Global.YMDtoDMY(txt_from.Text);
                     txt_to.Text = Global.YMDtoDMY(txt_to.Text);
                 }
                 else if (hid_period.Value != "")
                 {
                     dml("U");
-                    divmessage.Visible = true;
-                    lbl_msg.Text = Global.update_msg;
+                    if (!dml_failed)
+                    {
+                        divmessage.Visible = true;
+                        lbl_msg.Text = Global.update_msg;
+                    }
                     txt_from.Text = Global.YMDtoDMY(txt_from.Text);
                     txt_to.Text = Global.YMDtoDMY(txt_to.Text);
                 }
