@@ -254,6 +254,7 @@ namespace HRMS.GL.Accounting_Calender
             {
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = ex.Message;
+                throw;
             }
 
 
@@ -292,6 +293,8 @@ namespace HRMS.GL.Accounting_Calender
             {
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = ex.Message;
+                txt_strt_date.Text = Global.YMDtoDMY(txt_strt_date.Text);
+                txt_end_date.Text = Global.YMDtoDMY(txt_end_date.Text);
             }
         }
 
