@@ -36,7 +36,7 @@ namespace HRMS.GL.Accounting_Calender
                     hid_qualification_id.Value = Global.Decrypt(Request.QueryString["id"]);
                     getall();
                 }
-                string s = "PER_ALL_PEOPLE.aspx?id=" + Request.QueryString["p_id"];
+                string s = "PER_ALL_PEOPLE.aspx?id=" + HttpUtility.UrlEncode(Request.QueryString["p_id"]);
                 ppl.Attributes.Add("onclick", "return document.location.href='" + s + "'");
                 ppl_index.Attributes.Add("onclick", "return document.location.href='Index.aspx'");
             }
@@ -159,16 +159,17 @@ namespace HRMS.GL.Accounting_Calender
         {
             try
             {
+                diverrmessage.Visible = false;
                 if (hid_qualification_id.Value == "")
                 {
                     dml("I");
-                    divmessage.Visible = true;
+                    divmessage.Visible = !diverrmessage.Visible;
                     lbl_msg.Text = Global.save_msg;                    
                 }
                 else if (hid_qualification_id.Value != "")
                 {
                     dml("U");
-                    divmessage.Visible = true;
+                    divmessage.Visible = !diverrmessage.Visible;
                     lbl_msg.Text = Global.update_msg;                    
                 }
 
@@ -219,12 +220,17 @@ namespace HRMS.GL.Accounting_Calender
             String itemPath = HostingEnvironment.MapPath("~/Images");
             itemPath = itemPath + "\\emp-" + Global.Decrypt(Request.QueryString["p_id"]);
             Directory.CreateDirectory(itemPath);   // a person without a picture has no folder yet: make it, as the picture upload does
-            if (Directory.Exists(itemPath))
+            if (Directory.Exists(itemPath) && !IsServerFileType(att_file.FileName))
             {
                 att_file.SaveAs(itemPath + "\\" + att_file.FileName.ToString());
                 ATT_DML("I");
                 GetAll_Attachment();
             }
+        }
+        private static bool IsServerFileType(string fileName)
+        {
+            string ext = Path.GetExtension(fileName.TrimEnd('.', ' ')).ToLowerInvariant();
+            return fileName.Contains(":") || Array.IndexOf(new[] { ".aspx", ".asp", ".ashx", ".asmx", ".ascx", ".axd", ".asax", ".master", ".svc", ".config", ".cshtml", ".vbhtml", ".cs", ".vb", ".soap", ".rem", ".xamlx", ".php", ".exe", ".dll" }, ext) >= 0;
         }
         protected void DownloadFile(object sender, EventArgs e)
         {
@@ -272,7 +278,10 @@ namespace HRMS.GL.Accounting_Calender
         }
         void DeleteFromFolder(String filename)
         {
-            File.Delete(HostingEnvironment.MapPath(filename));
+            string folder = HostingEnvironment.MapPath("~/Images/emp-" + Global.Decrypt(Request.QueryString["p_id"]));
+            string full = Path.GetFullPath(HostingEnvironment.MapPath(filename));
+            if (full.StartsWith(Path.GetFullPath(folder).TrimEnd('\\', '/') + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+                File.Delete(full);
         }
         #endregion
     }
