@@ -34,7 +34,7 @@ namespace HRMS.GL.Accounting_Calender
                 spParam[0] = db_obj.dbParameter("@P_QUALIFICATION_ID", "%", "String", "In");
                 spParam[1] = db_obj.dbParameter("@PERSON_ID", Global.Decrypt(Request.QueryString["p_id"].ToString()), "String", "In");
                 ds = db_obj.Local_GetDataSetSP("SP_GET_PER_QUALIFICATIONS", spParam);
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     GridView1.DataSource = ds.Tables[0];
                     GridView1.DataBind();
