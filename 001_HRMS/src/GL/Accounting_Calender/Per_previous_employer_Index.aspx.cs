@@ -58,7 +58,7 @@ namespace HRMS.GL.Accounting_Calender
 
                 ds = db_obj.Local_GetDataSetSP("SP_GET_PER_PREVIOUS_EMPLOYEER", spParam);
 
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     GridView1.DataSource = ds.Tables[0];
                     GridView1.DataBind();
