@@ -43,10 +43,10 @@ namespace HRMS.GL.Accounting_Calender
                     lbl_err_msg.Text = ex.Message;
                 }
 
-                string s = "PER_ALL_PEOPLE.aspx?id=" + Request.QueryString["p_id"]; 
+                string s = "PER_ALL_PEOPLE.aspx?id=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["p_id"]); 
                 ppl.Attributes.Add("onclick", "return document.location.href='" + s + "'");
                 ppl_index.Attributes.Add("onclick", "return document.location.href='Index.aspx'");
-                pr_emp_url.Attributes.Add("onclick", "return document.location.href='Per_previous_employer_Index.aspx?p_id=" + Request.QueryString["p_id"].ToString()+"&bg_id="+Request.QueryString["bg_id"].ToString()+"'");
+                pr_emp_url.Attributes.Add("onclick", "return document.location.href='Per_previous_employer_Index.aspx?p_id=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["p_id"].ToString())+"&bg_id="+HttpUtility.JavaScriptStringEncode(Request.QueryString["bg_id"].ToString())+"'");
             }
         }
         private void getall()
@@ -140,6 +140,7 @@ namespace HRMS.GL.Accounting_Calender
             {
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = ex.Message.ToString();
+                throw;
             }
         }
         protected void btn_save_Click(object sender, EventArgs e)
@@ -169,6 +170,8 @@ namespace HRMS.GL.Accounting_Calender
             }
             catch (Exception ex)
             {
+                txt_end_date.Text = Global.YMDtoDMY(txt_end_date.Text);
+                txt_strt_date.Text = Global.YMDtoDMY(txt_strt_date.Text);
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = ex.Message;
             }
