@@ -55,6 +55,7 @@ namespace HRMS.GL.Alias
         private void get_rptr_ddl_value()
         {
             txt_temp.Text = "";
+            txt_desc.Text = "";
             for (int i = 0; i < rpt_cost.Items.Count; i++)
             {
                 DropDownList ddl_rpt_value = ((DropDownList)rpt_cost.Items[i].FindControl("ddl_r_value"));
@@ -154,9 +155,14 @@ namespace HRMS.GL.Alias
             obj_db = new Database();
             ds = new System.Data.DataSet();
             ds = obj_db.Local_GetDataSet("select value from dbo.Split('" + txt_temp.Text.Replace("'", "''") + "','-')");
-            for (int i = 0; i < rpt_cost.Items.Count; i++)
+            for (int i = 0; i < rpt_cost.Items.Count && i < ds.Tables[0].Rows.Count; i++)
             {
-                ((DropDownList)rpt_cost.Items[i].FindControl("ddl_r_value")).SelectedValue = ds.Tables[0].Rows[i]["value"].ToString();
+                DropDownList ddl_r_value = ((DropDownList)rpt_cost.Items[i].FindControl("ddl_r_value"));
+                string seg_value = ds.Tables[0].Rows[i]["value"].ToString();
+                if (ddl_r_value.Items.FindByValue(seg_value) != null)
+                {
+                    ddl_r_value.SelectedValue = seg_value;
+                }
             }
         }
         #endregion
