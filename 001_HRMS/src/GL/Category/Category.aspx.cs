@@ -12,6 +12,11 @@ namespace HRMS.GL.Category
         System.Data.SqlClient.SqlParameter[] spParam;
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["s_id"] == null || Session["u_id"] == null)
+            {
+                Response.Redirect("/Login1.aspx");
+                return;
+            }
             if(!IsPostBack)
             {
                 GetAll();
