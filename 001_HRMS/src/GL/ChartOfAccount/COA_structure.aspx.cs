@@ -13,6 +13,7 @@ namespace HRMS.GL.ChartOfAccount
     public class COA_structure : System.Web.UI.Page
     {
         Database obj_db; SqlParameter[] spParam; DataSet ds;
+        private bool dml_failed;
         protected ScriptManager scriptManager;
         protected UpdatePanel upMain;
         protected Button btn_save;
@@ -191,6 +192,7 @@ namespace HRMS.GL.ChartOfAccount
             }
             catch (Exception ex)
             {
+                dml_failed = true;
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = ex.Message;
             }
@@ -202,13 +204,13 @@ namespace HRMS.GL.ChartOfAccount
                 if (hid_str_id.Value == "")
                 {
                     DML("I");
-                    divmessage.Visible = true;
+                    divmessage.Visible = !dml_failed;
                     lbl_msg.Text = Global.save_msg;
                 }
                 else if (hid_str_id.Value != "")
                 {
                     DML("U");
-                    divmessage.Visible = true;
+                    divmessage.Visible = !dml_failed;
                     lbl_msg.Text = Global.update_msg;
                 }
 
