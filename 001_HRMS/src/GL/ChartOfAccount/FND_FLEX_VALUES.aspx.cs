@@ -215,7 +215,7 @@ namespace HRMS.GL.ChartOfAccount
         }
         protected void btn_seg_Click(object sender, EventArgs e)
         {
-            Response.Redirect("~/SYS/Segment/GL_Index.aspx?id=" + Request.QueryString["id"].ToString()+"&d_id="+Request.QueryString["d_id"].ToString());
+            Response.Redirect("~/SYS/Segment/GL_Index.aspx?id=" + Request.QueryString["id"].ToString()+"&d_id="+Request.QueryString["d_id"]);
         }
     }
 }
