@@ -16,6 +16,7 @@ namespace HRMS.GL.ChartOfAccount
         System.Data.SqlClient.SqlParameter[] spParam;
         System.Data.DataSet ds;
         DateTime dt;
+        bool dml_failed;
         #endregion
         #region Page Load Method
         protected void Page_Load(object sender, EventArgs e)
@@ -60,7 +61,7 @@ namespace HRMS.GL.ChartOfAccount
                 txt_fromdate.Text = ds.Tables[0].Rows[0]["START_DATE_ACTIVE"].ToString();
                 txt_todate.Text = ds.Tables[0].Rows[0]["END_DATE_ACTIVE"].ToString();
                 txt_val.Text = ds.Tables[0].Rows[0]["FLEX_VALUE"].ToString();
-                chk_sum_flg.Checked = (ds.Tables[0].Rows[0]["SUMMARY_FLAG"].ToString() == "Yes" ? true : false);
+                chk_sum_flg.Checked = (ds.Tables[0].Rows[0]["SUMMARY_FLAG"].ToString() == "Y" ? true : false);
                 chk_allow_budg.Checked = (ds.Tables[0].Rows[0]["ALLOW_BUDGETING"].ToString() == "Y" ? true : false);
                 chk_allow_post.Checked = (ds.Tables[0].Rows[0]["ALLOW_POSTING"].ToString() == "Y" ? true : false);
                 chk_thrd_prty_acc.Checked = (ds.Tables[0].Rows[0]["THIRD_PARTY_CONTROL_ACCOUNT"].ToString() == "Y" ? true : false);
@@ -206,6 +207,9 @@ namespace HRMS.GL.ChartOfAccount
             }
             catch (Exception ex)
             {
+                dml_failed = true;
+                txt_fromdate.Text = Global.YMDtoDMY(txt_fromdate.Text);
+                txt_todate.Text = Global.YMDtoDMY(txt_todate.Text);
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = ex.Message;
             }
@@ -252,6 +256,7 @@ namespace HRMS.GL.ChartOfAccount
                     
                 }
                 dml("I");
+                if (dml_failed) return;
                 divmessage.Visible = true;
                 lbl_msg.Text = Global.save_msg;
                 txt_flx_val_mean.Enabled = false;
@@ -263,6 +268,7 @@ namespace HRMS.GL.ChartOfAccount
             if(hid_flx_value_id.Value!= "")
             {
                 dml("U");
+                if (dml_failed) return;
                 divmessage.Visible = true;
                 lbl_msg.Text = Global.update_msg;
                 txt_fromdate.Text = Global.YMDtoDMY(txt_fromdate.Text);
