@@ -154,8 +154,8 @@ namespace HRMS.GL.Conversion_Rate
                     ddl_to.SelectedValue = ds.Tables[0].Rows[0]["TO_CURRENCY"].ToString();
                     txt_from_date.Text = ds.Tables[0].Rows[0]["CONVERSION_DATE"].ToString();
                     ddl_type.SelectedValue = ds.Tables[0].Rows[0]["CONVERSION_TYPE"].ToString();
-                    txt_show_inv_convo_rate.Text = ds.Tables[0].Rows[0]["show_inverse_conversion_rate"].ToString();
-                    txt_show_convo_rate.Text = ds.Tables[0].Rows[0]["show_conversion_rate"].ToString();
+                    txt_show_inv_convo_rate.Text = ds.Tables[0].Rows[0]["show_conversion_rate"].ToString();
+                    txt_show_convo_rate.Text = ds.Tables[0].Rows[0]["show_inverse_conversion_rate"].ToString();
                     lbl_frm.InnerText = ddl_from.SelectedValue + " To " + ddl_to.SelectedValue;
                     lbl_to.InnerText = ddl_to.SelectedValue + " To " + ddl_from.SelectedValue;
                 }
@@ -313,7 +313,7 @@ namespace HRMS.GL.Conversion_Rate
                 }
                 else if (hid_rate.Value != "")
                 {
-                    Save("U", ddl_from.SelectedValue, ddl_to.SelectedValue, txt_from_date.Text, txt_to_date.Text, ddl_type.SelectedValue, txt_show_inv_convo_rate.Text, txt_show_convo_rate.Text);
+                    Save("U", ddl_from.SelectedValue, ddl_to.SelectedValue, txt_from_date.Text, txt_to_date.Text, ddl_type.SelectedValue, txt_show_convo_rate.Text, txt_show_inv_convo_rate.Text);
                     divmessage.Visible = true;
                     lbl_msg.Text = Global.update_msg;
                 }
@@ -337,6 +337,11 @@ namespace HRMS.GL.Conversion_Rate
         /// </summary>
         protected void btn_save_datewise_Click(object sender, EventArgs e)
         {
+            // The date-wise rows are always new; the single-period form keeps the row it shows.
+            string single_rate = hid_rate.Value;
+            try
+            {
+            hid_rate.Value = "";
             if (hid_rate.Value == "")
             {
                 DateTime frm = Convert.ToDateTime(txt_d_frmdate.Text);
@@ -354,6 +359,13 @@ namespace HRMS.GL.Conversion_Rate
                     GetAllGrid();
                 }
             }
+            }
+            catch (Exception exp)
+            {
+                diverrmessage.Visible = true;
+                lbl_err_msg.Text = exp.Message;
+            }
+            hid_rate.Value = single_rate;
         }
 
         protected void btn_cancel_Click(object sender, EventArgs e)
@@ -413,9 +425,9 @@ namespace HRMS.GL.Conversion_Rate
                     ddl_to.SelectedValue = selectedRow.Cells[2].Text.ToString();
                     txt_from_date.Text = selectedRow.Cells[3].Text.ToString();
                     ddl_type.SelectedValue = selectedRow.Cells[4].Text.ToString();
-                    // Cells 6 and 7 map to the direct and inverse rate boxes. Cell 5 is not read.
-                    txt_show_convo_rate.Text = selectedRow.Cells[6].Text.ToString();
-                    txt_show_inv_convo_rate.Text = selectedRow.Cells[7].Text.ToString();
+                    // Cell 7 (Rate) fills the rate box and cell 6 (Inverse Rate) the inverse one, as they were saved. Cell 5 is not read.
+                    txt_show_convo_rate.Text = selectedRow.Cells[7].Text.ToString();
+                    txt_show_inv_convo_rate.Text = selectedRow.Cells[6].Text.ToString();
                     
                     lbl_frm.InnerText = ddl_from.SelectedValue + " To " + ddl_to.SelectedValue;
                     lbl_to.InnerText = ddl_to.SelectedValue + " To " + ddl_from.SelectedValue;
