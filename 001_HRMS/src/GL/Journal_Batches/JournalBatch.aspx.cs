@@ -33,7 +33,7 @@ namespace HRMS.GL.Journal_Batches
             spParam = new System.Data.SqlClient.SqlParameter[1];
 
            
-            spParam[0] = db_obj.dbParameter("@JE_BATCH_ID", hid_batch.Value, "In", "String");
+            spParam[0] = db_obj.dbParameter("@JE_BATCH_ID", hid_batch.Value, "String", "In");
             ds = db_obj.Local_GetDataSetSP("SP_GET_GL_JE_BATCHES", spParam);
             if (ds.Tables[0].Rows.Count>0)
             {
