@@ -65,6 +65,7 @@ namespace HRMS.GL.RPT_Account_Analysis
             ds = obj_db.Local_GetDataSetSP("SP_GET_ACC_WISE_TRANS", spParams);
             if (ds.Tables[0].Rows.Count > 0)
             {
+                diverrorMessage.Visible = false;
                 ReportViewer1.Visible = true;
                 ReportViewer1.ProcessingMode = ProcessingMode.Local;
                 string reportPath = Server.MapPath("~/Report/GL/RPT_Acc_Analysis.rdlc");
@@ -84,11 +85,19 @@ namespace HRMS.GL.RPT_Account_Analysis
                 ReportViewer1.LocalReport.DataSources.Clear();
                 ReportViewer1.LocalReport.DataSources.Add(rds);
             }
+            else
+            {
+                txt_date_frm.Text = Global.YMDtoDMY(txt_date_frm.Text);
+                txt_date_to.Text = Global.YMDtoDMY(txt_date_to.Text);
+                ReportViewer1.Visible = false;
+                diverrorMessage.Visible = true;
+                lblerrorMessage.Text = "No Data Found..";
+            }
         }
         protected void btn_run_Click(object sender, EventArgs e)
         {
-            // The dates are switched back to day-first only when rows are found; otherwise the
-            // boxes keep the year-first text after the click.
+            // The dates are switched back to day-first after the query, whether or not rows are
+            // found.
             GetAccountAnalysis();
         }
     }
