@@ -47,11 +47,11 @@ namespace HRMS.GL.RPT_Expense
                 string path = System.Web.Hosting.HostingEnvironment.MapPath("~/Report/GL/RPT_Expense.rdlc");
                 rpt_expense.LocalReport.ReportPath = path;
                 Microsoft.Reporting.WebForms.ReportDataSource source = new Microsoft.Reporting.WebForms.ReportDataSource("DataSet1", ds.Tables[0]);
-                txt_date_frm.Text = Global.YMDtoDMY(txt_date_frm.Text);
-                txt_date_to.Text = Global.YMDtoDMY(txt_date_to.Text);
+                string dateFrm = Global.YMDtoDMY(txt_date_frm.Text);
+                string dateTo = Global.YMDtoDMY(txt_date_to.Text);
                 Microsoft.Reporting.WebForms.ReportParameter[] p = new Microsoft.Reporting.WebForms.ReportParameter[2];
-                p[0] = new Microsoft.Reporting.WebForms.ReportParameter("from", txt_date_frm.Text);
-                p[1] = new Microsoft.Reporting.WebForms.ReportParameter("to", (txt_date_to.Text == "") ? System.DateTime.Now.ToString("yyyy-MM-dd") : txt_date_to.Text);
+                p[0] = new Microsoft.Reporting.WebForms.ReportParameter("from", dateFrm);
+                p[1] = new Microsoft.Reporting.WebForms.ReportParameter("to", (dateTo == "") ? System.DateTime.Now.ToString("yyyy-MM-dd") : dateTo);
                 rpt_expense.LocalReport.SetParameters(p);
 
                 rpt_expense.LocalReport.DataSources.Clear();
