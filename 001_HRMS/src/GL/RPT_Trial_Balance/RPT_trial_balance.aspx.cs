@@ -172,12 +172,12 @@ namespace HRMS.GL.RPT_Trial_Balance
                     ReportDataSource rds = new ReportDataSource("DataSet1", ds.Tables[0]);
                     // The dates are switched back to day-first before being passed as the report's
                     // "from" and "to" labels.
-                    txt_date_frm.Text = Global.YMDtoDMY(txt_date_frm.Text);
-                    txt_date_to.Text = Global.YMDtoDMY(txt_date_to.Text);
+                    string date_frm = Global.YMDtoDMY(txt_date_frm.Text);
+                    string date_to = Global.YMDtoDMY(txt_date_to.Text);
 
                     ReportParameter[] reportParameter = new ReportParameter[2];
-                    reportParameter[0] = new ReportParameter("from", txt_date_frm.Text);
-                    reportParameter[1] = new ReportParameter("to", txt_date_to.Text);
+                    reportParameter[0] = new ReportParameter("from", date_frm);
+                    reportParameter[1] = new ReportParameter("to", date_to);
                     ReportViewer1.LocalReport.SetParameters(reportParameter);
 
                     ReportViewer1.LocalReport.DataSources.Clear();
@@ -198,7 +198,7 @@ namespace HRMS.GL.RPT_Trial_Balance
         /// <summary>
         /// Dates are converted back to day-first again after the report runs because the error and
         /// empty-result paths skip the conversion inside the report method; on the success path the
-        /// conversion runs a second time on text that is already day-first.
+        /// report method converts only copies for the labels, leaving the boxes year-first.
         /// </summary>
         protected void btn_run_Click(object sender, EventArgs e)
         {
