@@ -175,16 +175,17 @@ namespace HRMS.GL.Voucher
 
         protected void btn_save_Click(object sender, EventArgs e)
         {
+            diverrmessage.Visible = false;
             if (hid_detail.Value == "")
             {
                 DML_dtl("I");
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
                 lbl_msg.Text = Global.save_msg;
             }
             else if (hid_detail.Value != "")
             {
                 DML_dtl("U");
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
                 lbl_msg.Text = Global.update_msg;
             }
         }
