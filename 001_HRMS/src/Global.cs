@@ -30,10 +30,10 @@ namespace HRMS
         {
             try
             {
-                obj_db = new Database();
+                Database obj_db = new Database();
 
-                spParams = new SqlParameter[4];
-                ds = new DataSet();
+                SqlParameter[] spParams = new SqlParameter[4];
+                DataSet ds = new DataSet();
 
                 spParams[0] = obj_db.dbParameter("@PROCESS_NAME", PROCESS_NAME, "String", "In");
                 spParams[1] = obj_db.dbParameter("@DOCUMENT_ID", PROCESS_REF_ID, "String", "In");
@@ -256,8 +256,8 @@ namespace HRMS
         public static string Insert_activity(string process_name, string Process_ref_id, string Status, string Activity_by, string Remarks,string process_seq_no)
         {
             string NS_process_seq_no = "";
-            obj_db = new Database();
-            ds = new DataSet();
+            Database obj_db = new Database();
+            DataSet ds = new DataSet();
 
             ds = obj_db.Local_GetDataSet("select top 1 sequence_id from WF_SETUP_LINES where sequence_id >'" + SqlQuote(process_seq_no) + "' order by sequence_id asc");
 
@@ -271,7 +271,7 @@ namespace HRMS
                 NS_process_seq_no = process_seq_no;
             }
 
-            spParams = new SqlParameter[12];
+            SqlParameter[] spParams = new SqlParameter[12];
             spParams[0] = obj_db.dbParameter("@PROCESS_NAME", process_name, "String", "In");
             spParams[1] = obj_db.dbParameter("@PROCESS_REF_ID", Process_ref_id, "String", "In");
             spParams[2] = obj_db.dbParameter("@STATUS", Status, "String", "In");
@@ -290,10 +290,10 @@ namespace HRMS
 
         public static void Insert_Notification(string activty_by, string seq_id, string form_function_name, string subject_text, string act_id, string process_ref_id)
         {
-            obj_db = new Database();
-            ds = new DataSet();
+            Database obj_db = new Database();
+            DataSet ds = new DataSet();
 
-            spParams = new SqlParameter[7];
+            SqlParameter[] spParams = new SqlParameter[7];
             spParams[0] = obj_db.dbParameter("@ACTIVITY_BY", activty_by, "String", "In");
             spParams[1] = obj_db.dbParameter("@seq_id", seq_id, "Int32", "In");
             spParams[2] = obj_db.dbParameter("@form_function_name", form_function_name, "String", "In");
@@ -306,10 +306,10 @@ namespace HRMS
 
         public static void Final_notification(string activty_by, string seq_id, string form_function_name, string subject_text, string act_id, string process_ref_id,string url)
         {
-            obj_db = new Database();
-            ds = new DataSet();
+            Database obj_db = new Database();
+            DataSet ds = new DataSet();
 
-            spParams = new SqlParameter[8];
+            SqlParameter[] spParams = new SqlParameter[8];
             spParams[0] = obj_db.dbParameter("@ACTIVITY_BY", activty_by, "String", "In");
             spParams[1] = obj_db.dbParameter("@seq_id", seq_id, "Int32", "In");
             spParams[2] = obj_db.dbParameter("@form_function_name", form_function_name, "String", "In");
@@ -325,8 +325,8 @@ namespace HRMS
 
         public static string Get_applicant(string process_name, string process_ref_id)
         {
-            obj_db = new Database();
-            ds = new DataSet();
+            Database obj_db = new Database();
+            DataSet ds = new DataSet();
 
             string sql = "";
 
@@ -339,8 +339,8 @@ namespace HRMS
 
         public static string Get_final_applicant(string process_name, string process_ref_id)
         {
-            obj_db = new Database();
-            ds = new DataSet();
+            Database obj_db = new Database();
+            DataSet ds = new DataSet();
 
             string sql = "";
 
