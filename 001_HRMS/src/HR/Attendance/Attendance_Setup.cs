@@ -22,7 +22,7 @@ namespace HRMS.HR.Attendance
             if (!IsPostBack)
             {
                  txt_att_date.Text = DateTime.Now.ToString("dd-MM-yyyy");
-                DateTime dt = DateTime.Parse(txt_att_date.Text);
+                DateTime dt = DateTime.ParseExact(txt_att_date.Text, "dd-MM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
                  Get_Employee_Info();
                  txt_in_out.Text = DateTime.Now.ToString("hh:mm:ss");
                  txt_day.Text = dt.ToString("dddd");
@@ -49,6 +49,8 @@ namespace HRMS.HR.Attendance
             int user_id;
             int.TryParse(Session["u_id"]?.ToString(), out user_id);
             ds = db_obj.Local_GetDataSet("select p.First_name+ ' ' +p.LAST_NAME as name,p.BUSINESS_GROUP_ID,p.PERSON_ID,p.EMAIL_ADDRESS,employee_number from PER_ALL_PEOPLE as p inner join smim_userprofile_st as u on u.person_id = p.PERSON_ID where u.UserId=" + user_id.ToString() + " and convert(varchar,GETDATE(),105) between p.EFFECTIVE_START_DATE and ISNULL(p.EFFECTIVE_END_DATE,DATEADD(YEAR,100,convert(varchar,GETDATE(),105)))");
+            if (ds.Tables[0].Rows.Count == 0)
+                return;
             txt_emp_name.Text = ds.Tables[0].Rows[0]["name"].ToString();
             txt_b_grp.Text = ds.Tables[0].Rows[0]["BUSINESS_GROUP_ID"].ToString();
             txt_emp_no.Text = ds.Tables[0].Rows[0]["employee_number"].ToString();
