@@ -45,6 +45,11 @@ namespace HRMS.HR.Organization_Hierarchy
                     GridView1.DataSource = ds.Tables[0];
                     GridView1.DataBind();
                 }
+                else
+                {
+                    GridView1.DataSource = ds.Tables[0];
+                    GridView1.DataBind();
+                }
             }
             catch (Exception ex)
             {
