@@ -64,6 +64,7 @@ namespace HRMS.HR.Organization_Hierarchy
         }
         void DML(string dml_type)
         {
+            diverrmessage.Visible = false;
             try
             {
                 db_obj = new Database();
@@ -92,13 +93,13 @@ namespace HRMS.HR.Organization_Hierarchy
             if(hid_org_dtl_id.Value=="")
             {
                 DML("I");
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
                 lbl_msg.Text = Global.save_msg;
             }
             else if(hid_org_dtl_id.Value!="")
             {
                 DML("U");
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
                 lbl_msg.Text = Global.update_msg;
             }
         }
