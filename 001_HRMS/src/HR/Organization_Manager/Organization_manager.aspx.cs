@@ -118,6 +118,7 @@ namespace HRMS.HR.Organization_Manager
             {
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = ex.Message;
+                throw;
             }
         }
 
