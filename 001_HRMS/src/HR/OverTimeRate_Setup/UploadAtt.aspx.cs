@@ -164,7 +164,7 @@ namespace HRMS.HR.OverTimeRate_Setup
                     }
                 }
             }
-            catch (Exception a) { }
+            catch (Exception) { throw; }
         }
         void DML_Input_Values(string DML_Type, string ELEMENT_ENTRY_VALUE_ID, string INPUT_VALUE_ID, string period_start_date, string period_end_date, string SCREEN_ENTRY_VALUE)
         {
@@ -184,7 +184,7 @@ namespace HRMS.HR.OverTimeRate_Setup
 
                 obj_db.ExecuteSP_GetReturnStringVal("Sp_DML_PAY_ELEMENT_ENTRY_VALUES", spParams, 7);
             }
-            catch (Exception a) { }
+            catch (Exception) { throw; }
         }
         public string OvertimeValue(string assignment_id)
         {
@@ -203,21 +203,30 @@ namespace HRMS.HR.OverTimeRate_Setup
         }
         protected void btn_save_Click(object sender, EventArgs e)
         {
+            try
+            {
             foreach (GridViewRow row in grd.Rows)
             {
                 CheckBox chkdRow = ((row.Cells[0].FindControl("chk")) as CheckBox);
                 if (chkdRow.Checked)
                 {
                     
-                    string assig_id = row.Cells[1].Text.ToString();
-                    string val = row.Cells[3].Text.ToString();
-                    if (assig_id != "" && Convert.ToInt32(val)>0)
+                    string assig_id = HttpUtility.HtmlDecode(row.Cells[1].Text).Trim();
+                    string val = HttpUtility.HtmlDecode(row.Cells[3].Text).Trim();
+                    double hours;
+                    if (assig_id != "" && double.TryParse(val, out hours) && hours > 0)
                     {
                         string t = OvertimeValue(assig_id);
-                        double amt = Convert.ToDouble(val) * Convert.ToDouble(t);
+                        if (t == "") continue;
+                        double amt = hours * Convert.ToDouble(t);
                         DML_Element("I",assig_id,amt.ToString());
                     }
                 }
+            }
+            }
+            catch (Exception ex)
+            {
+                ClientScript.RegisterStartupScript(GetType(), "save_error", "alert('" + HttpUtility.JavaScriptStringEncode("Application Error :" + ex.Message) + "');", true);
             }
         }
 
