@@ -21,6 +21,8 @@ namespace HRMS.HR.People
 
         private void generate_report()
         {
+            string frmText = txt_frm.Text;
+            string toText = txt_dateto.Text;
             try
             {
                 txt_frm.Text = Global.DMYtoYMD(txt_frm.Text);
@@ -59,12 +61,16 @@ namespace HRMS.HR.People
                 }
                 else
                 {
+                    txt_frm.Text = frmText;
+                    txt_dateto.Text = toText;
                     divMessage.Visible = true;
                     lblMessage.Text = "No Data Found..";
                 }
             }
             catch (Exception ex)
             {
+                txt_frm.Text = frmText;
+                txt_dateto.Text = toText;
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
             }
@@ -72,6 +78,8 @@ namespace HRMS.HR.People
 
         private void generate_PF_report()
         {
+            string frmText = txt_frm.Text;
+            string toText = txt_dateto.Text;
             try
             {
                 txt_frm.Text = Global.DMYtoYMD(txt_frm.Text);
@@ -112,12 +120,16 @@ namespace HRMS.HR.People
                 }
                 else
                 {
+                    txt_frm.Text = frmText;
+                    txt_dateto.Text = toText;
                     divMessage.Visible = true;
                     lblMessage.Text = "No Data Found..";
                 }
             }
             catch (Exception ex)
             {
+                txt_frm.Text = frmText;
+                txt_dateto.Text = toText;
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
             }
