@@ -135,6 +135,7 @@ namespace HRMS.HR.People.address
             {
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = eObj.Message;
+                throw;
             }
         }
 
@@ -161,6 +162,8 @@ namespace HRMS.HR.People.address
             {
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = eObj.Message;
+                txt_datefrom.Text = Global.YMDtoDMY(txt_datefrom.Text);
+                txt_dateto.Text = Global.YMDtoDMY(txt_dateto.Text);
             }
         }
 
