@@ -43,6 +43,11 @@ namespace HRMS.HR.People
                 GridView1.DataSource = ds.Tables[0];
                 GridView1.DataBind();
             }
+            else
+            {
+                GridView1.DataSource = ds.Tables[0];
+                GridView1.DataBind();
+            }
         }
         protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
         {
