@@ -299,6 +299,7 @@ namespace HRMS.HR.People
                 }
                 else
                 {
+                    ddl_bnk_branch.Items.Clear();
                     System.Web.UI.WebControls.ListItem item = new System.Web.UI.WebControls.ListItem("No Data Found", "");
                     ddl_bnk_branch.Items.Insert(0, item);
                 }
@@ -329,9 +330,9 @@ namespace HRMS.HR.People
                 spParam[5] = db_obj.dbParameter("@assignment_id", Global.Decrypt(Request.QueryString["a_id"].ToString()), "Int32", "In");
 
                 spParam[6] = db_obj.dbParameter("@org_payment_method_id", "0", "Int32", "In");
-                spParam[7] = db_obj.dbParameter("@amount", "0", "Int32", "In");
+                spParam[7] = db_obj.dbParameter("@amount", this.txt_d_amount.Text.Trim() == "" ? "0" : this.txt_d_amount.Text.Trim(), "Double", "In");
                 spParam[8] = db_obj.dbParameter("@comment_id", "0", "Int32", "In");
-                spParam[9] = db_obj.dbParameter("@percentage", "0", "Int32", "In");
+                spParam[9] = db_obj.dbParameter("@percentage", this.txt_d_percentage.Text.Trim() == "" ? "0" : this.txt_d_percentage.Text.Trim(), "Double", "In");
                 spParam[10] = db_obj.dbParameter("@priority", this.txt_priority.Text, "Int32", "In");
                 spParam[11] = db_obj.dbParameter("@payee_type", this.ddl_paye_type.SelectedValue, "String", "In");
                 spParam[12] = db_obj.dbParameter("@payee_id", "0", "Int32", "In");
@@ -346,7 +347,8 @@ namespace HRMS.HR.People
                 spParam[21] = db_obj.dbParameter("@last_update_login", Session["s_id"].ToString(), "Int32", "In");
                 spParam[22] = db_obj.dbParameter("@created_by", Session["u_id"].ToString(), "Int32", "In");
                 spParam[23] = db_obj.dbParameter("@org_payment_method_name", this.txt_org_pay_name.Text, "String", "In");
-                spParam[24] = db_obj.dbParameter("@payment_type_id", this.ddl_paye_type.SelectedValue, "Int32", "In");
+                int payment_type_id;
+                spParam[24] = db_obj.dbParameter("@payment_type_id", int.TryParse(this.ddl_type.SelectedValue, out payment_type_id) ? this.ddl_type.SelectedValue : "0", "Int32", "In");
                 spParam[25] = db_obj.dbParameter("@currency_code", this.ddl_pay_curr.SelectedValue, "String", "In");
                 spParam[26] = db_obj.dbParameter("@defined_balance_id", "0", "Int32", "In");
                 spParam[27] = db_obj.dbParameter("@payment_type_name", this.ddl_type.SelectedValue, "String", "In");
@@ -379,6 +381,7 @@ namespace HRMS.HR.People
             {
                 diverrmessage.Visible = true;
                 this.lbl_err_msg.Text = ex.Message;
+                throw;
             }
         }
 
@@ -404,6 +407,8 @@ namespace HRMS.HR.People
             }
             catch (Exception ex)
             {
+                this.txt_frm_date.Text = Global.YMDtoDMY(this.txt_frm_date.Text);
+                this.txt_to_date.Text = Global.YMDtoDMY(this.txt_to_date.Text);
                 diverrmessage.Visible = true;
                 this.lbl_err_msg.Text = ex.Message;
             }
