@@ -71,6 +71,11 @@ namespace HRMS.HR.People
                     this.GridView1.DataSource = ds.Tables[0];
                     this.GridView1.DataBind();
                 }
+                else
+                {
+                    this.GridView1.DataSource = ds.Tables[0];
+                    this.GridView1.DataBind();
+                }
             }
             catch (Exception ex)
             {
