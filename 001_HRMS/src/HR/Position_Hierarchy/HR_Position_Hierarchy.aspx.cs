@@ -12,6 +12,7 @@ namespace HRMS.HR.Position_Hierarchy
         Database db_obj;
         System.Data.SqlClient.SqlParameter[] spParam;
         DataSet ds = new DataSet();
+        private bool dml_failed;
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -91,6 +92,7 @@ namespace HRMS.HR.Position_Hierarchy
             }
             catch (Exception ex)
             {
+                dml_failed = true;
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = ex.Message;
             }
@@ -100,6 +102,7 @@ namespace HRMS.HR.Position_Hierarchy
             if (hid_position_hierarchy.Value == "")
             {
                 DML("I");
+                if (dml_failed) return;
                 divmessage.Visible = true;
                 lbl_msg.Text = Global.save_msg;
                 return;
@@ -107,6 +110,7 @@ namespace HRMS.HR.Position_Hierarchy
             if (hid_position_hierarchy.Value != "")
             {
                 DML("U");
+                if (dml_failed) return;
                 divmessage.Visible = true;
                 lbl_msg.Text = Global.update_msg;
             }
