@@ -146,6 +146,7 @@ namespace HRMS
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     ddl_CALC_ELEMENT_TYPE_ID.SelectedValue = ds.Tables[0].Rows[0]["CALC_ELEMENT_TYPE_ID"].ToString();
+                    ddl_CALC_ELEMENT_TYPE_ID.Enabled = false;
                     txt_CALCULATION_VALUE.Text = ds.Tables[0].Rows[0]["CALCULATION_VALUE"].ToString();
                     // Dates are shown as the DataRow's ToString text.
                     txt_EFFECTIVE_START_DATE.Text = ds.Tables[0].Rows[0]["EFFECTIVE_START_DATE"].ToString();
