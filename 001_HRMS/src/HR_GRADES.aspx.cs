@@ -66,6 +66,8 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+                Txtfdate.Text = Global.YMDtoDMY(Txtfdate.Text);
+                Txttdate.Text = Global.YMDtoDMY(Txttdate.Text);
             }
 
         }
@@ -105,6 +107,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+                throw;
             }
         }
         string get_rptr_field_value(string field)
