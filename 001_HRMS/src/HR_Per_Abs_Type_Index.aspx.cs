@@ -56,7 +56,7 @@ namespace HRMS
                 ds = obj_db.Local_GetDataSetSP("SP_GET_PER_ABS_ATTENDANCE_TYPES", spParams);
 
               
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
