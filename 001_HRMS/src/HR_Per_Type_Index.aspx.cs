@@ -43,6 +43,11 @@ namespace HRMS
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
                 }
+                else
+                {
+                    grd.DataSource = null;
+                    grd.DataBind();
+                }
                 obj_db = null;
                 ds = null;
                 spParams = null;
