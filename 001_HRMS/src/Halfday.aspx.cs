@@ -241,11 +241,11 @@ namespace HRMS
                     spParam[13] = db_obj.dbParameter("@ACCOUNTED_CR", credit, "Double", "In");
                 }
                 // This is a separate if, not an else. When debit and credit are both non-empty, it
-                // runs after the block above and replaces both accounted values: the credit is
-                // scaled and the debit goes through unscaled.
+                // runs after the block above, scales the credit and keeps the scaled debit.
                 if (rate != "" && credit != "")
                 {
-                    spParam[12] = db_obj.dbParameter("@ACCOUNTED_DR", debit, "Double", "In");
+                    if (debit == "")
+                        spParam[12] = db_obj.dbParameter("@ACCOUNTED_DR", debit, "Double", "In");
                     double amt = Convert.ToDouble(credit) * Convert.ToDouble(rate);
                     spParam[13] = db_obj.dbParameter("@ACCOUNTED_CR", amt.ToString(), "Double", "In");
                 }
@@ -428,7 +428,10 @@ namespace HRMS
                     // stripped so that a value like "1,250.00" reaches the Int32 parameter as
                     // "1250". The original header id goes in as PARENT_JE_HEADER_ID, and the
                     // original voucher cell goes in as DOC_SEQUENCE_VALUE.
+                    hid.Value = "";
                     DMLForReverse("I", "0", ledgerid, category, source, period_name, name, currancy, status, tax_code, desc, dr.Replace(",", "").Replace(".00", ""), cr.Replace(",", "").Replace(".00", ""), rate, type, hid_vno.Value, id, org_vno, payroll_id);
+                    if (hid.Value == "")
+                        continue;
                     // Loads the original header's lines into ViewState["dt_gl"], which is read
                     // back on the next line. The table is serialized into the page's view state
                     // for the rest of the request.
