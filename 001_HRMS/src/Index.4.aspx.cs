@@ -89,7 +89,8 @@ namespace HRMS
             }
             catch (Exception ex)
             {
-               
+                diverrorMessage.Visible = true;
+                lblerrorMessage.Text = "The record could not be deleted.";
             }
         }
     }
