@@ -67,6 +67,11 @@ namespace HRMS
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
                 }
+                else
+                {
+                    grd.DataSource = ds.Tables[0];
+                    grd.DataBind();
+                }
                 obj_db = null;
                 ds = null;
                 spParams = null;
