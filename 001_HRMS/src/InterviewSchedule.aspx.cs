@@ -50,7 +50,7 @@ namespace HRMS
         {
             obj_db = new Database();
             ds = new DataSet();
-            ds = obj_db.Local_GetDataSet("select distinct S.INTERVIEW_SCHEDULE_ID,L.VACANCY_APPLY_ID,h.FIRST_NAME +' '+h.LAST_NAME AS CandidateName,(select NAME from PER_POSITIONS as p where p.POSITION_ID=h.POSITION_ID) as Position,S.LOCATION_ID, FORMAT (S.DATE_TIME, 'dd-MM-yyyy hh:mm') AS [DATETIME],case when s.STATUS ='S' then 'Schedule' else '' end STATUS from VALVIVEL_HR_VACANCY_APPLY_HEADER as h inner join VALVIVEL_HR_VACANCY_APPLY_LINES as l on l.VACANCY_APPLY_ID = h.VACANCY_APPLY_ID and l.ACTION_TYPE='A' full outer join VALVIVEL_HR_INTERVIEW_SCHEDULE as S ON S.VACANCY_APPLY_ID = H.VACANCY_APPLY_ID");
+            ds = obj_db.Local_GetDataSet("select distinct S.INTERVIEW_SCHEDULE_ID,L.VACANCY_APPLY_ID,h.FIRST_NAME +' '+h.LAST_NAME AS CandidateName,(select NAME from PER_POSITIONS as p where p.POSITION_ID=h.POSITION_ID) as Position,S.LOCATION_ID, FORMAT (S.DATE_TIME, 'dd-MM-yyyy HH:mm') AS [DATETIME],case when s.STATUS ='S' then 'Schedule' else '' end STATUS from VALVIVEL_HR_VACANCY_APPLY_HEADER as h inner join VALVIVEL_HR_VACANCY_APPLY_LINES as l on l.VACANCY_APPLY_ID = h.VACANCY_APPLY_ID and l.ACTION_TYPE='A' full outer join VALVIVEL_HR_INTERVIEW_SCHEDULE as S ON S.VACANCY_APPLY_ID = H.VACANCY_APPLY_ID");
             if (ds.Tables[0].Rows.Count > 0)
             {
                 grd_int.DataSource = ds;
