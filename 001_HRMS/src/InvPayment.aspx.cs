@@ -21,14 +21,13 @@ namespace HRMS
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            // The session check sits inside the first-load branch, so it runs only on the initial
-            // request.
+            // The session check runs on every request, including postbacks.
+            if (Session["s_id"] == null || Session["u_id"] == null)
+            {
+                Response.Redirect("/Login1.aspx");
+            }
             if (!IsPostBack)
             {
-                if (Session["s_id"] == null || Session["u_id"] == null)
-                {
-                    Response.Redirect("/Login1.aspx");
-                }
                 if (Request.QueryString["vid"] != null)
                 {
                     vid.Value = Global.Decrypt(Request.QueryString["vid"].ToString());
@@ -193,6 +192,15 @@ namespace HRMS
                 TextBox amt_s = (TextBox)GridView1.Rows[i].FindControl("txt_amount");
                 if (amt_s.Text != "")
                 {
+                    DropDownList ddl_s = (DropDownList)GridView1.Rows[i].FindControl("ddl_inv_no");
+                    HiddenField line_s = (HiddenField)GridView1.Rows[i].FindControl("hid_line");
+                    if (line_s.Value == "" && ddl_s.SelectedValue == "")
+                    {
+                        divmessage.Visible = false;
+                        diverrmessage.Visible = true;
+                        lbl_err_msg.Text = "Select an invoice for each amount";
+                        return;
+                    }
                     // Since tt starts at 0, assigning on the first row and adding on later rows
                     // give the same sum.
                     if (i == 0)
@@ -226,8 +234,8 @@ namespace HRMS
                     {
                         if (txt_amt.Text != "")
                         {
-                            // A row that has an amount but no chosen invoice is skipped without a
-                            // message, yet its amount still counted toward the total check above.
+                            // A new row that has an amount but no chosen invoice was already
+                            // rejected with a message before the total check above.
                             if (ddl_inv_no.SelectedValue != "")
                             {
                                 DML("I", ddl_inv_no.SelectedValue, txt_amt.Text);
