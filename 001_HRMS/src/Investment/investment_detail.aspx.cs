@@ -123,16 +123,24 @@ namespace HRMS.Investment
         {
             if (hid_inv_dtl_id.Value == "")
             {
+                diverrmessage.Visible = false;
                 DML("I");
-                divmessage.Visible = true;
-                lbl_msg.Text = Global.save_msg;
+                if (!diverrmessage.Visible)
+                {
+                    divmessage.Visible = true;
+                    lbl_msg.Text = Global.save_msg;
+                }
             }
 
             else if (hid_inv_dtl_id.Value != "")
             {
+                diverrmessage.Visible = false;
                 DML("U");
-                divmessage.Visible = true;
-                lbl_msg.Text = Global.update_msg;
+                if (!diverrmessage.Visible)
+                {
+                    divmessage.Visible = true;
+                    lbl_msg.Text = Global.update_msg;
+                }
             }
 
             txt_date_from.Text = Global.YMDtoDMY(txt_date_from.Text);
