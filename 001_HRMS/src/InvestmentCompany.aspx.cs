@@ -125,6 +125,7 @@ namespace HRMS
 
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = ex.Message;
+                throw;
             }
         }
 
@@ -156,6 +157,8 @@ namespace HRMS
 
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = ex.Message;
+                txt_strt_date.Text = Global.YMDtoDMY(txt_strt_date.Text);
+                txt_end_date.Text = Global.YMDtoDMY(txt_end_date.Text);
             }
         }
         protected void btn_cncl_Click(object sender, EventArgs e)
