@@ -234,9 +234,9 @@ namespace HRMS
             db_obj = new Database();
             ds = new DataSet();
             spParam = new SqlParameter[3];
-            txt_effective_date.Text = Global.DMYtoYMD(txt_effective_date.Text);
+            string date_from = Global.DMYtoYMD(txt_effective_date.Text);
             spParam[0] = db_obj.dbParameter("@JE_HEADER_ID",hid_journal.Value,"String","In");
-            spParam[1] = db_obj.dbParameter("@DATE_FROM", txt_effective_date.Text, "DateTime", "In");
+            spParam[1] = db_obj.dbParameter("@DATE_FROM", date_from, "DateTime", "In");
             spParam[2] = db_obj.dbParameter("@DATE_TO", DateTime.Now.ToString(), "DateTime", "In");
             ds = db_obj.Local_GetDataSetSP("SP_GET_GL_JE_HEADERS",spParam);
             if (ds.Tables[0].Rows.Count > 0)
@@ -252,7 +252,10 @@ namespace HRMS
                 txt_rate.Text= ds.Tables[0].Rows[0]["CURRENCY_CONVERSION_RATE"].ToString();
                 hid_fr_cur.Value = ds.Tables[0].Rows[0]["CURRENCY_CODE"].ToString();
                 txt_status.Text= ds.Tables[0].Rows[0]["STATUS"].ToString();
-                txt_effective_date.Text = ds.Tables[0].Rows[0]["DEFAULT_EFFECTIVE_DATE"].ToString();
+                if (ds.Tables[0].Rows[0]["DEFAULT_EFFECTIVE_DATE"] != DBNull.Value)
+                {
+                    txt_effective_date.Text = Convert.ToDateTime(ds.Tables[0].Rows[0]["DEFAULT_EFFECTIVE_DATE"]).ToString("dd-MM-yyyy");
+                }
                 txt_tax.Text= ds.Tables[0].Rows[0]["TAX_STATUS_CODE"].ToString();
                 txt_doc_no.Text= ds.Tables[0].Rows[0]["DOC_SEQUENCE_VALUE"].ToString();
                 txt_control_total.Text = ds.Tables[0].Rows[0]["EXTERNAL_REFERENCE"].ToString();
@@ -1025,6 +1028,7 @@ namespace HRMS
             {
                 txt_acc.Text = "";
                 txt_acc_desc.Text = "";
+                hid_acc_desc.Value = "";
                 for (int i = 0; i < rpt_cost.Items.Count; i++)
                 {
                     DropDownList ddl = (DropDownList)rpt_cost.Items[i].FindControl("ddl_r_value");
@@ -1642,6 +1646,17 @@ namespace HRMS
             if (ViewState["dt_gl"] != null)
             {
                 DataTable dt = (DataTable)ViewState["dt_gl"];
+                for (int i = 0; i < GridView1.Rows.Count && i < dt.Rows.Count; i++)
+                {
+                    GridViewRow row = GridView1.Rows[i];
+                    dt.Rows[i]["JE_LINE_NUM"] = ((Label)row.FindControl("lbl_id")).Text;
+                    dt.Rows[i]["CODE_COMBINATION_ID"] = ((HiddenField)row.FindControl("hid_acc")).Value;
+                    dt.Rows[i]["ACCOUNT_ID"] = ((TextBox)row.FindControl("txt_acc")).Text;
+                    dt.Rows[i]["des"] = ((TextBox)row.FindControl("txt_a_desc")).Text;
+                    dt.Rows[i]["desc"] = ((HiddenField)row.FindControl("hf_desc")).Value;
+                    dt.Rows[i]["ACCOUNTED_DR"] = ((TextBox)row.FindControl("txt_debit")).Text;
+                    dt.Rows[i]["ACCOUNTED_CR"] = ((TextBox)row.FindControl("txt_credit")).Text;
+                }
                 if (dt.Rows.Count > 1)
                 {
                     dt.Rows.Remove(dt.Rows[gr.RowIndex]);
@@ -1904,7 +1919,12 @@ namespace HRMS
 
             DataTable m_dt = (DataTable)ViewState["dt_gl"];
             Generate_V_Code(yearmonth);
+            string orig_header_id = hid_journal.Value;
             DMLForReverse("I");
+            if (hid_journal.Value == orig_header_id)
+            {
+                return;
+            }
             for (int i = 0; i < m_dt.Rows.Count; i++)
             {
 
