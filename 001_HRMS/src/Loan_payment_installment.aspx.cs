@@ -366,8 +366,9 @@ namespace HRMS
         {
             if (hid_loan.Value == "" && Convert.ToDouble(hid_pr_loan_amt.Value == "" ? "0" : hid_pr_loan_amt.Value) <= 0)
             {
-                if (Convert.ToDouble(txt_amount.Text) <= Convert.ToDouble(txt_amount.Text))
+                if (hid_sal.Value == "" || Convert.ToDouble(txt_amount.Text) <= Convert.ToDouble(hid_sal.Value))
                 {
+                    diverrmessage.Visible = false;
                     DML("I");
                     for (int a = 0; a < 3; a++)
                     {
@@ -394,14 +395,14 @@ namespace HRMS
                     txt_no_inst.Enabled = false;
                     GetAll();
                     GridView2.Visible = true;
-                    diverrmessage.Visible = false;
-                    divmessage.Visible = true;
+                    divmessage.Visible = !diverrmessage.Visible;
                     lbl_msg.Text = Global.save_msg;
                 }
                 else if (Convert.ToDouble(txt_amount.Text) > Convert.ToDouble(hid_sal.Value))
                 {
                     if (chk_alow.Checked)
                     {
+                        diverrmessage.Visible = false;
                         DML("I");
                         for (int a = 0; a < 3; a++)
                         {
@@ -428,8 +429,7 @@ namespace HRMS
                         txt_no_inst.Enabled = false;
                         GetAll();
                         GridView2.Visible = true;
-                        diverrmessage.Visible = false;
-                        divmessage.Visible = true;
+                        divmessage.Visible = !diverrmessage.Visible;
                         lbl_msg.Text = Global.save_msg;
                     }
                     else
