@@ -274,7 +274,7 @@ namespace HRMS
 				ly.InChageId = System.Convert.ToInt32(pdtLocationInChargeDetails.Rows[0]["InChargeId"]);
 				ly.InChargeCreatedOfficeId = System.Convert.ToInt32(pdtLocationInChargeDetails.Rows[0]["InChargeCreatedOfficeId"]);
 				ly.LocationInchargeId = System.Convert.ToInt32(pdtLocationInChargeDetails.Rows[0]["LocInchargeId"]);
-				ly.LocationMappingId = System.Convert.ToInt32(pdtLocationInChargeDetails.Rows[0]["LocationMappingId"]);
+				ly.LocationMappingId = pdtLocationInChargeDetails.Rows[0]["LocationMappingId"] is DBNull ? 0 : System.Convert.ToInt32(pdtLocationInChargeDetails.Rows[0]["LocationMappingId"]);
 				ly.OrgId = System.Convert.ToInt32(pdtLocationInChargeDetails.Rows[0]["OrgId"]);
 				ly.CreatedOfficeId = System.Convert.ToInt32(pdtLocationInChargeDetails.Rows[0]["CreatedOfficeId"]);
 				ly.CreatedOn = System.Convert.ToDateTime(pdtLocationInChargeDetails.Rows[0]["CreatedOn"]);
