@@ -135,7 +135,7 @@ namespace HRMS.Login_
                 spParams[0] = obj_db.dbParameter("@Session_Code", "0", "Int", "In");
                 spParams[1] = obj_db.dbParameter("@Session_Type", "W", "String", "In");
                 spParams[2] = obj_db.dbParameter("@UserId", UserId, "String", "In");
-                spParams[3] = obj_db.dbParameter("@session_ip", get_ip(), "String", "In");
+                spParams[3] = obj_db.dbParameter("@session_ip", Request.UserHostAddress, "String", "In");
                 spParams[4] = obj_db.dbParameter("@OutType", "", "String", "In");
                 spParams[5] = obj_db.dbParameter("@DMLTYPE", "I", "String", "In");
                 spParams[6] = obj_db.dbParameter("@pOutput", "0", "Int", "Out");
