@@ -309,25 +309,115 @@ namespace HRMS
 
                     case ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION:
                         {
-                            szError = "Cannot delete record as there is a reference with ConsoleGroup";
+                            szError = "No such authority exist for verification";
                             break;
                         }
 
                     case ERROR_NO_SUCH_RECRUITMENTMEDIUM_PRESENT:
                         {
-                            szError = "Cannot delete record as there is a refernce with Constituency Member";
+                            szError = "No such recruitment medium present";
                             break;
                         }
 
                     case ERROR_NO_SUCH_SCALE_PRESENT:
                         {
-                            szError = "Cannot delete record as there is a refernce with Existing Location";
+                            szError = "No such scale present";
                             break;
                         }
 
                     case ERROR_REFERENCE_WITH_ANNUALRETURNS:
                         {
                             szError = "Cannot delete record as there is a reference with ExamDetails";
+                            break;
+                        }
+
+                    case ERROR_REFERENCE_WITH_VERIFICATION_DETAILS:
+                        {
+                            szError = "Cannot delete record as there is a reference with Verification Details";
+                            break;
+                        }
+
+                    case ERROR_REFERENCE_WITH_EXAMDETAILS:
+                        {
+                            szError = "Cannot delete record as there is a reference with Exam Details";
+                            break;
+                        }
+
+                    case ERROR_REFERENCE_WITH_SERVICEDETAILS:
+                        {
+                            szError = "Cannot delete record as there is a reference with Service Details";
+                            break;
+                        }
+
+                    case ERROR_REFERENCE_WITH_PAYSCALEDETAILS:
+                        {
+                            szError = "Cannot delete record as there is a reference with Pay Scale Details";
+                            break;
+                        }
+
+                    case ERROR_REFERENCE_WITH_FAMILYDETAILS:
+                        {
+                            szError = "Cannot delete record as there is a reference with Family Details";
+                            break;
+                        }
+
+                    case ERROR_REFERENCE_WITH_LOCATIONINCHARGE:
+                        {
+                            szError = "Cannot delete record as there is a reference with Location Incharge";
+                            break;
+                        }
+
+                    case ERROR_NO_SUCH_RELIGION_EXIST:
+                        {
+                            szError = "No such religion exist";
+                            break;
+                        }
+
+                    case ERROR_DUPLICATE_POST:
+                        {
+                            szError = "Post already exist";
+                            break;
+                        }
+
+                    case ERROR_REFERENCE_WITH_COURTDETAILS:
+                        {
+                            szError = "Cannot delete record as there is a reference with Court Details";
+                            break;
+                        }
+
+                    case ERROR_NO_SUCH_COURTNAME_EXIST:
+                        {
+                            szError = "No such court name exist";
+                            break;
+                        }
+
+                    case ERROR_REFERENCE_WITH_OICDETAILS:
+                        {
+                            szError = "Cannot delete record as there is a reference with OIC Details";
+                            break;
+                        }
+
+                    case ERROR_NO_SUCH_CASE_PRESENT:
+                        {
+                            szError = "No such case present";
+                            break;
+                        }
+
+                    case ERROR_NO_SUCH_ADVOCATE_PRESENT:
+                        {
+                            szError = "No such advocate present";
+                            break;
+                        }
+
+                    case ERROR_NO_SUCH_COURT_EXIST:
+                        {
+                            szError = "No such court exist";
+                            break;
+                        }
+
+                    case ERROR_REFERENCE_WITH_OFFICEPREFERENCES:
+                        {
+                            szError = "Cannot delete record as there is a reference with Office Preferences";
                             break;
                         }
 
