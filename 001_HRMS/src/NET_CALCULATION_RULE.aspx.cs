@@ -32,7 +32,7 @@ namespace HRMS
                     bind_attendence_type();
                     bind_dummy();
                     string url = "Cal_Rule_Index.aspx";
-                    aCancel.Attributes.Add("onclick", "return document.location.href='" + url + "?ap_id=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["ap_id"].ToString()) + "&bg_id=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["bg_id"].ToString()) + "'");
+                    aCancel.Attributes.Add("onclick", "return document.location.href='" + url + "?ap_id=" + HttpUtility.JavaScriptStringEncode(Convert.ToString(Request.QueryString["ap_id"])) + "&bg_id=" + HttpUtility.JavaScriptStringEncode(Convert.ToString(Request.QueryString["bg_id"])) + "'");
                     if (Request.QueryString["ap_id"] != null && Request.QueryString["bg_id"] != null)
                     {
                         hid_ACCRUAL_PLAN_ID.Value = Global.Decrypt(Request.QueryString["ap_id"].ToString());
@@ -108,6 +108,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+                throw;
             }
         }
 
