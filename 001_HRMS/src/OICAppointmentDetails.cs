@@ -288,6 +288,14 @@ namespace HRMS
 				{
 					text = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(text + " AND  CourtId IN (", SEPL.DataAccess.clsFunctions.GetQuoteForIn(psCourtId)), ")"));
 				}
+				if (Operators.CompareString(psOfficeId, "", false) != 0)
+				{
+					if (!IsIdList(psOfficeId))
+					{
+						return result;
+					}
+					text = text + " AND  OfficeId IN (" + psOfficeId + ")";
+				}
 				if (Operators.CompareString(psEmId, "", false) != 0)
 				{
 					if (!IsIdList(psEmId))
