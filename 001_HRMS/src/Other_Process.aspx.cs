@@ -248,10 +248,11 @@ namespace HRMS
 
         /// <summary>
         /// Reads accrual rows up to the day before the system date, passed as a date string.
-        /// Balance is recalculated only when at least one row comes back.
+        /// Balance is cleared first and recalculated only when at least one row comes back.
         /// </summary>
         private void GetAll(string assignment_id)
         {
+            Balance = "";
             System.DateTime dt = System.DateTime.Parse(Global.sysdate);
 
             System.DateTime date = dt.AddDays(-1);
