@@ -19,6 +19,7 @@ namespace HRMS
         SqlParameter[] spParams;
         DataSet ds;
         DateTime dt;
+        bool dml_failed;
        
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -125,6 +126,7 @@ namespace HRMS
             }
             catch (Exception ex)
             {
+                dml_failed = true;
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
             }
@@ -160,13 +162,13 @@ namespace HRMS
             if (hid_ovt.Value == "")
             {
                 DML("I");
-                divMessage.Visible = true;
+                divMessage.Visible = !dml_failed;
                 lblMessage.Text = Global.save_msg;
             }
             else if ((hid_ovt.Value != ""))
             {
                 DML("U");
-                divMessage.Visible = true;
+                divMessage.Visible = !dml_failed;
                 lblMessage.Text = Global.update_msg;
             }
             txt_datefrm.Text = Global.YMDtoDMY(txt_datefrm.Text);
@@ -203,7 +205,7 @@ namespace HRMS
         {
             txt_date_to.Text = dt.ToString("dd-MM-yyyy");
             DML("H");
-            divMessage.Visible = true;
+            divMessage.Visible = !dml_failed;
             lblMessage.Text = Global.update_msg;
             txt_datefrm.Text = Global.YMDtoDMY(txt_datefrm.Text);
             txt_date_to.Text = Global.YMDtoDMY(txt_date_to.Text);
