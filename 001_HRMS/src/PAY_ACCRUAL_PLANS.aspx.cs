@@ -77,6 +77,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+                txt_date.Text = Global.YMDtoDMY(txt_date.Text);
             }
         }
 
@@ -160,6 +161,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+                throw;
             }
         }
 
@@ -418,11 +420,11 @@ namespace HRMS
 
                 string sql;
                 string Table_Name = @"PAY_ACCRUAL_PLANS";
-                string query = @" WHERE hid_ACCRUAL_PLAN_ID = '0'";
+                string query = @" WHERE ACCRUAL_PLAN_ID = '0'";
 
                 if (!string.IsNullOrEmpty(hid_ACCRUAL_PLAN_ID.Value))
                 {
-                    query = @" WHERE hid_ACCRUAL_PLAN_ID = '" + hid_ACCRUAL_PLAN_ID.Value.Replace("'", "''") + "'";
+                    query = @" WHERE ACCRUAL_PLAN_ID = '" + hid_ACCRUAL_PLAN_ID.Value.Replace("'", "''") + "'";
                 }
 
                obj_db = new Database();
