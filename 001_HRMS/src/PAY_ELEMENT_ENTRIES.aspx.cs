@@ -43,11 +43,11 @@ namespace HRMS
                     show_hide_modal_btn(false);
 
                     string AshPageName = "Index_Element_Entry.aspx";
-                    string ppl_PageName = "PER_ALL_PEOPLE.aspx?id=" + Request.QueryString["p_id"];
-                    aCancel.Attributes.Add("onclick", "return document.location.href='" + AshPageName + "?a_id=" + Request.QueryString["a_id"].ToString() + "&prl_id=" + Request.QueryString["prl_id"].ToString() + "&p_id=" + Request.QueryString["p_id"].ToString() + "&bg_id=" + Request.QueryString["bg_id"].ToString() + "'");
+                    string ppl_PageName = "PER_ALL_PEOPLE.aspx?id=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["p_id"]);
+                    aCancel.Attributes.Add("onclick", "return document.location.href='" + AshPageName + "?a_id=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["a_id"].ToString()) + "&prl_id=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["prl_id"].ToString()) + "&p_id=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["p_id"].ToString()) + "&bg_id=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["bg_id"].ToString()) + "'");
                     ppl.Attributes.Add("onclick", "return document.location.href='" + ppl_PageName + "'");
                     ppl_index.Attributes.Add("onclick", "return document.location.href='Index.aspx'");
-                    assgn_url.Attributes.Add("onclick", "return document.location.href='PER_ALL_ASSIGNMENTS.aspx?p_id=" + Request.QueryString["p_id"].ToString() + "&a_id=" + Request.QueryString["a_id"].ToString() + "&bg_id=" + Request.QueryString["bg_id"].ToString() + "'");
+                    assgn_url.Attributes.Add("onclick", "return document.location.href='PER_ALL_ASSIGNMENTS.aspx?p_id=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["p_id"].ToString()) + "&a_id=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["a_id"].ToString()) + "&bg_id=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["bg_id"].ToString()) + "'");
 
 
                     if (Request.QueryString["a_id"] != null)
@@ -160,6 +160,8 @@ namespace HRMS
 
         protected void btn_save_inputvalues_Click(object sender, System.EventArgs e)
         {
+            string start_date = txt_EFFECTIVE_START_DATE.Text;
+            string end_date = txt_EFFECTIVE_END_DATE.Text;
             try
             {
                 txt_EFFECTIVE_START_DATE.Text = Global.DMYtoYMD(txt_EFFECTIVE_START_DATE.Text);
@@ -188,6 +190,11 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+            }
+            finally
+            {
+                txt_EFFECTIVE_START_DATE.Text = start_date;
+                txt_EFFECTIVE_END_DATE.Text = end_date;
             }
         }
 
