@@ -114,23 +114,26 @@ namespace HRMS
                     divMessage.Visible = true;
                     lblMessage.Text = Global.update_msg;
                 }
-
-                // DML left both date boxes in year-month-day form for the stored procedure.
-                // Converting them back here shows day-month-year again, so the next save converts
-                // from the expected format. This runs after both the insert and the update branch.
-                txt_EFFECTIVE_START_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_START_DATE.Text);
-                txt_EFFECTIVE_END_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_END_DATE.Text);
             }
             catch (Exception ex)
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
             }
+            finally
+            {
+                // DML left both date boxes in year-month-day form for the stored procedure.
+                // Converting them back here shows day-month-year again, so the next save converts
+                // from the expected format. This runs after the insert and the update branch, and
+                // also when DML failed.
+                txt_EFFECTIVE_START_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_START_DATE.Text);
+                txt_EFFECTIVE_END_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_END_DATE.Text);
+            }
         }
         /// <summary>
         /// Inserts ("I") or updates ("U") one payment method through
-        /// Sp_DML_PAY_ORG_PAYMENT_METHODS. Errors are shown on the page and not rethrown, so the
-        /// caller's success message is still set.
+        /// Sp_DML_PAY_ORG_PAYMENT_METHODS. Errors are shown on the page and rethrown, so the
+        /// caller does not set its success message.
         /// </summary>
         private void DML(string DML_Type)
         {
@@ -183,6 +186,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+                throw;
             }
         }
         /// <summary>
@@ -459,6 +463,7 @@ namespace HRMS
                 }
                 else
                 {
+                    ddl_BRANCH_ID.Items.Clear();
                     ListItem li = new ListItem("No Data Found.", "");
                     ddl_BRANCH_ID.Items.Insert(0, li);
                 }
