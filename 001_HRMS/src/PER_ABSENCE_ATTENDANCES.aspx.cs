@@ -81,6 +81,8 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + err.Message;
+                txt_EFFECTIVE_START_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_START_DATE.Text);
+                txt_EFFECTIVE_END_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_END_DATE.Text);
             }
         }
 
@@ -225,6 +227,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + er.Message;
+                throw;
             }
         }
 
