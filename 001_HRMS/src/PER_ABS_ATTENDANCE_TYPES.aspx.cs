@@ -96,13 +96,16 @@ namespace HRMS
                     divMessage.Visible = true;
                     lblMessage.Text = Global.update_msg;
                 }
-                txt_EFFECTIVE_START_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_START_DATE.Text);
-                txt_EFFECTIVE_END_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_END_DATE.Text);
             }
             catch (Exception ex)
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+            }
+            finally
+            {
+                txt_EFFECTIVE_START_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_START_DATE.Text);
+                txt_EFFECTIVE_END_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_END_DATE.Text);
             }
 
         }
@@ -128,7 +131,7 @@ namespace HRMS
                 spParams[8] = obj_db.dbParameter("@HOURS_OR_DAYS", rdo_uom.SelectedValue.ToString(), "String", "In");
                 spParams[9] = obj_db.dbParameter("@INCREASING_OR_DECREASING_FLAG", rdo_balance.SelectedValue.ToString(), "String", "In");
                 spParams[10] = obj_db.dbParameter("@ELEMENT_TYPE_ID", ddl_ELEMENT_TYPE_ID.SelectedValue.ToString(), "Int32", "In");
-                spParams[11] = obj_db.dbParameter("@VALUE_UOM", ddl_INPUT_VALUE_ID.ToString(), "String", "In");
+                spParams[11] = obj_db.dbParameter("@VALUE_UOM", rdo_uom.SelectedValue.ToString(), "String", "In");
                 spParams[12] = obj_db.dbParameter("@USER_ROLE", "", "String", "In");
                 spParams[13] = obj_db.dbParameter("@ASSIGNMENT_STATUS_TYPE_ID", "0", "Int32", "In");
                 spParams[14] = obj_db.dbParameter("@ADVANCE_PAY", "", "String", "In");
@@ -153,6 +156,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+                throw;
             }
         }
 
@@ -203,7 +207,6 @@ namespace HRMS
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     ddl_BUSINESS_GROUP_ID.SelectedValue = ds.Tables[0].Rows[0]["BUSINESS_GROUP_ID"].ToString();
-                    ddl_INPUT_VALUE_ID.Text = ds.Tables[0].Rows[0]["INPUT_VALUE_ID"].ToString();
                     txt_NAME.Text = ds.Tables[0].Rows[0]["NAME"].ToString();
                     txt_EFFECTIVE_START_DATE.Text = ds.Tables[0].Rows[0]["EFFECTIVE_START_DATE"].ToString();
                     txt_EFFECTIVE_END_DATE.Text = ds.Tables[0].Rows[0]["EFFECTIVE_END_DATE"].ToString();
@@ -213,6 +216,10 @@ namespace HRMS
                     ddl_ELEMENT_TYPE_ID.SelectedValue = ds.Tables[0].Rows[0]["ELEMENT_TYPE_ID"].ToString();
                     rdo_allow_absence_yes.Checked = (ds.Tables[0].Rows[0]["ABSENCE_OVERLAP_FLAG"].ToString() == "Y") ? true : false;
                     rdo_allow_absence_no.Checked = (ds.Tables[0].Rows[0]["ABSENCE_OVERLAP_FLAG"].ToString() == "N") ? true : false;
+                    // bind_input_value refills ds, so the loaded row is read before it
+                    string input_value_id = ds.Tables[0].Rows[0]["INPUT_VALUE_ID"].ToString();
+                    bind_input_value();
+                    ddl_INPUT_VALUE_ID.SelectedValue = input_value_id;
                 }
 
             }
