@@ -52,7 +52,7 @@ namespace HRMS
                         bind_uom_notice();
                         bind_frequency();
                         bind_payroll();
-                        String re = "PER_ALL_PEOPLE.aspx?id=" + Request.QueryString["p_id"];
+                        String re = HttpUtility.JavaScriptStringEncode("PER_ALL_PEOPLE.aspx?id=" + Request.QueryString["p_id"]);
                         aCancel.Attributes.Add("onclick", "return document.location.href='" + re + "'");
                         ppl.Attributes.Add("onclick", "return document.location.href='" + re + "'");
                         ppl_index.Attributes.Add("onclick", "return document.location.href='Index.aspx'");
@@ -89,9 +89,12 @@ namespace HRMS
 
                     DML("I");
 
-                    DML_Element("I");
-                    divMessage.Visible = true;
-                    lblMessage.Text = Global.save_msg;
+                    if (!string.IsNullOrEmpty(hid_ASSIGNMENT_ID.Value))
+                    {
+                        DML_Element("I");
+                        divMessage.Visible = true;
+                        lblMessage.Text = Global.save_msg;
+                    }
                 }
                 else if (!string.IsNullOrEmpty(hid_ASSIGNMENT_ID.Value))
                 {
