@@ -92,17 +92,20 @@ namespace HRMS
                     divMessage.Visible = true;
                     lblMessage.Text = Global.update_msg;
                 }
+            }
+            catch (Exception ex)
+            {
+                diverrorMessage.Visible = true;
+                lblerrorMessage.Text = "Application Error :" + ex.Message;
+            }
+            finally
+            {
                 txt_EFFECTIVE_START_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_START_DATE.Text);
                 txt_EFFECTIVE_END_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_END_DATE.Text);
                 txt_DATE_OF_BIRTH.Text = Global.YMDtoDMY(txt_DATE_OF_BIRTH.Text);
                 txt_ORIGINAL_DATE_OF_HIRE.Text = Global.YMDtoDMY(txt_ORIGINAL_DATE_OF_HIRE.Text);
                 txt_START_DATE.Text = Global.YMDtoDMY(txt_START_DATE.Text);
                 txt_BACKGROUND_DATE_CHECK.Text = Global.YMDtoDMY(txt_BACKGROUND_DATE_CHECK.Text);
-            }
-            catch (Exception ex)
-            {
-                diverrorMessage.Visible = true;
-                lblerrorMessage.Text = "Application Error :" + ex.Message;
             }
         }
         protected void btn_update_Click(object sender, EventArgs e)
@@ -118,6 +121,15 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+            }
+            finally
+            {
+                txt_EFFECTIVE_START_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_START_DATE.Text);
+                txt_EFFECTIVE_END_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_END_DATE.Text);
+                txt_DATE_OF_BIRTH.Text = Global.YMDtoDMY(txt_DATE_OF_BIRTH.Text);
+                txt_ORIGINAL_DATE_OF_HIRE.Text = Global.YMDtoDMY(txt_ORIGINAL_DATE_OF_HIRE.Text);
+                txt_START_DATE.Text = Global.YMDtoDMY(txt_START_DATE.Text);
+                txt_BACKGROUND_DATE_CHECK.Text = Global.YMDtoDMY(txt_BACKGROUND_DATE_CHECK.Text);
             }
         }
         protected void ddl_PERSON_TYPE_ID_SelectedIndexChanged(object sender, EventArgs e)
@@ -338,6 +350,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+                throw;
             }
         }
         private string get_rptr_field_value(string field)
@@ -776,7 +789,7 @@ namespace HRMS
         }
         protected void btn_address_Click(object sender, EventArgs e)
         {
-            Response.Redirect("address_Index.aspx?p_id=" + Request.QueryString["id"] + "&bg_id=" + Global.Encrypt(ddl_BUSINESS_GROUP_ID.SelectedValue.ToString()));
+            Response.Redirect("address_Index.aspx?p_id=" + Global.Encrypt(hid_PERSON_ID.Value.ToString()) + "&bg_id=" + Global.Encrypt(ddl_BUSINESS_GROUP_ID.SelectedValue.ToString()));
         }
         protected void btn_others_Click(object sender, EventArgs e)
         {
