@@ -76,6 +76,8 @@ namespace HRMS
                     {
                         hid_BRANCH_ID.Value = Global.Decrypt(Request.QueryString["id"].ToString());
                         get_all();
+                        txt_DATE_START.Text = Global.YMDtoDMY(txt_DATE_START.Text);
+                        txt_DATE_END.Text = Global.YMDtoDMY(txt_DATE_END.Text);
                     }
 
                     // Must run after get_all so attribute values come from the loaded branch, not
@@ -110,13 +112,16 @@ namespace HRMS
                     lblMessage.Text = Global.update_msg;
                     get_all();
                 }
-                txt_DATE_START.Text = Global.YMDtoDMY(txt_DATE_START.Text);
-                txt_DATE_END.Text = Global.YMDtoDMY(txt_DATE_END.Text);
             }
             catch (Exception ex)
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+            }
+            finally
+            {
+                txt_DATE_START.Text = Global.YMDtoDMY(txt_DATE_START.Text);
+                txt_DATE_END.Text = Global.YMDtoDMY(txt_DATE_END.Text);
             }
         }
 
@@ -166,6 +171,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+                throw;
             }
         }
 
