@@ -44,7 +44,7 @@ namespace HRMS
                 spParams[2] = obj_db.dbParameter("@TYPE", "HR", "String", "In");
 
                 ds = obj_db.Local_GetDataSetSP("SP_GET_PER_BANKS", spParams);
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
