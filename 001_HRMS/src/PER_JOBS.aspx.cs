@@ -18,6 +18,7 @@ namespace HRMS
         DataSet ds;
         DateTime dt;
         string PageName = "PER_JOBS.aspx";
+        bool dml_failed = false;
         
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -59,14 +60,20 @@ namespace HRMS
                 if (string.IsNullOrEmpty(hid_JOB_ID.Value))
                 {
                     DML("I");
-                    divMessage.Visible = true;
-                    lblMessage.Text = Global.save_msg;
+                    if (!dml_failed)
+                    {
+                        divMessage.Visible = true;
+                        lblMessage.Text = Global.save_msg;
+                    }
                 }
                 else if (!string.IsNullOrEmpty(hid_JOB_ID.Value))
                 {
                     DML("U");
-                    divMessage.Visible = true;
-                    lblMessage.Text = Global.update_msg;
+                    if (!dml_failed)
+                    {
+                        divMessage.Visible = true;
+                        lblMessage.Text = Global.update_msg;
+                    }
                 }
                 
                 
@@ -120,6 +127,7 @@ namespace HRMS
             }
             catch (Exception Ex)
             {
+                dml_failed = true;
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + Ex.Message;
             }
