@@ -145,6 +145,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + Ex.Message;
+                throw;
             }
         }
 
