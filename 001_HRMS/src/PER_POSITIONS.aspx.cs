@@ -95,10 +95,6 @@ namespace HRMS
                         DML("U");
                         divMessage.Visible = true; lblMessage.Text = Global.update_msg;
                 }
-                // DML rewrites both date boxes to year-month-day for the database, so they are
-                // turned back to day-month-year here for display.
-                txt_DATE_EFFECTIVE.Text = Global.YMDtoDMY(txt_DATE_EFFECTIVE.Text);
-                txt_DATE_END.Text = Global.YMDtoDMY(txt_DATE_END.Text);
             }
 
                
@@ -106,6 +102,13 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+            }
+            finally
+            {
+                // DML rewrites both date boxes to year-month-day for the database, so they are
+                // turned back to day-month-year here for display, also when DML failed.
+                txt_DATE_EFFECTIVE.Text = Global.YMDtoDMY(txt_DATE_EFFECTIVE.Text);
+                txt_DATE_END.Text = Global.YMDtoDMY(txt_DATE_END.Text);
             }
         }
       
@@ -166,7 +169,7 @@ namespace HRMS
                 this.hid_POSITION_ID.Value = obj_db.ExecuteSP_GetReturnStringVal("Sp_DML_PER_POSITIONS", spParams, 29);
                 ViewState["POSITION_ID"] = this.hid_POSITION_ID.Value;
             }
-            catch (Exception ex) { diverrorMessage.Visible = true; lblerrorMessage.Text = "Application Error :" + ex.Message; }
+            catch (Exception ex) { diverrorMessage.Visible = true; lblerrorMessage.Text = "Application Error :" + ex.Message; throw; }
 
         }
         /// <summary>
@@ -216,6 +219,7 @@ namespace HRMS
                     this.ddl_SUCCESSOR_POSITION_ID.SelectedValue = ds.Tables[0].Rows[0]["SUCCESSOR_POSITION_ID"].ToString();
                     this.ddl_LOCATION_ID.SelectedValue = ds.Tables[0].Rows[0]["LOCATION_ID"].ToString();
                     this.txt_DATE_EFFECTIVE.Text = ds.Tables[0].Rows[0]["DATE_EFFECTIVE"].ToString();
+                    this.txt_DATE_END.Text = ds.Tables[0].Rows[0]["DATE_END"].ToString();
                     this.txt_COMMENTS.Text = ds.Tables[0].Rows[0]["COMMENTS"].ToString();
                     this.txt_PROBATION_PERIOD.Text = ds.Tables[0].Rows[0]["PROBATION_PERIOD"].ToString();
                     this.ddl_probation_uom.SelectedValue = ds.Tables[0].Rows[0]["PROBATION_PERIOD_UNITS"].ToString();
