@@ -87,6 +87,10 @@ namespace HRMS
         {
             try
             {
+                // The ids are taken again from the encrypted query string, or from view state
+                // after an insert, rather than from the posted hidden fields.
+                hid_PAYROLL_ID.Value = Global.Decrypt(Request.QueryString["p_id"].ToString());
+                hid_TIME_PERIOD_ID.Value = Request.QueryString["id"] != null ? Global.Decrypt(Request.QueryString["id"].ToString()) : Convert.ToString(ViewState["TIME_PERIOD_ID"]);
                 // An empty hidden id means the page was opened without an id in the query string,
                 // so the record is new and is inserted; otherwise it is updated.
                 if (string.IsNullOrEmpty(hid_TIME_PERIOD_ID.Value))
@@ -169,6 +173,7 @@ namespace HRMS
                 // insert the hidden field holds the new key and the next save on this page goes
                 // down the update path instead of inserting again.
                 hid_TIME_PERIOD_ID.Value = obj_db.ExecuteSP_GetReturnStringVal("Sp_DML_PER_TIME_PERIODS", spParams, 31);
+                ViewState["TIME_PERIOD_ID"] = hid_TIME_PERIOD_ID.Value;
             }
             catch (Exception ex)
             {
