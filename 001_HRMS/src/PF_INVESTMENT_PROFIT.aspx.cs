@@ -100,17 +100,18 @@ public partial class PF_INVESTMENT_PROFIT : System.Web.UI.Page
                 divMessage.Visible = true;
                 lblMessage.Text = Global.update_msg;
             }
-
-            // DML leaves the date boxes in year-month-day form for the database; they are switched
-            // back to day-month-year here for display. If DML throws, they stay in the converted
-            // form.
-            txt_DATE_FROM.Text = Global.YMDtoDMY(txt_DATE_FROM.Text);
-            txt_DATE_TO.Text = Global.YMDtoDMY(txt_DATE_TO.Text);
         }
         catch (Exception ae)
         {
             diverrorMessage.Visible = true;
             lblerrorMessage.Text = "Application Error :" + ae.Message;
+        }
+        finally
+        {
+            // DML leaves the date boxes in year-month-day form for the database; they are switched
+            // back to day-month-year here for display, also when DML throws.
+            txt_DATE_FROM.Text = Global.YMDtoDMY(txt_DATE_FROM.Text);
+            txt_DATE_TO.Text = Global.YMDtoDMY(txt_DATE_TO.Text);
         }
     }
 
@@ -153,6 +154,7 @@ public partial class PF_INVESTMENT_PROFIT : System.Web.UI.Page
         {
             diverrorMessage.Visible = true;
             lblerrorMessage.Text = "Application Error :" + ae.Message;
+            throw;
         }
     }
 
@@ -185,6 +187,7 @@ public partial class PF_INVESTMENT_PROFIT : System.Web.UI.Page
         {
             diverrorMessage.Visible = true;
             lblerrorMessage.Text = "Application Error :" + ae.Message;
+            throw;
         }
     }
 
@@ -521,6 +524,8 @@ public partial class PF_INVESTMENT_PROFIT : System.Web.UI.Page
     /// </summary>
     protected void btn_save_dtl_Click(object sender, EventArgs e)
     {
+        try
+        {
         foreach (GridViewRow row in grd_members.Rows)
         {
             string percentage = row.Cells[1].Text;
@@ -545,6 +550,13 @@ public partial class PF_INVESTMENT_PROFIT : System.Web.UI.Page
                 lblMessage.Text = Global.update_msg;
             }
             
+        }
+        }
+        catch (Exception ae)
+        {
+            divMessage.Visible = false;
+            diverrorMessage.Visible = true;
+            lblerrorMessage.Text = "Application Error :" + ae.Message;
         }
         get_members();
     }
