@@ -40,8 +40,8 @@ public partial class PF_INV_PROF_INDX : System.Web.UI.Page
     #region Procedures and functions
 
     /// <summary>
-    /// Lists every profit record by passing "%" for both ids. If no rows come back, the grid is not
-    /// rebound and keeps whatever it showed before.
+    /// Lists every profit record by passing "%" for both ids. If no rows come back, the grid is
+    /// rebound to the empty table.
     /// </summary>
     private void get_all()
     {
@@ -56,7 +56,7 @@ public partial class PF_INV_PROF_INDX : System.Web.UI.Page
             ds = obj_db.Local_GetDataSetSP("SP_GET_PF_INVESTMENT_PROFIT", spParams);
 
 
-            if (ds.Tables[0].Rows.Count > 0)
+            if (ds.Tables.Count > 0)
             {
                 grd.DataSource = ds.Tables[0];
                 grd.DataBind();
