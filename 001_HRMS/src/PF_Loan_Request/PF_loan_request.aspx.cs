@@ -22,12 +22,12 @@ namespace HRMS.PF_Loan_Request
             if (!IsPostBack)
             {
                 txt_req_date.Text = dt.ToString("dd-MM-yyyy");
+                Get_Employee();
                 if (Request.QueryString["id"] != null)
                 {
                     hid_req_id.Value = Global.Decrypt(Request.QueryString["id"].ToString());
                     GetAll();
                 }
-                Get_Employee();
             }
         }
 
@@ -63,6 +63,7 @@ namespace HRMS.PF_Loan_Request
             ds = db_obj.Local_GetDataSetSP("SP_GETALL_PF_LOAN_REQUEST", spParam);
             if (ds.Tables[0].Rows.Count > 0)
             {
+                ddl_emp_id.SelectedValue = ds.Tables[0].Rows[0]["account_id"].ToString();
                 txt_amount.Text = ds.Tables[0].Rows[0]["amount"].ToString();
                 txt_req_date.Text = ds.Tables[0].Rows[0]["request_date"].ToString();
                 txt_instalmnt.Text = ds.Tables[0].Rows[0]["installment"].ToString();
