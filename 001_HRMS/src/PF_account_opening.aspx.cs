@@ -114,7 +114,7 @@ namespace HRMS
             {
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = Err.Message;
-
+                throw;
             }
         }
 
@@ -165,6 +165,8 @@ namespace HRMS
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = Err.Message;
 
+                txt_strt_date.Text = Global.YMDtoDMY(txt_strt_date.Text);
+                txt_end_date.Text = Global.YMDtoDMY(txt_end_date.Text);
             }
         }
 
