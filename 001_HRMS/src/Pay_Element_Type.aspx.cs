@@ -63,14 +63,17 @@ namespace HRMS
                     divMessage.Visible = true;
                     lblMessage.Text = Global.update_msg;                    
                 }
-                txt_EFFECTIVE_START_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_START_DATE.Text);
-                txt_EFFECTIVE_END_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_END_DATE.Text);
 
             }
             catch (Exception ex)
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+            }
+            finally
+            {
+                txt_EFFECTIVE_START_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_START_DATE.Text);
+                txt_EFFECTIVE_END_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_END_DATE.Text);
             }
 
         }
@@ -169,6 +172,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text  = "Application Error :" + ex.Message;
+                throw;
             }
 
         }
@@ -270,6 +274,7 @@ namespace HRMS
                     chk_ONCE_EACH_PERIOD_FLAG.Checked = ds.Tables[0].Rows[0]["ONCE_EACH_PERIOD_FLAG"].ToString() == "Y" ? true : false;
                     chk_standard_link.Checked = ds.Tables[0].Rows[0]["STANDARD_LINK_FLAG"].ToString() == "Y" ? true : false;
                     chk_shw_rpt.Checked = ds.Tables[0].Rows[0]["GROSSUP_FLAG"].ToString() == "Y" ? true : false;
+                    chk_othr_pros.Checked = ds.Tables[0].Rows[0]["NON_PAYMENTS_FLAG"].ToString() == "Y" ? true : false;
                     ddl_INPUT_CURRENCY_CODE.SelectedValue = ds.Tables[0].Rows[0]["INPUT_CURRENCY_CODE"].ToString();
                     ddl_OUTPUT_CURRENCY_CODE.SelectedValue = ds.Tables[0].Rows[0]["OUTPUT_CURRENCY_CODE"].ToString();
                     chk_MULTIPLE_ENTRIES_ALLOWED_FLAG.Checked = ds.Tables[0].Rows[0]["MULTIPLE_ENTRIES_ALLOWED_FLAG"].ToString() == "Y" ? true : false;
