@@ -505,6 +505,7 @@ namespace HRMS.Payables.Bank_Setup
                 }
                 else
                 {
+                    ddl_branch.Items.Clear();
                     ListItem lst = new ListItem("No Data Found.", "");
                     ddl_branch.Items.Insert(0, lst);
                 }
