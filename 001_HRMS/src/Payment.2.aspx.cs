@@ -240,10 +240,10 @@ namespace HRMS
         {
             obj_db = new Database();
             ds = new DataSet();
-            // The subquery only counts rows whose last issued number (null read as 0) is at or
-            // below LAST_AVAILABLE_DOCUMENT_NUMBER. When no row meets that, Doc_No comes back null
+            // Doc_No is only computed for a row whose last issued number (null read as 0) is at or
+            // below LAST_AVAILABLE_DOCUMENT_NUMBER. When the row does not meet that, Doc_No comes back null
             // and the textbox is left empty.
-            ds = obj_db.Local_GetDataSet("select PAYMENT_DOCUMENT_NAME,(select case when LAST_ISSUED_DOCUMENT_NUMBER is null then FIRST_AVAILABLE_DOCUMENT_NUM else LAST_ISSUED_DOCUMENT_NUMBER+1 end  from SYS_CE_PAYMENT_DOCUMENTS where isnull(LAST_ISSUED_DOCUMENT_NUMBER,0) <= LAST_AVAILABLE_DOCUMENT_NUMBER) as Doc_No from SYS_CE_PAYMENT_DOCUMENTS where INTERNAL_BANK_ACCOUNT_ID=" + ToSqlNumber(ddl_bank_acc.SelectedValue) + "");
+            ds = obj_db.Local_GetDataSet("select PAYMENT_DOCUMENT_NAME,case when isnull(LAST_ISSUED_DOCUMENT_NUMBER,0) <= LAST_AVAILABLE_DOCUMENT_NUMBER then (case when LAST_ISSUED_DOCUMENT_NUMBER is null then FIRST_AVAILABLE_DOCUMENT_NUM else LAST_ISSUED_DOCUMENT_NUMBER+1 end) end as Doc_No from SYS_CE_PAYMENT_DOCUMENTS where INTERNAL_BANK_ACCOUNT_ID=" + ToSqlNumber(ddl_bank_acc.SelectedValue) + "");
             // With no document set up for the account, both textboxes keep whatever they held
             // before.
             if (ds.Tables[0].Rows.Count > 0)
@@ -305,8 +305,8 @@ namespace HRMS
             }
         }
         /// <summary>
-        /// Records the cheque number just used as the account's last issued number, so the next
-        /// BindChqNo for this account offers the number after it.
+        /// Records the cheque number just used as the account's last issued number, unless a higher
+        /// number was already issued, so the next BindChqNo for this account offers the number after it.
         /// </summary>
         private void UpdateLastIssueNo()
         {
@@ -321,7 +321,7 @@ namespace HRMS
                 return;
             }
             // This updates every payment document row for the account, not only one.
-            obj_db.ExecuteNonQuery("update SYS_CE_PAYMENT_DOCUMENTS set LAST_ISSUED_DOCUMENT_NUMBER =" + docNo + " where INTERNAL_BANK_ACCOUNT_ID=" + bankAccountId + "");
+            obj_db.ExecuteNonQuery("update SYS_CE_PAYMENT_DOCUMENTS set LAST_ISSUED_DOCUMENT_NUMBER =" + docNo + " where INTERNAL_BANK_ACCOUNT_ID=" + bankAccountId + " and (LAST_ISSUED_DOCUMENT_NUMBER is null or LAST_ISSUED_DOCUMENT_NUMBER < " + docNo + ")");
         }
         /// <summary>
         /// Inserts ("I") or updates ("U") the check through one stored procedure. The procedure
@@ -527,7 +527,12 @@ namespace HRMS
             {
                 // DML must run before UpdateLastIssueNo so the cheque number is stored on the
                 // check before the account's counter moves past it.
+                diverrmessage.Visible = false;
                 DML("I");
+                if (diverrmessage.Visible)
+                {
+                    return;
+                }
                 UpdateLastIssueNo();
                 diverrmessage.Visible = false;
                 divmessage.Visible = true;
@@ -537,7 +542,12 @@ namespace HRMS
             }
             else if (hid_check.Value != "")
             {
+                diverrmessage.Visible = false;
                 DML("U");
+                if (diverrmessage.Visible)
+                {
+                    return;
+                }
                 UpdateLastIssueNo();
                 diverrmessage.Visible = false;
                 divmessage.Visible = true;
@@ -559,13 +569,14 @@ namespace HRMS
 
         /// <summary>
         /// Reformats the amount for display. For example, "1250.5" becomes "1,250.50". A
-        /// non-numeric entry makes Convert.ToDecimal throw here.
+        /// non-numeric entry is left as typed.
         /// </summary>
         protected void txt_pay_amt_TextChanged(object sender, EventArgs e)
         {
-            if (txt_pay_amt.Text != "")
+            decimal amount;
+            if (txt_pay_amt.Text != "" && decimal.TryParse(txt_pay_amt.Text, out amount))
             {
-                txt_pay_amt.Text = Convert.ToDecimal(txt_pay_amt.Text).ToString("#,##0.00");
+                txt_pay_amt.Text = amount.ToString("#,##0.00");
             }
         }
 
