@@ -64,8 +64,13 @@ namespace HRMS
 
                 ds = obj_db.Local_GetDataSetSP("SP_GET_PAY_ORG_PAYMENT_METHODS", spParams);
 
-                // An empty result leaves the grid as it was instead of rebinding it.
+                // An empty result is also bound, so the grid is cleared.
                 if (ds.Tables[0].Rows.Count > 0)
+                {
+                    grd.DataSource = ds.Tables[0];
+                    grd.DataBind();
+                }
+                else
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
