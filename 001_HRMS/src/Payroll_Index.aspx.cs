@@ -41,9 +41,14 @@ namespace HRMS
                 spParams[1] = obj_db.dbParameter("@USERID", Session["u_id"].ToString(), "String", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GETALL_PAY_PAYROLLS", spParams);
 
-                // With no rows the grid is not rebound, so after the last payroll is deleted the
-                // rows bound before stay on screen.
+                // With no rows the grid is still rebound to the empty table, so after the last
+                // payroll is deleted the rows bound before are cleared.
                 if (ds.Tables[0].Rows.Count > 0)
+                {
+                    grd.DataSource = ds.Tables[0];
+                    grd.DataBind();
+                }
+                else
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
