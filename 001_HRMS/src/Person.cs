@@ -88,6 +88,7 @@ namespace HRMS
         private int _miFirmID;
 
         private string msRegTempNo;
+        private string _msStoredPassword;
 
         public Person()
         {
@@ -533,7 +534,7 @@ namespace HRMS
 
                     CheckForUnique("Person", lsFeildsArray, lsValuesArray, "", "", "ALPHANUMERIC");
                 }
-                if (RegistrationNo.Trim() != "")
+                if (RegistrationNo != null && RegistrationNo.Trim() != "")
                 {
                     string[] lsFeildsArray = new string[1];
                     string[] lsValuesArray = new string[1];
@@ -840,7 +841,7 @@ namespace HRMS
                     + " DeptID = " + ((double.Parse(DepartmentID.ToString()) == 0) ? "NULL" : DepartmentID.ToString()) + ","
                     + " Category = " + clsFunctions.GetQuote(Category) + ","
                     + " LoginNm = " + clsFunctions.GetQuote(LoginNm) + ","
-                    + " Password = " + clsFunctions.GetQuote(f.Encrypt(Password)) + ","
+                    + " Password = " + clsFunctions.GetQuote((_msStoredPassword != null && Password == _msStoredPassword) ? Password : f.Encrypt(Password)) + ","
                     + " OrgID= " + OrgId + "," + " OfficeID = "
                     + (((double.Parse(OfficeID.ToString()) == 0) ? "NULL" : OfficeID.ToString())) + ","
                     + " RoleID = " + ((double.Parse(RoleID.ToString()) == 0) ? "NULL" : RoleID.ToString()) + ","
@@ -1035,6 +1036,7 @@ namespace HRMS
             }
             catch (Exception exc)
             {
+                throw;
             }
 
             return returnValue;
@@ -1096,6 +1098,7 @@ namespace HRMS
             }
             catch (Exception exc)
             {
+                throw;
             }
 
             return returnValue;
@@ -1198,6 +1201,7 @@ namespace HRMS
             }
             catch (Exception exc)
             {
+                throw;
             }
         }
         private void Init_Person(DataRow pyDRow)
@@ -1227,6 +1231,7 @@ namespace HRMS
             Category = (string)pyDRow["Category"];
             LoginNm = (string)pyDRow["LoginNm"];
             Password = (string)pyDRow["Password"];
+            _msStoredPassword = Password;
             OrgId = (int)pyDRow["OrgID"];
             CreatedOn = (DateTime)pyDRow["CreatedOn"];
             ModifiedOn = (DateTime)pyDRow["ModifiedOn"];
