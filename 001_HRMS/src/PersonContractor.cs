@@ -164,7 +164,12 @@ namespace HRMS
                 return oContractor;
 
             }
-            catch (Exception ex) { oContractor = null; }
+            catch (Exception ex)
+            {
+                oContractor = null;
+                VErr = new VError();
+                VErr.SetErrorMsg(1, ModVariables.GetErrorMessage(1));
+            }
             return oContractor;
         }
 
