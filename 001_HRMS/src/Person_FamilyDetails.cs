@@ -502,9 +502,9 @@ namespace HRMS
         
 
         /// <summary>
-        /// Copies the first row of the table into the passed object. If a conversion fails, the
-        /// copying stops at that field, and the object keeps the fields already set along with its
-        /// defaults for the rest.
+        /// Copies the first row of the table into the passed object. A null Address is read as an
+        /// empty string and a null ParentId as 0. If a conversion fails, the copying stops at that
+        /// field and the exception is passed on to the caller.
         /// </summary>
         private void Initialise_FamilyDetails(ref Person_FamilyDetails pyFamilyDetails, DataTable pdtFamilyDetails)
         {
@@ -513,7 +513,7 @@ namespace HRMS
             {
                 {
                     var withBlock = pyFamilyDetails;
-                    withBlock.Address = Conversions.ToString(pdtFamilyDetails.Rows[0]["Address"]);
+                    withBlock.Address = Convert.ToString(pdtFamilyDetails.Rows[0]["Address"]);
                     withBlock.BirthDate = Conversions.ToDate(pdtFamilyDetails.Rows[0]["BirthDate"]);
                     withBlock.CPFPercent = Conversions.ToDecimal(pdtFamilyDetails.Rows[0]["CPFPercent"]);
                     withBlock.CreatedOfficeId = Conversions.ToInteger(pdtFamilyDetails.Rows[0]["CreatedOfficeId"]);
@@ -532,7 +532,7 @@ namespace HRMS
                     withBlock.OtherPercent = Conversions.ToDecimal(pdtFamilyDetails.Rows[0]["OtherPercent"]);
                     withBlock.CreatedOn = Conversions.ToDate(pdtFamilyDetails.Rows[0]["CreatedOn"]);
                     withBlock.ModifiedOn = Conversions.ToDate(pdtFamilyDetails.Rows[0]["ModifiedOn"]);
-                    withBlock.ParentId = Conversions.ToInteger(pdtFamilyDetails.Rows[0]["ParentId"]);
+                    withBlock.ParentId = Convert.IsDBNull(pdtFamilyDetails.Rows[0]["ParentId"]) ? 0 : Conversions.ToInteger(pdtFamilyDetails.Rows[0]["ParentId"]);
                     withBlock.PensionPercent = Conversions.ToDecimal(pdtFamilyDetails.Rows[0]["PensionPercent"]);
                     withBlock.PersonFamilyId = Conversions.ToInteger(pdtFamilyDetails.Rows[0]["PersonFamilyId"]);
                     withBlock.PersonId = Conversions.ToInteger(pdtFamilyDetails.Rows[0]["PersonId"]);
@@ -544,6 +544,7 @@ namespace HRMS
             catch (Exception exc)
             {
                 Information.Err().Clear();
+                throw;
             }
             finally
             {
