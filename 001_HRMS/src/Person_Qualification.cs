@@ -249,6 +249,9 @@ namespace HRMS
             }
             catch (Exception ex)                        
             {
+                clsFunctions.ErrorLog(DateAndTime.Today, "Person_Qualification", "Person_Qualification", "GetQualificationById", ex.Message);
+                VErr = new VError();
+                VErr.SetErrorMsg(1, ModVariables.GetErrorMessage(1));
             }
             finally
             {
@@ -283,6 +286,7 @@ namespace HRMS
             }
             catch (Exception ex)                        
             {
+                throw;
             }
             finally
             {
@@ -319,6 +323,9 @@ namespace HRMS
             }
             catch (Exception ex)
             {
+                clsFunctions.ErrorLog(DateAndTime.Today, "Person_Qualification", "Person_Qualification", "GetPersonQualification", ex.Message);
+                VErr = new VError();
+                VErr.SetErrorMsg(1, ModVariables.GetErrorMessage(1));
             }
             finally
             {
