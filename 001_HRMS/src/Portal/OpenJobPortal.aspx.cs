@@ -17,6 +17,7 @@ namespace HRMS.Portal
         Database obj_db;
         SqlParameter[] spParam;
         DataSet ds;
+        string ret_id;
 
         #endregion
 
@@ -112,6 +113,7 @@ namespace HRMS.Portal
             spParam[8] = obj_db.dbParameter("@DML_TYPE", dml_type, "String", "In");
             spParam[9] = obj_db.dbParameter("@P_OUT", "0", "Int32", "Out");
             id = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_VALVIVEL_HR_CANDIDATE_EXP_DETAIL", spParam, 9);
+            ret_id = id;
         }
 
         //Insert Candidate Education
@@ -130,6 +132,7 @@ namespace HRMS.Portal
             spParam[8] = obj_db.dbParameter("@DML_TYPE", dml_type, "String", "In");
             spParam[9] = obj_db.dbParameter("@P_OUT", "0", "Int32", "Out");
             id = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_VALVIVEL_HR_CANDIDATE_EDUCATION_DETAIL", spParam, 9);
+            ret_id = id;
         }
 
         //Bind Job
@@ -198,6 +201,7 @@ namespace HRMS.Portal
                 if (hid == "")
                 {
                     DMLWrkExp("I", hid, title, cmpnm, city, frmdt, todt, desc);
+                    ((HiddenField)GridView2.Rows[index].FindControl("hid_cnd_exp")).Value = ret_id;
                     divmessage.Visible = true;
                     lbl_msg.Text = Global.save_msg;
                 }
@@ -228,6 +232,7 @@ namespace HRMS.Portal
                 if (hid == "")
                 {
                     DMLEducation("I", hid, levelofedu, fldofstudy, schol, schol_loc, frmdt, todt);
+                    ((HiddenField)grd_edu.Rows[index].FindControl("hid_edu")).Value = ret_id;
                     divmessage.Visible = true;
                     lbl_msg.Text = Global.save_msg;
                 }
