@@ -98,6 +98,8 @@ namespace HRMS.Portal
         private void GetSkills(string req_headrID, string req_lineID, string posID)
         {
             long posNo, headerNo, lineNo;
+            ListView1.DataSource = null;
+            ListView1.DataBind();
             if (!long.TryParse(posID, out posNo) || !long.TryParse(req_headrID, out headerNo) || !long.TryParse(req_lineID, out lineNo))
             {
                 return;
@@ -219,7 +221,7 @@ namespace HRMS.Portal
 
         protected void btn_save_Click(object sender, EventArgs e)
         {
-            if (Path.GetExtension(FileUpload1.FileName) == ".docx" || Path.GetExtension(FileUpload1.FileName) == ".pdf")
+            if (string.Equals(Path.GetExtension(FileUpload1.FileName), ".docx", StringComparison.OrdinalIgnoreCase) || string.Equals(Path.GetExtension(FileUpload1.FileName), ".pdf", StringComparison.OrdinalIgnoreCase))
             {
                 if (FileUpload1.HasFile)
                 {
