@@ -39,8 +39,8 @@ namespace HRMS.Purcahsing
             // edits before Save runs.
             if (!IsPostBack)
             {
-                // The two bind calls run in this order. Both fill ddl_hzrd, so whichever returns
-                // rows last decides the list shown. A list must be bound before GetAll sets
+                // The two bind calls run in this order. BindHazardClass fills ddl_hzrd and
+                // BindRules fills ddl_Picingrule. A list must be bound before GetAll sets
                 // SelectedValue on it.
                 BindHazardClass();
                 BindRules();
@@ -1261,8 +1261,8 @@ namespace HRMS.Purcahsing
 
                 chk_Shipppable.Checked = ds.Tables[0].Rows[0]["shippable_item_flag"].ToString() == "Y" ? true : false;
                 chk_Customer.Checked = ds.Tables[0].Rows[0]["customer_order_flag"].ToString() == "Y" ? true : false;
-                // ddl_hzrd holds whichever list BindHazardClass or BindRules bound last, so the
-                // stored hazard_class_id must exist in that list.
+                // ddl_hzrd holds the list BindHazardClass bound, so the stored hazard_class_id
+                // must exist in that list.
                 ddl_hzrd.SelectedValue = ds.Tables[0].Rows[0]["hazard_class_id"].ToString();
 
                 ddl_DemandtimeF.SelectedValue = ds.Tables[0].Rows[0]["demand_time_fence_code"].ToString();
@@ -1344,8 +1344,8 @@ namespace HRMS.Purcahsing
                 {
                     Chk_Stockable.Checked = false;
                 }
-                // The reservable type is compared with "Y" here, while DML sends it as "1" or "2".
-                if (ds.Tables[0].Rows[0]["RESERVABLE_TYPE"].ToString() == "Y")
+                // The reservable type is stored as 1 or 2, as DML sends it, so "1" means ticked.
+                if (ds.Tables[0].Rows[0]["RESERVABLE_TYPE"].ToString() == "1")
                 {
                     chk_reserve.Checked = true;
                 }
@@ -1649,8 +1649,7 @@ namespace HRMS.Purcahsing
             }
         }
         /// <summary>
-        /// Uses the same procedure with type RULE and binds into ddl_hzrd as well. Because it runs
-        /// after BindHazardClass, its rows replace the hazard list whenever it returns any.
+        /// Uses the same procedure with type RULE and binds into ddl_Picingrule.
         /// </summary>
         private void BindRules()
         {
@@ -1661,12 +1660,12 @@ namespace HRMS.Purcahsing
             ds = obj_db.Local_GetDataSetSP("SP_BIND_LOOKUP_DTL", spParam);
             if (ds.Tables[0].Rows.Count > 0)
             {
-                ddl_hzrd.DataTextField = "desc";
-                ddl_hzrd.DataValueField = "id";
-                ddl_hzrd.DataSource = ds.Tables[0];
-                ddl_hzrd.DataBind();
+                ddl_Picingrule.DataTextField = "desc";
+                ddl_Picingrule.DataValueField = "id";
+                ddl_Picingrule.DataSource = ds.Tables[0];
+                ddl_Picingrule.DataBind();
                 ListItem li = new ListItem("---- Select ----", "");
-                ddl_hzrd.Items.Insert(0, li);
+                ddl_Picingrule.Items.Insert(0, li);
             }
         }
         /// <summary>
