@@ -1085,9 +1085,9 @@ namespace HRMS.Purcahsing
             spParam[12] = obj_db.dbParameter("@quantity_committed", Convert.DBNull.ToString(), "Int32", "In");
             spParam[13] = obj_db.dbParameter("@committed_amount", Convert.DBNull.ToString(), "Int32", "In");
             spParam[14] = obj_db.dbParameter("@allow_price_override_flag", Allow_Price_Override_Flag, "String", "In");
-            spParam[15] = obj_db.dbParameter("@not_to_exceed_price", Not_To_Exceed_Price == "" ? Convert.DBNull.ToString() : Not_To_Exceed_Price, "Int32", "In");
-            spParam[16] = obj_db.dbParameter("@list_price_per_unit", LIST_PRICE_PER_UNIT == "" ? Convert.DBNull.ToString() : LIST_PRICE_PER_UNIT, "Int32", "In");
-            spParam[17] = obj_db.dbParameter("@unit_price", unit_price, "Int32", "In");
+            spParam[15] = obj_db.dbParameter("@not_to_exceed_price", Not_To_Exceed_Price == "" ? Convert.DBNull.ToString() : Not_To_Exceed_Price, "Double", "In");
+            spParam[16] = obj_db.dbParameter("@list_price_per_unit", LIST_PRICE_PER_UNIT == "" ? Convert.DBNull.ToString() : LIST_PRICE_PER_UNIT, "Double", "In");
+            spParam[17] = obj_db.dbParameter("@unit_price", unit_price, "Double", "In");
             spParam[18] = obj_db.dbParameter("@quantity", quantity, "Int32", "In");
             spParam[19] = obj_db.dbParameter("@un_number_id", UN_NUMBER_ID == "" ? Convert.DBNull.ToString() : UN_NUMBER_ID, "Int32", "In");
             spParam[20] = obj_db.dbParameter("@hazard_class_id", HAZARD_CLASS_ID == "" ? Convert.DBNull.ToString() : HAZARD_CLASS_ID, "Int32", "In");
@@ -1098,7 +1098,7 @@ namespace HRMS.Purcahsing
             spParam[25] = obj_db.dbParameter("@max_order_quantity", Convert.DBNull.ToString(), "Int32", "In");
             spParam[26] = obj_db.dbParameter("@qty_rcv_tolerance", Convert.DBNull.ToString(), "Int32", "In");
             spParam[27] = obj_db.dbParameter("@over_tolerance_error_flag", Convert.DBNull.ToString(), "String", "In");
-            spParam[28] = obj_db.dbParameter("@market_price", Market_Price == "" ? Convert.DBNull.ToString() : Market_Price, "Int32", "In");
+            spParam[28] = obj_db.dbParameter("@market_price", Market_Price == "" ? Convert.DBNull.ToString() : Market_Price, "Double", "In");
             spParam[29] = obj_db.dbParameter("@unordered_flag", "", "String", "In");
             spParam[30] = obj_db.dbParameter("@closed_flag", "", "String", "In");
             spParam[31] = obj_db.dbParameter("@user_hold_flag", "", "String", "In");
@@ -1192,7 +1192,7 @@ namespace HRMS.Purcahsing
             spParam[119] = obj_db.dbParameter("@supplier_ref_number", "", "String", "In");
             spParam[120] = obj_db.dbParameter("@contract_id", Convert.DBNull.ToString(), "Int32", "In");
             spParam[121] = obj_db.dbParameter("@start_date", start_date, "DateTime", "In");
-            spParam[122] = obj_db.dbParameter("@amount", Amount == "" ? Convert.DBNull.ToString() : Amount, "Int32", "In");
+            spParam[122] = obj_db.dbParameter("@amount", Amount == "" ? Convert.DBNull.ToString() : Amount, "Double", "In");
             spParam[123] = obj_db.dbParameter("@job_id", job_id == "" ? Convert.DBNull.ToString() : job_id, "Int32", "In");
             spParam[124] = obj_db.dbParameter("@contractor_first_name", contractor_first_name, "String", "In");
             spParam[125] = obj_db.dbParameter("@contractor_last_name", contractor_last_name, "String", "In");
