@@ -84,8 +84,8 @@ namespace HRMS.Purcahsing
             {
                 hid_sec.Value = gvr.Cells[0].Text.Replace("&nbsp;", "");
                 txt_code.Text = gvr.Cells[1].Text.Replace("&nbsp;", "");
-                txt_name.Text = gvr.Cells[2].Text.Replace("amp;", "");
-                txt_desc.Text = gvr.Cells[3].Text.Replace("amp;", "");
+                txt_name.Text = gvr.Cells[2].Text.Replace("&nbsp;", "").Replace("amp;", "");
+                txt_desc.Text = gvr.Cells[3].Text.Replace("&nbsp;", "").Replace("amp;", "");
                 txt_dt_frm.Text = gvr.Cells[4].Text.Replace("&nbsp;", "");
                 txt_dt_to.Text = gvr.Cells[5].Text.Replace("&nbsp;", "");
 
