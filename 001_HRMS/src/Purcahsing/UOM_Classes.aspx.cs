@@ -139,9 +139,9 @@ namespace HRMS.Purcahsing
                 txt_UOM.Text = ds.Tables[0].Rows[0]["uom_class"].ToString();
                 txt_ClassName.Text = ds.Tables[0].Rows[0]["uom_class_tl"].ToString();
                 txt_desc.Text = ds.Tables[0].Rows[0]["Description"].ToString();
-                // The date is shown exactly as the data set renders it, without the day-month-year
-                // conversion used on save.
-                txt_Active.Text = ds.Tables[0].Rows[0]["disable_date"].ToString();
+                // The date is shown in day-month-year form, matching the conversion used on save.
+                object dis_date = ds.Tables[0].Rows[0]["disable_date"];
+                txt_Active.Text = dis_date is DateTime ? ((DateTime)dis_date).ToString("dd-MM-yyyy", System.Globalization.CultureInfo.InvariantCulture) : dis_date.ToString();
                 txt_BaseUnit.Text = ds.Tables[0].Rows[0]["attribute_category"].ToString();
             }
         }
@@ -220,7 +220,7 @@ namespace HRMS.Purcahsing
             // throw.
             GridViewRow clickedRow = ((LinkButton)e.CommandSource).NamingContainer as GridViewRow;
             int rowindex = clickedRow.RowIndex;
-            if (e.CommandName == "gadd")
+            if (e.CommandName == "gadd" && hid_uom_class.Value != "")
             {
                 string uom_id = (GridView1.Rows[rowindex].FindControl("hid_uom") as HiddenField).Value;
                 string name = (GridView1.Rows[rowindex].FindControl("txt_uom_name") as TextBox).Text;
