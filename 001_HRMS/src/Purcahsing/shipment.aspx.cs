@@ -117,13 +117,13 @@ namespace HRMS.Purcahsing
                         // The arguments are positional and must follow the order of the DML
                         // signature, not the order of the grids. match_option is always passed as
                         // an empty string.
-                        DML("I", lbl_h_1, lbl_name2, lbl_name5, lbl_name3, lbl_name4, lbl_h_5, lbl_h_6, lbl_h_7, lbl_h_9, lbl_h_c, lbl_h_d, lbl_h_e, lbl_h_f, "", lbl_h_g, lbl_h_h, lbl_h_i, lbl_h_j, lbl_h_k, lbl_h_l, lbl_h_m,lbl_h_n,lbl_h_o,lbl_h_r,lbl_h_q,lbl_h_s,lbl_h_t, lbl_name1);
+                        DML("I", lbl_h_1, lbl_name2, lbl_name5, lbl_name3, lbl_name4, lbl_h_5, lbl_h_6, lbl_h_7, lbl_h_9, lbl_h_c, lbl_h_d, lbl_h_e, lbl_h_f, "", lbl_h_g, lbl_h_h, lbl_h_i, lbl_h_j, lbl_h_k, lbl_h_l, lbl_h_m,lbl_h_n,lbl_h_o,lbl_h_p,lbl_h_q,lbl_h_s,lbl_h_t, lbl_name1);
                         divmessage.Visible=true;
                         lbl_msg.Text = Global.save_msg;
                     }
                     else if (lbl_name1 != "" && lbl_name6 != "")
                     {
-                        DML("U", lbl_h_1, lbl_name2, lbl_name5, lbl_name3, lbl_name4, lbl_h_5, lbl_h_6, lbl_h_7, lbl_h_9, lbl_h_c, lbl_h_d, lbl_h_e, lbl_h_f, "", lbl_h_g, lbl_h_h, lbl_h_i, lbl_h_j, lbl_h_k, lbl_h_l, lbl_h_m, lbl_h_n, lbl_h_o, lbl_h_r, lbl_h_q, lbl_h_s, lbl_h_t, lbl_name1);
+                        DML("U", lbl_h_1, lbl_name2, lbl_name5, lbl_name3, lbl_name4, lbl_h_5, lbl_h_6, lbl_h_7, lbl_h_9, lbl_h_c, lbl_h_d, lbl_h_e, lbl_h_f, "", lbl_h_g, lbl_h_h, lbl_h_i, lbl_h_j, lbl_h_k, lbl_h_l, lbl_h_m, lbl_h_n, lbl_h_o, lbl_h_p, lbl_h_q, lbl_h_s, lbl_h_t, lbl_name1);
                         divmessage.Visible=true;
                         lbl_msg.Text = Global.update_msg;
                     }
@@ -203,7 +203,7 @@ namespace HRMS.Purcahsing
                     // saved from GridView1.
                     if ( lbl_name1 != "" && lbl_name6 != "")
                     {
-                        DML("U", lbl_h_1, lbl_name2, lbl_name5, lbl_name3, lbl_name4, lbl_h_5, lbl_h_6, lbl_h_7, lbl_h_9, lbl_h_c, lbl_h_d, lbl_h_e, lbl_h_f, "", lbl_h_g, lbl_h_h, lbl_h_i, lbl_h_j, lbl_h_k, lbl_h_l, lbl_h_m, lbl_h_n, lbl_h_o, lbl_h_r, lbl_h_q, lbl_h_s, lbl_h_t, lbl_name1);
+                        DML("U", lbl_h_1, lbl_name2, lbl_name5, lbl_name3, lbl_name4, lbl_h_5, lbl_h_6, lbl_h_7, lbl_h_9, lbl_h_c, lbl_h_d, lbl_h_e, lbl_h_f, "", lbl_h_g, lbl_h_h, lbl_h_i, lbl_h_j, lbl_h_k, lbl_h_l, lbl_h_m, lbl_h_n, lbl_h_o, lbl_h_p, lbl_h_q, lbl_h_s, lbl_h_t, lbl_name1);
                         divmessage.Visible = true;
                         lbl_msg.Text = Global.update_msg;
                     }
@@ -276,7 +276,7 @@ namespace HRMS.Purcahsing
                 {
                     if (lbl_name1 != "" && lbl_name6 != "")
                     {
-                        DML("U", lbl_h_1, lbl_name2, lbl_name5, lbl_name3, lbl_name4, lbl_h_5, lbl_h_6, lbl_h_7, lbl_h_9, lbl_h_c, lbl_h_d, lbl_h_e, lbl_h_f, "", lbl_h_g, lbl_h_h, lbl_h_i, lbl_h_j, lbl_h_k, lbl_h_l, lbl_h_m, lbl_h_n, lbl_h_o, lbl_h_r, lbl_h_q, lbl_h_s, lbl_h_t, lbl_name1);
+                        DML("U", lbl_h_1, lbl_name2, lbl_name5, lbl_name3, lbl_name4, lbl_h_5, lbl_h_6, lbl_h_7, lbl_h_9, lbl_h_c, lbl_h_d, lbl_h_e, lbl_h_f, "", lbl_h_g, lbl_h_h, lbl_h_i, lbl_h_j, lbl_h_k, lbl_h_l, lbl_h_m, lbl_h_n, lbl_h_o, lbl_h_p, lbl_h_q, lbl_h_s, lbl_h_t, lbl_name1);
                         divmessage.Visible = true;
                         lbl_msg.Text = Global.update_msg;
                     }
