@@ -593,6 +593,17 @@ namespace HRMS.Purchase
             int rowIndex = ((sender as Control).Parent.Parent as GridViewRow).RowIndex;
             HiddenField hid_approvalholdid = (HiddenField)GridView2.Rows[rowIndex].Cells[3].FindControl("hid_lowvalue");
             TextBox txt_lowvalue = (TextBox)GridView2.Rows[rowIndex].Cells[3].FindControl("txt_lowvalue");
+            get_rptr_ddl_value();
+            try
+            {
+                DMLCC("I", hid_low_acc.Value, "");
+            }
+            catch (Exception ex)
+            {
+                diverrmessage.Visible = true;
+                lbl_err_msg.Text = ex.Message;
+                return;
+            }
             hid_approvalholdid.Value = hid_cash_acc.Value;
             txt_lowvalue.Text = hid_low_acc.Value;
         }
@@ -856,7 +867,7 @@ namespace HRMS.Purchase
             spParam[110] = obj_db.dbParameter("@ALTERNATE_CODE_COMBINATION_ID", Convert.DBNull.ToString(), "Double", "In");
             spParam[111] = obj_db.dbParameter("@DML_TYPE", dml, "String", "In");
             spParam[112] = obj_db.dbParameter("@P_OUT", "0", "Int32", "Out");
-            hid_cash_acc = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_GL_CODE_COMBINATIONS", spParam, 112);
+            this.hid_cash_acc.Value = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_GL_CODE_COMBINATIONS", spParam, 112);
         }
     }
 }
