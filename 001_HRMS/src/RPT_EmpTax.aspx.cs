@@ -25,17 +25,17 @@ namespace HRMS
         {
             try
             {
-                txt_frm.Text = Global.DMYtoYMD(txt_frm.Text);
-                txt_dateto.Text = Global.DMYtoYMD(txt_dateto.Text);
+                string frmYMD = Global.DMYtoYMD(txt_frm.Text);
+                string toYMD = Global.DMYtoYMD(txt_dateto.Text);
                 DateTime dt;
-                dt = DateTime.Parse(txt_dateto.Text);
+                dt = DateTime.Parse(toYMD);
                 int i = int.Parse("1");
                 DateTime dt1 = dt.AddDays(i);
                 ds = new DataSet();
                 obj_db = new Database();
                 spParams = new SqlParameter[3];
                 spParams[0] = obj_db.dbParameter("@PERSON_ID", Session["person_id"].ToString(), "String", "In");
-                spParams[1] = obj_db.dbParameter("@FROM_DATE", txt_frm.Text, "DateTime", "In");
+                spParams[1] = obj_db.dbParameter("@FROM_DATE", frmYMD, "DateTime", "In");
                 spParams[2] = obj_db.dbParameter("@TO_DATE", dt1.ToString("yyyy-MM-dd"), "DateTime", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GET_EMPLOYEE_TAX", spParams);
                 if (ds.Tables[0].Rows.Count > 0)
@@ -44,8 +44,8 @@ namespace HRMS
                     string Path = Server.MapPath("~/Report/Employee Tax Report/EmpTaxRpt.rdlc");
                     rpt_tax.LocalReport.ReportPath = Path;
                     Microsoft.Reporting.WebForms.ReportDataSource RDS = new Microsoft.Reporting.WebForms.ReportDataSource("DataSet1", ds.Tables[0]);
-                    txt_frm.Text = Global.YMDtoDMY(txt_frm.Text);
-                    txt_dateto.Text = Global.YMDtoDMY(txt_dateto.Text);
+                    txt_frm.Text = Global.YMDtoDMY(frmYMD);
+                    txt_dateto.Text = Global.YMDtoDMY(toYMD);
                     Microsoft.Reporting.WebForms.ReportParameter[] Parameters = new Microsoft.Reporting.WebForms.ReportParameter[2];
                     Parameters[0] = new Microsoft.Reporting.WebForms.ReportParameter("frm", txt_frm.Text);
                     Parameters[1] = new Microsoft.Reporting.WebForms.ReportParameter("to", txt_dateto.Text);
