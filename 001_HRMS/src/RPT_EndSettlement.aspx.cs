@@ -59,9 +59,18 @@ namespace HRMS
 
         protected void btn_run_Click(object sender, EventArgs e)
         {
+            if (hid_effe_startdate.Value == (string)ViewState["dmy_start"] && hid_effe_end_date.Value == (string)ViewState["dmy_end"])
+            {
+                hid_effe_startdate.Value = (string)ViewState["ymd_start"];
+                hid_effe_end_date.Value = (string)ViewState["ymd_end"];
+            }
+            ViewState["ymd_start"] = hid_effe_startdate.Value;
+            ViewState["ymd_end"] = hid_effe_end_date.Value;
             generate_report();
             hid_effe_startdate.Value = Global.YMDtoDMY(hid_effe_startdate.Value);
             hid_effe_end_date.Value = Global.YMDtoDMY(hid_effe_end_date.Value);
+            ViewState["dmy_start"] = hid_effe_startdate.Value;
+            ViewState["dmy_end"] = hid_effe_end_date.Value;
         }
 
         protected void btn_lov_person_ServerClick(object sender, EventArgs e)
