@@ -54,6 +54,13 @@ namespace HRMS
                 rpt_loan.LocalReport.DataSources.Clear();
                 rpt_loan.LocalReport.DataSources.Add(reportDataSource);
             }
+            else
+            {
+                rpt_loan.LocalReport.DataSources.Clear();
+                rpt_loan.Visible = false;
+                diverrorMessage.Visible = true;
+                lblerrorMessage.Text = "No Data Found..";
+            }
         }
 
         #endregion
