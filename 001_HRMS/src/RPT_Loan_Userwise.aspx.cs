@@ -57,6 +57,12 @@ namespace HRMS
                 rpt_loan.LocalReport.DataSources.Clear();
                 rpt_loan.LocalReport.DataSources.Add(reportDataSource);
             }
+            else
+            {
+                diverrorMessage.Visible = true;
+                lblerrorMessage.Text = "No Data Found..";
+                rpt_loan.Visible = false;
+            }
             
         }
 
