@@ -83,12 +83,12 @@ namespace HRMS
 
                     ReportDataSource rds = new ReportDataSource("DataSet1", ds.Tables[0]);
                     // Dates go back to day-month-year here so the report headings show that form;
-                    // btn_run_Click then converts the already-converted text a second time.
-                    txt_date_frm.Text = Global.YMDtoDMY(txt_date_frm.Text);
-                    txt_date_to.Text = Global.YMDtoDMY(txt_date_to.Text);
+                    // btn_run_Click converts the text boxes themselves.
+                    string frm = Global.YMDtoDMY(txt_date_frm.Text);
+                    string to = Global.YMDtoDMY(txt_date_to.Text);
                     ReportParameter[] param = new ReportParameter[2];
-                    param[0] = new ReportParameter("frm", txt_date_frm.Text);
-                    param[1] = new ReportParameter("to", txt_date_to.Text);
+                    param[0] = new ReportParameter("frm", frm);
+                    param[1] = new ReportParameter("to", to);
                     rpt_ledger.LocalReport.SetParameters(param);
 
                     rpt_ledger.LocalReport.DataSources.Clear();
