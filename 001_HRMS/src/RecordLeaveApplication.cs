@@ -363,7 +363,7 @@ namespace HRMS
 						_mdTblAppDetails = clsDataAccessFunctions.GetData(GetAppDetailSql, "", null, "DataSource").Tables[0];
 					}
 				}
-				else
+				else if (_mdTblAppDetails == null)
 				{
 					_mdTblAppDetails = new DataTable();
 					_mdTblAppDetails.Columns.Add("ApplicationId", Type.GetType("System.Int32"));
