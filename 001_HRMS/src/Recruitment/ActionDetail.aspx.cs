@@ -80,6 +80,7 @@ namespace HRMS.Recruitment
                 obj_db = null;
                 ds = null;
                 spParams = null;
+                throw;
             }
         }
 
@@ -117,6 +118,7 @@ namespace HRMS.Recruitment
                 obj_db = null;
                 ds = null;
                 spParams = null;
+                throw;
             }
         }
 
@@ -259,53 +261,61 @@ namespace HRMS.Recruitment
             string dateto = (this.GridView2.Rows[row_index].FindControl("txt_DATE_TO") as TextBox).Text;
             string next_action = (this.GridView2.Rows[row_index].FindControl("ddl_NextAction") as DropDownList).SelectedValue;
 
-            if (e.CommandName == "gadd")
+            try
             {
-                if (hid_Reqplan.Value != "")
+                if (e.CommandName == "gadd")
                 {
-                    if ((rpa_id == "") && (hid_requisition.Value != ""))
+                    if (hid_Reqplan.Value != "")
                     {
-                        
-                        DML_DETAILAction(rpa_id, "I", hid_requisition.Value, hid_position.Value, hid_City.Value, actionid, total_mark, pass_mark, evalut_id, datefrom, dateto, remarks, next_action);
-
-                         //////factor/////
-
-                        obj_db = new Database();
-                        ds = new DataSet();
-                        int eval_header_id;
-                        int.TryParse(evalut_id, out eval_header_id);
-                        string SqlStatement = "select FACTOR_ID from VALVIVEL_HR_EVAL_LINES as l where EVAL_HEADER_ID=" + eval_header_id;
-                        ds = obj_db.Local_GetDataSet(SqlStatement);
-                        for (int k = 0; k < ds.Tables[0].Rows.Count; k++)
+                        if ((rpa_id == "") && (hid_requisition.Value != ""))
                         {
-                            string _factID = ds.Tables[0].Rows[k]["FACTOR_ID"].ToString();
-                            DML_DETAILFactor("0", "I", hid_requisition.Value,hid_position.Value, hid_City.Value, actionid, "0", "0", evalut_id,_factID);
-                        }
+                        
+                            DML_DETAILAction(rpa_id, "I", hid_requisition.Value, hid_position.Value, hid_City.Value, actionid, total_mark, pass_mark, evalut_id, datefrom, dateto, remarks, next_action);
 
-                        divmessage.Visible = true;
-                        lbl_msg.Text = Global.save_msg;
-                        GetAllDetailAction();
-                    }
-                    else if ((rpa_id != "") && (hid_requisition.Value != ""))
-                    {
-                        DML_DETAILAction(rpa_id, "U", hid_requisition.Value, hid_position.Value, hid_City.Value, actionid, total_mark, pass_mark, evalut_id, datefrom, dateto, remarks, next_action);
+                             //////factor/////
+
+                            obj_db = new Database();
+                            ds = new DataSet();
+                            int eval_header_id;
+                            int.TryParse(evalut_id, out eval_header_id);
+                            string SqlStatement = "select FACTOR_ID from VALVIVEL_HR_EVAL_LINES as l where EVAL_HEADER_ID=" + eval_header_id;
+                            ds = obj_db.Local_GetDataSet(SqlStatement);
+                            for (int k = 0; k < ds.Tables[0].Rows.Count; k++)
+                            {
+                                string _factID = ds.Tables[0].Rows[k]["FACTOR_ID"].ToString();
+                                DML_DETAILFactor("0", "I", hid_requisition.Value,hid_position.Value, hid_City.Value, actionid, "0", "0", evalut_id,_factID);
+                            }
+
+                            divmessage.Visible = true;
+                            lbl_msg.Text = Global.save_msg;
+                            GetAllDetailAction();
+                        }
+                        else if ((rpa_id != "") && (hid_requisition.Value != ""))
+                        {
+                            DML_DETAILAction(rpa_id, "U", hid_requisition.Value, hid_position.Value, hid_City.Value, actionid, total_mark, pass_mark, evalut_id, datefrom, dateto, remarks, next_action);
                        
-                        divmessage.Visible = true;
-                        lbl_msg.Text = Global.update_msg;
-                        GetAllDetailAction();
+                            divmessage.Visible = true;
+                            lbl_msg.Text = Global.update_msg;
+                            GetAllDetailAction();
+                        }
+                        else
+                        {
+                            divmessage.Visible = true;
+                            lbl_msg.Text = "Fields are Required...!";
+                        }
+                        diverrmessage.Visible = false;
                     }
                     else
                     {
-                        divmessage.Visible = true;
-                        lbl_msg.Text = "Fields are Required...!";
+                        diverrmessage.Visible = true;
+                        lbl_err_msg.Text = "Please Insert Master Record First...!";
                     }
-                    diverrmessage.Visible = false;
                 }
-                else
-                {
-                    diverrmessage.Visible = true;
-                    lbl_err_msg.Text = "Please Insert Master Record First...!";
-                }
+            }
+            catch (Exception ex)
+            {
+                diverrmessage.Visible = true;
+                lbl_err_msg.Text = ex.Message;
             }
         }
         protected void btn_cancel_Click(object sender, EventArgs e)
