@@ -206,6 +206,23 @@ namespace HRMS.Recruitment.CandidateApplied
             HiddenField hid_pln_hdr = (HiddenField)Ritem.FindControl("hid_pln_hdr");
             DropDownList ddl_status = (DropDownList)Ritem.FindControl("ddl_status");
             double ObtMrks = 0;
+            foreach (GridViewRow Item in GvFactors.Rows)
+            {
+                TextBox txt_chk = (TextBox)Item.FindControl("txt_mrk_obt");
+                double chkMrks;
+                if (txt_chk.Text == "")
+                {
+                    divmessage.Visible = true;
+                    lbl_msg.Text = "All Fields are Required...!";
+                    return;
+                }
+                if (!double.TryParse(txt_chk.Text, out chkMrks))
+                {
+                    divmessage.Visible = true;
+                    lbl_msg.Text = "Marks must be numeric...!";
+                    return;
+                }
+            }
             DML_VacancyApplyDtl("I", hid_vacancyID.Value, "0", ddl_action.SelectedValue, hid_pln_hdr.Value, hid_rowID.Value, hid_pos.Value, hid_city.Value, ddl_status.SelectedValue, txt_comment.Text,ddl_status.SelectedValue=="A"?ddl_action.SelectedItem.Text:"Rejected");
             foreach (GridViewRow Item in GvFactors.Rows)
             {
