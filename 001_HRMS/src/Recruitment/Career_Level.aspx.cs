@@ -54,7 +54,8 @@ namespace HRMS.Recruitment
             }
             catch (Exception ex)
             {
-                throw new Exception("Application Error :" + ex.Message);
+                diverrmessage.Visible = true;
+                lbl_err_msg.Text = "Application Error :" + ex.Message;
             }
         }
 
@@ -112,6 +113,7 @@ namespace HRMS.Recruitment
                 Obj_db = null;
                 ds = null;
                 SpParams = null;
+                throw;
             }
         }
 
@@ -147,21 +149,29 @@ namespace HRMS.Recruitment
         }
         protected void btn_save_Click(object sender, EventArgs e)
         {
-            if ((hid_CareerLvl.Value == "") && (txt_desc.Text != ""))
+            try
             {
-                DML("I");
-                Show();
-                diverrmessage.Visible = false;
-                divmessage.Visible = true;
-                lbl_msg.Text = Global.save_msg;
+                if ((hid_CareerLvl.Value == "") && (txt_desc.Text != ""))
+                {
+                    DML("I");
+                    Show();
+                    diverrmessage.Visible = false;
+                    divmessage.Visible = true;
+                    lbl_msg.Text = Global.save_msg;
+                }
+                else if (hid_CareerLvl.Value != "")
+                {
+                    DML("U");
+                    Show();
+                    diverrmessage.Visible = false;
+                    divmessage.Visible = true;
+                    lbl_msg.Text = Global.update_msg;
+                }
             }
-            else if (hid_CareerLvl.Value != "")
+            catch (Exception ex)
             {
-                DML("U");
-                Show();
-                diverrmessage.Visible = false;
-                divmessage.Visible = true;
-                lbl_msg.Text = Global.update_msg;
+                diverrmessage.Visible = true;
+                lbl_err_msg.Text = ex.Message;
             }
         }
         protected void GridView1_PageIndexChanging(object sender, GridViewPageEventArgs e)
