@@ -41,24 +41,32 @@ namespace HRMS.Recruitment
 
         protected void btn_save_Click(object sender, EventArgs e)
         {
-            if (hid_Evmst.Value == "")
+            try
             {
-                DML("I");
-                diverrmessage.Visible = false;
-                divmessage.Visible = true;
-                lbl_msg.Text = Global.save_msg;
+                if (hid_Evmst.Value == "")
+                {
+                    DML("I");
+                    diverrmessage.Visible = false;
+                    divmessage.Visible = true;
+                    lbl_msg.Text = Global.save_msg;
+                }
+                else if (hid_Evmst.Value != "" && ddl_Busunit.SelectedIndex != 0)
+                {
+                    DML("U");
+                    diverrmessage.Visible = false;
+                    divmessage.Visible = true;
+                    lbl_msg.Text = Global.update_msg;
+                }
+                else
+                {
+                    divmessage.Visible = true;
+                    lbl_msg.Text = "Evalation is Required!";
+                }
             }
-            else if (hid_Evmst.Value != "" && ddl_Busunit.SelectedIndex != 0)
+            catch (Exception ex)
             {
-                DML("U");
-                diverrmessage.Visible = false;
-                divmessage.Visible = true;
-                lbl_msg.Text = Global.update_msg;
-            }
-            else
-            {
-                divmessage.Visible = true;
-                lbl_msg.Text = "Evalation is Required!";
+                diverrmessage.Visible = true;
+                lbl_err_msg.Text = ex.Message;
             }
             txt_FromDt.Text = Global.YMDtoDMY(txt_FromDt.Text);
             txt_ToDt.Text = Global.YMDtoDMY(txt_ToDt.Text);
@@ -117,6 +125,7 @@ namespace HRMS.Recruitment
                 Obj_db = null;
                 ds = null;
                 SpPrams = null;
+                throw;
             }
         }
 
@@ -185,6 +194,7 @@ namespace HRMS.Recruitment
             {
                 Obj_db = null;
                 SpPrams = null;
+                throw;
             }
             return EVAL_LINE_ID;
         }
@@ -203,43 +213,51 @@ namespace HRMS.Recruitment
             string Validfrom= ((TextBox)GridView2.Rows[rowno].FindControl("txt_efffrom")).Text;
             string Validto= ((TextBox)GridView2.Rows[rowno].FindControl("txt_efffrto")).Text;
             
-            if (e.CommandName == "gadd")
+            try
             {
-                if (hid_Evmst.Value != "")
+                if (e.CommandName == "gadd")
                 {
-                    if (EVAL_LINE_ID == "" && Factor != "")
+                    if (hid_Evmst.Value != "")
                     {
-                        DML_Detail("I", EVAL_LINE_ID, FactorId, FactorType, Validfrom, Validto);
-                        divmessage.Visible = true;
-                        lbl_msg.Text = Global.save_msg;
-                        GetAllDetail();
-                    }
-                    else if (EVAL_LINE_ID != "" && Factor != "")
-                    {
-                        DML_Detail("U", EVAL_LINE_ID, FactorId, FactorType, Validfrom, Validto);
-                        divmessage.Visible = true;
-                        lbl_msg.Text = Global.update_msg;
-                        GetAllDetail();
+                        if (EVAL_LINE_ID == "" && Factor != "")
+                        {
+                            DML_Detail("I", EVAL_LINE_ID, FactorId, FactorType, Validfrom, Validto);
+                            divmessage.Visible = true;
+                            lbl_msg.Text = Global.save_msg;
+                            GetAllDetail();
+                        }
+                        else if (EVAL_LINE_ID != "" && Factor != "")
+                        {
+                            DML_Detail("U", EVAL_LINE_ID, FactorId, FactorType, Validfrom, Validto);
+                            divmessage.Visible = true;
+                            lbl_msg.Text = Global.update_msg;
+                            GetAllDetail();
+                        }
+                        else
+                        {
+                            divmessage.Visible = true;
+                            lbl_msg.Text = "Fields are Required...!";
+                        }
+                        diverrmessage.Visible = false;
                     }
                     else
                     {
-                        divmessage.Visible = true;
-                        lbl_msg.Text = "Fields are Required...!";
+                        diverrmessage.Visible = true;
+                        lbl_err_msg.Text = "Please Insert Master Record First...!";
                     }
-                    diverrmessage.Visible = false;
                 }
-                else
+                else if (e.CommandName == "gDelete") 
                 {
-                    diverrmessage.Visible = true;
-                    lbl_err_msg.Text = "Please Insert Master Record First...!";
+                    DML_Detail("D", EVAL_LINE_ID, FactorId, FactorType, Validfrom, Validto);
+                    divmessage.Visible = true;
+                    lbl_msg.Text = Global.delete_msg;
+                    GetAllDetail();
                 }
             }
-            else if (e.CommandName == "gDelete") 
+            catch (Exception ex)
             {
-                DML_Detail("D", EVAL_LINE_ID, FactorId, FactorType, Validfrom, Validto);
-                divmessage.Visible = true;
-                lbl_msg.Text = Global.delete_msg;
-                GetAllDetail();
+                diverrmessage.Visible = true;
+                lbl_err_msg.Text = ex.Message;
             }
         }
 
