@@ -73,6 +73,7 @@ namespace HRMS.Recruitment
                 obj_db = null;
                 ds = null;
                 spParams = null;
+                throw;
             }
 
         }
@@ -244,42 +245,50 @@ namespace HRMS.Recruitment
             string passingmarks = ((GridView3.Rows[index].FindControl("txt_PassingMarks")) as TextBox).Text;
             string Factor = ((GridView3.Rows[index].FindControl("ddl_Factor")) as DropDownList).SelectedValue;
 
-            if (e.CommandName == "gadd")
+            try
             {
-                if (hid_Reqplan.Value != "")
+                if (e.CommandName == "gadd")
                 {
-                    if (id == "")
+                    if (hid_Reqplan.Value != "")
                     {
-                        DML_DETAILFactor(id, "I", hid_requisition.Value, hid_position.Value, hid_City.Value, ActionID, TotalMarks, passingmarks, EvalID,Factor);
+                        if (id == "")
+                        {
+                            DML_DETAILFactor(id, "I", hid_requisition.Value, hid_position.Value, hid_City.Value, ActionID, TotalMarks, passingmarks, EvalID,Factor);
 
-                        divmessage.Visible = true;
-                        lbl_msg.Text = Global.save_msg;
-                        GetAllDetailFactor();
-                    }
-                    else if (id != "")
-                    {
-                        DML_DETAILFactor(id, "U", hid_requisition.Value, hid_position.Value, hid_City.Value, ActionID, TotalMarks, passingmarks, EvalID,Factor);
+                            divmessage.Visible = true;
+                            lbl_msg.Text = Global.save_msg;
+                            GetAllDetailFactor();
+                        }
+                        else if (id != "")
+                        {
+                            DML_DETAILFactor(id, "U", hid_requisition.Value, hid_position.Value, hid_City.Value, ActionID, TotalMarks, passingmarks, EvalID,Factor);
 
-                        divmessage.Visible = true;
-                        lbl_msg.Text = Global.update_msg;
-                        GetAllDetailFactor();
+                            divmessage.Visible = true;
+                            lbl_msg.Text = Global.update_msg;
+                            GetAllDetailFactor();
+                        }
+                        else
+                        {
+                            divmessage.Visible = true;
+                            lbl_msg.Text = "Fields are Required...!";
+                        }
+
+                        diverrmessage.Visible = false;
                     }
                     else
                     {
-                        divmessage.Visible = true;
-                        lbl_msg.Text = "Fields are Required...!";
+                        diverrmessage.Visible = true;
+                        lbl_err_msg.Text = "Please Insert Master Record First...!";
                     }
 
-                    diverrmessage.Visible = false;
+
+
                 }
-                else
-                {
-                    diverrmessage.Visible = true;
-                    lbl_err_msg.Text = "Please Insert Master Record First...!";
-                }
-
-
-
+            }
+            catch (Exception ex)
+            {
+                diverrmessage.Visible = true;
+                lbl_err_msg.Text = ex.Message;
             }
 
         }
@@ -301,48 +310,56 @@ namespace HRMS.Recruitment
 
             double colmTotal=0;
 
-            if (e.CommandName == "gadd")
+            try
             {
-                if (hid_Reqplan.Value != "")
+                if (e.CommandName == "gadd")
                 {
-
-                    for (int i = 0; i < GridView1.Rows.Count; i++)
+                    if (hid_Reqplan.Value != "")
                     {
-                        TextBox txt = (TextBox)GridView1.Rows[i].FindControl("txt_Totalmarks");
-                        if (txt.Text != "")
-                        {
-                            colmTotal += Convert.ToDouble( txt.Text);
-                        }
-                    }
 
-                    if (colmTotal <= Convert.ToDouble(Global.Decrypt(Request.QueryString["Tmrks"].ToString())))
-                    {
-                        if (id == "")
+                        for (int i = 0; i < GridView1.Rows.Count; i++)
                         {
-                            DML_DETAILFactor(id, "I", hid_requisition.Value, hid_position.Value, hid_City.Value, ActionID, TotalMarks, passingmarks, EvalID, Factor);
-
-                            divmessage.Visible = true;
-                            lbl_msg.Text = Global.save_msg;
-                            GetAllFactorDTL();
-                            diverrmessage.Visible = false;
+                            TextBox txt = (TextBox)GridView1.Rows[i].FindControl("txt_Totalmarks");
+                            if (txt.Text != "")
+                            {
+                                colmTotal += Convert.ToDouble( txt.Text);
+                            }
                         }
-                        else if (id != "")
+
+                        if (colmTotal <= Convert.ToDouble(Global.Decrypt(Request.QueryString["Tmrks"].ToString())))
                         {
-                            DML_DETAILFactor(id, "U", hid_requisition.Value, hid_position.Value, hid_City.Value, ActionID, TotalMarks, passingmarks, EvalID, Factor);
+                            if (id == "")
+                            {
+                                DML_DETAILFactor(id, "I", hid_requisition.Value, hid_position.Value, hid_City.Value, ActionID, TotalMarks, passingmarks, EvalID, Factor);
 
-                            divmessage.Visible = true;
-                            lbl_msg.Text = Global.update_msg;
-                            GetAllFactorDTL();
-                            diverrmessage.Visible = false;
+                                divmessage.Visible = true;
+                                lbl_msg.Text = Global.save_msg;
+                                GetAllFactorDTL();
+                                diverrmessage.Visible = false;
+                            }
+                            else if (id != "")
+                            {
+                                DML_DETAILFactor(id, "U", hid_requisition.Value, hid_position.Value, hid_City.Value, ActionID, TotalMarks, passingmarks, EvalID, Factor);
+
+                                divmessage.Visible = true;
+                                lbl_msg.Text = Global.update_msg;
+                                GetAllFactorDTL();
+                                diverrmessage.Visible = false;
+                            }
                         }
-                    }
-                    else 
-                    {
-                       diverrmessage.Visible = true;
-                       lbl_err_msg.Text = "Factors Total Marks should be less then OR equal to Action Total Marks";
-                    }
+                        else 
+                        {
+                           diverrmessage.Visible = true;
+                           lbl_err_msg.Text = "Factors Total Marks should be less then OR equal to Action Total Marks";
+                        }
                    
+                    }
                 }
+            }
+            catch (Exception ex)
+            {
+                diverrmessage.Visible = true;
+                lbl_err_msg.Text = ex.Message;
             }
         }
         protected void GridView1_RowDataBound(object sender, GridViewRowEventArgs e)
