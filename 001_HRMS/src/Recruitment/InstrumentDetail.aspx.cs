@@ -74,6 +74,7 @@ namespace HRMS.Recruitment
                 obj_db = null;
                 ds = null;
                 spParams = null;
+                throw;
             }
 
         }
@@ -149,40 +150,48 @@ namespace HRMS.Recruitment
             string PublishDate = ((GridView4.Rows[index].FindControl("txt_PublishDate")) as TextBox).Text;
             string Instrument = ((GridView4.Rows[index].FindControl("ddl_instrument_type")) as DropDownList).SelectedValue;
 
-            if (e.CommandName == "gadd")
+            try
             {
-                if (hid_Reqplan.Value != "")
+                if (e.CommandName == "gadd")
                 {
-                    if (id == "")
+                    if (hid_Reqplan.Value != "")
                     {
-                        DML_DETAILInstrument(id, "I", hid_requisition.Value, hid_position.Value, hid_City.Value, DateFrom, DateTo, PublishDate,Instrument);
-                        divmessage.Visible = true;
-                        lbl_msg.Text = Global.save_msg;
-                        GetAllDetailInstrument();
-                    }
-                    else if (id != "")
-                    {
-                        DML_DETAILInstrument(id, "U", hid_requisition.Value, hid_position.Value, hid_City.Value, DateFrom, DateTo, PublishDate, Instrument);
-                        divmessage.Visible = true;
-                        lbl_msg.Text = Global.update_msg;
-                        GetAllDetailInstrument();
+                        if (id == "")
+                        {
+                            DML_DETAILInstrument(id, "I", hid_requisition.Value, hid_position.Value, hid_City.Value, DateFrom, DateTo, PublishDate,Instrument);
+                            divmessage.Visible = true;
+                            lbl_msg.Text = Global.save_msg;
+                            GetAllDetailInstrument();
+                        }
+                        else if (id != "")
+                        {
+                            DML_DETAILInstrument(id, "U", hid_requisition.Value, hid_position.Value, hid_City.Value, DateFrom, DateTo, PublishDate, Instrument);
+                            divmessage.Visible = true;
+                            lbl_msg.Text = Global.update_msg;
+                            GetAllDetailInstrument();
+                        }
+                        else
+                        {
+                            divmessage.Visible = true;
+                            lbl_msg.Text = "Fields are Required...!";
+                        }
+
+                        diverrmessage.Visible = false;
                     }
                     else
                     {
-                        divmessage.Visible = true;
-                        lbl_msg.Text = "Fields are Required...!";
+                        diverrmessage.Visible = true;
+                        lbl_err_msg.Text = "Please Insert Master Record First...!";
                     }
 
-                    diverrmessage.Visible = false;
+
+
                 }
-                else
-                {
-                    diverrmessage.Visible = true;
-                    lbl_err_msg.Text = "Please Insert Master Record First...!";
-                }
-
-
-
+            }
+            catch (Exception ex)
+            {
+                diverrmessage.Visible = true;
+                lbl_err_msg.Text = ex.Message;
             }
 
         }
