@@ -313,6 +313,16 @@ namespace HRMS.Recruitment
                 txt_PlanDate.Text = ds.Tables[0].Rows[0]["CREATION_DATE"].ToString(); ;
                 txt_estimated.Text = ds.Tables[0].Rows[0]["ESTIMATED_START_DATE"].ToString();
                 txt_estienddate.Text = ds.Tables[0].Rows[0]["ESTIMATED_END_DATE"].ToString();
+                // The header procedure does not return the actual dates, so they are read from the
+                // header row itself.
+                long planNo;
+                long.TryParse(hid_ReqplanId.Value, out planNo);
+                DataSet dsActual = obj_db.Local_GetDataSet("select FORMAT(ACTUAL_START_DATE, 'dd-MM-yyyy') as ACTUAL_START_DATE, FORMAT(ACTUAL_END_DATE, 'dd-MM-yyyy') as ACTUAL_END_DATE from VALVIVEL_HR_RECRUITMENT_PLAN_HEADER where REC_PLAN_HEADER_ID=" + planNo);
+                if (dsActual.Tables[0].Rows.Count > 0)
+                {
+                    txt_AcDate.Text = dsActual.Tables[0].Rows[0]["ACTUAL_START_DATE"].ToString();
+                    txt_AcendDate.Text = dsActual.Tables[0].Rows[0]["ACTUAL_END_DATE"].ToString();
+                }
                 txt_remarks.Text = ds.Tables[0].Rows[0]["Remarks"].ToString();
                 txt_pln_name.Text = ds.Tables[0].Rows[0]["PLAN_NAME"].ToString();
             }
@@ -408,8 +418,8 @@ namespace HRMS.Recruitment
             ds = null;
         }
         /// <summary>
-        /// Saves one action line. Any exception is swallowed, so the caller shows the success
-        /// message even when the save failed.
+        /// Saves one action line. Any exception is passed on to the caller after the fields are
+        /// cleared.
         /// </summary>
         private void DML_DETAILAction(string id, string DML_Type, string reqid, string postionID, string CityID, string ActionID, string Totalmarks, string passingmarks, string EvlNo, string Datefrom, string Dateto, string Remarks, string NextAction)
         {
@@ -451,6 +461,7 @@ namespace HRMS.Recruitment
                 obj_db = null;
                 ds = null;
                 spParams = null;
+                throw;
             }
         }
         protected void btn_lov_ReqAction_Click(object sender, EventArgs e)
@@ -641,6 +652,8 @@ namespace HRMS.Recruitment
                 if (hid_ReqplanId.Value != "")
                 {
                     // A requisition must be chosen; no line id means insert, otherwise update.
+                    try
+                    {
                     if (line_id == "" && requestId != "")
                     {
                         DML_DETAILAction(line_id, "I", requestId, positionId, cityId, ACtionID, Totalmarks, Passingmarks, EvalID, Datefrom, Dateto, remarks, NextActionID);
@@ -662,6 +675,12 @@ namespace HRMS.Recruitment
                         lbl_msg.Text = "Fields are Required...!";
                     }
                     diverrmessage.Visible = false;
+                    }
+                    catch (Exception ex)
+                    {
+                        diverrmessage.Visible = true;
+                        lbl_err_msg.Text = ex.Message;
+                    }
                 }
                 else
                 {
@@ -671,8 +690,7 @@ namespace HRMS.Recruitment
             }
         }
         /// <summary>
-        /// Saves one scoring factor line. Exceptions are swallowed, so the caller still reports
-        /// success.
+        /// Saves one scoring factor line. Exceptions are passed on to the caller.
         /// </summary>
         private void DML_DETAILFactor(string id, string DML_Type, string reqid, string postionID, string CityID, string ActionID, string Totalmarks, string passingmarks, string EvlNo, string Factor)
         {
@@ -696,9 +714,9 @@ namespace HRMS.Recruitment
                 spParams[12] = obj_db.dbParameter("@LAST_UPDATED_BY", Session["u_id"].ToString(), "Int32", "In");
                 spParams[13] = obj_db.dbParameter("@DML_Type", DML_Type, "String", "In");
                 spParams[14] = obj_db.dbParameter("@Pout", "0", "Int32", "Out");
-                // The factor line id parameter is sent the plan header id, and the output is read
+                // The factor line id parameter is sent the row's line id, and the output is read
                 // from index 15, which is this parameter rather than @Pout at 14.
-                spParams[15] = obj_db.dbParameter("@REQUISITION_FACTOR_ID", hid_ReqplanId.Value, "Int32", "In");
+                spParams[15] = obj_db.dbParameter("@REQUISITION_FACTOR_ID", id, "Int32", "In");
                 id = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_VALVIVEL_HR_REQUISITION_FACTORS", spParams, 15);
                 obj_db = null;
                 ds = null;
@@ -709,6 +727,7 @@ namespace HRMS.Recruitment
                 obj_db = null;
                 ds = null;
                 spParams = null;
+                throw;
             }
         }
         private void Bind_ddl_Factor(DropDownList ddl_Factor)
@@ -891,6 +910,8 @@ namespace HRMS.Recruitment
                 {
                     // Unlike the other grids, no requisition is required here; only the line id
                     // decides insert or update, so the else branch is never reached.
+                    try
+                    {
                     if (line_id == "")
                     {
                         DML_DETAILFactor(line_id, "I", requestId, positionId, cityId, ACtionID, Totalmarks, Passingmarks, Factor, Factor_ID);
@@ -911,6 +932,12 @@ namespace HRMS.Recruitment
                         lbl_msg.Text = "Fields are Required...!";
                     }
                     diverrmessage.Visible = false;
+                    }
+                    catch (Exception ex)
+                    {
+                        diverrmessage.Visible = true;
+                        lbl_err_msg.Text = ex.Message;
+                    }
                 }
                 else
                 {
