@@ -358,7 +358,10 @@ namespace HRMS.Recruitment.Recruitment_Requisition
             int user_id;
             int.TryParse(Convert.ToString(Session["u_id"]), out user_id);
             ds = obj_db.Local_GetDataSet("select p.FULL_NAME from PER_ALL_PEOPLE as p inner join smim_userprofile_st as u on u.person_id = p.PERSON_ID where u.UserId=" + user_id);
-            Session["name"] = ds.Tables[0].Rows[0]["FULL_NAME"].ToString();
+            if (ds.Tables[0].Rows.Count > 0)
+            {
+                Session["name"] = ds.Tables[0].Rows[0]["FULL_NAME"].ToString();
+            }
         }
 
         protected void PositionType(DropDownList ddl_type)
