@@ -215,8 +215,8 @@ namespace HRMS
         #endregion
 
         /// <summary>
-        /// Rebinds state and country in every grid row from the changed city, not only in the row
-        /// that raised the event.
+        /// Rebinds state and country from the changed city, only in the grid row that raised the
+        /// event.
         /// </summary>
         protected void ddl_city_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -224,6 +224,7 @@ namespace HRMS
 
             for (int i = 0; i < GridView3.Rows.Count; i++)
             {
+                if (GridView3.Rows[i] != ddl_city.NamingContainer) continue;
                 DropDownList ddl_state = (DropDownList)GridView3.Rows[i].Cells[4].FindControl("ddl_state");
                 Bind_State_Name(ddl_state, ddl_city.SelectedValue);
                 DropDownList ddl_country = (DropDownList)GridView3.Rows[i].Cells[5].FindControl("ddl_country");
@@ -233,7 +234,7 @@ namespace HRMS
         }
 
         /// <summary>
-        /// Like the city handler, this applies the changed state to the country list of every row.
+        /// Like the city handler, this applies the changed state to the country list of its own row.
         /// </summary>
         protected void ddl_state_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -241,6 +242,7 @@ namespace HRMS
 
             for (int i = 0; i < GridView3.Rows.Count; i++)
             {
+                if (GridView3.Rows[i] != ddl_state.NamingContainer) continue;
                 DropDownList ddl_country = (DropDownList)GridView3.Rows[i].Cells[5].FindControl("ddl_country");
                 Bind_Country_Name(ddl_country, ddl_state.SelectedValue);
             }
