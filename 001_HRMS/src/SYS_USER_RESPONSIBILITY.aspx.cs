@@ -79,6 +79,8 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+                txt_DATE_FROM.Text = Global.YMDtoDMY(txt_DATE_FROM.Text);
+                txt_DATE_TO.Text = Global.YMDtoDMY(txt_DATE_TO.Text);
             }
         }
 
@@ -109,6 +111,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+                throw;
             }
         }
 
