@@ -21,9 +21,9 @@ namespace HRMS.ServiceClasses
             if (NetworkInterface.GetIsNetworkAvailable())
             {
                 HttpClient Client = new HttpClient();
-                // If-Modified-Since set to the current time, together with no-cache below, asks
-                // the server for a fresh body rather than a cached copy.
-                Client.DefaultRequestHeaders.IfModifiedSince = DateTimeOffset.Now;
+                // If-Modified-Since is left unset so the server always sends a body, and no-cache
+                // below asks the server for a fresh body rather than a cached copy.
+                Client.DefaultRequestHeaders.IfModifiedSince = null;
                 // TryAddWithoutValidation skips header format checks, so the token value is sent
                 // exactly as given.
                 Client.DefaultRequestHeaders.TryAddWithoutValidation("Token", "YOUR_API_TOKEN");
