@@ -213,7 +213,7 @@ namespace HRMS
                 spParam[49] = obj_db.dbParameter("@ORGANIZATION_TYPE_LOOKUP_CODE", "", "String", "In");
                 spParam[50] = obj_db.dbParameter("@VAT_CODE", "", "String", "In");
                 spParam[51] = obj_db.dbParameter("@START_DATE_ACTIVE", DateTime.Now.ToString(), "DateTime", "In");
-                spParam[52] = obj_db.dbParameter("@END_DATE_ACTIVE", DateTime.Now.ToString(), "DateTime", "In");
+                spParam[52] = obj_db.dbParameter("@END_DATE_ACTIVE", DBNull.Value.ToString(), "DateTime", "In");
                 spParam[53] = obj_db.dbParameter("@MINORITY_GROUP_LOOKUP_CODE", "", "String", "In");
                 spParam[179] = obj_db.dbParameter("@PAYMENT_METHOD_LOOKUP_CODE", "", "String", "In");
                 spParam[54] = obj_db.dbParameter("@BANK_ACCOUNT_NAME", "", "String", "In");
@@ -348,6 +348,7 @@ namespace HRMS
             {
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = ex.Message;
+                throw;
             }
         }
         #endregion
