@@ -424,6 +424,7 @@ namespace HRMS
             {
                 diverrmessage.Visible = true;
                 lbl_err_msg.Text = ex.Message;
+                throw;
             }
         }
 
