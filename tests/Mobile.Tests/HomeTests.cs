@@ -224,5 +224,20 @@ namespace Mobile.Tests
             Assert.Equal("#FFA733A0", Day(8));   // a Sunday
             Assert.Equal("#FFFE0000", Day(9));   // no punch
         }
+
+        [Fact]
+        public void TheJoiningDateIsReadAlikeOnAPhoneOfAnotherLocale()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            try
+            {
+                System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("ar-SA");
+                Assert.Equal(new DateTime(2022, 4, 1), HRMS.App.GetDateFromString((string)AppDriver.SeedUser("emp1")["Join_Dt"]));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
     }
 }

@@ -47,5 +47,22 @@ namespace Mobile.Tests
             AppDriver.Click("BtnUpdateDevicewithlogin");
             AppDriver.Wait(() => Application.Current.MainPage as MenuMaster);
         }
+
+        [Fact]
+        public void AStartFromANotificationWhoseFlagIsNotTrueOpensTheMenu()
+        {
+            var user = AppDriver.SeedUser("emp1");
+            AppDriver.Start("braleren", (string)user["DeviceId"]);
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Login.Login);
+            AppDriver.Type("TxtUsername", (string)user["UserName"]);
+            AppDriver.Type("TxtPassword", (string)user["Password"]);
+            AppDriver.Click("BtnUpdateDevicewithlogin");
+            AppDriver.Wait(() => Application.Current.MainPage as MenuMaster);
+
+            // As 002_HRMSDroid's MainActivity starts the app from a notification: its "From" extra is the message.
+            var s = MobileHostRunner.Settings;
+            var page = MobileHostRunner.Invoke(() => new HRMS.App(s.Width, s.Height, s.DbPath, s.BaseUrl, s.Pname, 0, "", "False~1").MainPage);
+            Assert.IsType<MenuMaster>(page);
+        }
     }
 }
