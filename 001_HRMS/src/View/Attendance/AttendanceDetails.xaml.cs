@@ -23,8 +23,8 @@ namespace HRMS.View.Attendance
                 AbsListView.IsVisible = true;
                 // ParseExact throws FormatException unless AttendanceDt is exactly two-digit day,
                 // two-digit month and four-digit year with slashes, e.g. "05/03/2024"; a null date
-                // throws too. The null provider means the current culture supplies the separator.
-                DateTime dt = System.DateTime.ParseExact(obj.AttendanceDt, "dd/MM/yyyy", null);
+                // throws too. The invariant culture keeps the slash whatever the phone's culture.
+                DateTime dt = System.DateTime.ParseExact(obj.AttendanceDt, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                 // Re-formats for display, e.g. 05/03/2024 becomes "05 March 2024", with the month
                 // name taken from the current culture.
                 String diditemString11 = dt.Date.ToString("dd MMMM yyyy");
