@@ -51,10 +51,10 @@ namespace HRMS.View.Attendance
             AddFavoriteImage();
             if (App.Join_Dt != null)
             {
-                // The joining date must match "dd/MM/yyyy", for example "05/03/2019". Because the
-                // provider is null, "/" means the current culture's date separator. A mismatch
+                // The joining date must match "dd/MM/yyyy", for example "05/03/2019", with the
+                // invariant culture's "/" whatever the phone's culture. A mismatch
                 // throws FormatException, and the constructor does not catch it.
-                d = DateTime.ParseExact(App.Join_Dt, "dd/MM/yyyy", null);
+                d = DateTime.ParseExact(App.Join_Dt, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
             }
 
             Pickers();
