@@ -108,7 +108,7 @@ namespace HRMS.View.Attendance
                 DatePickerDate.IsEnabled = false;
                 // ParseExact throws a FormatException unless the stored date is exactly
                 // dd/MM/yyyy, for example "05/03/2024".
-                DatePickerDate.Date = DateTime.ParseExact(objForLstTimeSheetDtl.ActivityDate, "dd/MM/yyyy", null);
+                DatePickerDate.Date = DateTime.ParseExact(objForLstTimeSheetDtl.ActivityDate, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
                 PckrActivityType.SelectedIndexChanged += PckrActivityType_SelectedIndexChanged;
 
