@@ -246,7 +246,7 @@ namespace HRMS.View.Attendance
                     // ActivityDate is expected as "dd/MM/yyyy"; any other shape throws and the tap
                     // does nothing. The parsed date is kept so OnAppearing reopens the picker on
                     // this day after returning from the editor.
-                    dt = DateTime.ParseExact(SelectedData.ActivityDate,"dd/MM/yyyy",null);
+                    dt = DateTime.ParseExact(SelectedData.ActivityDate,"dd/MM/yyyy",System.Globalization.CultureInfo.InvariantCulture);
                     d = App.GetDate(dt);
 
                     var previousPage = Navigation.NavigationStack;
