@@ -262,7 +262,7 @@ namespace HRMS.View.CYROFEN
                                 // ParseExact throws if the server sends any other format. The
                                 // catch below would then abort the rest of the loop, leaving the
                                 // list half-filled and never bound.
-                                DateTime dt = DateTime.ParseExact(item.Track_DateTime, "dd/MM/yyyy HH:mm:ss", null);
+                                DateTime dt = DateTime.ParseExact(item.Track_DateTime, "dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
                                 // The cached date key is "yyyy-MM-dd" so the offline query can
                                 // range-match it. For example, "05/03/2024 09:15:00" gives
                                 // "2024-03-05".
