@@ -176,7 +176,7 @@ namespace HRMS.View.CYROFEN
                                 // Track_DateTime must come in the exact form "dd/MM/yyyy
                                 // HH:mm:ss". Any other form throws here, and the catch below ends
                                 // the whole load, so rows after this one are not added.
-                                DateTime dt = DateTime.ParseExact(obj.Track_DateTime, "dd/MM/yyyy HH:mm:ss", null);
+                                DateTime dt = DateTime.ParseExact(obj.Track_DateTime, "dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
                                 // The local copy is keyed by an ISO day such as "2024-03-05". The
                                 // offline query below filters on that same form of date.
                                 string date_Format = dt.ToString("yyyy-MM-dd");
