@@ -104,11 +104,11 @@ namespace HRMS.View.CompanyComm
 
                         //LINQ Query
                         myEventList = oRootObjectLeaveListResults.SbEventLst
-                         .OrderBy(c => DateTime.ParseExact(c.EventDate, "dd/MM/yyyy", null).Day)
+                         .OrderBy(c => DateTime.ParseExact(c.EventDate, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture).Day)
                          .ToList()
-                         .OrderBy(c => DateTime.ParseExact(c.EventDate, "dd/MM/yyyy", null).Month)
+                         .OrderBy(c => DateTime.ParseExact(c.EventDate, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture).Month)
                          .ToList()
-                               .OrderByDescending(c => DateTime.ParseExact(c.EventDate, "dd/MM/yyyy", null).Year).ToList();
+                               .OrderByDescending(c => DateTime.ParseExact(c.EventDate, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture).Year).ToList();
 
                         // Each row packs two events, left and right, and the loop index also
                         // advances inside the body, so the loop consumes events in pairs. Five
@@ -119,7 +119,7 @@ namespace HRMS.View.CompanyComm
 
                             item.EventID_Left = myEventList[i].EventID;
 
-                            DateTime f = DateTime.ParseExact(myEventList[i].EventDate, "dd/MM/yyyy", null);
+                            DateTime f = DateTime.ParseExact(myEventList[i].EventDate, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                             string fd = f.Date.ToString("dd MMMM yyyy");
                             item.EventDate_Left = fd;
 
@@ -146,7 +146,7 @@ namespace HRMS.View.CompanyComm
                             {
                                 item.EventID_Right = myEventList[i].EventID;
 
-                                DateTime f1 = DateTime.ParseExact(myEventList[i].EventDate, "dd/MM/yyyy", null);
+                                DateTime f1 = DateTime.ParseExact(myEventList[i].EventDate, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                                 string fd1 = f1.Date.ToString("dd MMMM yyyy");
 
                                 item.EventDate_Right = fd1;
