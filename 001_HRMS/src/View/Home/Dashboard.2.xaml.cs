@@ -133,7 +133,7 @@ namespace HRMS.View.Home
                         // the calendar build and the favourites panel.
                         if (!string.IsNullOrEmpty(objProfile.Join_Dt))
                         {
-                            d = DateTime.ParseExact(objProfile.Join_Dt, "dd/MM/yyyy", null);
+                            d = DateTime.ParseExact(objProfile.Join_Dt, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                         }
                         // The flag is set only after the profile, leave and event calls have
                         // finished. If one of those calls throws, the catch below is reached and
@@ -444,7 +444,7 @@ namespace HRMS.View.Home
                     {
                         // The stored join date uses the same exact dd/MM/yyyy format. A mismatch
                         // throws into the catch below, so pickers() is not reached.
-                        d = DateTime.ParseExact(App.Join_Dt, "dd/MM/yyyy", null);
+                        d = DateTime.ParseExact(App.Join_Dt, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                     }
 
                     // pickers() runs after d is assigned, so the join date is in place before it
@@ -492,7 +492,7 @@ namespace HRMS.View.Home
 
                     if (App.Join_Dt != null)
                     {
-                        d = DateTime.ParseExact(App.Join_Dt, "dd/MM/yyyy", null);
+                        d = DateTime.ParseExact(App.Join_Dt, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                     }
 
                     pickers();
