@@ -169,14 +169,14 @@ namespace HRMS.View.Home
                         // 05/03/2024, 10/12/2023. Only the first five are kept. ParseExact throws
                         // on any EventDate not in dd/MM/yyyy form, and the catch below then drops
                         // the whole event list.
-                        templist = result.SbEventLst.OrderBy(c => DateTime.ParseExact(c.EventDate, "dd/MM/yyyy", null).Day)
-                        .ToList().OrderBy(c => DateTime.ParseExact(c.EventDate, "dd/MM/yyyy", null).Month)
-                        .ToList().OrderByDescending(c => DateTime.ParseExact(c.EventDate, "dd/MM/yyyy", null).Year)
+                        templist = result.SbEventLst.OrderBy(c => DateTime.ParseExact(c.EventDate, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture).Day)
+                        .ToList().OrderBy(c => DateTime.ParseExact(c.EventDate, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture).Month)
+                        .ToList().OrderByDescending(c => DateTime.ParseExact(c.EventDate, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture).Year)
                         .Take(5).ToList();
                         for (int i = 0; i < templist.Count; i++)
                         {
                             var le = new ServiceClasses.ServiceClasses.SbEventLst();
-                            var date = DateTime.ParseExact(templist[i].EventDate, "dd/MM/yyyy", null);
+                            var date = DateTime.ParseExact(templist[i].EventDate, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                             le.DateLabel = date.Day.ToString();
                             le.MonthLabel = date.ToString("MMM");
 
