@@ -311,7 +311,7 @@ namespace HRMS.View.Home
                         // An absent or no-attendance remark on a date after currDate is shown in
                         // the neutral grey instead of red. The date must be in dd/MM/yyyy format
                         // or ParseExact throws, and that exception is not caught here.
-                        if (DateTime.ParseExact(ObjLstAttendanceDtl[i].AttendanceDt, "dd/MM/yyyy", null) > currDate)
+                        if (DateTime.ParseExact(ObjLstAttendanceDtl[i].AttendanceDt, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture) > currDate)
                         {
                             objLstAtt.RemarkColor = Color.FromHex("#BBBBBB");
                         }
