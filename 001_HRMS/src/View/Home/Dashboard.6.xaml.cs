@@ -64,9 +64,9 @@ namespace HRMS.View.Home
                             {
                                 // ParseExact throws on any other layout. The outer catch then ends
                                 // the loop, so records already handled stay saved and listed, and
-                                // the rest of the month is dropped. With a null provider the '/'
-                                // in the pattern is the current culture's date separator.
-                                var date = DateTime.ParseExact(activityVouhcersTypeDetails.lstAttendanceDtl[i].AttendanceDt, "dd/MM/yyyy", null);
+                                // the rest of the month is dropped. The invariant culture keeps
+                                // the '/' in the pattern a slash.
+                                var date = DateTime.ParseExact(activityVouhcersTypeDetails.lstAttendanceDtl[i].AttendanceDt, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                                 // Absent days later than currDate are not shown as absences. They
                                 // get the neutral text and grey colour instead.
                                 if (date > currDate)
