@@ -116,14 +116,14 @@ namespace HRMS.View.Leave
                 DPickerFrom.IsEnabled = true;
                 // ParseExact throws if the text is not exactly dd/MM/yyyy, and this constructor
                 // has no try/catch around it.
-                DPickerFrom.Date =Convert.ToDateTime(DateTime.ParseExact(frmDate, "dd/MM/yyyy", null));
+                DPickerFrom.Date =Convert.ToDateTime(DateTime.ParseExact(frmDate, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture));
             }
 
             if (!string.IsNullOrEmpty(toDate) )
             {
                 DPickerTo.IsVisible = true;
                 DPickerTo.IsEnabled = true;
-                DPickerTo.Date = Convert.ToDateTime(DateTime.ParseExact(toDate, "dd/MM/yyyy", null));
+                DPickerTo.Date = Convert.ToDateTime(DateTime.ParseExact(toDate, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture));
             }
 
 
