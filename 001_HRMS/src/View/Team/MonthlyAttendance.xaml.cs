@@ -94,7 +94,7 @@ namespace HRMS.View.Team
 			flag = 0;
 			if (App.Join_Dt != null)
 			{
-				d = DateTime.ParseExact(App.Join_Dt, "dd/MM/yyyy", null);
+				d = DateTime.ParseExact(App.Join_Dt, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
 			}
 			// d must be set before this call, because the year list runs from the current year
@@ -327,7 +327,7 @@ namespace HRMS.View.Team
 								// with today 10/06/2024, a row for 15/06/2024 that the server
 								// calls "Absent" is shown grey as "No Attendance Found". A row for
 								// 10/06/2024 stays red.
-								if (DateTime.ParseExact(ObjTypeLst.lstAttendanceDtl[i].AttendanceDt, "dd/MM/yyyy", null) > currDate)
+								if (DateTime.ParseExact(ObjTypeLst.lstAttendanceDtl[i].AttendanceDt, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture) > currDate)
 								{
 									var strNotFound = "No Attendance Found";
 									itmAttList.Remark = strNotFound;
@@ -468,7 +468,7 @@ namespace HRMS.View.Team
 							}
 							else if (ObjLstAttendanceDtl[i].Remark.ToLower().Equals(strAbsent.ToLower()) || ObjLstAttendanceDtl[i].Remark.Trim().ToLower().Equals("No Attendance Found".ToLower()))
 							{
-								if (DateTime.ParseExact(ObjLstAttendanceDtl[i].AttendanceDt, "dd/MM/yyyy", null) > currDate)
+								if (DateTime.ParseExact(ObjLstAttendanceDtl[i].AttendanceDt, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture) > currDate)
 								{
 									itmAttList.RemarkColor = Color.FromHex("#BBBBBB");
 								}
