@@ -45,8 +45,8 @@ namespace HRMS.View.Travel
                     SelectedCity.Value = Obj.CityId;
                     SelectedTravelPurpose.Text = Obj.TravelPurpose;
                     SelectedTravelPurpose.Value = Obj.TravelPurposeId;
-                    DatePickerFrom.Date = DateTime.ParseExact(Obj.TravelFromDate, "dd/MM/yyyy", null);
-                    DatePickerTo.Date = DateTime.ParseExact(Obj.TravelToDate, "dd/MM/yyyy", null);
+                    DatePickerFrom.Date = DateTime.ParseExact(Obj.TravelFromDate, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+                    DatePickerTo.Date = DateTime.ParseExact(Obj.TravelToDate, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                     EditorAddress.Text = selectedAddress = Obj.Address;
                     EditorRemarks.Text = Obj.Remarks;
                     SelectedTravelPurpose.Text = Obj.TravelPurpose;
