@@ -128,6 +128,20 @@ namespace Portal.Tests
             Assert.Contains("01-01-2024</td><td>31-12-2029", browser.Get("/HR/Grade/Index.aspx").Html);
         }
         [Fact]
+        public void Grade_with_a_to_date_that_is_no_date_is_not_reported_saved()
+        {
+            var (browser, index) = FromMenu("/HR/Grade/Index.aspx");
+            var form = browser.Get(Href(index, "aNew"));
+            string name = "Grade bad date " + Run;
+            var failed = browser.Post(form, "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_NAME", name), ("txt_SHORT_NAME", "B" + Run),
+                ("Txtfdate", "01-01-2024"), ("Txttdate", "31-13-2029"));
+            Assert.Equal(200, failed.Status);
+            Assert.Contains("Application Error", failed.Text);
+            Assert.DoesNotContain("successfully saved", failed.Text);
+            Assert.Equal("01-01-2024", failed.Value("Txtfdate"));
+            Assert.DoesNotContain(name, browser.Get("/HR/Grade/Index.aspx").Html);
+        }
+        [Fact]
         public void Person_type_is_entered_on_a_system_type_then_edited()
         {
             var (browser, index) = FromMenu("/HR/Person Type/Index.aspx");
