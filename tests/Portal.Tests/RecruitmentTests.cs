@@ -277,6 +277,20 @@ namespace Portal.Tests
         }
     
         [Fact]
+        public void Evaluation_criterion_with_a_from_date_that_is_no_date_is_not_reported_saved()
+        {
+            var admin = new Browser();
+            var index = Menu(admin, admin.Login(Users.Admin, Users.AdminPassword), "/Recruitment/EvalationCeriteriaIndex.aspx");
+            var form = admin.Post(index, "btn_addnew");
+            var failed = admin.Post(form, "btn_save", ("ddl_Busunit", "1"), ("hid_Actionid", "5"), ("txt_title", "An interview by a panel"),
+                ("txt_FromDt", "31-02-2026"), ("txt_Desc", "Bad date " + Tag));
+            Assert.Equal(200, failed.Status);
+            Assert.DoesNotContain("successfully saved", failed.Text);
+            Assert.Equal("31-02-2026", failed.Value("txt_FromDt"));
+            Assert.Contains("Please Insert Master Record First", admin.Post(failed, "lnk_add_0").Text);
+        }
+    
+        [Fact]
         public void Candidates_of_a_position_download_as_a_workbook()
         {
             Approved("Excel " + Tag);
