@@ -48,7 +48,7 @@ namespace HRMS.HR.People.address
                 DataSet ds_add = new DataSet();
                 spParam[0] = db_obj.dbParameter("@address_id", "%", "String", "In");
                 ds_add = db_obj.Local_GetDataSetSP("SP_GET_PER_ADDRESS", spParam);
-                if (ds_add.Tables[0].Rows.Count > 0)
+                if (ds_add.Tables.Count > 0)
                 {
                     GridView1.DataSource = ds_add.Tables[0];
                     GridView1.DataBind();
