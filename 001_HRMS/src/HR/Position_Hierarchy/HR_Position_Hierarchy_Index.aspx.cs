@@ -40,7 +40,7 @@ namespace HRMS.HR.Position_Hierarchy
                 ds = new System.Data.DataSet();
                 spParam[0] = db_obj.dbParameter("@HIERARCHY_MASTER_ID", "%", "String", "In");
                 ds = db_obj.Local_GetDataSetSP("sp_getall_HR_POSITION_HIERARCHY_MASTER", spParam);
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     GridView1.DataSource = ds.Tables[0];
                     GridView1.DataBind();
