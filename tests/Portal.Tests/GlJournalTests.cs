@@ -224,6 +224,17 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Job101_account_analysis_of_an_empty_range_runs_again_with_the_same_dates()
+        {
+            var (b, page) = Open("/GL/RPT_Account_Analysis/RPT_Account_Analysis.aspx");
+            var empty = b.Post(page, "btn_run", ("txt_date_frm", "01-01-2019"), ("txt_date_to", "31-01-2019"),
+                ("ddl_rng_frm", "01-4000"), ("ddl_rng_to", "01-4000"));
+            Assert.Equal(("01-01-2019", "31-01-2019"), (empty.Value("txt_date_frm"), empty.Value("txt_date_to")));
+            var again = b.Post(empty, "btn_run");
+            Assert.Equal(("01-01-2019", "31-01-2019"), (again.Value("txt_date_frm"), again.Value("txt_date_to")));
+        }
+
+        [Fact]
         public void Job102_ledger_opens_with_the_earlier_balance()
         {
             var (b, page) = Open("/RPT_ledger.aspx");

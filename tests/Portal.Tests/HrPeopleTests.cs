@@ -182,6 +182,20 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Last_qualification_deleted_leaves_the_list_at_once()
+        {
+            var (browser, _) = FromMenu("/HR/People/Index.aspx");
+            var form = browser.Post(browser.Get(Href(NewPerson(browser, "K" + Run, "Kia" + Run), "aQual")), "addnew");
+            var saved = browser.Post(form, "btn_save", ("txt_title", "MSc " + Run), ("txt_grade", "B"), ("txt_awarding_body", "PU"),
+                ("txt_awarded_date", "01-06-2014"));
+            Assert.Contains("successfully saved", saved.Text);
+            var list = browser.Post(saved, "btn_cancel");
+            var deleted = browser.Post(list, InRow(list, "MSc " + Run, "lnk_delete"));
+            Assert.Contains("deleted", deleted.Text);
+            Assert.DoesNotContain("MSc " + Run, deleted.Html);
+        }
+
+        [Fact]
         public void Previous_employer_and_job_are_entered_with_their_periods()
         {
             var (browser, _) = FromMenu("/HR/People/Index.aspx");
