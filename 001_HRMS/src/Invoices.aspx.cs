@@ -1046,8 +1046,8 @@ namespace HRMS
                     DropDownList ddl = (DropDownList)rpt_cost.Items[itr].FindControl("ddl_r_value");
                     if (itr == 0)
                     {
-                        txt_acc.Text = txt_acc.Text + ddl.SelectedValue.ToString();
-                        txt_desc.Text = txt_desc.Text + ddl.SelectedItem?.ToString();
+                        txt_acc.Text = ddl.SelectedValue.ToString();
+                        txt_desc.Text = ddl.SelectedItem?.ToString();
                     }
                     else if (itr > 0)
                     {
