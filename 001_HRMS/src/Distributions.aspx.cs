@@ -148,8 +148,8 @@ namespace HRMS
         }
         /// <summary>
         /// Joins the selected value of every segment, in repeater order, with "-". For example,
-        /// "01", "200" and "5000" give "01-200-5000". The result is appended to whatever txt_acc
-        /// already holds, so the box should be empty first.
+        /// "01", "200" and "5000" give "01-200-5000". The result replaces whatever txt_acc
+        /// already holds.
         /// </summary>
         void get_rptr_ddl_value(TextBox txt_acc, string txt_desc)
         {
@@ -163,7 +163,7 @@ namespace HRMS
                     // its dash, so "01", "" and "5000" give "01--5000".
                     if (r == 0)
                     {
-                        txt_acc.Text = txt_acc.Text + ddl_ac_seg.SelectedValue.ToString();
+                        txt_acc.Text = ddl_ac_seg.SelectedValue.ToString();
                     }
                     else if (r > 0)
                     {
@@ -617,8 +617,7 @@ namespace HRMS
                 // or out-of-range value throws and is reported in the error panel.
                 int rid = Convert.ToInt32(row_id.Value);
                 TextBox txt_acc = (TextBox)GridView2.Rows[rid].FindControl("txt_account");
-                // The built code is appended to the row's account box, so the box should be empty
-                // first.
+                // The built code replaces the row's account box.
                 get_rptr_ddl_value(txt_acc, "");
             }
             catch (Exception ex)
