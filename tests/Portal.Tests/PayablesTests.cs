@@ -136,6 +136,23 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Job108_cheque_book_keeps_its_remittance_stub_lines_on_an_edit()
+        {
+            var browser = Admin(out _);
+            NewBankAccount(browser, "RmtAcc" + Tag);
+            string format = NewFormat(browser, "RF" + Tag);
+            var form = browser.Post(browser.Get("/Payables/Bank Setup/ChequeIndex.aspx"), "btn_addnew");
+            browser.Post(form, "btn_save", ("txt_name", "Rmt" + Tag), ("ddl_acc", Regex.Match(form.Html, "value=\"(\\d+)\">RmtAcc" + Tag).Groups[1].Value),
+                ("hid_format", format), ("txt_format", "Cheque RF" + Tag), ("txt_f_doc_no", "2001"), ("txt_l_doc_no", "2050"), ("txt_remt", "12"));
+            var list = browser.Get("/Payables/Bank Setup/ChequeIndex.aspx");
+            var edit = browser.Post(list, RowLink(list, "Rmt" + Tag, "lnk_edit"));
+            Assert.Equal("12", edit.Value("txt_remt"));
+            browser.Post(edit, "btn_save", ("txt_l_doc_no", "2100"));
+            list = browser.Get("/Payables/Bank Setup/ChequeIndex.aspx");
+            Assert.Equal("12", browser.Post(list, RowLink(list, "Rmt" + Tag, "lnk_edit")).Value("txt_remt"));
+        }
+
+        [Fact]
         public void Job110_payment_process_profile_in_a_format()
         {
             var browser = Admin(out var home);
@@ -347,6 +364,18 @@ namespace Portal.Tests
             Assert.Equal("Main Legal Entity", edit.Value("txt_partname_0"));
             browser.Post(edit, "btn_save", ("txt_Name", "VAT " + Tag));
             Assert.Contains("VAT " + Tag, browser.Get("/EBTax/TaxregimesIndex.aspx").Text);
+        }
+
+        [Fact]
+        public void Job119_tax_regime_keeps_its_tax_inclusive_override_ticked()
+        {
+            var browser = Admin(out _);
+            NewRegime(browser, "OV" + Tag);
+            var list = browser.Get("/EBTax/TaxregimesIndex.aspx");
+            var edit = browser.Post(list, RowLink(list, "OV" + Tag, "lnk_edit"));
+            Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("ContentPlaceHolder1_chkbox_Allow_override", "on")).Text);
+            list = browser.Get("/EBTax/TaxregimesIndex.aspx");
+            Assert.Contains("checked", browser.Post(list, RowLink(list, "OV" + Tag, "lnk_edit")).Tag("ContentPlaceHolder1_chkbox_Allow_override"));
         }
 
         /// <summary>A tax of a new regime, entered on the tax page; returns the saved tax page.</summary>
