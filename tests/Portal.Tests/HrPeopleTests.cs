@@ -130,6 +130,18 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Address_is_entered_right_after_the_person_is_saved()
+        {
+            var (browser, _) = FromMenu("/HR/People/Index.aspx");
+            var index = browser.Post(NewPerson(browser, "N" + Run, "Ned" + Run), "btn_address");
+            var form = browser.Post(browser.Post(index, "btn_addnew"), "ddl_cntry", ("ddl_cntry", "1"));
+            string line = Run + " Mall Road";
+            var saved = browser.Post(form, "btn_save", ("txt_d_address_type", "Home"), ("txt_add_line1", line), ("ddl_city", "2"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Matches("Ned" + Run + " +Tester</td><td>Home</td><td>" + line + "</td>", browser.Post(saved, "btn_cancel").Html);
+        }
+
+        [Fact]
         public void Contact_is_entered_for_a_person_with_its_age_from_the_birth_date()
         {
             var (browser, _) = FromMenu("/HR/People/Index.aspx");

@@ -212,6 +212,19 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Loan_over_the_salary_is_refused_without_the_allow_box()
+        {
+            var (browser, index) = Open("/LoanIndex.aspx");
+            string desc = "Loan over salary " + Run;
+            // the person, assignment and salary (twice the basic, 160,000.00 for Olivia Taylor) as the employee pick-list gives them back
+            var refused = browser.Post(browser.Post(index, "btn_addnew"), "btn_save", ("hid_per", "4"), ("hid_assignment", "4"),
+                ("txt_emp", "Olivia Taylor"), ("hid_sal", "160,000.00"), ("ddl_adjst", "1"), ("txt_amount", "200000"), ("txt_no_inst", "10"),
+                ("txt_ints_amt", "20000"), ("txt_pay_frst_date", "01-01-2031"), ("txt_strt_date", "01-12-2030"), ("ddl_loan_type", "1"), ("txt_desc", desc));
+            Assert.Contains("Loan Amount should be Less than your Salary", refused.Text);
+            Assert.DoesNotContain(desc, browser.Get("/LoanIndex.aspx").Html);
+        }
+
+        [Fact]
         public void Loan_is_paid_back_by_installments_and_the_payroll()
         {
             var (browser, index) = Open("/LoanIndex.aspx");

@@ -141,6 +141,25 @@ namespace Portal.Tests
             index = browser.Get("/HR/People/Index_Element_Entry.aspx" + Assignment1);
             Assert.DoesNotContain("Allowance " + Tag, browser.Post(index, RowLink(index, "Allowance " + Tag, "lnkDelete")).Text);
         }
+
+        [Fact]
+        public void Element_entry_values_are_corrected_twice_in_a_row()
+        {
+            var browser = new Browser();
+            browser.Login(Users.Admin, Users.AdminPassword);
+            var (type, link) = NewLinkedElement(browser, "Twice " + Tag);
+            var index = browser.Get("/HR/People/Index_Element_Entry.aspx" + Assignment1);
+            var saved = browser.Post(Follow(browser, index, "aNew"), "btnSave", ("hid_ELEMENT_TYPE_ID", type), ("hid_ELEMENT_LINK_ID", link),
+                ("txt_ELEMENT_TYPE_Name", "Twice " + Tag), ("txt_EFFECTIVE_START_DATE", "01-01-2025"));
+            Assert.Contains("successfully saved", saved.Text);
+            string value = "rpt_inputEntries_ctl00_txt_SCREEN_ENTRY_VALUE_0";
+            var twice = browser.Post(browser.Post(saved, "btn_correct", (value, "100")), "btn_correct", (value, "200"));
+            Assert.DoesNotContain("Application Error", twice.Text);
+            Assert.Equal("01-01-2025", twice.Value("txt_EFFECTIVE_START_DATE"));
+            index = browser.Get("/HR/People/Index_Element_Entry.aspx" + Assignment1);
+            Assert.Equal("200.00", browser.Post(index, RowLink(index, "Twice " + Tag, "lnkEdit")).Value(value));
+            Assert.DoesNotContain("Twice " + Tag, browser.Post(index, RowLink(index, "Twice " + Tag, "lnkDelete")).Text);
+        }
     
         [Fact]
         public void Elements_added_from_the_pay_process_become_entries_of_the_employee()
