@@ -226,8 +226,8 @@ namespace HRMS
         /// </summary>
         protected void btn_apply_Click(object sender, EventArgs e)
         {
-            // The extension check is case-sensitive, so ".PDF" is not accepted.
-            if (Path.GetExtension(FileUpload1.FileName) == ".docx" || Path.GetExtension(FileUpload1.FileName) == ".pdf")
+            // The extension check ignores case, so ".PDF" is accepted too.
+            if (string.Equals(Path.GetExtension(FileUpload1.FileName), ".docx", StringComparison.OrdinalIgnoreCase) || string.Equals(Path.GetExtension(FileUpload1.FileName), ".pdf", StringComparison.OrdinalIgnoreCase))
             {
                 if (FileUpload1.FileName != "")
                 {
