@@ -33,6 +33,24 @@ namespace HRMS
             return long.TryParse(value, out number) ? number.ToString() : "NULL";
         }
 
+        // A mark that is filled in but is not a number would make Convert.ToDouble throw after
+        // the candidate line and the earlier marks were written, so it is turned away first.
+        private bool MarksAreNumbers(GridView grd_fact)
+        {
+            double mark;
+            foreach (GridViewRow gvrow in grd_fact.Rows)
+            {
+                string text = ((TextBox)gvrow.FindControl("txt_mrk_obt")).Text;
+                if (text != "" && !double.TryParse(text, out mark))
+                {
+                    divmessage.Visible = true;
+                    lbl_msg.Text = "Marks must be numeric...!";
+                    return false;
+                }
+            }
+            return true;
+        }
+
         private void GetAllForCvFiltration()
         {
             Obj_db = new Database();
@@ -255,6 +273,10 @@ namespace HRMS
             DropDownList ddl_status = (DropDownList)item.FindControl("ddl_status");
 
             double totaldtlMarks = 0;
+            if (!MarksAreNumbers(grd_fact))
+            {
+                return;
+            }
             DML_VacancyApplyDtl("I", vacancyID.Value, "0", ddl_action.SelectedValue, hid_pln_HdrID.Value, hid_Requition_HdrID.Value, PosID.Value, CityID.Value, ddl_status.SelectedValue, txt_comment.Text, ddl_status.SelectedValue == "A" ? "First Interview" : "Rejected");
             foreach (GridViewRow gvrow in grd_fact.Rows)
             {
@@ -374,6 +396,10 @@ namespace HRMS
             DropDownList ddl_status = (DropDownList)item.FindControl("ddl_status");
 
             double totaldtlMarks = 0;
+            if (!MarksAreNumbers(grd_fact))
+            {
+                return;
+            }
             DML_VacancyApplyDtl("I", vacancyID.Value, "0", ddl_action.SelectedValue, hid_pln_HdrID.Value, hid_Requition_HdrID.Value, PosID.Value, CityID.Value, ddl_status.SelectedValue, txt_comment.Text, ddl_status.SelectedValue == "A" ? "Final Process" : "Rejected");
             foreach (GridViewRow gvrow in grd_fact.Rows)
             {
@@ -472,6 +498,10 @@ namespace HRMS
             DropDownList ddl_status = (DropDownList)item.FindControl("ddl_status");
 
             double totaldtlMarks = 0;
+            if (!MarksAreNumbers(grd_fact))
+            {
+                return;
+            }
             DML_VacancyApplyDtl("I", vacancyID.Value, "0", ddl_action.SelectedValue, hid_pln_HdrID.Value, hid_Requition_HdrID.Value, PosID.Value, CityID.Value, ddl_status.SelectedValue, txt_comment.Text, ddl_status.SelectedValue == "A" ? "Offer" : "Rejected");
 
             ds = new DataSet();
