@@ -120,12 +120,12 @@ namespace Portal.Tests
         }
 
         /// <summary>A candidate applies on the public portal (no login) for the newest vacancy of HR Officer with a CV.</summary>
-        static Page Apply(string first, string last)
+        static Page Apply(string first, string last, string cvName = "cv.pdf")
         {
             var visitor = new Browser();
             var jobs = visitor.Post(visitor.Get("/Portal/ViewJobs.aspx"), "btn_search", ("ddl_job", "12"));
             var job = visitor.Post(jobs, "lnk_title_0");
-            visitor.Files.Add(("FileUpload1", "cv.pdf", System.Text.Encoding.ASCII.GetBytes("%PDF-1.4 CV of " + first)));
+            visitor.Files.Add(("FileUpload1", cvName, System.Text.Encoding.ASCII.GetBytes("%PDF-1.4 CV of " + first)));
             return visitor.Post(job, "btn_save", ("txt_fname", first), ("txt_lname", last), ("txt_dob", "1990-05-01"), ("txt_mob", "0300-1234567"),
                 ("txt_email", first + "@mail.example"), ("txt_curr_sal", "50000"), ("txt_exp_sal", "70000"), ("txt_notice_pr", "30"));
         }
@@ -421,6 +421,32 @@ namespace Portal.Tests
             Assert.Equal("%PDF-1.4 CV of " + candidate, cv.Html);
         }
     
+        [Fact]
+        public void Screening_opens_a_cv_uploaded_with_its_extension_in_capitals()
+        {
+            string candidate = "Zara" + Tag;
+            var admin = Approved("Caps " + Tag);
+            Apply(candidate, "Malik", "CV.PDF");
+            var screening = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "4"));
+            var cv = Follow(admin, screening, InItem(screening, candidate, "lnk_cv"));
+            Assert.Equal("%PDF-1.4 CV of " + candidate, cv.Html);
+        }
+
+        [Fact]
+        public void An_afternoon_interview_keeps_its_hour_when_listed_and_saved_again()
+        {
+            string candidate = "Noor" + Tag;
+            var admin = Pipeline(candidate);
+            Decide(admin, candidate, "4", "A", "btn_save_vac_dtl");
+            var page = Menu(admin, admin.Get("/HR/Dashboard/AdminDashboard.aspx"), "/InterviewSchedule.aspx");
+            var saved = admin.Post(page, InRow(page, candidate, "lnk_add"), (InRow(page, candidate, "ddl_venue"), "1"),
+                (InRow(page, candidate, "txt_datetime"), "05-07-2026 15:45"));
+            Assert.Equal("05-07-2026 15:45", saved.Value(InRow(saved, candidate, "txt_datetime")));
+            var again = admin.Post(saved, InRow(saved, candidate, "lnk_add"));
+            Assert.Contains("successfully updated", again.Text);
+            Assert.Equal("05-07-2026 15:45", again.Value(InRow(again, candidate, "txt_datetime")));
+        }
+
         [Fact]
         public void Accepted_candidate_is_scheduled_for_an_interview_at_a_venue()
         {
