@@ -306,8 +306,10 @@ namespace Portal.Tests
             Assert.Matches("<td>USD</td><td>AED</td><td>01-06-2031</td><td>Corporate</td><td>Corporate</td><td>0.27\\d*</td><td>" + rate, saved.Html);
             Assert.Matches("<td>AED</td><td>USD</td><td>01-06-2031</td><td>Corporate</td><td>Corporate</td><td>" + rate + "\\d*</td><td>0.27", saved.Html);
             var edit = RowCommand(b, saved, rate, "lnk_edit");
-            Assert.StartsWith(rate, edit.Value("txt_show_inv_convo_rate"));
-            Assert.Contains("successfully updated", b.Post(edit, "btn_save", ("txt_show_convo_rate", "0.28")).Text);
+            Assert.StartsWith(rate, edit.Value("txt_show_convo_rate"));
+            var updated = b.Post(edit, "btn_save", ("txt_show_convo_rate", "0.28"));
+            Assert.Contains("successfully updated", updated.Text);
+            Assert.Matches("<td>USD</td><td>AED</td><td>01-06-2031</td><td>Corporate</td><td>Corporate</td><td>0.27\\d*</td><td>0.28", updated.Html);
             string day = "4." + System.DateTime.Now.ToString("HHmmssfff") + "1";
             var days = b.Post(b.Get(page.Path), "btn_save_datewise", ("ddl_d_frm", "USD"), ("ddl_d_to", "PKR"), ("txt_d_frm", day),
                 ("txt_d_to", "0.2"), ("txt_d_frmdate", "01-07-2031"), ("txt_d_todate", "02-07-2031"), ("ddl_d_type", "Spot"));
