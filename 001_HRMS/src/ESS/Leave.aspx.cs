@@ -189,7 +189,7 @@ public partial class Leave : System.Web.UI.Page
     private string get_category_meaning(string code)
     {
         db_obj = new Database();
-        string query = "select  dbo.FN_GET_LOOKUP_MEANING ('ABS_CATEGORY' , " + code + ") as meaning";
+        string query = "select  dbo.FN_GET_LOOKUP_MEANING ('ABS_CATEGORY' , '" + (code ?? "").Replace("'", "''") + "') as meaning";
         ds = new DataSet();
         ds = db_obj.Local_GetDataSet(query);
         return ds.Tables[0].Rows[0]["meaning"].ToString();
