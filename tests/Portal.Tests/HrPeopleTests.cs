@@ -243,6 +243,22 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Bank_account_keeps_the_amount_and_percentage_entered()
+        {
+            var (browser, _) = FromMenu("/HR/People/Index.aspx");
+            var index = browser.Post(browser.Get(Href(Person(browser, "E004"), "btn_assignment")), "btn_other");
+            var form = browser.Post(browser.Post(index, "btn_addnew"), "ddl_bnk", ("ddl_bnk", "1"));
+            var saved = browser.Post(form, "btn_save", ("txt_org_pay_name", "Bonus " + Run), ("ddl_type", "BT"), ("txt_priority", "2"),
+                ("txt_d_amount", "1500.50"), ("txt_d_percentage", "25"),
+                ("ddl_pay_curr", "PKR"), ("ddl_bnk_branch", "1"), ("txt_acc_no", "AB-" + Run), ("ddl_acc_type", "2"), ("ddl_paye_type", "1"));
+            Assert.Contains("successfully saved", saved.Text);
+            var list = browser.Post(saved, "btn_cancel");
+            var edit = browser.Post(list, InRow(list, "Bonus " + Run, "lnk_edit"));
+            Assert.Equal(1500.50m, decimal.Parse(edit.Value("txt_d_amount"), System.Globalization.CultureInfo.InvariantCulture));
+            Assert.Equal(25m, decimal.Parse(edit.Value("txt_d_percentage"), System.Globalization.CultureInfo.InvariantCulture));
+        }
+
+        [Fact]
         public void Project_is_picked_for_an_employee_then_its_share_changed()
         {
             var (browser, _) = FromMenu("/HR/People/Index.aspx");

@@ -362,5 +362,22 @@ namespace Portal.Tests
             var entry = browser.Post(entries, RowLink(entries, "Overtime " + Tag, "lnkEdit"));
             Assert.Equal("1,400.00", entry.Value("rpt_inputEntries_ctl00_txt_SCREEN_ENTRY_VALUE_0"));
         }
+
+        [Fact]
+        public void Overtime_upload_takes_fractional_hours()
+        {
+            var (browser, page) = Open("/HR/OverTimeRate_Setup/UploadAtt.aspx");
+            var (type, link) = NewLinkedElement(browser, "Half hours " + Tag);
+            page = browser.Get("/HR/OverTimeRate_Setup/UploadAtt.aspx");
+            browser.Files.Add(("FileUpload1", "overtime.xlsx",
+                Workbook(new object[] { "ASSIGNMENT_ID", "NAME", "HOURS" }, new object[] { 401, "Tariq Khan", 7.5 })));
+            var uploaded = browser.Post(page, "btn_upld");
+            browser.Post(uploaded, "btn_save", ("grd_ctl02_chk_0", "on"), ("hid_elem_id", type), ("hid_elem_lnk_id", link),
+                ("txt_elem_name", "Half hours " + Tag), ("txt_dt_frm", DateTime.Today.ToString("01-MM-yyyy")), ("txt_dt_to", DateTime.Today.ToString("dd-MM-yyyy")));
+            // 7.5 hours at 200
+            var entries = browser.Get("/HR/People/Index_Element_Entry.aspx?a_id=gfbdaofZTijh49qt0OdW8w==&prl_id=" + One + "&p_id=" + One + "&bg_id=" + One);
+            var entry = browser.Post(entries, RowLink(entries, "Half hours " + Tag, "lnkEdit"));
+            Assert.Equal("1,500.00", entry.Value("rpt_inputEntries_ctl00_txt_SCREEN_ENTRY_VALUE_0"));
+        }
     }
 }
