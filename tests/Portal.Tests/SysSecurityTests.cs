@@ -146,7 +146,7 @@ namespace Portal.Tests
             var user = new Browser();
             var first = user.Post(user.Get("/Security_Administration/Login/Login.aspx"), "btnLogin", ("tbx_User", "f" + Tag), ("tbx_password", "Pass@" + Tag));
             Assert.Equal("/First_login.aspx", first.Path);
-            user.Post(first, "btnSave", ("txt_CurrentPass", "Pass@" + Tag), ("txt_new_pass", "New@" + Tag), ("txt_confirm_pass", "New@" + Tag), ("txt_f_answer", "a"), ("txt_s_answer", "b"));
+            user.Post(first, "btnSave", ("txt_CurrentPass", "Pass@" + Tag), ("txt_new_pass", "New@" + Tag), ("txt_confirm_pass", "New@" + Tag), ("ddl_f_question", "1"), ("txt_f_answer", "a"), ("ddl_s_question", "2"), ("txt_s_answer", "b"));
             var again = new Browser();
             var objects = again.Post(again.Get("/Security_Administration/Login/Login.aspx"), "btnLogin", ("tbx_User", "f" + Tag), ("tbx_password", "New@" + Tag));
             Assert.Equal("/SMAM/Objects/Index.aspx", objects.Path);
