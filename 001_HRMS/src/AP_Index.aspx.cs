@@ -41,7 +41,7 @@ protected void Page_Load(object sender, System.EventArgs e)
                 spParams[0] = obj_db.dbParameter("@ACCRUAL_PLAN_ID", "%", "String", "In");
                 spParams[1] = obj_db.dbParameter("@USERID", Session["u_id"].ToString(), "String", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GET_PAY_ACCRUAL_PLANS", spParams);
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
