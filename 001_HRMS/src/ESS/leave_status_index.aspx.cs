@@ -50,7 +50,7 @@ namespace HRMS.ESS
             spParam[0] = db_obj.dbParameter("@user_id", Session["person_id"].ToString(), "String", "In");
             spParam[1] = db_obj.dbParameter("@ABSENCE_ATTENDANCE_ID", "%", "String", "In");
             ds = db_obj.Local_GetDataSetSP("sp_get_leave_status", spParam);
-            if (ds.Tables[0].Rows.Count > 0)
+            if (ds.Tables.Count > 0)
             {
                 GridView1.DataSource = ds.Tables[0];
                 GridView1.DataBind();
