@@ -44,9 +44,9 @@ namespace HRMS
                 spParams[0] = obj_db.dbParameter("@sat_id", "%", "String", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GET_SYS_ATR_TABLES", spParams);
 
-                // When nothing is returned the grid is not bound, so it keeps whatever rows its
+                // The grid is bound even when nothing is returned, so it never keeps rows its
                 // view state held.
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     grd_tables.DataSource = ds.Tables[0];
                     grd_tables.DataBind();
