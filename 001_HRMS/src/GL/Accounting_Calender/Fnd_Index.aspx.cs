@@ -45,7 +45,7 @@ namespace HRMS.GL.Accounting_Calender
                 spParam[0] = db_obj.dbParameter("@currency_code", "%", "String", "In");
                ds = db_obj.Local_GetDataSetSP("SP_GET_FND_CURRENCIES", spParam);
                
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     
                     GridView1.DataSource = ds.Tables[0];
