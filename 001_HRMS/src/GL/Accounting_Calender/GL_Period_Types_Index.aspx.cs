@@ -40,7 +40,7 @@ namespace HRMS.GL.Accounting_Calender
                 ds = new DataSet();
                 spParam[0] = obj_db.dbParameter("@PERIOD_TYPE_ID", "%", "String", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GET_GL_PERIOD_TYPES", spParam);
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     GridView1.DataSource = ds.Tables[0];
                     GridView1.DataBind();
