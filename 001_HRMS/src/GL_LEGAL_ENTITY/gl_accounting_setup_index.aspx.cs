@@ -42,8 +42,8 @@ namespace HRMS.GL_LEGAL_ENTITY
                 // single id.
                 spParam[0] = obj_db.dbParameter("@LDGER_ID", "%", "String", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GETALL_GL_ACCOUNTING_SETUP", spParam);
-                // With no rows the grid is not bound, so an empty result leaves it as it was.
-                if (ds.Tables[0].Rows.Count > 0)
+                // With no rows the grid is still bound, so an empty result clears it.
+                if (ds.Tables.Count > 0)
                 {
                     GridView1.DataSource = ds;
                     GridView1.DataBind();
