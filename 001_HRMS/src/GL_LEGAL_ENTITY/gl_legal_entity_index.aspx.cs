@@ -39,9 +39,9 @@ namespace HRMS.GL_LEGAL_ENTITY
                 // on the edit page.
                 spParam[0] = obj_db.dbParameter("@LEGAL_ENTITY_ID", "%", "String", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GETALL_GL_LEGAL_ENTITY", spParam);
-                // With no rows the grid is not bound, so after the last delete it can still show
+                // With no rows the grid is still bound, so after the last delete it no longer shows
                 // the earlier data.
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     GridView1.DataSource = ds;
                     GridView1.DataBind();
