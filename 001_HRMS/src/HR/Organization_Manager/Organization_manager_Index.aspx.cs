@@ -36,7 +36,7 @@ namespace HRMS.HR.Organization_Manager
                 ds = new DataSet();
                 spParam[0] = db_obj.dbParameter("@ORRGANIZATION_MANAGER_ID", "%", "String", "In");
                 ds = db_obj.Local_GetDataSetSP("sp_getall_ORGANIZATION_MANAGER", spParam);
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     GridView1.DataSource = ds.Tables[0];
                     GridView1.DataBind();
