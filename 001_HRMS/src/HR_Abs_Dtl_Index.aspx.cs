@@ -41,7 +41,7 @@ namespace HRMS
                 spParams[1] = obj_db.dbParameter("@USERID", Session["u_id"].ToString(), "String", "In");
 
                 ds = obj_db.Local_GetDataSetSP("SP_GET_PER_ABSENCE_ATTENDANCES", spParams);
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
