@@ -57,9 +57,9 @@ namespace HRMS
                 spParams[0] = obj_db.dbParameter("@ELEMENT_TYPE_ID", "%", "String", DBParam.In);
                 spParams[1] = obj_db.dbParameter("@USERID", Session["u_id"].ToString(), "String", DBParam.In);
                 ds = obj_db.Local_GetDataSetSP("SP_GET_PAY_ELEMENT_TYPES", spParams);
-                // The grid is bound only when at least one row comes back. With an empty result
-                // the grid is left as it was.
-                if (ds.Tables[0].Rows.Count > 0)
+                // The grid is bound even when no row comes back. With an empty result
+                // the grid is cleared.
+                if (ds.Tables.Count > 0)
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
