@@ -35,7 +35,7 @@ public partial class HR_GRADE_Index : System.Web.UI.Page
             spParams[1] = obj_db.dbParameter("@userid", Session["u_id"].ToString(), "String", "In");
 
             ds = obj_db.Local_GetDataSetSP("SP_GET_HR_GRADES", spParams);
-            if (ds.Tables[0].Rows.Count > 0)
+            if (ds.Tables.Count > 0)
             {
                 grd_grade.DataSource = ds.Tables[0];
                 grd_grade.DataBind();
