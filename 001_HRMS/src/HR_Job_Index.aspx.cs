@@ -36,7 +36,7 @@ public partial class HR_Job_Index : System.Web.UI.Page
       
         
             ds = obj_db.Local_GetDataSetSP("SP_GET_PER_JOBS", spParams);
-            if (ds.Tables[0].Rows.Count > 0)
+            if (ds.Tables.Count > 0)
             {
                 grd.DataSource = ds.Tables[0];
                 grd.DataBind();
