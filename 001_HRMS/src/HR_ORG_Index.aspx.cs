@@ -38,7 +38,7 @@ namespace HRMS
                 spParams = new SqlParameter[1];
                 spParams[0] = obj_db.dbParameter("@ORGANIZATION_ID", "%", "String", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GET_HR_ORGANIZATION_UNITS", spParams);
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
