@@ -54,7 +54,7 @@ namespace HRMS
                 spParams[0] = obj_db.dbParameter("@LOCATION_ID", "%", "String", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GET_HR_LOCATIONS", spParams);
 
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     grd_location.DataSource = ds.Tables[0];
                     grd_location.DataBind();
