@@ -58,7 +58,7 @@ namespace HRMS
                 // "%" asks the procedure for every responsibility.
                 spParams[0] = obj_db.dbParameter("@RESP_ID", "%", "String", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GET_SYS_RESPONSIBILITY", spParams);
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
@@ -116,7 +116,7 @@ namespace HRMS
                     divMessage.Visible = true;
                     lblMessage.Text = Global.delete_msg;
                     // The grid is rebound so the deleted row disappears. When no rows remain,
-                    // get_all leaves the old binding in place.
+                    // get_all binds the empty table.
                     get_all();
                 }
 
