@@ -71,9 +71,9 @@ namespace HRMS
 
                 ds = obj_db.Local_GetDataSetSP("SP_GET_PER_PAY_BASIS", spParams);
 
-                // The grid is bound only when rows come back; with an empty result the grid keeps
-                // whatever it already holds.
-                if (ds.Tables[0].Rows.Count > 0)
+                // The grid is bound even when no rows come back; with an empty result the grid is
+                // cleared.
+                if (ds.Tables.Count > 0)
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
