@@ -52,7 +52,7 @@ namespace HRMS
                 // Segments are fetched for all ids ("%") under the fixed lookup type COS_SCRN_LST.
                 spParams[1] = obj_db.dbParameter("@lookup_type", "COS_SCRN_LST", "String", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GET_sys_flex_segments", spParams);
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
@@ -109,8 +109,8 @@ namespace HRMS
 
                     divMessage.Visible = true;
                     lblMessage.Text = Global.delete_msg;
-                    // The grid is rebound after a delete. When no rows remain, get_all skips
-                    // binding.
+                    // The grid is rebound after a delete. When no rows remain, get_all binds
+                    // the empty table.
                     get_all();
                 }
             }
