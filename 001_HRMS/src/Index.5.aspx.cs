@@ -46,7 +46,7 @@ namespace HRMS
 
                 ds = obj_db.Local_GetDataSetSP("SP_GET_SYS_DATAGROUP_MST", spParams);
 
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
