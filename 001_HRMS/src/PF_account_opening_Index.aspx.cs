@@ -34,7 +34,7 @@ namespace HRMS
             spParam[0] = db_obj.dbParameter("@ACCOUNT_ID", "%", "String", "In");
             spParam[1] = db_obj.dbParameter("@Date", Global.sysdate, "DateTime", "In");
             ds = db_obj.Local_GetDataSetSP("SP_GETALL_PF_ACCOUNT_OPENING", spParam);
-            if (ds.Tables[0].Rows.Count > 0)
+            if (ds.Tables.Count > 0)
             {
                 GridView1.DataSource = ds.Tables[0];
                 GridView1.DataBind();
