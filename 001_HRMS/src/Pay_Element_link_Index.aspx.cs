@@ -49,7 +49,7 @@ namespace HRMS
 
                 ds = obj_db.Local_GetDataSetSP("SP_GETALL_PAY_ELEMENT_LINKS", spParams);
 
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
@@ -168,7 +168,7 @@ namespace HRMS
 
                     divMessage.Visible = true;
                     lblMessage.Text = Global.delete_msg;
-                    // Rebinding after the delete refreshes the grid when rows remain.
+                    // Rebinding after the delete refreshes the grid, also when no rows remain.
                     get_all();
                 }
             }
