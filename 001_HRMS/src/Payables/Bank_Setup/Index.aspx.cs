@@ -36,7 +36,7 @@ namespace HRMS.Payables.Bank_Setup
                 spParams[1] = obj_db.dbParameter("@USERID", Session["u_id"].ToString(), "String", "In");
                 spParams[2] = obj_db.dbParameter("@TYPE", "GL", "String", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GET_PER_BANKS", spParams);
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
