@@ -32,7 +32,7 @@ public partial class GL_Index : System.Web.UI.Page
 
     /// <summary>
     /// Binds every segment ("%") with the GL_QUAL_LST qualifier lookup. When no rows come back, the
-    /// grid is not rebound, so after a delete of the last row it still shows its earlier data.
+    /// grid is still rebound, so after a delete of the last row its earlier data is cleared.
     /// </summary>
     private void get_all()
     {
@@ -44,7 +44,7 @@ public partial class GL_Index : System.Web.UI.Page
             spParams[0] = obj_db.dbParameter("@SEG_ID", "%", "String", "In");
             spParams[1] = obj_db.dbParameter("@lookup_type", "GL_QUAL_LST", "String", "In");
             ds = obj_db.Local_GetDataSetSP("SP_GET_sys_flex_segments", spParams);
-            if (ds.Tables[0].Rows.Count > 0)
+            if (ds.Tables.Count > 0)
             {
                 grd.DataSource = ds.Tables[0];
                 grd.DataBind();
