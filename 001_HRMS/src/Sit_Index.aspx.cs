@@ -57,8 +57,8 @@ namespace HRMS
                 // The list is requested with "%" as @SIT_ID.
                 spParams[0] = obj_db.dbParameter("@SIT_ID", "%", "String", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GET_FND_SIT_MASTER", spParams);
-                // With no rows the grid is not bound, so it keeps whatever it held before.
-                if (ds.Tables[0].Rows.Count > 0)
+                // With no rows the grid is still bound, so it does not keep what it held before.
+                if (ds.Tables.Count > 0)
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
