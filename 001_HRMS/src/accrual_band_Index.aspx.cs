@@ -56,7 +56,7 @@ namespace HRMS
                 spParams[1] = obj_db.dbParameter("@ACCRUAL_BAND_ID", "%", "String", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GET_PAY_ACCRUAL_BANDS", spParams);
 
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables.Count > 0)
                 {
                     grd.DataSource = ds.Tables[0];
                     grd.DataBind();
