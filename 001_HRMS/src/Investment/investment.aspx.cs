@@ -199,18 +199,19 @@ namespace HRMS.Investment
         #region Save
         protected void btn_save_Click(object sender, EventArgs e)
         {
+            diverrmessage.Visible = false;
             if (hid_inv.Value == "")
             {
                 DML("I");
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
                 lbl_msg.Text = Global.save_msg;
-                div.Visible = true;
+                div.Visible = !diverrmessage.Visible;
             }
 
             else if (hid_inv.Value != "")
             {
                 DML("U");
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
                 lbl_msg.Text = Global.update_msg;
                 div.Visible = true;
             }
@@ -299,6 +300,7 @@ namespace HRMS.Investment
         #region Btn_Save_dtl_ Click
         protected void btn_save_dtl_Click(object sender,EventArgs e)
         {
+            diverrmessage.Visible = false;
             foreach (GridViewRow item in GridView1.Rows)
             {
 
@@ -310,14 +312,14 @@ namespace HRMS.Investment
                 if (id == "")
                 { 
                 DML_DTL("I", id,empID, amt,per);
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
                 lbl_msg.Text = Global.save_msg;
                 div.Visible = true;
                 }
                 else if (id != "")//if inv_mem_id is present
                 {
                     DML_DTL("U", id,empID, amt,per);
-                    divmessage.Visible = true;
+                    divmessage.Visible = !diverrmessage.Visible;
                     lbl_msg.Text = Global.update_msg;
                     div.Visible = true;
                 }
