@@ -206,11 +206,12 @@ namespace HRMS
 
             try
             {
+                diverrorMessage.Visible = false;
                 if ((hid_ORGANIZATION_ID.Value == "" && Request.QueryString["id"] == null))
                 {
                     DML_Costing("I");
                     DML("I");
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.save_msg;
                 }
                 else if ((hid_ORGANIZATION_ID.Value != "" || Request.QueryString["id"] != null))
@@ -225,7 +226,7 @@ namespace HRMS
                     }
 
                     DML("U");
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.update_msg;
                 }
                 Txtfdate.Text = Global.YMDtoDMY(Txtfdate.Text);
