@@ -54,16 +54,17 @@ namespace HRMS
         {
             try
             {
+                diverrorMessage.Visible = false;
                 if (String.IsNullOrEmpty(hid_SEG_ID.Value))
                 {
                     DML("I");
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.save_msg;
                 }
                 else if (!String.IsNullOrEmpty(hid_SEG_ID.Value))
                 {
                     DML("U");
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.update_msg;
                 }
             }
