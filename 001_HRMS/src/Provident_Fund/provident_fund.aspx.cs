@@ -97,11 +97,12 @@ namespace HRMS.Provident_Fund
 
         protected void btn_save_Click(object sender, EventArgs e)
         {
+            diverrmessage.Visible = false;
             if (hid_opn_bal_mst_id.Value == "")
             {
                 DML("I");
 
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
 
                 lbl_msg.Text = Global.save_msg;
             }
@@ -109,7 +110,7 @@ namespace HRMS.Provident_Fund
             {
                 DML("U");
 
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
 
                 lbl_msg.Text = Global.update_msg;
             }
