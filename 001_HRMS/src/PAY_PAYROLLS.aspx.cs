@@ -67,7 +67,7 @@ namespace HRMS
         {
             try
             {
-                
+                diverrorMessage.Visible = false;
                 // An empty hid_PAYROLL_ID means a new payroll, so all three steps insert.
                 // Otherwise the payroll is updated and the keyflex is inserted only if the payroll
                 // had none.
@@ -75,8 +75,9 @@ namespace HRMS
                 {
                     DML_Costing("I");
                     DML("I");
-                    DML_d("I");
-                    divMessage.Visible = true;
+                    if (!diverrorMessage.Visible)
+                        DML_d("I");
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.save_msg;
                 }
                 else if (!string.IsNullOrEmpty(hid_PAYROLL_ID.Value))
@@ -93,8 +94,9 @@ namespace HRMS
                     // Periods are always sent with "I", even on update. DML_d skips months that
                     // already exist, so saving again does not duplicate them, and raising the
                     // number of years only adds the months that are missing.
-                    DML_d("I");
-                    divMessage.Visible = true;
+                    if (!diverrorMessage.Visible)
+                        DML_d("I");
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.update_msg;
                 }
                 // DML converts the effective dates to year-month-day for the procedure. This turns
