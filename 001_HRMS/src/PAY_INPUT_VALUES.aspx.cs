@@ -49,16 +49,17 @@ namespace HRMS
         {
             try
             {
+                diverrorMessage.Visible = false;
                 if (string.IsNullOrEmpty(hid_INPUT_VALUE_ID.Value))
                 {
                     DML("I");
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.save_msg;
                 }
                 else if (!string.IsNullOrEmpty(hid_INPUT_VALUE_ID.Value))
                 {
                     DML("U");
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.update_msg;
                 }
                 txt_EFFECTIVE_START_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_START_DATE.Text);
