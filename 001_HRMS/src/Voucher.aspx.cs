@@ -420,6 +420,7 @@ namespace HRMS
         protected void btn_save_Click(object sender, EventArgs e)
         {
            
+                    diverrmessage.Visible = false;
                     foreach (GridViewRow g1 in GridView1.Rows)
                     {
                         string id = (g1.FindControl("lbl_id") as Label).Text;
@@ -432,13 +433,12 @@ namespace HRMS
                             if (id == "" && des != "" && Convert.ToDecimal(txt_cr.Text) > 0 && Convert.ToDecimal(txt_dr.Text) > 0)
                             {
                                 DML("I");
-                                DML_dtl("I", id, combination_id, des, deb.Replace(",", "").Replace(".00", ""), cred.Replace(",", "").Replace(".00", ""), ddl_ledger.SelectedValue);
+                                if (!diverrmessage.Visible)
+                                    DML_dtl("I", id, combination_id, des, deb.Replace(",", "").Replace(".00", ""), cred.Replace(",", "").Replace(".00", ""), ddl_ledger.SelectedValue);
                                 GetAllDtl();
-                                divmessage.Visible = true;
+                                divmessage.Visible = !diverrmessage.Visible;
                                 lbl_msg.Text = Global.save_msg;
-                                diverrmessage.Visible = false;
-                                lbl_err_msg.Text = "";
-                                btn_save.Enabled = false;
+                                btn_save.Enabled = diverrmessage.Visible;
 
                             }
                             else if (des == "")
@@ -458,13 +458,12 @@ namespace HRMS
                             if (id == "" && des != "" && Convert.ToDecimal(txt_cr.Text) > 0 && Convert.ToDecimal(txt_dr.Text) > 0)
                             {
                                 DML("U");
-                                DML_dtl("I", id, combination_id, des, deb.Replace(",", "").Replace(".00", ""), cred.Replace(",", "").Replace(".00", ""), ddl_ledger.SelectedValue);
+                                if (!diverrmessage.Visible)
+                                    DML_dtl("I", id, combination_id, des, deb.Replace(",", "").Replace(".00", ""), cred.Replace(",", "").Replace(".00", ""), ddl_ledger.SelectedValue);
                                 GetAllDtl();
-                                divmessage.Visible = true;
+                                divmessage.Visible = !diverrmessage.Visible;
                                 lbl_msg.Text = Global.save_msg;
-                                diverrmessage.Visible = false;
-                                lbl_err_msg.Text = "";
-                                btn_save.Enabled = false;
+                                btn_save.Enabled = diverrmessage.Visible;
 
                             }
                             else if (deb != "" && cred != "" && des == "")
