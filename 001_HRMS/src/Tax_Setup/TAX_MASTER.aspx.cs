@@ -254,16 +254,17 @@ namespace HRMS.Tax_Setup
             {
                 // An empty hid_tax means the header has not been saved yet, so the save is an
                 // insert.
+                diverrmessage.Visible = false;
                 if (hid_tax.Value == "")
                 {
                     DML("I");
-                    divmessage.Visible = true;
+                    divmessage.Visible = !diverrmessage.Visible;
                     lbl_msg.Text = Global.save_msg;
                 }
                 else if (hid_tax.Value != "")
                 {
                     DML("U");
-                    divmessage.Visible = true;
+                    divmessage.Visible = !diverrmessage.Visible;
                     lbl_msg.Text = Global.update_msg;
                 }
                 // Undoes the date conversion done in DML, so the fields show day-month-year again
@@ -300,6 +301,7 @@ namespace HRMS.Tax_Setup
         {
             try
             {
+                diverrmessage.Visible = false;
                 foreach (GridViewRow g in GridView1.Rows)
                 {
                     string id = (g.FindControl("hid_tax_dtl") as HiddenField).Value;
@@ -316,14 +318,14 @@ namespace HRMS.Tax_Setup
                     if (id == "" && frm_amt != "" && to_amt != "")
                     {
                         DML_DETAIL("I", id, frm_amt, to_amt, per, fix_amt, frm_date, to_date);
-                        divmessage.Visible = true;
+                        divmessage.Visible = !diverrmessage.Visible;
                         lbl_msg.Text = Global.save_msg;
                         GetDetail();
                     }
                     else if (id != "" && frm_amt != "" && to_amt != "")
                     {
                         DML_DETAIL("U", id, frm_amt, to_amt, per, fix_amt, frm_date, to_date);
-                        divmessage.Visible = true;
+                        divmessage.Visible = !diverrmessage.Visible;
                         lbl_msg.Text = Global.update_msg;
                         GetDetail();
                     }
