@@ -127,6 +127,7 @@ namespace HRMS
         {
             try
             {
+            diverrmessage.Visible = false;
             if (hid_conv_type.Value == "")
             {
                 
@@ -146,7 +147,7 @@ namespace HRMS
                 else
                 {
                     dml("I");
-                    divmessage.Visible = true;
+                    divmessage.Visible = !diverrmessage.Visible;
                     lbl_msg.Text = Global.save_msg;
                     return;
                 }
@@ -156,7 +157,7 @@ namespace HRMS
             else if (hid_conv_type.Value != "")
             {
                 dml("U");
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
                 lbl_msg.Text = Global.update_msg; 
             }
 
