@@ -67,12 +67,13 @@ namespace HRMS
         {
             try
             {
+                diverrorMessage.Visible = false;
                 if (string.IsNullOrEmpty(hid_ELEMENT_LINK_ID.Value))
                 {
                     DML_Costing("I");
                     DML("I");
                     bindDetailGrid();
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.save_msg;
                 }
                 else if (!string.IsNullOrEmpty(hid_ELEMENT_LINK_ID.Value))
@@ -86,7 +87,7 @@ namespace HRMS
                         DML_Costing("U");
                     }
                     DML("U");
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.update_msg;
                 }
             }
