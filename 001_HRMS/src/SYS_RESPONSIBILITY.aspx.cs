@@ -62,17 +62,18 @@ namespace HRMS
         {
             try
             {
+                diverrorMessage.Visible = false;
                 // An empty hidden id means the record has not been saved yet.
                 if (string.IsNullOrEmpty(hid_RESP_ID.Value))
                 {
                     DML("I");
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.save_msg;
                 }
                 else if (!string.IsNullOrEmpty(hid_RESP_ID.Value))
                 {
                     DML("U");
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.update_msg;
                 }
             }
