@@ -93,16 +93,17 @@ namespace HRMS.HR.Organization_Hierarchy
 
         protected void btn_save_Click(object sender, EventArgs e)
         {
+            diverrmessage.Visible = false;
             if (hid_org_hierarchy.Value == "")
             {
                 DML("I");
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
                 lbl_msg.Text = Global.save_msg;
             }
             else if (hid_org_hierarchy.Value != "")
             {
                 DML("U");
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
                 lbl_msg.Text = Global.update_msg;
             }
         }
