@@ -164,11 +164,12 @@ namespace HRMS
             try
             {
                 
+                diverrorMessage.Visible = false;
                 if (string.IsNullOrEmpty(hid_BRANCH_ID.Value))
                 {
                     
                     DML("I");
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.save_msg;
                     get_all();
                 }
@@ -176,7 +177,7 @@ namespace HRMS
                 {
                     
                     DML("U");
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.update_msg;
                     get_all();
 
