@@ -47,6 +47,7 @@ namespace HRMS
         {
             try
             {
+                diverrorMessage.Visible = false;
                 for (int i = 0; i < rpt_inputEntries.Items.Count; i++)
                 {
                     string ELEMENT_ENTRY_VALUE_ID = ((HiddenField)rpt_inputEntries.Items[i].FindControl("hid_ELEMENT_ENTRY_VALUE_ID")).Value.ToString();
@@ -62,7 +63,7 @@ namespace HRMS
                         DML("U", ELEMENT_ENTRY_VALUE_ID, INPUT_VALUE_ID, SCREEN_ENTRY_VALUE);
                     }
                 }
-                divMessage.Visible = true;
+                divMessage.Visible = !diverrorMessage.Visible;
                 lblMessage.Text = Global.save_msg;
             }
             catch (Exception ex)
