@@ -103,16 +103,17 @@ public class WF_ : System.Web.UI.Page
     {
         try
         {
+            diverrmessage.Visible = false;
             if (hid_line_id.Value == "")
             {
                 DML("I");
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
                 lbl_msg.Text = Global.save_msg;
             }
             else if (hid_line_id.Value != "")
             {
                 DML("U");
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
                 lbl_msg.Text = Global.update_msg;
             }
 
