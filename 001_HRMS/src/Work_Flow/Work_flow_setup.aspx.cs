@@ -130,10 +130,11 @@ public class Work_flow_setup : System.Web.UI.Page
     {
         try
         {
+            diverrmessage.Visible = false;
             if (hid_header_id.Value == "")
             {
                 dml("I");
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
                 lbl_msg.Text = Global.save_msg;
 
             }
