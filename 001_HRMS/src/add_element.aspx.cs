@@ -157,6 +157,8 @@ namespace HRMS
             }
             catch (Exception ex)
             {
+                diverrorMessage.Visible = true;
+                lblerrorMessage.Text = "Application Error :" + ex.Message;
             }
         }
 
@@ -293,18 +295,19 @@ namespace HRMS
         {
             try
             {
+                diverrorMessage.Visible = false;
                 if (hid_element_entry_id.Value == "")
                 {
                     DML("I");
                     Get_Elements();
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.save_msg;
                 }
                 else if (hid_element_entry_id.Value != "")
                 {
                     DML("U");
                     Get_Elements();
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.update_msg;
                 }
             }
@@ -317,6 +320,7 @@ namespace HRMS
         {
             try
             {
+                this.diverrorMessage.Visible = false;
                 for (int i = 0; i < this.rpt_inputEntries.Items.Count; i++)
                 {
                     string element_entry_value_id = ((HiddenField)rpt_inputEntries.Items[i].FindControl("hid_ELEMENT_ENTRY_VALUE_ID")).Value.ToString();
@@ -331,7 +335,7 @@ namespace HRMS
                         DML_Input_Values("U", element_entry_value_id, input_value_id, SCREEN_ENTRY_VALUE);
                     }
                 }
-                this.divMessage.Visible = true;
+                this.divMessage.Visible = !this.diverrorMessage.Visible;
                 this.lblMessage.Text = Global.save_msg;
             }
             catch (Exception ex)
