@@ -87,16 +87,17 @@ namespace HRMS
             {
                 // Insert when no bank id is held yet, update otherwise; DML writes the returned id
                 // back into hid_BANK_ID, so a second save after an insert becomes an update.
+                diverrorMessage.Visible = false;
                 if (String.IsNullOrEmpty(hid_BANK_ID.Value))
                 {
                     DML("I");
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.save_msg;
                 }
                 else if (!String.IsNullOrEmpty(hid_BANK_ID.Value))
                 {
                     DML("U");
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.update_msg;
                 }
                 // DML converted the dates to year-month-day for the procedure; convert them back
@@ -174,7 +175,7 @@ namespace HRMS
 
         /// <summary>
         /// Sends an insert ("I") or update ("U") of the bank header to Sp_DML_PER_BANKS. Errors are
-        /// shown on the page and not rethrown, so the caller still shows its success message.
+        /// shown on the page and not rethrown; the caller shows success only while the error box is hidden.
         /// </summary>
         private void DML(string DML_Type)
         {
