@@ -307,9 +307,11 @@ namespace Portal.Tests
         [Fact]
         public void Bulk_increment_raises_the_basic_salary_by_the_grade_slab_from_the_anniversary()
         {
-            var (browser, page) = Open("/EmployeeListForBulkInc.aspx");
+            // the working date is set before the page is opened, as the page lists on load the joiners of the working date's
+            // month (another month's joiner whose grade has several slabs would fail its SQL)
+            var (browser, home) = Open("/HR/Dashboard/AdminDashboard.aspx");
             // the seeded E401 joined in July on grade G1 (increment 1500): listed when the working date is in July
-            var july = browser.Post(page, "btn_submit", ("txt_effective_date", "01-07-2025"));
+            var july = browser.Post(home, "btn_submit", ("txt_effective_date", "01-07-2025"));
             var row = new Regex("<td>E401</td><td>Tariq Khan</td><td>Grade 1</td><td>01-07-2019</td><td>09-03-1985</td><td>1</td><td>1</td><td>(\\d+)</td><td>01-07-2020</td>");
             var list = browser.Get("/EmployeeListForBulkInc.aspx");
             decimal before = decimal.Parse(row.Match(list.Html).Groups[1].Value);
