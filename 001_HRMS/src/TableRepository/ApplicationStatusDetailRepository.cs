@@ -194,17 +194,20 @@ namespace HRMS.TableRepository
                 }
 
 
-                // Both date bounds are bound as soon as either one is given; the missing one
-                // becomes the empty string, so for example fromDate "2020-01-01" with no ToDate
-                // compares against '' and matches nothing.
-                if(!string.IsNullOrEmpty(fromDate)||!string.IsNullOrEmpty(ToDate))
+                // Each date bound is applied only when it is given, so a one-sided range
+                // filters on that side alone.
+                if(!string.IsNullOrEmpty(fromDate))
                 {
                     // AppDate is read as dd/MM/yyyy text and reordered to yyyy-MM-dd for DATE(),
                     // e.g. "05/03/2021" becomes 2021-03-05. The bounds must therefore be passed as
                     // yyyy-MM-dd to compare correctly.
-                    qry += " And DATE(substr(AppDate, 7, 4) || '-' || substr(AppDate, 4, 2) || '-' || substr(AppDate, 1, 2)) between ? and ? ";
-                    args.Add(fromDate ?? string.Empty);
-                    args.Add(ToDate ?? string.Empty);
+                    qry += " And DATE(substr(AppDate, 7, 4) || '-' || substr(AppDate, 4, 2) || '-' || substr(AppDate, 1, 2)) >= ? ";
+                    args.Add(fromDate);
+                }
+                if(!string.IsNullOrEmpty(ToDate))
+                {
+                    qry += " And DATE(substr(AppDate, 7, 4) || '-' || substr(AppDate, 4, 2) || '-' || substr(AppDate, 1, 2)) <= ? ";
+                    args.Add(ToDate);
                 }
 
                 if (!string.IsNullOrEmpty(AppType))
