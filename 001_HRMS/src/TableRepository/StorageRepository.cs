@@ -218,21 +218,23 @@ namespace HRMS.TableRepository
         }
 
         /// <summary>
-        /// Every column not set here is null in the object passed to Update, so the name, photo and
-        /// other stored fields are cleared. Errors are not caught.
+        /// Only the leave columns of the stored row with this EmpCode are changed; other stored
+        /// fields are kept. Errors are not caught.
         /// </summary>
         public void UpdateLeave(ServiceClasses.ServiceClasses.Profile objProfile)
         {
-            dbConn.Update(new StorageList
+            var row = dbConn.Query<StorageList>("select * from StorageList Where EmpCode=?", objProfile.EmpCode).FirstOrDefault();
+            if (row == null)
             {
-                EmpCode = objProfile.EmpCode,
-                SLBalance = objProfile.SLBalance,
-                COFFBalance = objProfile.COFFBalance,
-                CLBalance = objProfile.CLBalance,
-                PLBalance = objProfile.PLBalance,
-                LeaveType = objProfile.LeaveType,
-                LeaveBalance = objProfile.LeaveBalance
-            });
+                return;
+            }
+            row.SLBalance = objProfile.SLBalance;
+            row.COFFBalance = objProfile.COFFBalance;
+            row.CLBalance = objProfile.CLBalance;
+            row.PLBalance = objProfile.PLBalance;
+            row.LeaveType = objProfile.LeaveType;
+            row.LeaveBalance = objProfile.LeaveBalance;
+            dbConn.Update(row);
         }
 
         /// <summary>
@@ -267,9 +269,8 @@ namespace HRMS.TableRepository
                 if(totalCountData > 0)
                 {
                     var editProfileData = new StorageList();
-                        // Edits the first cached row whatever its EmpCode; the code only checks
-                        // that some row matches EmpCd.
-                        editProfileData = listStorageListData.ElementAt(0);
+                        // Edits the first cached row whose EmpCode matches EmpCd.
+                        editProfileData = listStorageListData.First(a => a.EmpCode == objUpdateProfile.EmpCd);
 
                         editProfileData.Photo = pic;
                         dbConn.Update(editProfileData);
