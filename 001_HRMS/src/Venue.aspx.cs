@@ -92,6 +92,7 @@ namespace HRMS
             }
             txt_dt_frm.Text = Global.YMDtoDMY(txt_dt_frm.Text);
             txt_dt_to.Text = Global.YMDtoDMY(txt_dt_to.Text);
+            GetVenue();
         }
         protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
         {
@@ -99,8 +100,8 @@ namespace HRMS
             if (e.CommandName == "gedit")
             {
                hid_venue.Value = row.Cells[0].Text;
-               txt_name.Text = row.Cells[1].Text.Replace("&nbsp;", "");
-               txt_address.Text = row.Cells[2].Text.Replace("&nbsp;", "");
+               txt_name.Text = HttpUtility.HtmlDecode(row.Cells[1].Text.Replace("&nbsp;", ""));
+               txt_address.Text = HttpUtility.HtmlDecode(row.Cells[2].Text.Replace("&nbsp;", ""));
                ddl_city.SelectedValue = row.Cells[4].Text.Replace("&nbsp;", "");
                txt_dt_frm.Text = row.Cells[5].Text.Replace("&nbsp;", "");
                txt_dt_to.Text = row.Cells[6].Text.Replace("&nbsp;", "");
