@@ -654,7 +654,8 @@ namespace HRMS.View.Attendance
             var navStack = Navigation.NavigationStack;
             if (navStack[navStack.Count - 1].GetType() != typeof(AttendanceDetails))
             {
-                var result = (sender as ListView).SelectedItem as LstAttendanceDtlDA;
+                // The row tapped: the ItemSelected handler has already cleared SelectedItem.
+                var result = e.Item as LstAttendanceDtlDA;
 
                 if (result != null)
                 {
