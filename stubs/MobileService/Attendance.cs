@@ -282,7 +282,7 @@ public static class Attendance
             }
         });
 
-        // The attendance time the app sends after each punch (AttnedTime: dd/MM/yyyy hh:mm:ss) is kept.
+        // The attendance time the app sends after each punch (AttnedTime: dd/MM/yyyy HH:mm:ss) is kept.
         svc.MapPost("/PostAutoAttndDtlObvivia", async (HttpRequest r) =>
         {
             var req = await Api.Body<AutoAttendance>(r);

@@ -142,11 +142,11 @@ namespace HRMS.View.Attendance
                             totalAllApplications = Convert.ToInt32(leaveapplication.TotalCount);
 
                             // Only the first page sets the button state, because the newest record
-                            // is its first element. A newest Type containing "Out" means the next
-                            // action is check-in.
+                            // is its first element. A newest non-empty Type containing "Out" means
+                            // the next action is check-in.
                             if (index == 1)
                             {
-                                if (Convert.ToString(leaveapplication.LstODCheckIODtl.ElementAt(0).Type).Contains("Out"))
+                                if (Convert.ToString(leaveapplication.LstODCheckIODtl.Where(a => a.Type != "").ElementAt(0).Type).Contains("Out"))
                                 {
                                     btninout.Text = str_checkin;
                                     lbl_time.Text = "";
@@ -357,7 +357,7 @@ namespace HRMS.View.Attendance
                 string requestJson = JsonConvert.SerializeObject(new PostAutoAttndDtlObvivia()
                 {
                     EmpCd = App.MyEmployeeId,
-                    AttnedTime = DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss"),
+                    AttnedTime = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"),
                 });
                 RootObjectPostAutoAttndDtlObvivia RootObject = await GetResponseFromWebService.GetResponsePostData<RootObjectPostAutoAttndDtlObvivia>(ServiceURL.PostAutoAttndDtlObvivia, requestJson);
             }
