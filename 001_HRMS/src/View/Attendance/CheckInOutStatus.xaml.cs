@@ -132,7 +132,8 @@ namespace HRMS.View.Attendance
                                     Track_DateTime = objCheck.LstODCheckIODtl[i].Track_DateTime,
                                     Type = objCheck.LstODCheckIODtl[i].Type,
                                     SiteDetail = objCheck.LstODCheckIODtl[i].SiteDetail,
-                                    SiteId = objCheck.LstODCheckIODtl[i].SiteId
+                                    SiteId = objCheck.LstODCheckIODtl[i].SiteId,
+                                    Remarks = objCheck.LstODCheckIODtl[i].Remarks
                                 };
                                 // A record with an empty Type hides both the status caption and
                                 // its value in the cell.
@@ -144,7 +145,7 @@ namespace HRMS.View.Attendance
                                 {
                                     obj.Visibility = true;
                                 }
-                                if (obj.Remarks == "")
+                                if (string.IsNullOrEmpty(obj.Remarks))
                                 {
                                     obj.RemarkVisible = false;
                                 }
@@ -344,8 +345,9 @@ namespace HRMS.View.Attendance
                                         }
                                         else
                                         {
-                                            // When offline, the page number has already been
-                                            // raised even though nothing was loaded.
+                                            // When offline, nothing was loaded, so the page
+                                            // number is set back.
+                                            index--;
                                             await DisplayAlert(AppResources.LAlert, AppResources.LInternetConnection, AppResources.LOK);
                                         }
                                     }
