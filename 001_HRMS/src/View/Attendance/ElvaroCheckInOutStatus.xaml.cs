@@ -200,7 +200,10 @@ namespace HRMS.View.Attendance
                                     Indicatior.IsRunning = false;
                                 }
                                 else
+                                {
+                                    index = index - 1;
                                     await DisplayAlert(AppResources.LAlert, AppResources.LInternetConnection, AppResources.LOK);
+                                }
                             }
                         }
                 }
