@@ -6,6 +6,7 @@ using Newtonsoft.Json;
 using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -96,6 +97,7 @@ namespace HRMS.View.Attendance
 
             // Index 0 is a placeholder. Validation rejects index 0 and -1, and the text at the
             // selected index is what gets posted as Flag.
+            Pckrflags.Items.Clear();
             Pckrflags.Items.Add("Select Flag");
             Pckrflags.Items.Add("Productive");
             Pckrflags.Items.Add("Non - Productive");
@@ -112,6 +114,7 @@ namespace HRMS.View.Attendance
 
                 PckrActivityType.SelectedIndexChanged += PckrActivityType_SelectedIndexChanged;
 
+                PckrSelfActivity.Items.Clear();
                 PckrSelfActivity.SelectedIndexChanged += PckrSelfActivity_SelectedIndexChanged;
 
                 PckrSelfActivity.IsEnabled = true;
@@ -172,23 +175,11 @@ namespace HRMS.View.Attendance
                 TimePckrFromTime.Time = time1;
                 // Recomputes the hours whenever either time changes. The handlers are attached
                 // after the stored times are set, so preloading does not trigger a recalculation.
-                TimePckrFromTime.PropertyChanged += (sender, e) =>
-                {
-                    if (e.PropertyName == TimePicker.TimeProperty.PropertyName)
-                    {
-                        Time_diff();
-                    }
-                };
+                TimePckrFromTime.PropertyChanged += TimePicker_PropertyChanged;
 
                 TimeSpan time2 = TimeSpan.Parse(objForLstTimeSheetDtl.ToTime);
                 TimePckrToTime.Time = time2;
-                TimePckrToTime.PropertyChanged += (sender, e) =>
-                {
-                    if (e.PropertyName == TimePicker.TimeProperty.PropertyName)
-                    {
-                        Time_diff();
-                    }
-                };
+                TimePckrToTime.PropertyChanged += TimePicker_PropertyChanged;
 
                 // Shows the stored hours as they are instead of recomputing them, and seeds
                 // Final_Working_Hours so an unchanged entry passes validation.
@@ -229,21 +220,9 @@ namespace HRMS.View.Attendance
 
                 Pckrflags.SelectedIndex = -1;
 
-                TimePckrFromTime.PropertyChanged += (sender, e) =>
-                {
-                    if (e.PropertyName == TimePicker.TimeProperty.PropertyName)
-                    {
-                        Time_diff();
-                    }
-                };
+                TimePckrFromTime.PropertyChanged += TimePicker_PropertyChanged;
 
-                TimePckrToTime.PropertyChanged += (sender, e) =>
-                {
-                    if (e.PropertyName == TimePicker.TimeProperty.PropertyName)
-                    {
-                        Time_diff();
-                    }
-                };
+                TimePckrToTime.PropertyChanged += TimePicker_PropertyChanged;
 
                 lblTotalWorkingHours.Text = Final_Working_Hours = "00:00";
 
@@ -262,6 +241,17 @@ namespace HRMS.View.Attendance
 
             btnTimeSheetEntrysave.Clicked -= BtnTimeSheetEntrysave_Clicked;
             btnTimeSheetEntrycancel.Clicked -= BtnTimeSheetEntrycancel_Clicked;
+
+            TimePckrFromTime.PropertyChanged -= TimePicker_PropertyChanged;
+            TimePckrToTime.PropertyChanged -= TimePicker_PropertyChanged;
+        }
+
+        private void TimePicker_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == TimePicker.TimeProperty.PropertyName)
+            {
+                Time_diff();
+            }
         }
       
         /// <summary>
@@ -287,6 +277,7 @@ namespace HRMS.View.Attendance
                             DicObjActivityType.Add(item.Value, item.Text);
                         }
                         
+                        PckrActivityType.Items.Clear();
                         foreach (var item in DicObjActivityType.Values)
                         {
                             PckrActivityType.Items.Add(item);
@@ -601,6 +592,8 @@ namespace HRMS.View.Attendance
 
                 OpFlag = "I";
                 pdailyId = "0";
+                PickedActivityType = string.Empty;
+                PickedSelfActivity = string.Empty;
             }
             catch (Exception ex)
             {
@@ -623,7 +616,7 @@ namespace HRMS.View.Attendance
                 txtboxReason.IsEnabled = VisibilityFlag;
                 btnTimeSheetEntrycancel.IsEnabled = VisibilityFlag;
                 btnTimeSheetEntrysave.IsEnabled = VisibilityFlag;
-                DatePickerDate.IsEnabled = VisibilityFlag;
+                DatePickerDate.IsEnabled = VisibilityFlag && OpFlag != "U";
 
                 if (VisibilityFlag)
                 {
