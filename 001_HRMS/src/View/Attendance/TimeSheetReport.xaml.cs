@@ -181,14 +181,19 @@ namespace HRMS.View.Attendance
                 }
                 else
                 {
-                    // Only a null response counts as a server error; exceptions thrown by the call
-                    // are caught below and only logged.
+                    // A null response (a network or deserialization failure) is a server error;
+                    // the previous day's entries are hidden, as they are on an exception below.
+                    lstTimeSheetRecordList.IsVisible = false;
+                    stkForNoRecordFound.IsVisible = true;
                     await DisplayAlert(AppResource.AppResources.LError, AppResource.AppResources.LServerError, "OK");
                 }
             }
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                lstTimeSheetRecordList.IsVisible = false;
+                stkForNoRecordFound.IsVisible = true;
+                await DisplayAlert(AppResource.AppResources.LError, AppResource.AppResources.LServerError, "OK");
             }
         }
 
