@@ -176,6 +176,7 @@ namespace HRMS.View.CYROFEN
                                             catch (Exception Ex)
                                             {
                                                 Console.WriteLine(Ex.Message);
+                                                return;
                                             }
                                         }
 
