@@ -32,7 +32,7 @@ namespace HRMS.View.CYROFEN
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CYROFENCheckInOut : ContentPage
     {
-        private List<CYROFEN_jj_latest_Result1> mLastestData;
+        private List<CYROFEN_jj_latest_Result1> mLastestData = new List<CYROFEN_jj_latest_Result1>();
         private List<CYROFEN_jj_latest_Result1> mData;
 
         private List<CYROFEN_Define_Site> mSiteNameList;
@@ -378,8 +378,8 @@ namespace HRMS.View.CYROFEN
                 {
                     // Convert.ToInt16 rounds to the nearest integer, with halves going to even.
                     // For example, 149.6 becomes 150, so it passes only if SiteLocDistance is at
-                    // least 150.
-                    if (CYROFENScanner.SiteLocDistance >= Convert.ToInt16(dbldistance))
+                    // least 150. Distances beyond the short range count as out of range.
+                    if (Math.Round(dbldistance) <= short.MaxValue && CYROFENScanner.SiteLocDistance >= Convert.ToInt16(dbldistance))
                     {
                         SelectLocLat = pos.Latitude.ToString();
                         SelectLocLong = pos.Longitude.ToString();
@@ -451,13 +451,12 @@ namespace HRMS.View.CYROFEN
 
                         // More than 13 hours between the record's CreatedDate and now closes the
                         // shift with a fixed end time, CYROFENCheckOut2. That time is appended to the
-                        // first 10 characters of date1.ToString(), which uses the current culture
-                        // and not en-us.
+                        // first 10 characters of date1 formatted as "yyy-MM-dd HH:mm:ss" with en-us.
                         if (totalTime > 13)
                         {
 
                             var length = 10;
-                            var result = date1.ToString().Substring(0, Math.Min(date1.ToString().Length, length));
+                            var result = date1.ToString("yyy-MM-dd HH:mm:ss", culture).Substring(0, Math.Min(date1.ToString("yyy-MM-dd HH:mm:ss", culture).Length, length));
                             endTime = result + (CYROFENCheckInOutENT.CYROFENCheckOut2);
                         }
                         else
@@ -765,7 +764,7 @@ namespace HRMS.View.CYROFEN
 
             // CheckInOutFn is async void, so this await finishes at its first internal await. The
             // busy state is reset inside CheckInOutFn and not here.
-            await Task.Run(() => CheckInOutFn());
+            await Device.InvokeOnMainThreadAsync(() => CheckInOutFn());
 
 
         }
