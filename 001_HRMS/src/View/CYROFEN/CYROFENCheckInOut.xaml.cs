@@ -177,10 +177,9 @@ namespace HRMS.View.CYROFEN
                             {
                                 // Index 1 is the newest-first page: if the latest entry is a
                                 // check-out (its Type contains "Out"), the next action is a
-                                // check-in. An empty list makes ElementAt(0) throw, and the catch
-                                // at the end of the method swallows it, so the page then never
-                                // binds.
-                                if (Convert.ToString(lstTimesheetResult.LstODCheckIODtl.ElementAt(0).Type).Contains("Out"))
+                                // check-in. An empty list also means the next action is a
+                                // check-in.
+                                if (!lstTimesheetResult.LstODCheckIODtl.Any() || Convert.ToString(lstTimesheetResult.LstODCheckIODtl.ElementAt(0).Type).Contains("Out"))
                                 {
                                     //CheckIn
                                     btninout.Text = str_checkin;
@@ -404,9 +403,8 @@ namespace HRMS.View.CYROFEN
             try
             {
                 string ApiUrl = ServiceURL.PostAutoAttndDtlObvivia;
-                // "hh" here is a 12-hour clock with no AM/PM marker, unlike the "HH" format parsed
-                // above.
-                var myData = JsonConvert.SerializeObject(new PostAutoAttndDtlObvivia() { EmpCd = App.MyEmployeeId, AttnedTime = System.DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss") });
+                // "HH" here is a 24-hour clock, the same as the "HH" format parsed above.
+                var myData = JsonConvert.SerializeObject(new PostAutoAttndDtlObvivia() { EmpCd = App.MyEmployeeId, AttnedTime = System.DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") });
                 await GetResponseFromWebService.GetResponsePostData<RootObjectPostAutoAttndDtlObvivia>(ApiUrl, myData);
             }
             catch (Exception ex)
