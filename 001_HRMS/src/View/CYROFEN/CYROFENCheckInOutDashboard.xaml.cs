@@ -201,8 +201,11 @@ namespace HRMS.View.CYROFEN
                         if (result.Flag == true)
                         {
 //Remove old database for Refresh                            
-                            repoCheckInOutDtl.RemoveFilteredCheckInOutRptInner(date);
-                            repoCheckInOutDtl.RemoveFilteredCheckInOutRptOuter(date);
+                            if (index == 1)
+                            {
+                                repoCheckInOutDtl.RemoveFilteredCheckInOutRptInner(date);
+                                repoCheckInOutDtl.RemoveFilteredCheckInOutRptOuter(date);
+                            }
 
                             Indicatior.IsRunning = true;
                             NoRecordFound.IsVisible = false;
@@ -213,7 +216,10 @@ namespace HRMS.View.CYROFEN
                             // off loading more rows.
                             totalEmpCount = Convert.ToInt32(result.TotalCount);
 
-                            ObjlstAllEmpCheckInOut = new List<LstCheckInCheckOuter>();
+                            if (index == 1)
+                            {
+                                ObjlstAllEmpCheckInOut = new List<LstCheckInCheckOuter>();
+                            }
 
                             var empCheckInOut = new LstCheckInCheckOuter();
 
@@ -318,6 +324,7 @@ namespace HRMS.View.CYROFEN
                             // the same list shows CheckInOutRptOuter rows, so handlers cast by
                             // connection state.
                             this.BindingContext = ObjlstAllEmpCheckInOut;
+                            lstGetEmpChkData.ItemsSource = null;
                             lstGetEmpChkData.ItemsSource = ObjlstAllEmpCheckInOut;
                             Indicatior.IsRunning = false;
                             AbsMain.IsVisible = true;
@@ -342,6 +349,7 @@ namespace HRMS.View.CYROFEN
                         await DisplayAlert(AppResources.LMessage, AppResources.LServerError, AppResources.LOK);
                     }
 
+                    btnSearch.IsEnabled = result != null;
                     Indicatior.IsRunning = false;
 
                 }
