@@ -76,7 +76,7 @@ namespace HRMS.View.CYROFEN
                             Distance.FromMiles(750)));
 
             // Both the live and the stored check-in/out constructors use page 1, so
-            // GetPinLocations picks the list by connection state, not by which constructor ran.
+            // GetPinLocations picks the list by connection state and by whether a stored record was given.
             page = 1;
         }
 
@@ -190,7 +190,7 @@ namespace HRMS.View.CYROFEN
         {
             try
             {
-                if (App.CheckInternetConnection())
+                if (App.CheckInternetConnection() && offLineOuter.Count == 0)
                 {
                     // Online, page 1 reads item[0], which only the LstCheckInCheckOuter
                     // constructor fills.
@@ -215,8 +215,8 @@ namespace HRMS.View.CYROFEN
                 }
                 else
                 {
-                    // Offline, page 1 reads offLineOuter[0], which only the CheckInOutRptOuter
-                    // constructor fills.
+                    // Offline, or with a stored record, page 1 reads offLineOuter[0], which only the
+                    // CheckInOutRptOuter constructor fills.
                     if (page == 1)
                     {
                         myMap.MoveToRegion(MapSpan.FromCenterAndRadius(
