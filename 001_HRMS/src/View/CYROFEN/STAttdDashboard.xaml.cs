@@ -62,9 +62,9 @@ namespace HRMS.View.CYROFEN
             this.Title = item.Emp_Nm;
             data = item.lstCheckInCheckInner;
             // The first and last CheckID mark which rows get the green and red pins; an empty list
-            // makes FirstOrDefault return null and this line throws.
-            checkInImg = data.FirstOrDefault().CheckID;
-            checkOutImg = data.LastOrDefault().CheckID;
+            // leaves both null.
+            checkInImg = data.FirstOrDefault()?.CheckID;
+            checkOutImg = data.LastOrDefault()?.CheckID;
             myMap.Pins.Clear();
             customPins = new List<CustomPin>();
             foreach (var itm in data)
@@ -102,8 +102,8 @@ namespace HRMS.View.CYROFEN
 
             List<Tables.CheckInOutRptInner> Inner = new List<Tables.CheckInOutRptInner>();
             Innerdata = repoCheckInOutDtl.GetFilteredCheckInOutRptInner(OuterItem[0].TrackDate, OuterItem[0].EmpCd);
-            checkInImg = Innerdata.FirstOrDefault().CheckID;
-            checkOutImg = Innerdata.LastOrDefault().CheckID;
+            checkInImg = Innerdata.FirstOrDefault()?.CheckID;
+            checkOutImg = Innerdata.LastOrDefault()?.CheckID;
             myMap.Pins.Clear();
             customPins = new List<CustomPin>();
             foreach (var itm in Innerdata)
@@ -149,10 +149,9 @@ namespace HRMS.View.CYROFEN
         {
             try
             {
-                // The branch is picked by the connection state at appearance time, not by which
-                // constructor ran; a page built from stored rows and then shown online reads the
-                // static data list instead.
-                if (App.CheckInternetConnection())
+                // A page built from stored rows always reads Innerdata; otherwise the branch is
+                // picked by the connection state at appearance time.
+                if (repoCheckInOutDtl == null && App.CheckInternetConnection())
                 {
                     Indicatior.IsRunning = true;
                     ServiceClasses_.LstCheckInCheckInner _newLst = new ServiceClasses_.LstCheckInCheckInner();
@@ -330,7 +329,7 @@ namespace HRMS.View.CYROFEN
         private void GetPinLocations()
         {
             try {
-                if (App.CheckInternetConnection())
+                if (repoCheckInOutDtl == null && App.CheckInternetConnection())
                 {
                     Indicatior.IsRunning = true;
                     // Zooms to a 5 mile radius around the first entry; an empty list throws here,
@@ -355,7 +354,7 @@ namespace HRMS.View.CYROFEN
         {
             try
             {
-                if (App.CheckInternetConnection())
+                if (repoCheckInOutDtl == null && App.CheckInternetConnection())
                 {
                     if (e.SelectedItem == null)
                     {
