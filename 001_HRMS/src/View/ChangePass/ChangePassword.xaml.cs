@@ -143,6 +143,7 @@ namespace HRMS.View.ChangePass
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                await DisplayAlert(AppResources.LAlert, AppResources.LNotResponding, AppResources.LOK);
             }
         }
          
