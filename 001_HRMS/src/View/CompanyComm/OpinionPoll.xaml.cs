@@ -42,6 +42,10 @@ namespace HRMS.View.CompanyComm
             {
                 AbsListView.IsVisible = false;
             }
+            else
+            {
+                AbsListView.IsVisible = true;
+            }
            
             // flag keeps the poll from loading again each time the page reappears. It is set only
             // after a load while online, so a page opened offline tries again on its next
@@ -200,6 +204,8 @@ namespace HRMS.View.CompanyComm
                                 Dictionary<string, double> review = new Dictionary<string, double>();
                                 for (int i = 0; i < OpirevArr.Count(); i++)
                                 {
+                                    if (string.IsNullOrEmpty(keyWords[i]))
+                                        continue;
                                     String[] arrData = OpirevArr[i].Split('-');
                                     // Each segment must hold a '-' with the percentage after it,
                                     // and segment i belongs to option i (Option1 to Option5), so
