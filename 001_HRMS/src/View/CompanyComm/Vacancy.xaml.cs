@@ -40,7 +40,6 @@ namespace HRMS.View.CompanyComm
                     actIndicator2.IsRunning = true;
                     await CallWebService();
                     actIndicator2.IsRunning = false;
-                    flag = 1;
                 }
                 else
                 {
@@ -131,6 +130,7 @@ namespace HRMS.View.CompanyComm
                         lstVacancyList.IsVisible = false;
                         stkForNoRecordFound.IsVisible = true;
                     }
+                    flag = 1;
                 }
                 else
                 {
