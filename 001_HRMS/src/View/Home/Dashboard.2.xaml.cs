@@ -88,9 +88,9 @@ namespace HRMS.View.Home
                             GrdactIndicatorForUserProfile.IsVisible = false;
                             btnApplyForLeave.IsVisible = true;
                             GrdForUserProfile.IsVisible = true;
-                            // Only LRptto fetches the approval list on this path. Every other role
+                            // LRptto and LHOD fetch the approval list on this path. Every other role
                             // gets its own leave applications.
-                            if (App.Role_Id == AppResources.LRptto)
+                            if (App.Role_Id == AppResources.LRptto || App.Role_Id == AppResources.LHOD)
                             {
                                 await CallGetServiceForGetApplicationData("LA");
 
@@ -371,9 +371,10 @@ namespace HRMS.View.Home
                 }
               
                 // This runs on every appearance, online or offline, and outside the once-only
-                // guard.
+                // guard: the panel is added once, and its favourites are read again each time.
                 Favstk.Padding = -5;
-                Favstk.Children.Add(itm._layout);
+                if (!Favstk.Children.Contains(itm._layout))
+                    Favstk.Children.Add(itm._layout);
                 itm.CreatePanel();
                 itm.BindItemTemplate(Enums.Favorite.FavoriteListItems.ToString(), this);
                 // Clearing the selection right away means tapping the same row again raises the
