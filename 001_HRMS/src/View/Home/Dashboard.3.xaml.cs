@@ -514,7 +514,7 @@ namespace HRMS.View.Home
                                 // The condition here is the reverse of
                                 // CallWebServiceForUserProfile. A token is fetched only when none
                                 // is stored and App._DeviceToken is non-empty. In every other case
-                                // an empty DeviceTokenURL is saved.
+                                // the stored DeviceTokenURL is saved again.
                                 if (string.IsNullOrEmpty(App.repoStorage.GetAllData()[0].DeviceTokenURL) && !(string.IsNullOrEmpty(App._DeviceToken)))
                                 {
                                     await DependencyService.Get<IGetTokenID>().GetTokenID();
@@ -523,7 +523,7 @@ namespace HRMS.View.Home
                                 }
                                 else
                                 {
-                                    objProfile.DeviceTokenURL = "";
+                                    objProfile.DeviceTokenURL = App.repoStorage.GetAllData()[0].DeviceTokenURL;
                                     App.repoStorage.Save(objProfile);
                                 }
                             }
