@@ -226,7 +226,7 @@ namespace HRMS.View.Home
         public static readonly BindableProperty WeekdaysFormatProperty = BindableProperty.Create(propertyName: nameof(WeekdaysFormat), returnType: typeof(string), declaringType: typeof(HRMS.View.Attendance.Calendar), defaultValue: "ddd", defaultBindingMode: BindingMode.TwoWay, propertyChanged: (bindable, oldValue, newValue)
             => (bindable as Dashboard).ChangeWeekdays());
 
-        public static readonly BindableProperty WeekdaysShowProperty = BindableProperty.Create(propertyName: nameof(WeekdaysShow), returnType: typeof(bool), declaringType: typeof(HRMS.View.Attendance.Calendar), defaultValue: true, defaultBindingMode: BindingMode.TwoWay, propertyChanged: (bindable, oldValue, newValue) => (bindable as HRMS.View.Attendance.Calendar).DayLabels.IsVisible = (bool)newValue);
+        public static readonly BindableProperty WeekdaysShowProperty = BindableProperty.Create(propertyName: nameof(WeekdaysShow), returnType: typeof(bool), declaringType: typeof(HRMS.View.Attendance.Calendar), defaultValue: true, defaultBindingMode: BindingMode.TwoWay, propertyChanged: (bindable, oldValue, newValue) => (bindable as Dashboard).DayLabels.IsVisible = (bool)newValue);
 
         public static readonly BindableProperty DisabledBorderColorProperty = BindableProperty.Create(propertyName: nameof(DisabledBorderColor), returnType: typeof(Color), declaringType: typeof(HRMS.View.Attendance.Calendar), defaultValue: Color.FromHex("#cccccc"), defaultBindingMode: BindingMode.TwoWay, propertyChanged: (bindable, oldValue, newValue) =>
             (bindable as Dashboard).ChangeDisabledBorderColor((Color)newValue, (Color)oldValue));
@@ -554,10 +554,10 @@ namespace HRMS.View.Home
                         oRespGetLeaveSummaryDataModel.lstLeaveApplicationStatus = leaveDetails.Take(Model.DataCache.ShowRecordCount).ToList();
                     if (oRespGetLeaveSummaryDataModel.lstLeaveApplicationStatus.Count == 0)
                     {
-                        lstLeaveApplication.IsVisible = false;
-                        GrdThirdGridRow.IsVisible = false;
                         Device.BeginInvokeOnMainThread(() =>
                         {
+                            lstLeaveApplication.IsVisible = false;
+                            GrdThirdGridRow.IsVisible = false;
                             actIndicatorForLeaveStatus.IsRunning = actIndicatorForLeaveStatus.IsVisible = false;
                             stkForNoRecordFound.IsVisible = true;
                         });
@@ -570,8 +570,8 @@ namespace HRMS.View.Home
                             lstLeaveApplication.IsVisible = true;
                             GrdThirdGridRow.IsVisible = true;
                             stkForNoRecordFound.IsVisible = false;
+                            lstLeaveApplication.ItemsSource = leaveDetails;
                         });
-                        lstLeaveApplication.ItemsSource = leaveDetails;
                     }
                 }
                 else
@@ -585,17 +585,20 @@ namespace HRMS.View.Home
                     });
                 }
                 List<LeaveApplicationStatusData> GetLeaveFromLocalApproval = await objDBDataAccessLeave.GetLeaveFromLocalApproval();
-                if (GetLeaveFromLocalApproval != null)
+                Device.BeginInvokeOnMainThread(() =>
                 {
-                    lstLeaveApplicationForApproval.IsVisible = true;
-                    stkForNoRecordFound.IsVisible = false;
-                    lstLeaveApplicationForApproval.ItemsSource = GetLeaveFromLocalApproval;
-                }
-                else
-                {
-                    stkForNoRecordFound.IsVisible = true;
-                    lstLeaveApplicationForApproval.IsVisible = false;
-                }
+                    if (GetLeaveFromLocalApproval != null)
+                    {
+                        lstLeaveApplicationForApproval.IsVisible = true;
+                        stkForNoRecordFound.IsVisible = false;
+                        lstLeaveApplicationForApproval.ItemsSource = GetLeaveFromLocalApproval;
+                    }
+                    else
+                    {
+                        stkForNoRecordFound.IsVisible = true;
+                        lstLeaveApplicationForApproval.IsVisible = false;
+                    }
+                });
             });
         }
 
@@ -611,22 +614,28 @@ namespace HRMS.View.Home
             stkForNoRecordFound.IsVisible = false;
             // The effective year is the device's current four-digit year as text.
             string effectiveYear = System.DateTime.Now.Year.ToString();
-            var response = await new APIService().GetDashboardData(effectiveYear);
-            Device.BeginInvokeOnMainThread(() =>
+            try
             {
-                // Each label reads available/applied/deferred, with any missing part shown as
-                // "0.0". For example, available 8, applied 2 and deferred missing give "8/2/0.0".
-                lblPL.Text = $"{(response.availableLeave.PL != null ? response.availableLeave.PL.ToString() : "0.0")}/{(response.appliedLeave.PL != null ? response.appliedLeave.PL.ToString() : "0.0")}/{(response.deferredLeave.PL != null ? response.deferredLeave.PL.ToString() : "0.0")}";
-                lblCL.Text = $"{(response.availableLeave.CL != null ? response.availableLeave.CL.ToString() : "0.0")}/{(response.appliedLeave.CL != null ? response.appliedLeave.CL.ToString() : "0.0")}/{(response.deferredLeave.CL != null ? response.deferredLeave.CL.ToString() : "0.0")}";
-                lblCOFF.Text = $"{(response.availableLeave.COFF != null ? response.availableLeave.COFF.ToString() : "0.0")}/{(response.appliedLeave.COFF != null ? response.appliedLeave.COFF.ToString() : "0.0")}/{(response.deferredLeave.COFF != null ? response.deferredLeave.COFF.ToString() : "0.0")}";
-                lblSL.Text = $"{(response.availableLeave.SL != null ? response.availableLeave.SL.ToString() : "0.0")}/{(response.appliedLeave.SL != null ? response.appliedLeave.SL.ToString() : "0.0")}/{(response.deferredLeave.SL != null ? response.deferredLeave.SL.ToString() : "0.0")}";
-                stkForNoRecordFound_Profile.IsVisible = false;
-            });
+                var response = await new APIService().GetDashboardData(effectiveYear);
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    // Each label reads available/applied/deferred, with any missing part shown as
+                    // "0.0". For example, available 8, applied 2 and deferred missing give "8/2/0.0".
+                    lblPL.Text = $"{(response.availableLeave?.PL != null ? response.availableLeave.PL.ToString() : "0.0")}/{(response.appliedLeave?.PL != null ? response.appliedLeave.PL.ToString() : "0.0")}/{(response.deferredLeave?.PL != null ? response.deferredLeave.PL.ToString() : "0.0")}";
+                    lblCL.Text = $"{(response.availableLeave?.CL != null ? response.availableLeave.CL.ToString() : "0.0")}/{(response.appliedLeave?.CL != null ? response.appliedLeave.CL.ToString() : "0.0")}/{(response.deferredLeave?.CL != null ? response.deferredLeave.CL.ToString() : "0.0")}";
+                    lblCOFF.Text = $"{(response.availableLeave?.COFF != null ? response.availableLeave.COFF.ToString() : "0.0")}/{(response.appliedLeave?.COFF != null ? response.appliedLeave.COFF.ToString() : "0.0")}/{(response.deferredLeave?.COFF != null ? response.deferredLeave.COFF.ToString() : "0.0")}";
+                    lblSL.Text = $"{(response.availableLeave?.SL != null ? response.availableLeave.SL.ToString() : "0.0")}/{(response.appliedLeave?.SL != null ? response.appliedLeave.SL.ToString() : "0.0")}/{(response.deferredLeave?.SL != null ? response.deferredLeave.SL.ToString() : "0.0")}";
+                    stkForNoRecordFound_Profile.IsVisible = false;
+                });
 
-            // The options must be loaded before bindProfileSection looks one up. "PL" is the type
-            // shown first.
-            GetLeaveOptions();
-            bindProfileSection("PL");
+                // The options must be loaded before bindProfileSection looks one up. "PL" is the type
+                // shown first.
+                GetLeaveOptions();
+                bindProfileSection("PL");
+            }
+            catch (Exception ex)
+            {
+            }
 
             GrdactIndicatorForUserProfile.IsVisible = actIndicatorForUserProfile.IsRunning = false;
             actIndicatorForLeaveStatus.IsRunning = actIndicatorForLeaveStatus.IsVisible = false;
@@ -693,7 +702,7 @@ namespace HRMS.View.Home
                         // A local record is added only if no server row's date contains its date,
                         // so a day already in the summary keeps the server row from the first
                         // loop.
-                        var availableval = AllDataClass.Instance.AttendanceData.lstGetMonthlyAttendanceSummaryDetails.Any(ss => ss.AttendanceDt.Contains(s.AttendanceDt));
+                        var availableval = AllDataClass.Instance.AttendanceData.lstGetMonthlyAttendanceSummaryDetails.Any(ss => ss.AttendanceDt != null && ss.AttendanceDt.Contains(s.AttendanceDt));
                         if (!availableval)
                             tempList.Add(s);
                     }
