@@ -140,7 +140,7 @@ namespace HRMS.View.Leave
 
             foreach (var n in ApplicationList)
             {
-                if (this.selectedEmp.Contains(n.LvAppCode)) n.CheckSelect = n.CheckSelect == "none.png" ? "ok.png" : "none.png";
+                n.CheckSelect = this.selectedEmp.Contains(n.LvAppCode) ? "ok.png" : "none.png";
             }
 
             // The action buttons fade in over 250 ms while any row shows ok.png, and fade out when
@@ -172,7 +172,7 @@ namespace HRMS.View.Leave
 
             foreach (var n in ApplicationList)
             {
-                if (this.selectedEmp.Contains(n.LvAppCode)) n.CheckSelect = n.CheckSelect == "none.png" ? "ok.png" : "none.png";
+                n.CheckSelect = this.selectedEmp.Contains(n.LvAppCode) ? "ok.png" : "none.png";
             }
 
             if (ApplicationList.Where(m => m.CheckSelect == "ok.png").Count() > 0) AppButtonsManagers.OpacityTo(1, 250);
@@ -283,7 +283,7 @@ namespace HRMS.View.Leave
             reasonValue.SetBinding(Span.TextProperty, "Reason");
             reasonText.Spans.Add(reasonValue);
             reasonLabel.FormattedText = reasonText;
-            grid.Children.Add(reasonLabel);
+            grid.Children.Add(reasonLabel, 1, 3);
 
             colorStack.Children.Add(grid);
             mainStack.Children.Add(colorStack);
