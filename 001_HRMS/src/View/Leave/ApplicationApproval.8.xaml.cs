@@ -72,9 +72,9 @@ namespace HRMS.View.Leave
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center
             };
-            // The image source is bound to CheckSelect, while OnItemTapped sets CheckSelect to a
-            // bool and the file name to CheckImage.
-            checkImage.SetBinding(CachedImage.SourceProperty, "CheckSelect");
+            // The image source is bound to CheckImage, the file name that OnItemTapped sets, while
+            // CheckSelect holds the bool flag.
+            checkImage.SetBinding(CachedImage.SourceProperty, "CheckImage");
             checkImage.SetBinding(Element.ClassIdProperty, "TapId");
             checkImage.SetBinding(VisualElement.IsEnabledProperty, "Enable");
             var imageTap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
