@@ -523,10 +523,15 @@ namespace HRMS.View.Leave
 
                     // The handlers are attached only after the pickers are filled and given their
                     // starting indexes, so setting up the form does not fire any recalculation.
+                    PckrLa_ToDay.SelectedIndexChanged -= PckrToDay_SelectedIndexChanged;
                     PckrLa_ToDay.SelectedIndexChanged += PckrToDay_SelectedIndexChanged;
+                    PckrLa_FromDay.SelectedIndexChanged -= PckrFromDay_SelectedIndexChanged;
                     PckrLa_FromDay.SelectedIndexChanged += PckrFromDay_SelectedIndexChanged;
+                    DatePickerLa_ToDate.DateSelected -= DatePickerToDate_DateSelected;
                     DatePickerLa_ToDate.DateSelected += DatePickerToDate_DateSelected;
+                    DatePickerLa_FromDate.DateSelected -= DatePickerFromDate_DateSelected;
                     DatePickerLa_FromDate.DateSelected += DatePickerFromDate_DateSelected;
+                    pckrLeave.SelectedIndexChanged -= PckrLeave_SelectedIndexChanged;
                     pckrLeave.SelectedIndexChanged += PckrLeave_SelectedIndexChanged;
                 }
                 
