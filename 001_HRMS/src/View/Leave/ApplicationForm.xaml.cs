@@ -84,7 +84,7 @@ namespace HRMS.View.Leave {
                 txtNoOfCOFF.EntryCompleted += (sender,e) => { txtTotalOTHours.Focus (); };
                 txtTotalOTHours.EntryCompleted += (sender, e) => { txtboxCoffReason.Focus (); };
                 // The form stays hidden and the spinner runs until leave data has loaded; an
-                // exception skips the restore, leaving the form hidden.
+                // exception restores both in the catch below.
                 ScrollLeave.IsVisible = false;
                 IndicatiorLeave.IsRunning = true;
                 await InitiallizationLeave ();
@@ -139,6 +139,8 @@ namespace HRMS.View.Leave {
                 ScrollLeave.IsVisible = true;
             } catch (Exception ex) {
                 Console.WriteLine (ex.Message);
+                IndicatiorLeave.IsRunning = false;
+                ScrollLeave.IsVisible = true;
             }
         }
 
@@ -294,7 +296,7 @@ namespace HRMS.View.Leave {
             if (val.Contains (".") && val.IndexOf ('.') != 1)
                 val = val.Remove (val.Length - 1);
             // After the first digit a dot is appended at once, so typing "2" shows "2.".
-            if (val.Length == 1)
+            if (val.Length == 1 && !(e is TextChangedEventArgs t && (t.OldTextValue ?? "").Length > val.Length))
                 val += ".";
             // Caps the text at three characters: typing "1.55" leaves "1.5".
             if (val.Length == 4)
@@ -320,7 +322,7 @@ namespace HRMS.View.Leave {
                 val = val.Remove (val.Length - 1);
 
             // After two digits a colon is appended, so "08" becomes "08:".
-            if (val.Length == 2)
+            if (val.Length == 2 && !(e is TextChangedEventArgs t && (t.OldTextValue ?? "").Length > val.Length))
                 val += ":";
             // Caps the text at five characters ("hh:mm"); a sixth is removed.
             if (val.Length == 6)
