@@ -612,9 +612,9 @@ namespace HRMS.View.Leave
             }
             var SynNotificationCount = await CommonMasterApiService.Instance.DataSynNotification();
             await ActivityIndicatorShowHide(false, AppResources.LoaderGettingInformation_);
-            // Started on a worker thread and not awaited. GetLeaveStatus touches controls and
-            // Resources from that thread.
-            Task.Run(() => GetLeaveStatus());
+            // Queued on the main thread and not awaited, because GetLeaveStatus touches controls
+            // and Resources.
+            Device.BeginInvokeOnMainThread(() => GetLeaveStatus());
         }
         /// <summary>
         /// Returning true consumes the hardware back press; the page pops itself on the main thread
