@@ -54,7 +54,6 @@ namespace HRMS.View.Leave
             try
             {
                 InitializeComponent();
-                AddFavoriteImage();
                 if (App.pname != "elvaro")
                 {
                     this.Title = AppResource.AppResources.LStatusNew;
@@ -63,6 +62,7 @@ namespace HRMS.View.Leave
                 {
                     this.Title = AppResource.AppResources.LStatus;
                 }
+                AddFavoriteImage();
                 PckrStatusType.Items.Add(AppResource.AppResources.LLeaveApplication);
                 PckrStatusType.Items.Add(AppResource.AppResources.LODApplication);
 
@@ -88,7 +88,6 @@ namespace HRMS.View.Leave
         public ApplicationStatus(string frmDate, string toDate)
         {
             InitializeComponent();
-            AddFavoriteImage();
             if (App.pname != "")
             {
                 this.Title = AppResource.AppResources.LStatusNew;
@@ -97,6 +96,7 @@ namespace HRMS.View.Leave
             {
                 this.Title = AppResource.AppResources.LStatus;
             }
+            AddFavoriteImage();
             PckrStatusType.Items.Add(AppResource.AppResources.LLeaveApplication);
             PckrStatusType.Items.Add(AppResource.AppResources.LODApplication);
             if (App.pname != "silver")
@@ -147,6 +147,7 @@ namespace HRMS.View.Leave
             if (App.CheckInternetConnection())
             {
                 MenuMaster.MenuMaster.repoApplicationStatusDetail = new ApplicationStatusDetailRepository(App._dbpath);
+                index = 1;
                 this.Indicatior.IsRunning = true;
                 await CallWebserviceForAllLeaveStatus();
                 this.Indicatior.IsRunning = false;
@@ -456,9 +457,10 @@ namespace HRMS.View.Leave
                                 }
                                 else
                                 {
-                                    // Offline, no further pages are fetched, but index stays
-                                    // advanced. The next scroll to the end therefore asks for the
-                                    // page after it.
+                                    // Offline, no further pages are fetched, and index steps
+                                    // back. The next scroll to the end therefore asks for the
+                                    // same page again.
+                                    index--;
                                     await DisplayAlert(AppResource.AppResources.LAlert, AppResource.AppResources.LInternetConnection, "OK");
                                 }
 
