@@ -207,6 +207,7 @@ namespace HRMS.View.Login
                             {
                                 if (App.pname == "silver")
                                 {
+                                    this.InitalizeCreateTable();
                                     await DeleteTables();
                                 }
 
@@ -542,31 +543,31 @@ namespace HRMS.View.Login
                 App.repoStorage.DropTable();
                 App.repoStorage.CreateStorageTable();
 
-                repoAttendanceDetails.DropTable();
-                repoTimeSheet.DropTable();
-                repoHolidays.DropTable();
-                repoCheckInOut.DropTable();
-                repoCheckInOutDtl.DropCheckInOutRptInnerTable();
-                repoCheckInOutDtl.DropCheckInOutRptOuterTable();
-                repoSiteInfo.DropSiteInfoTable();
-                repoBralerenCheckInOut.DropCheckInOutTable();
-                repoApplicationStatusDetail.DropTable();
-                repoApplicationApproval.DropTable();
-                repoNewsLetterDetail.DropTable();
-                repoVacancyDetail.DropTable();
-                repoFavorite.DropMyFavoriteTable();
+                MenuMaster.MenuMaster.repoAttendanceDetails.DropTable();
+                MenuMaster.MenuMaster.repoTimeSheet.DropTable();
+                MenuMaster.MenuMaster.repoHolidays.DropTable();
+                MenuMaster.MenuMaster.repoCheckInOut.DropTable();
+                MenuMaster.MenuMaster.repoCheckInOutDtl.DropCheckInOutRptInnerTable();
+                MenuMaster.MenuMaster.repoCheckInOutDtl.DropCheckInOutRptOuterTable();
+                MenuMaster.MenuMaster.repoSiteInfo.DropSiteInfoTable();
+                MenuMaster.MenuMaster.repoBralerenCheckInOut.DropCheckInOutTable();
+                MenuMaster.MenuMaster.repoApplicationStatusDetail.DropTable();
+                MenuMaster.MenuMaster.repoApplicationApproval.DropTable();
+                MenuMaster.MenuMaster.repoNewsLetterDetail.DropTable();
+                MenuMaster.MenuMaster.repoVacancyDetail.DropTable();
+                MenuMaster.MenuMaster.repoFavorite.DropMyFavoriteTable();
 
-                repoResourceManagementRepository.DropTable();
-                repoTravelApplicationRepository.DropTable();
-                repoTravelExpenseRepository.DropTable();
-                repoTravelModeRepository.DropTable();
-                repoLocalConveyanceRepository.DropTable();
-                repoLodgingExpenseRepository.DropTable();
-                repoMealExpenseRepository.DropTable();
-                repoPersonalConveyanceRepository.DropTable();
-                repoOtherExpenseRepository.DropTable();
+                MenuMaster.MenuMaster.repoResourceManagementRepository.DropTable();
+                MenuMaster.MenuMaster.repoTravelApplicationRepository.DropTable();
+                MenuMaster.MenuMaster.repoTravelExpenseRepository.DropTable();
+                MenuMaster.MenuMaster.repoTravelModeRepository.DropTable();
+                MenuMaster.MenuMaster.repoLocalConveyanceRepository.DropTable();
+                MenuMaster.MenuMaster.repoLodgingExpenseRepository.DropTable();
+                MenuMaster.MenuMaster.repoMealExpenseRepository.DropTable();
+                MenuMaster.MenuMaster.repoPersonalConveyanceRepository.DropTable();
+                MenuMaster.MenuMaster.repoOtherExpenseRepository.DropTable();
 
-                repoLocationRepository.DropTable();
+                MenuMaster.MenuMaster.repoLocationRepository.DropTable();
             }
             catch (Exception exp)
             {
