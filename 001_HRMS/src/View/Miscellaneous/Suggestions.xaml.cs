@@ -51,6 +51,8 @@ namespace HRMS.View.Miscellaneous
         {
             if (App.CheckInternetConnection())
             {
+                if (!btnsave.IsEnabled)
+                    DisableAllControl(true);
                 // When the page reappears after an app resume, the list is not reloaded.
                 if (!App.IsAppResumeFlag)
                 {
@@ -90,6 +92,8 @@ namespace HRMS.View.Miscellaneous
                 {
                     // The placeholder goes in first with an empty code, so it takes picker index
                     // 0. Save treats index 0 as "nothing selected".
+                    myDictionary.Clear();
+                    pickerSuggestionBox.Items.Clear();
                     myDictionary.Add("Select Suggestion Type", "");
                     for (int i = 0; i < ss.SuggTP.Count; i++)
                     {
