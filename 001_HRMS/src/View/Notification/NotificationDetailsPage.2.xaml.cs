@@ -627,7 +627,7 @@ namespace HRMS.View.Notification
             {
                 if (e.SelectedItem != null)
                 {
-                    lstLeaveNotificationDetails.SelectedItem = "None";
+                    lstLeaveNotificationDetails.SelectedItem = null;
                     // A selected row must be a flexiProp_MyLeave, otherwise the cast throws. The
                     // push is not awaited.
                     Navigation.PushAsync(new View.Leave.MyLeaveDetailPage((flexiProp_MyLeave)e.SelectedItem, "MyLeave"));
@@ -641,7 +641,7 @@ namespace HRMS.View.Notification
             {
                 if (e.SelectedItem != null)
                 {
-                    lstMissPunchNotificationDetails.SelectedItem = "None";
+                    lstMissPunchNotificationDetails.SelectedItem = null;
                     // The selected item is stored only when an "MP" key already exists. Without
                     // that key, the detail page receives whatever SelectedMPItem held before.
                     if (Application.Current.Properties.ContainsKey("MP"))
@@ -662,7 +662,7 @@ namespace HRMS.View.Notification
             {
                 if (e.SelectedItem != null)
                 {
-                    lstLCEGNotificationDetails.SelectedItem = "None";
+                    lstLCEGNotificationDetails.SelectedItem = null;
                     // The LCEG rows are opened with the leave detail page, and the "LCEG" mode
                     // string is passed to it.
                     Navigation.PushAsync(new View.Leave.MyLeaveDetailPage((flexiProp_MyLeave)e.SelectedItem, "LCEG"));
@@ -680,7 +680,7 @@ namespace HRMS.View.Notification
                     // The item is held as dynamic so that SelectedYear can be set without a
                     // compile-time member check.
                     dynamic selecteditem = (flexiProp_MyLeave)e.SelectedItem;
-                    lstODNotificationDetails.SelectedItem = "None";
+                    lstODNotificationDetails.SelectedItem = null;
                     Application.Current.Properties["SelectedODItem"] = (flexiProp_MyLeave)e.SelectedItem;
                     // DateRange must start with a date whose third space-separated token is the
                     // year. For "01 Apr 2023 - 05 Apr 2023", the first part is "01 Apr 2023 " and
@@ -711,7 +711,7 @@ namespace HRMS.View.Notification
             {
                 if (e.SelectedItem != null)
                 {
-                    lstCOFFNotificationDetails.SelectedItem = "None";
+                    lstCOFFNotificationDetails.SelectedItem = null;
                     // Compensatory-off rows are also opened with the leave detail page, in "COFF"
                     // mode. The selected item must be castable to flexiProp_MyLeave.
                     Navigation.PushAsync(new View.Leave.MyLeaveDetailPage((flexiProp_MyLeave)e.SelectedItem, "COFF"));
