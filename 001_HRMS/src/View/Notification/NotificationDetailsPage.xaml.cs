@@ -15,8 +15,8 @@ namespace HRMS.View.Notification
     public partial class NotificationDetailsPage : ContentPage
     {
         /// <summary>
-        /// Becomes true after the first successful fetch. Nothing in this class sets it back to
-        /// false.
+        /// Becomes true after a successful fetch. Each fetch sets it back to false before it
+        /// starts.
         /// </summary>
         bool isListShown;
 
@@ -130,6 +130,7 @@ namespace HRMS.View.Notification
 
         private async Task CallWebServiceForNotificationDetails()
         {
+            isListShown = false;
             try
             {
                 // The query sends the employee code, the count and the type without spaces.
