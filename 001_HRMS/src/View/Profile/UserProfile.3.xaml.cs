@@ -423,8 +423,8 @@ namespace HRMS.View.Profile
                     }
 
 
-                    // Fixed leave rows in the order COFF, the row titled from LELBalance, CL and
-                    // PL. Each value index must stay matched to its title index.
+                    // Fixed leave rows in the order COFF, SL, CL and PL. Each value index must
+                    // stay matched to its title index.
                     List<LeaveTabData> Data_1 = new List<LeaveTabData>();
 
                     for (int i = 0; i < 4; i++)
@@ -434,9 +434,8 @@ namespace HRMS.View.Profile
                     }
 
                     Data_1[0].Title = AppResources.LCOFFBalance;
-                    // This row is filled from SLBalance even though its title comes from
-                    // LELBalance.
-                    Data_1[1].Title = AppResources.LELBalance;
+                    // This row is filled from SLBalance and titled to match.
+                    Data_1[1].Title = "SL BALANCE";
                     Data_1[2].Title = AppResources.LCLBalance;
                     Data_1[3].Title = "PL BALANCE";
 
