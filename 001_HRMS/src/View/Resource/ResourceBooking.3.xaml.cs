@@ -102,6 +102,8 @@ namespace HRMS.View.Resource
             formStack.Children.Add(PckrResourceReason);
 
             RowFromToDatePicker = TwoByTwoGrid();
+            RowFromToDatePicker.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            RowFromToDatePicker.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
             RowFromToDatePicker.IsVisible = true;
             Grid.SetRow(RowFromToDatePicker, 1);
             TimePickerFrom = new TPPicker { HeightRequest = 35, HorizontalOptions = LayoutOptions.FillAndExpand, TextColor = FieldTextColor };
@@ -240,6 +242,12 @@ namespace HRMS.View.Resource
             Grid.SetRow(BtnGrid, 1);
             BtnGrid.Children.Add(btnSubmit);
             BtnGrid.Children.Add(btnCancel);
+            btnSubmit.Clicked += OnClickBookingRequestNew;
+            btnCancel.Clicked += onClickCancel;
+            PckrResourcePremises.SelectedIndexChanged += ResourcePremises_Change;
+            PckrResourceName.SelectedIndexChanged += ResourceName_Change;
+            TimePickerFrom.PropertyChanged += (s, e) => { if (e.PropertyName == TimePicker.TimeProperty.PropertyName) TimeSelected(s, e); };
+            TimePickerTo.PropertyChanged += (s, e) => { if (e.PropertyName == TimePicker.TimeProperty.PropertyName) TimeSelected(s, e); };
 
             var rootGrid = new Grid();
             rootGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
@@ -328,8 +336,8 @@ namespace HRMS.View.Resource
 
                         RowFromToDatePicker.IsVisible = true;
 
-                        RowFromToDatePicker.RowDefinitions[0].Height = -1;
-                        RowFromToDatePicker.RowDefinitions[1].Height = -1;
+                        RowFromToDatePicker.RowDefinitions[0].Height = GridLength.Auto;
+                        RowFromToDatePicker.RowDefinitions[1].Height = GridLength.Auto;
                     }
                     else
                     {
@@ -340,8 +348,8 @@ namespace HRMS.View.Resource
                         TabResource.IsVisible = true;
 
 
-                        RowFromToDatePicker.RowDefinitions[2].Height = -1;
-                        RowFromToDatePicker.RowDefinitions[3].Height = -1;
+                        RowFromToDatePicker.RowDefinitions[2].Height = GridLength.Auto;
+                        RowFromToDatePicker.RowDefinitions[3].Height = GridLength.Auto;
                     }
                     PckrResourceReason.ItemsSource = item.resourcetype;
 
@@ -431,17 +439,18 @@ namespace HRMS.View.Resource
             // 09:00, To 11:30 gives -02:30.
             var dt = (TimePickerFrom.Time - TimePickerTo.Time);
             // A negative span has negative Hours or Minutes and is shown without a sign; a zero or
-            // positive span gets a leading "-". Example: From 09:00, To 11:30 shows "02:30"; From
-            // 22:00, To 01:00 shows "-21:00".
+            // positive span is overnight and shows the time up to To on the next day with a
+            // leading "-". Example: From 09:00, To 11:30 shows "02:30"; From 22:00, To 01:00 shows
+            // "-03:00".
             if (dt.Hours < 0 || dt.Minutes < 0)
             {
-                // The "hh\\:mm" custom format never prints a sign, so the branches differ only by
-                // the prefix added below.
+                // The "hh\\:mm" custom format never prints a sign, so the overnight branch adds
+                // the prefix itself.
                 LblTotalHours.Text = dt.ToString("hh\\:mm");
             }
             else
             {
-                LblTotalHours.Text = "-" + dt.ToString("hh\\:mm");
+                LblTotalHours.Text = "-" + (TimeSpan.FromDays(1) - dt).ToString("hh\\:mm");
             }
 
         }
@@ -546,9 +555,9 @@ namespace HRMS.View.Resource
                         else
                         {
                             // Visitor premises send booking_type 3 and take the span from the
-                            // arrive and depart pickers instead of the request date. The depart
-                            // date uses the culture's short date format, not dd/MM/yyyy.
-                            data = "{\"resource_id\": " + RESRCID + ", \"requested_from\": \"" + DatePickerArrive.Date.ToString("dd/MM/yyyy") + " " + ArriveTime.Time.ToString() + "\", \"requested_to\": \"" + (DatePickerDepart.Date.ToShortDateString() + " " + DepartTime.Time) + "\", \"no_of_hours\": \"00:00\", \"purpose\": \"" + EditorPurpose.Text + "\", \"remark\": \"" + EditorRemarks.Text + "\", \"booking_type\": 3, \"vehicle_no\": \"" + (EntryEstimatedCost.Text ?? "0") + "\", \"emp_contact_no\": \"" + mobile + "\", \"other_info\": \"" + EditorOtherInfo.Text + "\" }";
+                            // arrive and depart pickers instead of the request date. Both dates
+                            // use the dd/MM/yyyy format.
+                            data = "{\"resource_id\": " + RESRCID + ", \"requested_from\": \"" + DatePickerArrive.Date.ToString("dd/MM/yyyy") + " " + ArriveTime.Time.ToString() + "\", \"requested_to\": \"" + (DatePickerDepart.Date.ToString("dd/MM/yyyy") + " " + DepartTime.Time.ToString()) + "\", \"no_of_hours\": \"00:00\", \"purpose\": \"" + EditorPurpose.Text + "\", \"remark\": \"" + EditorRemarks.Text + "\", \"booking_type\": 3, \"vehicle_no\": \"" + (EntryEstimatedCost.Text ?? "0") + "\", \"emp_contact_no\": \"" + mobile + "\", \"other_info\": \"" + EditorOtherInfo.Text + "\" }";
 
                         }
                     }
@@ -625,8 +634,8 @@ namespace HRMS.View.Resource
             ArriveTime.Time = default;
             DepartTime.Time = default;
             TimePickerFrom.Time = default;
-            // 24 hours is one day, at the upper bound of a time-of-day value.
-            TimePickerTo.Time = new TimeSpan(24, 0, 0);
+            // Reset to midnight like the other time pickers.
+            TimePickerTo.Time = default;
 
             EntryEstimatedCost.Text = string.Empty;
             EditorOtherInfo.Text = string.Empty;
@@ -672,9 +681,9 @@ namespace HRMS.View.Resource
                         }
                         else
                         {
-                            // Compares against the exact label strings, so only "00:0" and "--"
-                            // are rejected here. Any other text passes this check.
-                            if (LblTotalHours.Text == "00:0" || LblTotalHours.Text == "--")
+                            // Compares against the exact label strings, so only "00:00" and
+                            // "-00:00" are rejected here. Any other text passes this check.
+                            if (LblTotalHours.Text == "00:00" || LblTotalHours.Text == "-00:00")
                             {
                                 Message = "Select valid Time";
                             }
@@ -692,16 +701,15 @@ namespace HRMS.View.Resource
                             var item = _ResourcePremises[PckrResourcePremises.SelectedIndex];
                             if (item.visitor_required == true)
                             {
-                                // Text is read without a null check, so an untouched entry throws
-                                // here, and the exception reaches the caller.
-                                if (LblVisitorName.Text.Length < 4)
+                                // An untouched entry has null text, which counts as empty here.
+                                if ((LblVisitorName.Text ?? string.Empty).Length < 4)
                                 {
                                     var instance = UserDialogs.Instance;
                                     instance.Toast(AppResource.AppResources.NewResFormPleaseEnterfullname);
                                     LblVisitorName.Focus();
                                     return false;
                                 }
-                                if (EditorAddress.Text.Length < 4)
+                                if ((EditorAddress.Text ?? string.Empty).Length < 4)
                                 {
                                     var instance = UserDialogs.Instance;
                                     instance.Toast(AppResource.AppResources.NewResFormPleaseEntervalidaddress);
