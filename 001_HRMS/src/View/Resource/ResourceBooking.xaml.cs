@@ -51,6 +51,13 @@ namespace HRMS.View.Resource
 				btnSubmit.IsEnabled = false;
 				btnCancel.IsEnabled = false;
 			}
+			else
+			{
+				PckrResourceName.IsEnabled = true;
+				PckrResourceReason.IsEnabled = true;
+				btnSubmit.IsEnabled = true;
+				btnCancel.IsEnabled = true;
+			}
 
 			EntryEstimatedCost.EntryCompleted += (sender, e) =>
 			{
@@ -90,6 +97,10 @@ namespace HRMS.View.Resource
 					await GetReason();
 					await GetName();
 					IndicatiorResource.IsRunning = false;
+
+					PckrResourcePremises.Items.Clear();
+					PckrResourceReason.Items.Clear();
+					PckrResourceName.Items.Clear();
 
 					if (DicPremises != null && DicPremises.Count > 0)
 					{
@@ -172,6 +183,7 @@ namespace HRMS.View.Resource
 		{
 			base.OnDisappearing();
 			PckrResourceReason.SelectedIndexChanged -= PckrResourceReason_SelectedIndexChanged;
+			PckrResourceName.SelectedIndexChanged -= PckrResourceName_SelectedIndexChanged;
 			btnSubmit.Clicked -= BtnSubmit_Clicked;
 			btnCancel.Clicked -= BtnCancel_Clicked;
 			lblContact.EntryTextChanged -= OnTextChangedEntry;
