@@ -217,8 +217,8 @@ namespace HRMS.View.Site
                 App.SiteID = Obj.SiteId;
                 string[] latitude = Obj.Latitude.Split(':');
                 string[] longitude = Obj.Longitude.Split(':');
-                App.User_lat = Convert.ToDouble(latitude[1]);
-                App.User_long = Convert.ToDouble(longitude[1]);
+                App.User_lat = Convert.ToDouble(latitude[1], System.Globalization.CultureInfo.InvariantCulture);
+                App.User_long = Convert.ToDouble(longitude[1], System.Globalization.CultureInfo.InvariantCulture);
                 App.SiteName = Obj.SiteDetail;
                 App.SiteRadius = Obj.Radius;
                 App.IsMobileSelfie = Obj.ConfigValue;
