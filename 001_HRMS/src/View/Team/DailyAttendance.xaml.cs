@@ -149,13 +149,16 @@ namespace HRMS.View.Team
             {
                 string date = Convert.ToString(string.Empty);
                 DateTime fdate = DPicker.Date;
-                date = DPicker.Date.ToString("MM/dd/yyyy");
+                date = DPicker.Date.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                 // The date is sent as MM/dd/yyyy and EmpCd is always empty, so the request lists
                 // the team of the signed-in user for that day rather than one employee.
                 var myHttpResponse = await GetResponseFromWebService.GetResponse<RootObjectDA>(ServiceURL.GetDailyAttendance + "?FDate=" + date + "&EmpCd=" + "" +"&UserId="+_EmpCode);
 
                 if (myHttpResponse != null)
                 {
+                    lstDA.ItemsSource = null;
+                    lstDA.IsVisible = false;
+                    stkForNoRecordFound.IsVisible = true;
                     if (myHttpResponse.Flag)
                     {
                         if (myHttpResponse.lstAttendanceDtl != null && myHttpResponse.lstAttendanceDtl.Count > 0)
