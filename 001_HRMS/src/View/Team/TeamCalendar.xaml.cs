@@ -92,8 +92,6 @@ namespace HRMS.View.Team
                 Padding = new Thickness(40, 10, 40, 10);
             }
                     
-            // This is not awaited. It can finish before or after OnAppearing has created mp.
-            CallGetServiceForGetMembers();
         }
 
         protected override void OnAppearing()
@@ -290,6 +288,9 @@ namespace HRMS.View.Team
                     // Must run after mp exists. Setting SelectedIndex there fires the type
                     // handler, which reads mp.
                     FillLeaveAppType();
+
+                    // The new member picker starts empty, so the team list is loaded into it.
+                    CallGetServiceForGetMembers();
 
 
                     var stack3 = new StackLayout
