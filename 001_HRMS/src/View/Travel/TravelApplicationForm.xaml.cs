@@ -123,7 +123,8 @@ namespace HRMS.View.Travel
                 lblState.Text = SelectedState.Text;
             }
             else { lblState.Text = "Select State"; }
-            if(!string.IsNullOrEmpty(SelectedCity.Text))
+            bool cityChanged = SelectedCity.Text != lblCity.Text;
+            if(cityChanged && !string.IsNullOrEmpty(SelectedCity.Text))
             {
                 EditorAddress.Text = SelectedCity.Text;
             }
@@ -133,12 +134,15 @@ namespace HRMS.View.Travel
             if (SelectedCity != null && !string.IsNullOrEmpty(SelectedCity.Text))
             {
                 lblCity.Text = SelectedCity.Text;
-                EditorAddress.Text = lblCity.Text;
-                if (IsComesFromApplicationList && Flag)
+                if (cityChanged)
                 {
-                    EditorAddress.Text = selectedAddress;
+                    EditorAddress.Text = lblCity.Text;
+                    if (IsComesFromApplicationList && Flag)
+                    {
+                        EditorAddress.Text = selectedAddress;
+                    }
+                    else { EditorAddress.Text = SelectedCity.Text; }
                 }
-                else { EditorAddress.Text = SelectedCity.Text; }
             }
             else { lblCity.Text = "Select City"; }
             if (SelectedTravelPurpose != null && !string.IsNullOrEmpty(SelectedTravelPurpose.Text))
@@ -177,10 +181,11 @@ namespace HRMS.View.Travel
                 // The lists are fetched only while their dictionaries are empty, so they are
                 // loaded once per page instance. Currency must load before travel type because
                 // GetTravelType looks up CurrencyType to preselect the currency.
+                bool firstLoad = DicTravelType.Count <= 0;
                 if (DicCurrency.Count <= 0) { await GetCurrency(); }
                 if (DicTravelType.Count <= 0) { await GetTravelType(); }
                 Indicatior.IsRunning = false;
-                if (IsComesFromApplicationList)
+                if (IsComesFromApplicationList && firstLoad)
                 {
                     // selectedTravelType is matched by display text, so a name that is not in the
                     // server list gives -1 and no type is selected.
