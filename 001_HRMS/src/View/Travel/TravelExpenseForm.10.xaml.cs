@@ -198,6 +198,10 @@ namespace HRMS.View.Travel
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                MainIndicator.IsRunning = false;
+                DisableButtons(true);
+                btnSubmit_A.IsEnabled = true;
+                await DisplayAlert(AppResources.LAlert, ex.Message, AppResources.LOK);
             }
         }
         #endregion
