@@ -35,11 +35,11 @@ namespace HRMS.View.Travel
                 {
                     await DisplayAlert(AppResources.LMessage, "Expense date should be between " + AppFindObj.TravelFromDate + " to " + AppFindObj.TravelToDate, AppResources.LOK);
                 }
-                else if (string.IsNullOrEmpty(TxtExpenseAmount_F.Text.Trim()))
+                else if (string.IsNullOrWhiteSpace(TxtExpenseAmount_F.Text))
                 {
                     await DisplayAlert(AppResources.LMessage, AppResources.VAddAmount, AppResources.LOK);
                 }
-                else if (string.IsNullOrEmpty(EditorDetails_F.Text.Trim()))
+                else if (string.IsNullOrWhiteSpace(EditorDetails_F.Text))
                 {
                     await DisplayAlert(AppResources.LMessage, AppResources.VAddDetails, AppResources.LOK);
                 }
