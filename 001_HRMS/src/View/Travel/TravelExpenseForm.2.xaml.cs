@@ -63,10 +63,9 @@ namespace HRMS.View.Travel
                 else if (AttachedFile_A != null)
                 {
                     objPostTraveModel.HasAttachmentFile = "Y";
-                    // The name and extension come from the first two dot-separated parts. For
-                    // example, "bill.pdf" gives "bill" and "pdf". The file name must contain a
-                    // dot, or AttyName[1] throws.
-                    string[] AttyName = AttachedFile_A.FileName.Split('.');
+                    // The name and extension are split at the last dot. For example, "bill.pdf"
+                    // gives "bill" and "pdf". A name without a dot sends an empty extension.
+                    string[] AttyName = { Path.GetFileNameWithoutExtension(AttachedFile_A.FileName), Path.GetExtension(AttachedFile_A.FileName).TrimStart('.') };
                     objPostTraveModel.AttachFileExt = AttyName[1];
                     objPostTraveModel.AttachFileName = AttyName[0];
                     objPostTraveModel.AttachmentFileBytes = Convert.ToBase64String(AttachedFile_A.DataArray, 0, AttachedFile_A.DataArray.Length);
@@ -102,12 +101,9 @@ namespace HRMS.View.Travel
                 }
 
 
-                // The stored name and extension are cleared only after serialization has copied
-                // them into the payload. They are cleared before the server answers, whatever its
-                // reply.
+                // The stored name and extension are cleared only after the server accepts the
+                // post, so a retry after a rejection still sends them.
                 string ObjData = JsonConvert.SerializeObject(objPostTraveModel);
-                EditImageName = "";
-                EditImageExt = "";
 
                 ServiceClasses.ServiceClasses.RootObjectTravelForm Obj = await GetResponseFromWebService.GetResponsePostData<ServiceClasses.ServiceClasses.RootObjectTravelForm>(ServiceURL.PostTravelMode, ObjData);
 
@@ -133,6 +129,8 @@ namespace HRMS.View.Travel
                         // The stored edit image is reset only on success. After a rejected post it
                         // stays, and the next post of any section sends it again.
                         EditAttachedImage = new Byte[0];
+                        EditImageName = "";
+                        EditImageExt = "";
                     }
                     else
                     {
@@ -197,9 +195,9 @@ namespace HRMS.View.Travel
                 else if (AttachedFile_B != null)
                 {
                     objPostTraveModel.HasAttachmentFile = "Y";
-                    // The file name must contain a dot. Only the parts before and after the first
-                    // dot are used as name and extension.
-                    string[] AttyName = AttachedFile_B.FileName.Split('.');
+                    // The name and extension are split at the last dot. A name without a dot
+                    // sends an empty extension.
+                    string[] AttyName = { Path.GetFileNameWithoutExtension(AttachedFile_B.FileName), Path.GetExtension(AttachedFile_B.FileName).TrimStart('.') };
                     objPostTraveModel.AttachFileExt = AttyName[1];
                     objPostTraveModel.AttachFileName = AttyName[0];
                     objPostTraveModel.AttachmentFileBytes = Convert.ToBase64String(AttachedFile_B.DataArray, 0, AttachedFile_B.DataArray.Length);
