@@ -26,6 +26,8 @@ namespace HRMS.View.Travel
         //Pages.
         TravelHeaderPage TravelHeaderPage;
         HorizontalWorkPlaceTravelPage TourWorkPlacePage;
+        //Tour id of the last loaded expense list.
+        private int CurrentTourID;
         
         //Constructor.
         public TravelExpenseForm (TravelHeaderPage travelHeaderPage, HorizontalWorkPlaceTravelPage workPlacePage)
@@ -43,6 +45,7 @@ namespace HRMS.View.Travel
         //Get All Travel Expenses.
         public void PopulateTravelExpenses(int tourid)
         {
+            CurrentTourID = tourid;
             try
             {
                 ITourOtherlExpenseService _dataService = new TourOtherlExpenseServiceImpl();
@@ -526,7 +529,7 @@ namespace HRMS.View.Travel
                 }
                 // The list is reloaded even when nothing was deleted, so the screen reflects the
                 // database.
-                PopulateTravelExpenses(TourWorkPlacePage.TourWorkPlaceID);
+                PopulateTravelExpenses(CurrentTourID);
             }
             catch (Exception exp)
             {
@@ -623,7 +626,7 @@ namespace HRMS.View.Travel
                 // The row is saved with the new link, then the list is rebuilt so the thumbnail
                 // refreshes.
                 _dataService.updateTourOtherlExpense(_tourOtherlExpense);
-                PopulateTravelExpenses(TourWorkPlacePage.TourWorkPlaceID);
+                PopulateTravelExpenses(CurrentTourID);
               
             }
             catch (Exception)
