@@ -40,7 +40,7 @@ namespace HRMS.View.Travel
                         {
                             // The total is added up from ExpenseAmount as the service sent it,
                             // before the empty-value defaults below are applied.
-                            ClaimAmountCount += Convert.ToDouble(Item.ExpenseAmount);
+                            ClaimAmountCount += string.IsNullOrEmpty(Item.ExpenseAmount) ? 0.0 : Convert.ToDouble(Item.ExpenseAmount);
                             // When the application is already approved, the buttons on each row
                             // are hidden so the entry can no longer be changed.
                             if (!string.IsNullOrEmpty(AppFindObj.ApprovalStatus) && AppFindObj.ApprovalStatus.Contains("Already Approved"))
