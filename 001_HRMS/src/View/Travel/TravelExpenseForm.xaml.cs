@@ -177,7 +177,7 @@ namespace HRMS.View.Travel
                     lblCity_D.Text = AppResources.LSelectCity;
                 }
 
-                DPckrFromDate_C.Focused += (sender, e) =>
+                DPckrFromDate_C.DateSelected += (sender, e) =>
                 {
                     // The lodging day count includes both ends. From 10/03 to 12/03 the difference
                     // is 2 days, so 3 is shown. The same date gives 1.
@@ -192,7 +192,7 @@ namespace HRMS.View.Travel
                 };
                 // This is the same count as the from-date handler, so it stays current whichever
                 // picker the user touches.
-                DPckrToDate_C.Focused += (sender, e) =>
+                DPckrToDate_C.DateSelected += (sender, e) =>
                 {
                     if ((DPckrToDate_C.Date - DPckrFromDate_C.Date).TotalDays == 0)
                     {
@@ -508,8 +508,10 @@ namespace HRMS.View.Travel
                 }
                 else
                 {
-                    // An id that already exists is replaced by the one the page was opened with.
-                    strExpenseId = AppFindObj.TravelExpenseApplicationID;
+                    // An id that already exists is replaced by the one the page was opened with,
+                    // when the page was opened with one.
+                    if (!string.IsNullOrEmpty(AppFindObj.TravelExpenseApplicationID))
+                        strExpenseId = AppFindObj.TravelExpenseApplicationID;
                 }
             }
             catch(Exception ex)
