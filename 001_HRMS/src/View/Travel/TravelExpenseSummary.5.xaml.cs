@@ -10,7 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace HRMS.View.Travel
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TravelExpenseSummary : ContentPage
     {
         private DataTemplate CreateExpenseRowTemplate()
