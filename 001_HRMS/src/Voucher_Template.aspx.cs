@@ -194,6 +194,7 @@ namespace HRMS
         private void AddNewRowToGrid()
         {
             GetAllDetail();
+            Sum();
         }
         #endregion
 
@@ -261,6 +262,7 @@ namespace HRMS
                 db_obj.ExecuteSP_GetReturnStringVal("SP_DML_VOUCHER_TEMPLATE_LINES", spParam, 9);
 
                 GetAllDetail();
+                Sum();
             }
         }
 
