@@ -6,6 +6,7 @@ using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
+using System.Globalization;
 
 namespace HRMS
 {
@@ -84,7 +85,9 @@ namespace HRMS
 
         private void CalculateYear()
         {
-            DateTime toDate = DateTime.Parse(txt_dt_strt.Text);
+            DateTime toDate;
+            if (!DateTime.TryParseExact(txt_dt_strt.Text, "dd-MM-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out toDate))
+                return;
             DateTime Date1 = DateTime.Now;
 
             TimeSpan span = Date1 - toDate;
