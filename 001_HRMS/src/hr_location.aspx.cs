@@ -216,7 +216,7 @@ namespace HRMS
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     txt_LOCATION_CODE.Text = ds.Tables[0].Rows[0]["LOCATION_CODE"].ToString();
-                    ddl_scope.SelectedItem.Text = ds.Tables[0].Rows[0]["LOCATION_USE"].ToString();
+                    ddl_scope.SelectedValue = ds.Tables[0].Rows[0]["LOCATION_USE"].ToString();
                     txt_DESCRIPTION.Text = ds.Tables[0].Rows[0]["DESCRIPTION"].ToString();
                     txt_INACTIVE_DATE.Text = ds.Tables[0].Rows[0]["INACTIVE_DATE"].ToString();
                     chk_legalAddr.Checked = (ds.Tables[0].Rows[0]["LEGAL_ADDRESS_FLAG"].ToString() == "Y") ? true : false;
