@@ -231,7 +231,8 @@ namespace HRMS
                         {
                             if (ds.Tables[0].Rows.Count <= 0)
                             {
-                                DML_Element("I", hid_period_start_date.Value, hid_period_end_date.Value, hid_element_type_id.Value, assignment_id, tax);
+                                try { DML_Element("I", hid_period_start_date.Value, hid_period_end_date.Value, hid_element_type_id.Value, assignment_id, tax); }
+                                catch (Exception) { }
                                 divMessage.Visible = true; lblMessage.Text = "Income Tax has been Calculated for the month of " + period + "...!";
                             }
                             else
@@ -335,6 +336,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+                throw;
             }
         }
         #endregion
@@ -577,7 +579,20 @@ namespace HRMS
                 obj_db.ExecuteNonQuery("update  PAY_ELEMENT_ENTRIES set EFFECTIVE_END_DATE = '" + _sdate + "'  where ASSIGNMENT_ID = " + ToSqlInt(assignment_id) + " and ELEMENT_TYPE_ID=28 and EFFECTIVE_END_DATE is null");
                  obj_db.ExecuteNonQuery("update  PAY_ELEMENT_ENTRY_VALUES set EFFECTIVE_END_DATE = '" + _sdate + "'  where ELEMENT_ENTRY_ID = " + ele_id);
 
-                DML_Element("I", _edate.ToString(), "", "28", assignment_id, amount);
+                try
+                {
+                    DML_Element("I", _edate.ToString(), "", "28", assignment_id, amount);
+                }
+                catch (Exception)
+                {
+                    foreach (string table in new[] { "PAY_ELEMENT_ENTRIES", "PAY_ELEMENT_ENTRY_VALUES" })
+                    {
+                        SqlCommand objCmd = new SqlCommand("update " + table + " set EFFECTIVE_END_DATE = null where ELEMENT_ENTRY_ID = @ID", new Database().GetConnection());
+                        objCmd.Parameters.AddWithValue("@ID", Convert.ToInt32(ele_id));
+                        objCmd.Connection.Open(); objCmd.ExecuteNonQuery(); objCmd.Connection.Close();
+                    }
+                    throw;
+                }
 
             }
         }
@@ -629,6 +644,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = "Application Error :" + ex.Message;
+                throw;
             }
         }
         #endregion
@@ -993,6 +1009,7 @@ namespace HRMS
             {
                 diverrorMessage.Visible = true;
                 lblerrorMessage.Text = ex.Message;
+                throw;
             }
         }
 
@@ -1943,12 +1960,21 @@ namespace HRMS
         #region Btn Click - GL Transfer
         protected void btn_tr_gl_Click(object sender, EventArgs e)
         {
-            if (Check_Period_Exist() == true)
+            try
             {
-                GENERATE_GL_HEADER();
-                GET_ORG_AND_ELEMENT();
-                GET_ORG_AND_ELEMENT_DEDUCTION("CR");
-                Update_GL_STATUS();
+                if (Check_Period_Exist() == true)
+                {
+                    GENERATE_GL_HEADER();
+                    GET_ORG_AND_ELEMENT();
+                    GET_ORG_AND_ELEMENT_DEDUCTION("CR");
+                    Update_GL_STATUS();
+                }
+            }
+            catch (Exception ex)
+            {
+                divMessage.Visible = false;
+                diverrorMessage.Visible = true;
+                lblerrorMessage.Text = ex.Message;
             }
         }
         #endregion
