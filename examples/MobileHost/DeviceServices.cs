@@ -150,10 +150,10 @@ namespace MobileHost
                 return await client.GetByteArrayAsync(Imagelink);
         }
 
-        // Android starts the app's activity afresh.
+        // Android goes to the home screen, and the app is put in the background.
         public void CloseApp()
         {
-            HostLog.Write("app: closed and started again");
+            HostLog.Write("app: closed to the home screen");
             closeApp();
         }
 

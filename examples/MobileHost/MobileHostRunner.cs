@@ -194,7 +194,7 @@ namespace MobileHost
             var gps = settings.Gps?.Split(',');
             GeolocatorImplementation.DevicePosition = gps?.Length == 2 ? new Position(double.Parse(gps[0], CultureInfo.InvariantCulture), double.Parse(gps[1], CultureInfo.InvariantCulture)) : null;
             Device.Info = new HostDeviceInfo(settings.Width, settings.Height);
-            Services = new DeviceServices(settings, () => Ui.Post(_ => Load(Settings), null));
+            Services = new DeviceServices(settings, () => Ui.Post(_ => App.SendSleep(), null));
             Services.Register();
 
             App?.SendSleep();

@@ -196,18 +196,24 @@ namespace Mobile.Tests
         }
 
         [Fact]
-        public void BackOnTheDashboardAsksAndExitingStartsTheAppAgain()
+        public void BackOnTheDashboardAsksAndExitingClosesTheApp()
         {
             var menu = LogIn("braleren", "emp1", "emp1pass");
             AppDriver.Wait(() => Shows("StkForEvents", "ANNUAL DAY"));
             Assert.Contains("exit the app? -> No", Alert(() => Assert.True(MobileHostRunner.Back())));
             Assert.Same(menu, Application.Current.MainPage);
 
+            var lines = new System.Collections.Generic.List<string>();
+            var output = HostLog.Output;
+            HostLog.Output = line => { lock (lines) lines.Add(line); output?.Invoke(line); };
             MobileHostRunner.AcceptAlerts = true;
-            try { Assert.Contains("-> Yes", Alert(() => MobileHostRunner.Back())); }
-            finally { MobileHostRunner.AcceptAlerts = false; }
-            var again = AppDriver.Wait(() => Application.Current.MainPage is MenuMaster m && m != menu ? m : null);
-            Assert.Equal("E001 - Asha Verma", MobileHostRunner.Invoke(() => again.FindByName<Label>("lblUserName").Text));
+            try
+            {
+                Assert.Contains("-> Yes", Alert(() => MobileHostRunner.Back()));
+                AppDriver.Wait(() => { lock (lines) return lines.Contains("app: closed to the home screen"); });
+            }
+            finally { MobileHostRunner.AcceptAlerts = false; HostLog.Output = output; }
+            Assert.Same(menu, Application.Current.MainPage);   // put in the background, not started again
         }
     
         [Fact]

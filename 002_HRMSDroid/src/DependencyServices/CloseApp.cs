@@ -16,7 +16,8 @@ namespace HRMS.Droid.DependencyServices
 		/// </summary>
 		void ICloseApp.CloseApp()
 		{
-			var intent = new Intent(Android.App.Application.Context, typeof(MainActivity));
+			var intent = new Intent(Intent.ActionMain);
+			intent.AddCategory(Intent.CategoryHome);
 			// Starting an activity from the application context rather than an activity requires
 			// NewTask. Without it Android throws.
 			intent.AddFlags(ActivityFlags.NewTask);
