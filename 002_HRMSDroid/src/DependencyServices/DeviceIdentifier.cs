@@ -21,7 +21,7 @@ namespace HRMS.Droid.DependencyServices
 		/// <returns></returns>
 		public int GetHeight()
         {
-			var displaymetrics = new Android.Util.DisplayMetrics();
+			var displaymetrics = Forms.Context.Resources.DisplayMetrics;
 			return displaymetrics.HeightPixels;			
         }
 
@@ -44,7 +44,7 @@ namespace HRMS.Droid.DependencyServices
 		/// <returns></returns>
 		public int GetWidth()
         {
-			var displaymetrics = new Android.Util.DisplayMetrics();
+			var displaymetrics = Forms.Context.Resources.DisplayMetrics;
 			return displaymetrics.WidthPixels;
         }       
      }
