@@ -226,10 +226,15 @@ namespace HRMS.Droid.DependencyServices
                                 success = objResult.Message;
                                 string presentTime = GetDateTime(DateTime.Now);
 
-                                // A failed live post falls through to the empty return, and that
-                                // position is not saved offline either.
+                                // A failed live post saves that position offline and then falls
+                                // through to the empty return.
                                 return "Release Position Success. " + "Latitude:" + position.Latitude.ToString() + ", " + "Longitude:" + position.Longitude.ToString() + " @" + DateTime.Now.ToString("hh:mm:ss");
                             }
+                            string fullStartDate = GetDateTime(DateTime.Now);
+                            string StartDate = DateTime.ParseExact(fullStartDate, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture).ToString("yyyy-MM-dd");
+                            objLocationRepository.AddNewLocationAsync(StartDate, fullStartDate, objGPSTrack.Latitude,
+                                        objGPSTrack.Longitude, EmpCodeLocal, EmpDeviceId, "--", siteid,
+                                        "", site_lat, site_long, siterad, "", true,1,string.Empty);
                         }
                     }
                 }
