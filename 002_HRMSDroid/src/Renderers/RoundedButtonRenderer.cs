@@ -66,6 +66,7 @@ namespace HRMS.Droid.Renderers
 
                     var gt = Context.ObtainStyledAttributes(new int[] { Android.Resource.Attribute.ColorControlHighlight }).GetColor(0, (int)Android.Graphics.Color.Gray);
                     _pressed.SetCornerRadius(radius);
+                    _pressed.SetColor(gt);
 
                     var state = new StateListDrawable();
 
