@@ -149,7 +149,15 @@ namespace Theme
             cmd.CommandText = SQL;
             cmd.CommandType = CommandType.Text;
             cmd.Connection.Open();
-            dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            try
+            {
+                dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            }
+            catch
+            {
+                cmd.Connection.Close();
+                throw;
+            }
             return dr;
         }
 
@@ -500,7 +508,7 @@ namespace Theme
         }
 
         /// <summary>
-        /// This method does not close cn when execution fails, unlike the other ExecuteSP_ methods.
+        /// Like the other ExecuteSP_ methods, this method closes cn when execution fails.
         /// </summary>
         public string ExecuteSP_GetReturnTwoStringVals(string spName, SqlParameter[] spParams, double paranumber1, double paranumber2)
         {
@@ -527,6 +535,7 @@ namespace Theme
             }
             catch (Exception ex)
             {
+                if (cn.State != ConnectionState.Closed) cn.Close();
                 throw new Exception("Data Base Error: " + ex.Message);
             }
         }     
