@@ -50,19 +50,26 @@ namespace Theme
         {
             // An empty id means insert and any other value means update; dml overwrites the hidden
             // id with the procedure's output, so a second save after an insert runs as an update.
+            lblerrorMessage.Text = "";
             if (string.IsNullOrEmpty(hidSatId.Value))
             {
                 dml("I");
-                // The success message is shown even when dml caught an error, because dml reports
-                // failures only through lblerrorMessage.
-                divMessage.Visible = true;
-                lblMessage.Text = "The record has been successfully saved...";
+                // dml reports failures only through lblerrorMessage, so the success message is
+                // shown only when it stays empty.
+                if (string.IsNullOrEmpty(lblerrorMessage.Text))
+                {
+                    divMessage.Visible = true;
+                    lblMessage.Text = "The record has been successfully saved...";
+                }
             }
             else if (hidSatId.Value != null)
             {
                 dml("U");
-                divMessage.Visible = true;
-                lblMessage.Text = "The record has been successfully updated...";
+                if (string.IsNullOrEmpty(lblerrorMessage.Text))
+                {
+                    divMessage.Visible = true;
+                    lblMessage.Text = "The record has been successfully updated...";
+                }
             }
 
         }
@@ -114,6 +121,7 @@ namespace Theme
             }
             catch (Exception ex)
             {
+                diverrorMessage.Visible = true;
                 lblerrorMessage.Text = ex.Message;
             }
         }
