@@ -48,7 +48,7 @@ namespace Theme.Security_Administration.Login
                     ds = new DataSet();
                     ds = obj_db.Local_GetDataSet("Select Top 1 UGrpId From SMIM_UGroupDtl_ST Where UserId = (Select UserId From SMIM_UserProfile_ST Where UserName = '" + tbx_User.Text.Replace("'", "''")
                         + "') ORder by UGrpId");
-                    string UGrpId = ds.Tables[0].Rows[0][0].ToString();
+                    string UGrpId = ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0][0].ToString() : "";
                     string url = qrystr.Encrypt("user=" + tbx_User.Text + "&group=" + UGrpId);
                     gen_session();
                     Response.Redirect("~/First_login.aspx" + url);
@@ -65,7 +65,7 @@ namespace Theme.Security_Administration.Login
                     ds = new DataSet();
                     ds = obj_db.Local_GetDataSet("Select Top 1 UGrpId From SMIM_UGroupDtl_ST Where UserId = (Select UserId From SMIM_UserProfile_ST Where UserName = '" + tbx_User.Text.Replace("'", "''")
                         + "') ORder by UGrpId");
-                    string UGrpId = ds.Tables[0].Rows[0][0].ToString();
+                    string UGrpId = ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0][0].ToString() : "";
                     string url = qrystr.Encrypt("user=" + tbx_User.Text + "&group=" + UGrpId);
                     Response.Redirect("~/SMAM/Objects/Index.aspx" + url);
                 }
@@ -140,6 +140,10 @@ namespace Theme.Security_Administration.Login
         {
             try
             {
+                if (Session["s_id"] == null)
+                {
+                    return;
+                }
                 obj_db = new Database();
                 spParams = new SqlParameter[7];
                 spParams[0] = obj_db.dbParameter("@Session_Code", Session["s_id"].ToString(), "Int", "In");
