@@ -444,6 +444,7 @@ namespace HRMS.View.Attendance
                                         }
                                         else
                                         {
+                                            index = index - 1;
                                             await this.DisplayAlert(AppResources.LAlert, AppResources.LInternetConnection, AppResources.LOK);
                                         }
                                     }
