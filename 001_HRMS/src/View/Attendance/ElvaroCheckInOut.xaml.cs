@@ -268,6 +268,7 @@ namespace HRMS.View.Attendance
                                         }
                                         else
                                         {
+                                            index--;
                                             await DisplayAlert(AppResources.LAlert, AppResources.LInternetConnection, "OK");
                                         }
                                     }
