@@ -140,7 +140,7 @@ namespace HRMS.View.Attendance
             {
                 // Join_Dt must be in dd/MM/yyyy form. Any other form throws here, outside any
                 // catch.
-                d = DateTime.ParseExact(App.Join_Dt, "dd/MM/yyyy", null);
+                d = DateTime.ParseExact(App.Join_Dt, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
             }
 
             // Selecting the current month and year here fires no load, because the picker handlers
@@ -391,7 +391,7 @@ namespace HRMS.View.Attendance
                             {
                                 // AttendanceDt must be in dd/MM/yyyy form. A parse failure ends
                                 // the whole load in the catch below.
-                                var dt = DateTime.ParseExact(rootObject_AttendanceTable.lstAttendanceDtl[i].AttendanceDt, "dd/MM/yyyy", null);
+                                var dt = DateTime.ParseExact(rootObject_AttendanceTable.lstAttendanceDtl[i].AttendanceDt, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
                                 // An "Absent" day after today has not happened yet. It is shown
                                 // grey as "No Attendance Found" rather than red, e.g. with today
@@ -581,7 +581,7 @@ namespace HRMS.View.Attendance
                                      ObjLstAttendanceDtl[i].Remark.Trim().ToLower().Equals("No Attendance Found".ToLower()))
                             {
 
-                                var dt = DateTime.ParseExact(ObjLstAttendanceDtl[i].AttendanceDt, "dd/MM/yyyy", null);
+                                var dt = DateTime.ParseExact(ObjLstAttendanceDtl[i].AttendanceDt, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
                                 if (dt > currDate)
                                 {
