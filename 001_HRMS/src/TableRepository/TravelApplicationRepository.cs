@@ -213,17 +213,18 @@ namespace HRMS.TableRepository
                     // which filters are present.
                     strSql += " where TravelAppDate=TravelAppDate ";
                 }
-                if (!string.IsNullOrEmpty(dt_from) || !string.IsNullOrEmpty(dt_to))
+                if (!string.IsNullOrEmpty(dt_from))
                 {
                     // TravelAppDate is stored as dd?mm?yyyy text and rearranged into yyyy-mm-dd so
-                    // that BETWEEN compares dates. For example, "25/12/2023" becomes 2023-12-25.
-                    // dt_from and dt_to must be passed as yyyy-mm-dd.
-                    strSql = strSql + " And DATE(substr(TravelAppDate, 7, 4) || '-' || substr(TravelAppDate, 4, 2) || '-' || substr(TravelAppDate, 1, 2)) between ? and ? ";
-                    // If only one end of the range is given, the other is bound as an empty
-                    // string. No valid date lies between a date and "", so the filter returns no
-                    // rows.
-                    args.Add(dt_from ?? string.Empty);
-                    args.Add(dt_to ?? string.Empty);
+                    // that the dates compare. For example, "25/12/2023" becomes 2023-12-25.
+                    // dt_from and dt_to must be passed as yyyy-mm-dd; a missing one is not applied.
+                    strSql = strSql + " And DATE(substr(TravelAppDate, 7, 4) || '-' || substr(TravelAppDate, 4, 2) || '-' || substr(TravelAppDate, 1, 2)) >= ? ";
+                    args.Add(dt_from);
+                }
+                if (!string.IsNullOrEmpty(dt_to))
+                {
+                    strSql = strSql + " And DATE(substr(TravelAppDate, 7, 4) || '-' || substr(TravelAppDate, 4, 2) || '-' || substr(TravelAppDate, 1, 2)) <= ? ";
+                    args.Add(dt_to);
                 }
                 if (!string.IsNullOrEmpty(Appno))
                 {
