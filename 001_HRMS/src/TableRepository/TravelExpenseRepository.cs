@@ -227,14 +227,18 @@ namespace HRMS.TableRepository
                     args.Add(appno);
                     return dbConn.Query<TravelExpense>(strSql, args.ToArray()).ToList();
                 }
-                if (!string.IsNullOrEmpty(dt_from) || !string.IsNullOrEmpty(dt_to))
+                if (!string.IsNullOrEmpty(dt_from))
                 {
                     // Converts dd?mm?yyyy text to yyyy-mm-dd so the dates compare correctly, for
                     // example "05/01/2024" becomes 2024-01-05. The bounds must be yyyy-mm-dd, and
-                    // a missing bound becomes "", which matches nothing.
-                    strSql = strSql + " And DATE(substr(TravelAppDate, 7, 4) || '-' || substr(TravelAppDate, 4, 2) || '-' || substr(TravelAppDate, 1, 2)) between ? and ? ";
-                    args.Add(dt_from ?? string.Empty);
-                    args.Add(dt_to ?? string.Empty);
+                    // a missing bound is not applied.
+                    strSql = strSql + " And DATE(substr(TravelAppDate, 7, 4) || '-' || substr(TravelAppDate, 4, 2) || '-' || substr(TravelAppDate, 1, 2)) >= ? ";
+                    args.Add(dt_from);
+                }
+                if (!string.IsNullOrEmpty(dt_to))
+                {
+                    strSql = strSql + " And DATE(substr(TravelAppDate, 7, 4) || '-' || substr(TravelAppDate, 4, 2) || '-' || substr(TravelAppDate, 1, 2)) <= ? ";
+                    args.Add(dt_to);
                 }
                 if (!string.IsNullOrEmpty(type))
                 {
