@@ -273,13 +273,13 @@ namespace Mobile.Tests
         static DateTime SheetDay => DateTime.Today.AddDays(-new Random().Next(1, 3000));
 
         // Fills the time-sheet entry form and saves it; gives the alert or toast that answers.
-        static string Sheet(DateTime day, string type, string activity, string from, string to, string work)
+        static string Sheet(DateTime day, string type, string activity, string from, string to, string work, bool pickActivity = true)
         {
             MobileHostRunner.Pick("DatePickerDate", day.ToString("dd/MM/yyyy"));
             AppDriver.Wait(() => MobileHostRunner.Find<Picker>("PckrActivityType").Items.Contains(type));
             MobileHostRunner.Pick("PckrActivityType", type);
             AppDriver.Wait(() => MobileHostRunner.Find<Picker>("PckrSelfActivity").Items.Contains(activity));
-            MobileHostRunner.Pick("PckrSelfActivity", activity);
+            if (pickActivity) MobileHostRunner.Pick("PckrSelfActivity", activity);
             MobileHostRunner.Pick("Pckrflags", "Productive");
             MobileHostRunner.Pick("TimePckrFromTime", from);
             MobileHostRunner.Pick("TimePckrToTime", to);
@@ -330,6 +330,23 @@ namespace Mobile.Tests
             Assert.Contains("updated", Alert(() => MobileHostRunner.Tap("btnTimeSheetEntrysave")));
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Attendance.TimeSheetReport &&
                 MobileHostRunner.Rows("lstTimeSheetRecordList").SequenceEqual(new[] { "From : | To : | Working Hours : | 10:00 | 11:15 | 01:15 | Description | Stand-up and planning" }));
+        }
+
+        [Fact]
+        public void ANewEntryLeftWithoutASubActivityDoesNotTakeTheOneOfTheEntrySavedBefore()
+        {
+            var day = SheetDay;
+            LogIn("braleren", "emp1");
+            Open<HRMS.View.Attendance.TimeSheetEntry>("Attendance Payslip", "Time Sheet Entry");
+            Assert.Contains("saved", Sheet(day, "Development", "Coding", "09:00", "10:00", "Coded"));
+            Assert.Contains("saved", Sheet(day, "Meeting", "Team Meeting", "10:00", "11:00", "Met", pickActivity: false));
+            using (var http = new System.Net.Http.HttpClient())
+            {
+                var sheet = Newtonsoft.Json.Linq.JObject.Parse(http.GetStringAsync(AppDriver.ServiceUrl + "/GetDailyTimeSheet?EmpCd=E001&DailyDate=" + day.ToString("dd/MM/yyyy")).Result);
+                var met = sheet["lstTimeSheetDtl"].Single(r => (string)r["WorkDetail"] == "Met");
+                Assert.Equal("MTG", (string)met["ActivityTypeCd"]);
+                Assert.Equal("", (string)met["SelfActivityCd"]);
+            }
         }
 
         [Fact]
