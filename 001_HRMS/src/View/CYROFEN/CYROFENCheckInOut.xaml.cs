@@ -175,11 +175,11 @@ namespace HRMS.View.CYROFEN
                             totalAllApplications = Convert.ToInt32(lstTimesheetResult.TotalCount);
                             if (index == 1)
                             {
-                                // Index 1 is the newest-first page: if the latest entry is a
-                                // check-out (its Type contains "Out"), the next action is a
-                                // check-in. An empty list also means the next action is a
-                                // check-in.
-                                if (!lstTimesheetResult.LstODCheckIODtl.Any() || Convert.ToString(lstTimesheetResult.LstODCheckIODtl.ElementAt(0).Type).Contains("Out"))
+                                // Index 1 is the newest-first page: if the latest entry with a
+                                // Type is a check-out (its Type contains "Out"), the next action
+                                // is a check-in. A list with no such entry also means the next
+                                // action is a check-in.
+                                if (!lstTimesheetResult.LstODCheckIODtl.Any(a => a.Type != "") || Convert.ToString(lstTimesheetResult.LstODCheckIODtl.Where(a => a.Type != "").ElementAt(0).Type).Contains("Out"))
                                 {
                                     //CheckIn
                                     btninout.Text = str_checkin;
@@ -361,9 +361,9 @@ namespace HRMS.View.CYROFEN
                             // Offline, the button shows the right next action but stays disabled,
                             // because checking in or out needs the server.
                             btninout.IsEnabled = false;
-                            // The same rule as online applies: the first cached row decides
-                            // whether the next action is a check-in or a check-out.
-                            if (Convert.ToString(objDtl.ElementAt(0).Type).Contains("Out"))
+                            // The same rule as online applies: the first cached row with a Type
+                            // decides whether the next action is a check-in or a check-out.
+                            if (!objDtl.Any(a => a.Type != "") || Convert.ToString(objDtl.Where(a => a.Type != "").ElementAt(0).Type).Contains("Out"))
                             {
                                 btninout.Text = str_checkin;
                                 lbl_time.Text = "";
@@ -371,7 +371,7 @@ namespace HRMS.View.CYROFEN
                             else
                             {
                                 btninout.Text = str_checkout;
-                                lbl_time.Text = "Checked-In @" + Convert.ToString(objDtl.ElementAt(0).Track_DateTime);
+                                lbl_time.Text = "Checked-In @" + Convert.ToString(objDtl.Where(a => a.Type != "").ElementAt(0).Track_DateTime);
                             }
                         }
                         else
