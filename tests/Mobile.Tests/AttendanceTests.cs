@@ -168,6 +168,31 @@ namespace Mobile.Tests
             AppDriver.Wait(() => MobileHostRunner.Find<View>("NoRecordFound").IsVisible || !MobileHostRunner.Rows("lstGetEmpChkData").Any(r => r.EndsWith(remark)));
         }
 
+        [Fact]
+        public void ATeamPunchKeptOfflineCentresItsMapWhenTheMapShowsOnline()
+        {
+            var remark = "map " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            LogIn("silver", "emp2", "18.76060,73.86350");
+            Open<HRMS.View.CYROFEN.CYROFENCheckInOut>("Attendance", "Check In Out");
+            AppDriver.Type("TxtRemark", remark);
+            var done = Punch("Warehouse");
+
+            LogIn("silver", "mgr1");
+            Open<HRMS.View.CYROFEN.CYROFENCheckInOutDashboard>("Attendance", "Check In/Out Dashboard");
+            AppDriver.Wait(() => MobileHostRunner.Rows("lstGetEmpChkData").FirstOrDefault(r => r.StartsWith("Rahul Nair | " + done)));
+            MobileHostRunner.Settings.InternetOn = false;
+            try
+            {
+                MobileHostRunner.Tap("btnSearch");
+                var rows = AppDriver.Wait(() => MobileHostRunner.Rows("lstGetEmpChkData") is var r && r.Any(x => x.EndsWith(remark)) ? r : null);
+                // the pin of this punch: earlier punches of the day show pins of their own
+                MobileHostRunner.Tap(done == "CheckIn" ? "pingreen.png" : "pinred.png", rows.TakeWhile(x => !x.EndsWith(remark)).Count(x => x.Split(" | ")[1] == done));
+            }
+            finally { MobileHostRunner.Settings.InternetOn = true; }
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.CYROFEN.CYROFENCheckInOutMap &&
+                MobileHostRunner.Find<HRMS.Controls.BindableMap>("myMap").VisibleRegion.Center.Latitude == 18.7606);
+        }
+
         // What the host writes to its log while act runs, up to the first line that matches.
         static string Logged(Action act, Func<string, bool> match)
         {
