@@ -40,8 +40,8 @@ namespace HRMS.View.Team
 		public Members()
 		{			
 			InitializeComponent ();			
-			AddFavoriteImage();
 			this.Title = AppResource.AppResources.TitleMembers;
+			AddFavoriteImage();
 			NavigationPage.SetBackButtonTitle(this, "");
 			IsComesFromHome = false;
 		}
@@ -52,16 +52,16 @@ namespace HRMS.View.Team
 		public Members(string Flag = "")
 		{
 			InitializeComponent();
-			AddFavoriteImage();
 			this.Title = AppResource.AppResources.TitleMembers;
+			AddFavoriteImage();
 			NavigationPage.SetBackButtonTitle(this, "");
 			IsComesFromHome = true;
 		}
 		public Members(Boolean Fromnotification = false )
 		{
 			InitializeComponent();
-			AddFavoriteImage();
 			this.Title = AppResource.AppResources.TitleMembers;
+			AddFavoriteImage();
 			NavigationPage.SetBackButtonTitle(this, "");
 			// Opening from a notification sets fromNoti, which OnDisappearing checks on iOS.
 			if (Fromnotification==true)
