@@ -230,11 +230,9 @@ namespace HRMS.View.Travel
                 }
 
 
-                // The stored name and extension are cleared once the payload string exists, before
-                // the reply is known.
+                // The stored name and extension are cleared only after the server accepts the
+                // post.
                 string ObjData = JsonConvert.SerializeObject(objPostTraveModel);
-                EditImageName = "";
-                EditImageExt = "";
 
                 ServiceClasses.ServiceClasses.RootObjectTravelForm Obj = await GetResponseFromWebService.GetResponsePostData<ServiceClasses.ServiceClasses.RootObjectTravelForm>(ServiceURL.PostLocalConveyance, ObjData);
 
@@ -257,6 +255,8 @@ namespace HRMS.View.Travel
                         }
                         // The edit image is reset only on success. It is shared by every section.
                         EditAttachedImage = new Byte[0];
+                        EditImageName = "";
+                        EditImageExt = "";
                     }
                     else
                     {
@@ -317,8 +317,9 @@ namespace HRMS.View.Travel
                 else if (AttachedFile_C != null)
                 {
                     objPostTraveModel.HasAttachmentFile = "Y";
-                    // The file name needs a dot. For example, "room.jpg" gives "room" and "jpg".
-                    string[] AttyName = AttachedFile_C.FileName.Split('.');
+                    // The name and extension are split at the last dot. For example, "room.jpg"
+                    // gives "room" and "jpg".
+                    string[] AttyName = { Path.GetFileNameWithoutExtension(AttachedFile_C.FileName), Path.GetExtension(AttachedFile_C.FileName).TrimStart('.') };
                     objPostTraveModel.AttachFileExt = AttyName[1];
                     objPostTraveModel.AttachFileName = AttyName[0];
                     objPostTraveModel.AttachmentFileBytes = Convert.ToBase64String(AttachedFile_C.DataArray, 0, AttachedFile_C.DataArray.Length);
@@ -350,10 +351,9 @@ namespace HRMS.View.Travel
                 }
 
 
-                // The payload is serialized before the stored name and extension are cleared.
+                // The stored name and extension are cleared only after the server accepts the
+                // post.
                 string ObjData = JsonConvert.SerializeObject(objPostTraveModel);
-                EditImageName = "";
-                EditImageExt = "";
 
                 // Lodging replies are read as RootObjectExpenseId. Only Flag and Message are used
                 // here.
@@ -376,6 +376,8 @@ namespace HRMS.View.Travel
                         }
                         // The shared edit image is cleared only after an accepted post.
                         EditAttachedImage = new Byte[0];
+                        EditImageName = "";
+                        EditImageExt = "";
                     }
                     else
                     {
@@ -448,9 +450,8 @@ namespace HRMS.View.Travel
                 else if (AttachedFile_D != null)
                 {
                     objPostTraveModel.HasAttachmentFile = "Y";
-                    // The file name needs a dot. The first two dot-separated parts become the name
-                    // and extension.
-                    string[] AttyName = AttachedFile_D.FileName.Split('.');
+                    // The name and extension are split at the last dot.
+                    string[] AttyName = { Path.GetFileNameWithoutExtension(AttachedFile_D.FileName), Path.GetExtension(AttachedFile_D.FileName).TrimStart('.') };
                     objPostTraveModel.AttachFileExt = AttyName[1];
                     objPostTraveModel.AttachFileName = AttyName[0];
                     objPostTraveModel.AttachmentFileBytes = Convert.ToBase64String(AttachedFile_D.DataArray, 0, AttachedFile_D.DataArray.Length);
@@ -482,11 +483,9 @@ namespace HRMS.View.Travel
                 }
 
 
-                // The stored name and extension are cleared right after they are copied into the
-                // payload string.
+                // The stored name and extension are cleared only after the server accepts the
+                // post.
                 string ObjData = JsonConvert.SerializeObject(objPostTraveModel);
-                EditImageName = "";
-                EditImageExt = "";
 
                 ServiceClasses.ServiceClasses.RootObjectTravelForm Obj = await GetResponseFromWebService.GetResponsePostData<ServiceClasses.ServiceClasses.RootObjectTravelForm>(ServiceURL.PostTravelMeal, ObjData);
 
@@ -508,6 +507,8 @@ namespace HRMS.View.Travel
                         }
                         // The shared edit image is cleared only on success.
                         EditAttachedImage = new Byte[0];
+                        EditImageName = "";
+                        EditImageExt = "";
                     }
                     else
                     {
@@ -565,9 +566,8 @@ namespace HRMS.View.Travel
                 else if (AttachedFile_E != null)
                 {
                     objPostTraveModel.HasAttachmentFile = "Y";
-                    // The file name needs a dot. The part after the first dot is sent as the
-                    // extension.
-                    string[] AttyName = AttachedFile_E.FileName.Split('.');
+                    // The part after the last dot is sent as the extension.
+                    string[] AttyName = { Path.GetFileNameWithoutExtension(AttachedFile_E.FileName), Path.GetExtension(AttachedFile_E.FileName).TrimStart('.') };
                     objPostTraveModel.AttachFileExt = AttyName[1];
                     objPostTraveModel.AttachFileName = AttyName[0];
                     objPostTraveModel.AttachmentFileBytes = Convert.ToBase64String(AttachedFile_E.DataArray, 0, AttachedFile_E.DataArray.Length);
@@ -599,10 +599,9 @@ namespace HRMS.View.Travel
                 }
 
 
-                // The payload is serialized before the stored name and extension are cleared.
+                // The stored name and extension are cleared only after the server accepts the
+                // post.
                 string ObjData = JsonConvert.SerializeObject(objPostTraveModel);
-                EditImageName = "";
-                EditImageExt = "";
 
                 ServiceClasses.ServiceClasses.RootObjectTravelForm Obj = await GetResponseFromWebService.GetResponsePostData<ServiceClasses.ServiceClasses.RootObjectTravelForm>(ServiceURL.PostPersonalConvayance, ObjData);
 
@@ -624,6 +623,8 @@ namespace HRMS.View.Travel
                         }
                         // The shared edit image is cleared only on success.
                         EditAttachedImage = new Byte[0];
+                        EditImageName = "";
+                        EditImageExt = "";
                     }
                     else
                     {
@@ -681,8 +682,9 @@ namespace HRMS.View.Travel
                 else if (AttachedFile_F != null)
                 {
                     objPostTraveModel.HasAttachmentFile = "Y";
-                    // The file name needs a dot. For example, "toll.png" gives "toll" and "png".
-                    string[] AttyName = AttachedFile_F.FileName.Split('.');
+                    // The name and extension are split at the last dot. For example, "toll.png"
+                    // gives "toll" and "png".
+                    string[] AttyName = { Path.GetFileNameWithoutExtension(AttachedFile_F.FileName), Path.GetExtension(AttachedFile_F.FileName).TrimStart('.') };
                     objPostTraveModel.AttachFileExt = AttyName[1];
                     objPostTraveModel.AttachFileName = AttyName[0];
                     objPostTraveModel.AttachmentFileBytes = Convert.ToBase64String(AttachedFile_F.DataArray, 0, AttachedFile_F.DataArray.Length);
@@ -714,11 +716,9 @@ namespace HRMS.View.Travel
                 }
 
 
-                // The stored name and extension are cleared before the reply arrives, whatever its
-                // outcome.
+                // The stored name and extension are cleared only after the server accepts the
+                // post.
                 string ObjData = JsonConvert.SerializeObject(objPostTraveModel);
-                EditImageName = "";
-                EditImageExt = "";
 
                 ServiceClasses.ServiceClasses.RootObjectTravelForm Obj = await GetResponseFromWebService.GetResponsePostData<ServiceClasses.ServiceClasses.RootObjectTravelForm>(ServiceURL.PostTravelOther, ObjData);
 
@@ -740,6 +740,8 @@ namespace HRMS.View.Travel
                         }
                         // The shared edit image is cleared only after an accepted post.
                         EditAttachedImage = new Byte[0];
+                        EditImageName = "";
+                        EditImageExt = "";
                     }
                     else
                     {
