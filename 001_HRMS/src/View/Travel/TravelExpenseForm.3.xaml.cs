@@ -352,8 +352,8 @@ namespace HRMS.View.Travel
                         foreach (var Item in obj.SbTravelLoadgingExpenseList)
                         {
                             // ExpenseAmount is summed before it is defaulted to "0.00" a few lines
-                            // down, so an empty value throws here.
-                            dblTotalGA_C = dblTotalGA_C + Convert.ToDouble(Item.ExpenseAmount);
+                            // down, so an empty value counts as 0 here.
+                            dblTotalGA_C = dblTotalGA_C + (string.IsNullOrEmpty(Item.ExpenseAmount) ? 0.0 : Convert.ToDouble(Item.ExpenseAmount));
 
                             if (!string.IsNullOrEmpty(AppFindObj.ApprovalStatus) && AppFindObj.ApprovalStatus.Contains("Already Approved"))
                             {
@@ -483,9 +483,9 @@ namespace HRMS.View.Travel
 
                         foreach (var Item in obj.SbTravelMealExpenseList)
                         {
-                            // As with lodging, an empty ExpenseAmount throws here, before its
+                            // As with lodging, an empty ExpenseAmount counts as 0 here, before its
                             // default is applied.
-                            dblTotalGA_D = dblTotalGA_D + Convert.ToDouble(Item.ExpenseAmount);
+                            dblTotalGA_D = dblTotalGA_D + (string.IsNullOrEmpty(Item.ExpenseAmount) ? 0.0 : Convert.ToDouble(Item.ExpenseAmount));
 
                             if (!string.IsNullOrEmpty(AppFindObj.ApprovalStatus) && AppFindObj.ApprovalStatus.Contains("Already Approved"))
                             {
@@ -615,7 +615,7 @@ namespace HRMS.View.Travel
                             foreach (var Item in obj.SbTravelTourExpenseLst)
                             {
 
-                                dblTotalGA_F = dblTotalGA_F + Convert.ToDouble(Item.ExpenseAmount);
+                                dblTotalGA_F = dblTotalGA_F + (string.IsNullOrEmpty(Item.ExpenseAmount) ? 0.0 : Convert.ToDouble(Item.ExpenseAmount));
 
                                 if (!string.IsNullOrEmpty(AppFindObj.ApprovalStatus) && AppFindObj.ApprovalStatus.Contains("Already Approved"))
                                 {
