@@ -11,7 +11,6 @@ using Xamarin.Forms.Maps;
 using HRMS.ViewModel.Travel;
 namespace HRMS.View.Travel
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TravelExpenseSummary : ContentPage
     {
         /// <summary>

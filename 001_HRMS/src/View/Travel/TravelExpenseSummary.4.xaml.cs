@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace HRMS.View.Travel
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     [XamlFilePath("View\\Travel\\TravelExpenseSummary.xaml")]
     public partial class TravelExpenseSummary : ContentPage
     {
