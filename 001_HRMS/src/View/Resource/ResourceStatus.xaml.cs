@@ -252,6 +252,7 @@ namespace HRMS.View.Resource
             objLstSbResourceName = new List<SbResourceName>();
 
             objLstResourceName = MenuMaster.MenuMaster.repoResourceManagementRepository.GetAllResourceName();
+            PckrResourceName.Items.Clear();
             if (objLstResourceName != null && objLstResourceName.Count > 0)
             {
                 foreach (var item in objLstResourceName)
@@ -295,6 +296,7 @@ namespace HRMS.View.Resource
                             // the offline list matches only the latest names from the service.
                             MenuMaster.MenuMaster.repoResourceManagementRepository.DropTable();
                             MenuMaster.MenuMaster.repoResourceManagementRepository.CreateTable();
+                            PckrResourceName.Items.Clear();
                             foreach (var item in objLstSbResourceName)
                             {
                                 objResourceName = new ResourceName()
