@@ -77,6 +77,24 @@ namespace Mobile.Tests
         }
 
         [Fact]
+        public void ASiteIsPickedOnAPhoneThatWritesDecimalsWithAComma()
+        {
+            var culture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+            try
+            {
+                LogIn("braleren", "emp2");
+                Open<HRMS.View.Attendance.CheckInOut>("Attendance Payslip", "Check In Out");
+                PickSite("Head Office");
+                Assert.Equal((18.559, 73.7868), MobileHostRunner.Invoke(() => (HRMS.App.User_lat, HRMS.App.User_long)));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void ACheckInFarFromThePickedSiteIsRefused()
         {
             LogIn("lorrobex", "emp2", "18.60000,73.78690");

@@ -200,6 +200,27 @@ namespace Mobile.Tests
             Assert.Contains("No. " + no + " is updated", Alert(() => AppDriver.Click("btnODsave")));
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.EditTravelApplication && row() >= 0 && MobileHostRunner.Rows("lst")[row()].Contains(Date(3) + " | " + Date(6)));
         }
+        [Fact]
+        public void AnAddressTypedAfterTheCityStaysWhenThePurposeIsPicked()
+        {
+            LogIn("elvaro", "emp1", "emp1pass");
+            Open<HRMS.View.Travel.EditTravelApplication>("Travel Application");
+            AppDriver.Wait(() =>
+            {
+                if (MobileHostRunner.ShownPage is HRMS.View.Travel.EditTravelApplication list) list.FindByName<Button>("btnNewTravelApp").SendClicked();
+                return MobileHostRunner.ShownPage is HRMS.View.Travel.TravelApplicationForm && MobileHostRunner.Find<Picker>("PickerCurrency").SelectedIndex == 0;
+            });
+            MobileHostRunner.Tap("FrmCity");
+            AppDriver.Wait(() => Offers("Pune"));
+            MobileHostRunner.Tap("Pune");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelApplicationForm);
+            AppDriver.Type("EditorAddress", "12 MG Road, Camp");
+            MobileHostRunner.Tap("FrmPurpose");
+            AppDriver.Wait(() => Offers("Client Meeting"));
+            MobileHostRunner.Tap("Client Meeting");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.TravelApplicationForm && MobileHostRunner.Find<Label>("lblTravelPurpose").Text == "Client Meeting");
+            Assert.Equal("12 MG Road, Camp", MobileHostRunner.Invoke(() => MobileHostRunner.Find<InputView>("EditorAddress").Text));
+        }
         // The claim of a new travel application, opened from its row of the expense list.
         static string OpenClaim(string user, string password)
         {
