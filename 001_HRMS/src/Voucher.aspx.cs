@@ -242,10 +242,10 @@ namespace HRMS
                 spParam[31] = db_obj.dbParameter("@ACCRUAL_REV_CHANGE_SIGN_FLAG", "", "String", "In");
                 spParam[32] = db_obj.dbParameter("@DESCRIPTION", txt_desc.Text, "String", "In");
                 spParam[33] = db_obj.dbParameter("@CONTROL_TOTAL", "0", "Int32", "In");
-                spParam[34] = db_obj.dbParameter("@RUNNING_TOTAL_DR", txt_dr.Text.Replace(",", "").Replace(".00",""), "Int32", "In");
-                spParam[35] = db_obj.dbParameter("@RUNNING_TOTAL_CR", txt_cr.Text.Replace(",", "").Replace(".00", ""), "Int32", "In");
-                spParam[36] = db_obj.dbParameter("@RUNNING_TOTAL_ACCOUNTED_DR", txt_dr.Text.Replace(",", "").Replace(".00", ""), "Int32", "In");
-                spParam[37] = db_obj.dbParameter("@RUNNING_TOTAL_ACCOUNTED_CR", txt_cr.Text.Replace(",", "").Replace(".00", ""), "Int32", "In");
+                spParam[34] = db_obj.dbParameter("@RUNNING_TOTAL_DR", txt_dr.Text.Replace(",", "").Replace(".00",""), "Double", "In");
+                spParam[35] = db_obj.dbParameter("@RUNNING_TOTAL_CR", txt_cr.Text.Replace(",", "").Replace(".00", ""), "Double", "In");
+                spParam[36] = db_obj.dbParameter("@RUNNING_TOTAL_ACCOUNTED_DR", txt_dr.Text.Replace(",", "").Replace(".00", ""), "Double", "In");
+                spParam[37] = db_obj.dbParameter("@RUNNING_TOTAL_ACCOUNTED_CR", txt_cr.Text.Replace(",", "").Replace(".00", ""), "Double", "In");
                 spParam[38] = db_obj.dbParameter("@CURRENCY_CONVERSION_RATE", "0", "Double", "In");
                 spParam[39] = db_obj.dbParameter("@CURRENCY_CONVERSION_TYPE", "", "String", "In");
                 spParam[40] = db_obj.dbParameter("@CURRENCY_CONVERSION_DATE", System.DateTime.Now.ToString(), "DateTime", "In");
@@ -499,7 +499,7 @@ namespace HRMS
         protected void btn_lov_per_Click(object sender, EventArgs e) // Period List
         {
             db_obj = new Database();
-            string qry = "select period_id,PERIOD_NAME, CONVERT(VARCHAR(10),START_DATE,121) as [date] from GL_PERIODS where PERIOD_SET_ID=" + ToSqlNumber(hid_pr_set_id.Value);
+            string qry = "select period_id,PERIOD_NAME, CONVERT(VARCHAR(10),START_DATE,105) as [date] from GL_PERIODS where PERIOD_SET_ID=" + ToSqlNumber(hid_pr_set_id.Value);
 
 
             ds = new DataSet();
