@@ -294,6 +294,18 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Voucher_with_cents_is_saved_and_its_period_gives_the_date_as_the_page_takes_it()
+        {
+            var (b, page) = Open("/Voucher.aspx");
+            var filled = b.Post(page, "ddl_vch", ("ddl_vch", Option(page, "ddl_vch", "Salaries paid in cash")));
+            Assert.Contains("/Lov/lov.aspx", b.Post(filled, "btn_lov_per").Html);
+            Assert.Contains("<td>Aug-26</td><td>01-08-2026</td>", b.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Html);
+            var saved = b.Post(filled, "btn_save", ("txt_journal", Unique("VC")), ("txt_period", "Aug-26"), ("txt_effective_date", "01-08-2026"),
+                ("txt_debit_0", "1000.50"), ("txt_credit_1", "1000.50"));
+            Assert.Contains("successfully saved", saved.Text);
+        }
+
+        [Fact]
         public void Unbalanced_journal_is_saved_but_not_posted()
         {
             var (b, _) = Open("/Journal_Index.aspx");

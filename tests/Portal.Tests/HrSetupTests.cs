@@ -75,6 +75,16 @@ namespace Portal.Tests
             Assert.Equal("54000", edit.Value("txt_POSTAL_CODE"));
             Assert.Contains("<option selected=\"selected\" value=\"2\">Lahore", edit.Html);
         }
+
+        [Fact]
+        public void Location_opens_with_its_scope()
+        {
+            var (browser, index) = FromMenu("/HR/Location/Index.aspx");
+            string code = "S" + Run;
+            Assert.Contains("successfully saved", browser.Post(browser.Get(Href(index, "aNew")), "btnSave", ("txt_LOCATION_CODE", code), ("txt_DESCRIPTION", "Store"), ("ddl_scope", "L")).Text);
+            var list = browser.Get("/HR/Location/Index.aspx");
+            Assert.Contains("<option selected=\"selected\" value=\"L\">Local", browser.Post(list, InRow(list, code, "lnk_edit")).Html);
+        }
         [Fact]
         public void Job_is_entered_in_its_group_then_edited()
         {

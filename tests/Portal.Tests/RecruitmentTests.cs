@@ -252,6 +252,16 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", admin.Post(edit, "btn_save", ("txt_address", "3 Mall Road"), ("txt_dt_to", "31-12-2026")).Text);
             Assert.Contains("<td>" + name + "</td><td>3 Mall Road</td><td>Lahore</td><td>2</td><td>01-01-2026</td><td>31-12-2026</td>", admin.Get("/Venue.aspx").Html);
         }
+
+        [Fact]
+        public void Saved_venue_is_listed_and_opens_with_its_address_as_entered()
+        {
+            var admin = new Browser();
+            var page = Menu(admin, admin.Login(Users.Admin, Users.AdminPassword), "/Venue.aspx");
+            string name = "Hall " + Tag;
+            var saved = admin.Post(page, "btn_save", ("txt_name", name), ("txt_address", "Smith & Sons, Mall Road"), ("ddl_city", "2"), ("txt_dt_frm", "01-01-2026"));
+            Assert.Equal("Smith & Sons, Mall Road", admin.Post(saved, InRow(saved, name, "lnk_edit")).Value("txt_address"));
+        }
     
         [Fact]
         public void Evaluation_criteria_of_an_action_list_their_factors()
