@@ -152,6 +152,22 @@ namespace Portal.Tests
             Assert.Equal("/SMAM/Objects/Index.aspx", objects.Path);
         }
 
+        // job 182: users of a policy that no group is typed to sign in at the console too
+        [Fact]
+        public void Users_in_no_group_sign_in_at_the_security_console()
+        {
+            var (browser, index) = Open("/SMIM/User Access Policy/Index.aspx");
+            string policyId = browser.Post(New(browser, index), "btnSave", ("txtDesc", "NPol " + Tag), ("txtMinPass", "6"), ("txtMaxPass", "12"), ("txtExpire", "30"), ("txtWrong", "4")).Value("hidPolicyId");
+            var users = Go(browser, browser.Get("/See_all_notification.aspx"), "/SMIM/User Profile/Index.aspx");
+            browser.Post(New(browser, users), "btnSave", ("txtUserName", "n" + Tag), ("txtPassword", "Pass@" + Tag), ("ddlPolicy", policyId), ("ddlStatus", "F"), ("txtFAQ1", "a"), ("txtFAQ2", "b"));
+            browser.Post(New(browser, users), "btnSave", ("txtUserName", "m" + Tag), ("txtPassword", "Pass@" + Tag), ("ddlPolicy", policyId), ("txtFAQ1", "a"), ("txtFAQ2", "b"));
+
+            var first = new Browser();
+            Assert.Equal("/First_login.aspx", first.Post(first.Get("/Security_Administration/Login/Login.aspx"), "btnLogin", ("tbx_User", "n" + Tag), ("tbx_password", "Pass@" + Tag)).Path);
+            var user = new Browser();   // signs in from the sign-out address, opened with no session
+            Assert.Equal("/SMAM/Objects/Index.aspx", user.Post(user.Get("/Security_Administration/Login/Login.aspx?t=O"), "btnLogin", ("tbx_User", "m" + Tag), ("tbx_password", "Pass@" + Tag)).Path);
+        }
+
         [Fact]
         public void Countries_are_saved_and_edited_from_their_grid()
         {
