@@ -176,7 +176,16 @@ namespace HRMS
             objCmd.CommandType = CommandType.Text;
             objCmd.Connection.Open();
 
-            SqlDataReader DR = objCmd.ExecuteReader(CommandBehavior.CloseConnection);
+            SqlDataReader DR;
+            try
+            {
+                DR = objCmd.ExecuteReader(CommandBehavior.CloseConnection);
+            }
+            catch
+            {
+                objCmd.Connection.Close();
+                throw;
+            }
 
             return DR;
         }
@@ -605,6 +614,10 @@ namespace HRMS
             }
             catch (Exception myErr)
             {
+                if (objConn.State != ConnectionState.Closed)
+                {
+                    objConn.Close();
+                }
                 throw new Exception("Data Base Error: " + myErr.Message);
             }
 
