@@ -200,9 +200,12 @@ namespace HRMS.View.Home
             }
             catch (Exception e2)
             {
-                // An exception leaves the indicator visible and the pickers disabled, and because
-                // the indicator is the busy flag, later picker changes are then ignored.
+                // An exception hides the indicator and gives back the pickers and the calendar, so
+                // the busy flag is cleared and later picker changes are still accepted.
                 Console.WriteLine(e2.Message);
+                DisableYearMonthSelection(true);
+                MainCalendar.Opacity = 1;
+                ActivityRunningStatus(false);
             }
         }
 
@@ -263,9 +266,12 @@ namespace HRMS.View.Home
             }
             catch (Exception e2)
             {
-                // As with the year handler, a failure here leaves the busy indicator on and stops
-                // further month changes.
+                // As with the year handler, a failure here clears the busy indicator so further
+                // month changes still work.
                 Console.WriteLine(e2.Message);
+                DisableYearMonthSelection(true);
+                MainCalendar.Opacity = 1;
+                ActivityRunningStatus(false);
             }
         }
 
