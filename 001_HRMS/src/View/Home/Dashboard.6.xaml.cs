@@ -273,7 +273,7 @@ namespace HRMS.View.Home
 
             buttons.FindAll(b => b.IsSelected).ForEach(b =>
             {
-                SetButtonSelected(button, !button.IsOutOfMonth);
+                SetButtonNormal(b, !b.IsOutOfMonth);
             });
 
             SetButtonSelected(button, !button.IsOutOfMonth);
