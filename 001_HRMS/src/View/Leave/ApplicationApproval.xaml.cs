@@ -86,7 +86,6 @@ namespace HRMS.View.Leave
         {   
             InitializeComponent();
            
-            AddFavoriteImage();
 
             if (App.pname!= "elvaro")
             {
@@ -96,6 +95,7 @@ namespace HRMS.View.Leave
             {
                 Title = AppResources.TitleApplicationApproval;
             }
+            AddFavoriteImage();
             NavigationPage.SetBackButtonTitle(this, "");
             IsComesFromHome = false;
         }
@@ -105,7 +105,6 @@ namespace HRMS.View.Leave
          
             InitializeComponent();
            
-            AddFavoriteImage();
             if (App.pname == "elvaro")
             {
                 Title = AppResources.TitleApplicationApproval;
@@ -114,6 +113,7 @@ namespace HRMS.View.Leave
             {
                 Title = AppResources.TitleApplicationApprovalNew;
             }
+            AddFavoriteImage();
             NavigationPage.SetBackButtonTitle(this, "");
             IsComesFromHome = true;
         }
@@ -122,7 +122,6 @@ namespace HRMS.View.Leave
           
             InitializeComponent();
            
-            AddFavoriteImage();
             if (App.pname == "elvaro")
             {
                 Title = AppResources.TitleApplicationApproval;
@@ -131,6 +130,7 @@ namespace HRMS.View.Leave
             {
                 Title = AppResources.TitleApplicationApprovalNew;
             }
+            AddFavoriteImage();
             NavigationPage.SetBackButtonTitle(this, "");
 
             if (Fromnotification)
