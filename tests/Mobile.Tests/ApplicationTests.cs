@@ -103,6 +103,21 @@ namespace Mobile.Tests
         }
 
         [Fact]
+        public void TheCOffCountAndOverTimeTypedCanBeDeletedAgain()
+        {
+            Form("lorrobex", "emp2", "C-Off Application");
+            AppDriver.Type("txtNoOfCOFF", "2");
+            Assert.Equal("2.", Text("txtNoOfCOFF"));
+            AppDriver.Type("txtNoOfCOFF", "2");   // the dot deleted
+            Assert.Equal("2", Text("txtNoOfCOFF"));
+            AppDriver.Type("txtTotalOTHours", "0");
+            AppDriver.Type("txtTotalOTHours", "08");
+            Assert.Equal("08:", Text("txtTotalOTHours"));
+            AppDriver.Type("txtTotalOTHours", "08");   // the colon deleted
+            Assert.Equal("08", Text("txtTotalOTHours"));
+        }
+
+        [Fact]
         public void AMissedPunchIsRegularisedForAPastDayOnly()
         {
             Form("braleren", "emp2", "Missing Punch Application");

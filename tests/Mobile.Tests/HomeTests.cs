@@ -110,6 +110,13 @@ namespace Mobile.Tests
         }
 
         [Fact]
+        public void AHeadOfDepartmentIsShownTheApplicationsToApproveOnTheDashboard()
+        {
+            LogIn("elvaro", "hod1", "hod1pass");
+            AppDriver.Wait(() => Shows("lstLeaveApplicationForApproval", "Fever"));   // emp2's pending sick leave (seed)
+        }
+
+        [Fact]
         public void DashboardSendsAPhoneBackToLoginOnceTheAccountMovedToAnother()
         {
             var phone = new HostSettings { Pname = "lorrobex", DeviceId = "mobilehost-device", DataDir = NewPhone() };
