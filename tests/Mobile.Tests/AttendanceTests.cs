@@ -179,25 +179,10 @@ namespace Mobile.Tests
             MobileHostRunner.Tap("Rahul Nair");
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.CYROFEN.CYROFENCheckInOutDetail && MobileHostRunner.Rows("lstEmpChkInOut").Any(r => r.Contains("(" + done + ")") && r.EndsWith(remark)));
             MobileHostRunner.Back();
-            Open<HRMS.View.CYROFEN.CYROFENCheckInOutDashboard>("Attendance", "Check In/Out Dashboard");
-            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("PlacePicker").Items.Contains("Head Office"));
-            MobileHostRunner.Pick("PlacePicker", "Head Office");
-            MobileHostRunner.Tap("btnSearch");
-            AppDriver.Wait(() => MobileHostRunner.Find<View>("NoRecordFound").IsVisible || !MobileHostRunner.Rows("lstGetEmpChkData").Any(r => r.EndsWith(remark)));
-        }
 
-        [Fact]
-        public void ATeamPunchKeptOfflineCentresItsMapWhenTheMapShowsOnline()
-        {
-            var remark = "map " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            LogIn("silver", "emp2", "18.76060,73.86350");
-            Open<HRMS.View.CYROFEN.CYROFENCheckInOut>("Attendance", "Check In Out");
-            AppDriver.Type("TxtRemark", remark);
-            var done = Punch("Warehouse");
-
-            LogIn("silver", "mgr1");
+            // the punch kept offline centres its map once the map shows online
             Open<HRMS.View.CYROFEN.CYROFENCheckInOutDashboard>("Attendance", "Check In/Out Dashboard");
-            AppDriver.Wait(() => MobileHostRunner.Rows("lstGetEmpChkData").FirstOrDefault(r => r.StartsWith("Rahul Nair | " + done)));
+            AppDriver.Wait(() => MobileHostRunner.Rows("lstGetEmpChkData").FirstOrDefault(r => r.EndsWith(remark)));
             MobileHostRunner.Settings.InternetOn = false;
             try
             {
@@ -209,6 +194,12 @@ namespace Mobile.Tests
             finally { MobileHostRunner.Settings.InternetOn = true; }
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.CYROFEN.CYROFENCheckInOutMap &&
                 MobileHostRunner.Find<HRMS.Controls.BindableMap>("myMap").VisibleRegion.Center.Latitude == 18.7606);
+            MobileHostRunner.Back();
+            Open<HRMS.View.CYROFEN.CYROFENCheckInOutDashboard>("Attendance", "Check In/Out Dashboard");
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("PlacePicker").Items.Contains("Head Office"));
+            MobileHostRunner.Pick("PlacePicker", "Head Office");
+            MobileHostRunner.Tap("btnSearch");
+            AppDriver.Wait(() => MobileHostRunner.Find<View>("NoRecordFound").IsVisible || !MobileHostRunner.Rows("lstGetEmpChkData").Any(r => r.EndsWith(remark)));
         }
 
         // What the host writes to its log while act runs, up to the first line that matches.
