@@ -5,7 +5,9 @@ using static HRMS.ServiceClasses.ServiceClasses;
 
 namespace HRMS.View.Travel
 {
-    // The page state the expense parts (TravelExpenseForm.2 to .12) share and no part declares.
+    // The page state the expense parts (TravelExpenseForm.PostExpenses, .ExpenseLists, .SummaryDeletesTaps,
+    // .BrowseAttachment, .EditExpense, .DeleteAmountsCamera, .PdfAndGallery, .ExpenseSelection, .SubmitAndCancel,
+    // .SubmitFAndChecks and .FlagsAndHandlers) share and no part declares.
     public partial class TravelExpenseForm
     {
         // The expense lines of each kind, as last read from the service.
