@@ -4,7 +4,7 @@ using Xamarin.Forms;
 
 namespace HRMS.View.Travel {
     public partial class TravelExpenseForm : ContentPage {
-        private sealed partial class em {
+        private sealed partial class PersonalConveyanceTemplate {
             /// <summary>
             /// Builds a new ViewCell with its own view tree on every call, so no controls are
             /// shared between rows. Bindings resolve against the cell's BindingContext, which is
