@@ -3,7 +3,7 @@ using Xamarin.Forms;
 
 namespace HRMS.View.Travel
 {
-    // The views that TravelApplicationForm.2's InitializeComponent builds in code (no XAML declares them).
+    // The views that the InitializeComponent in TravelApplicationForm.InitializeComponent.cs builds in code (no XAML declares them).
     public partial class TravelApplicationForm
     {
         DPPicker DatePickerFrom, DatePickerTo;
