@@ -16,7 +16,7 @@ namespace HRMS.View.Home
 
     public partial class Dashboard : ContentPage
     {
-        // The stores of the calendar properties that Dashboard.6 declares.
+        // The stores of the calendar properties that Dashboard.CalendarProperties declares.
         public static readonly BindableProperty StartDateProperty = BindableProperty.Create(nameof(StartDate), typeof(DateTime), typeof(Dashboard), DateTime.Now);
         public static readonly BindableProperty BorderColorProperty = BindableProperty.Create(nameof(BorderColor), typeof(Color), typeof(Dashboard), Color.Silver);
         public static readonly BindableProperty SelectedBorderWidthProperty = BindableProperty.Create(nameof(SelectedBorderWidth), typeof(int), typeof(Dashboard), 3);
@@ -39,7 +39,7 @@ namespace HRMS.View.Home
         public static readonly BindableProperty RightArrowCommandProperty = BindableProperty.Create(nameof(RightArrowCommand), typeof(ICommand), typeof(Dashboard), null);
         public static readonly BindableProperty LeftArrowCommandProperty = BindableProperty.Create(nameof(LeftArrowCommand), typeof(ICommand), typeof(Dashboard), null);
 
-        /// <summary>Redraws the calendar days after a change (the callers in Dashboard.5 await it).</summary>
+        /// <summary>Redraws the calendar days after a change (the callers in Dashboard.CalendarPickers await it).</summary>
         private Task ChangeCalendar(CalandarChanges changes) => UpdCalendar(changes);
     }
 }

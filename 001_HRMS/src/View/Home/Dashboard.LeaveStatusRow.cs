@@ -4,7 +4,7 @@ namespace HRMS.View.Home
 {
 	public partial class Dashboard : ContentPage
 	{
-		private sealed partial class rt
+		private sealed partial class LeaveStatusRowTemplate
 		{
 			/// <summary>
 			/// Builds one list row; the ListView uses the returned ViewCell as its item template,
