@@ -3,7 +3,7 @@ using Xamarin.Forms;
 
 namespace HRMS.View.CYROFEN
 {
-    // The views that CYROFENCheckInOutDashboard.cs's InitializeComponent builds in code (no XAML declares them).
+    // The views that CYROFENCheckInOutDashboard.Layout's InitializeComponent builds in code (no XAML declares them).
     public partial class CYROFENCheckInOutDashboard
     {
         Grid MainGrid;

@@ -2,7 +2,7 @@ namespace HRMS.View.CYROFEN
 {
     public partial class CYROFENCheckInOutDashboard
     {
-        // The row template CYROFENCheckInOutDashboard.cs names: the page's own row (CYROFENCheckInOutDashboard.3).
+        // The row template CYROFENCheckInOutDashboard.Layout names: the page's own row (CYROFENCheckInOutDashboard.CheckDataRow).
         private class CheckDataRowTemplate
         {
             public CYROFENCheckInOutDashboard root;
