@@ -3,7 +3,7 @@ using Xamarin.Forms;
 
 namespace HRMS.View.Profile
 {
-    // The views that UserProfile.2's InitializeComponent builds in code (no XAML declares them).
+    // The views that UserProfile.Layout's InitializeComponent builds in code (no XAML declares them).
     public partial class UserProfile
     {
         AbsoluteLayout MainLayout;

@@ -223,7 +223,7 @@ namespace HRMS.View.Profile
                 HasUnevenRows = true,
                 SeparatorVisibility = SeparatorVisibility.None
             };
-            var personalLoader = new lj { root = this };
+            var personalLoader = new PersonalRowTemplate { root = this };
             var personalTemplate = new DataTemplate(personalLoader.LoadDataTemplate);
             personalLoader.parentValues = new object[] { personalTemplate, ListPersonal, bodyGrid, MainGrid, MainLayout, this };
             ListPersonal.ItemTemplate = personalTemplate;
@@ -237,7 +237,7 @@ namespace HRMS.View.Profile
                 IsVisible = false,
                 RowHeight = new OnIdiom<int> { Phone = 40, Tablet = 60 }
             };
-            var leaveLoader = new lk { root = this };
+            var leaveLoader = new LeaveRowTemplate { root = this };
             var leaveTemplate = new DataTemplate(leaveLoader.LoadDataTemplate);
             leaveLoader.parentValues = new object[] { leaveTemplate, ListLeave, bodyGrid, MainGrid, MainLayout, this };
             ListLeave.ItemTemplate = leaveTemplate;
@@ -251,7 +251,7 @@ namespace HRMS.View.Profile
                 IsVisible = false,
                 RowHeight = new OnIdiom<int> { Phone = 40, Tablet = 60 }
             };
-            var leaveNewLoader = new ll { root = this };
+            var leaveNewLoader = new LeaveNewRowTemplate { root = this };
             var leaveNewTemplate = new DataTemplate(leaveNewLoader.LoadDataTemplate);
             leaveNewLoader.parentValues = new object[] { leaveNewTemplate, ListLeaveNew, bodyGrid, MainGrid, MainLayout, this };
             ListLeaveNew.ItemTemplate = leaveNewTemplate;
@@ -307,7 +307,7 @@ namespace HRMS.View.Profile
                 IsVisible = false,
                 RowHeight = new OnIdiom<int> { Phone = 40, Tablet = 60 }
             };
-            var assetLoader = new lm { root = this };
+            var assetLoader = new AssetRowTemplate { root = this };
             var assetTemplate = new DataTemplate(assetLoader.LoadDataTemplate);
             assetLoader.parentValues = new object[] { assetTemplate, ListAsset, GridAsset, bodyGrid, MainGrid, MainLayout, this };
             ListAsset.ItemTemplate = assetTemplate;
