@@ -181,15 +181,15 @@ namespace HRMS
 		/// </summary>
 		public void CreateOICAppointmentDetails()
 		{
-			bool flag = false;
-			long num;
-			string text;
+			bool transactionStarted = false;
+			long errorCode;
+			string errorMessage;
 			try
 			{
 				// The flag from BeginTransaction is passed by ref to commit or rollback, so both
 				// act on the transaction opened here.
-				flag = ModVariables.BeginTransaction();
-				string text2 = string.Concat(checked(new string[]
+				transactionStarted = ModVariables.BeginTransaction();
+				string sql = string.Concat(checked(new string[]
 				{
 					"INSERT INTO C_OICDetails(CaseId,CourtId,OfficeId,EmId,FromDate,ToDate,ApprovalNo,OrderDate,AppAuthorityId,Remarks) VALUES (",
 					Conversions.ToString(CaseId),
@@ -213,44 +213,43 @@ namespace HRMS
 					SEPL.DataAccess.clsFunctions.GetQuote(Remarks, false),
 					" )"
 				}));
-				SEPL.DataAccess.clsDataAccessFunctions.AddData(text2, "C_OICDetails", "DataSource");
-				ModVariables.CommitTransaction(ref flag);
+				SEPL.DataAccess.clsDataAccessFunctions.AddData(sql, "C_OICDetails", "DataSource");
+				ModVariables.CommitTransaction(ref transactionStarted);
 			}
 			catch (Exception projectError)
 			{
 				ProjectData.SetProjectError(projectError);
 				Exception ex = projectError;
 				SEPL.DataAccess.clsFunctions.ErrorLog(DateAndTime.Today, "OICAppointmentDetails", "OICAppointmentDetails", "Create OICAppointmentDetails", ex.Message);
-				ModVariables.RollBackTransaction(ref flag);
+				ModVariables.RollBackTransaction(ref transactionStarted);
 				// VErr is replaced only when a write fails. After a successful call it still holds
 				// whatever an earlier failure left in it.
 				VErr = new VError();
 				string message = ex.Message;
-				string text3 = message;
 				// The whole exception message must equal the constraint name exactly, using a
 				// case-sensitive compare. Any other text, even text that contains the name, falls
 				// through to code 1.
-				if (Operators.CompareString(text3, "FK_C_OICDetails_C_CaseDetails", false) == 0)
+				if (Operators.CompareString(message, "FK_C_OICDetails_C_CaseDetails", false) == 0)
 				{
-					num = 51L;
-					text = ModVariables.GetErrorMessage(num);
+					errorCode = 51L;
+					errorMessage = ModVariables.GetErrorMessage(errorCode);
 				}
-				else if (Operators.CompareString(text3, "FK_C_OICDetails_C_CourtDetails", false) == 0)
+				else if (Operators.CompareString(message, "FK_C_OICDetails_C_CourtDetails", false) == 0)
 				{
-					num = 53L;
-					text = ModVariables.GetErrorMessage(num);
+					errorCode = 53L;
+					errorMessage = ModVariables.GetErrorMessage(errorCode);
 				}
-				else if (Operators.CompareString(text3, "FK_C_OICDetails_Designation", false) == 0)
+				else if (Operators.CompareString(message, "FK_C_OICDetails_Designation", false) == 0)
 				{
-					num = 10L;
-					text = ModVariables.GetErrorMessage(num);
+					errorCode = 10L;
+					errorMessage = ModVariables.GetErrorMessage(errorCode);
 				}
 				else
 				{
-					num = 1L;
-					text = ModVariables.GetErrorMessage(num);
+					errorCode = 1L;
+					errorMessage = ModVariables.GetErrorMessage(errorCode);
 				}
-				VErr.SetErrorMsg(num, text);
+				VErr.SetErrorMsg(errorCode, errorMessage);
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -267,7 +266,7 @@ namespace HRMS
 			{
 				// WHERE(1=1) lets each optional filter be appended with a leading AND, whether or
 				// not an earlier filter was added.
-				string text = "SELECT OICId,CaseId,CourtId,OfficeId, EmId,FromDate,ToDate, ApprovalNo,OrderDate,AppAuthorityId,Remarks  FROM C_OICDetails  WHERE(1=1) ";
+				string sql = "SELECT OICId,CaseId,CourtId,OfficeId, EmId,FromDate,ToDate, ApprovalNo,OrderDate,AppAuthorityId,Remarks  FROM C_OICDetails  WHERE(1=1) ";
 				if (Operators.CompareString(psOICId, "", false) != 0)
 				{
 					// A list that fails the pattern stops the whole query and returns null, rather
@@ -276,17 +275,17 @@ namespace HRMS
 					{
 						return result;
 					}
-					text = checked(text + " AND  OICId IN (" + psOICId + ")");
+					sql = checked(sql + " AND  OICId IN (" + psOICId + ")");
 				}
 				if (Operators.CompareString(psCaseId, "", false) != 0)
 				{
 					// Case and court lists are not pattern-checked here. They go through
 					// GetQuoteForIn before being placed inside IN ( ).
-					text = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(text + " AND  CaseId IN (", SEPL.DataAccess.clsFunctions.GetQuoteForIn(psCaseId)), ")"));
+					sql = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(sql + " AND  CaseId IN (", SEPL.DataAccess.clsFunctions.GetQuoteForIn(psCaseId)), ")"));
 				}
 				if (Operators.CompareString(psCourtId, "", false) != 0)
 				{
-					text = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(text + " AND  CourtId IN (", SEPL.DataAccess.clsFunctions.GetQuoteForIn(psCourtId)), ")"));
+					sql = Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(sql + " AND  CourtId IN (", SEPL.DataAccess.clsFunctions.GetQuoteForIn(psCourtId)), ")"));
 				}
 				if (Operators.CompareString(psOfficeId, "", false) != 0)
 				{
@@ -294,7 +293,7 @@ namespace HRMS
 					{
 						return result;
 					}
-					text = text + " AND  OfficeId IN (" + psOfficeId + ")";
+					sql = sql + " AND  OfficeId IN (" + psOfficeId + ")";
 				}
 				if (Operators.CompareString(psEmId, "", false) != 0)
 				{
@@ -302,7 +301,7 @@ namespace HRMS
 					{
 						return result;
 					}
-					text = text + " AND  EmId IN (" + psEmId + ")";
+					sql = sql + " AND  EmId IN (" + psEmId + ")";
 				}
 				// The sort text is checked before it is appended. A value such as "FromDate,
 				// OICId" passes, and the chosen direction is then added once at the very end.
@@ -310,10 +309,10 @@ namespace HRMS
 				{
 					return result;
 				}
-				text = text + " Order by " + psSortOn + "  ";
+				sql = sql + " Order by " + psSortOn + "  ";
 				// A true pbSortOrder gives Asc and false gives DESC.
-				text = Conversions.ToString(Operators.ConcatenateObject(text, Interaction.IIf(pbSortOrder, "Asc", "DESC")));
-				result = SEPL.DataAccess.clsDataAccessFunctions.GetData(text, "", null, "DataSource").Tables[0];
+				sql = Conversions.ToString(Operators.ConcatenateObject(sql, Interaction.IIf(pbSortOrder, "Asc", "DESC")));
+				result = SEPL.DataAccess.clsDataAccessFunctions.GetData(sql, "", null, "DataSource").Tables[0];
 			}
 			catch (Exception projectError)
 			{
@@ -349,8 +348,8 @@ namespace HRMS
 			try
 			{
 				// The id is a long, so it is inserted unquoted.
-				string text = "SELECT OICId,CaseId,CourtId,OfficeId, EmId,FromDate,ToDate, ApprovalNo,OrderDate,AppAuthorityId, Remarks FROM C_OICDetails  WHERE(OICId = " + Conversions.ToString(plOICId) + ")";
-				DataTable dtOICAppointmentDetails = SEPL.DataAccess.clsDataAccessFunctions.GetData(text, "", null, "DataSource").Tables[0];
+				string sql = "SELECT OICId,CaseId,CourtId,OfficeId, EmId,FromDate,ToDate, ApprovalNo,OrderDate,AppAuthorityId, Remarks FROM C_OICDetails  WHERE(OICId = " + Conversions.ToString(plOICId) + ")";
+				DataTable dtOICAppointmentDetails = SEPL.DataAccess.clsDataAccessFunctions.GetData(sql, "", null, "DataSource").Tables[0];
 				OICAppointmentDetails oICAppointmentDetails = null;
 				if (checked(dtOICAppointmentDetails.Rows.Count) != 0)
 				{
@@ -372,74 +371,73 @@ namespace HRMS
 
 		public void UpdateOICAppointmentDetails()
 		{
-			bool flag = false;
-			long num;
-			string text;
+			bool transactionStarted = false;
+			long errorCode;
+			string errorMessage;
 			try
 			{
 				checked
 				{
-					flag = ModVariables.BeginTransaction();
-					string text2 = "UPDATE C_OICDetails SET CaseId = " + Conversions.ToString(CaseId) + ",  CourtId = " + Conversions.ToString(CourtId) + ",  OfficeId = " + Conversions.ToString(OfficeId) + ",  EmId = " + Conversions.ToString(EmId) + ",  FromDate = " + SEPL.DataAccess.clsFunctions.GetQuote(FromDate, false) + ",  ToDate = " + SEPL.DataAccess.clsFunctions.GetQuote(ToDate, false) + ",  ApprovalNo = " + SEPL.DataAccess.clsFunctions.GetQuote(ApprovalNo, false) + ",  OrderDate = " + SEPL.DataAccess.clsFunctions.GetQuote(OrderDate, false) + ",  AppAuthorityId = " + Conversions.ToString(AppAuthorityId) + ",  Remarks = " + SEPL.DataAccess.clsFunctions.GetQuote(Remarks, false) + "  WHERE OICId = " + Conversions.ToString(OICId) + " ";
-					SEPL.DataAccess.clsDataAccessFunctions.UpdateData(text2, "DataSource");
-					ModVariables.CommitTransaction(ref flag);
+					transactionStarted = ModVariables.BeginTransaction();
+					string sql = "UPDATE C_OICDetails SET CaseId = " + Conversions.ToString(CaseId) + ",  CourtId = " + Conversions.ToString(CourtId) + ",  OfficeId = " + Conversions.ToString(OfficeId) + ",  EmId = " + Conversions.ToString(EmId) + ",  FromDate = " + SEPL.DataAccess.clsFunctions.GetQuote(FromDate, false) + ",  ToDate = " + SEPL.DataAccess.clsFunctions.GetQuote(ToDate, false) + ",  ApprovalNo = " + SEPL.DataAccess.clsFunctions.GetQuote(ApprovalNo, false) + ",  OrderDate = " + SEPL.DataAccess.clsFunctions.GetQuote(OrderDate, false) + ",  AppAuthorityId = " + Conversions.ToString(AppAuthorityId) + ",  Remarks = " + SEPL.DataAccess.clsFunctions.GetQuote(Remarks, false) + "  WHERE OICId = " + Conversions.ToString(OICId) + " ";
+					SEPL.DataAccess.clsDataAccessFunctions.UpdateData(sql, "DataSource");
+					ModVariables.CommitTransaction(ref transactionStarted);
 				}
 			}
 			catch (Exception projectError)
 			{
 				ProjectData.SetProjectError(projectError);
 				Exception ex = projectError;
-				ModVariables.RollBackTransaction(ref flag);
+				ModVariables.RollBackTransaction(ref transactionStarted);
 				// Same mapping as in the insert. Unlike the insert, nothing is written to the
 				// error log here.
 				VErr = new VError();
 				string message = ex.Message;
-				string text3 = message;
-				if (Operators.CompareString(text3, "FK_C_OICDetails_C_CaseDetails", false) == 0)
+				if (Operators.CompareString(message, "FK_C_OICDetails_C_CaseDetails", false) == 0)
 				{
-					num = 51L;
-					text = ModVariables.GetErrorMessage(num);
+					errorCode = 51L;
+					errorMessage = ModVariables.GetErrorMessage(errorCode);
 				}
-				else if (Operators.CompareString(text3, "FK_C_OICDetails_C_CourtDetails", false) == 0)
+				else if (Operators.CompareString(message, "FK_C_OICDetails_C_CourtDetails", false) == 0)
 				{
-					num = 53L;
-					text = ModVariables.GetErrorMessage(num);
+					errorCode = 53L;
+					errorMessage = ModVariables.GetErrorMessage(errorCode);
 				}
-				else if (Operators.CompareString(text3, "FK_C_OICDetails_Designation", false) == 0)
+				else if (Operators.CompareString(message, "FK_C_OICDetails_Designation", false) == 0)
 				{
-					num = 10L;
-					text = ModVariables.GetErrorMessage(num);
+					errorCode = 10L;
+					errorMessage = ModVariables.GetErrorMessage(errorCode);
 				}
 				else
 				{
-					num = 1L;
-					text = ModVariables.GetErrorMessage(num);
+					errorCode = 1L;
+					errorMessage = ModVariables.GetErrorMessage(errorCode);
 				}
-				VErr.SetErrorMsg(num, text);
+				VErr.SetErrorMsg(errorCode, errorMessage);
 				ProjectData.ClearProjectError();
 			}
 		}
 
 		public void DeleteOICAppointmentDetails()
 		{
-			bool flag = false;
+			bool transactionStarted = false;
 			try
 			{
-				flag = ModVariables.BeginTransaction();
-				string text = "DELETE FROM C_OICDetails WHERE OICId = " + Conversions.ToString(OICId) + "";
-				SEPL.DataAccess.clsDataAccessFunctions.DeleteData(text, "DataSource");
-				ModVariables.CommitTransaction(ref flag);
+				transactionStarted = ModVariables.BeginTransaction();
+				string sql = "DELETE FROM C_OICDetails WHERE OICId = " + Conversions.ToString(OICId) + "";
+				SEPL.DataAccess.clsDataAccessFunctions.DeleteData(sql, "DataSource");
+				ModVariables.CommitTransaction(ref transactionStarted);
 			}
 			catch (Exception projectError)
 			{
 				ProjectData.SetProjectError(projectError);
 				Exception ex = projectError;
-				ModVariables.RollBackTransaction(ref flag);
+				ModVariables.RollBackTransaction(ref transactionStarted);
 				VErr = new VError();
 				// Every delete failure gives code 1, whatever constraint caused it.
-				long num = 1L;
-				string errorMessage = ModVariables.GetErrorMessage(num);
-				VErr.SetErrorMsg(num, errorMessage);
+				long errorCode = 1L;
+				string errorMessage = ModVariables.GetErrorMessage(errorCode);
+				VErr.SetErrorMsg(errorCode, errorMessage);
 				ProjectData.ClearProjectError();
 			}
 		}
