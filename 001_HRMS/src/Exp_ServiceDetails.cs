@@ -449,7 +449,7 @@ namespace HRMS
 				// a bool gives 1 for true and 0 for false, which is how the flags are stored.
 				// OrgId, ExpId and CreatedOfficeId are written as given, even when zero.
 				string lsSQL = "INSERT INTO Exp_ServiceDetails(" + "ExpId, CreatedOfficeId," + "OrderNumber, OrderDate," + "AppointingAuthorityId,OrderStatus, IsExcepted," + "RecruitmentMediumId,DesignationId, IsExecutive," + "IsAgainstReservation,ReservationCategory, " + "RelievingAuthorityId,RelievingBeforeNoon,EndDate, " + "OfficeId,DepartmentId,GradeType, " + "JoiningDate,JoiningBeforeNoon,RelievingDate," + "" + "  ReportingToId,IsPostedTribalArea,ScaleId, " + "PostStatus,Flag,Remarks,OrgId,CreatedOn,modifiedOn" + ") VALUES (" + ExpId + ", " + CreatedOfficeId + ", " + clsFunctions.GetQuote(OrderNumber) + ", " + " " + clsFunctions.GetQuote(OrderDate) + "," + (AppointingAuthorityId == 0 ? "NULL" : AppointingAuthorityId.ToString()) + "," + OrderStatus + "," + IsExcepted.GetHashCode() + ", " + (RecruitmentMediumId == 0 ? "NULL" : RecruitmentMediumId.ToString()) + "," + (DesignationId == 0 ? "NULL" : DesignationId.ToString()) + ", " + IsExecutive.GetHashCode() + "," + IsAgainstReservation.GetHashCode() + ", " + clsFunctions.GetQuote(ReservationCategory) + " , " + (RelievingAuthorityId == 0 ? "NULL" : RelievingAuthorityId.ToString()) + "," + RelievingBeforeNoon.GetHashCode() + "," + clsFunctions.GetQuote(EndDate) + "," + (OfficeId == 0 ? "NULL" : OfficeId.ToString()) + "," + (DepartmentId == 0 ? "NULL" : DepartmentId.ToString()) + " ," + GradeType + "," + clsFunctions.GetQuote(JoiningDate) + "," + JoiningBeforeNoon.GetHashCode() + " ," + clsFunctions.GetQuote(RelievingDate) + "," + (ReportingToId == 0 ? "NULL" : ReportingToId.ToString()) + "," + IsPostedTribalArea.GetHashCode() + "," + (ScaleId == 0 ? "NULL" : ScaleId.ToString()) + "," + clsFunctions.GetQuote(PostStatus.ToString()) + " ," + Flag + "," + clsFunctions.GetQuote(Remarks) + ", " + OrgId + "," + clsFunctions.GetQuote(CreatedOn) + "," + clsFunctions.GetQuote(ModifiedOn) + " )";
-				clsDataAccessFunctions.AddData(Conversions.ToString(lsSQL), "Exp_ServiceDetails");
+				clsDataAccessFunctions.AddData(lsSQL, "Exp_ServiceDetails");
 				ModVariables.CommitTransaction(ref lbTransactionpending);
 			}
 			catch (Exception ex)
@@ -680,40 +680,40 @@ namespace HRMS
 				// to write NULL. NULL relieving and end dates become the default date. Other dates,
 				// text and the other columns are converted directly, so a NULL there throws; the
 				// catch then rethrows, so the loaders return null instead of a partly filled object.
-				var _with1 = pyServiceDetails;
-				_with1.Flag = Convert.ToByte(pdtServiceDetails.Rows[0]["Flag"]);
-				_with1.GradeType = Convert.ToByte(pdtServiceDetails.Rows[0]["GradeType"]);
-				_with1.IsAgainstReservation = Convert.ToBoolean(pdtServiceDetails.Rows[0]["IsAgainstReservation"]);
-				_with1.IsExcepted = Convert.ToBoolean(pdtServiceDetails.Rows[0]["IsExcepted"]);
-				_with1.IsExecutive = Convert.ToBoolean(pdtServiceDetails.Rows[0]["IsExecutive"]);
-				_with1.IsPostedTribalArea = Convert.ToBoolean(pdtServiceDetails.Rows[0]["IsPostedTribalArea"]);
-				_with1.JoiningBeforeNoon = Convert.ToBoolean(pdtServiceDetails.Rows[0]["JoiningBeforeNoon"]);
-				_with1.JoiningDate = Convert.ToDateTime(pdtServiceDetails.Rows[0]["JoiningDate"]);
-				_with1.OrderDate = Convert.ToDateTime(pdtServiceDetails.Rows[0]["OrderDate"]);
-				_with1.OrderNumber = Conversions.ToString(pdtServiceDetails.Rows[0]["OrderNumber"]);
-				_with1.OrderStatus = Convert.ToByte(pdtServiceDetails.Rows[0]["OrderStatus"]);
-				_with1.PostStatus = Convert.ToByte(pdtServiceDetails.Rows[0]["PostStatus"]);
-				_with1.RelievingDate = Information.IsDBNull(pdtServiceDetails.Rows[0]["RelievingDate"]) ? default(DateTime) : Convert.ToDateTime(pdtServiceDetails.Rows[0]["RelievingDate"]);
-				_with1.Remarks = Conversions.ToString(pdtServiceDetails.Rows[0]["Remarks"]);
+				var serviceDetails = pyServiceDetails;
+				serviceDetails.Flag = Convert.ToByte(pdtServiceDetails.Rows[0]["Flag"]);
+				serviceDetails.GradeType = Convert.ToByte(pdtServiceDetails.Rows[0]["GradeType"]);
+				serviceDetails.IsAgainstReservation = Convert.ToBoolean(pdtServiceDetails.Rows[0]["IsAgainstReservation"]);
+				serviceDetails.IsExcepted = Convert.ToBoolean(pdtServiceDetails.Rows[0]["IsExcepted"]);
+				serviceDetails.IsExecutive = Convert.ToBoolean(pdtServiceDetails.Rows[0]["IsExecutive"]);
+				serviceDetails.IsPostedTribalArea = Convert.ToBoolean(pdtServiceDetails.Rows[0]["IsPostedTribalArea"]);
+				serviceDetails.JoiningBeforeNoon = Convert.ToBoolean(pdtServiceDetails.Rows[0]["JoiningBeforeNoon"]);
+				serviceDetails.JoiningDate = Convert.ToDateTime(pdtServiceDetails.Rows[0]["JoiningDate"]);
+				serviceDetails.OrderDate = Convert.ToDateTime(pdtServiceDetails.Rows[0]["OrderDate"]);
+				serviceDetails.OrderNumber = Conversions.ToString(pdtServiceDetails.Rows[0]["OrderNumber"]);
+				serviceDetails.OrderStatus = Convert.ToByte(pdtServiceDetails.Rows[0]["OrderStatus"]);
+				serviceDetails.PostStatus = Convert.ToByte(pdtServiceDetails.Rows[0]["PostStatus"]);
+				serviceDetails.RelievingDate = Information.IsDBNull(pdtServiceDetails.Rows[0]["RelievingDate"]) ? default(DateTime) : Convert.ToDateTime(pdtServiceDetails.Rows[0]["RelievingDate"]);
+				serviceDetails.Remarks = Conversions.ToString(pdtServiceDetails.Rows[0]["Remarks"]);
 				// IIf evaluates both branches, so the raw column value is read even when it is
 				// DBNull; only the chosen result is converted.
-				_with1.RecruitmentMediumId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["RecruitmentMediumId"]), 0, pdtServiceDetails.Rows[0]["RecruitmentMediumId"]));
-				_with1.ReportingToId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["ReportingToId"]), 0, pdtServiceDetails.Rows[0]["ReportingToId"]));
-				_with1.RelievingBeforeNoon = Convert.ToBoolean(pdtServiceDetails.Rows[0]["RelievingBeforeNoon"]);
-				_with1.RelievingAuthorityId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["RelievingAuthorityId"]), 0, pdtServiceDetails.Rows[0]["RelievingAuthorityId"]));
-				_with1.EndDate = Information.IsDBNull(pdtServiceDetails.Rows[0]["EndDate"]) ? default(DateTime) : Convert.ToDateTime(pdtServiceDetails.Rows[0]["EndDate"]);
-				_with1.ReservationCategory = Conversions.ToString(pdtServiceDetails.Rows[0]["ReservationCategory"]);
-				_with1.CreatedOn = Convert.ToDateTime(pdtServiceDetails.Rows[0]["CreatedOn"]);
-				_with1.ModifiedOn = Convert.ToDateTime(pdtServiceDetails.Rows[0]["ModifiedOn"]);
-				_with1.OrgId = Convert.ToInt32(pdtServiceDetails.Rows[0]["OrgId"]);
-				_with1.OfficeId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["OfficeId"]), 0, pdtServiceDetails.Rows[0]["OfficeId"]));
-				_with1.AppointingAuthorityId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["AppointingAuthorityId"]), 0, pdtServiceDetails.Rows[0]["AppointingAuthorityId"]));
-				_with1.CreatedOfficeId = Convert.ToInt32(pdtServiceDetails.Rows[0]["CreatedOfficeId"]);
-				_with1.DepartmentId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["DepartmentId"]), 0, pdtServiceDetails.Rows[0]["DepartmentId"]));
-				_with1.DesignationId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["DesignationId"]), 0, pdtServiceDetails.Rows[0]["DesignationId"]));
-				_with1.ExpId = Convert.ToInt32(pdtServiceDetails.Rows[0]["ExpId"]);
-				_with1.ScaleId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["ScaleId"]), 0, pdtServiceDetails.Rows[0]["ScaleId"]));
-				_with1.ServiceId = Convert.ToInt32(pdtServiceDetails.Rows[0]["ServiceId"]);
+				serviceDetails.RecruitmentMediumId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["RecruitmentMediumId"]), 0, pdtServiceDetails.Rows[0]["RecruitmentMediumId"]));
+				serviceDetails.ReportingToId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["ReportingToId"]), 0, pdtServiceDetails.Rows[0]["ReportingToId"]));
+				serviceDetails.RelievingBeforeNoon = Convert.ToBoolean(pdtServiceDetails.Rows[0]["RelievingBeforeNoon"]);
+				serviceDetails.RelievingAuthorityId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["RelievingAuthorityId"]), 0, pdtServiceDetails.Rows[0]["RelievingAuthorityId"]));
+				serviceDetails.EndDate = Information.IsDBNull(pdtServiceDetails.Rows[0]["EndDate"]) ? default(DateTime) : Convert.ToDateTime(pdtServiceDetails.Rows[0]["EndDate"]);
+				serviceDetails.ReservationCategory = Conversions.ToString(pdtServiceDetails.Rows[0]["ReservationCategory"]);
+				serviceDetails.CreatedOn = Convert.ToDateTime(pdtServiceDetails.Rows[0]["CreatedOn"]);
+				serviceDetails.ModifiedOn = Convert.ToDateTime(pdtServiceDetails.Rows[0]["ModifiedOn"]);
+				serviceDetails.OrgId = Convert.ToInt32(pdtServiceDetails.Rows[0]["OrgId"]);
+				serviceDetails.OfficeId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["OfficeId"]), 0, pdtServiceDetails.Rows[0]["OfficeId"]));
+				serviceDetails.AppointingAuthorityId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["AppointingAuthorityId"]), 0, pdtServiceDetails.Rows[0]["AppointingAuthorityId"]));
+				serviceDetails.CreatedOfficeId = Convert.ToInt32(pdtServiceDetails.Rows[0]["CreatedOfficeId"]);
+				serviceDetails.DepartmentId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["DepartmentId"]), 0, pdtServiceDetails.Rows[0]["DepartmentId"]));
+				serviceDetails.DesignationId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["DesignationId"]), 0, pdtServiceDetails.Rows[0]["DesignationId"]));
+				serviceDetails.ExpId = Convert.ToInt32(pdtServiceDetails.Rows[0]["ExpId"]);
+				serviceDetails.ScaleId = Convert.ToInt32(Interaction.IIf(Information.IsDBNull(pdtServiceDetails.Rows[0]["ScaleId"]), 0, pdtServiceDetails.Rows[0]["ScaleId"]));
+				serviceDetails.ServiceId = Convert.ToInt32(pdtServiceDetails.Rows[0]["ServiceId"]);
 			}
 			catch (Exception ex)
 			{
