@@ -417,7 +417,7 @@ namespace HRMS
 
 		public void CreateLeaveApplication()
 		{
-			bool result = default;
+			bool transactionStarted = default;
 			long ErrorCode;
 			StringBuilder sb = new StringBuilder(200);
 			string ErrorMessage;
@@ -467,20 +467,20 @@ namespace HRMS
 				ApplicationId = LeafID;
 				if (AppDetails.Rows.Count != 0)
 				{
-					foreach (DataRow drRow_loopVariable in AppDetails.Rows)
+					foreach (DataRow appDetailRow in AppDetails.Rows)
 					{
-						drRow = drRow_loopVariable;
+						drRow = appDetailRow;
 						drRow["ApplicationId"] = ApplicationId;
 					}
 				}
-				ModVariables.CommitTransaction(ref result);
+				ModVariables.CommitTransaction(ref transactionStarted);
 			}
 			catch (Exception excep)
 			{
 				ProjectData.SetProjectError(excep);
 				clsFunctions.ErrorLog(DateAndTime.Today, "LeaveApplication", "LeaveApplication", "Create LeaveApplication", excep.Message);
 
-				ModVariables.RollBackTransaction(ref result);
+				ModVariables.RollBackTransaction(ref transactionStarted);
 
 				VErr = new VError();
 				string msg = excep.Message;
@@ -637,14 +637,14 @@ namespace HRMS
 
 		public void UpdateLeaveApplication()
 		{
-			bool result = false;
+			bool transactionStarted = false;
 			long ErrorCode;
 			StringBuilder sb = new StringBuilder(200);
 			string ErrorMessage;
 
 			try
 			{
-				result = ModVariables.BeginTransaction();
+				transactionStarted = ModVariables.BeginTransaction();
 				sb.Append("UPDATE L_LeaveApplication SET")
 					.Append(" EmpId = ").Append(EmpId).Append(", ")
 					.Append(" RequestDate = ").Append(clsFunctions.GetQuote(RequestDate, false)).Append(", ")
@@ -671,12 +671,12 @@ namespace HRMS
 					.Append(" Remarks = ").Append(clsFunctions.GetQuote(Remarks, false)).Append(" ")
 					.Append(" WHERE ApplicationId = ").Append(ApplicationId).Append(" ");
 				clsDataAccessFunctions.UpdateData(sb.ToString(), "DataSource");
-				ModVariables.CommitTransaction(ref result);
+				ModVariables.CommitTransaction(ref transactionStarted);
 			}
 			catch (Exception excep)
 			{
 				ProjectData.SetProjectError(excep);
-				ModVariables.RollBackTransaction(ref result);
+				ModVariables.RollBackTransaction(ref transactionStarted);
 				VErr = new VError();
 				string msg = excep.Message;
 				switch (msg)
@@ -716,7 +716,7 @@ namespace HRMS
 
 		public void DeleteLeaveApplication()
 		{
-			bool result = false;
+			bool transactionStarted = false;
 			long ErrorCode;
 			string ErrorMessage;
 
@@ -725,12 +725,12 @@ namespace HRMS
 				DeleteRecord();
 				string sSql = "DELETE FROM L_LeaveApplication WHERE ApplicationId = " + ApplicationId.ToString() + "";
 				clsDataAccessFunctions.DeleteData(sSql, "DataSource");
-				ModVariables.CommitTransaction(ref result);
+				ModVariables.CommitTransaction(ref transactionStarted);
 			}
 			catch (Exception excep)
 			{
 				ProjectData.SetProjectError(excep);
-				ModVariables.RollBackTransaction(ref result);
+				ModVariables.RollBackTransaction(ref transactionStarted);
 				VErr = new VError();
 				string msg = excep.Message;
 				switch (msg)
