@@ -83,20 +83,20 @@ namespace HRMS.View.Leave
 
                 // The list goes as a single JSON array; a null reply is treated as the server not
                 // responding.
-                MissPunchFormRootObject obj1 = await GetResponseFromWebService.GetResponsePostData<MissPunchFormRootObject>(ServiceURL.PostLateEarly, postobj);
+                MissPunchFormRootObject result = await GetResponseFromWebService.GetResponsePostData<MissPunchFormRootObject>(ServiceURL.PostLateEarly, postobj);
 
-                if (obj1 != null)
+                if (result != null)
                 {
-                    if (obj1.Flag)
+                    if (result.Flag)
                     {
                         success = true;
-                        HelperToast.LongMessage(obj1.Message);
+                        HelperToast.LongMessage(result.Message);
                         OnBackButtonPressed();
                     }
                     else
                     {
                         success = false;
-                        await DisplayAlert(AppResource.AppResources.LMessage, obj1.Message, "OK");
+                        await DisplayAlert(AppResource.AppResources.LMessage, result.Message, "OK");
                     }
                 }
                 else
