@@ -37,12 +37,12 @@ namespace HRMS.Recruitment
       this.ds = this.obj_db.Local_GetDataSetSP("SP_GETALL_VALVIVEL_HR_RECRUITMENT_PLAN_HEADER", this.spParam);
       if (this.ds.Tables[0].Rows.Count > 0)
       {
-        this.GridView1.DataSource = (object) this.ds.Tables[0];
+        this.GridView1.DataSource = this.ds.Tables[0];
         this.GridView1.DataBind();
       }
       else
       {
-        this.GridView1.DataSource = (object) this.ds;
+        this.GridView1.DataSource = this.ds;
         this.GridView1.DataBind();
       }
     }

@@ -79,9 +79,9 @@ namespace HRMS.Recruitment.Reports
         Dic_rtn_info.Add(this.hid_pos.ClientID, 3);
         Dic_rtn_array_info.Add("POSITION_ID", 3);
         Dic_rtn_array_info.Add("REQUESITION_HEADER_ID", 1);
-        this.Session["lov_ds"] = (object) this.ds;
-        this.Session["lov_rtn_info"] = (object) Dic_rtn_info;
-        this.Session["lov_rtn_hinfo"] = (object) Dic_rtn_array_info;
+        this.Session["lov_ds"] = this.ds;
+        this.Session["lov_rtn_info"] = Dic_rtn_info;
+        this.Session["lov_rtn_hinfo"] = Dic_rtn_array_info;
       }
       string str = "/Lov/lov.aspx";
       this.Response.Write("<script language=javascript>" + "window.open('" + str + "?ds=lov_ds&rinfo=lov_rtn_info&hinfo=lov_rtn_hinfo', 'popup_window', 'width=500,height=400,left=100,top=100,resizable=yes');" + "</script>");
@@ -99,9 +99,9 @@ namespace HRMS.Recruitment.Reports
         Dictionary<string, int> Dic_rtn_array_info = new Dictionary<string, int>();
         Dic_rtn_info.Add(this.hid_intv.ClientID, 1);
         Dic_rtn_info.Add(this.txt_intv.ClientID, 2);
-        this.Session["lov_ds"] = (object) this.ds;
-        this.Session["lov_rtn_info"] = (object) Dic_rtn_info;
-        this.Session["lov_rtn_hinfo"] = (object) Dic_rtn_array_info;
+        this.Session["lov_ds"] = this.ds;
+        this.Session["lov_rtn_info"] = Dic_rtn_info;
+        this.Session["lov_rtn_hinfo"] = Dic_rtn_array_info;
       }
       string str = "/Lov/lov.aspx";
       this.Response.Write("<script language=javascript>" + "window.open('" + str + "?ds=lov_ds&rinfo=lov_rtn_info&hinfo=lov_rtn_hinfo', 'popup_window', 'width=500,height=400,left=100,top=100,resizable=yes');" + "</script>");
