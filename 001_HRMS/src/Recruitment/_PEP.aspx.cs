@@ -20,7 +20,7 @@ namespace HRMS.Recruitment
     {
       this.db_obj = new Database();
       this.ds = new DataSet();
-      int num = this.ds.Tables.Count > 0 ? this.ds.Tables[0].Rows.Count : 0;
+      int rowCount = this.ds.Tables.Count > 0 ? this.ds.Tables[0].Rows.Count : 0;
     }
   }
 }
