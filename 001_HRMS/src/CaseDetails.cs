@@ -183,7 +183,7 @@ namespace HRMS
 							
 				ModVariables.RollBackTransaction(ref lbTransaction);
 				VErr = new VError();
-				long lnErrorNo = 1;
+				long lnErrorNo = ModVariables.ERROR_UNKNOWN;
 				string lsMessage = ModVariables.GetErrorMessage(lnErrorNo);
 				this.VErr.SetErrorMsg(lnErrorNo, lsMessage);
 			}
@@ -399,7 +399,7 @@ namespace HRMS
 			{
 				ModVariables.RollBackTransaction(ref lbTransaction);
 				VErr = new VError();
-				long lnErrorNo = 1;
+				long lnErrorNo = ModVariables.ERROR_UNKNOWN;
 				string lsMessage = ModVariables.GetErrorMessage(lnErrorNo);
 				VErr.SetErrorMsg(lnErrorNo, lsMessage);
 			}
@@ -433,11 +433,11 @@ namespace HRMS
 				// message, including one that merely contains the name, becomes generic error 1.
 				switch (lsMessage) {
 					case "FK_C_CourtDetails_C_CaseDetails":
-						lnErrorNo  = 48;
+						lnErrorNo = ModVariables.ERROR_REFERENCE_WITH_COURTDETAILS;
 						lsMessage = ModVariables.GetErrorMessage(lnErrorNo);
 						break;
 					default:
-						lnErrorNo = 1;
+						lnErrorNo = ModVariables.ERROR_UNKNOWN;
 						lsMessage = ModVariables.GetErrorMessage(lnErrorNo);
 						break;
 				}

@@ -195,19 +195,19 @@ public class CaseExpenseDetails : IDisposable
             {
                     case "FK_C_ExpenseDetails_C_CaseDetails":
                 {
-                    lErrorCode = 51;
+                    lErrorCode = ModVariables.ERROR_NO_SUCH_CASE_PRESENT;
                     sErrMessage = ModVariables.GetErrorMessage(lErrorCode);
                     break;
                 }
                     case "FK_C_ExpenseDetails_C_CourtDetails":
                 {
-                    lErrorCode = 53;
+                    lErrorCode = ModVariables.ERROR_NO_SUCH_COURT_EXIST;
                     sErrMessage = ModVariables.GetErrorMessage(lErrorCode);
                     break;
                 }
                 default:
                 {
-                    lErrorCode = 1;
+                    lErrorCode = ModVariables.ERROR_UNKNOWN;
                     sErrMessage = ModVariables.GetErrorMessage(lErrorCode);
                     break;
                 }
@@ -351,19 +351,19 @@ public class CaseExpenseDetails : IDisposable
             {
                     case "FK_C_ExpenseDetails_C_CaseDetails":
                 {
-                    lErrorCode = 51;
+                    lErrorCode = ModVariables.ERROR_NO_SUCH_CASE_PRESENT;
                     sErrMessage = ModVariables.GetErrorMessage(lErrorCode);
                     break;
                 }
                     case "FK_C_ExpenseDetails_C_CourtDetails":
                 {
-                    lErrorCode = 53;
+                    lErrorCode = ModVariables.ERROR_NO_SUCH_COURT_EXIST;
                     sErrMessage = ModVariables.GetErrorMessage(lErrorCode);
                     break;
                 }
                 default:
                 {
-                    lErrorCode = 1;
+                    lErrorCode = ModVariables.ERROR_UNKNOWN;
                     sErrMessage = ModVariables.GetErrorMessage(lErrorCode);
                     break;
                 }
@@ -393,7 +393,7 @@ public class CaseExpenseDetails : IDisposable
             ModVariables.RollBackTransaction(ref boolIsTransaction);
             VErr = new VError();
             long lErrorCode = 0;
-            lErrorCode = 1;
+            lErrorCode = ModVariables.ERROR_UNKNOWN;
             string sErrMessage = ModVariables.GetErrorMessage(lErrorCode);
             VErr.SetErrorMsg(lErrorCode, sErrMessage);
         }

@@ -166,19 +166,19 @@ public class CaseHearingDetails : IDisposable
             {
                     case "FK_C_HearingDetails_C_CaseDetails":
                 {
-                    lErrorCode = 51;
+                    lErrorCode = ModVariables.ERROR_NO_SUCH_CASE_PRESENT;
                     sErrMessage = ModVariables.GetErrorMessage(lErrorCode);
                     break;
                 }
                     case "FK_C_HearingDetails_C_CourtDetails":
                 {
-                    lErrorCode = 53;
+                    lErrorCode = ModVariables.ERROR_NO_SUCH_COURT_EXIST;
                     sErrMessage = ModVariables.GetErrorMessage(lErrorCode);
                     break;
                 }
                 default:
                 {
-                    lErrorCode = 1;
+                    lErrorCode = ModVariables.ERROR_UNKNOWN;
                     sErrMessage = ModVariables.GetErrorMessage(lErrorCode);
                     break;
                 }
@@ -322,19 +322,19 @@ public class CaseHearingDetails : IDisposable
             {
                     case "FK_C_HearingDetails_C_CaseDetails":
                 {
-                    lErrorCode = 51;
+                    lErrorCode = ModVariables.ERROR_NO_SUCH_CASE_PRESENT;
                     sErrMessage = ModVariables.GetErrorMessage(lErrorCode);
                     break;
                 }
                     case "FK_C_HearingDetails_C_CourtDetails":
                 {
-                    lErrorCode = 53;
+                    lErrorCode = ModVariables.ERROR_NO_SUCH_COURT_EXIST;
                     sErrMessage = ModVariables.GetErrorMessage(lErrorCode);
                     break;
                 }
                 default:
                 {
-                    lErrorCode = 1;
+                    lErrorCode = ModVariables.ERROR_UNKNOWN;
                     sErrMessage = ModVariables.GetErrorMessage(lErrorCode);
                     break;
                 }
@@ -364,7 +364,7 @@ public class CaseHearingDetails : IDisposable
             ModVariables.RollBackTransaction(ref boolIsTransaction);
             VErr = new VError();
             long lErrorCode = 0;
-            lErrorCode = 1;
+            lErrorCode = ModVariables.ERROR_UNKNOWN;
             string sErrMessage = ModVariables.GetErrorMessage(lErrorCode);
             VErr.SetErrorMsg(lErrorCode, sErrMessage);
         }

@@ -292,13 +292,13 @@ namespace HRMS
 		        // message exactly equal to one of them maps to error 51 (unknown case) or 53
 		        // (unknown court). Anything else becomes error 1.
 		        if( tempVar == "FK_C_ActionDetails_C_CaseDetails") {
-		        nErrNumber = 51;
+		        nErrNumber = ModVariables.ERROR_NO_SUCH_CASE_PRESENT;
 		        sErrMsg = ModVariables.GetErrorMessage(nErrNumber);
 		        } else if( tempVar == "FK_C_ActionDetails_C_CourtDetails") {
-		        nErrNumber = 53;
+		        nErrNumber = ModVariables.ERROR_NO_SUCH_COURT_EXIST;
 		        sErrMsg = ModVariables.GetErrorMessage(nErrNumber);
 		        } else {
-		        nErrNumber = 1;
+		        nErrNumber = ModVariables.ERROR_UNKNOWN;
 		        sErrMsg = ModVariables.GetErrorMessage(nErrNumber);
 		        }
 
@@ -487,13 +487,13 @@ namespace HRMS
 
 
 		        if( tempVar == "FK_C_ActionDetails_C_CaseDetails") {
-		        nErrNumber = 51;
+		        nErrNumber = ModVariables.ERROR_NO_SUCH_CASE_PRESENT;
 		        sErrMsg = ModVariables.GetErrorMessage(nErrNumber);
 		        } else if( tempVar == "FK_C_ActionDetails_C_CourtDetails") {
-		        nErrNumber = 53;
+		        nErrNumber = ModVariables.ERROR_NO_SUCH_COURT_EXIST;
 		        sErrMsg = ModVariables.GetErrorMessage(nErrNumber);
 		        } else {
-		        nErrNumber = 1;
+		        nErrNumber = ModVariables.ERROR_UNKNOWN;
 		        sErrMsg = ModVariables.GetErrorMessage(nErrNumber);
 		        }
 
@@ -538,7 +538,7 @@ namespace HRMS
 
 		        // Every delete failure maps to the generic error 1, with no foreign-key lookup and
 		        // no log entry.
-		        nErrNumber = 1;
+		        nErrNumber = ModVariables.ERROR_UNKNOWN;
 		        sErrMsg = ModVariables.GetErrorMessage(nErrNumber);
 		        VErr.SetErrorMsg(nErrNumber, sErrMsg);
 	        } // Error Handling Exit Point

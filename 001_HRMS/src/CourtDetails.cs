@@ -491,28 +491,28 @@ public class CourtDetails : IDisposable
             {
                 case "FK_C_CourtDetails_C_CaseDetails":
                     {
-                        lnErrNum = 51;
+                        lnErrNum = ModVariables.ERROR_NO_SUCH_CASE_PRESENT;
                         strErrMsg = ModVariables.GetErrorMessage(lnErrNum);
                         break;
                     }
 
                 case "FK_C_CourtDetails_C_MstCourtName_Petitioner":
                     {
-                        lnErrNum = 49;
+                        lnErrNum = ModVariables.ERROR_NO_SUCH_COURTNAME_EXIST;
                         strErrMsg = ModVariables.GetErrorMessage(lnErrNum);
                         break;
                     }
 
                 case "FK_C_CourtDetails_C_MstCourtName_Respondent":
                     {
-                        lnErrNum = 49;
+                        lnErrNum = ModVariables.ERROR_NO_SUCH_COURTNAME_EXIST;
                         strErrMsg = ModVariables.GetErrorMessage(lnErrNum);
                         break;
                     }
 
                 default:
                     {
-                        lnErrNum = 1;
+                        lnErrNum = ModVariables.ERROR_UNKNOWN;
                         strErrMsg = ModVariables.GetErrorMessage(lnErrNum);
                         break;
                     }
@@ -644,28 +644,28 @@ public class CourtDetails : IDisposable
             {
                 case "FK_C_CourtDetails_C_CaseDetails":
                     {
-                        lnErrNum = 51;
+                        lnErrNum = ModVariables.ERROR_NO_SUCH_CASE_PRESENT;
                         strErrMsg = ModVariables.GetErrorMessage(lnErrNum);
                         break;
                     }
 
                 case "FK_C_CourtDetails_C_MstCourtName_Petitioner":
                     {
-                        lnErrNum = 49;
+                        lnErrNum = ModVariables.ERROR_NO_SUCH_COURTNAME_EXIST;
                         strErrMsg = ModVariables.GetErrorMessage(lnErrNum);
                         break;
                     }
 
                 case "FK_C_CourtDetails_C_MstCourtName_Respondent":
                     {
-                        lnErrNum = 49;
+                        lnErrNum = ModVariables.ERROR_NO_SUCH_COURTNAME_EXIST;
                         strErrMsg = ModVariables.GetErrorMessage(lnErrNum);
                         break;
                     }
 
                 default:
                     {
-                        lnErrNum = 1;
+                        lnErrNum = ModVariables.ERROR_UNKNOWN;
                         strErrMsg = ModVariables.GetErrorMessage(lnErrNum);
                         break;
                     }
@@ -707,14 +707,14 @@ public class CourtDetails : IDisposable
             {
                 case "FK_C_OICDetails_C_CourtDetails":
                     {
-                        lnErrNum = 50;
+                        lnErrNum = ModVariables.ERROR_REFERENCE_WITH_OICDETAILS;
                         strErrMsg = ModVariables.GetErrorMessage(lnErrNum);
                         break;
                     }
 
                 default:
                     {
-                        lnErrNum = 1;
+                        lnErrNum = ModVariables.ERROR_UNKNOWN;
                         strErrMsg = ModVariables.GetErrorMessage(lnErrNum);
                         break;
                     }

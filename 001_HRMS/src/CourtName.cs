@@ -151,7 +151,7 @@ namespace HRMS
                 ModVariables.RollBackTransaction(ref lbTransaction);
                 VErr = new VError();
                 // Error id 1 is the generic message used for every failed create or update.
-                long lId = 1;
+                long lId = ModVariables.ERROR_UNKNOWN;
                 string sMessage = ModVariables.GetErrorMessage(lId);
                 VErr.SetErrorMsg(lId, sMessage);
             }
@@ -273,7 +273,7 @@ namespace HRMS
             {
                 ModVariables.RollBackTransaction(ref lbTransaction);
                 VErr = new VError();
-                long lId = 1;
+                long lId = ModVariables.ERROR_UNKNOWN;
                 string sMessage = ModVariables.GetErrorMessage(lId);
                 VErr.SetErrorMsg(lId, sMessage);
             }
@@ -317,21 +317,21 @@ namespace HRMS
                     // same message id 48.
                     case "FK_C_CourtDetails_C_MstCourtName_Petitioner":
                         {
-                            lId = 48;
+                            lId = ModVariables.ERROR_REFERENCE_WITH_COURTDETAILS;
                             sMessage = ModVariables.GetErrorMessage(lId);
                             break;
                         }
 
                     case "FK_C_CourtDetails_C_MstCourtName_Respondent":
                         {
-                            lId = 48;
+                            lId = ModVariables.ERROR_REFERENCE_WITH_COURTDETAILS;
                             sMessage = ModVariables.GetErrorMessage(lId);
                             break;
                         }
 
                     default:
                         {
-                            lId = 1;
+                            lId = ModVariables.ERROR_UNKNOWN;
                             sMessage = ModVariables.GetErrorMessage(lId);
                             break;
                         }

@@ -469,43 +469,43 @@ namespace HRMS
 				switch (switchExpr)
 				{
 					case "FK_Exp_ServiceDetails_Department":
-						lnErrorCode = 9L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_DEPARTMENT_EXIST;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					case "FK_Exp_ServiceDetails_Designation":
-						lnErrorCode = 10L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_DESIGNATION_EXIST;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					case "FK_Exp_ServiceDetails_Designation_AppointingAuthority":
-						lnErrorCode = 10L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_DESIGNATION_EXIST;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					case "FK_Exp_ServiceDetails_Designation_ReportingTo":
-						lnErrorCode = 10L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_DESIGNATION_EXIST;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					case "FK_Exp_ServiceDetails_Person$Expert":
-						lnErrorCode = 11L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					case "FK_Exp_ServiceDetails_Record$Location":
-						lnErrorCode = 2L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					case "FK_Exp_ServiceDetails_Record$Misc":
-						lnErrorCode = 37L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_RECRUITMENTMEDIUM_PRESENT;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					case "FK_Exp_ServiceDetails_Record$Scale":
-						lnErrorCode = 38L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_SCALE_PRESENT;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					case "FK_Exp_ServiceDetails_Organisation":
-						lnErrorCode = 3L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_ORGANISATION;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					default:
-						lnErrorCode = 1L;
+						lnErrorCode = ModVariables.ERROR_UNKNOWN;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 				}
@@ -545,43 +545,43 @@ namespace HRMS
 				switch (switchExpr)
 				{
 					case "FK_Exp_ServiceDetails_Department":
-						lnErrorCode = 9L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_DEPARTMENT_EXIST;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					case "FK_Exp_ServiceDetails_Designation":
-						lnErrorCode = 10L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_DESIGNATION_EXIST;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					case "FK_Exp_ServiceDetails_Designation_AppointingAuthority":
-						lnErrorCode = 10L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_DESIGNATION_EXIST;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					case "FK_Exp_ServiceDetails_Designation_ReportingTo":
-						lnErrorCode = 10L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_DESIGNATION_EXIST;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					case "FK_Exp_ServiceDetails_Person$Expert":
-						lnErrorCode = 11L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					case "FK_Exp_ServiceDetails_Record$Location":
-						lnErrorCode = 2L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					case "FK_Exp_ServiceDetails_Record$Misc":
-						lnErrorCode = 37L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_RECRUITMENTMEDIUM_PRESENT;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					case "FK_Exp_ServiceDetails_Record$Scale":
-						lnErrorCode = 38L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_SCALE_PRESENT;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					case "FK_Exp_ServiceDetails_Organisation":
-						lnErrorCode = 3L;
+						lnErrorCode = ModVariables.ERROR_NO_SUCH_ORGANISATION;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 					default:
-						lnErrorCode = 1L;
+						lnErrorCode = ModVariables.ERROR_UNKNOWN;
 						lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 						break;
 				}
@@ -613,7 +613,7 @@ namespace HRMS
 				VErr = new VError();
 				string lsMessage = ex.Message;
 
-				lnErrorCode = 1L;
+				lnErrorCode = ModVariables.ERROR_UNKNOWN;
 				lsErrorMessage = ModVariables.GetErrorMessage(lnErrorCode);
 				VErr.SetErrorMsg(lnErrorCode, lsErrorMessage);
 			}

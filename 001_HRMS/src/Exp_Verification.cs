@@ -561,48 +561,48 @@ namespace HRMS
 				switch (sMsg)
 				{
 					case "FK_Exp_VerificationDetails_Person$Expert":
-						lAuthCnt = (long) 11;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Designation_BirthdateAuthority":
-						lAuthCnt = (long) 36;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Organisation":
-						lAuthCnt = (long) 3;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_ORGANISATION;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Designation_CastAuthority":
-						lAuthCnt = (long) 36;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 
 					case "FK_Exp_VerificationDetails_Designation_CharacterAuthority":
-						lAuthCnt = (long) 36;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Designation_MedicalAuthority":
-						lAuthCnt = (long) 36;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Designation_PoliceAuthority":
-						lAuthCnt = (long) 36;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Record$LocationMapping":
-						lAuthCnt = (long) 2;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 					
 					
 					default:
-						lAuthCnt = (long) 1;
+						lAuthCnt = ModVariables.ERROR_UNKNOWN;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 				}
@@ -686,7 +686,7 @@ namespace HRMS
 			{
 				clsFunctions.ErrorLog(DateAndTime.Today, "Expert", "Expert", "Get Expert Verification", ex.Message);
 				VErr = new VError();
-				VErr.SetErrorMsg((long) 1, ModVariables.GetErrorMessage((long) 1));
+				VErr.SetErrorMsg(ModVariables.ERROR_UNKNOWN, ModVariables.GetErrorMessage(ModVariables.ERROR_UNKNOWN));
 			}
 			 return functionReturnValue;
 		}
@@ -746,54 +746,54 @@ namespace HRMS
 				switch (sMsg)
 				{
 					case "FK_Exp_VerificationDetails_Person$Expert":
-						lAuthCnt = (long) 11;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Designation_BirthdateAuthority":
-						lAuthCnt = (long) 36;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Organisation":
-						lAuthCnt = (long) 3;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_ORGANISATION;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Designation_CastAuthority":
-						lAuthCnt = (long) 36;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 
 					case "FK_Exp_VerificationDetails_Designation_CharacterAuthority":
-						lAuthCnt = (long) 36;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Designation_MedicalAuthority":
-						lAuthCnt = (long) 36;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Designation_PoliceAuthority":
-						lAuthCnt = (long) 36;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Record$LocationMapping":
-						lAuthCnt = (long) 2;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 					
 					// Code 36 is also used for this constraint, and update is the only method that
 					// lists it.
 					case "FK_Exp_VerificationDetails_Record$Religion":
-						lAuthCnt = (long) 36;
+						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 					
 					default:
-						lAuthCnt = (long) 1;
+						lAuthCnt = ModVariables.ERROR_UNKNOWN;
 						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 						break;
 				}
@@ -825,7 +825,7 @@ namespace HRMS
 
 				// Every delete failure is reported with code 1. Unlike create and update, no
 				// constraint mapping is done and nothing is written to the error log.
-				lAuthCnt = (long) 1;
+				lAuthCnt = ModVariables.ERROR_UNKNOWN;
 				sMsg = ModVariables.GetErrorMessage(lAuthCnt);
 		
 				VErr.SetErrorMsg(lAuthCnt, sMsg);

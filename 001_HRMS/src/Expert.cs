@@ -133,70 +133,70 @@ public partial class Expert:Person, IDisposable {
 			sError = Strings.Trim(Strings.Replace(sError, "'", "",1,-1));
 			switch (sError) {
 				case "FK_Person$Expert_Organisation":
-					nErrorNo = ((int)3L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_ORGANISATION;
 					break;
 				case "FK_Person$Expert_Person":
-					nErrorNo = ((int)11L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 					break;
 				case "FK_Person$Expert_Deputation":
-					nErrorNo = ((int)9L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_DEPARTMENT_EXIST;
 					break;
 				case "FK_Person_Record$Location":
-					nErrorNo = ((int)2L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 					break;
 				case "FK_Person_Record$Location_Created":
-					nErrorNo = ((int)2L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 					break;
 				case "FK_Person_Department":
-					nErrorNo = ((int)9L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_DEPARTMENT_EXIST;
 					break;
 				case "FK_Person_Designation":
-					nErrorNo = ((int)10L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_DESIGNATION_EXIST;
 					break;
 				case "FK_Person_Organisation":
-					nErrorNo = ((int)3L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_ORGANISATION;
 					break;
 				case "ERROR_DUPLICATE_PERSONSHORTNAME":
-					nErrorNo = ((int)6L);
+					nErrorNo = ModVariables.ERROR_DUPLICATE_SHORTNAME;
 					break;
 				case "ERROR_DUPLICATE_PERSONNAME":
-					nErrorNo = ((int)5L);
+					nErrorNo = ModVariables.ERROR_DUPLICATE_NAME;
 					break;
 				case "FK_Person_Record$LocationMapping_CurrentAddressLocation":
-					nErrorNo = ((int)2L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 					break;
 				case "FK_Person_Record$LocationMapping_HomeTownLocation":
-					nErrorNo = ((int)2L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 					break;
 				case "FK_Person_Record$LocationMapping_PermanentAddressLocation":
-					nErrorNo = ((int)2L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 					break;
 				case "FK_Person$Expert_Record$LocationMapping":
-					nErrorNo = ((int)2L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 					break;
 				case "FK_Person$Expert_Record$Religion":
-					nErrorNo = ((int)46L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_RELIGION_EXIST;
 					break;
 				case "FK_Person_Role":
-					nErrorNo = ((int)19L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_ROLE;
 					break;
 				case "FK_Person_Role_Mapping_Person$Expert":
-					nErrorNo = ((int)11L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 					break;
 				case "FK_Person_Role_Mapping_Role":
-					nErrorNo = ((int)19L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_ROLE;
 					break;
 				case "Unique Key OrgId,PostID":
-					nErrorNo = ((int)57L);
+					nErrorNo = ModVariables.ERROR_CREATE_PERSON_POST_FILLED_WITH_EMPLOYEE;
 					break;
 				case "Unique Key LoginNm":
-					nErrorNo = ((int)59L);
+					nErrorNo = ModVariables.ERROR_CREATE_PERSON_LOGIN_ALREADY_EXIST;
 					break;
 				case "Unique Key RegistrationNo":
-					nErrorNo = ((int)60L);
+					nErrorNo = ModVariables.ERROR_CREATE_PERSON_REGISTRATION_NO__ALREADY_EXIST;
 					break;
 				default:
-					nErrorNo = ((int)1L);
+					nErrorNo = ModVariables.ERROR_UNKNOWN;
 					break;
 			}
 			string sErrorMsg = ModVariables.GetErrorMessage(nErrorNo);
@@ -499,66 +499,66 @@ public partial class Expert:Person, IDisposable {
 
 			switch (sError) {
 				case "FK_Person$Expert_Organisation":
-					nErrorNo = ((int)3L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_ORGANISATION;
 					break;
 				case "FK_Person$Expert_Person":
-					nErrorNo = ((int)11L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 					break;
 				case "FK_Person$Expert_Deputation":
-					nErrorNo = ((int)9L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_DEPARTMENT_EXIST;
 					break;
 				case "FK_Person_Record$Location":
-					nErrorNo = ((int)2L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 					break;
 				case "FK_Person_Record$Location_Created":
-					nErrorNo = ((int)2L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 					break;
 				case "FK_Person_Department":
-					nErrorNo = ((int)9L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_DEPARTMENT_EXIST;
 					break;
 				case "FK_Person_Designation":
-					nErrorNo = ((int)10L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_DESIGNATION_EXIST;
 					break;
 				case "FK_Person_Organisation":
-					nErrorNo = ((int)3L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_ORGANISATION;
 					string sErrorMsg = ModVariables.GetErrorMessage(nErrorNo);
 
 					break;
 				case "ERROR_DUPLICATE_PERSONSHORTNAME":
-					nErrorNo = ((int)6L);
+					nErrorNo = ModVariables.ERROR_DUPLICATE_SHORTNAME;
 					break;
 				case "ERROR_DUPLICATE_PERSONNAME":
-					nErrorNo = ((int)5L);
+					nErrorNo = ModVariables.ERROR_DUPLICATE_NAME;
 					break;
 				case "FK_Person_Record$LocationMapping_CurrentAddressLocation":
-					nErrorNo = ((int)2L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 					break;
 				case "FK_Person_Record$LocationMapping_HomeTownLocation":
-					nErrorNo = ((int)2L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 					break;
 				case "FK_Person_Record$LocationMapping_PermanentAddressLocation":
-					nErrorNo = ((int)2L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 					break;
 				case "FK_Person$Expert_Record$LocationMapping":
-					nErrorNo = ((int)2L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 					break;
 				case "FK_Person$Expert_Record$Religion":
-					nErrorNo = ((int)46L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_RELIGION_EXIST;
 					break;
 				case "FK_Person_Role":
-					nErrorNo = ((int)19L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_ROLE;
 					break;
 				case "FK_Person_Role_Mapping_Person$Expert":
-					nErrorNo = ((int)11L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 					break;
 				case "FK_Person_Role_Mapping_Role":
-					nErrorNo = ((int)19L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_ROLE;
 					break;
 				case "'Unique Key OrgId,PostID'":
-					nErrorNo = ((int)58L);
+					nErrorNo = ModVariables.ERROR_UPDATE_PERSON_POST_FILLED_WITH_EMPLOYEE;
 					break;
 				default:
-					nErrorNo = ((int)1L);
+					nErrorNo = ModVariables.ERROR_UNKNOWN;
 					break;
 			}
 			VErr.SetErrorMsg(nErrorNo, ModVariables.GetErrorMessage(nErrorNo));
@@ -595,46 +595,46 @@ public partial class Expert:Person, IDisposable {
 
 			switch (sError) {
 				case "FK_Exp_AnnualReturns_Person$Expert":
-					nErrorNo = ((int)39L);
+					nErrorNo = ModVariables.ERROR_REFERENCE_WITH_ANNUALRETURNS;
 					break;
 				case "FK_Person$Expert_Person":
-					nErrorNo = ((int)14L);
+					nErrorNo = ModVariables.ERROR_REFERENCE_WITH_EXISTING_PERSON;
 					break;
 				case "FK_Exp_OfficePreferences_Person$Expert":
-					nErrorNo = ((int)54L);
+					nErrorNo = ModVariables.ERROR_REFERENCE_WITH_OFFICEPREFERENCES;
 					break;
 
 				case "FK_Exp_VerificationDetails_Person$Expert":
-					nErrorNo = ((int)40L);
+					nErrorNo = ModVariables.ERROR_REFERENCE_WITH_VERIFICATION_DETAILS;
 					break;
 				case "FK_Exp_ExamDetails_Person$Expert":
-					nErrorNo = ((int)41L);
+					nErrorNo = ModVariables.ERROR_REFERENCE_WITH_EXAMDETAILS;
 					break;
 				case "FK_Exp_ServiceDetails_Person$Expert":
-					nErrorNo = ((int)42L);
+					nErrorNo = ModVariables.ERROR_REFERENCE_WITH_SERVICEDETAILS;
 					break;
 
 				case "FK_Exp_PayScaleDetails_Person$Expert":
-					nErrorNo = ((int)43L);
+					nErrorNo = ModVariables.ERROR_REFERENCE_WITH_PAYSCALEDETAILS;
 					break;
 				case "FK_Person_Qualification_Person":
-					nErrorNo = ((int)32L);
+					nErrorNo = ModVariables.ERROR_REFERENCE_WITH_QUALIFICATION;
 					break;
 				case "FK_Person_FamilyDetails_Person":
-					nErrorNo = ((int)44L);
+					nErrorNo = ModVariables.ERROR_REFERENCE_WITH_FAMILYDETAILS;
 					break;
 				case "FK_Location_InChargeDetails_Person":
-					nErrorNo = ((int)45L);
+					nErrorNo = ModVariables.ERROR_REFERENCE_WITH_LOCATIONINCHARGE;
 					break;
 				case "FK_Person_Role_Mapping_Person$Expert":
-					nErrorNo = ((int)11L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 					break;
 				case "FK_Person_Role_Mapping_Role":
-					nErrorNo = ((int)19L);
+					nErrorNo = ModVariables.ERROR_NO_SUCH_ROLE;
 					break;
 
 				default:
-					nErrorNo = ((int)1L);
+					nErrorNo = ModVariables.ERROR_UNKNOWN;
 					break;
 			}
 			string sErrorMsg = ModVariables.GetErrorMessage(nErrorNo);

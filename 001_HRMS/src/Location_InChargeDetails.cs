@@ -112,23 +112,23 @@ namespace HRMS
 				// Any other wording falls to error number 1.
 				switch (strErrorMsg) {
 					case "FK_Location_InChargeDetails_Organisation":
-						lngErrorNo = 3;
+						lngErrorNo = ModVariables.ERROR_NO_SUCH_ORGANISATION;
 						strErrMessage = ModVariables.GetErrorMessage(lngErrorNo);
 						break;
 					case "FK_Location_InChargeDetails_Person":
-						lngErrorNo = 11;
+						lngErrorNo = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 						strErrMessage = ModVariables.GetErrorMessage(lngErrorNo);
 						break;
 					case "FK_Location_InChargeDetails_Record$LocationMapping":
-						lngErrorNo = 2;
+						lngErrorNo = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 						strErrMessage = ModVariables.GetErrorMessage(lngErrorNo);
 						break;
 					case "IX_Location_InChargeDetails":
-						lngErrorNo = 55;
+						lngErrorNo = ModVariables.ERROR_DUPLICATE_OFFICE_INCHARGE;
 						strErrMessage = ModVariables.GetErrorMessage(lngErrorNo);
 						break;
 					default:
-						lngErrorNo = 1;
+						lngErrorNo = ModVariables.ERROR_UNKNOWN;
 						strErrMessage = ModVariables.GetErrorMessage(lngErrorNo);
 						break;
 				}
@@ -164,19 +164,19 @@ namespace HRMS
 				// reported as error number 1.
 				switch (strErrorMsg) {
 					case "FK_Location_InChargeDetails_Organisation":
-						lngErrorNo = 3;
+						lngErrorNo = ModVariables.ERROR_NO_SUCH_ORGANISATION;
 						strErrMessage = ModVariables.GetErrorMessage(lngErrorNo);
 						break;
 					case "FK_Location_InChargeDetails_Person":
-						lngErrorNo = 11;
+						lngErrorNo = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 						strErrMessage = ModVariables.GetErrorMessage(lngErrorNo);
 						break;
 					case "FK_Location_InChargeDetails_Record$LocationMapping":
-						lngErrorNo = 2;
+						lngErrorNo = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
 						strErrMessage = ModVariables.GetErrorMessage(lngErrorNo);
 						break;
 					default:
-						lngErrorNo = 1;
+						lngErrorNo = ModVariables.ERROR_UNKNOWN;
 						strErrMessage = ModVariables.GetErrorMessage(lngErrorNo);
 						break;
 				}
@@ -205,7 +205,7 @@ namespace HRMS
 				string strErrorMsg = ex.Message;
 				long lngErrorNo = 0;
 				string strErrMessage = null;
-				lngErrorNo = 1;
+				lngErrorNo = ModVariables.ERROR_UNKNOWN;
 				strErrMessage = ModVariables.GetErrorMessage(lngErrorNo);
 				VErr.SetErrorMsg(lngErrorNo, strErrMessage);
 			}

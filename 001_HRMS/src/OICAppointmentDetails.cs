@@ -231,22 +231,22 @@ namespace HRMS
 				// through to code 1.
 				if (Operators.CompareString(message, "FK_C_OICDetails_C_CaseDetails", false) == 0)
 				{
-					errorCode = 51L;
+					errorCode = ModVariables.ERROR_NO_SUCH_CASE_PRESENT;
 					errorMessage = ModVariables.GetErrorMessage(errorCode);
 				}
 				else if (Operators.CompareString(message, "FK_C_OICDetails_C_CourtDetails", false) == 0)
 				{
-					errorCode = 53L;
+					errorCode = ModVariables.ERROR_NO_SUCH_COURT_EXIST;
 					errorMessage = ModVariables.GetErrorMessage(errorCode);
 				}
 				else if (Operators.CompareString(message, "FK_C_OICDetails_Designation", false) == 0)
 				{
-					errorCode = 10L;
+					errorCode = ModVariables.ERROR_NO_SUCH_DESIGNATION_EXIST;
 					errorMessage = ModVariables.GetErrorMessage(errorCode);
 				}
 				else
 				{
-					errorCode = 1L;
+					errorCode = ModVariables.ERROR_UNKNOWN;
 					errorMessage = ModVariables.GetErrorMessage(errorCode);
 				}
 				VErr.SetErrorMsg(errorCode, errorMessage);
@@ -395,22 +395,22 @@ namespace HRMS
 				string message = ex.Message;
 				if (Operators.CompareString(message, "FK_C_OICDetails_C_CaseDetails", false) == 0)
 				{
-					errorCode = 51L;
+					errorCode = ModVariables.ERROR_NO_SUCH_CASE_PRESENT;
 					errorMessage = ModVariables.GetErrorMessage(errorCode);
 				}
 				else if (Operators.CompareString(message, "FK_C_OICDetails_C_CourtDetails", false) == 0)
 				{
-					errorCode = 53L;
+					errorCode = ModVariables.ERROR_NO_SUCH_COURT_EXIST;
 					errorMessage = ModVariables.GetErrorMessage(errorCode);
 				}
 				else if (Operators.CompareString(message, "FK_C_OICDetails_Designation", false) == 0)
 				{
-					errorCode = 10L;
+					errorCode = ModVariables.ERROR_NO_SUCH_DESIGNATION_EXIST;
 					errorMessage = ModVariables.GetErrorMessage(errorCode);
 				}
 				else
 				{
-					errorCode = 1L;
+					errorCode = ModVariables.ERROR_UNKNOWN;
 					errorMessage = ModVariables.GetErrorMessage(errorCode);
 				}
 				VErr.SetErrorMsg(errorCode, errorMessage);
@@ -435,7 +435,7 @@ namespace HRMS
 				ModVariables.RollBackTransaction(ref transactionStarted);
 				VErr = new VError();
 				// Every delete failure gives code 1, whatever constraint caused it.
-				long errorCode = 1L;
+				long errorCode = ModVariables.ERROR_UNKNOWN;
 				string errorMessage = ModVariables.GetErrorMessage(errorCode);
 				VErr.SetErrorMsg(errorCode, errorMessage);
 				ProjectData.ClearProjectError();

@@ -168,7 +168,7 @@ namespace HRMS
             {
                 oContractor = null;
                 VErr = new VError();
-                VErr.SetErrorMsg(1, ModVariables.GetErrorMessage(1));
+                VErr.SetErrorMsg(ModVariables.ERROR_UNKNOWN, ModVariables.GetErrorMessage(ModVariables.ERROR_UNKNOWN));
             }
             return oContractor;
         }
@@ -209,122 +209,122 @@ namespace HRMS
                 {
                     case "FK_Department_OrgPerson__Info_Created":
                         {
-                            lErrMsgId = 13;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_EXISTING_DEPARTMENT;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Department_OrgPerson__Info_Modified":
                         {
-                            lErrMsgId = 13;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_EXISTING_DEPARTMENT;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Record$DepartmentExam_OrgPerson__Info_Created":
                         {
-                            lErrMsgId = 23;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_DEPARTMENTEXAM;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Record$DepartmentExam_OrgPerson__Info_Modified":
                         {
-                            lErrMsgId = 23;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_DEPARTMENTEXAM;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Record$GIS_OrgPerson__Info_Created":
                         {
-                            lErrMsgId = 28;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_GIS;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Record$GIS_OrgPerson__Info_Modified":
                         {
-                            lErrMsgId = 28;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_GIS;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Record$GPFSeries_OrgPerson__Info_Created":
                         {
-                            lErrMsgId = 29;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_GPFSeries;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Record$GPFSeries_OrgPerson__Info_Modified":
                         {
-                            lErrMsgId = 29;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_GPFSeries;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Record$Holiday_OrgPerson__Info_Created":
                         {
-                            lErrMsgId = 30;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_HOLIDAY;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Record$Holiday_OrgPerson__Info_Modified":
                         {
-                            lErrMsgId = 30;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_HOLIDAY;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Record$PayCommission_OrgPerson__Info_Created":
                         {
-                            lErrMsgId = 31;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_PAYCOMMISSION;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Record$PayCommission_OrgPerson__Info_Modified":
                         {
-                            lErrMsgId = 31;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_PAYCOMMISSION;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Record$Qualification_OrgPerson__Info_Created":
                         {
-                            lErrMsgId = 32;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_QUALIFICATION;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Record$Qualification_OrgPerson__Info_Modified":
                         {
-                            lErrMsgId = 32;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_QUALIFICATION;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Record$Religion_OrgPerson__Info_Created":
                         {
-                            lErrMsgId = 33;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_RELIGION;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Record$Religion_OrgPerson__Info_Modified":
                         {
-                            lErrMsgId = 33;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_RELIGION;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Record$Scale_OrgPerson__Info_Created":
                         {
-                            lErrMsgId = 34;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_SCALE;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Record$Scale_OrgPerson__Info_Modified":
                         {
-                            lErrMsgId = 34;
+                            lErrMsgId = ModVariables.ERROR_REFERENCE_WITH_SCALE;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     case "FK_Expert_Person":
                         {
-                            lErrMsgId = 11;
+                            lErrMsgId = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }
                     default:
 
                         {
-                            lErrMsgId = 1;
+                            lErrMsgId = ModVariables.ERROR_UNKNOWN;
                             sErrMsg = ModVariables.GetErrorMessage(lErrMsgId);
                             break;
                         }

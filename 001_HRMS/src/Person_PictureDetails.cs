@@ -187,11 +187,11 @@ namespace HRMS
                 switch (lsErrorDesc)
                 {
                     case "FK_Object_Images_Organisation":
-                        lErrNo = 3L;
+                        lErrNo = ModVariables.ERROR_NO_SUCH_ORGANISATION;
                         lsMessage = ModVariables.GetErrorMessage(lErrNo);
                         break;
                     default:
-                        lErrNo = 1L;
+                        lErrNo = ModVariables.ERROR_UNKNOWN;
                         lsMessage = ModVariables.GetErrorMessage(lErrNo);
                         break;
                 }
@@ -227,7 +227,7 @@ namespace HRMS
                 VErr = new VError();
                 string lsErrorDesc = ex.Message;
                 // Every update failure becomes error 1, with no foreign key case as in create.
-                long lErrNo = 1L;
+                long lErrNo = ModVariables.ERROR_UNKNOWN;
                 string lsMessage = ModVariables.GetErrorMessage(lErrNo);
                 VErr.SetErrorMsg(lErrNo, lsMessage);
             }
@@ -254,7 +254,7 @@ namespace HRMS
                 ModVariables.RollBackTransaction(ref loopTrans);
                 VErr = new VError();
                 string lsErrorDesc = ex.Message;
-                lErrNo = 1L;
+                lErrNo = ModVariables.ERROR_UNKNOWN;
                 lsMessage = ModVariables.GetErrorMessage(lErrNo);
                 VErr.SetErrorMsg(lErrNo, lsMessage);
             }

@@ -138,15 +138,15 @@ namespace HRMS
                 switch (sErrMsg)
                 {
                     case "FK_Person_Qualification_Person":
-                        nErrorId = 11;
+                        nErrorId = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
                         sErrorMssg = ModVariables.GetErrorMessage(nErrorId);
                         break;
                     case "FK_Person_Qualification_Record$Qualification":
-                        nErrorId = 9;
+                        nErrorId = ModVariables.ERROR_NO_SUCH_DEPARTMENT_EXIST;
                         sErrorMssg = ModVariables.GetErrorMessage(nErrorId);
                         break;
                     default:
-                        nErrorId = 1;
+                        nErrorId = ModVariables.ERROR_UNKNOWN;
                         sErrorMssg = ModVariables.GetErrorMessage(nErrorId);
                         break;
                 }
@@ -182,15 +182,15 @@ namespace HRMS
                 switch (sErrMsg)
                 {
                     case "FK_Person_Qualification_Person":
-                        nErrorId = 11;
+                        nErrorId = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
                         sErrorMssg = ModVariables.GetErrorMessage(nErrorId);
                         break;
                     case "FK_Person_Qualification_Record$Qualification":
-                        nErrorId = 9;
+                        nErrorId = ModVariables.ERROR_NO_SUCH_DEPARTMENT_EXIST;
                         sErrorMssg = ModVariables.GetErrorMessage(nErrorId);
                         break;
                     default:
-                        nErrorId = 1;
+                        nErrorId = ModVariables.ERROR_UNKNOWN;
                         sErrorMssg = ModVariables.GetErrorMessage(nErrorId);
                         break;
                 }
@@ -218,7 +218,7 @@ namespace HRMS
                 long nErrorId;
                 string sErrorMssg;
                 string sErrMsg = ex.Message;
-                        nErrorId = 1;
+                        nErrorId = ModVariables.ERROR_UNKNOWN;
                         sErrorMssg = ModVariables.GetErrorMessage(nErrorId);
                 VErr.SetErrorMsg(nErrorId, sErrorMssg);
             }
@@ -251,7 +251,7 @@ namespace HRMS
             {
                 clsFunctions.ErrorLog(DateAndTime.Today, "Person_Qualification", "Person_Qualification", "GetQualificationById", ex.Message);
                 VErr = new VError();
-                VErr.SetErrorMsg(1, ModVariables.GetErrorMessage(1));
+                VErr.SetErrorMsg(ModVariables.ERROR_UNKNOWN, ModVariables.GetErrorMessage(ModVariables.ERROR_UNKNOWN));
             }
             finally
             {
@@ -325,7 +325,7 @@ namespace HRMS
             {
                 clsFunctions.ErrorLog(DateAndTime.Today, "Person_Qualification", "Person_Qualification", "GetPersonQualification", ex.Message);
                 VErr = new VError();
-                VErr.SetErrorMsg(1, ModVariables.GetErrorMessage(1));
+                VErr.SetErrorMsg(ModVariables.ERROR_UNKNOWN, ModVariables.GetErrorMessage(ModVariables.ERROR_UNKNOWN));
             }
             finally
             {

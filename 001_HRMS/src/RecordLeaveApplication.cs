@@ -488,28 +488,28 @@ namespace HRMS
 				{
 					case "FK_L_LeaveApplication_Person$Expert":
 						{
-							ErrorCode = 11L;
+							ErrorCode = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 							ErrorMessage = ModVariables.GetErrorMessage(ErrorCode);
 							break;
 						}
 
 					case "FK_L_LeaveApplication_Person$Expert_Sanction":
 						{
-							ErrorCode = 11L;
+							ErrorCode = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 							ErrorMessage = ModVariables.GetErrorMessage(ErrorCode);
 							break;
 						}
 
 					case "FK_L_LeaveApplication_Person$Expert_Recall":
 						{
-							ErrorCode = 11L;
+							ErrorCode = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 							ErrorMessage = ModVariables.GetErrorMessage(ErrorCode);
 							break;
 						}
 
 					default:
 						{
-							ErrorCode = 01L;
+							ErrorCode = ModVariables.ERROR_UNKNOWN;
 							ErrorMessage = ModVariables.GetErrorMessage(ErrorCode);
 							break;
 						}
@@ -683,28 +683,28 @@ namespace HRMS
 				{
 					case "FK_L_LeaveApplication_Person$Expert":
 						{
-							ErrorCode = 11L;
+							ErrorCode = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 							ErrorMessage = ModVariables.GetErrorMessage(ErrorCode);
 							break;
 						}
 
 					case "FK_L_LeaveApplication_Person$Expert_Sanction":
 						{
-							ErrorCode = 11L;
+							ErrorCode = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 							ErrorMessage = ModVariables.GetErrorMessage(ErrorCode);
 							break;
 						}
 
 					case "FK_L_LeaveApplication_Person$Expert_Recall":
 						{
-							ErrorCode = 11L;
+							ErrorCode = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
 							ErrorMessage = ModVariables.GetErrorMessage(ErrorCode);
 							break;
 						}
 
 					default:
 						{
-							ErrorCode = 01L;
+							ErrorCode = ModVariables.ERROR_UNKNOWN;
 							ErrorMessage = ModVariables.GetErrorMessage(ErrorCode);
 							break;
 						}
@@ -737,21 +737,21 @@ namespace HRMS
 				{
 					case "FK_C_CourtDetails_L_LeaveApplication_Petitioner":
 						{
-							ErrorCode = 48L;
+							ErrorCode = ModVariables.ERROR_REFERENCE_WITH_COURTDETAILS;
 							ErrorMessage = ModVariables.GetErrorMessage(ErrorCode);
 							break;
 						}
 
 					case "FK_C_CourtDetails_L_LeaveApplication_Respondent":
 						{
-							ErrorCode = 48L;
+							ErrorCode = ModVariables.ERROR_REFERENCE_WITH_COURTDETAILS;
 							ErrorMessage = ModVariables.GetErrorMessage(ErrorCode);
 							break;
 						}
 
 					default:
 						{
-							ErrorCode = 01L;
+							ErrorCode = ModVariables.ERROR_UNKNOWN;
 							ErrorMessage = ModVariables.GetErrorMessage(ErrorCode);
 							break;
 						}
