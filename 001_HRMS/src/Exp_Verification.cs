@@ -549,7 +549,7 @@ namespace HRMS
 			}
 			catch (Exception ex)
 			{
-				long lAuthCnt;
+				long lErrorCode;
 				clsFunctions.ErrorLog(DateAndTime.Today, "Expert", "Expert", "Create Expert", ex.Message);
 				ModVariables.RollBackTransaction(ref transbegun);
 				VErr = new VError();
@@ -561,54 +561,54 @@ namespace HRMS
 				switch (sMsg)
 				{
 					case "FK_Exp_VerificationDetails_Person$Expert":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Designation_BirthdateAuthority":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Organisation":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_ORGANISATION;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_ORGANISATION;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Designation_CastAuthority":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 
 					case "FK_Exp_VerificationDetails_Designation_CharacterAuthority":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Designation_MedicalAuthority":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Designation_PoliceAuthority":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Record$LocationMapping":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 					
 					
 					default:
-						lAuthCnt = ModVariables.ERROR_UNKNOWN;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_UNKNOWN;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 				}
 				// Callers find out about a failure only through VErr, because the exception is not
 				// rethrown.
-				VErr.SetErrorMsg(lAuthCnt, sMsg);
+				VErr.SetErrorMsg(lErrorCode, sMsg);
 			}
 		}
 
@@ -738,7 +738,7 @@ namespace HRMS
 			}
 			catch (Exception ex)
 			{
-				long lAuthCnt;
+				long lErrorCode;
 			    clsFunctions.ErrorLog(DateAndTime.Today, "Expert", "Expert", "Create Expert", ex.Message);
 				ModVariables.RollBackTransaction(ref transbegun);
 				VErr = new VError();
@@ -746,58 +746,58 @@ namespace HRMS
 				switch (sMsg)
 				{
 					case "FK_Exp_VerificationDetails_Person$Expert":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_PERSON_EXIST;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Designation_BirthdateAuthority":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Organisation":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_ORGANISATION;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_ORGANISATION;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Designation_CastAuthority":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 
 					case "FK_Exp_VerificationDetails_Designation_CharacterAuthority":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Designation_MedicalAuthority":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Designation_PoliceAuthority":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 					
 					case "FK_Exp_VerificationDetails_Record$LocationMapping":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_LOCATION_EXIST;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 					
 					// Code 36 is also used for this constraint, and update is the only method that
 					// lists it.
 					case "FK_Exp_VerificationDetails_Record$Religion":
-						lAuthCnt = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_NO_SUCH_AUTHORITY_EXIST_FOR_VERIFICATION;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 					
 					default:
-						lAuthCnt = ModVariables.ERROR_UNKNOWN;
-						sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+						lErrorCode = ModVariables.ERROR_UNKNOWN;
+						sMsg = ModVariables.GetErrorMessage(lErrorCode);
 						break;
 				}
-				VErr.SetErrorMsg(lAuthCnt, sMsg);
+				VErr.SetErrorMsg(lErrorCode, sMsg);
 			}
 		}
 
@@ -818,17 +818,17 @@ namespace HRMS
 			}
 			catch (Exception ex)
 			{
-				long lAuthCnt;
+				long lErrorCode;
 				ModVariables.RollBackTransaction(ref transbegun);
 				VErr = new VError();
 				string sMsg = ex.Message;
 
 				// Every delete failure is reported with code 1. Unlike create and update, no
 				// constraint mapping is done and nothing is written to the error log.
-				lAuthCnt = ModVariables.ERROR_UNKNOWN;
-				sMsg = ModVariables.GetErrorMessage(lAuthCnt);
+				lErrorCode = ModVariables.ERROR_UNKNOWN;
+				sMsg = ModVariables.GetErrorMessage(lErrorCode);
 		
-				VErr.SetErrorMsg(lAuthCnt, sMsg);
+				VErr.SetErrorMsg(lErrorCode, sMsg);
 			}
 		}
 
