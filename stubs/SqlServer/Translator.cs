@@ -14,8 +14,8 @@ sealed class ProcCall
 
 static class Translator
 {
-    enum K { Ws, Str, Ident, Quoted, Num, Var, Op }
-    record struct Tok(K Kind, string Text);
+    enum TokKind { Ws, Str, Ident, Quoted, Num, Var, Op }
+    record struct Tok(TokKind Kind, string Text);
 
     static readonly Regex Lexer = new(
         @"\G(?:(?<ws>\s+|--[^\n]*|/\*.*?\*/)|(?<str>[Nn]?'(?:[^']|'')*')|(?<q>\[[^\]]*\]|""[^""]*"")|(?<num>\d+(?:\.\d+)?)" +
@@ -27,8 +27,8 @@ static class Translator
         var list = new List<Tok>();
         for (var m = Lexer.Match(sql); m.Success && m.Length > 0; m = m.NextMatch())
         {
-            K k = m.Groups["ws"].Success ? K.Ws : m.Groups["str"].Success ? K.Str : m.Groups["q"].Success ? K.Quoted
-                : m.Groups["num"].Success ? K.Num : m.Groups["var"].Success ? K.Var : m.Groups["id"].Success ? K.Ident : K.Op;
+            TokKind k = m.Groups["ws"].Success ? TokKind.Ws : m.Groups["str"].Success ? TokKind.Str : m.Groups["q"].Success ? TokKind.Quoted
+                : m.Groups["num"].Success ? TokKind.Num : m.Groups["var"].Success ? TokKind.Var : m.Groups["id"].Success ? TokKind.Ident : TokKind.Op;
             list.Add(new Tok(k, m.Value));
         }
         return list;
@@ -40,7 +40,7 @@ static class Translator
         "set", "declare", "if", "merge", "grant", "revoke", "values", "table", "call", "do", "explain", "show", "fetch", "end",
     };
 
-    static bool Is(Tok t, string word) => t.Kind == K.Ident && t.Text.Equals(word, StringComparison.OrdinalIgnoreCase);
+    static bool Is(Tok t, string word) => t.Kind == TokKind.Ident && t.Text.Equals(word, StringComparison.OrdinalIgnoreCase);
 
     /// <summary>
     /// Returns the PostgreSQL text of a T-SQL batch, or a procedure call when the batch is one. Names maps each
@@ -54,10 +54,10 @@ static class Translator
         Tok prev = default;
         foreach (var t in toks)
         {
-            string n = t.Kind == K.Ident ? t.Text : t.Kind == K.Quoted ? t.Text[1..^1] : t.Kind == K.Str && t.Text.StartsWith('\'') ? t.Text[1..^1] : null;
-            if (n != null && (Is(prev, "as") || t.Kind == K.Quoted)) names[n.ToLowerInvariant()] = n;   // aliases and [names] first
+            string n = t.Kind == TokKind.Ident ? t.Text : t.Kind == TokKind.Quoted ? t.Text[1..^1] : t.Kind == TokKind.Str && t.Text.StartsWith('\'') ? t.Text[1..^1] : null;
+            if (n != null && (Is(prev, "as") || t.Kind == TokKind.Quoted)) names[n.ToLowerInvariant()] = n;   // aliases and [names] first
             else if (n != null) names.TryAdd(n.ToLowerInvariant(), n);
-            if (t.Kind != K.Ws) prev = t;
+            if (t.Kind != TokKind.Ws) prev = t;
         }
         var call = AsProcCall(toks);
         if (call != null) return (null, call, names);
@@ -67,18 +67,18 @@ static class Translator
         for (int i = 0; i < toks.Count; i++)
         {
             var t = toks[i];
-            if (t.Kind == K.Str && t.Text[0] != '\'') t = t with { Text = t.Text[1..] };
-            else if (t.Kind == K.Quoted && t.Text[0] == '[') t = t with { Text = "\"" + t.Text[1..^1].ToLowerInvariant() + "\"" };
-            if ((t.Kind == K.Ident || t.Kind == K.Quoted) && t.Text.Trim('"', '[', ']').Equals("dbo", StringComparison.OrdinalIgnoreCase)
+            if (t.Kind == TokKind.Str && t.Text[0] != '\'') t = t with { Text = t.Text[1..] };
+            else if (t.Kind == TokKind.Quoted && t.Text[0] == '[') t = t with { Text = "\"" + t.Text[1..^1].ToLowerInvariant() + "\"" };
+            if ((t.Kind == TokKind.Ident || t.Kind == TokKind.Quoted) && t.Text.Trim('"', '[', ']').Equals("dbo", StringComparison.OrdinalIgnoreCase)
                 && i + 1 < toks.Count && toks[i + 1].Text == ".") { i++; continue; }
-            if (t.Kind == K.Str && Prev(o) is int p && Is(o[p], "as")) t = new Tok(K.Quoted, "\"" + t.Text[1..^1].Replace("\"", "") + "\"");
-            if (t.Kind == K.Var && paramNames != null)
+            if (t.Kind == TokKind.Str && Prev(o) is int p && Is(o[p], "as")) t = new Tok(TokKind.Quoted, "\"" + t.Text[1..^1].Replace("\"", "") + "\"");
+            if (t.Kind == TokKind.Var && paramNames != null)
             {
                 int idx = paramNames.ToList().FindIndex(n => n.Equals(t.Text, StringComparison.OrdinalIgnoreCase));
-                if (idx >= 0) t = new Tok(K.Op, "$" + (idx + 1));
+                if (idx >= 0) t = new Tok(TokKind.Op, "$" + (idx + 1));
             }
             if (t.Text == "''" && Prev(o) is int q && o[q].Text == "=") t = t with { Text = "''::text" };   // = '': a number column reads it as 0
-            if (t.Kind == K.Ident && o.Count > 0 && o[^1].Kind == K.Num) o.Add(new Tok(K.Ws, " "));   // "2and": T-SQL ends a number there
+            if (t.Kind == TokKind.Ident && o.Count > 0 && o[^1].Kind == TokKind.Num) o.Add(new Tok(TokKind.Ws, " "));   // "2and": T-SQL ends a number there
             o.Add(t);
         }
         // 2. TOP n -> LIMIT n at the end of its query block
@@ -101,7 +101,7 @@ static class Translator
                 else if (s == ")") { if (--depth < 0) break; }
                 else if (depth == 0 && (s == ";" || Is(o[end], "union") || Is(o[end], "except") || Is(o[end], "intersect"))) break;
             }
-            o.Insert(end, new Tok(K.Op, " LIMIT " + n + " "));
+            o.Insert(end, new Tok(TokKind.Op, " LIMIT " + n + " "));
             o.RemoveRange(j, after - j);
         }
         // 3. function calls
@@ -112,13 +112,13 @@ static class Translator
 
     static int? Prev(List<Tok> o)
     {
-        for (int i = o.Count - 1; i >= 0; i--) if (o[i].Kind != K.Ws) return i;
+        for (int i = o.Count - 1; i >= 0; i--) if (o[i].Kind != TokKind.Ws) return i;
         return null;
     }
 
     static int Next(List<Tok> o, int i)
     {
-        for (i++; i < o.Count && o[i].Kind == K.Ws; i++) { }
+        for (i++; i < o.Count && o[i].Kind == TokKind.Ws; i++) { }
         return i;
     }
 
@@ -129,7 +129,7 @@ static class Translator
         {
             var t = o[i];
             int open = Next(o, i);
-            if (t.Kind != K.Ident || open >= o.Count || o[open].Text != "(") { r.Add(t); continue; }
+            if (t.Kind != TokKind.Ident || open >= o.Count || o[open].Text != "(") { r.Add(t); continue; }
             string name = t.Text.ToUpperInvariant();
             if (name is not ("CONVERT" or "DATEADD" or "DATEDIFF" or "DATEPART" or "DATENAME" or "FORMAT" or "CAST"))
             {
@@ -175,7 +175,7 @@ static class Translator
                 case "FORMAT": text = $"tsql_format({A(0)}, {A(1)})"; break;
                 default: text = t.Text + "(" + string.Join(",", args.Select((_, n) => A(n))) + ")"; break;
             }
-            r.Add(new Tok(K.Op, text));
+            r.Add(new Tok(TokKind.Op, text));
             i = close;
         }
         return r;
@@ -184,8 +184,8 @@ static class Translator
     static List<Tok> Trim(List<Tok> a)
     {
         int s = 0, e = a.Count;
-        while (s < e && a[s].Kind == K.Ws) s++;
-        while (e > s && a[e - 1].Kind == K.Ws) e--;
+        while (s < e && a[s].Kind == TokKind.Ws) s++;
+        while (e > s && a[e - 1].Kind == TokKind.Ws) e--;
         return a.GetRange(s, e - s);
     }
 
@@ -212,25 +212,25 @@ static class Translator
     /// <summary>EXEC name args / name args: a batch that is one procedure call with literal arguments.</summary>
     static ProcCall AsProcCall(List<Tok> toks)
     {
-        var t = toks.Where(x => x.Kind != K.Ws).ToList();
+        var t = toks.Where(x => x.Kind != TokKind.Ws).ToList();
         while (t.Count > 0 && t[^1].Text == ";") t.RemoveAt(t.Count - 1);
         if (t.Count == 0) return null;
         int i = 0;
         if (Is(t[0], "exec") || Is(t[0], "execute")) i = 1;
-        else if (t[0].Kind != K.Ident || Statements.Contains(t[0].Text)) return null;
-        if (i >= t.Count || (t[i].Kind != K.Ident && t[i].Kind != K.Quoted)) return null;
+        else if (t[0].Kind != TokKind.Ident || Statements.Contains(t[0].Text)) return null;
+        if (i >= t.Count || (t[i].Kind != TokKind.Ident && t[i].Kind != TokKind.Quoted)) return null;
         var call = new ProcCall { Name = t[i].Text.Trim('[', ']', '"') };
         for (i++; i + 1 < t.Count && t[i].Text == "."; i += 2) call.Name = t[i + 1].Text.Trim('[', ']', '"');   // dbo.name
         while (i < t.Count)
         {
             var p = new RpcParam { Name = "" };
-            if (t[i].Kind == K.Var && i + 1 < t.Count && t[i + 1].Text == "=") { p.Name = t[i].Text; i += 2; }
+            if (t[i].Kind == TokKind.Var && i + 1 < t.Count && t[i + 1].Text == "=") { p.Name = t[i].Text; i += 2; }
             if (i >= t.Count) return null;
             var v = t[i++];
             bool neg = v.Text == "-" && i < t.Count;
             if (neg) v = t[i++];
-            if (v.Kind == K.Str) p.Value = v.Text[(v.Text.IndexOf('\'') + 1)..^1].Replace("''", "'");
-            else if (v.Kind == K.Num) p.Value = (neg ? "-" : "") + v.Text;
+            if (v.Kind == TokKind.Str) p.Value = v.Text[(v.Text.IndexOf('\'') + 1)..^1].Replace("''", "'");
+            else if (v.Kind == TokKind.Num) p.Value = (neg ? "-" : "") + v.Text;
             else if (Is(v, "null")) p.Value = null;
             else return null;
             if (i < t.Count && (Is(t[i], "output") || Is(t[i], "out"))) { p.Output = true; i++; }
