@@ -1,4 +1,4 @@
--- SYS set-up and security administration (jobs 170 to 189): procedures of the security pages (objects, menus,
+-- SYS set-up and security administration: procedures of the security pages (objects, menus,
 -- user groups and their menu access, access policies, users) and of the SYS set-up pages, their tables and menu rows.
 -- '%' as the key of a GetAll procedure lists every row.
 

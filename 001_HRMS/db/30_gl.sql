@@ -1,4 +1,4 @@
--- GL set-up (jobs 77 to 90): legal entities, ledgers, currencies, calendars, chart of accounts, accounts,
+-- GL set-up: legal entities, ledgers, currencies, calendars, chart of accounts, accounts,
 -- aliases, journal categories and sources, conversion-rate types and rates. Tables, procedures, seed, menu.
 -- Dates that the pages copy into their text boxes come back as text DD-MM-YYYY.
 
@@ -156,7 +156,7 @@ CREATE TABLE gl_daily_conversion_rate (
   last_update_date timestamp, created_by integer, creation_date timestamp DEFAULT localtimestamp, last_update_login integer
 );
 
--- Job 77: legal entities
+-- Legal entities
 
 CREATE OR REPLACE FUNCTION sp_getall_gl_legal_entity(legal_entity_id text DEFAULT NULL)
 RETURNS TABLE ("LEGAL_ENTITY_ID" integer, "BUSINESS_GROUP_ID" integer, "ACTIVE_FLAG" text, "LEGAL_ENTITY_NAME" text,
@@ -211,7 +211,7 @@ BEGIN
   END IF;
 END $$;
 
--- Job 78: accounting set-ups (ledgers)
+-- Accounting set-ups (ledgers)
 CREATE OR REPLACE FUNCTION sp_dml_gl_accounting_setup(ldger_id integer DEFAULT NULL, ledger_name text DEFAULT
   NULL, short_name text DEFAULT NULL, ledger_description text DEFAULT NULL, ledger_category_code text DEFAULT NULL,
   alc_ledger_type_code text DEFAULT NULL, object_type_code text DEFAULT NULL, le_ledger_type_code text DEFAULT NULL,
@@ -385,7 +385,7 @@ LANGUAGE sql STABLE AS $$
     LEFT JOIN gl_daily_conversion_types t2 ON t2.conversion_type = a.period_average_rate_type
   WHERE a.ldger_id::text LIKE $1 ORDER BY a.ldger_id $$;
 
--- Job 79: currencies; enabled shows as Yes / No, as the edit page reads it
+-- Currencies; enabled shows as Yes / No, as the edit page reads it
 CREATE OR REPLACE FUNCTION sp_get_fnd_currencies(currency_code text DEFAULT NULL)
 RETURNS TABLE ("CURRENCY_CODE" text, "Name" text, "DESCRIPTION" text, "ISSUING_TERRITORY_CODE" text, "SYMBOL" text,
   "PRECISION" integer, "EXTENDED_PRECISION" integer, "MINIMUM_ACCOUNTABLE_UNIT" numeric, "DERIVE_TYPE" text,
@@ -428,7 +428,7 @@ BEGIN
   END IF;
 END $$;
 
--- Job 80: period types
+-- Period types
 CREATE OR REPLACE FUNCTION sp_get_gl_period_types(period_type_id text DEFAULT NULL)
 RETURNS TABLE ("PERIOD_TYPE_ID" integer, "PERIOD_TYPE" text, "USER_PERIOD_TYPE" text, "NUMBER_PER_FISCAL_YEAR" integer,
   "YEAR_TYPE_IN_NAME" text, "YEAR_TYPE" text, "DESCRIPTION" text)
@@ -465,7 +465,7 @@ BEGIN
   END IF;
 END $$;
 
--- Job 81: accounting calendars (period sets) and their periods; status from lookup AP_PERIODS_STATUS
+-- Accounting calendars (period sets) and their periods; status from lookup AP_PERIODS_STATUS
 CREATE OR REPLACE FUNCTION sp_get_gl_period_sets(period_set_id text DEFAULT NULL)
 RETURNS TABLE ("PERIOD_SET_ID" integer, "PERIOD_SET_NAME" text, "DESCRIPTION" text, "SECURITY_FLAG" text)
 LANGUAGE sql STABLE AS $$
@@ -539,8 +539,8 @@ BEGIN
   END IF;
 END $$;
 
--- Job 82: opening and closing periods. By period name: the period with its latest status row; by ledger: the
--- ledger's status rows (job 117, AP periods, which sends the row's id as its set of books). latest_opn: the latest
+-- Opening and closing periods. By period name: the period with its latest status row; by ledger: the
+-- ledger's status rows (the AP periods page, which sends the row's id as its set of books). latest_opn: the latest
 -- period opened.
 CREATE OR REPLACE FUNCTION sp_get_sys_gl_period_statuses(ledger_id text DEFAULT NULL, period_name text DEFAULT NULL)
 RETURNS TABLE ("PERIOD_STATUS_ID" integer, "LEDGER_ID" integer, "PERIOD_NAME" text, "CLOSING_STATUS" text,
@@ -593,7 +593,7 @@ BEGIN
   END IF;
 END $$;
 
--- Job 83: chart-of-accounts structures, their value sets and the values; summary shows as Yes / No, as the value
+-- Chart-of-accounts structures, their value sets and the values; summary shows as Yes / No, as the value
 -- page reads it. A segment names its value set by name (sys_flex_segments.seg_value_set).
 CREATE OR REPLACE FUNCTION sp_getall_gl_structure(structure_id text DEFAULT NULL)
 RETURNS TABLE ("STRUCTURE_ID" integer, "BUSINESS_GROUP_ID" integer, status text, "STATUS_NAME" text,
@@ -717,10 +717,10 @@ RETURNS TABLE (id text, "desc" text) LANGUAGE sql STABLE AS $$
     JOIN fnd_flex_value_sets s ON s.flex_value_set_id = f.flex_value_set_id
   WHERE s.flex_value_set_name = $1 AND coalesce(f.enabled_flag, 'Y') = 'Y' ORDER BY f.flex_value $$;
 
--- Job 84: the key-flex segments (10_sys_security.sql). qualifier_lookup_type keeps two sets apart: GL_QUAL_LST, the
+-- The key-flex segments (10_sys_security.sql). qualifier_lookup_type keeps two sets apart: GL_QUAL_LST, the
 -- segments of an account (its columns segment1..30), and COS_SCRN_LST, those of a costing key.
 
--- Job 85: GL accounts (code combinations). The account page sends the account id as the segments' values joined
+-- GL accounts (code combinations). The account page sends the account id as the segments' values joined
 -- by '-' (in the order of the GL segments' columns) and no segment values: each empty segment column is filled
 -- from its part of the account id; an account sent with no type takes the type of its natural-account segment's value
 -- (the segment qualified NATURAL). (The page sends 116 arguments; the stand-in passes the ones declared here.)
@@ -826,7 +826,7 @@ BEGIN
   END IF;
 END $$;
 
--- Job 86: account aliases (shorthand): a name for an account's segment values
+-- Account aliases (shorthand): a name for an account's segment values
 CREATE OR REPLACE FUNCTION sp_getdata_fnd_shorthand_flex_aliases(allias_id text DEFAULT NULL)
 RETURNS TABLE (allias_id integer, alias_name text, concatenated_segments text, description text)
 LANGUAGE sql STABLE AS $$
@@ -860,7 +860,7 @@ BEGIN
   END IF;
 END $$;
 
--- Jobs 87 and 88: journal categories and journal sources
+-- Journal categories and journal sources
 CREATE OR REPLACE FUNCTION sp_get_gl_je_categories(je_category_id text DEFAULT NULL)
 RETURNS TABLE ("JE_CATEGORY_ID" integer, "JE_CATEGORY_NAME" text, "USER_JE_CATEGORY_NAME" text, "JE_CATEGORY_KEY" text,
   "DESCRIPTION" text)
@@ -925,7 +925,7 @@ BEGIN
   END IF;
 END $$;
 
--- Job 89: conversion-rate types; a new type's key is the next number (seeded types keep their names as keys)
+-- Conversion-rate types; a new type's key is the next number (seeded types keep their names as keys)
 CREATE OR REPLACE FUNCTION sp_getdata_gl_daily_conversion_types(conversion_type text DEFAULT NULL)
 RETURNS TABLE ("CONVERSION_TYPE" text, "USER_CONVERSION_TYPE" text, description text, security_flag text)
 LANGUAGE sql STABLE AS $$
@@ -962,7 +962,7 @@ BEGIN
   END IF;
 END $$;
 
--- Job 90: daily conversion rates. The page saves both directions; show_inverse_conversion_rate holds the rate of
+-- Daily conversion rates. The page saves both directions; show_inverse_conversion_rate holds the rate of
 -- a row's from-currency in its to-currency (what the journal pages read), and conversion_rate keeps it too.
 CREATE OR REPLACE FUNCTION sp_get_gl_daily_conversion_rate(conversion_rate_id text DEFAULT NULL)
 RETURNS TABLE ("Conversion_rate_id" integer, "FROM_CURRENCY" text, "TO_CURRENCY" text, "CONVERSION_DATE" text,
@@ -1111,7 +1111,7 @@ SELECT s.flex_value_set_id, v.code, v.descr FROM fnd_flex_value_sets s
     ('HR_COST_CENTRE', '100', 'Administration'), ('HR_COST_CENTRE', '200', 'Operations')) v(vs, code, descr)
   ON v.vs = s.flex_value_set_name;
 
--- accounts that employees' projects (job 31, 21_hr_people.sql) are picked from, numbered apart from the accounts that
+-- accounts that employees' projects (21_hr_people.sql) are picked from, numbered apart from the accounts that
 -- the set-up pages and the modules' seeds make
 INSERT INTO gl_code_combinations (code_combination_id, account_id, description)
 VALUES (901, '01.100', 'Project Alpha'), (902, '01.200', 'Project Beta');

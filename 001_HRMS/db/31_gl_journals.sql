@@ -1,4 +1,4 @@
--- GL journals, vouchers and reports (jobs 91 to 104): journal batches, journal headers and lines (entered by hand,
+-- GL journals, vouchers and reports: journal batches, journal headers and lines (entered by hand,
 -- from a voucher template, reversed, or posted by the payroll run), voucher templates, posting, and the reports that
 -- follow from the posted journals. Dates the pages copy into their text boxes come back as text DD-MM-YYYY.
 -- A journal is posted when BALANCED_JE_FLAG turns Y; it posts only when its lines balance.
@@ -98,7 +98,7 @@ BEGIN
 END $$;
 CREATE TRIGGER gl_je_headers_post BEFORE UPDATE ON gl_je_headers FOR EACH ROW EXECUTE FUNCTION trg_gl_je_post();
 
--- Job 91: journal batches
+-- Journal batches
 CREATE OR REPLACE FUNCTION sp_get_gl_je_batches(je_batch_id text DEFAULT NULL)
 RETURNS TABLE ("JE_BATCH_ID" integer, "NAME" text, "DESCRIPTION" text, "DEFAULT_PERIOD_NAME" text,
   "DATE_CREATED" text, "POSTED_DATE" text)
@@ -175,7 +175,7 @@ BEGIN
   END IF;
 END $$;
 
--- Job 92: journal headers and lines. One header by id, or (id %) those dated between the two dates, newest first.
+-- Journal headers and lines. One header by id, or (id %) those dated between the two dates, newest first.
 -- BALANCED_JE_FLAG reads Yes (posted) or No; REV_CHK Y when a reversal of it exists.
 CREATE OR REPLACE FUNCTION sp_get_gl_je_headers(je_header_id text DEFAULT NULL, date_from date DEFAULT NULL,
   date_to date DEFAULT NULL)
@@ -438,7 +438,7 @@ LANGUAGE sql STABLE AS $$
     LEFT JOIN gl_code_combinations c ON c.code_combination_id = l.code_combination_id
   WHERE h.je_header_id::text = $1 ORDER BY l.je_line_num $$;
 
--- Job 94: voucher templates
+-- Voucher templates
 CREATE OR REPLACE FUNCTION sp_get_voucher_template_headers(voucher_temp_id text DEFAULT NULL)
 RETURNS TABLE ("VOUCHER_TEMP_ID" integer, "VOUCHER_TYPE" text, "TYPE_NAME" text, "VOUCHER_TEMP_TITLE" text,
   "DESCRIPTION" text)
@@ -502,7 +502,7 @@ BEGIN
   END IF;
 END $$;
 
--- Job 95: the journals dated between two dates, with their totals, to post
+-- The journals dated between two dates, with their totals, to post
 CREATE OR REPLACE FUNCTION sp_get_jvs(start_date date DEFAULT NULL, end_date date DEFAULT NULL)
 RETURNS TABLE ("JE_HEADER_ID" integer, "EXTERNAL_REFERENCE" text, "CURRENCY_CODE" text, "V_DATE" text,
   "DESCRIPTION" text, "TOTAL_CR" numeric, "TOTAL_DR" numeric, "POSTED" text)
@@ -511,7 +511,7 @@ LANGUAGE sql STABLE AS $$
     h."TOTAL_DR", h."POSTED"
   FROM sp_get_gl_je_headers('%', $1, $2) h $$;
 
--- Job 96: unposted journals between two dates that are neither reversals nor reversed, in the columns the bulk
+-- Unposted journals between two dates that are neither reversals nor reversed, in the columns the bulk
 -- reversal reads by position
 CREATE OR REPLACE FUNCTION sp_get_unposted_gl_je_headers(date_from date DEFAULT NULL, date_to date DEFAULT NULL)
 RETURNS TABLE ("JE_HEADER_ID" integer, "EXTERNAL_REFERENCE" text, "V_DATE" text, "DESCRIPTION" text,
@@ -527,7 +527,7 @@ LANGUAGE sql STABLE AS $$
   FROM sp_get_gl_je_headers('%', $1, $2) h
   WHERE h."BALANCED_JE_FLAG" = 'No' AND h."PARENT_JE_HEADER_ID" = 0 AND h."REV_CHK" = 'N' $$;
 
--- Reports (jobs 98 to 104) read the posted journal lines with their header's date and account
+-- Reports read the posted journal lines with their header's date and account
 CREATE OR REPLACE VIEW gl_posted_lines AS
   SELECT h.je_header_id, h.external_reference, h.default_effective_date AS je_date, h.name, l.je_line_num,
     l.description, coalesce(l.accounted_dr, 0) AS dr, coalesce(l.accounted_cr, 0) AS cr, c.code_combination_id,
@@ -537,7 +537,7 @@ CREATE OR REPLACE VIEW gl_posted_lines AS
     JOIN gl_code_combinations c ON c.code_combination_id = l.code_combination_id
   WHERE h.balanced_je_flag = 'Y';
 
--- Job 98: every voucher line dated between two dates, posted or not
+-- Every voucher line dated between two dates, posted or not
 CREATE OR REPLACE FUNCTION sp_generate_vouchers_date_wise(datefrom date DEFAULT NULL, dateto date DEFAULT NULL)
 RETURNS TABLE ("VOUCHER_NO" text, "V_DATE" text, "JOURNAL" text, "ACCOUNT_ID" text, "ACCOUNT" text,
   "DESCRIPTION" text, "DEBIT" numeric, "CREDIT" numeric, "POSTED" text)
@@ -546,7 +546,7 @@ LANGUAGE sql STABLE AS $$
   WHERE h.default_effective_date BETWEEN $1 AND coalesce($2, current_date)
   ORDER BY h.default_effective_date, h.je_header_id $$;
 
--- Job 99: per account, the balance before the start date, the period's debits and credits and the closing balance,
+-- Per account, the balance before the start date, the period's debits and credits and the closing balance,
 -- for the accounts whose segments 1 to 6 match the filters
 CREATE OR REPLACE FUNCTION sp_get_trial_balance(company text DEFAULT NULL, location text DEFAULT NULL,
   lob text DEFAULT NULL, coc text DEFAULT NULL, future text DEFAULT NULL, account text DEFAULT NULL,
@@ -563,7 +563,7 @@ LANGUAGE sql STABLE AS $$
     AND coalesce(p.segment5, '') LIKE $6
   GROUP BY p.account_id, p.account, p.account_type ORDER BY p.account_id $$;
 
--- Job 100: revenue (R) and expense (E) accounts' totals between two dates and the net income
+-- Revenue (R) and expense (E) accounts' totals between two dates and the net income
 CREATE OR REPLACE FUNCTION sp_get_income_statement(start_date date DEFAULT NULL, end_date date DEFAULT NULL)
 RETURNS TABLE ("SECTION" text, "ACCOUNT_ID" text, "DESCRIPTION" text, "AMOUNT" numeric)
 LANGUAGE sql STABLE AS $$
@@ -576,7 +576,7 @@ LANGUAGE sql STABLE AS $$
   SELECT 'Net Income', NULL, NULL, coalesce(sum(CASE sec WHEN 'Revenue' THEN amt ELSE -amt END), 0) FROM t
   ORDER BY 1 DESC, 2 $$;
 
--- Job 101: the posted lines of the accounts in a range between two dates, with each account's running balance
+-- The posted lines of the accounts in a range between two dates, with each account's running balance
 CREATE OR REPLACE FUNCTION sp_get_acc_wise_trans(from_account text DEFAULT NULL, to_account text DEFAULT NULL,
   start_date date DEFAULT NULL, end_date date DEFAULT NULL)
 RETURNS TABLE ("ACCOUNT_ID" text, "ACCOUNT" text, "VOUCHER_NO" text, "V_DATE" text, "DESCRIPTION" text,
@@ -588,7 +588,7 @@ LANGUAGE sql STABLE AS $$
   WHERE p.account_id BETWEEN $1 AND $2 AND p.je_date BETWEEN $3 AND coalesce($4, current_date)
   ORDER BY p.account_id, p.je_date, p.je_line_num $$;
 
--- Job 102: one account's ledger: the opening balance, then each posted line with the running balance
+-- One account's ledger: the opening balance, then each posted line with the running balance
 CREATE OR REPLACE FUNCTION sp_get_ledger(start_date date DEFAULT NULL, end_date date DEFAULT NULL,
   code_combination_id integer DEFAULT NULL)
 RETURNS TABLE ("V_DATE" text, "VOUCHER_NO" text, "DESCRIPTION" text, "DEBIT" numeric, "CREDIT" numeric,
@@ -603,7 +603,7 @@ LANGUAGE sql STABLE AS $$
     FROM gl_posted_lines p, o WHERE p.code_combination_id = $3 AND p.je_date BETWEEN $1 AND $2
     ORDER BY p.je_date, p.je_line_num) x $$;
 
--- Job 103: the posted lines on expense accounts between two dates
+-- The posted lines on expense accounts between two dates
 CREATE OR REPLACE FUNCTION sp_get_gl_expense(datefrom date DEFAULT NULL, dateto date DEFAULT NULL)
 RETURNS TABLE ("V_DATE" text, "VOUCHER_NO" text, "ACCOUNT_ID" text, "ACCOUNT" text, "DESCRIPTION" text,
   "AMOUNT" numeric)
@@ -612,7 +612,7 @@ LANGUAGE sql STABLE AS $$
   FROM gl_posted_lines p WHERE p.account_type = 'E' AND p.je_date BETWEEN $1 AND coalesce($2, current_date)
   ORDER BY p.je_date, p.je_line_num $$;
 
--- Job 104: expenditure per expense account between two dates
+-- Expenditure per expense account between two dates
 CREATE OR REPLACE FUNCTION sp_get_expenditure(start_date date DEFAULT NULL, end_date date DEFAULT NULL)
 RETURNS TABLE ("ACCOUNT_ID" text, "ACCOUNT" text, "AMOUNT" numeric)
 LANGUAGE sql STABLE AS $$

@@ -1,4 +1,4 @@
--- Payroll set-up (jobs 42 to 55): element types, input values, links, entries, payrolls and their periods,
+-- Payroll set-up: element types, input values, links, entries, payrolls and their periods,
 -- consolidation sets, payment methods, pay bases, banks and branches (shared with the Payables bank set-up),
 -- end-of-service settlement elements, overtime rates. Procedures as PL/pgSQL functions (see 01_core.sql).
 -- Dates go back to the pages as dd-mm-yyyy text, the format their date boxes are saved in.

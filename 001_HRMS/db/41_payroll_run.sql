@@ -1,4 +1,4 @@
--- Payroll run and payroll reports (jobs 56 to 65): the monthly run over the element entries of 40_payroll.sql into
+-- Payroll run and payroll reports: the monthly run over the element entries of 40_payroll.sql into
 -- the run tables of 02_dashboard.sql, income tax slabs, employee loans, the payroll reports.
 -- Procedures as PL/pgSQL functions (see 01_core.sql).
 

@@ -1,4 +1,4 @@
--- Leave, self service and workflow (jobs 66 to 76): absence types, accrual plans, bands and net calculation
+-- Leave, self service and workflow: absence types, accrual plans, bands and net calculation
 -- rules, absences and leave requests (their approval runs through the workflow of 01_core.sql), balances,
 -- leave reports and the workflow set-up pages.
 

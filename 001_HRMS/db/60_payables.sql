@@ -1,4 +1,4 @@
--- Payables and EB tax (jobs 105 to 124): suppliers, bank accounts and cheque books, payment set-up, withholding
+-- Payables and EB tax: suppliers, bank accounts and cheque books, payment set-up, withholding
 -- taxes, invoices and their payments, AP periods, and the E-Business tax set-up. The edit pages send their fields
 -- as one JSON object (params) that po_save (70_purchasing.sql) writes into the columns of the same name; the
 -- lists come from ap_rows.

@@ -1,4 +1,4 @@
--- Purchasing jobs (125 to 140): items, units of measure, buyers, approval set-up, options, locations,
+-- Purchasing: items, units of measure, buyers, approval set-up, options, locations,
 -- requisitions, orders and contract terms. The code names most tables twice, VALVIVEL_x and SLC_x: the row
 -- lives in VALVIVEL_x and SLC_x is a view of it, so what one page enters the other reads.
 

@@ -1,4 +1,4 @@
--- Recruitment and the public job portal (jobs 141 to 158): requisitions (approved through the workflow REC_prc_1
+-- Recruitment and the public job portal: requisitions (approved through the workflow REC_prc_1
 -- of 01_core.sql), their vacancies on the public portal, applications with CVs, screening, interviews, marks and
 -- hiring into per_all_people. The pages name some tables SLC_HR_x and others VALVIVEL_HR_x: each is one table
 -- (SLC_) with a view of the other name.

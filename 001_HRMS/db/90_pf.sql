@@ -1,4 +1,4 @@
--- Provident fund and investment (jobs 159 to 169): PF accounts, opening balances, contributions, PF loans,
+-- Provident fund and investment: PF accounts, opening balances, contributions, PF loans,
 -- investment companies, investments with their member shares and the profit distributed to the members.
 -- pf_account_opening and pf_contr_transaction stand in 02_dashboard.sql.
 
