@@ -25,7 +25,7 @@ namespace Portal.Tests
         static string Unique(string prefix) => prefix + System.DateTime.Now.ToString("HHmmssfff");
 
         [Fact]
-        public void Job91_journal_batch_is_saved_edited_and_listed()
+        public void Journal_batch_is_saved_edited_and_listed()
         {
             var (b, index) = Open("/GL/Journal_Batches/Index.aspx");
             string name = Unique("BT");
@@ -51,7 +51,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job92_journal_is_entered_listed_and_posted()
+        public void Journal_is_entered_listed_and_posted()
         {
             var (b, index) = Open("/Journal_Index.aspx");
             string name = Unique("JV");
@@ -80,7 +80,7 @@ namespace Portal.Tests
             EnterJournal(b, b.Get("/Journal.aspx"), name, date, period, ("01-5000", amount, ""), ("01-1000", "", amount));
 
         [Fact]
-        public void Job95_ticked_journals_are_posted()
+        public void Ticked_journals_are_posted()
         {
             var (b, page) = Open("/GL/TransPosting/TransPosting.aspx");
             string name = Unique("TP");
@@ -108,7 +108,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job92_line_detail_adds_a_line_to_the_saved_journal()
+        public void Line_detail_adds_a_line_to_the_saved_journal()
         {
             var (b, _) = Open("/Journal_Index.aspx");
             string name = Unique("LD");
@@ -126,7 +126,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job96_ticked_unposted_journal_is_reversed()
+        public void Ticked_unposted_journal_is_reversed()
         {
             var (b, page) = Open("/Halfday.aspx");
             string name = Unique("RV");
@@ -143,7 +143,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job97_voucher_prints_the_journal_lines()
+        public void Voucher_prints_the_journal_lines()
         {
             var (b, index) = Open("/Journal_Index.aspx");
             string name = Unique("PV");
@@ -175,7 +175,7 @@ namespace Portal.Tests
         static decimal Num(string text) => text == "" ? 0 : decimal.Parse(text, System.Globalization.CultureInfo.GetCultureInfo("en-GB"));
 
         [Fact]
-        public void Job98_date_wise_vouchers_list_each_voucher_line()
+        public void Date_wise_vouchers_list_each_voucher_line()
         {
             var (b, _) = Open("/RPT_Voucher.aspx");
             string name = Unique("DW");
@@ -185,7 +185,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job99_trial_balance_moves_by_the_posted_journal_only()
+        public void Trial_balance_moves_by_the_posted_journal_only()
         {
             var (b, _) = Open("/GL/RPT_Trial_Balance/RPT_trial_balance.aspx");
             const string url = "/GL/RPT_Trial_Balance/RPT_trial_balance.aspx";
@@ -200,7 +200,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job100_profit_and_loss_nets_revenue_against_expense()
+        public void Profit_and_loss_nets_revenue_against_expense()
         {
             var (b, _) = Open("/GL/Reports/RPT_Profit_and_Loss.aspx");
             const string url = "/GL/Reports/RPT_Profit_and_Loss.aspx";
@@ -212,7 +212,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job101_account_analysis_lists_posted_lines_with_the_running_balance()
+        public void Account_analysis_lists_posted_lines_with_the_running_balance()
         {
             var (b, _) = Open("/GL/RPT_Account_Analysis/RPT_Account_Analysis.aspx");
             string name = Unique("AA");
@@ -224,7 +224,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job101_account_analysis_of_an_empty_range_runs_again_with_the_same_dates()
+        public void Account_analysis_of_an_empty_range_runs_again_with_the_same_dates()
         {
             var (b, page) = Open("/GL/RPT_Account_Analysis/RPT_Account_Analysis.aspx");
             var empty = b.Post(page, "btn_run", ("txt_date_frm", "01-01-2019"), ("txt_date_to", "31-01-2019"),
@@ -235,7 +235,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job102_ledger_opens_with_the_earlier_balance()
+        public void Ledger_opens_with_the_earlier_balance()
         {
             var (b, page) = Open("/RPT_ledger.aspx");
             string acc = Option(page, "ddl_acc", "Head Office-Payables"), name = Unique("GL");
@@ -248,7 +248,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job103_and_104_expenses_and_expenditure_follow_posted_expense_lines()
+        public void Expenses_and_expenditure_follow_posted_expense_lines()
         {
             var (b, _) = Open("/GL/RPT_Expense/RPT_Expense.aspx");
             var range = new[] { ("txt_date_frm", "26-07-2026"), ("txt_date_to", "26-07-2026") };
@@ -261,7 +261,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job94_voucher_template_is_saved_with_its_lines()
+        public void Voucher_template_is_saved_with_its_lines()
         {
             var (b, index) = Open("/V_Template_Index.aspx");
             var seeded = RowCommand(b, index, "Salaries paid in cash", "lnk_edit");
@@ -277,7 +277,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job93_voucher_from_a_template_is_saved_posted_and_printed()
+        public void Voucher_from_a_template_is_saved_posted_and_printed()
         {
             var (b, page) = Open("/Voucher.aspx");
             var filled = b.Post(page, "ddl_vch", ("ddl_vch", Option(page, "ddl_vch", "Salaries paid in cash")));

@@ -35,7 +35,7 @@ namespace Portal.Tests
         static string Unique(string prefix) => prefix + System.DateTime.Now.ToString("HHmmssfff");
 
         [Fact]
-        public void Job77_legal_entity_is_saved_edited_and_listed()
+        public void Legal_entity_is_saved_edited_and_listed()
         {
             var (b, index) = Open("/GL_LEGAL_ENTITY/gl_legal_entity_index.aspx");
             string name = Unique("LE");
@@ -50,7 +50,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job78_ledger_second_save_updates_the_same_row()
+        public void Ledger_second_save_updates_the_same_row()
         {
             var (b, index) = Open("/GL_LEGAL_ENTITY/gl_accounting_setup_index.aspx");
             string name = Unique("LED");
@@ -67,7 +67,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job79_currency_is_added_refused_twice_and_edited()
+        public void Currency_is_added_refused_twice_and_edited()
         {
             var (b, index) = Open("/GL/Accounting_Calender/Fnd_Index.aspx");
             string code = Unique("C");
@@ -86,7 +86,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job80_period_types_are_entered_in_the_grid_and_edited()
+        public void Period_types_are_entered_in_the_grid_and_edited()
         {
             var (b, index) = Open("/GL/Accounting_Calender/GL_Period_Types_Index.aspx");
             string name = Unique("PT");
@@ -103,7 +103,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job81_calendar_holds_its_periods()
+        public void Calendar_holds_its_periods()
         {
             var (b, index) = Open("/GL_Period_Set_Index.aspx");
             string name = Unique("CAL");
@@ -121,7 +121,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job82_periods_up_to_the_target_open_and_one_closes()
+        public void Periods_up_to_the_target_open_and_one_closes()
         {
             var (b, _) = Open("/GL/Accounting_Calender/OpenClose.aspx");
             string name = Unique("OC");
@@ -146,7 +146,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job83_structure_value_set_and_values()
+        public void Structure_value_set_and_values()
         {
             var (b, index) = Open("/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx");
             string code = Unique("S");
@@ -168,7 +168,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job84_gl_segment_is_added_edited_and_deleted_from_the_value_set()
+        public void Gl_segment_is_added_edited_and_deleted_from_the_value_set()
         {
             var (b, index) = Open("/GL/ChartOfAccount/FND_FLEX_VALUES_Index.aspx");
             string name = Unique("SEG");
@@ -191,7 +191,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job85_account_is_made_from_segment_values_once()
+        public void Account_is_made_from_segment_values_once()
         {
             var (b, index) = Open("/GL/GL_Code_Combination/GL_Accounts_Index.aspx");
             string value = Unique("7");
@@ -212,7 +212,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job85_account_made_on_the_page_is_reported_by_its_values_type()
+        public void Account_made_on_the_page_is_reported_by_its_values_type()
         {
             var (b, index) = Open("/GL/GL_Code_Combination/GL_Accounts_Index.aspx");
             string value = Unique("6");
@@ -229,7 +229,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job86_alias_names_an_account()
+        public void Alias_names_an_account()
         {
             var (b, index) = Open("/GL/Alias/Aliases_Index.aspx");
             string name = Unique("AL");
@@ -249,7 +249,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job87_journal_category_is_added_and_edited_in_the_grid()
+        public void Journal_category_is_added_and_edited_in_the_grid()
         {
             var (b, page) = Open("/GL/Category/Category.aspx");
             string name = Unique("CAT"), row = BlankRow(page, "txt_cat");
@@ -262,7 +262,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job88_journal_source_keeps_its_flags()
+        public void Journal_source_keeps_its_flags()
         {
             var (b, page) = Open("/GL/Source/Source.aspx");
             string name = Unique("SRC"), row = BlankRow(page, "txt_source");
@@ -279,7 +279,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job89_conversion_type_gets_a_number_and_is_edited()
+        public void Conversion_type_gets_a_number_and_is_edited()
         {
             var (b, index) = Open("/GL/Conversion_Rate_Types/GL_ConversionRateType_index.aspx");
             string name = Unique("CT");
@@ -295,7 +295,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job90_rates_are_kept_both_ways_and_day_by_day()
+        public void Rates_are_kept_both_ways_and_day_by_day()
         {
             var (b, index) = Open("/GL/Conversion_Rate/Conversion_Rate_Index.aspx");
             string rate = "3." + System.DateTime.Now.ToString("HHmmssfff") + "1";   // a last 0 would not be shown (the grid shows the longest scale stored)

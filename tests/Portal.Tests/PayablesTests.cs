@@ -38,7 +38,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job105_supplier_with_a_site_and_an_edit()
+        public void Supplier_with_a_site_and_an_edit()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Payables/SupplierIndex.aspx", home.Html);
@@ -54,7 +54,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job106_payables_bank_with_a_branch()
+        public void Payables_bank_with_a_branch()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Payables/Bank Setup/Index.aspx", home.Html);
@@ -84,7 +84,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job107_bank_account_with_its_cash_account()
+        public void Bank_account_with_its_cash_account()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Payables/Bank Setup/BankAccIndex.aspx", home.Html);
@@ -105,7 +105,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job109_payment_format_entered_and_renamed()
+        public void Payment_format_entered_and_renamed()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Payables/Format.aspx", home.Html);
@@ -117,7 +117,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job108_cheque_book_of_an_account_in_a_format()
+        public void Cheque_book_of_an_account_in_a_format()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Payables/Bank Setup/ChequeIndex.aspx", home.Html);
@@ -136,7 +136,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job108_cheque_book_keeps_its_remittance_stub_lines_on_an_edit()
+        public void Cheque_book_keeps_its_remittance_stub_lines_on_an_edit()
         {
             var browser = Admin(out _);
             NewBankAccount(browser, "RmtAcc" + Tag);
@@ -153,7 +153,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job110_payment_process_profile_in_a_format()
+        public void Payment_process_profile_in_a_format()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Payables/Payment Process Profile/Index.aspx", home.Html);
@@ -172,7 +172,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job111_distribution_set_totals_its_lines()
+        public void Distribution_set_totals_its_lines()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Payables/Distribution Set/DistIndex.aspx", home.Html);
@@ -200,7 +200,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job114_withholding_tax_code_with_a_rate()
+        public void Withholding_tax_code_with_a_rate()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Payables/TaxCode/TaxcodeIndex.aspx", home.Html);
@@ -218,7 +218,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job115_withholding_tax_group_of_codes()
+        public void Withholding_tax_group_of_codes()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Payables/TaxGroup/TaxGrpIndex.aspx", home.Html);
@@ -234,7 +234,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job116_special_calendar_with_a_period()
+        public void Special_calendar_with_a_period()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Payables/Special Calender/Cal_Index.aspx", home.Html);
@@ -249,7 +249,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job117_AP_period_opened_then_closed()
+        public void AP_period_opened_then_closed()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Payables/AP_Periods.aspx", home.Html);
@@ -276,7 +276,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job112_invoice_with_lines_distribution_and_withholding()
+        public void Invoice_with_lines_distribution_and_withholding()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Payables/Invoices/InvoiceIndex.aspx", home.Html);
@@ -303,7 +303,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job113_payment_pays_an_invoice_net_of_withholding()
+        public void Payment_pays_an_invoice_net_of_withholding()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Payables/Payment/PaymentIndex.aspx", home.Html);
@@ -326,7 +326,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job118_department_wise_invoices_report()
+        public void Department_wise_invoices_report()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Payables/DeptWise_Invoices.aspx", home.Html);
@@ -351,7 +351,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job119_tax_regime_with_a_usage()
+        public void Tax_regime_with_a_usage()
         {
             var browser = Admin(out var home);
             Assert.Contains("/EBTax/TaxregimesIndex.aspx", home.Html);
@@ -367,7 +367,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job119_tax_regime_keeps_its_tax_inclusive_override_ticked()
+        public void Tax_regime_keeps_its_tax_inclusive_override_ticked()
         {
             var browser = Admin(out _);
             NewRegime(browser, "OV" + Tag);
@@ -392,7 +392,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job120_tax_with_its_accounts_in_a_ledger()
+        public void Tax_with_its_accounts_in_a_ledger()
         {
             var browser = Admin(out var home);
             Assert.Contains("/EBTax/TaxesIndex.aspx", home.Html);
@@ -420,7 +420,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job121_tax_status_of_a_tax()
+        public void Tax_status_of_a_tax()
         {
             var browser = Admin(out var home);
             Assert.Contains("/EBTax/TaxStatus_Index.aspx", home.Html);
@@ -438,7 +438,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job123_tax_rate_of_a_status()
+        public void Tax_rate_of_a_status()
         {
             var browser = Admin(out var home);
             Assert.Contains("/EBTax/Tax_RateIndex.aspx", home.Html);
@@ -461,7 +461,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job124_tax_recovery_rate_with_its_percentage()
+        public void Tax_recovery_rate_with_its_percentage()
         {
             var browser = Admin(out var home);
             Assert.Contains("/EBTax/Tax_RecoveryRateIndex.aspx", home.Html);
@@ -478,7 +478,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job122_jurisdiction_with_a_rate_and_accounts()
+        public void Jurisdiction_with_a_rate_and_accounts()
         {
             var browser = Admin(out var home);
             Assert.Contains("/EBTax/JurdIndex.aspx", home.Html);

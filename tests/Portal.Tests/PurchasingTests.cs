@@ -46,7 +46,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job125_item_with_its_primary_unit()
+        public void Item_with_its_primary_unit()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Purcahsing/Item_Index.aspx", home.Html);
@@ -70,7 +70,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job126_uom_class_with_units_conversion_and_unit_page()
+        public void Uom_class_with_units_conversion_and_unit_page()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Purcahsing/UOM_Classes_Index.aspx", home.Html);
@@ -98,7 +98,7 @@ namespace Portal.Tests
     
 
         [Fact]
-        public void Job127_buyer_with_category_and_ship_to_and_the_terms_copy()
+        public void Buyer_with_category_and_ship_to_and_the_terms_copy()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Purcahsing/Buyers_Index.aspx", home.Html);
@@ -123,7 +123,7 @@ namespace Portal.Tests
     
 
         [Fact]
-        public void Job128_approval_group_with_control_rules()
+        public void Approval_group_with_control_rules()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Purchase/ApprovalGroupsIndex.aspx", home.Html);
@@ -149,7 +149,7 @@ namespace Portal.Tests
     
 
         [Fact]
-        public void Job129_approval_assignment_of_a_position_to_a_group()
+        public void Approval_assignment_of_a_position_to_a_group()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Purcahsing/ApprovalAssignment_Index.aspx", home.Html);
@@ -175,7 +175,7 @@ namespace Portal.Tests
     
 
         [Fact]
-        public void Job130_position_hierarchy_with_subordinate_positions()
+        public void Position_hierarchy_with_subordinate_positions()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Purcahsing/PositionHiearchy_Index.aspx", home.Html);
@@ -199,7 +199,7 @@ namespace Portal.Tests
     
 
         [Fact]
-        public void Job131_purchasing_options_page_opens_and_asks_for_its_master_record()
+        public void Purchasing_options_page_opens_and_asks_for_its_master_record()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Purcahsing/PurchasingOption_Index.aspx", home.Html);
@@ -213,7 +213,7 @@ namespace Portal.Tests
     
 
         [Fact]
-        public void Job132_receiving_options_of_an_organisation()
+        public void Receiving_options_of_an_organisation()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Purcahsing/ReceivingOptions_Index.aspx", home.Html);
@@ -235,7 +235,7 @@ namespace Portal.Tests
     
 
         [Fact]
-        public void Job133_purchasing_location_on_an_hr_address()
+        public void Purchasing_location_on_an_hr_address()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Purchase/PurchaseLocationIndex.aspx", home.Html);
@@ -258,7 +258,7 @@ namespace Portal.Tests
     
 
         [Fact]
-        public void Job134_requisition_with_a_line_and_its_distribution()
+        public void Requisition_with_a_line_and_its_distribution()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Purcahsing/Requisition_Index.aspx", home.Html);
@@ -291,7 +291,7 @@ namespace Portal.Tests
     
 
         [Fact]
-        public void Job135_purchase_order_with_a_line_its_shipments_and_the_shell_pages()
+        public void Purchase_order_with_a_line_its_shipments_and_the_shell_pages()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Purcahsing/PurchaseOrder_Index.aspx", home.Html);
@@ -328,7 +328,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job136_clause_in_a_section_of_an_operating_unit()
+        public void Clause_in_a_section_of_an_operating_unit()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Purcahsing/Clauses_Index.aspx", home.Html);
@@ -348,7 +348,7 @@ namespace Portal.Tests
         }
 
         [Fact]
-        public void Job137_contract_section_entered_and_edited_in_its_grid()
+        public void Contract_section_entered_and_edited_in_its_grid()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Purcahsing/Sections.aspx", home.Html);
@@ -363,7 +363,7 @@ namespace Portal.Tests
     
 
         [Fact]
-        public void Job138_contract_variable_with_its_value_set()
+        public void Contract_variable_with_its_value_set()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Purcahsing/Variable_Index.aspx", home.Html);
@@ -383,7 +383,7 @@ namespace Portal.Tests
     
 
         [Fact]
-        public void Job139_contract_template_with_its_document_types()
+        public void Contract_template_with_its_document_types()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Purcahsing/ContractTemplates_Index.aspx", home.Html);
@@ -405,7 +405,7 @@ namespace Portal.Tests
     
 
         [Fact]
-        public void Job140_purchasing_periods_page_opens_from_the_menu()
+        public void Purchasing_periods_page_opens_from_the_menu()
         {
             var browser = Admin(out var home);
             Assert.Contains("/Purcahsing/ControlPurchasing_Period.aspx", home.Html);
