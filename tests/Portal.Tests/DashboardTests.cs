@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Portal.Tests
 {
-    /// <summary>Jobs 7 to 9 (the dashboards), 10 to 12 (the hierarchy charts) and the pick-list pop-up.</summary>
+    /// <summary>The dashboards, the hierarchy charts and the pick-list pop-up.</summary>
     public class DashboardTests
     {
         [Fact]

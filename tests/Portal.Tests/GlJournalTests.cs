@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Portal.Tests
 {
-    /// <summary>GL journals, vouchers and reports, jobs 91 to 104: batches and journals entered, posted, reversed and reported.</summary>
+    /// <summary>GL journals, vouchers and reports: batches and journals entered, posted, reversed and reported.</summary>
     public class GlJournalTests
     {
         static (Browser, Page) Open(string url)

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Portal.Tests
 {
-    /// <summary>GL set-up, jobs 77 to 90: each page opened from the GL menu, records entered, edited and listed.</summary>
+    /// <summary>GL set-up: each page opened from the GL menu, records entered, edited and listed.</summary>
     public class GlSetupTests
     {
         static (Browser, Page) Open(string url)

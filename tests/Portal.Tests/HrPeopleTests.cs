@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Portal.Tests
 {
-    /// <summary>Jobs 23 to 33 and 36 to 41: people, what hangs on a person, the employee reports and attendance.</summary>
+    /// <summary>People, what hangs on a person, the employee reports and attendance.</summary>
     public class HrPeopleTests
     {
         static readonly string Run = Guid.NewGuid().ToString("N").Substring(0, 6);

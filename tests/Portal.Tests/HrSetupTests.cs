@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Portal.Tests
 {
-    /// <summary>Jobs 13 to 22, 34 and 35: the HR organisation set-up, entered through its pages from the menu.</summary>
+    /// <summary>The HR organisation set-up, entered through its pages from the menu.</summary>
     public class HrSetupTests
     {
         static readonly string Run = Guid.NewGuid().ToString("N").Substring(0, 6);

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Portal.Tests
 {
-    /// <summary>Jobs 66 to 76: leave set-up, absences, self-service leave and its approval, balances, reports, workflow set-up.</summary>
+    /// <summary>Leave set-up, absences, self-service leave and its approval, balances, reports, workflow set-up.</summary>
     public class LeaveTests
     {
         static readonly string Tag = DateTime.Now.ToString("HHmmssfff");

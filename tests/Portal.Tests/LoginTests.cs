@@ -12,7 +12,7 @@ namespace Portal.Tests
         public const string NewUser = "newuser", NewUserPassword = "Welcome@123";
     }
 
-    /// <summary>Job 1 (log in, by access policy, with its refusals), job 2 (first login) and job 3 (change own password).</summary>
+    /// <summary>Log in (by access policy, with its refusals), first login and change own password.</summary>
     public class LoginTests
     {
         [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Portal.Tests
 {
-    /// <summary>The master page Site1: job 4 (menu, breadcrumb, log out), job 5 (working date), job 6 (notifications).</summary>
+    /// <summary>The master page Site1: menu, breadcrumb, log out; working date; notifications.</summary>
     public class MasterTests
     {
         [Fact]

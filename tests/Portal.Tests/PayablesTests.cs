@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Portal.Tests
 {
-    /// <summary>Payables and EB tax jobs 105 to 124, driven as the admin from the Payables and EBTax menus.</summary>
+    /// <summary>Payables and EB tax, driven as the admin from the Payables and EBTax menus.</summary>
     public class PayablesTests
     {
         static readonly string Tag = Guid.NewGuid().ToString("N").Substring(0, 6).ToUpperInvariant();

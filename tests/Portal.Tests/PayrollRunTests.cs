@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Portal.Tests
 {
-    /// <summary>Jobs 56 to 65: the monthly payroll run, tax slabs, loans, the payroll reports. The run is over the
+    /// <summary>The monthly payroll run, tax slabs, loans, the payroll reports. The run is over the
     /// seeded employee E413 (basic 120000, house rent 30000) in a period of the seeded monthly payroll.</summary>
     public class PayrollRunTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Portal.Tests
 {
-    /// <summary>Payroll set-up, jobs 42 to 55: element types, input values, links, entries, payrolls, banks, rates.</summary>
+    /// <summary>Payroll set-up: element types, input values, links, entries, payrolls, banks, rates.</summary>
     public class PayrollSetupTests
     {
         static readonly string Tag = DateTime.Now.ToString("HHmmssfff");

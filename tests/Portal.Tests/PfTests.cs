@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Portal.Tests
 {
-    /// <summary>Jobs 159 to 169: PF accounts, opening balances, contributions, PF loans, investments and their profit, PF reports.</summary>
+    /// <summary>PF accounts, opening balances, contributions, PF loans, investments and their profit, PF reports.</summary>
     public class PfTests
     {
         static readonly string Run = DateTime.Now.ToString("HHmmssfff");

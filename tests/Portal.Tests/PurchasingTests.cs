@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Portal.Tests
 {
-    /// <summary>Purchasing jobs 125 to 140, driven as the admin from the Purchasing menu.</summary>
+    /// <summary>Purchasing, driven as the admin from the Purchasing menu.</summary>
     public class PurchasingTests
     {
         static readonly string Tag = Guid.NewGuid().ToString("N").Substring(0, 6).ToUpperInvariant();

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Portal.Tests
 {
-    /// <summary>Jobs 141 to 158: requisitions and their approval, recruitment set-up, the public job portal, screening,
+    /// <summary>Requisitions and their approval, recruitment set-up, the public job portal, screening,
     /// interviews, marks and hiring.</summary>
     public class RecruitmentTests
     {

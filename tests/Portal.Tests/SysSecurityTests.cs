@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Portal.Tests
 {
-    /// <summary>SYS set-up and security administration: jobs 170 to 189, opened from the admin's menu.</summary>
+    /// <summary>SYS set-up and security administration, opened from the admin's menu.</summary>
     public class SysSecurityTests
     {
         static readonly string Tag = Guid.NewGuid().ToString("N").Substring(0, 6);
@@ -91,7 +91,7 @@ namespace Portal.Tests
             Assert.Contains("Grp2 " + Tag, browser.Get(new Uri(index.Url).PathAndQuery).Text);
         }
 
-        // jobs 181/187 and 188: a policy, a group of its users, a menu granted to it and a user of the policy
+        // a policy, a group of its users, a menu granted to it and a user of the policy
         [Fact]
         public void A_new_user_sees_at_Login1_the_menu_granted_to_the_group_of_the_users_policy()
         {
@@ -117,7 +117,7 @@ namespace Portal.Tests
             Assert.DoesNotContain("<span>Security</span>", page.Html);
         }
 
-        // job 182 in a fresh browser: the console's sign-in alone opens the objects' edit page
+        // the security console in a fresh browser: the console's sign-in alone opens the objects' edit page
         [Fact]
         public void The_security_console_signs_users_in_and_opens_the_objects()
         {
@@ -132,7 +132,7 @@ namespace Portal.Tests
             Assert.Contains("Object succesfully updated", browser.Post(browser.Post(list, RowLink(list, "CObj " + Tag, "lnkEdit")), "btnSave", ("txtDesc", "CObj2 " + Tag)).Text);
         }
 
-        // job 182: a user who must change the password signs in at the console, changes it, and signs in with it
+        // the security console: a user who must change the password signs in at the console, changes it, and signs in with it
         [Fact]
         public void A_first_login_user_at_the_security_console_changes_the_password()
         {
@@ -152,7 +152,7 @@ namespace Portal.Tests
             Assert.Equal("/SMAM/Objects/Index.aspx", objects.Path);
         }
 
-        // job 182: users of a policy that no group is typed to sign in at the console too
+        // the security console: users of a policy that no group is typed to sign in at the console too
         [Fact]
         public void Users_in_no_group_sign_in_at_the_security_console()
         {
@@ -235,7 +235,7 @@ namespace Portal.Tests
             Assert.Contains("Branch Office</td><td>01-01-2024", browser.Get(new Uri(group.Url).PathAndQuery).Html);
         }
 
-        // job 172, and 173 from the user's page of the security console
+        // responsibilities, and giving them to a user from the user's page of the security console
         [Fact]
         public void Responsibilities_are_kept_and_given_to_a_user_from_the_users_page()
         {
@@ -253,7 +253,7 @@ namespace Portal.Tests
             Assert.Contains("successfully saved", browser.Post(given, "btnSave", ("ddl_resp", id), ("txt_DATE_FROM", "01-01-2024")).Text);
         }
 
-        // jobs 171 to 173: a user picks from what the data groups of the user's current responsibilities cover
+        // a user picks from what the data groups of the user's current responsibilities cover
         [Fact]
         public void A_responsibility_scoped_to_one_location_limits_the_users_lists_until_it_ends()
         {
