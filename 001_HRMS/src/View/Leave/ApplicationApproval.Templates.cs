@@ -2,7 +2,7 @@ using HRMS.Controls;
 
 namespace HRMS.View.Leave
 {
-    // The row templates ApplicationApproval.7 names, one per application list: plain rows with the
+    // The row templates ApplicationApproval.InitializeComponent names, one per application list: plain rows with the
     // selection image and the tap that opens the application.
     public partial class ApplicationApproval
     {
