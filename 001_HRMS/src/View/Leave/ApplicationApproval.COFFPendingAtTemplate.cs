@@ -16,7 +16,7 @@ namespace HRMS.View.Leave
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ApplicationApproval : ContentPage
     {
-        private sealed partial class nz
+        private sealed partial class COFFPendingAtTemplate
         {
             /// <summary>
             /// Builds one list row in code: a full-row tap area holding a 6-row by 4-column grid,
@@ -115,8 +115,8 @@ namespace HRMS.View.Leave
                 Grid.SetColumn(AppNo, 2);
                 Grid.SetColumnSpan(AppNo, 2);
                 // Captions are fixed text. Only the bound labels change from row to row.
-                var label31 = new Label { Text = "App. No.", Style = FindStyle("FormMicroLabel") };
-                AppNo.Children.Add(label31);
+                var appNoCaption = new Label { Text = "App. No.", Style = FindStyle("FormMicroLabel") };
+                AppNo.Children.Add(appNoCaption);
                 var bind_AppNo = new Label
                 {
                     Style = FindStyle("FormSmallLabel"),
@@ -127,20 +127,20 @@ namespace HRMS.View.Leave
                 AppNo.Children.Add(bind_AppNo);
                 grid.Children.Add(AppNo);
 
-                var label33 = new Label { Text = "From :", Style = FindStyle("FormSmallLabel") };
-                Grid.SetRow(label33, 2);
-                Grid.SetColumn(label33, 1);
-                grid.Children.Add(label33);
+                var fromCaption = new Label { Text = "From :", Style = FindStyle("FormSmallLabel") };
+                Grid.SetRow(fromCaption, 2);
+                Grid.SetColumn(fromCaption, 1);
+                grid.Children.Add(fromCaption);
 
-                var label34new = new Label { Text = "Total OT Hours :", Style = FindStyle("FormMicroLabel") };
-                Grid.SetRow(label34new, 2);
-                Grid.SetColumn(label34new, 2);
-                grid.Children.Add(label34new);
+                var hoursCaption = new Label { Text = "Total OT Hours :", Style = FindStyle("FormMicroLabel") };
+                Grid.SetRow(hoursCaption, 2);
+                Grid.SetColumn(hoursCaption, 2);
+                grid.Children.Add(hoursCaption);
 
-                var label35 = new Label { Text = "No of C-Off :", Style = FindStyle("FormMicroLabel") };
-                Grid.SetRow(label35, 2);
-                Grid.SetColumn(label35, 3);
-                grid.Children.Add(label35);
+                var compOffCaption = new Label { Text = "No of C-Off :", Style = FindStyle("FormMicroLabel") };
+                Grid.SetRow(compOffCaption, 2);
+                Grid.SetColumn(compOffCaption, 3);
+                grid.Children.Add(compOffCaption);
 
                 var AppFromDt = new Label { Style = FindStyle("FormSmallLabel") };
                 AppFromDt.SetBinding(Label.TextProperty, new Binding("AppFromDt"));
@@ -181,8 +181,8 @@ namespace HRMS.View.Leave
                 Grid.SetColumn(lblcoffpendingat, 3);
                 // Column 3 is the last column, so a span of 2 has only that one column to fill.
                 Grid.SetColumnSpan(lblcoffpendingat, 2);
-                var label40 = new Label { Text = "Pending At :", Style = FindStyle("FormMicroLabel") };
-                lblcoffpendingat.Children.Add(label40);
+                var pendingAtCaption = new Label { Text = "Pending At :", Style = FindStyle("FormMicroLabel") };
+                lblcoffpendingat.Children.Add(pendingAtCaption);
                 grid.Children.Add(lblcoffpendingat);
 
                 // The Reason caption in row 4 and its value in row 5 share columns 1 and 2,

@@ -9,7 +9,7 @@ namespace HRMS.View.Leave
 
 	public partial class ApplicationApproval : global::Xamarin.Forms.ContentPage
 	{
-		private sealed partial class ny
+		private sealed partial class COFFApplicationTemplate
 		{
 			internal object LoadDataTemplate()
 			{

@@ -5,7 +5,7 @@ namespace HRMS.View.Leave
 {
     public partial class ApplicationApproval : ContentPage
     {
-        private sealed partial class ob
+        private sealed partial class ODApplicationTemplate
         {
             internal object LoadDataTemplate()
             {
