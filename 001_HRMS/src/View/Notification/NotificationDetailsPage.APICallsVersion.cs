@@ -90,7 +90,7 @@ namespace HRMS.View.Notification
             AbsoluteLayout.SetLayoutFlags(lstLeaveNotificationDetails, AbsoluteLayoutFlags.All);
             AbsoluteLayout.SetLayoutBounds(lstLeaveNotificationDetails, new Rectangle(0, 0, 1, 1));
             lstLeaveNotificationDetails.ItemSelected += lstLeaveNotificationDetails_ItemSelected;
-            var leaveLoader = new lp { root = this };
+            var leaveLoader = new LeaveNotificationTemplate { root = this };
             var leaveTemplate = new DataTemplate(leaveLoader.LoadDataTemplate);
             leaveLoader.parentValues = new object[] { leaveTemplate, lstLeaveNotificationDetails, notificationLayout, MainGrid, this };
             lstLeaveNotificationDetails.ItemTemplate = leaveTemplate;
@@ -107,7 +107,7 @@ namespace HRMS.View.Notification
             AbsoluteLayout.SetLayoutFlags(lstMissPunchNotificationDetails, AbsoluteLayoutFlags.All);
             AbsoluteLayout.SetLayoutBounds(lstMissPunchNotificationDetails, new Rectangle(0, 0, 1, 1));
             lstMissPunchNotificationDetails.ItemSelected += lstMissPunchNotificationDetails_ItemSelected;
-            var missPunchLoader = new lq { root = this };
+            var missPunchLoader = new MissPunchNotificationTemplate { root = this };
             var missPunchTemplate = new DataTemplate(missPunchLoader.LoadDataTemplate);
             missPunchLoader.parentValues = new object[] { missPunchTemplate, lstMissPunchNotificationDetails, notificationLayout, MainGrid, this };
             lstMissPunchNotificationDetails.ItemTemplate = missPunchTemplate;
@@ -124,7 +124,7 @@ namespace HRMS.View.Notification
             AbsoluteLayout.SetLayoutFlags(lstLCEGNotificationDetails, AbsoluteLayoutFlags.All);
             AbsoluteLayout.SetLayoutBounds(lstLCEGNotificationDetails, new Rectangle(0, 0, 1, 1));
             lstLCEGNotificationDetails.ItemSelected += lstLCEGNotificationDetails_ItemSelected;
-            var lcegLoader = new lr { root = this };
+            var lcegLoader = new LCEGNotificationTemplate { root = this };
             var lcegTemplate = new DataTemplate(lcegLoader.LoadDataTemplate);
             lcegLoader.parentValues = new object[] { lcegTemplate, lstLCEGNotificationDetails, notificationLayout, MainGrid, this };
             lstLCEGNotificationDetails.ItemTemplate = lcegTemplate;
@@ -141,7 +141,7 @@ namespace HRMS.View.Notification
             AbsoluteLayout.SetLayoutFlags(lstCOFFNotificationDetails, AbsoluteLayoutFlags.All);
             AbsoluteLayout.SetLayoutBounds(lstCOFFNotificationDetails, new Rectangle(0, 0, 1, 1));
             lstCOFFNotificationDetails.ItemSelected += lstCOFFNotificationDetails_ItemSelected;
-            var coffLoader = new ls { root = this };
+            var coffLoader = new COFFNotificationTemplate { root = this };
             var coffTemplate = new DataTemplate(coffLoader.LoadDataTemplate);
             coffLoader.parentValues = new object[] { coffTemplate, lstCOFFNotificationDetails, notificationLayout, MainGrid, this };
             lstCOFFNotificationDetails.ItemTemplate = coffTemplate;
@@ -158,7 +158,7 @@ namespace HRMS.View.Notification
             AbsoluteLayout.SetLayoutFlags(lstODNotificationDetails, AbsoluteLayoutFlags.All);
             AbsoluteLayout.SetLayoutBounds(lstODNotificationDetails, new Rectangle(0, 0, 1, 1));
             lstODNotificationDetails.ItemSelected += lstODNotificationDetails_ItemSelected;
-            var odLoader = new lt { root = this };
+            var odLoader = new ODNotificationTemplate { root = this };
             var odTemplate = new DataTemplate(odLoader.LoadDataTemplate);
             odLoader.parentValues = new object[] { odTemplate, lstODNotificationDetails, notificationLayout, MainGrid, this };
             lstODNotificationDetails.ItemTemplate = odTemplate;

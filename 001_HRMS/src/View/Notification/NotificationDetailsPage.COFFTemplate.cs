@@ -4,7 +4,7 @@ namespace HRMS.View.Notification
 {
     public partial class NotificationDetailsPage : ContentPage
     {
-        private sealed partial class ls
+        private sealed partial class COFFNotificationTemplate
         {
             /// <summary>
             /// Builds one list row: name, three captioned values (From, Total OT Hours, No of

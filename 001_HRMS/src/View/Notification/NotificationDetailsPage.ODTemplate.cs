@@ -5,7 +5,7 @@ namespace HRMS.View.Notification {
     
     public partial class NotificationDetailsPage : global::Xamarin.Forms.ContentPage {
         
-        sealed partial class lt {
+        sealed partial class ODNotificationTemplate {
             /// <summary>
             /// Builds one card per list item; every binding path resolves against that item's
             /// BindingContext, so the item needs these property names.
