@@ -25,7 +25,7 @@ namespace HRMS.View.Travel
             {
                 // The permission check is awaited before the sheet, so on Android the prompt
                 // finishes before the picker opens.
-                await CheckLocPermission();
+                await CheckCameraPermission();
             }
             if (!MainIndicator.IsRunning)
                 if (!EditorDetails_A.IsFocused && !EditorDetails_B.IsFocused && !EditorDetails_C.IsFocused && !EditorDetails_D.IsFocused && !EditorDetails_E.IsFocused && !EditorDetails_F.IsFocused

@@ -260,7 +260,7 @@ namespace HRMS.View.Travel
         /// Checks for camera permission and asks for it only when it is not already granted.
         /// Exceptions are written to the console and not rethrown.
         /// </summary>
-        async Task CheckLocPermission()
+        async Task CheckCameraPermission()
         {
             try
             {

@@ -374,8 +374,8 @@ namespace HRMS.View.Travel
 
             TxtDistance_E.EntryTextChanged += TxtDistance_E_TextChanged;
 
-            // The location permission check runs last, after the form is wired up.
-            await CheckLocPermission();
+            // The camera permission check runs last, after the form is wired up.
+            await CheckCameraPermission();
 
         }
 
