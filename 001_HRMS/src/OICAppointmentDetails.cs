@@ -189,7 +189,7 @@ namespace HRMS
 				// The flag from BeginTransaction is passed by ref to commit or rollback, so both
 				// act on the transaction opened here.
 				transactionStarted = ModVariables.BeginTransaction();
-				string sql = string.Concat(checked(new string[]
+				string sql = string.Concat(new string[]
 				{
 					"INSERT INTO C_OICDetails(CaseId,CourtId,OfficeId,EmId,FromDate,ToDate,ApprovalNo,OrderDate,AppAuthorityId,Remarks) VALUES (",
 					Conversions.ToString(CaseId),
@@ -212,7 +212,7 @@ namespace HRMS
 					",",
 					SEPL.DataAccess.clsFunctions.GetQuote(Remarks, false),
 					" )"
-				}));
+				});
 				SEPL.DataAccess.clsDataAccessFunctions.AddData(sql, "C_OICDetails", "DataSource");
 				ModVariables.CommitTransaction(ref transactionStarted);
 			}
@@ -275,7 +275,7 @@ namespace HRMS
 					{
 						return result;
 					}
-					sql = checked(sql + " AND  OICId IN (" + psOICId + ")");
+					sql = sql + " AND  OICId IN (" + psOICId + ")";
 				}
 				if (Operators.CompareString(psCaseId, "", false) != 0)
 				{
@@ -351,7 +351,7 @@ namespace HRMS
 				string sql = "SELECT OICId,CaseId,CourtId,OfficeId, EmId,FromDate,ToDate, ApprovalNo,OrderDate,AppAuthorityId, Remarks FROM C_OICDetails  WHERE(OICId = " + Conversions.ToString(plOICId) + ")";
 				DataTable dtOICAppointmentDetails = SEPL.DataAccess.clsDataAccessFunctions.GetData(sql, "", null, "DataSource").Tables[0];
 				OICAppointmentDetails oICAppointmentDetails = null;
-				if (checked(dtOICAppointmentDetails.Rows.Count) != 0)
+				if (dtOICAppointmentDetails.Rows.Count != 0)
 				{
 					oICAppointmentDetails = new OICAppointmentDetails();
 					// Fills a fresh instance, not this one, so the caller's object is left
