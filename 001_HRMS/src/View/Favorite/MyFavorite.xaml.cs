@@ -246,13 +246,27 @@ namespace HRMS.View.Favorite {
                 {
                     await Navigation.PushAsync(new Leave.ApplicationForm());
                 }
-                else if (stack.Equals(AppResource.AppResources.TitleStatus) || stack.Equals(AppResource.AppResources.LStatusNew))
+                else if (stack.Equals(AppResource.AppResources.TitleStatus) || stack.Equals(AppResource.AppResources.TitleApplicationStatus) || stack.Equals(AppResource.AppResources.LStatusNew))
                 {
                     await Navigation.PushAsync(new Leave.ApplicationStatus());
                 }
                 else if (stack.Equals(AppResource.AppResources.TitleApplicationApproval) || stack.Equals(AppResource.AppResources.TitleApplicationApprovalNew))
                 {
                     await Navigation.PushAsync(new Leave.ApplicationApproval());
+                }
+
+                //Travelling
+                else if (stack.Equals(AppResource.AppResources.TitleTravelApplication))
+                {
+                    await Navigation.PushAsync(new Travel.EditTravelApplication());
+                }
+                else if (stack.Equals(AppResource.AppResources.TitleTravelExpenseApplication))
+                {
+                    await Navigation.PushAsync(new Travel.TravelExpenseList());
+                }
+                else if (stack.Equals(AppResource.AppResources.TitleTravelExpenseStatement))
+                {
+                    await Navigation.PushAsync(new Travel.ExpensePDF());
                 }
 
                 //CompanyComm
@@ -285,6 +299,14 @@ namespace HRMS.View.Favorite {
                 else if (stack.Equals(AppResource.AppResources.TitleAwardMemo))
                 {
                     await Navigation.PushAsync(new Miscellaneous.AwardMemo());
+                }
+                else if (stack.Equals(AppResource.AppResources.TitleResourceBookingForm))
+                {
+                    await Navigation.PushAsync(new Resource.ResourceBooking());
+                }
+                else if (stack.Equals(AppResource.AppResources.TitleBookedResource))
+                {
+                    await Navigation.PushAsync(new Resource.ResourceStatus());
                 }
                 else if (stack.Equals(AppResource.AppResources.TitleNotification))
                 {
