@@ -185,6 +185,29 @@ namespace Mobile.Tests
             MobileHostRunner.Tap("Favorite");
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Favorite.MyFavorite && MobileHostRunner.Find<Frame>("NoRecordFound").IsVisible);
         }
+
+        [Fact]
+        public void StarredResourceAndTravelPagesOpenFromFavourites()
+        {
+            LogIn("elvaro", "emp1", "emp1pass");
+            MobileHostRunner.Tap("Resource Management");
+            MobileHostRunner.Tap("Resource Booking Form");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Resource.ResourceBooking);
+            Assert.Contains("Resource Booking Form added to favorite", Alert(() => MobileHostRunner.Tap("favourite_normal.png")));
+            MobileHostRunner.Tap("Travel Management");
+            MobileHostRunner.Tap("Travel Expense Statement");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.ExpensePDF);
+            Assert.Contains("added to favorite", Alert(() => MobileHostRunner.Tap("favourite_normal.png")));
+
+            MobileHostRunner.Tap("Favorite");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Favorite.MyFavorite && MobileHostRunner.Rows("lstFavorite").Contains("Resource Booking Form | Travel Expense Statement"));
+            MobileHostRunner.Tap("Travel Expense Statement");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Travel.ExpensePDF);
+            MobileHostRunner.Tap("Favorite");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Favorite.MyFavorite && MobileHostRunner.Rows("lstFavorite").Count == 1);
+            MobileHostRunner.Tap("Resource Booking Form");
+            AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Resource.ResourceBooking);
+        }
     
         [Fact]
         public void AFaqOpensAndClosesItsAnswerAndBackGoesHome()
