@@ -58,9 +58,9 @@ namespace HRMS.View.Leave
                 Resources["ColorVisibility"] = new Color_visibility(Settings.labelColor);
             }
             #endregion
-            LblForApprove.TextColor = (Xamarin.Forms.Color)this.Resources["ApproveLabelColor"];
-            LblForPending.TextColor = (Xamarin.Forms.Color)this.Resources["PendingLabelColor"];
-            LblForReject.TextColor = (Xamarin.Forms.Color)this.Resources["RejectLabelColor"];
+            LblForApprove.TextColor = ResourceColor("ApproveLabelColor");
+            LblForPending.TextColor = ResourceColor("PendingLabelColor");
+            LblForReject.TextColor = ResourceColor("RejectLabelColor");
 
             // The type picker is shown only when the setting is exactly the string "true". Both
             // the null case and any other value hide it and force index 0, so the list then always
@@ -319,16 +319,31 @@ namespace HRMS.View.Leave
             var IsPendingOrRejectedORApproved = PckrStatusType.SelectedIndex;
             if (IsPendingOrRejectedORApproved == 0)
             {
-                PckrStatusType.TextColor = (Xamarin.Forms.Color)this.Resources["PendingLabelColor"];
+                PckrStatusType.TextColor = ResourceColor("PendingLabelColor");
             }
             else if (IsPendingOrRejectedORApproved == 1)
             {
-                PckrStatusType.TextColor = (Xamarin.Forms.Color)this.Resources["RejectLabelColor"];
+                PckrStatusType.TextColor = ResourceColor("RejectLabelColor");
             }
             else if (IsPendingOrRejectedORApproved == 2)
             {
-                PckrStatusType.TextColor = (Xamarin.Forms.Color)this.Resources["ApproveLabelColor"];
+                PckrStatusType.TextColor = ResourceColor("ApproveLabelColor");
             }
+        }
+
+        /// <summary>
+        /// A colour of the page's resources, else of the application's. InitializeComponent's
+        /// dictionary holds only the two converters, so a key neither defines gives the default
+        /// colour instead of throwing.
+        /// </summary>
+        private Xamarin.Forms.Color ResourceColor(string key)
+        {
+            object value;
+            if (Resources != null && Resources.TryGetValue(key, out value))
+                return (Xamarin.Forms.Color)value;
+            if (Application.Current != null && Application.Current.Resources.TryGetValue(key, out value))
+                return (Xamarin.Forms.Color)value;
+            return Xamarin.Forms.Color.Default;
         }
 
         #endregion
@@ -794,7 +809,7 @@ namespace HRMS.View.Leave
                                 {
                                     LeaveTypes.Add(
                                                    new LeaveTypes
-                                                   { LeaveType = AppResources.LAM, BackgroundColor = (Xamarin.Forms.Color)this.Resources["FrameAMBackgroundColor"], TextColor = (Xamarin.Forms.Color)this.Resources["FrameAMTextColor"] }
+                                                   { LeaveType = AppResources.LAM, BackgroundColor = ResourceColor("FrameAMBackgroundColor"), TextColor = ResourceColor("FrameAMTextColor") }
                                                    );
 
                                 }
@@ -802,14 +817,14 @@ namespace HRMS.View.Leave
                                 {
                                     LeaveTypes.Add(
                                                     new LeaveTypes
-                                                    { LeaveType = AppResources.LPM, BackgroundColor = (Xamarin.Forms.Color)this.Resources["FramePMBackgroundColor"], TextColor = (Xamarin.Forms.Color)this.Resources["FramePMTextColor"] }
+                                                    { LeaveType = AppResources.LPM, BackgroundColor = ResourceColor("FramePMBackgroundColor"), TextColor = ResourceColor("FramePMTextColor") }
                                                     );
                                 }
                                 else
                                 {
                                     LeaveTypes.Add(
                                                     new LeaveTypes
-                                                    { LeaveType = AppResources.LFullDay, BackgroundColor = (Xamarin.Forms.Color)this.Resources["FrameFDBackgroundColor"], TextColor = (Xamarin.Forms.Color)this.Resources["FrameFDTextColor"] }
+                                                    { LeaveType = AppResources.LFullDay, BackgroundColor = ResourceColor("FrameFDBackgroundColor"), TextColor = ResourceColor("FrameFDTextColor") }
                                                     );
                                 }
                                 Length--;
@@ -1050,7 +1065,7 @@ namespace HRMS.View.Leave
                             {
                                 LeaveTypes.Add(
                                                new LeaveTypes
-                                               { LeaveType = AppResources.LAM, BackgroundColor = (Xamarin.Forms.Color)this.Resources["FrameAMBackgroundColor"], TextColor = (Xamarin.Forms.Color)this.Resources["FrameAMTextColor"] }
+                                               { LeaveType = AppResources.LAM, BackgroundColor = ResourceColor("FrameAMBackgroundColor"), TextColor = ResourceColor("FrameAMTextColor") }
                                                );
 
                             }
@@ -1058,14 +1073,14 @@ namespace HRMS.View.Leave
                             {
                                 LeaveTypes.Add(
                                                 new LeaveTypes
-                                                { LeaveType = AppResources.LPM, BackgroundColor = (Xamarin.Forms.Color)this.Resources["FramePMBackgroundColor"], TextColor = (Xamarin.Forms.Color)this.Resources["FramePMTextColor"] }
+                                                { LeaveType = AppResources.LPM, BackgroundColor = ResourceColor("FramePMBackgroundColor"), TextColor = ResourceColor("FramePMTextColor") }
                                                 );
                             }
                             else
                             {
                                 LeaveTypes.Add(
                                                 new LeaveTypes
-                                                { LeaveType = AppResources.LFullDay, BackgroundColor = (Xamarin.Forms.Color)this.Resources["FrameFDBackgroundColor"], TextColor = (Xamarin.Forms.Color)this.Resources["FrameFDTextColor"] }
+                                                { LeaveType = AppResources.LFullDay, BackgroundColor = ResourceColor("FrameFDBackgroundColor"), TextColor = ResourceColor("FrameFDTextColor") }
                                                 );
                             }
                             Length--;
