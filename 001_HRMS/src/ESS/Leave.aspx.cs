@@ -222,7 +222,7 @@ public partial class Leave : System.Web.UI.Page
 
                 db_obj = new Database();
                 ds = new DataSet();
-                ds = db_obj.Local_GetDataSet("select EFFECTIVE_START_DATE,EFFECTIVE_END_DATE from PER_ABSENCE_ATTENDANCES where EFFECTIVE_END_DATE between '" + sql_str(txtstartdate.Text) + "' and '" + sql_str(txtenddate.Text) + "' and PERSON_ID='" + sql_str(hid_person_id.Value) + "'");
+                ds = db_obj.Local_GetDataSet("select EFFECTIVE_START_DATE,EFFECTIVE_END_DATE from PER_ABSENCE_ATTENDANCES where EFFECTIVE_START_DATE <= '" + sql_str(txtenddate.Text) + "' and EFFECTIVE_END_DATE >= '" + sql_str(txtstartdate.Text) + "' and PERSON_ID='" + sql_str(hid_person_id.Value) + "'");
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     divmessage.Visible = true;
@@ -243,7 +243,7 @@ public partial class Leave : System.Web.UI.Page
             {
                 db_obj = new Database();
                 ds = new DataSet();
-                ds = db_obj.Local_GetDataSet("select EFFECTIVE_START_DATE,EFFECTIVE_END_DATE from PER_ABSENCE_ATTENDANCES where EFFECTIVE_END_DATE between '" + sql_str(txtstartdate.Text) + "' and '" + sql_str(txtenddate.Text) + "' and PERSON_ID='" + sql_str(hid_person_id.Value) + "'");
+                ds = db_obj.Local_GetDataSet("select EFFECTIVE_START_DATE,EFFECTIVE_END_DATE from PER_ABSENCE_ATTENDANCES where EFFECTIVE_START_DATE <= '" + sql_str(txtenddate.Text) + "' and EFFECTIVE_END_DATE >= '" + sql_str(txtstartdate.Text) + "' and PERSON_ID='" + sql_str(hid_person_id.Value) + "' and ABSENCE_ATTENDANCE_ID<>'" + sql_str(hid_Abs_id.Value) + "'");
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     divmessage.Visible = true;
@@ -251,6 +251,8 @@ public partial class Leave : System.Web.UI.Page
                 }
                 else
                 {
+                    lbl_total.Visible = true;
+                    Get_TotalDays();
                     dml("U");
                     Username();
                     Global.start_wf_process("lv_prc_1", hid_Abs_id.Value.ToString(), Session["u_id"].ToString(), "Leave Approval Notification From " + name);
