@@ -332,6 +332,8 @@ BEGIN
       start_date_active = $8, end_date_active = $9, attribute1 = $10, attribute2 = $11, attribute3 = $12,
       attribute4 = $13, attribute5 = $14, last_updated_by = $16::integer, last_update_login = $17::integer
     WHERE v.lookup_type = upper($1) AND v.lookup_code = $2;
+  ELSIF $18 = 'D' THEN
+    DELETE FROM fnd_lookup_values v WHERE v.lookup_type = upper($1) AND v.lookup_code = $2;
   END IF;
 END $$;
 
