@@ -100,29 +100,19 @@ namespace HRMS
             else if (e.CommandName == "gDelete")
             {
                 obj_db = new Database();
-                // The parameters are filled in an order different from their array positions.
-                // Index 11 is the output parameter, the index passed to
-                // ExecuteSP_GetReturnStringVal.
-                spParams = new SqlParameter[13];
+                spParams = new SqlParameter[6];
                 ds = new DataSet();
 
-                spParams[0] = obj_db.dbParameter("@DGD_CODE", id, "String", "In");
-                spParams[12] = obj_db.dbParameter("@DG_CODE", "", "String", "In");
-                spParams[1] = obj_db.dbParameter("@BUSINESS_GROUP_ID", "0", "Int32", "In");
-                spParams[2] = obj_db.dbParameter("@LOCATION_ID", "0", "Int32", "In");
-                spParams[3] = obj_db.dbParameter("@EFF_START_DATE", "", "DateTime", "In");
-                spParams[4] = obj_db.dbParameter("@EFF_END_DATE", "", "DateTime", "In");
-                spParams[5] = obj_db.dbParameter("@DATE_FROM", "", "DateTime", "In");
-                spParams[6] = obj_db.dbParameter("@DATE_TO", "", "DateTime", "In");
+                spParams[0] = obj_db.dbParameter("@LOOKUP_TYPE", txt_LOOKUP_TYPE.Text, "String", "In");
+                spParams[1] = obj_db.dbParameter("@LOOKUP_CODE", id, "String", "In");
                 // Session values are read without a null check. Page_Load redirects only on GET
                 // and postback if they are missing.
-                spParams[7] = obj_db.dbParameter("@LAST_UPDATED_BY", Session["u_id"].ToString(), "Int32", "In");
-                spParams[8] = obj_db.dbParameter("@LAST_UPDATE_LOGIN", Session["s_id"].ToString(), "Int32", "In");
-                spParams[9] = obj_db.dbParameter("@CREATED_BY", Session["u_id"].ToString(), "Int32", "In");
-                spParams[10] = obj_db.dbParameter("@DML_TYPE", "D", "char", "In");
-                spParams[11] = obj_db.dbParameter("@POUT", "0", "String", "Out");
+                spParams[2] = obj_db.dbParameter("@LAST_UPDATED_BY", Session["u_id"].ToString(), "Int32", "In");
+                spParams[3] = obj_db.dbParameter("@LAST_UPDATE_LOGIN", Session["s_id"].ToString(), "Int32", "In");
+                spParams[4] = obj_db.dbParameter("@CREATED_BY", Session["u_id"].ToString(), "Int32", "In");
+                spParams[5] = obj_db.dbParameter("@DML_TYPE", "D", "char", "In");
 
-                id = obj_db.ExecuteSP_GetReturnStringVal("Sp_DML_SYS_DATAGROUP_DTL", spParams, 11);
+                obj_db.ExecuteSP_NoReturnVal("Sp_DML_FND_LOOKUP_VALUES", spParams);
                 divMessage.Visible = true;
                 lblMessage.Text = "The record has been successfully deleted...";
                 get_all_dtl();
