@@ -144,12 +144,12 @@ namespace Portal.Tests
         }
 
         /// <summary>The employee applies for three days of annual leave from a day of this run's own; returns the answer page.</summary>
-        static Page Apply(Browser employee, string note, out string from, DateTime? on = null)
+        static Page Apply(Browser employee, string note, out string from, DateTime? on = null, string button = "btn_save")
         {
             var day = on ?? new DateTime(2030, 1, 1).AddDays((int)DateTime.Now.TimeOfDay.TotalSeconds * 4 + 4 * slot++);
             from = day.ToString("dd-MM-yyyy");
             var form = employee.Get("/ESS/Leave.aspx");
-            return employee.Post(form, "btn_save", ("ddl_absence_type", "1"), ("txtstartdate", from),
+            return employee.Post(form, button, ("ddl_absence_type", "1"), ("txtstartdate", from),
                 ("txtenddate", day.AddDays(2).ToString("dd-MM-yyyy")), ("txtcommentbox", note));
         }
 
@@ -176,6 +176,26 @@ namespace Portal.Tests
             Assert.Matches("<td>" + from + "</td>.*?<td>3</td><td>InProcess</td>", Regex.Replace(mine.Html, "\\s+", ""));
             // the same days again: refused
             Assert.Contains("You have Already got leave", Apply(employee, note, out _, DateTime.ParseExact(from, "dd-MM-yyyy", null)).Text);
+        }
+
+        [Fact]
+        public void Leave_overlapping_a_request_from_the_day_before_is_refused()
+        {
+            var employee = new Browser();
+            employee.Login(Users.Employee, Users.EmployeePassword);
+            Apply(employee, "Overlap " + Tag, out string from);
+            Assert.Contains("You have Already got leave", Apply(employee, "Overlap " + Tag, out _, DateTime.ParseExact(from, "dd-MM-yyyy", null).AddDays(-1)).Text);
+        }
+
+        [Fact]
+        public void Request_saved_for_later_is_applied_from_my_requests()
+        {
+            var employee = new Browser();
+            employee.Login(Users.Employee, Users.EmployeePassword);
+            Assert.Contains("successfully saved", Apply(employee, "Later " + Tag, out string from, null, "btn_save_ltr").Text);
+            var mine = employee.Get("/ESS/leave_status_index.aspx");
+            Assert.Contains("Your application has been sent for approval", employee.Post(employee.Post(mine, InRow(mine, from, "lnk_edit")), "btn_save").Text);
+            Assert.Matches("<td>" + from + "</td>.*?<td>3</td><td>InProcess</td>", Regex.Replace(employee.Get("/ESS/leave_status_index.aspx").Html, "\\s+", ""));
         }
 
         [Fact]
