@@ -109,7 +109,7 @@ namespace HRMS
                 ds = obj_db.Local_GetDataSetSP("SP_BIND_SIT_SEGMENTS", spParams);
                 foreach(DataRow dr in ds.Tables[0].Rows)
                 {
-                    if(dr["DEFAULT_VALUE"].ToString()=="")
+                    if(dr["DEFAULT_VALUE"].ToString()=="" || !string.IsNullOrEmpty(hid_SIT_TRANS_ID.Value))
                     {
                        values = "SELECT " + dr["SEGMENT_NAME"].ToString() + " as col_value FROM " + from + where;
                        dr["value"] = obj_db.ExecuteScalar(values);
