@@ -288,5 +288,20 @@ namespace Portal.Tests
             Assert.Contains("successfully updated", browser.Post(edit, "btnSave", ("ctl02_ddl_r_value_2", "M")).Text);
             Assert.Contains("<td>" + passport + "</td><td>Male</td>", browser.Get(url).Html);
         }
+        [Fact]
+        public void Special_information_edited_shows_its_entered_value_not_the_segment_default()
+        {
+            var (browser, index) = FromMenu("/SYS/Sit Setup/Index.aspx");
+            string name = "SIT default " + Run;
+            var saved = browser.Post(browser.Get(Href(index, "aNew")), "btnSave", ("txt_SIT_NAME", name), ("ddl_WORKFLOW_ID", "1"), ("txt_DATE_FROM", "01-01-2024"));
+            Assert.Contains("successfully saved", browser.Post(browser.Get(Href(saved, "aNew")), "btnSave", ("txt_SEQ_NO", "1"), ("ddl_SEGMENT_NAME", "SEGMENT1"),
+                ("txt_PROMPT", "Country"), ("ddl_FIELD_TYPE", "T"), ("txt_DEFAULT_VALUE", "'IN'")).Text);
+            string url = "/SYS/Sit Setup/FND_SIT_TRANSACTION_IND.aspx?sit_id=" + Regex.Match(browser.Get("/SYS/Sit Setup/Index.aspx").Html, "<td>(\\d+)</td><td>" + name + "</td>").Groups[1].Value;
+            var form = browser.Get(Href(browser.Get(url), "aNew"));
+            Assert.Equal("IN", form.Value("ctl00_txt_r_value_0"));
+            Assert.Contains("successfully saved", browser.Post(form, "btnSave", ("ctl00_txt_r_value_0", "FR " + Run)).Text);
+            var list = browser.Get(url);
+            Assert.Equal("FR " + Run, browser.Post(list, InRow(list, "FR " + Run, "lnk_edit")).Value("ctl00_txt_r_value_0"));
+        }
     }
 }
