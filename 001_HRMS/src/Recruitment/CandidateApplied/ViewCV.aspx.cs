@@ -10,6 +10,10 @@ namespace HRMS.Recruitment.CandidateApplied
     {
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["s_id"] == null || Session["u_id"] == null)
+            {
+                Response.Redirect("/Login1.aspx");
+            }
             if (!IsPostBack)
             {
 
