@@ -188,7 +188,7 @@ namespace HRMS
             SpParams[10] = Obj_db.dbParameter("@VACANCY_APPLY_EVAL_ID", Convert.ToString(vacancyEvalDtlId), "Int32", "In");
             SpParams[2] = Obj_db.dbParameter("@ACTION_ID", Convert.ToString(actionID), "Int32", "In");
             SpParams[3] = Obj_db.dbParameter("@FACTOR_ID", Convert.ToString(factorID), "Int32", "In");
-            SpParams[4] = Obj_db.dbParameter("@OBTAINED_MARKS", Convert.ToString(ObtMrks), "Int32", "In");
+            SpParams[4] = Obj_db.dbParameter("@OBTAINED_MARKS", Convert.ToString(ObtMrks), "Double", "In");
             SpParams[5] = Obj_db.dbParameter("@CREATED_BY", Session["u_id"].ToString(), "Int32", "In");
             SpParams[6] = Obj_db.dbParameter("@LAST_UPDATE_LOGIN", Session["s_id"].ToString(), "Int32", "In");
             SpParams[7] = Obj_db.dbParameter("@LAST_UPDATED_BY", Session["u_id"].ToString(), "Int32", "In");
@@ -513,7 +513,8 @@ namespace HRMS
                 {
 
                     string fact_id = ds.Tables[0].Rows[i]["FACTOR_ID"].ToString();
-                    foreach (GridViewRow gvrow in grd_fact.Rows)
+                    // the factor's mark is the one of the grid row at the factor's place, stored once
+                    foreach (GridViewRow gvrow in grd_fact.Rows.Cast<GridViewRow>().Where(r => r.RowIndex == i))
                     {
                         TextBox txt_mrk_obt = (TextBox)gvrow.FindControl("txt_mrk_obt");
                         if (txt_mrk_obt.Text == "")
