@@ -136,7 +136,7 @@ namespace HRMS.Recruitment.CandidateApplied
             SpParams[10] = Obj_db.dbParameter("@VACANCY_APPLY_EVAL_ID", vacancyEvalDtlId, "Int32", "In");
             SpParams[2] = Obj_db.dbParameter("@ACTION_ID", actionID, "Int32", "In");
             SpParams[3] = Obj_db.dbParameter("@FACTOR_ID", factorID, "Int32", "In");
-            SpParams[4] = Obj_db.dbParameter("@OBTAINED_MARKS", ObtMrks, "Int32", "In");
+            SpParams[4] = Obj_db.dbParameter("@OBTAINED_MARKS", ObtMrks, "Double", "In");
             SpParams[5] = Obj_db.dbParameter("@CREATED_BY", Session["u_id"].ToString(), "Int32", "In");
             SpParams[6] = Obj_db.dbParameter("@LAST_UPDATE_LOGIN", Session["s_id"].ToString(), "Int32", "In");
             SpParams[7] = Obj_db.dbParameter("@LAST_UPDATED_BY", Session["u_id"].ToString(), "Int32", "In");
