@@ -316,6 +316,10 @@ BEGIN
   IF dml_type = 'I' THEN
     INSERT INTO valvivel_rec_account_info_header (name, email, cell_no, location) VALUES ($2, $3, $4, $5)
       RETURNING valvivel_rec_account_info_header.rec_account_id INTO pout;
+  ELSIF dml_type = 'U' THEN
+    UPDATE valvivel_rec_account_info_header a SET name = $2, email = $3, cell_no = $4, location = $5
+      WHERE a.rec_account_id = $1;
+    pout := $1;
   END IF;
 END $$;
 
