@@ -82,8 +82,8 @@ namespace HRMS.Portal
             grd_edu.DataBind();
         }
 
-        //Insert Into Valvivel_rec_account_Info_header
-        void DML()
+        //Insert Into or Update Valvivel_rec_account_Info_header
+        void DML(string dml_type)
         {
             obj_db = new Database();
             spParam = new SqlParameter[7];
@@ -92,7 +92,7 @@ namespace HRMS.Portal
             spParam[2] = obj_db.dbParameter("@EMAIL", txt_email.Text, "String", "In");
             spParam[3] = obj_db.dbParameter("@CELL_NO", txt_mob.Text, "String", "In");
             spParam[4] = obj_db.dbParameter("@LOCATION", ddl_loc.SelectedValue, "String", "In");
-            spParam[5] = obj_db.dbParameter("@DML_TYPE", "I", "String", "In");
+            spParam[5] = obj_db.dbParameter("@DML_TYPE", dml_type, "String", "In");
             spParam[6] = obj_db.dbParameter("@POUT", "0", "Int32", "Out");
             hid_acc.Value = obj_db.ExecuteSP_GetReturnStringVal("SP_DML_VALVIVEL_REC_ACCOUNT_INFO_HEADER", spParam, 6);
         }
@@ -176,7 +176,11 @@ namespace HRMS.Portal
         {
             if (hid_acc.Value == "")
             {
-                DML();
+                DML("I");
+            }
+            else
+            {
+                DML("U");
             }
             GetCandidateWorkExp();
             GetCandidateEdu();
