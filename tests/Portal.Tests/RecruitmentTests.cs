@@ -486,6 +486,54 @@ namespace Portal.Tests
             Assert.Matches(candidate + " Malik</b>.*?<td>An interview by a panel</td><td>100</td><td>&nbsp;</td><td>45</td>", Regex.Replace(final.Html, "\\s+", " "));
         }
     
+        /// <summary>Every mark box of the repeater item (a candidate) that shows text, filled with mark.</summary>
+        static (string, string)[] Marks(Page page, string text, string mark)
+        {
+            var marks = new System.Collections.Generic.List<(string, string)>();
+            foreach (string item in page.Html.Split("<div class=\"well well-sm\">"))
+                if (item.Contains(text))
+                    foreach (Match box in Regex.Matches(item, "id=\"([^\"]*_txt_mrk_obt(?:_\\d+)?)\""))
+                        marks.Add((box.Groups[1].Value, mark));
+            return marks.ToArray();
+        }
+
+        [Fact]
+        public void Screening_mark_with_a_decimal_is_saved_and_reported()
+        {
+            string candidate = "Iqra" + Tag;
+            var admin = Pipeline(candidate);
+            var page = admin.Get("/CandidateApplication.aspx");
+            string req = Regex.Match(page.Html, "<option value=\"(\\d+)\">Hire " + candidate + "-").Groups[1].Value;
+            page = admin.Post(admin.Post(page, "ddl_req", ("ddl_req", req)), "ddl_action", ("ddl_action", "5"));
+            string name = candidate + " Malik";   // the requisition list names the candidate too
+            var marks = new System.Collections.Generic.List<(string, string)>(Marks(page, name, "7.5")) {
+                (InItem(page, name, "ddl_status"), "A"), (InItem(page, name, "txt_comment"), "Seen " + candidate) };
+            admin.Post(page, InItem(page, name, "btn_save_vac_dtl"), marks.ToArray());
+            var report = Menu(admin, admin.Get("/HR/Dashboard/AdminDashboard.aspx"), "/Recruitment/Reports/CandidateMrksPanelWise.aspx");
+            Assert.Matches(candidate + " Malik</td>.*?<td>Communication</td><td>7.5</td>", Regex.Replace(report.Html, "\\s+(?=<)|(?<=>)\\s+", ""));
+        }
+
+        [Fact]
+        public void Final_marks_are_stored_once_for_each_factor_of_the_final_process()
+        {
+            string candidate = "Hafsa" + Tag;
+            var admin = Pipeline(candidate);
+            var criterion = admin.Post(admin.Get("/Recruitment/EvalationCeriteria.aspx"), "btn_save", ("ddl_Busunit", "1"), ("hid_Actionid", "6"),
+                ("txt_title", "Final panel"), ("txt_FromDt", "01-01-2026"), ("txt_Desc", "Final " + candidate));
+            criterion = admin.Post(criterion, "lnk_add_0", ("hid_Factor_0", "1"), ("txt_Factor_0", "Speaks and writes clearly"), ("ddl_Type_0", "M"));
+            admin.Post(criterion, "lnk_add_1", ("hid_Factor_1", "2"), ("txt_Factor_1", "Knows the work of the position"), ("ddl_Type_1", "M"));
+            Decide(admin, candidate, "4", "A", "btn_save_vac_dtl");
+            var interview = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "5"));
+            Decide(admin, candidate, "5", "A", "btn_save_vac_dtl_for_Intv", (InItem(interview, candidate, "txt_mrk_obt"), "45"));
+            var final = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "6"));
+            Decide(admin, candidate, "6", "A", "btn_save_vac_dtl_for_final", Marks(final, candidate, "20"));
+            string report = Regex.Replace(Menu(admin, admin.Get("/HR/Dashboard/AdminDashboard.aspx"), "/Recruitment/Reports/CandidateMrksPanelWise.aspx").Html,
+                "\\s+(?=<)|(?<=>)\\s+", "");
+            Assert.Equal(2, Regex.Matches(report, candidate + " Malik</td><td>HR Officer</td><td>Offer to the selected</td>").Count);
+            Assert.Contains("<td>Communication</td><td>20</td><td>40</td>", report);
+            Assert.Contains("<td>Knowledge</td><td>20</td><td>40</td>", report);
+        }
+
         [Fact]
         public void Final_candidate_gets_an_offer_letter_and_is_hired_as_a_person_of_hr()
         {
