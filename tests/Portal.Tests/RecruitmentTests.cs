@@ -432,6 +432,17 @@ namespace Portal.Tests
         }
     
         [Fact]
+        public void Cv_link_does_not_open_the_cv_without_a_login()
+        {
+            string candidate = "Rida" + Tag;
+            var admin = Approved("No login " + Tag);
+            Apply(candidate, "Malik");
+            var screening = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "4"));
+            var link = Page.Attr(screening.Tag(InItem(screening, candidate, "lnk_cv")), "href");
+            Assert.DoesNotContain("CV of " + candidate, new Browser().Get(new Uri(new Uri(screening.Url), link).PathAndQuery).Html);
+        }
+    
+        [Fact]
         public void Screening_opens_a_cv_uploaded_with_its_extension_in_capitals()
         {
             string candidate = "Zara" + Tag;
