@@ -75,7 +75,7 @@ namespace HRMS
             spParams = new SqlParameter[101];
             spParams[0] = obj_db.dbParameter("@ACCOUNTING_DATE", Convert.DBNull.ToString(), "DateTime", "In");
             spParams[1] = obj_db.dbParameter("@ACCRUAL_POSTED_FLAG", "", "String", "In");
-            spParams[2] = obj_db.dbParameter("@AMOUNT", amount, "Int32", "In");
+            spParams[2] = obj_db.dbParameter("@AMOUNT", amount, "Double", "In");
             spParams[3] = obj_db.dbParameter("@CASH_POSTED_FLAG", "", "String", "In");
             spParams[4] = obj_db.dbParameter("@CHECK_ID", Global.Decrypt(Request.QueryString["id"] ?? ""), "Int32", "In");
             spParams[5] = obj_db.dbParameter("@INVOICE_ID", Inv_id, "Int32", "In");
