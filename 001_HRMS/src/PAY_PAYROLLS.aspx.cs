@@ -99,10 +99,12 @@ namespace HRMS
                     divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.update_msg;
                 }
-                // DML converts the effective dates to year-month-day for the procedure. This turns
-                // them back to day-month-year for display after the save.
+                // DML converts the dates to year-month-day for the procedure. When the save fails
+                // before get_all reloads them, this turns them back to day-month-year; reloaded
+                // dates are already in that form and stay as they are.
                 txt_EFFECTIVE_START_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_START_DATE.Text);
                 txt_EFFECTIVE_END_DATE.Text = Global.YMDtoDMY(txt_EFFECTIVE_END_DATE.Text);
+                txt_FIRST_PERIOD_END_DATE.Text = Global.YMDtoDMY(txt_FIRST_PERIOD_END_DATE.Text);
 
             }
             catch (Exception ex)
@@ -219,7 +221,7 @@ namespace HRMS
             try
             {
                 // The procedure receives dates as year-month-day. The text boxes are rewritten in
-                // place, so btnSave_Click converts the effective dates back afterwards.
+                // place, so btnSave_Click converts them back afterwards.
                 txt_EFFECTIVE_START_DATE.Text = Global.DMYtoYMD(txt_EFFECTIVE_START_DATE.Text);
                 txt_EFFECTIVE_END_DATE.Text = Global.DMYtoYMD(txt_EFFECTIVE_END_DATE.Text);
                 txt_FIRST_PERIOD_END_DATE.Text = Global.DMYtoYMD(txt_FIRST_PERIOD_END_DATE.Text);
