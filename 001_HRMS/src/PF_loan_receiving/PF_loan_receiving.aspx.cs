@@ -62,7 +62,7 @@ namespace HRMS.PF_loan_receiving
             if (ds.Tables[0].Rows.Count > 0)
             {
                
-                ddl_emp_id.SelectedItem.Text = ds.Tables[0].Rows[0]["Name"].ToString();
+                ddl_emp_id.SelectedValue = ds.Tables[0].Rows[0]["ACCOUNT_ID"].ToString();
                 txt_recv_date.Text = ds.Tables[0].Rows[0]["receiving_date"].ToString();
                 txt_amount.Text = ds.Tables[0].Rows[0]["amount"].ToString();
                 txt_remarks.Text = ds.Tables[0].Rows[0]["remarks"].ToString();
@@ -86,7 +86,7 @@ namespace HRMS.PF_loan_receiving
             db_obj = new Database();
             ds = new DataSet();
 
-            ds=db_obj.Local_GetDataSet("select o.account_id as id,(select FIRST_NAME+' '+LAST_NAME as name from PER_ALL_PEOPLE as p where p.PERSON_ID=o.ACCOUNT_ID) as Name, isnull(o.LOAN_OPENING,0) as opn from PF_LOAN_REQUEST as r full outer join  PF_ACCOUNT_OPENING as o on o.EMPLOYEE_ID=r.ACCOUNT_ID");
+            ds=db_obj.Local_GetDataSet("select o.account_id as id,(select FIRST_NAME+' '+LAST_NAME as name from PER_ALL_PEOPLE as p where p.PERSON_ID=o.EMPLOYEE_ID) as Name, isnull(o.LOAN_OPENING,0) as opn from PF_LOAN_REQUEST as r full outer join  PF_ACCOUNT_OPENING as o on o.EMPLOYEE_ID=r.ACCOUNT_ID");
             if (ds.Tables[0].Rows.Count > 0)
             {
                 ddl_emp_id.DataSource = ds.Tables[0];
