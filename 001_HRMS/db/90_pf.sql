@@ -237,7 +237,7 @@ BEGIN
     VALUES (request_id, account_id, amount, remarks, receiving_date, last_updated_by, last_update_login, created_by)
     RETURNING pf_loan_receiving.receiving_id INTO p_out;
   ELSIF dml_type = 'U' THEN
-    -- the page does not show the account of a receiving it edits: an empty account keeps the one it had
+    -- an empty account keeps the one it had
     UPDATE pf_loan_receiving r SET account_id = coalesce(account_id, r.account_id),
       request_id = coalesce(request_id, r.request_id), amount = amount, remarks = remarks,
       receiving_date = receiving_date, last_updated_by = last_updated_by, last_update_login = last_update_login
