@@ -28,22 +28,22 @@ public partial class RPT_PF_Info : System.Web.UI.Page
     }
 
     /// <summary>
-    /// The date boxes are rewritten to year-month-day in place and not converted back, so running
-    /// the report a second time feeds the converted text back into DMYtoYMD.
+    /// The dates are converted to year-month-day into local variables, so the date boxes keep the
+    /// day-month-year text for the next run.
     /// </summary>
     private void generate_report()
     {
         try
         {
-            txt_frm.Text = Global.DMYtoYMD(txt_frm.Text);
-            txt_dateto.Text = Global.DMYtoYMD(txt_dateto.Text);
+            string frmYMD = Global.DMYtoYMD(txt_frm.Text);
+            string toYMD = Global.DMYtoYMD(txt_dateto.Text);
 
             ds = new DataSet();
             obj_db = new Database();
             spParams = new SqlParameter[2];
 
-            spParams[0] = obj_db.dbParameter("@START_DATE", txt_frm.Text, "DateTime", "In");
-            spParams[1] = obj_db.dbParameter("@END_DATE", txt_dateto.Text, "DateTime", "In");
+            spParams[0] = obj_db.dbParameter("@START_DATE", frmYMD, "DateTime", "In");
+            spParams[1] = obj_db.dbParameter("@END_DATE", toYMD, "DateTime", "In");
 
             ds = obj_db.Local_GetDataSetSP("SP_GET_PF_DETAIL_INFO", spParams);
 
