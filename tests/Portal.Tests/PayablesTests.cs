@@ -326,6 +326,27 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Payment_is_applied_to_two_invoices_in_amounts_with_paisas()
+        {
+            var browser = Admin(out _);
+            NewSupplier(browser, "Cnt" + Tag);
+            string vendor = Regex.Match(browser.Get("/Payables/SupplierIndex.aspx").Html, "<td>(\\d+)</td><td>Cnt" + Tag + "<").Groups[1].Value;
+            NewBankAccount(browser, "CntAcc" + Tag);
+            NewInvoice(browser, vendor, "C1" + Tag, "1000");
+            NewInvoice(browser, vendor, "C2" + Tag, "1000");
+            var form = browser.Post(browser.Post(browser.Get("/Payables/Payment/PaymentIndex.aspx"), "btn_addnew"), "ddl_partner", ("ddl_partner", vendor));
+            var saved = browser.Post(form, "btn_save", ("ddl_type", "M"), ("ddl_ou", "1"), ("ddl_supplier_site", First(form, "ddl_supplier_site")),
+                ("ddl_bank_acc", Regex.Match(form.Html, "value=\"(\\d+)\">" + ("CntAcc" + Tag).Substring(0, 7) + "-").Groups[1].Value), ("txt_pay_amt", "1500"), ("ddl_pay_curr", "PKR"),
+                ("ddl_pay_method", "2"), ("txt_doc_co", "5002"), ("txt_pay_doc", "Book"));
+            var apply = browser.Post(saved, "btn_inv_payment");
+            string c1 = Regex.Match(apply.Html, "value=\"(\\d+)\">C1" + Tag).Groups[1].Value, c2 = Regex.Match(apply.Html, "value=\"(\\d+)\">C2" + Tag).Groups[1].Value;
+            apply = browser.Post(browser.Post(apply, "ddl_inv_no_0", ("ddl_inv_no_0", c1)), "ddl_inv_no_1", ("ddl_inv_no_1", c2));
+            apply = browser.Post(apply, "btn_save", ("txt_amount_0", "750.00"), ("txt_amount_1", "750.00"));   // 1500 shared as typed, paisas and all
+            Assert.Contains("successfully saved", apply.Text);
+            Assert.Matches("C1" + Tag + "\\s+Cnt" + Tag + "\\s+01-06-2026\\s+1000\\s+0.00\\s+750\\s+250.00\\s+Partly paid", browser.Get("/Payables/Invoices/InvoiceIndex.aspx").Text);
+        }
+
+        [Fact]
         public void Department_wise_invoices_report()
         {
             var browser = Admin(out var home);
