@@ -200,6 +200,20 @@ namespace Portal.Tests
         }
     
         [Fact]
+        public void A_payroll_refused_for_a_mistyped_number_is_saved_once_it_is_put_right()
+        {
+            var (browser, index) = Open("/PAYROLL/Payroll/Index.aspx");
+            var refused = browser.Post(Follow(browser, index, "aNew"), "btnSave", ("ddl_BUSINESS_GROUP_ID", "1"), ("txt_PAYROLL_NAME", "Retry " + Tag),
+                ("ddl_PERIOD_TYPE", "Calendar Month"), ("txt_FIRST_PERIOD_END_DATE", "31-01-2026"), ("txt_NUMBER_OF_YEARS", "1.5"), ("txt_PAY_DATE_OFFSET", "2"),
+                ("txt_DIRECT_DEPOSIT_DATE_OFFSET", "0"), ("txt_CUT_OFF_DATE_OFFSET", "5"), ("txt_EFFECTIVE_START_DATE", "01-01-2026"));
+            Assert.Contains("Application Error", refused.Text);
+            Assert.Equal("31-01-2026", refused.Value("txt_FIRST_PERIOD_END_DATE"));
+            var saved = browser.Post(refused, "btnSave", ("txt_NUMBER_OF_YEARS", "1"));
+            Assert.Contains("successfully saved", saved.Text);
+            Assert.Equal(12, Regex.Matches(saved.Html, "<td>\\w+ 2026</td>").Count);
+        }
+    
+        [Fact]
         public void Consolidation_sets_are_kept_and_offered_to_payrolls()
         {
             var (browser, index) = Open("/PAYROLL/Consolidation Set/Index.aspx");
