@@ -140,6 +140,7 @@ namespace Portal.Tests
             index = browser.Post(saved, "btn_cancel");
             Assert.Contains("<td>14-12-2026</td><td>2500</td><td>" + remarks + "</td>", index.Html);
             var edit = browser.Post(index, RowLink(index, remarks, "lnk_edit"));
+            Assert.Contains("<option selected=\"selected\" value=\"1\">", edit.Html);   // the receiving's account
             Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_amount", "2600")).Text);
             Assert.Contains("<td>2600</td><td>" + remarks + "</td>", browser.Post(edit, "btn_cancel").Html);
         }
@@ -240,6 +241,10 @@ namespace Portal.Tests
             // balance: opening + contributions + profit - loan + received
             var report = browser.Post(index, "btn_run", ("txt_frm", "01-01-2003"), ("txt_dateto", "31-12-2003"));
             Assert.Contains("<td>" + code + "</td><td>Olivia Taylor</td><td>0</td><td>166</td><td>166</td><td>0</td><td>1000</td><td>100</td><td>-568</td>", report.Html);
+            // run again as it stands: the dates are still day-month-year
+            report = browser.Post(report, "btn_run");
+            Assert.Equal("01-01-2003", report.Value("txt_frm"));
+            Assert.DoesNotContain("Application Error", report.Text);
         }
 
         [Fact]
