@@ -275,7 +275,7 @@ namespace HRMS
                 spParam[5] = obj_db.dbParameter("@INVOICE_CURRENCY_CODE", ddl_inv_curr.SelectedValue, "String", "In");
                 spParam[6] = obj_db.dbParameter("@PAYMENT_CURRENCY_CODE", ddl_pay_curr.SelectedValue, "String", "In");
                 spParam[7] = obj_db.dbParameter("@PAYMENT_CROSS_RATE", DBNull.Value.ToString(), "Int32", "In");
-                spParam[8] = obj_db.dbParameter("@INVOICE_AMOUNT", txt_inv_amt.Text.Replace(",", "").Replace(".00", ""), "Int32", "In");
+                spParam[8] = obj_db.dbParameter("@INVOICE_AMOUNT", txt_inv_amt.Text.Replace(",", "").Replace(".00", ""), "Double", "In");
                 spParam[9] = obj_db.dbParameter("@VENDOR_SITE_ID", ddl_sup_site.SelectedValue, "Int32", "In");
                 spParam[10] = obj_db.dbParameter("@AMOUNT_PAID", DBNull.Value.ToString(), "Int32", "In");
                 spParam[11] = obj_db.dbParameter("@DISCOUNT_AMOUNT_TAKEN", DBNull.Value.ToString(), "Int32", "In");
