@@ -337,9 +337,9 @@ namespace HRMS
                 // parameter must stay at the index passed to ExecuteSP_GetReturnStringVal.
                 spParam = new SqlParameter[155];
                 // The amount box is shown as "#,##0.00" after txt_pay_amt_TextChanged runs. Commas
-                // and a trailing ".00" are stripped so the value can be sent as Int32. For
-                // example, "1,250.00" becomes "1250".
-                spParam[0] = obj_db.dbParameter("@AMOUNT", txt_pay_amt.Text.Replace(",", "").Replace(".00", ""), "Int32", "In");
+                // and a trailing ".00" are stripped before the value is sent as a number. For
+                // example, "1,250.00" becomes "1250" and "1,250.50" becomes "1250.50".
+                spParam[0] = obj_db.dbParameter("@AMOUNT", txt_pay_amt.Text.Replace(",", "").Replace(".00", ""), "Double", "In");
                 spParam[1] = obj_db.dbParameter("@BANK_ACCOUNT_ID", ddl_bank_acc.SelectedValue, "Int32", "In");
                 spParam[2] = obj_db.dbParameter("@BANK_ACCOUNT_NAME", "", "String", "In");
                 // The check date is always the server's current time. The loaded or entered
