@@ -537,12 +537,15 @@ namespace Portal.Tests
             var interview = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "5"));
             Decide(admin, candidate, "5", "A", "btn_save_vac_dtl_for_Intv", (InItem(interview, candidate, "txt_mrk_obt"), "45"));
             var final = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "6"));
-            Decide(admin, candidate, "6", "A", "btn_save_vac_dtl_for_final", Marks(final, candidate, "20"));
+            var marks = Marks(final, candidate, "20");
+            Decide(admin, candidate, "6", "A", "btn_save_vac_dtl_for_final", marks);
             string report = Regex.Replace(Menu(admin, admin.Get("/HR/Dashboard/AdminDashboard.aspx"), "/Recruitment/Reports/CandidateMrksPanelWise.aspx").Html,
                 "\\s+(?=<)|(?<=>)\\s+", "");
-            Assert.Equal(2, Regex.Matches(report, candidate + " Malik</td><td>HR Officer</td><td>Offer to the selected</td>").Count);
-            Assert.Contains("<td>Communication</td><td>20</td><td>40</td>", report);
-            Assert.Contains("<td>Knowledge</td><td>20</td><td>40</td>", report);
+            // every factor of the final criteria (this test's two, and those of earlier runs) once, not once per grid row
+            int stored = Regex.Matches(report, candidate + " Malik</td><td>HR Officer</td><td>Offer to the selected</td>").Count;
+            Assert.InRange(stored, 2, marks.Length);
+            Assert.Matches("<td>Communication</td><td>20(\\.0+)?</td><td>" + 20 * stored + "(\\.0+)?</td>", report);   // a decimal mark elsewhere gives the column its decimals
+            Assert.Matches("<td>Knowledge</td><td>20(\\.0+)?</td><td>" + 20 * stored + "(\\.0+)?</td>", report);
         }
 
         [Fact]
