@@ -132,7 +132,7 @@ namespace HRMS
         #region "Class Methods"
         /// <summary>
         /// Inserts the current field values inside a "DataSource" transaction and, on success, sets
-        /// Id to the new row's number.
+        /// Id to the new row's number. Returns null on success and a VError on failure.
         /// </summary>
         public object AddTraining()
         {
@@ -148,7 +148,7 @@ namespace HRMS
                 lsSql += ")\r\nVALUES(";
                 // Charges goes in unquoted as a number while the text and date fields pass through
                 // GetQuote; the field order must match the column list above.
-                lsSql = lsSql + clsFunctions.GetQuote(msTrainingType, false) + ",\r\n" + clsFunctions.GetQuote(mdtStartDate, false) + ",\r\n" + clsFunctions.GetQuote(msDuration, false) + "," + Conversions.ToString(mdCharges) + "," + clsFunctions.GetQuote(msRemarks, false);
+                lsSql = lsSql + clsFunctions.GetQuote(msTrainingType, false) + ",\r\n" + clsFunctions.GetQuote(mdtStartDate, false) + ",\r\n" + clsFunctions.GetQuote(msDuration, false) + "," + mdCharges.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + clsFunctions.GetQuote(msRemarks, false);
                 lsSql += ")\r\n";
                 // The new Id returned by AddData is stored back on this object and must fit in an
                 // int, otherwise the checked cast throws and the insert is rolled back.
@@ -163,6 +163,8 @@ namespace HRMS
                 bool lbTRue = true;
                 clsDataAccessFunctions.RollBackTrans(ref lbTRue, "DataSource");
                 clsFunctions.ErrorLog(DateAndTime.Today, "HRMS", "TrainingDetails", "AddTraining", exc.Message);
+                xReturn = new VError();
+                ((VError)xReturn).SetErrorMsg(ModVariables.ERROR_UNKNOWN, ModVariables.GetErrorMessage(ModVariables.ERROR_UNKNOWN));
                 ProjectData.ClearProjectError();
             }
             finally
@@ -186,7 +188,7 @@ namespace HRMS
                 lsSql = "UPDATE TrainingDetails SET ";
                 // Unlike the insert, Charges is quoted here, so the database receives it as text
                 // in the SET clause.
-                lsSql = lsSql + " TrainingType = " + clsFunctions.GetQuote(msTrainingType, false) + ",\r\n" + " StartDate = " + clsFunctions.GetQuote(mdtStartDate, false) + ",\r\n" + " Duration = " + clsFunctions.GetQuote(msDuration, false) + ",\r\n" + " Charges = " + clsFunctions.GetQuote(Conversions.ToString(mdCharges), false) + ",\r\n" + " Remarks = " + clsFunctions.GetQuote(msRemarks, false);
+                lsSql = lsSql + " TrainingType = " + clsFunctions.GetQuote(msTrainingType, false) + ",\r\n" + " StartDate = " + clsFunctions.GetQuote(mdtStartDate, false) + ",\r\n" + " Duration = " + clsFunctions.GetQuote(msDuration, false) + ",\r\n" + " Charges = " + clsFunctions.GetQuote(mdCharges.ToString(System.Globalization.CultureInfo.InvariantCulture), false) + ",\r\n" + " Remarks = " + clsFunctions.GetQuote(msRemarks, false);
                 // Only the row whose Id matches miId is changed; with an Id of 0 from a new,
                 // unsaved object, no row is normally updated.
                 lsSql = lsSql + " WHERE Id = " + Conversions.ToString(miId);
@@ -201,6 +203,8 @@ namespace HRMS
                 bool lbTRue = true;
                 clsDataAccessFunctions.RollBackTrans(ref lbTRue, "DataSource");
                 clsFunctions.ErrorLog(DateAndTime.Today, "HRMS", "TrainingDetails", "UpdateTraining", exc.Message);
+                xReturn = new VError();
+                ((VError)xReturn).SetErrorMsg(ModVariables.ERROR_UNKNOWN, ModVariables.GetErrorMessage(ModVariables.ERROR_UNKNOWN));
                 ProjectData.ClearProjectError();
             }
             finally
