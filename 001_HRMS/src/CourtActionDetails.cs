@@ -250,17 +250,17 @@ namespace HRMS
 
 		        string tempVar2 = "INSERT INTO C_ActionDetails(" + "CaseId,CourtId,AppDemand,OrderNo,OrderDate,AmtInInstallments,NoInstallments,InstallmentAmt,TotalPaid," + "ActionMode,ChequeNo,DateofCheque,BankName,Remarks,AppealToUpperCourt) VALUES (";
 
-		        // Numeric fields are concatenated unquoted, so their text depends on the current
+		        // Numeric fields are concatenated unquoted; the amounts are written in the invariant
 		        // culture's number format. Text and date fields go through GetQuote.
 		        tempVar2 += ((CaseId)) + ",";
 		        tempVar2 += ((CourtId)) + ",";
 		        tempVar2 += RALNETEC.DataAccess.clsFunctions.GetQuote(AppDemand, false) + ",";
 		        tempVar2 += RALNETEC.DataAccess.clsFunctions.GetQuote( OrderNo, false) + ",";
 		        tempVar2 += RALNETEC.DataAccess.clsFunctions.GetQuote( OrderDate, false) + ",";
-		        tempVar2 += ((AmtInInstallments)) + ",";
+		        tempVar2 += Convert.ToString(AmtInInstallments, System.Globalization.CultureInfo.InvariantCulture) + ",";
 		        tempVar2 += ((NoInstallments)) + ",";
-		        tempVar2 += ((InstallmentAmt)) + ",";
-		        tempVar2 += ((TotalPaid)) + ",";
+		        tempVar2 += Convert.ToString(InstallmentAmt, System.Globalization.CultureInfo.InvariantCulture) + ",";
+		        tempVar2 += Convert.ToString(TotalPaid, System.Globalization.CultureInfo.InvariantCulture) + ",";
 		        tempVar2 += ((Mode)) + ",";
 		        tempVar2 += RALNETEC.DataAccess.clsFunctions.GetQuote( ChequeNo, false) + ",";
 		        tempVar2 += RALNETEC.DataAccess.clsFunctions.GetQuote( DateofCheque, false) + ",";
@@ -472,7 +472,7 @@ namespace HRMS
                 // Every column is overwritten from the current property values, so all properties
                 // must be filled, for example from GetCourtActionDetailsByID, before calling this.
                 // Otherwise columns receive default values.
-                string tempVar2 = "UPDATE C_ActionDetails SET " + "CaseId = " + ((CaseId)) + ",  CourtId = " + ((CourtId)) + ",  AppDemand = " + RALNETEC.DataAccess.clsFunctions.GetQuote( AppDemand, false) + ",  OrderNo = " + RALNETEC.DataAccess.clsFunctions.GetQuote( OrderNo, false) + ",  OrderDate = " + RALNETEC.DataAccess.clsFunctions.GetQuote( OrderDate, false) + ",  AmtInInstallments = " + ((AmtInInstallments)) + ",  NoInstallments = " + ((NoInstallments)) + ",  InstallmentAmt = " + ((InstallmentAmt)) + ",  TotalPaid = " + ((TotalPaid)) + ",  " + "ActionMode = " + ((Mode)) + ",  ChequeNo = " + RALNETEC.DataAccess.clsFunctions.GetQuote( ChequeNo, false) + ",  DateofCheque = " + RALNETEC.DataAccess.clsFunctions.GetQuote( DateofCheque, false) + ",  BankName = " + RALNETEC.DataAccess.clsFunctions.GetQuote( BankName, false) + ",  Remarks = " + RALNETEC.DataAccess.clsFunctions.GetQuote( Remarks, false) + ",  AppealToUpperCourt = " + ((AppealToUpperCourt)) + "  WHERE " + "ActionId = " + ((ActionId)) + " ";
+                string tempVar2 = "UPDATE C_ActionDetails SET " + "CaseId = " + ((CaseId)) + ",  CourtId = " + ((CourtId)) + ",  AppDemand = " + RALNETEC.DataAccess.clsFunctions.GetQuote( AppDemand, false) + ",  OrderNo = " + RALNETEC.DataAccess.clsFunctions.GetQuote( OrderNo, false) + ",  OrderDate = " + RALNETEC.DataAccess.clsFunctions.GetQuote( OrderDate, false) + ",  AmtInInstallments = " + Convert.ToString(AmtInInstallments, System.Globalization.CultureInfo.InvariantCulture) + ",  NoInstallments = " + ((NoInstallments)) + ",  InstallmentAmt = " + Convert.ToString(InstallmentAmt, System.Globalization.CultureInfo.InvariantCulture) + ",  TotalPaid = " + Convert.ToString(TotalPaid, System.Globalization.CultureInfo.InvariantCulture) + ",  " + "ActionMode = " + ((Mode)) + ",  ChequeNo = " + RALNETEC.DataAccess.clsFunctions.GetQuote( ChequeNo, false) + ",  DateofCheque = " + RALNETEC.DataAccess.clsFunctions.GetQuote( DateofCheque, false) + ",  BankName = " + RALNETEC.DataAccess.clsFunctions.GetQuote( BankName, false) + ",  Remarks = " + RALNETEC.DataAccess.clsFunctions.GetQuote( Remarks, false) + ",  AppealToUpperCourt = " + ((AppealToUpperCourt)) + "  WHERE " + "ActionId = " + ((ActionId)) + " ";
 		        string sSQLStr = tempVar2;
 
                 RALNETEC.DataAccess.clsDataAccessFunctions.UpdateData(sSQLStr, "DataSource");
