@@ -246,11 +246,11 @@ namespace HRMS.View.Team
 			try
 			{
 				await Task.Delay(1000);
-				// An empty code falls back to the employee code captured when the page was
-				// created.
+				// An empty code falls back to the member shown in the member picker, else to the
+				// employee code captured when the page was created.
 				if (empCode == "")
 				{
-					empCode = _empCode;
+					empCode = (MemberPicker.SelectedItem as TmInfoList)?.EmpCode ?? _empCode;
 				}
 				// Picker indexes start at 0, so January at index 0 is sent as "1". The year is
 				// sent as the picker's text, for example "2024".
