@@ -425,11 +425,6 @@ namespace HRMS.View.Travel
                         if (file == null)
                             return;
 
-                        // A photo replaces any PDF already stored for this line. The clearing
-                        // happens before the size check, so an oversized photo still removes the
-                        // earlier PDF while the form keeps showing its name and icon.
-                        if (AttachedFile_A != null) { AttachedFile_A = null; }
-
                         // GetStream opens a new stream each time it is called. This one is used
                         // only for its Length and is not disposed here.
                         string fileSize = GetFileSize(file.GetStream().Length);
@@ -450,6 +445,9 @@ namespace HRMS.View.Travel
                                 EditImageName = "";
                                 EditImageExt = "";
                                 EditAttachedImage = new byte[0];
+                                // A photo that passed the size check replaces any PDF already
+                                // stored for this line; an oversized one leaves the PDF attached.
+                                if (AttachedFile_A != null) { AttachedFile_A = null; }
                                 // Both the PDF fields and these image fields exist for each line.
                                 // The PDF handler does not clear this image field, so after a
                                 // photo and then a PDF, both may be set for the same line.
@@ -493,8 +491,6 @@ namespace HRMS.View.Travel
                         if (fileB == null)
                             return;
 
-                        if (AttachedFile_B != null) { AttachedFile_B = null; }
-
                         string fileSize = GetFileSize(fileB.GetStream().Length);
                         if (fileSize.Contains("GB"))
                         {
@@ -511,6 +507,7 @@ namespace HRMS.View.Travel
                                 EditImageName = "";
                                 EditImageExt = "";
                                 EditAttachedImage = new byte[0];
+                                if (AttachedFile_B != null) { AttachedFile_B = null; }
                                 AttachedImage_B = fileB;
                                 ImgAttachment_B_Name.IsVisible = true;
                                 ImgAttachment_B_Name.Text = Path.GetFileName(fileB.Path);
@@ -549,8 +546,6 @@ namespace HRMS.View.Travel
                         if (fileC == null)
                             return;
 
-                        if (AttachedFile_C != null) { AttachedFile_C = null; }
-
                         string fileSize = GetFileSize(fileC.GetStream().Length);
                         if (fileSize.Contains("GB"))
                         {
@@ -567,6 +562,7 @@ namespace HRMS.View.Travel
                                 EditImageName = "";
                                 EditImageExt = "";
                                 EditAttachedImage = new byte[0];
+                                if (AttachedFile_C != null) { AttachedFile_C = null; }
                                 AttachedImage_C = fileC;
                                 ImgAttachment_C_Name.IsVisible = true;
                                 ImgAttachment_C_Name.Text = Path.GetFileName(fileC.Path);
@@ -607,8 +603,6 @@ namespace HRMS.View.Travel
                         if (fileD == null)
                             return;
 
-                        if (AttachedFile_D != null) { AttachedFile_D = null; }
-
                         string fileSize = GetFileSize(fileD.GetStream().Length);
                         if (fileSize.Contains("GB"))
                         {
@@ -625,6 +619,7 @@ namespace HRMS.View.Travel
                                 EditImageName = "";
                                 EditImageExt = "";
                                 EditAttachedImage = new byte[0];
+                                if (AttachedFile_D != null) { AttachedFile_D = null; }
                                 AttachedImage_D = fileD;
                                 ImgAttachment_D_Name.IsVisible = true;
                                 ImgAttachment_D_Name.Text = Path.GetFileName(fileD.Path);
@@ -662,8 +657,6 @@ namespace HRMS.View.Travel
                         if (fileE == null)
                             return;
 
-                        if (AttachedFile_E != null) { AttachedFile_E = null; }
-
                         string fileSize = GetFileSize(fileE.GetStream().Length);
                         if (fileSize.Contains("GB"))
                         {
@@ -680,6 +673,7 @@ namespace HRMS.View.Travel
                                 EditImageName = "";
                                 EditImageExt = "";
                                 EditAttachedImage = new byte[0];
+                                if (AttachedFile_E != null) { AttachedFile_E = null; }
                                 AttachedImage_E = fileE;
                                 ImgAttachment_E_Name.IsVisible = true;
                                 ImgAttachment_E_Name.Text = Path.GetFileName(fileE.Path);
@@ -717,8 +711,6 @@ namespace HRMS.View.Travel
                         if (fileF == null)
                             return;
 
-                        if (AttachedFile_F != null) { AttachedFile_F = null; }
-
                         string fileSize = GetFileSize(fileF.GetStream().Length);
                         if (fileSize.Contains("GB"))
                         {
@@ -735,6 +727,7 @@ namespace HRMS.View.Travel
                                 EditImageName = "";
                                 EditImageExt = "";
                                 EditAttachedImage = new byte[0];
+                                if (AttachedFile_F != null) { AttachedFile_F = null; }
                                 AttachedImage_F = fileF;
                                 ImgAttachment_F_Name.IsVisible = true;
                                 ImgAttachment_F_Name.Text = Path.GetFileName(fileF.Path);
