@@ -313,7 +313,6 @@ namespace HRMS.View.Travel
                         // A null file means the user cancelled the camera. The return leaves any
                         // existing attachment unchanged.
                         if (file == null) { return; }
-                        if (AttachedFile_A != null) { AttachedFile_A = null; }
                         // The size is taken from the stream length and judged by the unit text
                         // GetFileSize returns.
                         var strImageSize = GetFileSize(file.GetStream().Length);
@@ -336,8 +335,9 @@ namespace HRMS.View.Travel
                         // This clears the image loaded from an existing claim, so the new photo
                         // replaces it rather than being kept alongside it.
                         EditImageName = ""; EditImageExt = ""; EditAttachedImage = new byte[0];
-                        // The accepted photo is kept as the section's attachment, and its file
-                        // name is shown in place of the placeholder.
+                        // The accepted photo is kept as the section's attachment in place of any
+                        // PDF, and its file name is shown in place of the placeholder.
+                        if (AttachedFile_A != null) { AttachedFile_A = null; }
                         AttachedImage_A = file; ImgAttachment_A_Name.IsVisible = true; ImgAttachment_A_Name.Text = System.IO.Path.GetFileName(file.Path);
                         ImgAttachment_A_PlaceHolder.IsVisible = false;
                         ImgAttachment_A.IsVisible = true;
@@ -367,7 +367,6 @@ namespace HRMS.View.Travel
                         { PhotoSize = PhotoSize.Full, Directory = "SilverHRMS", Name = "Expense.jpg", CompressionQuality = 100 });
                         ImgIndi_B.IsRunning = true; ImgIndi_B.IsVisible = true;
                         if (file == null) { return; }
-                        if (AttachedFile_B != null) { AttachedFile_B = null; }
                         var strImageSize = GetFileSize(file.GetStream().Length);
                         if (strImageSize.Contains("GB"))
                         {
@@ -383,6 +382,7 @@ namespace HRMS.View.Travel
                             }
                         }
                         EditImageName = ""; EditImageExt = ""; EditAttachedImage = new byte[0];
+                        if (AttachedFile_B != null) { AttachedFile_B = null; }
                         AttachedImage_B = file; ImgAttachment_B_Name.IsVisible = true; ImgAttachment_B_Name.Text = System.IO.Path.GetFileName(file.Path);
                         ImgAttachment_B_PlaceHolder.IsVisible = false;
                         ImgAttachment_B.IsVisible = true;
@@ -406,7 +406,6 @@ namespace HRMS.View.Travel
                         { PhotoSize = PhotoSize.Full, Directory = "SilverHRMS", Name = "Expense.jpg", CompressionQuality = 100 });
                         ImgIndi_C.IsRunning = true; ImgIndi_C.IsVisible = true;
                         if (file == null) { return; }
-                        if (AttachedFile_C != null) { AttachedFile_C = null; }
                         var strImageSize = GetFileSize(file.GetStream().Length);
                         if (strImageSize.Contains("GB"))
                         {
@@ -422,6 +421,7 @@ namespace HRMS.View.Travel
                             }
                         }
                         EditImageName = ""; EditImageExt = ""; EditAttachedImage = new byte[0];
+                        if (AttachedFile_C != null) { AttachedFile_C = null; }
                         AttachedImage_C = file; ImgAttachment_C_Name.IsVisible = true; ImgAttachment_C_Name.Text = System.IO.Path.GetFileName(file.Path);
                         ImgAttachment_C_PlaceHolder.IsVisible = false;
                         ImgAttachment_C.IsVisible = true;
@@ -445,7 +445,6 @@ namespace HRMS.View.Travel
                         { PhotoSize = PhotoSize.Full, Directory = "SilverHRMS", Name = "Expense.jpg", CompressionQuality = 100 });
                         ImgIndi_D.IsRunning = true; ImgIndi_D.IsVisible = true;
                         if (file == null) { return; }
-                        if (AttachedFile_D != null) { AttachedFile_D = null; }
                         var strImageSize = GetFileSize(file.GetStream().Length);
                         if (strImageSize.Contains("GB"))
                         {
@@ -461,6 +460,7 @@ namespace HRMS.View.Travel
                             }
                         }
                         EditImageName = ""; EditImageExt = ""; EditAttachedImage = new byte[0];
+                        if (AttachedFile_D != null) { AttachedFile_D = null; }
                         AttachedImage_D = file; ImgAttachment_D_Name.IsVisible = true; ImgAttachment_D_Name.Text = System.IO.Path.GetFileName(file.Path);
                         ImgAttachment_D_PlaceHolder.IsVisible = false;
                         ImgAttachment_D.IsVisible = true;
@@ -484,7 +484,6 @@ namespace HRMS.View.Travel
                         { PhotoSize = PhotoSize.Full, Directory = "SilverHRMS", Name = "Expense.jpg", CompressionQuality = 100 });
                         ImgIndi_E.IsRunning = true; ImgIndi_E.IsVisible = true;
                         if (file == null) { return; }
-                        if (AttachedFile_E != null) { AttachedFile_E = null; }
                         var strImageSize = GetFileSize(file.GetStream().Length);
                         if (strImageSize.Contains("GB"))
                         {
@@ -500,6 +499,7 @@ namespace HRMS.View.Travel
                             }
                         }
                         EditImageName = ""; EditImageExt = ""; EditAttachedImage = new byte[0];
+                        if (AttachedFile_E != null) { AttachedFile_E = null; }
                         AttachedImage_E = file; ImgAttachment_E_Name.IsVisible = true; ImgAttachment_E_Name.Text = System.IO.Path.GetFileName(file.Path);
                         ImgAttachment_E_PlaceHolder.IsVisible = false;
                         ImgAttachment_E.IsVisible = true;
@@ -523,7 +523,6 @@ namespace HRMS.View.Travel
                         { PhotoSize = PhotoSize.Full, Directory = "SilverHRMS", Name = "Expense.jpg", CompressionQuality = 100 });
                         ImgIndi_F.IsRunning = true; ImgIndi_F.IsVisible = true;
                         if (file == null) { return; }
-                        if (AttachedFile_F != null) { AttachedFile_F = null; }
                         var strImageSize = GetFileSize(file.GetStream().Length);
                         if (strImageSize.Contains("GB"))
                         {
@@ -539,6 +538,7 @@ namespace HRMS.View.Travel
                             }
                         }
                         EditImageName = ""; EditImageExt = ""; EditAttachedImage = new byte[0];
+                        if (AttachedFile_F != null) { AttachedFile_F = null; }
                         AttachedImage_F = file; ImgAttachment_F_Name.IsVisible = true; ImgAttachment_F_Name.Text = System.IO.Path.GetFileName(file.Path);
                         ImgAttachment_F_PlaceHolder.IsVisible = false;
                         ImgAttachment_F.IsVisible = true;
