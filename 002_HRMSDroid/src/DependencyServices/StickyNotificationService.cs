@@ -86,12 +86,12 @@ namespace HRMS.Droid.DependencyServices
                 objStorageRepository.CreateStorageTable();
                 EmpCodeLocal = GetEmpFrom_LocalDB();
                 EmpDeviceId = GetDeviceFrom_LocalDB();
-                // The site values are reset on every call. Distance and the inside/outside test
-                // below read these reset values.
-                siteid = "";
-                site_lat = 0.0;
-                site_long = 0.0;
-                siterad = "0";
+                // The site values are read again on every call from the site chosen in the app
+                // (SiteMaster). Distance and the inside/outside test below read these values.
+                siteid = App.SiteID;
+                site_lat = App.User_lat;
+                site_long = App.User_long;
+                siterad = App.SiteRadius;
 
 
                 // With GPS off, position stays null. Stored records can still be uploaded, but no
@@ -178,8 +178,8 @@ namespace HRMS.Droid.DependencyServices
                         };
 
                         Post_checkiodata objGPSTrack = objTrack;
-                        // The result is in kilometres, so siterad must be in kilometres for the
-                        // comparison below to hold.
+                        // The result is in metres, as is the site's radius (siterad) that it is
+                        // compared with below.
                         double dis = Distance(objGPSTrack.Latitude, objGPSTrack.Longitude);
 
                         // Up to 10 addresses are requested, but only the first one is used.
@@ -354,8 +354,8 @@ namespace HRMS.Droid.DependencyServices
         }
 
         /// <summary>
-        /// Haversine great-circle distance in kilometres from site_lat/site_long. For example, one
-        /// degree of latitude is about 6371 × π/180 ≈ 111.2 km.
+        /// Haversine great-circle distance in metres from site_lat/site_long. For example, one
+        /// degree of latitude is about 6371 × π/180 ≈ 111.2 km, returned as about 111200.
         /// </summary>
         public double Distance(double Latitude1, double Longitude1)
         {
@@ -372,7 +372,7 @@ namespace HRMS.Droid.DependencyServices
                 // above 1.
                 var c = 2 * Math.Asin(Math.Min(1, Math.Sqrt(a)));
                 var d = R * c; // Distance in km
-                return d;
+                return d * 1000; // Distance in m
             }
             catch (Exception ex)
             {
