@@ -253,6 +253,18 @@ namespace Mobile.Tests
         }
 
         [Fact]
+        public void TheTeamMembersPageStarredIsShownStarredWhenOpenedAgain()
+        {
+            LogIn("silver", "mgr1");
+            var starred = Open<HRMS.View.Team.Members>("Team Members");
+            Assert.Contains("Members added to favorite", Alert(() => MobileHostRunner.Tap("favourite_normal.png")));
+            Open<HRMS.View.Team.MonthlyAttendance>("Team Monthly Attendance");
+            var again = Open<HRMS.View.Team.Members>("Team Members");
+            Assert.NotSame(starred, again);
+            Assert.Equal("favourite_hover.png", MobileHostRunner.Invoke(() => (again.ToolbarItems.Single().IconImageSource as FileImageSource)?.File));
+        }
+
+        [Fact]
         public void TheTeamCalendarColoursAMembersLeaveDaysAndNotAsOnDuty()
         {
             LogIn("silver", "mgr1");
@@ -286,6 +298,20 @@ namespace Mobile.Tests
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Attendance.AttendanceDetails);
             Assert.Equal("Full Day Present", Text("lblRemark"));
             Assert.Equal("09:40", Text("lblInTime"));
+        }
+
+        [Fact]
+        public void AMembersMonthPickedAgainIsStillTheMembers()
+        {
+            LogIn("silver", "mgr1");
+            Open<HRMS.View.Team.MonthlyAttendance>("Team Monthly Attendance");
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("MemberPicker").Items.Contains("Rahul Nair") && !MobileHostRunner.Find<ActivityIndicator>("actIndicator2").IsRunning);
+            MobileHostRunner.Pick("MemberPicker", "Rahul Nair");
+            MobileHostRunner.Pick("YearPicker", "2026");
+            MobileHostRunner.Pick("MonthPicker", "November");
+            AppDriver.Wait(() => Listed("ListAttendanceTable", "30/11/2026"));
+            MobileHostRunner.Pick("MonthPicker", "December");   // fetched by the month picker, not the member picker
+            AppDriver.Wait(() => Listed("ListAttendanceTable", "07/12/2026 | Full Day Present | In Time | Out Time | Working Hours | 09:40 | 17:30 | 07:50"));
         }
 
         [Fact]
