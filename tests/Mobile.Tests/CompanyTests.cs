@@ -290,6 +290,48 @@ namespace Mobile.Tests
             Assert.Equal(File.ReadAllBytes(bill), new System.Net.Http.HttpClient().GetByteArrayAsync(link).Result);
         }
 
+        // The phone's file picker, offering one PDF (the host has none).
+        class PdfPicker : HRMS.Interface.IFilePicker
+        {
+            public byte[] Pdf;
+            public System.Threading.Tasks.Task<HRMS.Interface.FileData> PickFile() =>
+                System.Threading.Tasks.Task.FromResult(new HRMS.Interface.FileData { FileName = "ticket.pdf", DataArray = Pdf });
+        }
+
+        [Fact]
+        public void APhotoRefusedForItsSizeLeavesThePdfAttached()
+        {
+            OpenClaim("emp1", "emp1pass");
+            MobileHostRunner.Pick("PckrTravelMode_A", "Air");
+            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("pckrTravelClass_A").Items.Contains("Economy"));
+            MobileHostRunner.Pick("pckrTravelClass_A", "Economy");
+            MobileHostRunner.Pick("DpckrTravelDate_A", Date(3));
+            AppDriver.Type("TxtAmount_A", "3800");
+            AppDriver.Type("EditorDetails_A", "Train to Pune");
+            var pdf = System.Text.Encoding.ASCII.GetBytes("%PDF-1.4 ticket");
+            DependencyService.RegisterSingleton<HRMS.Interface.IFilePicker>(new PdfPicker { Pdf = pdf });
+            MobileHostRunner.SheetChoice = "PDF";
+            AppDriver.Click("BtnBrowse_A");
+            AppDriver.Wait(() => MobileHostRunner.Find<Label>("ImgAttachment_A_Name").Text == "ticket.pdf");
+            var photo = Path.Combine(Path.GetTempPath(), "hrms-mobile-tests", Guid.NewGuid().ToString("N") + ".jpg");
+            File.WriteAllBytes(photo, new byte[6 * 1024 * 1024]);   // over the 5 MB limit
+            Plugin.Media.MediaImplementation.PhotoLibraryFile = photo;
+            MobileHostRunner.SheetChoice = "Gallery";
+            int alerts = MobileHostRunner.Alerts.Count;   // the action sheet's, then the refusal's
+            try
+            {
+                AppDriver.Click("BtnBrowse_A");
+                AppDriver.Wait(() => MobileHostRunner.Alerts.Skip(alerts).Any(a => a.Contains("Image size must be")));
+            }
+            finally { Plugin.Media.MediaImplementation.PhotoLibraryFile = null; }
+            Assert.Contains("Travel Mode Expense of 3800.00 is saved", Save("btnSubmit_A"));
+
+            var lines = (System.Collections.IList)MobileHostRunner.Invoke(() => MobileHostRunner.ShownPage.GetType()
+                .GetField("TravelExpensetemp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(MobileHostRunner.ShownPage));
+            var link = ((HRMS.ServiceClasses.ServiceClasses.SbTravelExpenseList)lines[0]).PdfAttachMent;
+            Assert.Equal(pdf, new System.Net.Http.HttpClient().GetByteArrayAsync(link).Result);
+        }
+
         [Fact]
         public void TheSummaryAddsUpAClaimAndOwnVehicleIsEligibleByDistance()
         {
