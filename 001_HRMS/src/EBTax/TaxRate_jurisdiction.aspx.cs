@@ -402,8 +402,8 @@ namespace HRMS.EBTax
             spParam[6] = obj_db.dbParameter("@TAX_STATUS_CODE", txt_taxstatuscode.Text, "String", "In");
             spParam[7] = obj_db.dbParameter("@SCHEDULE_BASED_RATE_FLAG", "", "String", "In");
             spParam[8] = obj_db.dbParameter("@RATE_TYPE_CODE", ddl_Ratetype.SelectedValue.ToString(), "String", "In");
-            spParam[9] = obj_db.dbParameter("@PERCENTAGE_RATE", PERCENTAGE_RATE == "" ? Convert.DBNull.ToString() : PERCENTAGE_RATE, "Int32", "In");
-            spParam[10] = obj_db.dbParameter("@QUANTITY_RATE", QUANTITY_RATE == "" ? Convert.DBNull.ToString() : QUANTITY_RATE, "Int32", "In");
+            spParam[9] = obj_db.dbParameter("@PERCENTAGE_RATE", PERCENTAGE_RATE == "" ? Convert.DBNull.ToString() : PERCENTAGE_RATE, "Double", "In");
+            spParam[10] = obj_db.dbParameter("@QUANTITY_RATE", QUANTITY_RATE == "" ? Convert.DBNull.ToString() : QUANTITY_RATE, "Double", "In");
             spParam[11] = obj_db.dbParameter("@UOM_CODE", UOM_CODE == "0" ? Convert.DBNull.ToString() : UOM_CODE, "String", "In");
             spParam[12] = obj_db.dbParameter("@TAX_JURISDICTION_CODE", txt_jurisdictioncode.Text, "String", "In");
             spParam[13] = obj_db.dbParameter("@RECOVERY_TYPE_CODE", "", "String", "In");
