@@ -171,7 +171,7 @@ namespace HRMS.EBTax
             spParam[6] = obj_db.dbParameter("@TAX_STATUS_CODE", "", "String", "In");
             spParam[7] = obj_db.dbParameter("@SCHEDULE_BASED_RATE_FLAG", "", "String", "In");
             spParam[8] = obj_db.dbParameter("@RATE_TYPE_CODE", ddl_Ratetype.SelectedValue, "String", "In");
-            spParam[9] = obj_db.dbParameter("@PERCENTAGE_RATE", PERCENTAGE_RATE == ""?System.Convert.DBNull.ToString(): PERCENTAGE_RATE, "Int32", "In");
+            spParam[9] = obj_db.dbParameter("@PERCENTAGE_RATE", PERCENTAGE_RATE == ""?System.Convert.DBNull.ToString(): PERCENTAGE_RATE, "Double", "In");
             spParam[10] = obj_db.dbParameter("@QUANTITY_RATE", System.Convert.DBNull.ToString(), "Int32", "In");
             spParam[11] = obj_db.dbParameter("@UOM_CODE", System.Convert.DBNull.ToString(), "String", "In");
             spParam[12] = obj_db.dbParameter("@TAX_JURISDICTION_CODE", "", "String", "In");
