@@ -499,6 +499,21 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Tax_recovery_percentage_with_decimals()
+        {
+            var browser = Admin(out _);
+            NewTax(browser, "RD" + Tag);
+            var form = browser.Post(browser.Get("/EBTax/Tax_RecoveryRateIndex.aspx"), "btn_addnew");
+            var (tax, regime) = PickTax(browser, form, "btn_lov_tax", "RD" + Tag);
+            browser.Post(form, "btn_save", ("hid_tax_regime_code", regime), ("txt_regimecode", "RXRD" + Tag), ("hid_configowner", "1"),
+                ("txt_Configowner", "Main Legal Entity"), ("hid_tax", tax), ("txt_tax", "RD" + Tag), ("txt_taxRatecode", "D" + Tag));
+            var list = browser.Get("/EBTax/Tax_RecoveryRateIndex.aspx");
+            var edit = browser.Post(browser.Post(list, RowLink(list, "D" + Tag, "lnk_edit")), "lnk_add_0", ("txt_perrecovery_0", "12.5"), ("txt_efffrom_0", "01-07-2025"));
+            Assert.Contains("successfully updated", edit.Text);
+            Assert.Equal("12.5", edit.Value("txt_perrecovery_0"));
+        }
+
+        [Fact]
         public void Jurisdiction_with_a_rate_and_accounts()
         {
             var browser = Admin(out var home);
@@ -524,6 +539,27 @@ namespace Portal.Tests
             var list = browser.Get("/EBTax/JurdIndex.aspx");
             Assert.Matches("J" + Tag + "\\s+Province " + Tag + "\\s+Sales tax RXJX" + Tag + "\\s+Tax JX" + Tag, list.Text);
             Assert.Matches("JR" + Tag + "\\s+Reduced " + Tag + "\\s+13\\s+01-07-2025", browser.Post(list, RowLink(list, "J" + Tag, "lnk_edit")).Text);
+        }
+
+        [Fact]
+        public void Jurisdiction_rate_with_decimals()
+        {
+            var browser = Admin(out _);
+            NewTax(browser, "JD" + Tag);
+            var form = browser.Post(browser.Get("/EBTax/JurdIndex.aspx"), "btn_addnew");
+            var (tax, regime) = PickTax(browser, form, "btn_lov_tax", "JD" + Tag, "btn_lov_taxregime");
+            var jurd = browser.Post(form, "btn_save", ("txt_taxjurdcode", "JD" + Tag), ("txt_taxjurdname", "District " + Tag), ("hid_taxregime", regime),
+                ("hid_taxregime_code", "RXJD" + Tag), ("txt_taxregime", "Sales tax RXJD" + Tag), ("hid_tax", tax), ("hid_tax_code", "JD" + Tag),
+                ("txt_tax", "Tax JD" + Tag), ("txt_precedencelevel", "1"), ("txt_effectivefrom", "01-07-2025"));
+            var status = browser.Post(browser.Get("/EBTax/TaxStatus_Index.aspx"), "btn_addnew");
+            browser.Post(status, "btn_save", ("hid_tax_regimeid", regime), ("hid_tax_regime_code", "RXJD" + Tag), ("hid_content_owner_id", "1"),
+                ("hid_tax", tax), ("hid_tax_Title", "JD" + Tag), ("txt_taxstatus", "DS" + Tag), ("txt_Name", "Reduced " + Tag), ("txt_Efrom", "01-07-2025"));
+            var rates = browser.Post(jurd, "btn_create");
+            string st = Regex.Match(Lov(browser, rates, "btn_lov_taxstatuscode"), "<td>(\\d+)</td><td>DS" + Tag + "</td>").Groups[1].Value;
+            rates = browser.Post(browser.Post(rates, "ddl_Ratetype", ("ddl_Ratetype", "1")), "lnk_add_0", ("hid_taxstatuscode", st), ("txt_taxstatuscode", "DS" + Tag),
+                ("txt_taxratecode", "DR" + Tag), ("hid_configowner", "1"), ("txt_configowner", "Main Legal Entity"), ("txt_pertgerate_0", "12.5"), ("txt_efffrom_0", "01-07-2025"));
+            Assert.Contains("successfully saved", rates.Text);
+            Assert.Equal("12.5", rates.Value("txt_pertgerate_0"));
         }
     }
 }
