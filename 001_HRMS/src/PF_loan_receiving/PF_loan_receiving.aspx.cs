@@ -74,7 +74,7 @@ namespace HRMS.PF_loan_receiving
             ds = new DataSet();
             int account_id;
             int.TryParse(ddl_emp_id.SelectedValue, out account_id);
-            ds = db_obj.Local_GetDataSet("select isnull((LOAN_OPENING+AMOUNT),0)- (select SUM(amount) from PF_LOAN_RECEIVING where request_id="+account_id+") as balance from PF_ACCOUNT_OPENING as o inner join PF_LOAN_REQUEST as r on r.ACCOUNT_ID=o.ACCOUNT_ID");
+            ds = db_obj.Local_GetDataSet("select isnull(LOAN_OPENING,0)+AMOUNT- isnull((select SUM(amount) from PF_LOAN_RECEIVING where request_id=r.REQUEST_ID),0) as balance from PF_ACCOUNT_OPENING as o inner join PF_LOAN_REQUEST as r on r.ACCOUNT_ID=o.ACCOUNT_ID where o.ACCOUNT_ID="+account_id);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 txt_loan_am.Text = ds.Tables[0].Rows[0]["balance"].ToString();
