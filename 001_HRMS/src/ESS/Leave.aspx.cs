@@ -139,6 +139,7 @@ public partial class Leave : System.Web.UI.Page
         {
             diverrmessage.Visible = true;
             lbl_err_msg.Text = ex.Message;
+            throw;
         }
     }
 
@@ -267,6 +268,8 @@ public partial class Leave : System.Web.UI.Page
         {
             diverrmessage.Visible = true;
             lbl_err_msg.Text = ex.Message;
+            txtstartdate.Text = Global.YMDtoDMY(txtstartdate.Text);
+            txtenddate.Text = Global.YMDtoDMY(txtenddate.Text);
         }
     }
     protected void ddl_absence_type_SelectedIndexChanged(object sender, EventArgs e)
