@@ -146,6 +146,21 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Loan_receiving_shows_the_chosen_accounts_loan_balance()
+        {
+            var (browser, index) = Open("/PF_account_opening_Index.aspx");
+            var account = browser.Post(browser.Post(index, "btn_addnew"), "btn_save", ("ddl_employee", "4"), ("txt_account_code", "PF-T44-" + Run),
+                ("txt_emp_cont", "500"), ("txt_employeer_cont", "500"), ("txt_loan_opn", "1000"), ("txt_strt_date", "01-01-2000"));
+            string id = account.Value("txt_account_id");
+            browser.Post(browser.Get("/PF_Loan_Request/PF_loan_request.aspx"), "btn_save", ("ddl_emp_id", id), ("txt_amount", "20000"), ("txt_reason", "T44 " + Run));
+            // the loan balance of the account chosen: its loan opening and approved loan, less what was received on it
+            var saved = browser.Post(browser.Get("/PF_loan_receiving/PF_loan_receiving.aspx"), "btn_save", ("ddl_emp_id", id),
+                ("txt_amount", "2500"), ("txt_recv_date", "14-12-2026"));
+            Assert.Equal("21000", saved.Value("txt_loan_am"));
+            Assert.Equal("18500", browser.Post(browser.Get("/PF_loan_receiving/PF_loan_receiving.aspx"), "ddl_emp_id", ("ddl_emp_id", id)).Value("txt_loan_am"));
+        }
+
+        [Fact]
         public void Investment_company_is_saved_edited_and_listed()
         {
             var (browser, index) = Open("/InvCompanyIndex.aspx");
