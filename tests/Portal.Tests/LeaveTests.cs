@@ -188,6 +188,18 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Leave_the_database_refuses_is_not_sent_for_approval()
+        {
+            var employee = new Browser();
+            employee.Login(Users.Employee, Users.EmployeePassword);
+            // a mistyped year: storing the request fails, the page says so, starts no approval and keeps the dates
+            var refused = Apply(employee, "Typo " + Tag, out string from, new DateTime(1026, 12, 14));
+            Assert.Contains("Data Base Error", refused.Text);
+            Assert.DoesNotContain("sent for approval", refused.Text);
+            Assert.Equal(from, refused.Value("txtstartdate"));
+        }
+
+        [Fact]
         public void Request_saved_for_later_is_applied_from_my_requests()
         {
             var employee = new Browser();
