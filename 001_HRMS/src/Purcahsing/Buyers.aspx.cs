@@ -168,10 +168,10 @@ namespace HRMS.Purcahsing
             spParams = new SqlParameter[34];
             spParams[0] = obj_db.dbParameter("@agent_id", hid_AgentID.Value, "Int32", "In");
             spParams[1] = obj_db.dbParameter("@last_update_date", DateTime.Now.ToString(), "DateTime", "In");
-            spParams[2] = obj_db.dbParameter("@last_updated_by", Session["s_id"].ToString(), "Int32", "In");
-            spParams[3] = obj_db.dbParameter("@last_update_login", Session["u_id"].ToString(), "Int32", "In");
+            spParams[2] = obj_db.dbParameter("@last_updated_by", Session["u_id"].ToString(), "Int32", "In");
+            spParams[3] = obj_db.dbParameter("@last_update_login", Session["s_id"].ToString(), "Int32", "In");
             spParams[4] = obj_db.dbParameter("@creation_date", DateTime.Now.ToString(), "DateTime", "In");
-            spParams[5] = obj_db.dbParameter("@created_by", Session["s_id"].ToString(), "Int32", "In");
+            spParams[5] = obj_db.dbParameter("@created_by", Session["u_id"].ToString(), "Int32", "In");
             spParams[6] = obj_db.dbParameter("@location_id", hidSuppID.Value, "Int32", "In");
             spParams[7] = obj_db.dbParameter("@category_id", hid_CatID.Value, "Int32", "In");
             spParams[8] = obj_db.dbParameter("@authorization_limit", Convert.DBNull.ToString(), "Int32", "In");
