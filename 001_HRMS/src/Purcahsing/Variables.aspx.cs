@@ -112,11 +112,11 @@ namespace HRMS.Purcahsing
             // When the "--- Select ---" item is chosen this is an empty string sent as Int32.
             spParam[9] = obj_db.dbParameter("@value_set_id", ddl_value_set.SelectedValue, "Int32", "In");
             spParam[10] = obj_db.dbParameter("@variable_default_value","", "String", "In");
-            spParam[11] = obj_db.dbParameter("@created_by", Session["s_id"].ToString(),  "Int32", "In");
+            spParam[11] = obj_db.dbParameter("@created_by", Session["u_id"].ToString(),  "Int32", "In");
             spParam[12] = obj_db.dbParameter("@creation_date", DateTime.Now.ToString(), "DateTime", "In");
             spParam[13] = obj_db.dbParameter("@last_update_date", DateTime.Now.ToString(), "DateTime", "In");
-            spParam[14] = obj_db.dbParameter("@last_updated_by", Session["s_id"].ToString(), "Int32", "In");
-            spParam[15] = obj_db.dbParameter("@last_update_login", Session["u_id"].ToString(), "Int32", "In");
+            spParam[14] = obj_db.dbParameter("@last_updated_by", Session["u_id"].ToString(), "Int32", "In");
+            spParam[15] = obj_db.dbParameter("@last_update_login", Session["s_id"].ToString(), "Int32", "In");
             spParam[16] = obj_db.dbParameter("@attribute_category","", "String", "In");
             spParam[17] = obj_db.dbParameter("@attribute1", "", "String", "In");
             spParam[18] = obj_db.dbParameter("@attribute2","", "String", "In");
