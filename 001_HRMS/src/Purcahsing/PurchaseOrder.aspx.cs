@@ -1070,12 +1070,12 @@ namespace HRMS.Purcahsing
             spParam = new System.Data.SqlClient.SqlParameter[162];
 
             spParam[0] = obj_db.dbParameter("@po_line_id", LineID, "Int32", "In");
-            spParam[1] = obj_db.dbParameter("@last_updated_by", Session["s_id"].ToString(), "Int32", "In");
+            spParam[1] = obj_db.dbParameter("@last_updated_by", Session["u_id"].ToString(), "Int32", "In");
             spParam[2] = obj_db.dbParameter("@po_header_id", hid_po_header_id.Value, "Int32", "In");
             spParam[3] = obj_db.dbParameter("@line_type_id", line_type_id, "Int32", "In");
             spParam[4] = obj_db.dbParameter("@line_num", line_num, "Int32", "In");
-            spParam[5] = obj_db.dbParameter("@last_update_login", Session["u_id"].ToString(), "Int32", "In");
-            spParam[6] = obj_db.dbParameter("@created_by", Session["s_id"].ToString(), "Int32", "In");
+            spParam[5] = obj_db.dbParameter("@last_update_login", Session["s_id"].ToString(), "Int32", "In");
+            spParam[6] = obj_db.dbParameter("@created_by", Session["u_id"].ToString(), "Int32", "In");
             spParam[7] = obj_db.dbParameter("@item_id", ItemID, "Int32", "In");
             spParam[8] = obj_db.dbParameter("@item_revision", item_revision, "String", "In");
 
