@@ -46,7 +46,7 @@ namespace HRMS.Recruitment.Reports
         this.ds = new DataSet();
         this.obj_db = new Database();
         this.spParams = new SqlParameter[1];
-        this.spParams[0] = this.obj_db.dbParameter("@USERID", "1", "String", "In");
+        this.spParams[0] = this.obj_db.dbParameter("@USERID", Convert.ToString(this.Session["u_id"]), "String", "In");
         this.ds = this.obj_db.Local_GetDataSetSP("SP_GET_CANDIDATE_MARKS_USERW_WISE", this.spParams);
         if (this.ds.Tables[0].Rows.Count <= 0)
           return;
