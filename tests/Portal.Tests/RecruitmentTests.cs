@@ -582,6 +582,9 @@ namespace Portal.Tests
             Decide(admin, candidate, "4", "A", "btn_save_vac_dtl");
             var interview = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "5"));
             Decide(admin, candidate, "5", "R", "btn_save_vac_dtl_for_Intv", (InItem(interview, candidate, "txt_mrk_obt"), "25"));
+            var employee = new Browser();
+            employee.Login(Users.Employee, Users.EmployeePassword);
+            Assert.DoesNotContain(candidate + " Malik</td>", employee.Get("/Recruitment/Reports/CandidateMrksUserWise.aspx").Html);   // the admin's marks are not the employee's
             string row = "<td>" + candidate + " Malik</td><td>HR Officer</td><td>An interview by a panel</td><td>Adam Smith</td><td>Communication</td><td>25</td><td>25</td><td>Rejected</td>";
             var home = admin.Get("/HR/Dashboard/AdminDashboard.aspx");
             Assert.Contains(row, Regex.Replace(Menu(admin, home, "/Recruitment/Reports/CandidateMrksPanelWise.aspx").Html, "\\s+(?=<)|(?<=>)\\s+", ""));
