@@ -47,9 +47,9 @@ namespace Theme.SMIM.Group_Menu_Access
 
                 if (ds.Tables.Count > 0)
                 {
+                    chkList.Items.Clear();
                     if (ds.Tables[1].Rows.Count > 0)
                     {
-                        chkList.Items.Clear();
                         for (int i = 0; i < ds.Tables[1].Rows.Count; i++)
                         {
 
