@@ -54,9 +54,9 @@ namespace HRMS
                 spParams[1] = obj_db.dbParameter("@MenuCode", ddlMenu.SelectedValue.ToString(), "String", "In");
                 spParams[2] = obj_db.dbParameter("@OptionAllow", "%", "String", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GetMenu_ACCESS", spParams);
+                chkList.Items.Clear();
                 if (ds.Tables.Count > 0 && ds.Tables[1].Rows.Count > 0)
                 {
-                    chkList.Items.Clear();
                     for (int x = 0; x < ds.Tables[1].Rows.Count; x++)
                     {
                         string codeDtl = ds.Tables[1].Rows[x]["MenuDtlCode"].ToString();
