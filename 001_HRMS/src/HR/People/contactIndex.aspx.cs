@@ -29,10 +29,11 @@ namespace HRMS.HR.People
         private void GetAll()
         {
             Obj_db = new Database();
-            SpPrams = new System.Data.SqlClient.SqlParameter[1];
+            SpPrams = new System.Data.SqlClient.SqlParameter[2];
             ds = new System.Data.DataSet();
 
             SpPrams[0] = Obj_db.dbParameter("@CONTACT_RELATIONSHIP_ID", "%", "String", "In");
+            SpPrams[1] = Obj_db.dbParameter("@PERSON_ID", HRMS.Global.Decrypt(Request.QueryString["p_id"] ?? ""), "String", "In");
 
             ds = Obj_db.Local_GetDataSetSP("SP_GET_PER_CONTACT_RELATIONSHIPS", SpPrams);
             if (ds.Tables[0].Rows.Count > 0)
