@@ -267,7 +267,8 @@ CREATE TABLE per_contact_relationships (
   cont_attribute5 text, last_updated_by integer, last_update_login integer, created_by integer, mobile_no text,
   phone_no text, gender text, date_of_birth date, age integer
 );
-CREATE OR REPLACE FUNCTION sp_get_per_contact_relationships(contact_relationship_id text DEFAULT NULL)
+CREATE OR REPLACE FUNCTION sp_get_per_contact_relationships(contact_relationship_id text DEFAULT NULL,
+  person_id text DEFAULT NULL)
 RETURNS TABLE ("CONTACT_RELATIONSHIP_ID" integer, "PERSON_ID" integer, "EMPLOYEE_NAME" text, "CONTACT_NAME" text,
   "RELATIONSHIP" text, "CONTACT_TYPE_NAME" text, "TITLE" text, "FIRST_NAME" text, "MIDDLE_NAMES" text, "LAST_NAME" text,
   "DATE_OF_BIRTH" text, "MOBILE_NO" text, "AGE" integer, "GENDER" text, "CONTACT_TYPE" text, "CONTACT_PERSON_ID" integer,
@@ -282,7 +283,8 @@ RETURNS TABLE ("CONTACT_RELATIONSHIP_ID" integer, "PERSON_ID" integer, "EMPLOYEE
   FROM per_contact_relationships c
     LEFT JOIN fnd_lookup_values r ON r.lookup_type = 'RELATIONSHIP' AND r.lookup_code = c.contact_person_id::text
     LEFT JOIN fnd_lookup_values t ON t.lookup_type = 'CONTACT_TYPE' AND t.lookup_code = c.contact_type
-  WHERE c.contact_relationship_id::text LIKE $1 ORDER BY c.contact_relationship_id $$;
+  WHERE c.contact_relationship_id::text LIKE $1 AND ($2 IS NULL OR c.person_id::text = $2)
+  ORDER BY c.contact_relationship_id $$;
 CREATE OR REPLACE FUNCTION sp_dml_per_contact_relationships(params jsonb DEFAULT NULL, INOUT pout text DEFAULT NULL)
 LANGUAGE plpgsql AS $$
 DECLARE
