@@ -37,6 +37,7 @@ namespace HRMS
 
                     if (Request.QueryString["id"] != null)
                     {
+                        hid_ELEMENT_LINK_ID.Value = Global.Decrypt(Request.QueryString["id"].ToString());
                         get_all();
                     }
 
@@ -55,19 +56,19 @@ namespace HRMS
         {
             try
             {
-
+                diverrorMessage.Visible = false;
                 // The element type dropdown being enabled means insert, and disabled means update,
                 // so whatever enables or disables it decides the operation.
                 if (ddl_CALC_ELEMENT_TYPE_ID.Enabled == true)
                 {
                     DML("I");
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.save_msg;
                 }
                 else if (ddl_CALC_ELEMENT_TYPE_ID.Enabled == false)
                 {
                     DML("U");
-                    divMessage.Visible = true;
+                    divMessage.Visible = !diverrorMessage.Visible;
                     lblMessage.Text = Global.update_msg;
                 }
 
@@ -106,9 +107,8 @@ namespace HRMS
                 spParams[1] = obj_db.dbParameter("@ELEMENT_LINK_ID", hid_ELEMENT_LINK_ID.Value.ToString(), "Int32", "In");
                 spParams[2] = obj_db.dbParameter("@ELEMENT_TYPE_ID", hid_ELEMENT_TYPE_ID.Value.ToString(), "Int32", "In");
                 spParams[3] = obj_db.dbParameter("@CALC_ELEMENT_TYPE_ID", ddl_CALC_ELEMENT_TYPE_ID.SelectedValue.ToString(), "Int32", "In");
-                // The calculation value is sent as Int32, so a value with a fractional part will
-                // not fit this parameter type.
-                spParams[4] = obj_db.dbParameter("@CALCULATION_VALUE", txt_CALCULATION_VALUE.Text, "Int32", "In");
+                // The calculation value is sent as Double, so a value with a fractional part keeps it.
+                spParams[4] = obj_db.dbParameter("@CALCULATION_VALUE", txt_CALCULATION_VALUE.Text, "Double", "In");
                 spParams[5] = obj_db.dbParameter("@EFFECTIVE_START_DATE", txt_EFFECTIVE_START_DATE.Text, "DateTime", "In");
                 spParams[6] = obj_db.dbParameter("@EFFECTIVE_END_DATE", txt_EFFECTIVE_END_DATE.Text, "DateTime", "In");
 
@@ -129,8 +129,8 @@ namespace HRMS
         }
 
         /// <summary>
-        /// Uses the first row of SP_GETALL_HR_CALC_ELIGIBIILTY_DTL. The query string id is not
-        /// passed to the procedure.
+        /// Uses the first row of SP_GETALL_HR_CALC_ELIGIBIILTY_DTL for the element link of the
+        /// query string id.
         /// </summary>
         private void get_all()
         {
@@ -140,11 +140,13 @@ namespace HRMS
                 spParams = new SqlParameter[1];
                 ds = new DataSet();
 
+                spParams[0] = obj_db.dbParameter("@ELEMENT_LINK_ID", hid_ELEMENT_LINK_ID.Value, "String", "In");
                 String proc = "SP_GETALL_HR_CALC_ELIGIBIILTY_DTL";
-                ds = obj_db.Local_GetDataSet(proc);
+                ds = obj_db.Local_GetDataSetSP(proc, spParams);
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
+                    ddl_CALC_ELEMENT_TYPE_ID.Items.Add(ds.Tables[0].Rows[0]["CALC_ELEMENT_TYPE_ID"].ToString());
                     ddl_CALC_ELEMENT_TYPE_ID.SelectedValue = ds.Tables[0].Rows[0]["CALC_ELEMENT_TYPE_ID"].ToString();
                     ddl_CALC_ELEMENT_TYPE_ID.Enabled = false;
                     txt_CALCULATION_VALUE.Text = ds.Tables[0].Rows[0]["CALCULATION_VALUE"].ToString();
