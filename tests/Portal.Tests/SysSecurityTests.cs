@@ -117,6 +117,18 @@ namespace Portal.Tests
             Assert.DoesNotContain("<span>Security</span>", page.Html);
         }
 
+        // a menu of no items searched after one with items: its list is empty, not the other menu's items
+        [Fact]
+        public void Group_access_of_a_menu_without_items_lists_none_after_another_menus_search()
+        {
+            var browser = new Browser();
+            var home = browser.Login(Users.Admin, Users.AdminPassword);
+            browser.Post(New(browser, Go(browser, home, "/SMAM/Menu/Index.aspx")), "btnSave", ("txtMenucode", "E" + Tag), ("txtDesc", "EMenu " + Tag), ("txtMenuSeq", "70"));
+            var items = browser.Post(Go(browser, home, "/SMIM/Group Menu Access/GroupAccess.aspx"), "btnSearch", ("ddlGroup", "2"), ("ddlMenu", "SYS"));
+            Assert.Contains("chkList_0", items.Html);
+            Assert.DoesNotContain("chkList_0", browser.Post(items, "btnSearch", ("ddlGroup", "2"), ("ddlMenu", "E" + Tag)).Html);
+        }
+
         // the security console in a fresh browser: the console's sign-in alone opens the objects' edit page
         [Fact]
         public void The_security_console_signs_users_in_and_opens_the_objects()
