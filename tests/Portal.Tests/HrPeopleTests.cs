@@ -160,6 +160,18 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Contact_of_a_person_is_not_listed_under_another_person()
+        {
+            var (browser, _) = FromMenu("/HR/People/Index.aspx");
+            NewPerson(browser, "O" + Run, "Ola" + Run);
+            var form = browser.Post(browser.Get(Href(Person(browser, "O" + Run), "acontact")), "btn_addnew");
+            Assert.Contains("successfully saved", browser.Post(form, "btn_save", ("ddl_rel", "3"), ("ddl_type", "E"), ("ddl_title", "MS"),
+                ("txt_first_name", "Liv" + Run), ("txt_lst_name", "Tester"), ("ddl_gender", "F"), ("txt_dob", "01-01-1990"),
+                ("txt_mob", "0300-3"), ("txt_strt_date", "01-01-2020")).Text);
+            Assert.DoesNotContain("Liv" + Run, browser.Get(Href(Person(browser, "E001"), "acontact")).Html);
+        }
+
+        [Fact]
         public void Attachment_is_entered_renamed_and_deleted()
         {
             var (browser, _) = FromMenu("/HR/People/Index.aspx");
