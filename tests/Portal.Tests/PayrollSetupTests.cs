@@ -112,6 +112,21 @@ namespace Portal.Tests
         }
     
         [Fact]
+        public void Eligibility_calculation_page_opened_for_a_link_shows_and_saves_its_calculation()
+        {
+            var (browser, _) = Open("/PAYROLL/Element Link/Index.aspx");
+            NewLinkedElement(browser, "Commission " + Tag);
+            var list = browser.Get("/PAYROLL/Element Link/Pay_Element_link_Index.aspx");
+            var link = browser.Post(list, RowLink(list, "Commission " + Tag, "lnkEdit"));
+            browser.Post(link, "grdObject_ctl02_lnkAdd_0", ("grdObject_ctl02_ddl_CALC_ELEMENT_TYPE_ID_0", "1"),
+                ("grdObject_ctl02_txt_CALCULATION_VALUE_0", "7.5"), ("grdObject_ctl02_txt_EFFECTIVE_START_DATE_0", "01-01-2025"));
+            var calc = browser.Get("/PAYROLL/Element Link/HR_CALC_ELIGIBIILTY_DTL.aspx" + new Uri(link.Url).Query);
+            Assert.Equal("7.5", calc.Value("txt_CALCULATION_VALUE"));
+            Assert.Contains("successfully updated", browser.Post(calc, "btnSave", ("txt_CALCULATION_VALUE", "8.5")).Text);
+            Assert.Equal("8.5", browser.Get(new Uri(calc.Url).PathAndQuery).Value("txt_CALCULATION_VALUE"));
+        }
+
+        [Fact]
         public void Element_entries_keep_their_values_by_date()
         {
             var browser = new Browser();
