@@ -276,7 +276,9 @@ namespace HRMS
                 TextBox txt_acc = (TextBox)GridView2.Rows[line_id].FindControl("txt_acc");
 
                 get_rptr_ddl_value(txt_acc);
-
+                SqlCommand cmd = new SqlCommand("select CODE_COMBINATION_ID from GL_CODE_COMBINATIONS where account_id = @ACCOUNT_ID", new Database().GetConnection());
+                cmd.Parameters.AddWithValue("@ACCOUNT_ID", txt_acc.Text);
+                cmd.Connection.Open(); hid_acc.Value = Convert.ToString(cmd.ExecuteScalar()); cmd.Connection.Close();
 
             }
             catch (Exception ex)
