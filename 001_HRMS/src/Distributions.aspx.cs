@@ -617,8 +617,13 @@ namespace HRMS
                 // or out-of-range value throws and is reported in the error panel.
                 int rid = Convert.ToInt32(row_id.Value);
                 TextBox txt_acc = (TextBox)GridView2.Rows[rid].FindControl("txt_account");
-                // The built code replaces the row's account box.
+                HiddenField hid_acc = (HiddenField)GridView2.Rows[rid].FindControl("hid_acc");
+                // The built code replaces the row's account box, and its combination id the row's
+                // hidden account id (empty when no combination has that code).
                 get_rptr_ddl_value(txt_acc, "");
+                SqlCommand cmd = new SqlCommand("select CODE_COMBINATION_ID from GL_CODE_COMBINATIONS where account_id = @ACCOUNT_ID", new Database().GetConnection());
+                cmd.Parameters.AddWithValue("@ACCOUNT_ID", txt_acc.Text);
+                cmd.Connection.Open(); hid_acc.Value = Convert.ToString(cmd.ExecuteScalar()); cmd.Connection.Close();
             }
             catch (Exception ex)
             {
