@@ -140,10 +140,10 @@ namespace HRMS
                 spParam[31] = db_obj.dbParameter("@ACCRUAL_REV_CHANGE_SIGN_FLAG", "", "String", "In");
                 spParam[32] = db_obj.dbParameter("@DESCRIPTION", "RE: " + desc, "String", "In");
                 spParam[33] = db_obj.dbParameter("@CONTROL_TOTAL", "0", "Int32", "In");
-                spParam[34] = db_obj.dbParameter("@RUNNING_TOTAL_DR", dr, "Int32", "In");
-                spParam[35] = db_obj.dbParameter("@RUNNING_TOTAL_CR", cr, "Int32", "In");
-                spParam[36] = db_obj.dbParameter("@RUNNING_TOTAL_ACCOUNTED_DR", dr, "Int32", "In");
-                spParam[37] = db_obj.dbParameter("@RUNNING_TOTAL_ACCOUNTED_CR", cr, "Int32", "In");
+                spParam[34] = db_obj.dbParameter("@RUNNING_TOTAL_DR", dr, "Double", "In");
+                spParam[35] = db_obj.dbParameter("@RUNNING_TOTAL_CR", cr, "Double", "In");
+                spParam[36] = db_obj.dbParameter("@RUNNING_TOTAL_ACCOUNTED_DR", dr, "Double", "In");
+                spParam[37] = db_obj.dbParameter("@RUNNING_TOTAL_ACCOUNTED_CR", cr, "Double", "In");
                 spParam[38] = db_obj.dbParameter("@CURRENCY_CONVERSION_RATE", rate, "Double", "In");
                 spParam[39] = db_obj.dbParameter("@CURRENCY_CONVERSION_TYPE", type, "String", "In");
                 spParam[40] = db_obj.dbParameter("@CURRENCY_CONVERSION_DATE", Global.GetSysDate(), "DateTime", "In");
@@ -230,8 +230,8 @@ namespace HRMS
                 spParam[7] = db_obj.dbParameter("@STATUS", "", "String", "In");
                 spParam[8] = db_obj.dbParameter("@CREATED_BY", Session["u_id"].ToString(), "Int32", "In");
                 spParam[9] = db_obj.dbParameter("@LAST_UPDATE_LOGIN", Session["s_id"].ToString(), "Int32", "In");
-                spParam[10] = db_obj.dbParameter("@ENTERED_DR", debit, "Int32", "In");
-                spParam[11] = db_obj.dbParameter("@ENTERED_CR", credit, "Int32", "In");
+                spParam[10] = db_obj.dbParameter("@ENTERED_DR", debit, "Double", "In");
+                spParam[11] = db_obj.dbParameter("@ENTERED_CR", credit, "Double", "In");
 
 
                 if (rate != "" && debit != "")
@@ -425,9 +425,9 @@ namespace HRMS
                     string org_vno = g1.Cells[17].Text.Replace("&nbsp;", "");
                     string payroll_id = g1.Cells[18].Text.Replace("&nbsp;", "");
                     // Header totals come from the formatted cells. Commas and a trailing ".00" are
-                    // stripped so that a value like "1,250.00" reaches the Int32 parameter as
-                    // "1250". The original header id goes in as PARENT_JE_HEADER_ID, and the
-                    // original voucher cell goes in as DOC_SEQUENCE_VALUE.
+                    // stripped so that a value like "1,250.00" reaches the Double parameter as
+                    // "1250", and "1,250.50" as "1250.50". The original header id goes in as
+                    // PARENT_JE_HEADER_ID, and the original voucher cell goes in as DOC_SEQUENCE_VALUE.
                     hid.Value = "";
                     DMLForReverse("I", "0", ledgerid, category, source, period_name, name, currancy, status, tax_code, desc, dr.Replace(",", "").Replace(".00", ""), cr.Replace(",", "").Replace(".00", ""), rate, type, hid_vno.Value, id, org_vno, payroll_id);
                     if (hid.Value == "")
