@@ -214,7 +214,13 @@ namespace HRMS
                 string dr = ((TextBox)gvrow.FindControl("txt_debit") as TextBox).Text;
                 string cr = ((TextBox)gvrow.FindControl("txt_credit") as TextBox).Text;
                 string desc = ((TextBox)gvrow.FindControl("txt_a_desc") as TextBox).Text;
-                if (hid_v_template.Value != "")
+                double amount;
+                if ((dr != "" && !double.TryParse(dr, out amount)) || (cr != "" && !double.TryParse(cr, out amount)))
+                {
+                    diverrmessage.Visible = true;
+                    lbl_err_msg.Text = "Debit and credit must be numbers...!";
+                }
+                else if (hid_v_template.Value != "")
                 {
                     if ((id == "") && comb_id != "")
                     {
@@ -323,25 +329,43 @@ namespace HRMS
 
         protected void txt_debit_TextChanged(object sender, EventArgs e)
         {
-            Sum();
-            System.Web.UI.WebControls.TextBox txt_debit;
-            GridViewRow gvr = (GridViewRow)((Control)sender).Parent.Parent;
-            txt_debit = (System.Web.UI.WebControls.TextBox)gvr.FindControl("txt_debit");
-            if (txt_debit.Text != "")
+            try
             {
-                txt_debit.Text = Convert.ToDecimal(txt_debit.Text).ToString("#,##0.00");
+                Sum();
+                System.Web.UI.WebControls.TextBox txt_debit;
+                GridViewRow gvr = (GridViewRow)((Control)sender).Parent.Parent;
+                txt_debit = (System.Web.UI.WebControls.TextBox)gvr.FindControl("txt_debit");
+                if (txt_debit.Text != "")
+                {
+                    txt_debit.Text = Convert.ToDecimal(txt_debit.Text).ToString("#,##0.00");
+                }
+                diverrmessage.Visible = false;
+            }
+            catch (FormatException)
+            {
+                diverrmessage.Visible = true;
+                lbl_err_msg.Text = "Debit and credit must be numbers...!";
             }
         }
 
         protected void txt_credit_TextChanged(object sender, EventArgs e)
         {
-            Sum();
-            System.Web.UI.WebControls.TextBox txt_credit;
-            GridViewRow gvr = (GridViewRow)((Control)sender).Parent.Parent;
-            txt_credit = (System.Web.UI.WebControls.TextBox)gvr.FindControl("txt_credit");
-            if (txt_credit.Text != "")
+            try
             {
-                txt_credit.Text = Convert.ToDecimal(txt_credit.Text).ToString("#,##0.00");
+                Sum();
+                System.Web.UI.WebControls.TextBox txt_credit;
+                GridViewRow gvr = (GridViewRow)((Control)sender).Parent.Parent;
+                txt_credit = (System.Web.UI.WebControls.TextBox)gvr.FindControl("txt_credit");
+                if (txt_credit.Text != "")
+                {
+                    txt_credit.Text = Convert.ToDecimal(txt_credit.Text).ToString("#,##0.00");
+                }
+                diverrmessage.Visible = false;
+            }
+            catch (FormatException)
+            {
+                diverrmessage.Visible = true;
+                lbl_err_msg.Text = "Debit and credit must be numbers...!";
             }
         }
 
