@@ -186,6 +186,18 @@ namespace Portal.Tests
             Assert.Matches("Set" + Tag + "\\s+Rent and power\\s+Main Legal Entity\\s+100", browser.Get("/Payables/Distribution Set/DistIndex.aspx").Text);
         }
 
+        [Fact]
+        public void Distribution_set_line_takes_the_account_made_from_the_segments()
+        {
+            var browser = Admin(out _);
+            var form = browser.Post(browser.Get("/Payables/Distribution Set/DistIndex.aspx"), "btn_addnew");
+            var set = browser.Post(form, "btn_save", ("ddl_legal_entity", "1"), ("txt_name", "Seg" + Tag), ("txt_desc", "Made account"));
+            set = browser.Post(set, "btn_rpt_load", ("row_id", "0"), ("ddl_r_value_0", "01"), ("ddl_r_value_1", "1000"));   // the row's account box was focused
+            Assert.Equal("01-1000", set.Value("txt_acc_0"));
+            set = browser.Post(set, "lnk_add_0", ("txt_per_0", "100"), ("txt_desc_0", "Cash"));
+            Assert.Equal("01-1000", set.Value("txt_acc_0"));
+        }
+
         /// <summary>A withholding tax code on the supplier's first site with one rate of pct percent; returns the supplier's id.</summary>
         static string NewTaxCode(Browser browser, string code, string supplier, string pct)
         {
