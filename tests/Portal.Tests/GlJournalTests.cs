@@ -306,6 +306,32 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void Ticked_voucher_with_paisas_is_reversed()
+        {
+            var (b, page) = Open("/Voucher.aspx");
+            var filled = b.Post(page, "ddl_vch", ("ddl_vch", Option(page, "ddl_vch", "Salaries paid in cash")));
+            string name = Unique("VP");
+            Assert.Contains("successfully saved", b.Post(filled, "btn_save", ("txt_journal", name), ("txt_period", "Aug-26"),
+                ("txt_effective_date", "24-08-2026"), ("txt_debit_0", "1000.50"), ("txt_credit_1", "1000.50")).Text);
+            var list = b.Post(b.Get("/Halfday.aspx"), "btn_get", ("txt_frm_date", "24-08-2026"), ("txt_todate", "24-08-2026"));
+            var reversed = b.Post(list, "btn_rev", (InRow(list, name, "chk"), "on"));
+            Assert.DoesNotContain("Input string", reversed.Text);
+            Assert.DoesNotContain(name, reversed.Text);
+        }
+
+        [Fact]
+        public void Voucher_template_line_with_a_mistyped_debit_is_refused_until_put_right()
+        {
+            var (b, index) = Open("/V_Template_Index.aspx");
+            string cash = RowCommand(b, index, "Salaries paid in cash", "lnk_edit").Value("hid_comb_1");
+            var saved = b.Post(b.Post(index, "btn_addnew"), "btn_save", ("ddl_type", "CRV"), ("txt_title", Unique("VM")), ("txt_desc", "mistyped"));
+            var typed = b.Post(saved, "txt_debit_0", ("hid_acc_0", cash), ("txt_acc_0", "01-1000"), ("txt_debit_0", "12a"), ("txt_a_desc_0", "cash in"));
+            Assert.Contains("Debit and credit must be numbers", typed.Text);
+            Assert.Contains("Debit and credit must be numbers", b.Post(typed, "lnk_add_0").Text);
+            Assert.Equal("200.00", b.Post(typed, "lnk_add_0", ("txt_debit_0", "200")).Value("txt_debit_0"));
+        }
+
+        [Fact]
         public void Unbalanced_journal_is_saved_but_not_posted()
         {
             var (b, _) = Open("/Journal_Index.aspx");
