@@ -585,7 +585,7 @@ namespace HRMS
                 TextBox txt_acc = (TextBox)GridView2.Rows[rid].FindControl("txt_account");
                 
                 // Maps each target control's client id to a column of the pick list, counted from
-                // 0. Column 1 is account_id and column 2 is DESCRIPTION.
+                // 1. Column 1 is CODE_COMBINATION_ID and column 2 is account_id.
                 Dictionary<string, int> dic_Col_indx = new Dictionary<string, int>();
                 dic_Col_indx.Add(hid_acc.ClientID, 1);
                 dic_Col_indx.Add(txt_acc.ClientID, 2);
