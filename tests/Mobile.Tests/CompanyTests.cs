@@ -244,16 +244,22 @@ namespace Mobile.Tests
 
         static string Save(string button) => Alert(() => AppDriver.Click(button));
 
-        [Fact]
-        public void ExpensesOfAClaimAddUpAndKeepTheBillAttached()
+        // the claim's first line: an economy air ticket, three days ahead
+        static void EnterAirTicket(string amount, string details)
         {
-            OpenClaim("mgr1", "mgr1pass");
             MobileHostRunner.Pick("PckrTravelMode_A", "Air");
             AppDriver.Wait(() => MobileHostRunner.Find<Picker>("pckrTravelClass_A").Items.Contains("Economy"));
             MobileHostRunner.Pick("pckrTravelClass_A", "Economy");
             MobileHostRunner.Pick("DpckrTravelDate_A", Date(3));
-            AppDriver.Type("TxtAmount_A", "4500");
-            AppDriver.Type("EditorDetails_A", "Flight to Pune");
+            AppDriver.Type("TxtAmount_A", amount);
+            AppDriver.Type("EditorDetails_A", details);
+        }
+
+        [Fact]
+        public void ExpensesOfAClaimAddUpAndKeepTheBillAttached()
+        {
+            OpenClaim("mgr1", "mgr1pass");
+            EnterAirTicket("4500", "Flight to Pune");
             var bill = Path.Combine(Path.GetTempPath(), "hrms-mobile-tests", Guid.NewGuid().ToString("N") + ".jpg");
             File.WriteAllBytes(bill, new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3, 24 });
             Plugin.Media.MediaImplementation.PhotoLibraryFile = bill;
@@ -302,12 +308,7 @@ namespace Mobile.Tests
         public void APhotoRefusedForItsSizeLeavesThePdfAttached()
         {
             OpenClaim("emp1", "emp1pass");
-            MobileHostRunner.Pick("PckrTravelMode_A", "Air");
-            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("pckrTravelClass_A").Items.Contains("Economy"));
-            MobileHostRunner.Pick("pckrTravelClass_A", "Economy");
-            MobileHostRunner.Pick("DpckrTravelDate_A", Date(3));
-            AppDriver.Type("TxtAmount_A", "3800");
-            AppDriver.Type("EditorDetails_A", "Train to Pune");
+            EnterAirTicket("3800", "Train to Pune");
             var pdf = System.Text.Encoding.ASCII.GetBytes("%PDF-1.4 ticket");
             DependencyService.RegisterSingleton<HRMS.Interface.IFilePicker>(new PdfPicker { Pdf = pdf });
             MobileHostRunner.SheetChoice = "PDF";
