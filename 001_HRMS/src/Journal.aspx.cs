@@ -474,8 +474,8 @@ namespace HRMS
 
                 spParam[8] = db_obj.dbParameter("@CREATED_BY", Session["u_id"].ToString(), "Int32", "In");
                 spParam[9] = db_obj.dbParameter("@LAST_UPDATE_LOGIN", Session["s_id"].ToString(), "Int32", "In");
-                spParam[10] = db_obj.dbParameter("@ENTERED_DR", debit, "Int32", "In");
-                spParam[11] = db_obj.dbParameter("@ENTERED_CR", credit, "Int32", "In");
+                spParam[10] = db_obj.dbParameter("@ENTERED_DR", debit, "Double", "In");
+                spParam[11] = db_obj.dbParameter("@ENTERED_CR", credit, "Double", "In");
 
                 if(ddl_curr.SelectedIndex>0  && debit !="")
                 {
@@ -717,8 +717,8 @@ namespace HRMS
 
                 spParam[8] = db_obj.dbParameter("@CREATED_BY", Session["u_id"].ToString(), "Int32", "In");
                 spParam[9] = db_obj.dbParameter("@LAST_UPDATE_LOGIN", Session["s_id"].ToString(), "Int32", "In");
-                spParam[10] = db_obj.dbParameter("@ENTERED_DR", debit, "Int32", "In");
-                spParam[11] = db_obj.dbParameter("@ENTERED_CR", credit, "Int32", "In");
+                spParam[10] = db_obj.dbParameter("@ENTERED_DR", debit, "Double", "In");
+                spParam[11] = db_obj.dbParameter("@ENTERED_CR", credit, "Double", "In");
                 if (ddl_curr.SelectedIndex > 0 && debit !="")
                 {
                     Double amt = Convert.ToDouble(debit) * Convert.ToDouble(txt_rate.Text);
