@@ -292,26 +292,14 @@ namespace Mobile.Tests
             AppDriver.Wait(() => MobileHostRunner.Find<Picker>("MemberPicker").Items.Contains("Rahul Nair") && !MobileHostRunner.Find<ActivityIndicator>("actIndicator2").IsRunning);
             MobileHostRunner.Pick("MemberPicker", "Rahul Nair");
             MobileHostRunner.Pick("YearPicker", "2026");
-            MobileHostRunner.Pick("MonthPicker", "December");
+            MobileHostRunner.Pick("MonthPicker", "November");
+            AppDriver.Wait(() => Listed("ListAttendanceTable", "30/11/2026"));
+            MobileHostRunner.Pick("MonthPicker", "December");   // fetched by the month picker, not the member picker: still the member's
             AppDriver.Wait(() => Listed("ListAttendanceTable", "07/12/2026 | Full Day Present | In Time | Out Time | Working Hours | 09:40 | 17:30 | 07:50"));
             MobileHostRunner.Tap("07/12/2026");
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Attendance.AttendanceDetails);
             Assert.Equal("Full Day Present", Text("lblRemark"));
             Assert.Equal("09:40", Text("lblInTime"));
-        }
-
-        [Fact]
-        public void AMembersMonthPickedAgainIsStillTheMembers()
-        {
-            LogIn("silver", "mgr1");
-            Open<HRMS.View.Team.MonthlyAttendance>("Team Monthly Attendance");
-            AppDriver.Wait(() => MobileHostRunner.Find<Picker>("MemberPicker").Items.Contains("Rahul Nair") && !MobileHostRunner.Find<ActivityIndicator>("actIndicator2").IsRunning);
-            MobileHostRunner.Pick("MemberPicker", "Rahul Nair");
-            MobileHostRunner.Pick("YearPicker", "2026");
-            MobileHostRunner.Pick("MonthPicker", "November");
-            AppDriver.Wait(() => Listed("ListAttendanceTable", "30/11/2026"));
-            MobileHostRunner.Pick("MonthPicker", "December");   // fetched by the month picker, not the member picker
-            AppDriver.Wait(() => Listed("ListAttendanceTable", "07/12/2026 | Full Day Present | In Time | Out Time | Working Hours | 09:40 | 17:30 | 07:50"));
         }
 
         [Fact]

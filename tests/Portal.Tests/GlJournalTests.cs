@@ -130,7 +130,7 @@ namespace Portal.Tests
         {
             var (b, page) = Open("/Halfday.aspx");
             string name = Unique("RV");
-            NewJournal(b, name, "13-05-2026", "May-26", "450");
+            NewJournal(b, name, "13-05-2026", "May-26", "450.50");   // paisas are reversed too
             var list = b.Post(page, "btn_get", ("txt_frm_date", "13-05-2026"), ("txt_todate", "13-05-2026"));
             var reversed = b.Post(list, "btn_rev", (InRow(list, name, "chk"), "on"));
             Assert.Contains("successfully saved", reversed.Text);
@@ -138,7 +138,7 @@ namespace Portal.Tests
             var journals = b.Post(b.Get("/Journal_Index.aspx"), "btn", ("txt_frm", "13-05-2026"), ("txt_to", ""));
             var rev = RowCommand(b, journals, "RE: " + name, "lnk_edit");
             Assert.Equal("01-5000", rev.Value("txt_acc_0"));
-            Assert.Equal("450.00", rev.Value("txt_credit_0"));
+            Assert.Equal("450.50", rev.Value("txt_credit_0"));
             Assert.Null(rev.Value("txt_debit_0"));
         }
 
@@ -303,20 +303,6 @@ namespace Portal.Tests
             var saved = b.Post(filled, "btn_save", ("txt_journal", Unique("VC")), ("txt_period", "Aug-26"), ("txt_effective_date", "01-08-2026"),
                 ("txt_debit_0", "1000.50"), ("txt_credit_1", "1000.50"));
             Assert.Contains("successfully saved", saved.Text);
-        }
-
-        [Fact]
-        public void Ticked_voucher_with_paisas_is_reversed()
-        {
-            var (b, page) = Open("/Voucher.aspx");
-            var filled = b.Post(page, "ddl_vch", ("ddl_vch", Option(page, "ddl_vch", "Salaries paid in cash")));
-            string name = Unique("VP");
-            Assert.Contains("successfully saved", b.Post(filled, "btn_save", ("txt_journal", name), ("txt_period", "Aug-26"),
-                ("txt_effective_date", "24-08-2026"), ("txt_debit_0", "1000.50"), ("txt_credit_1", "1000.50")).Text);
-            var list = b.Post(b.Get("/Halfday.aspx"), "btn_get", ("txt_frm_date", "24-08-2026"), ("txt_todate", "24-08-2026"));
-            var reversed = b.Post(list, "btn_rev", (InRow(list, name, "chk"), "on"));
-            Assert.DoesNotContain("Input string", reversed.Text);
-            Assert.DoesNotContain(name, reversed.Text);
         }
 
         [Fact]

@@ -505,24 +505,10 @@ namespace Portal.Tests
                 ("txt_Configowner", "Main Legal Entity"), ("hid_tax", tax), ("txt_tax", "RR" + Tag), ("txt_taxRatecode", "C" + Tag));
             var list = browser.Get("/EBTax/Tax_RecoveryRateIndex.aspx");
             var edit = browser.Post(list, RowLink(list, "C" + Tag, "lnk_edit"));
-            edit = browser.Post(edit, "lnk_add_0", ("txt_perrecovery_0", "40"), ("txt_efffrom_0", "01-07-2025"));
+            edit = browser.Post(edit, "lnk_add_0", ("txt_perrecovery_0", "40.5"), ("txt_efffrom_0", "01-07-2025"));
             Assert.Equal("01-07-2025", edit.Value("txt_efffrom_0"));
-            Assert.Matches("C" + Tag + "\\s+Sales tax RXRR" + Tag + "\\s+Tax RR" + Tag + "\\s+PERCENTAGE\\s+40", browser.Get("/EBTax/Tax_RecoveryRateIndex.aspx").Text);
-        }
-
-        [Fact]
-        public void Tax_recovery_percentage_with_decimals()
-        {
-            var browser = Admin(out _);
-            NewTax(browser, "RD" + Tag);
-            var form = browser.Post(browser.Get("/EBTax/Tax_RecoveryRateIndex.aspx"), "btn_addnew");
-            var (tax, regime) = PickTax(browser, form, "btn_lov_tax", "RD" + Tag);
-            browser.Post(form, "btn_save", ("hid_tax_regime_code", regime), ("txt_regimecode", "RXRD" + Tag), ("hid_configowner", "1"),
-                ("txt_Configowner", "Main Legal Entity"), ("hid_tax", tax), ("txt_tax", "RD" + Tag), ("txt_taxRatecode", "D" + Tag));
-            var list = browser.Get("/EBTax/Tax_RecoveryRateIndex.aspx");
-            var edit = browser.Post(browser.Post(list, RowLink(list, "D" + Tag, "lnk_edit")), "lnk_add_0", ("txt_perrecovery_0", "12.5"), ("txt_efffrom_0", "01-07-2025"));
-            Assert.Contains("successfully updated", edit.Text);
-            Assert.Equal("12.5", edit.Value("txt_perrecovery_0"));
+            Assert.Equal("40.5", edit.Value("txt_perrecovery_0"));   // a percentage with decimals keeps them
+            Assert.Matches("C" + Tag + "\\s+Sales tax RXRR" + Tag + "\\s+Tax RR" + Tag + "\\s+PERCENTAGE\\s+40\\.5", browser.Get("/EBTax/Tax_RecoveryRateIndex.aspx").Text);
         }
 
         [Fact]
@@ -544,34 +530,14 @@ namespace Portal.Tests
             Assert.Equal("J" + Tag, rates.Value("txt_jurisdictioncode"));
             string st = Regex.Match(Lov(browser, rates, "btn_lov_taxstatuscode"), "<td>(\\d+)</td><td>JS" + Tag + "</td>").Groups[1].Value;
             rates = browser.Post(browser.Post(rates, "ddl_Ratetype", ("ddl_Ratetype", "1")), "lnk_add_0", ("hid_taxstatuscode", st), ("txt_taxstatuscode", "JS" + Tag),
-                ("txt_taxratecode", "JR" + Tag), ("hid_configowner", "1"), ("txt_configowner", "Main Legal Entity"), ("txt_pertgerate_0", "13"), ("txt_efffrom_0", "01-07-2025"));
-            Assert.Equal("13", rates.Value("txt_pertgerate_0"));
+                ("txt_taxratecode", "JR" + Tag), ("hid_configowner", "1"), ("txt_configowner", "Main Legal Entity"), ("txt_pertgerate_0", "12.5"), ("txt_efffrom_0", "01-07-2025"));
+            Assert.Equal("12.5", rates.Value("txt_pertgerate_0"));   // a rate with decimals keeps them
             var accounts = browser.Post(rates, "btn_taxact", ("hid_ledger", "1"), ("txt_ledger", "Main ledger"));
             Assert.Matches("Main Ledger\\s+Inventory", browser.Post(browser.Post(accounts, "btn_save", ("hid_liability", "3"), ("txt_liability", "Inventory")), "btn_cancel").Text);
             var list = browser.Get("/EBTax/JurdIndex.aspx");
             Assert.Matches("J" + Tag + "\\s+Province " + Tag + "\\s+Sales tax RXJX" + Tag + "\\s+Tax JX" + Tag, list.Text);
-            Assert.Matches("JR" + Tag + "\\s+Reduced " + Tag + "\\s+13\\s+01-07-2025", browser.Post(list, RowLink(list, "J" + Tag, "lnk_edit")).Text);
+            Assert.Matches("JR" + Tag + "\\s+Reduced " + Tag + "\\s+12\\.5\\s+01-07-2025", browser.Post(list, RowLink(list, "J" + Tag, "lnk_edit")).Text);
         }
 
-        [Fact]
-        public void Jurisdiction_rate_with_decimals()
-        {
-            var browser = Admin(out _);
-            NewTax(browser, "JD" + Tag);
-            var form = browser.Post(browser.Get("/EBTax/JurdIndex.aspx"), "btn_addnew");
-            var (tax, regime) = PickTax(browser, form, "btn_lov_tax", "JD" + Tag, "btn_lov_taxregime");
-            var jurd = browser.Post(form, "btn_save", ("txt_taxjurdcode", "JD" + Tag), ("txt_taxjurdname", "District " + Tag), ("hid_taxregime", regime),
-                ("hid_taxregime_code", "RXJD" + Tag), ("txt_taxregime", "Sales tax RXJD" + Tag), ("hid_tax", tax), ("hid_tax_code", "JD" + Tag),
-                ("txt_tax", "Tax JD" + Tag), ("txt_precedencelevel", "1"), ("txt_effectivefrom", "01-07-2025"));
-            var status = browser.Post(browser.Get("/EBTax/TaxStatus_Index.aspx"), "btn_addnew");
-            browser.Post(status, "btn_save", ("hid_tax_regimeid", regime), ("hid_tax_regime_code", "RXJD" + Tag), ("hid_content_owner_id", "1"),
-                ("hid_tax", tax), ("hid_tax_Title", "JD" + Tag), ("txt_taxstatus", "DS" + Tag), ("txt_Name", "Reduced " + Tag), ("txt_Efrom", "01-07-2025"));
-            var rates = browser.Post(jurd, "btn_create");
-            string st = Regex.Match(Lov(browser, rates, "btn_lov_taxstatuscode"), "<td>(\\d+)</td><td>DS" + Tag + "</td>").Groups[1].Value;
-            rates = browser.Post(browser.Post(rates, "ddl_Ratetype", ("ddl_Ratetype", "1")), "lnk_add_0", ("hid_taxstatuscode", st), ("txt_taxstatuscode", "DS" + Tag),
-                ("txt_taxratecode", "DR" + Tag), ("hid_configowner", "1"), ("txt_configowner", "Main Legal Entity"), ("txt_pertgerate_0", "12.5"), ("txt_efffrom_0", "01-07-2025"));
-            Assert.Contains("successfully saved", rates.Text);
-            Assert.Equal("12.5", rates.Value("txt_pertgerate_0"));
-        }
     }
 }
