@@ -157,18 +157,7 @@ namespace Portal.Tests
             var edit = browser.Post(list, InRow(list, "Kim" + Run + " Tester", "lnk_edit"));
             Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_mob", "0300-2")).Text);
             Assert.Contains("Kim" + Run + " Tester</td><td>Spouse</td><td>Emergency</td><td>0300-2", browser.Post(edit, "btn_bck").Html);
-        }
-
-        [Fact]
-        public void Contact_of_a_person_is_not_listed_under_another_person()
-        {
-            var (browser, _) = FromMenu("/HR/People/Index.aspx");
-            NewPerson(browser, "O" + Run, "Ola" + Run);
-            var form = browser.Post(browser.Get(Href(Person(browser, "O" + Run), "acontact")), "btn_addnew");
-            Assert.Contains("successfully saved", browser.Post(form, "btn_save", ("ddl_rel", "3"), ("ddl_type", "E"), ("ddl_title", "MS"),
-                ("txt_first_name", "Liv" + Run), ("txt_lst_name", "Tester"), ("ddl_gender", "F"), ("txt_dob", "01-01-1990"),
-                ("txt_mob", "0300-3"), ("txt_strt_date", "01-01-2020")).Text);
-            Assert.DoesNotContain("Liv" + Run, browser.Get(Href(Person(browser, "E001"), "acontact")).Html);
+            Assert.DoesNotContain("Kim" + Run, browser.Get(Href(Person(browser, "E001"), "acontact")).Html);   // not listed under another person
         }
 
         [Fact]
