@@ -227,7 +227,7 @@ namespace HRMS.Login_
             {
                 obj_db = new Database();
                 ds = new DataSet();
-                SmtpClient smtpClient = new SmtpClient("mail.quaretec.example", 465);
+                SmtpClient smtpClient = new SmtpClient("mail.quaretec.example", 25);
                 smtpClient.EnableSsl = true;
                 smtpClient.UseDefaultCredentials = false;
                 smtpClient.Timeout = 2000000;
@@ -236,6 +236,7 @@ namespace HRMS.Login_
                 MailMessage mailMessage = new MailMessage();
                 mailMessage.To.Add("recipient@mail.example");
                 mailMessage.From = new MailAddress("sender@quaretec.example", "Quaretec");
+                mailMessage.Body = "";
                 smtpClient.Send(mailMessage);
             }
             catch (Exception ex)
