@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace Portal.Tests
@@ -83,6 +84,20 @@ namespace Portal.Tests
             var back = browser.Post(page, "btnSave", ("txt_current_pass", "Employee@456"), ("txt_newpass", Users.EmployeePassword), ("txt_cnfrm_pass", Users.EmployeePassword));
             Assert.Equal("/Login1.aspx", back.Path);
             Assert.Equal("/HR/Dashboard/EmployeeDashboard.aspx", new Browser().Login(Users.Employee, Users.EmployeePassword).Path);
+        }
+
+        [Fact]
+        public void The_reset_button_sends_its_mail_to_the_mail_server()
+        {
+            // the mail sink keeps the message in the run folder's maildir
+            var box = new System.IO.DirectoryInfo(System.IO.Path.Combine(Environment.GetEnvironmentVariable("HRMS_RUN_DIR") ?? "/tmp/hrms-run", "mail", "new"));
+            var before = box.GetFiles().Select(f => f.Name).ToList();
+            var browser = new Browser();
+            var sent = browser.Post(browser.Get("/Login1.aspx"), "btn_reset", ("txt_reset", "employee@hrms.example"));
+            Assert.Equal(200, sent.Status);
+            Assert.DoesNotContain("could not be sent", sent.Text);
+            Assert.Equal("/Login1.aspx", sent.Path);
+            Assert.Contains(box.GetFiles().Where(f => !before.Contains(f.Name)), f => System.IO.File.ReadAllText(f.FullName).Contains("From: \"Quaretec\" <sender@quaretec.example>"));
         }
     }
 }
