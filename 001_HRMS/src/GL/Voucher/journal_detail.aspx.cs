@@ -81,8 +81,8 @@ namespace HRMS.GL.Voucher
                 spParam[9] = db_obj.dbParameter("@LAST_UPDATE_LOGIN", Session["s_id"].ToString(), "Int32", "In");
                 spParam[10] = db_obj.dbParameter("@ENTERED_DR", "0", "Int32", "In");
                 spParam[11] = db_obj.dbParameter("@ENTERED_CR", "0", "Int32", "In");
-                spParam[12] = db_obj.dbParameter("@ACCOUNTED_DR", txt_debit.Text, "Int32", "In");
-                spParam[13] = db_obj.dbParameter("@ACCOUNTED_CR", txt_credit.Text, "Int32", "In");
+                spParam[12] = db_obj.dbParameter("@ACCOUNTED_DR", txt_debit.Text, "Double", "In");
+                spParam[13] = db_obj.dbParameter("@ACCOUNTED_CR", txt_credit.Text, "Double", "In");
                 spParam[14] = db_obj.dbParameter("@DESCRIPTION", txt_dtl_desc.Text, "String", "In");
                 spParam[15] = db_obj.dbParameter("@LINE_TYPE_CODE", "", "String", "In");
                 spParam[16] = db_obj.dbParameter("@REFERENCE_1", "", "String", "In");
