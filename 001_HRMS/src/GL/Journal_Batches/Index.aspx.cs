@@ -23,7 +23,7 @@ namespace HRMS.GL.Journal_Batches
             obj_db = new Database();
             ds = new System.Data.DataSet();
             spParam = new System.Data.SqlClient.SqlParameter[1];
-            spParam[0] = obj_db.dbParameter("@JE_BATCH_ID", "%", "In", "String");
+            spParam[0] = obj_db.dbParameter("@JE_BATCH_ID", "%", "String", "In");
             ds = obj_db.Local_GetDataSetSP("SP_GET_GL_JE_BATCHES", spParam);
             if (ds.Tables[0].Rows.Count>0)
             {
