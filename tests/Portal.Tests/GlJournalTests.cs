@@ -118,11 +118,11 @@ namespace Portal.Tests
             b.Post(detail, "btn_lov");
             var pick = Regex.Match(b.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Html, "hid_allias\":\"(\\d+)\",\"[^\"]*txt_account\":\"01-5000\"");
             Assert.True(pick.Success, "no 01-5000 in the account pick-list");
-            var saved = b.Post(detail, "btn_save", ("hid_allias", pick.Groups[1].Value), ("txt_account", "01-5000"), ("txt_debit", "40"), ("txt_dtl_desc", name + " detail"));
+            var saved = b.Post(detail, "btn_save", ("hid_allias", pick.Groups[1].Value), ("txt_account", "01-5000"), ("txt_debit", "40.50"), ("txt_dtl_desc", name + " detail"));   // paisas too
             Assert.Contains("successfully saved", saved.Text);
             var journal = b.Post(saved, "btn_bck");   // Back returns to the journal, its lines listed
             Assert.Equal(new[] { name + " line 1", name + " detail" }, new[] { journal.Value("txt_a_desc_1"), journal.Value("txt_a_desc_2") });
-            Assert.Equal(("01-5000", "40.00"), (journal.Value("txt_acc_2"), journal.Value("txt_debit_2")));
+            Assert.Equal(("01-5000", "40.50"), (journal.Value("txt_acc_2"), journal.Value("txt_debit_2")));
         }
 
         [Fact]
