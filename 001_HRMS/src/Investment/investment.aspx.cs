@@ -47,7 +47,7 @@ namespace HRMS.Investment
             ds = new DataSet();
             spParam = new SqlParameter[1];
 
-            ds = db_obj.Local_GetDataSet("select FORMAT((select SUM(val) - sum(isnull(bal,0)) from (select\tisnull(EMPLOYEER_OPENING_BALANCE,0) + isnull(EMPLOYEE_OPENING_BALANCE,0) + isnull(dbo.FN_GET_SUM_RUN_RESULT_VALUES(16,(select distinct ASSIGNMENT_ID from PER_ALL_ASSIGNMENTS where  PERSON_ID = O.employee_id )),0) + isnull(dbo.FN_GET_SUM_RUN_RESULT_VALUES(17,(select distinct ASSIGNMENT_ID from PER_ALL_ASSIGNMENTS where  PERSON_ID = O.employee_id )),0) as val, (select isnull(SUM(Amount),0) from PF_INVESTMENT_MASTER) as bal from PF_ACCOUNT_OPENING O) as a),'#,#.00')  as total_amount");
+            ds = db_obj.Local_GetDataSet("select FORMAT((select SUM(val) - max(isnull(bal,0)) from (select\tisnull(EMPLOYEER_OPENING_BALANCE,0) + isnull(EMPLOYEE_OPENING_BALANCE,0) + isnull(dbo.FN_GET_SUM_RUN_RESULT_VALUES(16,(select distinct ASSIGNMENT_ID from PER_ALL_ASSIGNMENTS where  PERSON_ID = O.employee_id )),0) + isnull(dbo.FN_GET_SUM_RUN_RESULT_VALUES(17,(select distinct ASSIGNMENT_ID from PER_ALL_ASSIGNMENTS where  PERSON_ID = O.employee_id )),0) as val, (select isnull(SUM(Amount),0) from PF_INVESTMENT_MASTER) as bal from PF_ACCOUNT_OPENING O) as a),'#,#.00')  as total_amount");
             if (ds.Tables[0].Rows.Count > 0)
             {
                 txt_opn_bal.Text = ds.Tables[0].Rows[0]["total_amount"].ToString();
@@ -227,7 +227,7 @@ namespace HRMS.Investment
             string id = (((e.CommandSource as LinkButton).NamingContainer) as GridViewRow).Cells[0].Text;
             if (e.CommandName == "g_edit")  
             {
-                Response.Redirect("investment_detail.aspx?id=" + Request.QueryString["id"].ToString()+"&d_id="+Global.Encrypt(id));
+                Response.Redirect("investment_detail.aspx?id=" + Global.Encrypt(hid_inv.Value)+"&d_id="+Global.Encrypt(id));
             }
         }
         #endregion
@@ -244,10 +244,10 @@ namespace HRMS.Investment
         protected void txt_amount_TextChanged(object sender, EventArgs e)
          {
 
-            if (txt_amount.Text != "")
+            double amt;
+            if (txt_amount.Text != "" && double.TryParse(txt_amount.Text, out amt))
             {
                 double op = Convert.ToDouble(txt_opn_bal.Text);
-                double amt = Convert.ToDouble(txt_amount.Text);
                 if (amt > op)
                 {
                     lbl1.Visible = true;
@@ -288,7 +288,7 @@ namespace HRMS.Investment
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
                 txt_amount_TextChanged(null, null);
-                lbl_err_msg.Text = hid_per.Value;
+                if (!diverrmessage.Visible) lbl_err_msg.Text = hid_per.Value;
                 double op = Math.Round((double.Parse(e.Row.Cells[3].Text) * double.Parse(hid_per.Value)) / 100, 3);
                 e.Row.Cells[4].Text = op.ToString("#,#.00");
                 double per = Math.Round((double.Parse(e.Row.Cells[4].Text) / double.Parse(txt_amount.Text)) * 100, 3);
