@@ -134,11 +134,11 @@ namespace HRMS
             try
             {
                 int start_year = 1990;
-                // Years run from 1990 up to last year only, twelve months each, so the current
-                // year is not listed; if the clock reads 1990 or earlier the list stays empty.
-                while (start_year < DateTime.Now.Year)
+                // Years run from 1990 up to this year, twelve months each and this year's up to
+                // the current month; if the clock reads before 1990 the list stays empty.
+                while (start_year <= DateTime.Now.Year)
                 {
-                    for (int month = 1; month <= 12; month++)
+                    for (int month = 1; month <= 12 && (start_year < DateTime.Now.Year || month <= DateTime.Now.Month); month++)
                     {
                         // The text shows "year - month name" in the current culture, while the
                         // value keeps a numeric year-month-1 form that later code converts back to
