@@ -37,20 +37,28 @@ namespace HRMS.PF_loan_receiving
 
         private void DML(string dml_type)
         {
-            db_obj = new Database();
-            spParam = new SqlParameter[11];
-            spParam[0] = db_obj.dbParameter("@RECEIVING_ID", hid_recv_id.Value, "Int32", "In");
-            spParam[1] = db_obj.dbParameter("@ACCOUNT_ID", ddl_emp_id.SelectedValue,  "Int32", "In");
-            spParam[2] = db_obj.dbParameter("@AMOUNT", txt_amount.Text, "Double", "In");
-            spParam[3] = db_obj.dbParameter("@REMARKS", txt_remarks.Text, "String", "In");
-            spParam[4] = db_obj.dbParameter("@RECEIVING_DATE", txt_recv_date.Text, "DateTime", "In");
-            spParam[10] = db_obj.dbParameter("@REQUEST_ID", request_id , "Int32", "In");
-            spParam[5] = db_obj.dbParameter("@DML_TYPE", dml_type, "String", "In");
-            spParam[6] = db_obj.dbParameter("@P_OUT",  "0", "Int32", "Out");
-            spParam[7] = db_obj.dbParameter("@LAST_UPDATED_BY", Session["u_id"].ToString(), "Int32", "In");
-            spParam[8] = db_obj.dbParameter("@LAST_UPDATE_LOGIN", Session["s_id"].ToString(), "Int32", "In");
-            spParam[9] = db_obj.dbParameter("@CREATED_BY", Session["u_id"].ToString(), "Int32", "In");
-            hid_recv_id.Value = db_obj.ExecuteSP_GetReturnStringVal("SP_DML_PF_LOAN_RECEIVING", spParam, 6);
+            try
+            {
+                db_obj = new Database();
+                spParam = new SqlParameter[11];
+                spParam[0] = db_obj.dbParameter("@RECEIVING_ID", hid_recv_id.Value, "Int32", "In");
+                spParam[1] = db_obj.dbParameter("@ACCOUNT_ID", ddl_emp_id.SelectedValue,  "Int32", "In");
+                spParam[2] = db_obj.dbParameter("@AMOUNT", txt_amount.Text, "Double", "In");
+                spParam[3] = db_obj.dbParameter("@REMARKS", txt_remarks.Text, "String", "In");
+                spParam[4] = db_obj.dbParameter("@RECEIVING_DATE", txt_recv_date.Text, "DateTime", "In");
+                spParam[10] = db_obj.dbParameter("@REQUEST_ID", request_id , "Int32", "In");
+                spParam[5] = db_obj.dbParameter("@DML_TYPE", dml_type, "String", "In");
+                spParam[6] = db_obj.dbParameter("@P_OUT",  "0", "Int32", "Out");
+                spParam[7] = db_obj.dbParameter("@LAST_UPDATED_BY", Session["u_id"].ToString(), "Int32", "In");
+                spParam[8] = db_obj.dbParameter("@LAST_UPDATE_LOGIN", Session["s_id"].ToString(), "Int32", "In");
+                spParam[9] = db_obj.dbParameter("@CREATED_BY", Session["u_id"].ToString(), "Int32", "In");
+                hid_recv_id.Value = db_obj.ExecuteSP_GetReturnStringVal("SP_DML_PF_LOAN_RECEIVING", spParam, 6);
+            }
+            catch (Exception ex)
+            {
+                diverrmessage.Visible = true;
+                lbl_err_msg.Text = ex.Message;
+            }
         }
         private void GetAll()
         {
@@ -117,17 +125,18 @@ namespace HRMS.PF_loan_receiving
         }
         protected void btn_save_Click(object sender, EventArgs e)
         {
+            diverrmessage.Visible = false;
             if (hid_recv_id.Value == "")
             {
                 Get_Request_ID();
                 DML("I");
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
                 lbl_msg.Text = Global.save_msg;
             }
             else if (hid_recv_id.Value != "")
             {
                 DML("U");
-                divmessage.Visible = true;
+                divmessage.Visible = !diverrmessage.Visible;
                 lbl_msg.Text = Global.update_msg;
             }
         }
@@ -141,10 +150,10 @@ namespace HRMS.PF_loan_receiving
         }
         protected void txt_amount_TextChanged(object sender, EventArgs e)
         {
-            if (txt_amount.Text != "" && txt_loan_am.Text != "")
+            double amount;
+            if (txt_amount.Text != "" && txt_loan_am.Text != "" && double.TryParse(txt_amount.Text, out amount))
             {
                 double loan_am = Convert.ToDouble(txt_loan_am.Text);
-                double amount = Convert.ToDouble(txt_amount.Text);
                 double bal = Convert.ToDouble(loan_am) - Convert.ToDouble(amount);
                 txt_bal.Text = bal.ToString();
             }
