@@ -88,7 +88,10 @@ namespace Portal.Tests
             OpenAccount(browser, index, "PF-T161-" + Run, "2", "1161");
             var home = browser.Get("/HR/Dashboard/AdminDashboard.aspx");
             var link = Regex.Match(home.Html, "<li><a href='(/PF_CONTR_TRANSACTION.aspx[^']*)'>").Groups[1].Value;
-            var view = browser.Post(browser.Get(link), "btn_view", ("ddl_yr_month", "2001-5-1"));
+            var page = browser.Get(link);
+            // this year's months are listed up to the current month
+            Assert.Contains("value=\"" + DateTime.Now.Year + "-" + DateTime.Now.Month + "-1\"", page.Html);
+            var view = browser.Post(page, "btn_view", ("ddl_yr_month", "2001-5-1"));
             Assert.Contains("<td>Emma Jones</td><td>1161</td><td>1161</td>", view.Html);
             Assert.Contains("Contribution has been posted", browser.Post(view, "btn_run").Text);
             Assert.Contains("Nothing to post for this month.", browser.Post(view, "btn_view").Text);
@@ -157,7 +160,13 @@ namespace Portal.Tests
             var saved = browser.Post(browser.Get("/PF_loan_receiving/PF_loan_receiving.aspx"), "btn_save", ("ddl_emp_id", id),
                 ("txt_amount", "2500"), ("txt_recv_date", "14-12-2026"));
             Assert.Equal("21000", saved.Value("txt_loan_am"));
-            Assert.Equal("18500", browser.Post(browser.Get("/PF_loan_receiving/PF_loan_receiving.aspx"), "ddl_emp_id", ("ddl_emp_id", id)).Value("txt_loan_am"));
+            var chosen = browser.Post(browser.Get("/PF_loan_receiving/PF_loan_receiving.aspx"), "ddl_emp_id", ("ddl_emp_id", id));
+            Assert.Equal("18500", chosen.Value("txt_loan_am"));
+            // an amount that is no number: no balance after it, and the save says why it failed
+            Assert.Null(browser.Post(chosen, "txt_amount", ("txt_amount", "12a")).Value("txt_bal"));
+            var refused = browser.Post(chosen, "btn_save", ("txt_amount", "12a"), ("txt_recv_date", "14-12-2026"));
+            Assert.Contains("Data Base Error", refused.Text);
+            Assert.DoesNotContain("successfully saved", refused.Text);
         }
 
         [Fact]
@@ -177,14 +186,18 @@ namespace Portal.Tests
         public void Investment_is_shared_among_the_members_by_their_pf()
         {
             var (browser, index) = Open("/Investment/investment_Index.aspx");
+            OpenAccount(browser, browser.Get("/PF_account_opening_Index.aspx"), "PF-T169-" + Run, "4", "500");   // more than one account
             string company = "Company T169 " + Run;
             AddCompany(browser, browser.Get("/InvCompanyIndex.aspx"), company);
             var add = browser.Post(index, "btn_addnew");
             string companyId = Regex.Match(add.Html, "<option value=\"(\\d+)\">" + company + "<").Groups[1].Value;
             double available = double.Parse(add.Value("txt_opn_bal"));
+            Assert.Null(browser.Post(add, "txt_amount", ("txt_amount", "12a")).Value("txt_balance"));   // no number: no balance
             var saved = browser.Post(add, "btn_save", ("ddl_comp", companyId), ("txt_amount", "100"));
             Assert.Contains("successfully saved", saved.Text);
             Assert.Equal(available - 100, double.Parse(saved.Value("txt_balance")));
+            // the next investment has the whole fund less the investments made
+            Assert.Equal(available - 100, double.Parse(browser.Get("/Investment/investment.aspx").Value("txt_opn_bal")));
             // the investment's part of all PF, and each member's share: the member's PF times that part
             var members = browser.Post(browser.Post(saved, "btn_get"), "btn_save_dtl");
             double per = double.Parse(members.Value("hid_per"));
@@ -193,6 +206,10 @@ namespace Portal.Tests
             Assert.NotEmpty(rows);
             foreach (Match row in rows)
                 Assert.Equal(Math.Round(double.Parse(row.Groups[1].Value) * per / 100, 2), double.Parse(row.Groups[2].Value), 2);
+            // shares that could not be saved say why
+            Assert.Contains("Data Base Error", browser.Post(members, "btn_save_dtl", ("txt_date_frm", "31-02-2026")).Text);
+            // a member's share opened from the page of the new investment
+            Assert.Contains("<option selected=\"selected\" value=\"1\">Emma Jones", browser.Post(members, RowLink(members, "Emma Jones", "lnk_edit")).Html);
             index = browser.Post(members, "btn_cancel");
             Assert.Contains("<td>" + company + "</td><td>100</td>", index.Html);
             // the investment opened from the list leads to a member's share
