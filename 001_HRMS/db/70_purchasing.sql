@@ -265,7 +265,8 @@ BEGIN
       s.unit_of_measure_tl AS secuom, iu.unit_of_measure_tl AS unit_of_issue_desc, vu.unit_of_measure_tl AS volume_uom_desc,
       wu.unit_of_measure_tl AS weight_uom_desc, e.description AS exp_acc_desc, cs.description AS accountsales,
       pl.meaning AS planner_desc, ex.meaning AS planning_exception_desc, ir.meaning AS invoicing_rule_desc,
-      ps.meaning AS process_supply_subinventory_desc, py.meaning AS process_yield_subinventory_desc
+      ps.meaning AS process_supply_subinventory_desc, py.meaning AS process_yield_subinventory_desc,
+      en.description AS encumbrance_desc, du.unit_of_measure_tl AS dimension_uom_desc
     FROM valvivel_mtl_system_items_b t
     LEFT JOIN hr_business_group g ON g.business_group_id::text = t.organization_id
     LEFT JOIN valvivel_mtl_units_of_measure_tl u ON u.uom_id::text = t.primary_unit_of_measure
@@ -273,8 +274,10 @@ BEGIN
     LEFT JOIN valvivel_mtl_units_of_measure_tl iu ON iu.uom_id::text = t.unit_of_issue
     LEFT JOIN valvivel_mtl_units_of_measure_tl vu ON vu.uom_id::text = t.volume_uom_code
     LEFT JOIN valvivel_mtl_units_of_measure_tl wu ON wu.uom_id::text = t.weight_uom_code
+    LEFT JOIN valvivel_mtl_units_of_measure_tl du ON du.uom_id::text = t.dimension_uom_code
     LEFT JOIN gl_code_combinations e ON e.code_combination_id::text = t.expense_account
     LEFT JOIN gl_code_combinations cs ON cs.code_combination_id::text = t.cost_of_sales_account
+    LEFT JOIN gl_code_combinations en ON en.code_combination_id::text = t.encumbrance_account
     LEFT JOIN fnd_lookup_values pl ON pl.lookup_type = ''PLANNER'' AND pl.lookup_code = t.planner_code
     LEFT JOIN fnd_lookup_values ex ON ex.lookup_type = ''EXCEPTION_SET'' AND ex.lookup_code = t.planning_exception_set
     LEFT JOIN fnd_lookup_values ir ON ir.lookup_type = ''INVOICING_RULE'' AND ir.lookup_code = t.invoicing_rule_id

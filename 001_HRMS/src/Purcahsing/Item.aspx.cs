@@ -1192,6 +1192,9 @@ namespace HRMS.Purcahsing
 
                 txt_Days1.Text = ds.Tables[0].Rows[0]["planning_time_fence_days"].ToString();
                 txt_Durations.Text = ds.Tables[0].Rows[0]["service_duration"].ToString();
+                hid_dur_pr.Value = ds.Tables[0].Rows[0]["service_duration_period_code"].ToString();
+                hid_temp.Value = ds.Tables[0].Rows[0]["coverage_schedule_id"].ToString();
+                hid_Payterms.Value = ds.Tables[0].Rows[0]["payment_terms_id"].ToString();
                 txt_Desc.Text = ds.Tables[0].Rows[0]["Description"].ToString();
 
                 hid_UOMID.Value = ds.Tables[0].Rows[0]["primary_unit_of_measure"].ToString();
@@ -1228,16 +1231,23 @@ namespace HRMS.Purcahsing
                 ddl_Inventoryplanmethod.SelectedValue = ds.Tables[0].Rows[0]["inventory_planning_code"].ToString();
                 chk_Event.Checked = ds.Tables[0].Rows[0]["event_flag"].ToString() == "Y" ? true : false;
                 ddl_chld_gen.SelectedValue = ds.Tables[0].Rows[0]["parent_child_generation_flag"].ToString();
+                ddl_dflt_mat_status.SelectedValue = ds.Tables[0].Rows[0]["default_material_status_id"].ToString();
                 ddl_toleracnetype.SelectedValue = ds.Tables[0].Rows[0]["overcompletion_tolerance_type"].ToString();
                 ddl_Conitemtype.SelectedValue = ds.Tables[0].Rows[0]["contract_item_type_code"].ToString();
                 chk_EnblCont.Checked = ds.Tables[0].Rows[0]["serviceable_product_flag"].ToString() == "Y" ? true : false;
                 chk_frmtVal.Checked = ds.Tables[0].Rows[0]["child_lot_validation_flag"].ToString() == "Y" ? true : false;
                 chk_cpLotAtt.Checked = ds.Tables[0].Rows[0]["copy_lot_attribute_flag"].ToString() == "Y" ? true : false;
+                chk_childlotenb.Checked = ds.Tables[0].Rows[0]["child_lot_flag"].ToString() == "Y" ? true : false;
+                txt_prefx.Text = ds.Tables[0].Rows[0]["child_lot_prefix"].ToString();
+                txt_start_num.Text = ds.Tables[0].Rows[0]["child_lot_starting_Number"].ToString();
                 chk_LotSpltEnb.Checked = ds.Tables[0].Rows[0]["lot_split_enabled"].ToString() == "Y" ? true : false;
                 chk_lotMrg.Checked = ds.Tables[0].Rows[0]["lot_merge_enabled"].ToString() == "Y" ? true : false;
 
                 txt_listprice.Text = ds.Tables[0].Rows[0]["list_price_per_unit"].ToString();
                 txt_Pricetolr.Text = ds.Tables[0].Rows[0]["price_tolerance_percent"].ToString();
+                hid_Unnumber.Value = ds.Tables[0].Rows[0]["un_NUMber_id"].ToString();
+                hid_Assetcat.Value = ds.Tables[0].Rows[0]["asset_category_id"].ToString();
+                txt_RoundingFactors.Text = ds.Tables[0].Rows[0]["rounding_factor"].ToString();
 
 
                 chk_lotTrnsEnb.Checked = ds.Tables[0].Rows[0]["lot_translate_enabled"].ToString() == "Y" ? true : false;
@@ -1295,8 +1305,12 @@ namespace HRMS.Purcahsing
                 hid_yeild_sub.Value = ds.Tables[0].Rows[0]["process_yield_subinventory"].ToString();
                 txt_Yeildsub.Text = ds.Tables[0].Rows[0]["process_yield_subinventory_desc"].ToString();
                 txt_ExpenseAccount.Text = ds.Tables[0].Rows[0]["exp_acc_desc"].ToString();
+                hid_Encumberance.Value = ds.Tables[0].Rows[0]["encumbrance_account"].ToString();
+                txt_Encumberance.Text = ds.Tables[0].Rows[0]["encumbrance_desc"].ToString();
                 txt_Undershippment.Text = ds.Tables[0].Rows[0]["under_shipment_tolerance"].ToString();
                 ddl_Sourcetype.SelectedValue = ds.Tables[0].Rows[0]["source_type"].ToString();
+                hid_SourceORG.Value = ds.Tables[0].Rows[0]["source_organization_id"].ToString();
+                hid_Sourcesubinventory.Value = ds.Tables[0].Rows[0]["source_subinventory"].ToString();
                 ddl_nonmrpmethod.SelectedValue = ds.Tables[0].Rows[0]["mrp_safety_stock_code"].ToString();
                 ddl_inst_cls.SelectedValue = ds.Tables[0].Rows[0]["ib_item_instance_class"].ToString();
 
@@ -1363,6 +1377,8 @@ namespace HRMS.Purcahsing
                 }
 
                 ddl_atpcomponents.SelectedValue = ds.Tables[0].Rows[0]["atp_components_flag"].ToString();
+                hid_Atprule.Value = ds.Tables[0].Rows[0]["atp_rule_id"].ToString();
+                ddl_Picingrule.SelectedValue = ds.Tables[0].Rows[0]["picking_rule_id"].ToString();
 
                 chk_asstoorder.Checked = ds.Tables[0].Rows[0]["replenish_to_order_flag"].ToString() == "Y" ? true : false;
 
@@ -1398,6 +1414,7 @@ namespace HRMS.Purcahsing
                 txt_maximuminventory.Text = ds.Tables[0].Rows[0]["days_max_inv_supply"].ToString();
                 hid_Invoicingrule.Value = ds.Tables[0].Rows[0]["invoicing_rule_id"].ToString();
                 txt_InvoicingRule.Text = ds.Tables[0].Rows[0]["invoicing_rule_desc"].ToString();
+                hid_accountingrule.Value = ds.Tables[0].Rows[0]["accounting_rule_id"].ToString();
 
                 // CYCLE_COUNT_ENABLED_FLAG drives Chk_EnbuyerName, the same control DML sends as
                 // @cycle_count_enabled_flag.
@@ -1455,10 +1472,17 @@ namespace HRMS.Purcahsing
                 txt_VolunitofMeasure.Text = ds.Tables[0].Rows[0]["volume_uom_desc"].ToString();
                 txt_targetinventory.Text = ds.Tables[0].Rows[0]["days_tgt_inv_supply"].ToString();
                 txt_Unitvolume.Text = ds.Tables[0].Rows[0]["unit_volume"].ToString();
+                hid_dimentionsuom.Value = ds.Tables[0].Rows[0]["dimension_uom_code"].ToString();
+                txt_dimentionsuom.Text = ds.Tables[0].Rows[0]["dimension_uom_desc"].ToString();
+                txt_Length.Text = ds.Tables[0].Rows[0]["unit_length"].ToString();
+                txt_Width.Text = ds.Tables[0].Rows[0]["unit_width"].ToString();
+                txt_Hieght.Text = ds.Tables[0].Rows[0]["unit_height"].ToString();
 
                 hid_weightUOM.Value = ds.Tables[0].Rows[0]["weight_uom_code"].ToString();
                 txt_WeightUOM.Text = ds.Tables[0].Rows[0]["weight_uom_desc"].ToString();
                 txt_Dayslate.Text = ds.Tables[0].Rows[0]["days_late_receipt_allowed"].ToString();
+                txt_Invoiceclose.Text = ds.Tables[0].Rows[0]["invoice_close_tolerance"].ToString();
+                txt_Recclosetol.Text = ds.Tables[0].Rows[0]["receive_close_tolerance"].ToString();
                 chk_serstatus.Checked = ds.Tables[0].Rows[0]["serial_status_enabled"].ToString() == "Y" ? true : false;
                 chk_Vehicles.Checked = ds.Tables[0].Rows[0]["vehicle_item_flag"].ToString() == "Y" ? true : false;
                 chk_lotstatusenb.Checked = ds.Tables[0].Rows[0]["lot_status_enabled"].ToString() == "Y" ? true : false;
@@ -1565,6 +1589,7 @@ namespace HRMS.Purcahsing
 
 
                 ddl_inp_tax_cls.SelectedValue = ds.Tables[0].Rows[0]["purchasing_tax_code"].ToString();
+                hid_tacclasscode.Value = ds.Tables[0].Rows[0]["tax_code"].ToString();
 
 
                 ddl_Recreq.SelectedValue = ds.Tables[0].Rows[0]["receipt_required_flag"].ToString();
@@ -1610,6 +1635,10 @@ namespace HRMS.Purcahsing
                 chk_Plannedinventory.Checked = ds.Tables[0].Rows[0]["planned_inv_point_flag"].ToString() == "Y" ? true : false;
 
                 chk_Container.Checked = ds.Tables[0].Rows[0]["container_item_flag"].ToString() == "Y" ? true : false;
+                txt_Maximumload.Text = ds.Tables[0].Rows[0]["maximum_load_weight"].ToString();
+                txt_Minfillpers.Text = ds.Tables[0].Rows[0]["minimum_fill_percent"].ToString();
+                txt_Contype.Text = ds.Tables[0].Rows[0]["container_type_code"].ToString();
+                txt_InternalVolume.Text = ds.Tables[0].Rows[0]["internal_volume"].ToString();
 
                 hid_Costofgood.Value = ds.Tables[0].Rows[0]["cost_of_sales_account"].ToString();
                 txt_Standardlotsize.Text = ds.Tables[0].Rows[0]["STD_LOT_SIZE"].ToString();
