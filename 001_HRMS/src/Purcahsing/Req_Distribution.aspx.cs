@@ -74,7 +74,7 @@ namespace HRMS.Purcahsing
         }
 
 
-        private void DML(string dml_type, string id, string qty, string recovery_rate, string gl_date, string accrual_acc, string variance_acc, string task_id, string project_id, string type, string org_id, string date)
+        private void DML(string dml_type, string id, string qty, string charge_acc, string recovery_rate, string gl_date, string accrual_acc, string variance_acc, string task_id, string project_id, string type, string org_id, string date)
         {
 
             obj_db = new Database();
@@ -84,7 +84,7 @@ namespace HRMS.Purcahsing
             spParams[1] = obj_db.dbParameter("@LAST_UPDATED_BY", Session["u_id"]?.ToString() ?? "", "Int32", "In");
             spParams[2] = obj_db.dbParameter("@REQUISITION_LINE_ID", hid_req_line.Value, "Int32", "In");
             spParams[3] = obj_db.dbParameter("@SET_OF_BOOKS_ID", Convert.DBNull.ToString(), "Int32", "In");
-            spParams[4] = obj_db.dbParameter("@CODE_COMBINATION_ID", Convert.DBNull.ToString(), "Int32", "In");
+            spParams[4] = obj_db.dbParameter("@CODE_COMBINATION_ID", charge_acc, "Int32", "In");
             spParams[5] = obj_db.dbParameter("@REQ_LINE_QUANTITY", qty, "Int32", "In");
             spParams[6] = obj_db.dbParameter("@LAST_UPDATE_LOGIN", Session["s_id"]?.ToString() ?? "", "Int32", "In");
             spParams[7] = obj_db.dbParameter("@CREATED_BY", Session["u_id"]?.ToString() ?? "", "Int32", "In");
@@ -187,7 +187,7 @@ namespace HRMS.Purcahsing
             {
                 if (dist_id == "")
                 {
-                    DML("I", dist_id, quant, recovery_rate, gl_date, accrual, variance, task, project_name, type, ORG_id, date);
+                    DML("I", dist_id, quant, charge_acc, recovery_rate, gl_date, accrual, variance, task, project_name, type, ORG_id, date);
 
                     diverrmessage.Visible = false;
                     divmessage.Visible = true;
@@ -195,7 +195,7 @@ namespace HRMS.Purcahsing
                 }
                 else if (dist_id != "")
                 {
-                    DML("U", dist_id, quant, recovery_rate, gl_date, accrual, variance, task, project_name, type, ORG_id, date);
+                    DML("U", dist_id, quant, charge_acc, recovery_rate, gl_date, accrual, variance, task, project_name, type, ORG_id, date);
 
                     diverrmessage.Visible = false;
                     divmessage.Visible = true;
@@ -318,7 +318,7 @@ namespace HRMS.Purcahsing
             {
                 if (dist_id != "")
                 {
-                    DML("U", dist_id, quant, recovery_rate, gl_date, accrual, variance, task, project_name, type, ORG_id, date);
+                    DML("U", dist_id, quant, charge_acc, recovery_rate, gl_date, accrual, variance, task, project_name, type, ORG_id, date);
                     diverrmessage.Visible = false;
                     divmessage.Visible = true;
                     lbl_msg.Text = Global.update_msg;
