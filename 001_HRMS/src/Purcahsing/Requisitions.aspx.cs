@@ -831,7 +831,7 @@ namespace HRMS.Purcahsing
                 if (src_id != "")
                 {
                    
-                    DML_Lines("U", src_id, num, line_type_id, item_id,cat_id,desc,uom_id, qty,price, need_by, amt, note_to_agnt, buyer, rfq, sup_itm,rev,urgnt,justif,nt_to_rcvr,trans_id,ref_no,un_num,hazard_id, "PKR", rate_type, rate_date, rate, c_price);
+                    DML_Lines("U", src_id, num, line_type_id, item_id,cat_id,desc,uom_id, qty,price, need_by, amt, note_to_agnt, buyer, rfq, sup_itm,rev,urgnt,justif,nt_to_rcvr,trans_id,ref_no,un_num,hazard_id, currency, rate_type, rate_date, rate, c_price);
                    
                     diverrmessage.Visible = false;
                     divmessage.Visible = true;
@@ -1187,11 +1187,11 @@ namespace HRMS.Purcahsing
 
                 if (line_id == "")
                 {
-                    DML_Lines("I", line_id, num, line_type_id, item_id, cat_id, desc, uom_id, qty, price, need_by, amt, note_to_agnt, buyer, rfq, sup_itm, rev, urgnt, justif, nt_to_rcvr, trans_id, ref_no, un_num, hazard_id, "PKR", rate_type, rate_date, rate, c_price);
+                    DML_Lines("I", line_id, num, line_type_id, item_id, cat_id, desc, uom_id, qty, price, need_by, amt, note_to_agnt, buyer, rfq, sup_itm, rev, urgnt, justif, nt_to_rcvr, trans_id, ref_no, un_num, hazard_id, currency, rate_type, rate_date, rate, c_price);
                 }
                 else if (line_id != "")
                 {
-                    DML_Lines("U", line_id, num, line_type_id, item_id, cat_id, desc, uom_id, qty, price, need_by, amt, note_to_agnt, buyer, rfq, sup_itm, rev, urgnt, justif, nt_to_rcvr, trans_id, ref_no, un_num, hazard_id, "PKR", rate_type, rate_date, rate, c_price);
+                    DML_Lines("U", line_id, num, line_type_id, item_id, cat_id, desc, uom_id, qty, price, need_by, amt, note_to_agnt, buyer, rfq, sup_itm, rev, urgnt, justif, nt_to_rcvr, trans_id, ref_no, un_num, hazard_id, currency, rate_type, rate_date, rate, c_price);
 
                     diverrmessage.Visible = false;
                     divmessage.Visible = true;
