@@ -56,7 +56,9 @@ namespace Portal.Tests
             var empty = browser.Post(form, "btn_save", ("txt_Item", "I" + Tag));
             Assert.Contains("Buyer is required", empty.Text);   // the page's own words for an empty description
             var saved = browser.Post(form, "btn_save", ("txt_Item", "I" + Tag), ("txt_Desc", "Bolt " + Tag), ("hid_UOMID", uom),
-                ("txt_primary", "U" + Tag), ("OrgID", "1"), ("txt_Orgname", "Main Business Group"));
+                ("txt_primary", "U" + Tag), ("OrgID", "1"), ("txt_Orgname", "Main Business Group"), ("hid_Encumberance", "1"),
+                ("txt_Encumberance", "Purchases expense"), ("hid_dimentionsuom", uom), ("txt_dimentionsuom", "U" + Tag), ("txt_Length", "11"),
+                ("txt_Maximumload", "500"), ("txt_Contype", "BOX"), ("chk_childlotenb", "on"), ("txt_prefx", "CL"));
             Assert.Contains("successfully saved", saved.Text);
 
             var list = browser.Get("/Purcahsing/Item_Index.aspx");
@@ -66,7 +68,13 @@ namespace Portal.Tests
             Assert.Equal("U" + Tag, item.Value("txt_primary"));   // the unit's name comes back from its id
             Assert.Equal("Main Business Group", item.Value("txt_Orgname"));
             browser.Post(item, "btn_save", ("txt_Desc", "Nut " + Tag));
-            Assert.Contains("Nut " + Tag, browser.Get("/Purcahsing/Item_Index.aspx").Text);
+            list = browser.Get("/Purcahsing/Item_Index.aspx");
+            Assert.Contains("Nut " + Tag, list.Text);
+            item = browser.Post(list, RowLink(list, "U" + Tag, "lnk_edit"));   // saved with only the description changed: the rest stays
+            Assert.Equal(("Purchases expense", "1"), (item.Value("txt_Encumberance"), item.Value("hid_Encumberance")));
+            Assert.Equal(("U" + Tag, "11"), (item.Value("txt_dimentionsuom"), item.Value("txt_Length")));
+            Assert.Equal(("500", "BOX", "CL"), (item.Value("txt_Maximumload"), item.Value("txt_Contype"), item.Value("txt_prefx")));
+            Assert.Contains("checked", item.Tag("chk_childlotenb"));
         }
 
         [Fact]
@@ -269,9 +277,10 @@ namespace Portal.Tests
             Assert.Contains("successfully saved", req.Text);
             Assert.Contains("R" + Tag, PickList(browser, req, "btn_lov_Item_0"));
             req = browser.Post(req, "lnk_add_0", ("txt_line_Number_0", "1"), ("ddl_line_type_0", "1"), ("hid_Item_0", item),
-                ("hid_UOM_0", uom), ("txt_qty_0", "4"), ("txt_Price_0", "25"), ("txt_Needby_0", Day));
+                ("hid_UOM_0", uom), ("txt_qty_0", "4"), ("txt_Price_0", "25"), ("txt_Needby_0", Day), ("ddl_curr_0", "USD"));
             Assert.Equal("R" + Tag, req.Value("txt_Item_0"));   // the item and unit picked come back by name
             Assert.Equal("U" + "R" + Tag, req.Value("txt_UOM_0"));
+            Assert.Contains("selected=\"selected\" value=\"USD\"", Regex.Match(req.Html, "<select[^>]*ddl_curr_0.*?</select>", RegexOptions.Singleline).Value);   // the currency chosen, saved from the line grid
             Assert.Equal("100", req.Value("txt_Amount_0"));   // quantity x price
             req = browser.Post(req, "lnk_add_1", ("txt_line_Number_1", "2"), ("ddl_line_type_1", "1"), ("hid_Item_1", item),
                 ("hid_UOM_1", uom), ("txt_qty_1", "2"), ("txt_Price_1", "10"), ("txt_Needby_1", Day));   // a second line in the same visit
@@ -279,8 +288,10 @@ namespace Portal.Tests
 
             var dist = browser.Post(req, "lnk_dist_0");
             Assert.Equal("/Purcahsing/Req_Distribution.aspx", dist.Path);
-            dist = browser.Post(dist, "lnk_add_0", ("txt_qty_0", "4"), ("hid_accrual_0", "1"), ("txt_gl_dt_0", Day));
+            dist = browser.Post(dist, "lnk_add_0", ("txt_qty_0", "4"), ("hid_chrg_acc_0", "2"), ("hid_accrual_0", "1"), ("txt_gl_dt_0", Day));
             Assert.Equal("Purchases expense", dist.Value("txt_accrual_0"));
+            Assert.Equal("2", dist.Value("hid_chrg_acc_0"));   // the charge account is saved with the row
+            Assert.Contains("Cost of goods sold", dist.Text);
 
             var list = browser.Get("/Purcahsing/Requisition_Index.aspx");
             var edit = browser.Post(list, RowLink(list, "REQ-" + Tag, "lnk_edit"));
