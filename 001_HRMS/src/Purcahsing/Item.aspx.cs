@@ -670,10 +670,10 @@ namespace HRMS.Purcahsing
         private void DML(string dml_type)
         {
             obj_db = new Database();
-            // Every index from 0 to 399 is assigned below. Indices 88 and 89 are filled near the
+            // Every index from 0 to 400 is assigned below. Indices 88 and 89 are filled near the
             // end, so adding or removing a parameter needs the array size and the 399 output index
             // kept in step.
-            spParam = new SqlParameter[400];
+            spParam = new SqlParameter[401];
             // Convert.DBNull is DBNull.Value, whose ToString() returns an empty string. Blank
             // inputs and this placeholder therefore reach dbParameter as the same empty text.
             spParam[0] = obj_db.dbParameter("@inventory_item_id", ItemID.Value == "" ? System.Convert.DBNull.ToString() : ItemID.Value, "Int32", "In");
@@ -1147,6 +1147,7 @@ namespace HRMS.Purcahsing
             spParam[396] = obj_db.dbParameter("@global_attribute18", Convert.DBNull.ToString(), "String", "In");
             spParam[397] = obj_db.dbParameter("@global_attribute19", Convert.DBNull.ToString(), "String", "In");
             spParam[398] = obj_db.dbParameter("@global_attribute20", Convert.DBNull.ToString(), "String", "In");
+            spParam[400] = obj_db.dbParameter("@long_description", txt_Long_Desc.Text, "String", "In");
             // @allow_unordered_receipts_flag takes slot 88 and @DML_TYPE takes slot 89. Both are
             // assigned late, but by index, so their position in the array is what matters.
             spParam[88] = obj_db.dbParameter("@allow_unordered_receipts_flag", ddl_Allowunorderd.SelectedValue == "" ? System.Convert.DBNull.ToString() : ddl_Allowunorderd.SelectedValue, "String", "In");
