@@ -58,7 +58,8 @@ namespace Portal.Tests
             var saved = browser.Post(form, "btn_save", ("txt_Item", "I" + Tag), ("txt_Desc", "Bolt " + Tag), ("hid_UOMID", uom),
                 ("txt_primary", "U" + Tag), ("OrgID", "1"), ("txt_Orgname", "Main Business Group"), ("hid_Encumberance", "1"),
                 ("txt_Encumberance", "Purchases expense"), ("hid_dimentionsuom", uom), ("txt_dimentionsuom", "U" + Tag), ("txt_Length", "11"),
-                ("txt_Maximumload", "500"), ("txt_Contype", "BOX"), ("chk_childlotenb", "on"), ("txt_prefx", "CL"));
+                ("txt_Maximumload", "500"), ("txt_Contype", "BOX"), ("chk_childlotenb", "on"), ("txt_prefx", "CL"),
+                ("txt_Long_Desc", "Zinc bolt " + Tag));
             Assert.Contains("successfully saved", saved.Text);
 
             var list = browser.Get("/Purcahsing/Item_Index.aspx");
@@ -67,6 +68,7 @@ namespace Portal.Tests
             Assert.Equal("I" + Tag, item.Value("txt_Item"));
             Assert.Equal("U" + Tag, item.Value("txt_primary"));   // the unit's name comes back from its id
             Assert.Equal("Main Business Group", item.Value("txt_Orgname"));
+            Assert.Equal("Zinc bolt " + Tag, item.Value("txt_Long_Desc"));   // the long description is saved with the item
             browser.Post(item, "btn_save", ("txt_Desc", "Nut " + Tag));
             list = browser.Get("/Purcahsing/Item_Index.aspx");
             Assert.Contains("Nut " + Tag, list.Text);
