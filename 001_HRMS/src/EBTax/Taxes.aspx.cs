@@ -258,7 +258,7 @@ namespace HRMS.EBTax
         protected void btn_lov_reptaxauth_Click(object sender, EventArgs e)
         {
             obj_db = new Database();
-            string sql_stmt = "Select LOOKUP_CODE, MEANING  From FND_LOOKUP_VALUES where LOOKUP_TYPE = 'CNVRSN_RT_TYP'";
+            string sql_stmt = "Select LOOKUP_CODE, MEANING  From FND_LOOKUP_VALUES where LOOKUP_TYPE = 'TAX_AUTHORITY'";
             ds = new DataSet();
             ds = obj_db.Local_GetDataSet(sql_stmt);
             if (ds.Tables[0].Rows.Count > 0)
@@ -281,7 +281,7 @@ namespace HRMS.EBTax
         protected void btn_lov_colltaxauth_Click(object sender, EventArgs e)
         {
             obj_db = new Database();
-            string sql_stmt = "Select LOOKUP_CODE, MEANING  From FND_LOOKUP_VALUES where LOOKUP_TYPE = 'CNVRSN_RT_TYP'";
+            string sql_stmt = "Select LOOKUP_CODE, MEANING  From FND_LOOKUP_VALUES where LOOKUP_TYPE = 'TAX_AUTHORITY'";
             ds = new DataSet();
             ds = obj_db.Local_GetDataSet(sql_stmt);
             if (ds.Tables[0].Rows.Count > 0)
@@ -815,6 +815,10 @@ namespace HRMS.EBTax
                 this.txt_taxtype.Text = ds.Tables[0].Rows[0]["TAX_TYPE_Name"].ToString();
                 this.hid_exratetype.Value = ds.Tables[0].Rows[0]["EXCHANGE_RATE_TYPE"].ToString();
                 this.txt_exratetype.Text = ds.Tables[0].Rows[0]["Exchange_Rate_Name"].ToString();
+                this.hid_reptaxauth.Value = ds.Tables[0].Rows[0]["REP_TAX_AUTHORITY_ID"].ToString();
+                this.txt_reptaxauth.Text = ds.Tables[0].Rows[0]["REP_TAX_AUTHORITY_Name"].ToString();
+                this.hid_colltaxauth.Value = ds.Tables[0].Rows[0]["COLL_TAX_AUTHORITY_ID"].ToString();
+                this.txt_colltaxauth.Text = ds.Tables[0].Rows[0]["COLL_TAX_AUTHORITY_Name"].ToString();
                 this.txt_tax.Text = ds.Tables[0].Rows[0]["TAX"].ToString();  
                 this.txt_comppre.Text = ds.Tables[0].Rows[0]["COMPOUNDING_PRECEDENCE"].ToString();   
                 this.hid_geographytype.Value = ds.Tables[0].Rows[0]["ZONE_GEOGRAPHY_TYPE"].ToString();
