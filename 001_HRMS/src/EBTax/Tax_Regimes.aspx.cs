@@ -414,7 +414,7 @@ namespace HRMS.EBTax
             obj_db = new Database();
             // This query is the same as the one used by the collecting-authority popup. Only the
             // target controls differ.
-            String strSQL = "Select LOOKUP_CODE, MEANING  From FND_LOOKUP_VALUES where LOOKUP_TYPE = 'CNVRSN_RT_TYP'";
+            String strSQL = "Select LOOKUP_CODE, MEANING  From FND_LOOKUP_VALUES where LOOKUP_TYPE = 'TAX_AUTHORITY'";
             ds = new DataSet();
             ds = obj_db.Local_GetDataSet(strSQL);
             if (ds.Tables[0].Rows.Count > 0)
@@ -441,7 +441,7 @@ namespace HRMS.EBTax
         protected void btn_lov_Colltaxauth_Click(object sender, EventArgs e)
         {
             obj_db = new Database();
-            String strSQL = "Select LOOKUP_CODE, MEANING  From FND_LOOKUP_VALUES where LOOKUP_TYPE = 'CNVRSN_RT_TYP'";
+            String strSQL = "Select LOOKUP_CODE, MEANING  From FND_LOOKUP_VALUES where LOOKUP_TYPE = 'TAX_AUTHORITY'";
             ds = new DataSet();
             ds = obj_db.Local_GetDataSet(strSQL);
             if (ds.Tables[0].Rows.Count > 0)
