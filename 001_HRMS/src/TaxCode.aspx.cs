@@ -92,10 +92,10 @@ namespace HRMS
             spParam[26] = obj_db.dbParameter("@ATTRIBUTE15", "", "String", "In");
             spParam[27] = obj_db.dbParameter("@AWT_VENDOR_ID", ddl_vendor.SelectedValue, "Int32", "In");
             spParam[28] = obj_db.dbParameter("@AWT_VENDOR_SITE_ID", ddl_site.SelectedValue, "Int32", "In");
-            spParam[29] = obj_db.dbParameter("@AWT_PERIOD_TYPE", "", "String", "In");
-            // The period limit text is passed as an Int32 parameter, so it must be a whole number
-            // or empty.
-            spParam[30] = obj_db.dbParameter("@AWT_PERIOD_LIMIT", txt_pr_limit.Text, "Int32", "In");
+            spParam[29] = obj_db.dbParameter("@AWT_PERIOD_TYPE", ddl_calender.SelectedValue, "String", "In");
+            // The period limit text is passed as a Double parameter, so it may carry paisas or be
+            // empty.
+            spParam[30] = obj_db.dbParameter("@AWT_PERIOD_LIMIT", txt_pr_limit.Text, "Double", "In");
             spParam[31] = obj_db.dbParameter("@RANGE_AMOUNT_BASIS", "", "String", "In");
             spParam[32] = obj_db.dbParameter("@RANGE_PERIOD_BASIS", "", "String", "In");
             spParam[33] = obj_db.dbParameter("@ORG_ID", ddl_ou.SelectedValue, "Int32", "In");
@@ -149,16 +149,16 @@ namespace HRMS
             spParam = new SqlParameter[59];
             spParam[0] = obj_db.dbParameter("@TAX_RATE_ID", rate_id, "Int32", "In");
             spParam[1] = obj_db.dbParameter("@TAX_NAME",  "", "String", "In");
-            // Rate and both amount bounds are sent as Int32, so fractional input such as 2.5 does
-            // not fit these parameter types.
-            spParam[2] = obj_db.dbParameter("@TAX_RATE", rate, "Int32", "In");
+            // Rate and both amount bounds are sent as Double, so fractional input such as 2.5 keeps
+            // its decimals.
+            spParam[2] = obj_db.dbParameter("@TAX_RATE", rate, "Double", "In");
             spParam[3] = obj_db.dbParameter("@RATE_TYPE",type, "String", "In");
             // Date text goes through as typed and is read as DateTime, so its format must be one
             // the conversion accepts.
             spParam[4] = obj_db.dbParameter("@START_DATE", date_from, "DateTime", "In");
             spParam[5] = obj_db.dbParameter("@END_DATE", date_to, "DateTime", "In");
-            spParam[6] = obj_db.dbParameter("@START_AMOUNT",amt_frm, "Int32", "In");
-            spParam[7] = obj_db.dbParameter("@END_AMOUNT",amt_to, "Int32", "In");
+            spParam[6] = obj_db.dbParameter("@START_AMOUNT",amt_frm, "Double", "In");
+            spParam[7] = obj_db.dbParameter("@END_AMOUNT",amt_to, "Double", "In");
             spParam[8] = obj_db.dbParameter("@LAST_UPDATED_BY", Session["u_id"].ToString(), "Int32", "In");
             spParam[9] = obj_db.dbParameter("@LAST_UPDATE_LOGIN", Session["s_id"].ToString(), "Int32", "In");
             spParam[10] = obj_db.dbParameter("@CREATED_BY", Session["u_id"].ToString(), "Int32", "In");
@@ -243,6 +243,7 @@ namespace HRMS
                 txt_account.Text = row["account_id"].ToString();
                 hid_account.Value = row["TAX_CODE_COMBINATION_ID"].ToString();
                 txt_pr_limit.Text = row["AWT_PERIOD_LIMIT"].ToString();
+                ddl_calender.SelectedValue = row["AWT_PERIOD_TYPE"].ToString();
             }
         }
         /// <summary>
@@ -320,6 +321,7 @@ namespace HRMS
             string s = "select VENDOR_SITE_ID as id,ADDRESS_LINE1 as [desc] from AP_SUPPLIER_SITES_ALL where VENDOR_ID=" + vendorId.ToString();
             ds = obj_db.Local_GetDataSet(s);
 
+            ddl_site.Items.Clear();
             if (ds.Tables[0].Rows.Count > 0)
             {
                 ddl_site.DataTextField = "desc";
