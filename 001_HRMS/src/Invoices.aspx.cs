@@ -505,12 +505,12 @@ namespace HRMS
                 spParam[28] = obj_db.dbParameter("@DEF_ACCTG_NUMBER_OF_PERIODS", DBNull.Value.ToString(), "Int32", "In");
                 spParam[29] = obj_db.dbParameter("@DEF_ACCTG_PERIOD_TYPE", "", "String", "In");
                 spParam[30] = obj_db.dbParameter("@SET_OF_BOOKS_ID", DBNull.Value.ToString(), "Int32", "In");
-                spParam[31] = obj_db.dbParameter("@AMOUNT", amount, "Int32", "In");
+                spParam[31] = obj_db.dbParameter("@AMOUNT", amount, "Double", "In");
                 spParam[32] = obj_db.dbParameter("@BASE_AMOUNT", DBNull.Value.ToString(), "Int32", "In");
                 spParam[33] = obj_db.dbParameter("@ROUNDING_AMT", DBNull.Value.ToString(), "Int32", "In");
                 spParam[34] = obj_db.dbParameter("@QUANTITY_INVOICED", qty_inv, "Int32", "In");
                 spParam[35] = obj_db.dbParameter("@UNIT_MEAS_LOOKUP_CODE", uom, "String", "In");
-                spParam[36] = obj_db.dbParameter("@UNIT_PRICE", unit_price, "Int32", "In");
+                spParam[36] = obj_db.dbParameter("@UNIT_PRICE", unit_price, "Double", "In");
                 
                 spParam[37] = obj_db.dbParameter("@WFAPPROVAL_STATUS", "", "String", "In");
                 spParam[38] = obj_db.dbParameter("@USSGL_TRANSACTION_CODE", "", "String", "In");
@@ -694,18 +694,17 @@ namespace HRMS
         {
             try
             {
+                diverrmessage.Visible = false;
                 if (hid_inv_id.Value == "")
                 {
                     DML("I");
-                    diverrmessage.Visible = false;
-                    divmessage.Visible = true;
+                    divmessage.Visible = !diverrmessage.Visible;
                     lbl_msg.Text = Global.save_msg;
                 }
                 else if (hid_inv_id.Value != "")
                 {
                     DML("U");
-                    diverrmessage.Visible = false;
-                    divmessage.Visible = true;
+                    divmessage.Visible = !diverrmessage.Visible;
                     lbl_msg.Text = Global.update_msg;
                 }
             }
@@ -762,6 +761,7 @@ namespace HRMS
                  
                 if (e.CommandName == "gadd")
                 {
+                    diverrmessage.Visible = false;
                     if (hid_line_num.Value == "")
                     {
                         if (txt_acc.Text != "" && hid_acc.Value=="")
@@ -771,8 +771,7 @@ namespace HRMS
                         }
                         DML_DETAIL("I", hid_line_num.Value, ddl_type.SelectedValue, txt_amount.Text.Replace(",", "").Replace(".00", ""), txt_qty_inv.Text, ddl_uom.SelectedValue, txt_u_price.Text.Replace(",", "").Replace(".00", ""), txt_desc.Text, hid_acc.Value);
                         GetAllDtl();
-                        diverrmessage.Visible = false;
-                        divmessage.Visible = true;
+                        divmessage.Visible = !diverrmessage.Visible;
                         lbl_msg.Text = Global.save_msg;
                     }
                     else if (hid_line_num.Value != "")
@@ -784,8 +783,7 @@ namespace HRMS
                         }
                         DML_DETAIL("U", hid_line_num.Value, ddl_type.SelectedValue, txt_amount.Text.Replace(",", "").Replace(".00", ""), txt_qty_inv.Text, ddl_uom.SelectedValue, txt_u_price.Text, txt_desc.Text, hid_acc.Value);
                         GetAllDtl();
-                        diverrmessage.Visible = false;
-                        divmessage.Visible = true;
+                        divmessage.Visible = !diverrmessage.Visible;
                         lbl_msg.Text = Global.update_msg;
                     }
                 }
