@@ -208,8 +208,8 @@ namespace HRMS
             spParams[10] = obj_db.dbParameter("@PERIOD_NAME", "", "String", "In");
             spParams[11] = obj_db.dbParameter("@SET_OF_BOOKS_ID", Convert.DBNull.ToString(), "Int32", "In");
             spParams[12] = obj_db.dbParameter("@ACCTS_PAY_CODE_COMBINATION_ID", Convert.DBNull.ToString(), "Int32", "In");
-            // The amount is declared as Int32, so the text must fit that type.
-            spParams[13] = obj_db.dbParameter("@AMOUNT", amount, "Int32", "In");
+            // The amount is declared as Double, so an amount with paisas keeps them.
+            spParams[13] = obj_db.dbParameter("@AMOUNT", amount, "Double", "In");
             spParams[14] = obj_db.dbParameter("@BASE_AMOUNT", Convert.DBNull.ToString(), "Int32", "In");
             spParams[15] = obj_db.dbParameter("@BASE_INVOICE_PRICE_VARIANCE", Convert.DBNull.ToString(), "Int32", "In");
             spParams[16] = obj_db.dbParameter("@BATCH_ID", Convert.DBNull.ToString(), "Int32", "In");
