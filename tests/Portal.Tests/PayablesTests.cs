@@ -217,6 +217,12 @@ namespace Portal.Tests
             var browser = Admin(out var home);
             Assert.Contains("/Payables/TaxCode/TaxcodeIndex.aspx", home.Html);
             NewSupplier(browser, "Wht" + Tag);
+            browser.Post(browser.Post(browser.Get("/Payables/SupplierIndex.aspx"), "btn_addnew"), "btn_save", ("txt_supp", "NoSite" + Tag));
+            var form = browser.Post(browser.Get("/Payables/TaxCode/TaxcodeIndex.aspx"), "btn_addnew");
+            form = browser.Post(form, "ddl_vendor", ("ddl_vendor", Regex.Match(form.Html, "value=\"(\\d+)\">Wht" + Tag + "<").Groups[1].Value));
+            Assert.Contains("Site Wht" + Tag, Regex.Match(form.Html, "ddl_site\".*?</select>", RegexOptions.Singleline).Value);
+            form = browser.Post(form, "ddl_vendor", ("ddl_vendor", Regex.Match(form.Html, "value=\"(\\d+)\">NoSite" + Tag + "<").Groups[1].Value));
+            Assert.DoesNotContain("Site Wht" + Tag, Regex.Match(form.Html, "ddl_site\".*?</select>", RegexOptions.Singleline).Value);   // a supplier with no site offers none
             string vendor = NewTaxCode(browser, "W" + Tag, "Wht" + Tag, "4");
             var list = browser.Get("/Payables/TaxCode/TaxcodeIndex.aspx");
             Assert.Matches("W" + Tag + "\\s+Services 4%\\s+Wht" + Tag + "\\s+Site Wht" + Tag + "\\s+01-000-1400", list.Text);
@@ -227,6 +233,21 @@ namespace Portal.Tests
             Assert.Equal("5", browser.Post(list, RowLink(list, "W" + Tag, "lnk_edit")).Value("txt_rate_0"));
             NewInvoice(browser, vendor, "W" + Tag, "1000");   // the supplier's next invoice withholds at the new rate
             Assert.Matches("W" + Tag + "\\s+Wht" + Tag + "\\s+01-06-2026\\s+1000\\s+50.00", browser.Get("/Payables/Invoices/InvoiceIndex.aspx").Text);
+            browser.Post(browser.Post(browser.Get("/Payables/Special Calender/Cal_Index.aspx"), "btn_addnew"), "btn_save",
+                ("txt_name", "WCal" + Tag), ("txt_desc", "Withholding periods"), ("txt_period_year", "12"));
+            list = browser.Get("/Payables/TaxCode/TaxcodeIndex.aspx");
+            edit = browser.Post(list, RowLink(list, "W" + Tag, "lnk_edit"));
+            string period = Regex.Match(edit.Html, "value=\"(\\d+)\">WCal" + Tag + "<").Groups[1].Value;
+            Assert.Contains("updated", browser.Post(edit, "btn_save", ("ddl_calender", period), ("txt_pr_limit", "25000.50")).Text);
+            list = browser.Get("/Payables/TaxCode/TaxcodeIndex.aspx");
+            edit = browser.Post(list, RowLink(list, "W" + Tag, "lnk_edit"));
+            Assert.Matches("selected=\"selected\" value=\"" + period + "\"", Regex.Match(edit.Html, "ddl_calender\".*?</select>", RegexOptions.Singleline).Value);   // the period type chosen is kept
+            Assert.Equal("25000.5", edit.Value("txt_pr_limit"));   // a period limit with paisas keeps them
+            Assert.Contains("updated", browser.Post(edit, "lnk_add_0", ("txt_rate_0", "7.5"), ("txt_amt_rng_to_0", "500000.50")).Text);
+            list = browser.Get("/Payables/TaxCode/TaxcodeIndex.aspx");
+            edit = browser.Post(list, RowLink(list, "W" + Tag, "lnk_edit"));
+            Assert.Equal("7.5", edit.Value("txt_rate_0"));   // a rate with decimals keeps them
+            Assert.Equal("500000.5", edit.Value("txt_amt_rng_to_0"));
         }
 
         [Fact]
@@ -296,6 +317,9 @@ namespace Portal.Tests
             string vendor = NewTaxCode(browser, "I" + Tag, "Inv" + Tag, "5");
             var invoice = NewInvoice(browser, vendor, "N" + Tag, "1000");
             Assert.Equal("1000", invoice.Value("txt_inv_amt"));
+            var failed = browser.Post(invoice, "btn_save", ("txt_date", "31-02-2026"));   // a date the database refuses
+            Assert.Contains("Data Base Error", failed.Text);
+            Assert.DoesNotContain("successfully", failed.Text);
             browser.Post(invoice, "btn_lov_0");
             Assert.Contains("01-000-5100", browser.Get("/Lov/lov.aspx?ds=lov_ds&rinfo=lov_rtn_info").Text);
             invoice = browser.Post(invoice, "lnk_add_0", ("ddl_type_0", "1"), ("txt_amount_0", "600"), ("hid_acc_0", "1"), ("txt_acc_0", "01-000-5100"),
@@ -312,6 +336,12 @@ namespace Portal.Tests
             Assert.Matches("N" + Tag + "\\s+Inv" + Tag + "\\s+01-06-2026\\s+1000\\s+50.00\\s+0\\s+950.00\\s+Unpaid", browser.Get("/Payables/Invoices/InvoiceIndex.aspx").Text);
             var pre = NewInvoice(browser, vendor, "PRE" + Tag, "300", "PREPAYMENT");
             Assert.Matches("PRE" + Tag + "\\s+01-06-2026\\s+300", browser.Post(pre, "btn_app").Text);
+            var paisas = NewInvoice(browser, vendor, "D" + Tag, "1000");
+            paisas = browser.Post(paisas, "lnk_add_0", ("ddl_type_0", "2"), ("txt_amount_0", "250.75"), ("txt_desc_0", "Freight " + Tag));
+            Assert.Equal("250.75", paisas.Value("txt_amount_0"));   // a line amount with paisas keeps them
+            browser.Post(browser.Post(paisas, "lnk_dist_0"), "lnk_add_0", ("ddl_type_0", "STANDARD"), ("txt_amount_0", "250.75"),
+                ("txt_gl_date_0", "01-06-2026"), ("hid_acc_0", "2"), ("txt_account_0", "01-000-5000"), ("txt_desc_0", "Freight " + Tag));
+            Assert.Equal("250.75", browser.Post(paisas, "lnk_dist_0").Value("txt_amount_0"));   // and so does a distribution amount, as saved
         }
 
         [Fact]
@@ -393,6 +423,9 @@ namespace Portal.Tests
             Assert.Matches("RG" + Tag + "\\s+Sales tax RG" + Tag + "\\s+Pakistan\\s+01-07-2025\\s+Pakistani Rupee", list.Text);
             var edit = browser.Post(list, RowLink(list, "RG" + Tag, "lnk_edit"));
             Assert.Contains("checked", edit.Tag("ContentPlaceHolder1_chkbox_Allrec"));
+            string authorities = Lov(browser, edit, "btn_lov_Colltaxauth");
+            Assert.Contains("Sindh Revenue Board", authorities);
+            Assert.DoesNotContain("Corporate", authorities);   // authorities, not conversion rate types
             edit = browser.Post(edit, "lnk_add_0", ("hid_partcode_0", "1"), ("txt_partname_0", "Main Legal Entity"));
             Assert.Equal("Main Legal Entity", edit.Value("txt_partname_0"));
             browser.Post(edit, "btn_save", ("txt_Name", "VAT " + Tag));
@@ -431,6 +464,16 @@ namespace Portal.Tests
             Assert.Contains("/EBTax/TaxesIndex.aspx", home.Html);
             var tax = NewTax(browser, "TX" + Tag);
             Assert.Equal("TX" + Tag, tax.Value("txt_tax"));   // the page reloads the tax it saved
+            string authorities = Lov(browser, tax, "btn_lov_reptaxauth");
+            Assert.DoesNotContain("Corporate", authorities);   // authorities, not conversion rate types
+            Assert.Contains("Federal Board of Revenue", Lov(browser, tax, "btn_lov_colltaxauth"));
+            string fbr = Regex.Match(authorities, "<td>([^<]*)</td><td>Federal Board of Revenue</td>").Groups[1].Value;
+            Assert.Contains("successfully updated", browser.Post(tax, "btn_save", ("hid_reptaxauth", fbr), ("txt_reptaxauth", "Federal Board of Revenue"),
+                ("hid_colltaxauth", fbr), ("txt_colltaxauth", "Federal Board of Revenue")).Text);
+            var taxes = browser.Get("/EBTax/TaxesIndex.aspx");
+            var reopened = browser.Post(taxes, RowLink(taxes, "TX" + Tag, "lnk_edit"));
+            Assert.Equal("Federal Board of Revenue", reopened.Value("txt_reptaxauth"));   // the authority chosen is shown again
+            Assert.Equal(fbr, reopened.Value("hid_colltaxauth"));
             Assert.Contains("Ledger is required", browser.Post(tax, "btn_create").Text);
             var accounts = browser.Post(tax, "btn_create", ("hid_ledger", "1"), ("txt_ledger", "Main ledger"));
             browser.Post(accounts, "btn_lov_liability");
