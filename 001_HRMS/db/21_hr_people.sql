@@ -204,7 +204,7 @@ CREATE TABLE per_addresses (
   telephone_number_3 text, town_or_city text, last_updated_by integer, last_update_login integer, created_by integer,
   attribute1 text, attribute2 text, attribute3 text, attribute4 text, attribute5 text
 );
-CREATE OR REPLACE FUNCTION sp_get_per_address(address_id text DEFAULT NULL)
+CREATE OR REPLACE FUNCTION sp_get_per_address(address_id text DEFAULT NULL, person_id text DEFAULT NULL)
 RETURNS TABLE ("ADDRESS_ID" integer, "PERSON_ID" integer, "FULL_NAME" text, "D_ADDRESS_TYPE" text, "ADDRESS_LINE1" text,
   "ADDRESS_LINE2" text, "ADDRESS_LINE3" text, "DATE_FROM" text, "DATE_TO" text, "COUNTRY" text, "COUNTRY_NAME" text,
   "TOWN_OR_CITY" text, "CITY_NAME" text, "POSTAL_CODE" text, "TELEPHONE_NUMBER_1" text, "TELEPHONE_NUMBER_2" text,
@@ -215,7 +215,7 @@ RETURNS TABLE ("ADDRESS_ID" integer, "PERSON_ID" integer, "FULL_NAME" text, "D_A
     a.town_or_city, t.city_name, a.postal_code, a.telephone_number_1, a.telephone_number_2, a.primary_flag
   FROM per_addresses a LEFT JOIN slc_country c ON c.country_id::text = a.country
     LEFT JOIN slc_city t ON t.city_id::text = a.town_or_city
-  WHERE a.address_id::text LIKE $1 ORDER BY a.address_id $$;
+  WHERE a.address_id::text LIKE $1 AND ($2 IS NULL OR a.person_id::text = $2) ORDER BY a.address_id $$;
 CREATE OR REPLACE FUNCTION sp_dml_per_address(address_id integer DEFAULT NULL, business_group_id integer DEFAULT NULL,
   person_id integer DEFAULT NULL, date_from date DEFAULT NULL, date_to date DEFAULT NULL, primary_flag text DEFAULT NULL,
   style text DEFAULT NULL, d_style text DEFAULT NULL, address_line1 text DEFAULT NULL, address_line2 text DEFAULT NULL,

@@ -44,9 +44,10 @@ namespace HRMS.HR.People.address
             try
             {
                 db_obj = new Database();
-                spParam = new SqlParameter[1];
+                spParam = new SqlParameter[2];
                 DataSet ds_add = new DataSet();
                 spParam[0] = db_obj.dbParameter("@address_id", "%", "String", "In");
+                spParam[1] = db_obj.dbParameter("@person_id", Global.Decrypt(Request.QueryString["p_id"] ?? ""), "String", "In");
                 ds_add = db_obj.Local_GetDataSetSP("SP_GET_PER_ADDRESS", spParam);
                 if (ds_add.Tables.Count > 0)
                 {
