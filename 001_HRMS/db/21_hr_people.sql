@@ -609,8 +609,13 @@ CREATE OR REPLACE VIEW hr_employee_list AS
     LEFT JOIN hr_business_group b ON b.business_group_id = p.business_group_id;
 CREATE OR REPLACE FUNCTION sp_rpt_employee_basic() RETURNS SETOF hr_employee_list LANGUAGE sql STABLE AS $$
   SELECT * FROM hr_employee_list $$;
-CREATE OR REPLACE FUNCTION sp_get_employee_rpt() RETURNS SETOF hr_employee_list LANGUAGE sql STABLE AS $$
-  SELECT * FROM hr_employee_list $$;
+-- Employee_report: those of them in the business group, position, job and department chosen (sp_get_employee below)
+CREATE OR REPLACE FUNCTION sp_get_employee_rpt(business_group text DEFAULT NULL, "position" text DEFAULT NULL,
+  job text DEFAULT NULL, organization text DEFAULT NULL) RETURNS SETOF hr_employee_list LANGUAGE plpgsql STABLE AS $$
+BEGIN
+  RETURN QUERY SELECT * FROM hr_employee_list l
+    WHERE l."EMPLOYEE_NUMBER" IN (SELECT e."EMPLOYEE_NUMBER" FROM sp_get_employee($1, $2, $3, $4) e);
+END $$;
 
 -- Employee detail report: current employees in the business group, department, job and position chosen
 CREATE OR REPLACE FUNCTION sp_get_employee(business_group text DEFAULT NULL, "position" text DEFAULT NULL,

@@ -135,7 +135,12 @@ namespace HRMS
             {
                 ds = new DataSet();
                 obj_db = new Database();
-                ds = obj_db.Local_GetDataSetSP("SP_GET_EMPLOYEE_RPT");
+                spParams = new SqlParameter[4];
+                spParams[0] = obj_db.dbParameter("@business_group", ddl_busines_g.SelectedValue == "" ? "%" : ddl_busines_g.SelectedValue, "String", "In");
+                spParams[1] = obj_db.dbParameter("@position", ddl_position.SelectedValue == "" ? "%" : ddl_position.SelectedValue, "String", "In");
+                spParams[2] = obj_db.dbParameter("@job", ddl_job.SelectedValue == "" ? "%" : ddl_job.SelectedValue, "String", "In");
+                spParams[3] = obj_db.dbParameter("@organization", ddl_dept.SelectedValue == "" ? "%" : ddl_dept.SelectedValue, "String", "In");
+                ds = obj_db.Local_GetDataSetSP("SP_GET_EMPLOYEE_RPT", spParams);
 
                 if ((ds.Tables[0].Rows.Count > 0))
                 {
