@@ -24,7 +24,7 @@ namespace HRMS.HR.People
         protected void btn_lov_emp_ServerClick(object sender, EventArgs e)
         {
             obj_db = new Database();
-            string query = "Select  tax_Regime_id,tax_regime_Name  from  VALVIVEL_ZX_REGIMES_B";
+            string query = "select distinct PERSON_ID,FULL_NAME from PER_ALL_PEOPLE where getdate() between EFFECTIVE_START_DATE and ISNULL(EFFECTIVE_END_DATE,getdate())";
             ds = new DataSet();
             ds = obj_db.Local_GetDataSet(query);
             if (ds.Tables[0].Rows.Count > 0)
