@@ -34,13 +34,20 @@ namespace HRMS
         }
 
         // A mark that is filled in but is not a number would make Convert.ToDouble throw after
-        // the candidate line and the earlier marks were written, so it is turned away first.
-        private bool MarksAreNumbers(GridView grd_fact)
+        // the candidate line and the earlier marks were written, so it is turned away first; so is
+        // an empty mark where every row's mark is saved (required), which the save would skip.
+        private bool MarksAreNumbers(GridView grd_fact, bool required = false)
         {
             double mark;
             foreach (GridViewRow gvrow in grd_fact.Rows)
             {
                 string text = ((TextBox)gvrow.FindControl("txt_mrk_obt")).Text;
+                if (required && text == "")
+                {
+                    divmessage.Visible = true;
+                    lbl_msg.Text = "All Fields are Required...!";
+                    return false;
+                }
                 if (text != "" && !double.TryParse(text, out mark))
                 {
                     divmessage.Visible = true;
@@ -109,14 +116,14 @@ namespace HRMS
             }
         }
 
-        public DataTable GetFactors()
+        public DataTable GetFactors(string requisitionID)
         {
             try
             {
                 DataSet Dsproceedings = new DataSet();
                 SpParams = new SqlParameter[1];
                 Obj_db = new Database();
-                string query = "SELECT f.FACTOR_ID,f.TITLE AS TITLE,(SELECT MEANING FROM FND_LOOKUP_VALUES WHERE LOOKUP_TYPE='FACTOR_TYPE' AND LOOKUP_CODE=EL.FactorType) as type,FD.TOTAL_MARKS,FD.PASSING_MARKS FROM VALVIVEL_HR_REQUISITION_FACTORS AS FD inner join VALVIVEL_HR_FACTORS as f on f.FACTOR_ID=FD.FACTOR_ID INNER JOIN VALVIVEL_HR_EVAL_LINES AS EL ON EL.FACTOR_ID=F.FACTOR_ID WHERE FD.ACTION_ID =" + SqlNumber(ddl_action.SelectedValue) + " AND EL.EVAL_HEADER_ID=FD.EVAL_HEADER_ID";
+                string query = "SELECT f.FACTOR_ID,f.TITLE AS TITLE,(SELECT MEANING FROM FND_LOOKUP_VALUES WHERE LOOKUP_TYPE='FACTOR_TYPE' AND LOOKUP_CODE=EL.FactorType) as type,FD.TOTAL_MARKS,FD.PASSING_MARKS FROM VALVIVEL_HR_REQUISITION_FACTORS AS FD inner join VALVIVEL_HR_FACTORS as f on f.FACTOR_ID=FD.FACTOR_ID INNER JOIN VALVIVEL_HR_EVAL_LINES AS EL ON EL.FACTOR_ID=F.FACTOR_ID WHERE FD.ACTION_ID =" + SqlNumber(ddl_action.SelectedValue) + " AND FD.REQUESITION_HEADER_ID =" + SqlNumber(requisitionID) + " AND EL.EVAL_HEADER_ID=FD.EVAL_HEADER_ID";
                 Dsproceedings = Obj_db.Local_GetDataSet(query);
 
                 if (Dsproceedings.Tables[0].Rows.Count > 0)
@@ -212,7 +219,7 @@ namespace HRMS
 
 
                 GridView grd_fact = (GridView)e.Item.FindControl("grd_fac");
-                grd_fact.DataSource = GetFactors();
+                grd_fact.DataSource = GetFactors(((HiddenField)e.Item.FindControl("hid_requisition")).Value);
                 grd_fact.DataBind();
 
                 DropDownList ddl_status = (DropDownList)e.Item.FindControl("ddl_status");
@@ -273,7 +280,7 @@ namespace HRMS
             DropDownList ddl_status = (DropDownList)item.FindControl("ddl_status");
 
             double totaldtlMarks = 0;
-            if (!MarksAreNumbers(grd_fact))
+            if (!MarksAreNumbers(grd_fact, true))
             {
                 return;
             }
@@ -335,7 +342,7 @@ namespace HRMS
                     "ACTION_ID = " + SqlNumber(ddl_action.SelectedValue) + "  and VACANCY_APPLY_ID = v.VACANCY_APPLY_ID  and CREATED_BY = " + Session["u_id"]?.ToString() + ")) as Mrk_Obt," +
                     "(select val.COMMENTS	from VALVIVEL_HR_VACANCY_APPLY_LINES as val where val.VACANCY_APPLY_ID=  v.VACANCY_APPLY_ID and val.ACTION_ID = " + SqlNumber(ddl_action.SelectedValue) + " and userid =" + Session["u_id"]?.ToString() + " and val.VACANCY_APPLY_DTL_ID in (select li.VACANCY_APPLY_DTL_ID from VALVIVEL_HR_VACANCY_APPLY_LINES as li where li.VACANCY_APPLY_ID=v.VACANCY_APPLY_ID and li.VACANCY_APPLY_ID=val.VACANCY_APPLY_ID)) as COMMENTS," +
                     "(select val.ACTION_TYPE from VALVIVEL_HR_VACANCY_APPLY_LINES as val where val.VACANCY_APPLY_ID = v.VACANCY_APPLY_ID and val.ACTION_ID = " + SqlNumber(ddl_action.SelectedValue) + " and userid =" + Session["u_id"]?.ToString() + " and val.VACANCY_APPLY_DTL_ID in (select li.VACANCY_APPLY_DTL_ID from VALVIVEL_HR_VACANCY_APPLY_LINES as li where li.VACANCY_APPLY_ID=v.VACANCY_APPLY_ID and li.VACANCY_APPLY_ID=val.VACANCY_APPLY_ID)) as ACTION_TYPE " +
-                    " FROM VALVIVEL_HR_REQUISITION_FACTORS AS FD inner join VALVIVEL_HR_FACTORS as f on f.FACTOR_ID = FD.FACTOR_ID INNER JOIN VALVIVEL_HR_VACANCY_APPLY_HEADER AS V ON V.REQUESITION_HEADER_ID = FD.REQUESITION_HEADER_ID INNER JOIN VALVIVEL_HR_VACANCY_APPLY_LINES AS VL ON VL.VACANCY_APPLY_ID = V.VACANCY_APPLY_ID INNER JOIN VALVIVEL_HR_RECRUITMENT_PLAN_ACTION_LINES as PAL on PAL.ACTION_ID = VL.ACTION_ID WHERE FD.ACTION_ID = PAL.NEXT_ACTION_ID AND V.VACANCY_APPLY_ID =" + SqlNumber(vacancyID) + " AND PAL.NEXT_ACTION_ID =" + SqlNumber(ddl_action.SelectedValue) + " AND VL.ACTION_TYPE = 'A'";
+                    " FROM VALVIVEL_HR_REQUISITION_FACTORS AS FD inner join VALVIVEL_HR_FACTORS as f on f.FACTOR_ID = FD.FACTOR_ID INNER JOIN VALVIVEL_HR_VACANCY_APPLY_HEADER AS V ON V.REQUESITION_HEADER_ID = FD.REQUESITION_HEADER_ID INNER JOIN VALVIVEL_HR_VACANCY_APPLY_LINES AS VL ON VL.VACANCY_APPLY_ID = V.VACANCY_APPLY_ID INNER JOIN VALVIVEL_HR_RECRUITMENT_PLAN_ACTION_LINES as PAL on PAL.ACTION_ID = VL.ACTION_ID AND PAL.REQUEST_HEADER_ID = V.REQUESITION_HEADER_ID WHERE FD.ACTION_ID = PAL.NEXT_ACTION_ID AND V.VACANCY_APPLY_ID =" + SqlNumber(vacancyID) + " AND PAL.NEXT_ACTION_ID =" + SqlNumber(ddl_action.SelectedValue) + " AND VL.ACTION_TYPE = 'A'";
                 Dsproceedings = Obj_db.Local_GetDataSet(query);
 
                 if (Dsproceedings.Tables[0].Rows.Count > 0)
@@ -362,6 +369,12 @@ namespace HRMS
 
                 DropDownList ddl_status = (DropDownList)e.Item.FindControl("ddl_status");
                 GridView grd_dtl_fac = (GridView)e.Item.FindControl("grd_fac");
+                if (grd_dtl_fac.Rows.Count == 0)
+                {
+                    // no factor marked at this action in the candidate's plan: no row to read a comment from
+                    BindActionType(ddl_status);
+                    return;
+                }
                 // every factor row of the candidate holds the same comment and decision: the first one's (the item's
                 // index, read here before, is no row of a second candidate's one-factor grid)
                 HiddenField hid_cmt = (HiddenField)grd_dtl_fac.Rows[0].FindControl("hid_cmt");
@@ -396,7 +409,7 @@ namespace HRMS
             DropDownList ddl_status = (DropDownList)item.FindControl("ddl_status");
 
             double totaldtlMarks = 0;
-            if (!MarksAreNumbers(grd_fact))
+            if (!MarksAreNumbers(grd_fact, true))
             {
                 return;
             }
@@ -451,7 +464,7 @@ namespace HRMS
 
                 string query = "select P.ACTION_ID,(SELECT DESCRIPTION FROM VALVIVEL_HR_RECRUITMENT_ACTIONS AS A WHERE A.ACTION_ID = P.ACTION_ID) AS " +
                     "ActionName,TOTAL_MARKS,PASSING_MARKS,v.TOTAL_OBT_MARKS from VALVIVEL_HR_RECRUITMENT_PLAN_ACTION_LINES as P inner join VALVIVEL_HR_VACANCY_APPLY_LINES as V " +
-                    "ON V.ACTION_ID = P.ACTION_ID where V.VACANCY_APPLY_ID = " + SqlNumber(vacancyID) + " AND V.ACTION_TYPE = 'A' and v.CREATED_BY=1 and v.ACTION_ID!=6";
+                    "ON V.ACTION_ID = P.ACTION_ID AND P.REQUEST_HEADER_ID = V.REQUESITION_HEADER_ID where V.VACANCY_APPLY_ID = " + SqlNumber(vacancyID) + " AND V.ACTION_TYPE = 'A' and v.ACTION_ID!=6";
 
                 Dsproceedings = Obj_db.Local_GetDataSet(query);
 
