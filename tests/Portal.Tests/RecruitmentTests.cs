@@ -418,6 +418,29 @@ namespace Portal.Tests
             Assert.Contains(kept + " Malik", interview.Html);
             Assert.DoesNotContain(dropped, interview.Html);
             Assert.Contains("Communication", interview.Text);
+
+            // another requisition whose plan marks its CV filtration on a factor: its candidate's screening takes that mark,
+            // a candidate of the first requisition has none to give
+            string waiting = "Dina" + Tag, marked = "Cara" + Tag;
+            Apply(waiting, "Malik");
+            var employee = new Browser();
+            employee.Login(Users.Employee, Users.EmployeePassword);
+            string req = Raise(employee, "Hire " + marked).Value("hid_requisition");
+            Approve("Hire " + marked);
+            var actions = Follow(admin, Plan(admin, "Plan " + marked, req), "lnk_actions_0");
+            actions = admin.Post(actions, "lnk_add_0", ("hid_evelID_Action_0", Criterion(admin, "Screen " + marked)), ("hid_Acion_ID_0", "4"),
+                ("txt_Totalmarks_0", "10"), ("ddl_NextAction_0", "5"));
+            admin.Post(Follow(admin, actions, "lnk_factors_0"), "lnk_add_0", ("txt_Totalmarks_0", "10"), ("txt_PassingMarks_0", "5"));
+            Apply(marked, "Malik");
+            screening = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "4"));
+            Assert.Empty(Marks(screening, waiting, ""));
+            Assert.Single(Marks(screening, marked, ""));
+            Assert.Contains("All Fields are Required", Decide(admin, marked, "4", "A", "btn_save_vac_dtl").Text);   // the mark left empty
+            screening = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "4"));
+            Assert.Contains(marked + " Malik", screening.Html);   // not passed on without its mark
+            Assert.DoesNotContain(marked, Decide(admin, marked, "4", "A", "btn_save_vac_dtl", Marks(screening, marked, "8")).Html);
+            interview = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "5"));
+            Assert.Contains(marked + " Malik", interview.Html);   // listed, though the plan puts no factor on the interview
         }
     
         [Fact]
@@ -491,10 +514,22 @@ namespace Portal.Tests
             Decide(admin, candidate, "4", "A", "btn_save_vac_dtl");
             var remarks = Menu(admin, admin.Get("/HR/Dashboard/AdminDashboard.aspx"), "/Interview_Remarks.aspx");
             Assert.Matches(candidate + " Malik</b>.*?<td>Communication</td><td>60</td><td>30</td>", Regex.Replace(remarks.Html, "\\s+", " "));
-            var interview = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "5"));
-            Decide(admin, candidate, "5", "A", "btn_save_vac_dtl_for_Intv", (InItem(interview, candidate, "txt_mrk_obt"), "45"));
+            // the interview is taken by another HR user, a panel member
+            var users = Menu(admin, admin.Get("/HR/Dashboard/AdminDashboard.aspx"), "/SMIM/User Profile/Index.aspx");
+            var form = admin.Get(new Uri(new Uri(users.Url), Regex.Match(System.Net.WebUtility.HtmlDecode(users.Tag("aNew")), "href='([^']*)'").Groups[1].Value).PathAndQuery);
+            Assert.Contains("User successfully saved", admin.Post(form, "btnSave", ("txtUserName", "p" + Tag), ("txtPassword", "Pass@" + Tag),
+                ("ddlPolicy", "1"), ("txtFAQ1", "a"), ("txtFAQ2", "b")).Text);
+            var panel = new Browser();
+            panel.Login("p" + Tag, "Pass@" + Tag);
+            var interview = panel.Post(panel.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "5"));
+            Assert.Contains("All Fields are Required", Decide(panel, candidate, "5", "A", "btn_save_vac_dtl_for_Intv").Text);   // the mark left empty
+            interview = panel.Post(panel.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "5"));
+            Assert.Contains(candidate + " Malik", interview.Html);   // not passed on without its mark
+            Assert.Single(Marks(interview, candidate, ""));   // its one factor once, not once for each plan with a CV filtration
+            Decide(panel, candidate, "5", "A", "btn_save_vac_dtl_for_Intv", (InItem(interview, candidate, "txt_mrk_obt"), "45"));
             var final = admin.Post(admin.Get("/Candidate_Applied.aspx"), "ddl_action", ("ddl_action", "6"));
             Assert.Matches(candidate + " Malik</b>.*?<td>An interview by a panel</td><td>100</td><td>&nbsp;</td><td>45</td>", Regex.Replace(final.Html, "\\s+", " "));
+            Assert.Equal(2, Marks(final, candidate, "").Length);   // the plan's CV filtration and interview, once each
         }
     
         /// <summary>Every mark box of the repeater item (a candidate) that shows text, filled with mark.</summary>
