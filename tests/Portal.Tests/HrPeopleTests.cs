@@ -127,6 +127,7 @@ namespace Portal.Tests
             Assert.Contains("<option selected=\"selected\" value=\"2\">Lahore", edit.Html);
             Assert.Contains("successfully updated", browser.Post(edit, "btn_save", ("txt_postal_code", "54000")).Text);
             Assert.Equal("54000", browser.Post(browser.Post(edit, "btn_cancel"), InRow(list, line, "lnk_edit")).Value("txt_postal_code"));
+            Assert.DoesNotContain(line, browser.Post(Person(browser, "E001"), "btn_address").Html);   // not listed under another person
         }
 
         [Fact]
@@ -326,6 +327,9 @@ namespace Portal.Tests
             var filters = browser.Post(browser.Get("/HR/People/Employee_report.aspx"), "ddl_busines_g", ("ddl_busines_g", "1"));
             Assert.Contains(">Finance</option>", filters.Html);
             Assert.Matches(row, browser.Post(filters, "btn_run").Html);
+            var payroll = browser.Post(filters, "btn_run", ("ddl_dept", "413"));   // the department chosen: Payroll Accounts
+            Assert.Contains("E413</td><td>Sara Malik</td>", payroll.Html);
+            Assert.DoesNotMatch(row, payroll.Html);
         }
 
         [Fact]
