@@ -771,10 +771,8 @@ namespace HRMS
                 case "Boolean":
                     dbType = SqlDbType.Bit;
                     break;
-                // TinyInt holds only 0 to 255, so Int16 values outside that range are rejected
-                // when the command executes.
                 case "Int16":
-                    dbType = SqlDbType.TinyInt;
+                    dbType = SqlDbType.SmallInt;
                     break;
                 case "Decimal":
                     dbType = SqlDbType.Decimal;

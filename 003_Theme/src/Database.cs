@@ -621,7 +621,7 @@ namespace Theme
         }
 
         /// <summary>
-        /// Maps .NET type names to SQL types, e.g. "Int64" becomes Int and "Int16" becomes TinyInt,
+        /// Maps .NET type names to SQL types, e.g. "Int64" becomes Int and "Int16" becomes SmallInt,
         /// so values beyond those ranges overflow on the server. Unknown names, including "", fall
         /// back to VarChar.
         /// </summary>
@@ -649,7 +649,7 @@ namespace Theme
                     enmSQLDbType = System.Data.SqlDbType.Bit;
                     break;
                 case "Int16":
-                    enmSQLDbType = System.Data.SqlDbType.TinyInt;
+                    enmSQLDbType = System.Data.SqlDbType.SmallInt;
                     break;
                 case "Decimal":
                     enmSQLDbType = System.Data.SqlDbType.Decimal;
