@@ -561,9 +561,9 @@ namespace HRMS
             try
             {
 
-                // Only the first row is read. A conversion failure, such as a DBNull date or a
-                // value too large for Int16 or Byte, stops filling at that field. The object comes
-                // back partly filled, with no error raised.
+                // Only the first row is read. A null cheque date (no cheque) stays the default
+                // date. Any other conversion failure, such as a value too large for Int16 or Byte,
+                // is raised to the caller, so no partly filled object comes back.
                 pyCourtActionDetails.ActionId = Convert.ToInt32(pdtCourtActionDetails.Rows[0]["ActionId"]);
                 pyCourtActionDetails.CaseId = Convert.ToInt32(pdtCourtActionDetails.Rows[0]["CaseId"]);
                 pyCourtActionDetails.CourtId = Convert.ToInt32(pdtCourtActionDetails.Rows[0]["CourtId"]);
@@ -579,7 +579,7 @@ namespace HRMS
 
                 pyCourtActionDetails.Mode = Convert.ToByte(pdtCourtActionDetails.Rows[0]["ActionMode"]);
                 pyCourtActionDetails.ChequeNo = Convert.ToString(pdtCourtActionDetails.Rows[0]["ChequeNo"]);
-                pyCourtActionDetails.DateofCheque = Convert.ToDateTime(pdtCourtActionDetails.Rows[0]["DateofCheque"]);
+                pyCourtActionDetails.DateofCheque = pdtCourtActionDetails.Rows[0]["DateofCheque"] == DBNull.Value ? default(DateTime) : Convert.ToDateTime(pdtCourtActionDetails.Rows[0]["DateofCheque"]);
                 pyCourtActionDetails.BankName = Convert.ToString(pdtCourtActionDetails.Rows[0]["BankName"]);
                 pyCourtActionDetails.Remarks = Convert.ToString(pdtCourtActionDetails.Rows[0]["Remarks"]);
                 pyCourtActionDetails.AppealToUpperCourt = Convert.ToByte(pdtCourtActionDetails.Rows[0]["AppealToUpperCourt"]);
@@ -589,7 +589,7 @@ namespace HRMS
             catch (Exception)
             {
 
-                return;
+                throw;
 
             }
 
