@@ -285,7 +285,7 @@ namespace HRMS
 
         /// <summary>
         /// Creates the Person and then the consumer row in one transaction; the order matters
-        /// because the consumer row uses the Person's LeafID. It always returns 0, even on failure.
+        /// because the consumer row uses the Person's LeafID. It returns 0, or ERROR_UNKNOWN when it rolled back.
         /// </summary>
         public int CreateConsumer()
         {
@@ -305,6 +305,7 @@ namespace HRMS
             catch (Exception exc)
             {
                 ModVariables.RollBackTransaction(ref ibTran);
+                liRetCode = ModVariables.ERROR_UNKNOWN;
                 clsFunctions.ErrorLog(DateAndTime.Today, "HRMS", "Consumer", "CreateConsumer", exc.Message);
             }
 
@@ -312,7 +313,7 @@ namespace HRMS
         }
 
         /// <summary>
-        /// Updates Person and then the consumer row in one transaction and always returns 0.
+        /// Updates Person and then the consumer row in one transaction; returns 0, or ERROR_UNKNOWN when it rolled back.
         /// Failures inside UpdateWithNoTransaction are logged there and rethrown, so they reach
         /// this rollback.
         /// </summary>
@@ -333,6 +334,7 @@ namespace HRMS
             catch (Exception exc)
             {
                 ModVariables.RollBackTransaction(ref ibTran);
+                liRetCode = ModVariables.ERROR_UNKNOWN;
                 clsFunctions.ErrorLog(DateAndTime.Today, "HRMS", "Consumer", "UpdateConsumer", exc.Message);
             }
 
@@ -355,7 +357,7 @@ namespace HRMS
 
         /// <summary>
         /// The consumer row is deleted before the Person row so no consumer row is left pointing at
-        /// a deleted person. It always returns 0.
+        /// a deleted person. It returns 0, or ERROR_UNKNOWN when it rolled back.
         /// </summary>
         public int DeleteConsumer()
         {
@@ -375,6 +377,7 @@ namespace HRMS
             catch (Exception exc)
             {
                 ModVariables.RollBackTransaction(ref ibTran);
+                liRetCode = ModVariables.ERROR_UNKNOWN;
                 clsFunctions.ErrorLog(DateAndTime.Today, "HRMS", "Consumer", "DeleteConsumer", exc.Message);
             }
 
