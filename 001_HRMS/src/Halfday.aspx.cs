@@ -390,6 +390,7 @@ namespace HRMS
         protected void btn_rev_Click(object sender, EventArgs e)
         {
             string cur_date = Global.GetSysDate();
+            diverrmessage.Visible = false;
             // Builds the four-character prefix from the two-digit year followed by the two-digit
             // month of the system date. The month's sequence number is appended after it.
             string yearmonth = DateTime.Parse(cur_date.ToString()).ToString("yy") + DateTime.Parse(cur_date.ToString()).ToString("MM");
@@ -437,6 +438,8 @@ namespace HRMS
                     // for the rest of the request.
                     GetAllDtl(id);
                     DataTable dt_de = (DataTable)ViewState["dt_gl"];
+                    bool failed = diverrmessage.Visible;
+                    diverrmessage.Visible = false;
                     for (int i = 0; i < dt_de.Rows.Count; i++)
                     {
                         string acc_id = dt_de.Rows[i]["CODE_COMBINATION_ID"].ToString();
@@ -451,11 +454,16 @@ namespace HRMS
                             DML_Reverse_dtl("I", hid.Value, period_name, rate, currancy, "0", acc_id, ddes, credit.Replace(",", "").Replace(".00", ""), debit.Replace(",", "").Replace(".00", ""), ldg_id);
 
                     }
+                    // A line that could not be written takes this reversal back (its lines go with it), so that no
+                    // unbalanced reversal is left and the journal stays in the list to be reversed again.
+                    if (diverrmessage.Visible)
+                        DMLForReverse("D", hid.Value, ledgerid, category, source, period_name, name, currancy, status, tax_code, desc, "", "", rate, type, "", id, org_vno, payroll_id);
+                    diverrmessage.Visible |= failed;
                 }
             }
             // Re-queries the same date range so the grid reflects the rows after the reversals.
             GetAll(txt_frm_date.Text, txt_todate.Text);
-            divmessage.Visible = true;
+            divmessage.Visible = !diverrmessage.Visible;
             lbl_msg.Text = Global.save_msg;
         }
     }
