@@ -245,6 +245,7 @@ namespace HRMS.Investment
          {
 
             double amt;
+            hid_per.Value = "";
             if (txt_amount.Text != "" && double.TryParse(txt_amount.Text, out amt))
             {
                 double op = Convert.ToDouble(txt_opn_bal.Text);
@@ -289,6 +290,7 @@ namespace HRMS.Investment
             {
                 txt_amount_TextChanged(null, null);
                 if (!diverrmessage.Visible) lbl_err_msg.Text = hid_per.Value;
+                if (hid_per.Value == "") return;
                 double op = Math.Round((double.Parse(e.Row.Cells[3].Text) * double.Parse(hid_per.Value)) / 100, 3);
                 e.Row.Cells[4].Text = op.ToString("#,#.00");
                 double per = Math.Round((double.Parse(e.Row.Cells[4].Text) / double.Parse(txt_amount.Text)) * 100, 3);
