@@ -44,6 +44,7 @@
             <asp:BoundField DataField="USER_CONVERSION_TYPE" HeaderText="Type Name" />
             <asp:BoundField DataField="show_conversion_rate" HeaderText="Inverse Rate" />
             <asp:BoundField DataField="show_inverse_conversion_rate" HeaderText="Rate" />
+            <asp:BoundField DataField="CONVERSION_TO_DATE" HeaderText="To Date" />
             <asp:TemplateField><ItemTemplate>
                 <asp:LinkButton ID="lnk_edit" runat="server" CommandName="gEdit" CssClass="fa fa-edit" ToolTip="Edit" CausesValidation="false"></asp:LinkButton>
                 <asp:LinkButton ID="lnk_delete" runat="server" CommandName="gDelete" CssClass="fa fa-trash" ToolTip="Delete" CausesValidation="false" OnClientClick="return confirm('Delete this rate?');"></asp:LinkButton>

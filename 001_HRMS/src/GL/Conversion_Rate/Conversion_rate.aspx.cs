@@ -85,6 +85,12 @@ namespace HRMS.GL.Conversion_Rate
                 bind_type();
                 bind_d_type();
                 GetAllGrid();
+                // The list's edit link passes the row's id: the form shows that row, and a save updates it.
+                if (Request.QueryString["id"] != null)
+                {
+                    hid_rate.Value = Global.Decrypt(Request.QueryString["id"]);
+                    GetAll();
+                }
             }
         }
 
@@ -153,6 +159,7 @@ namespace HRMS.GL.Conversion_Rate
                     ddl_from.SelectedValue = ds.Tables[0].Rows[0]["FROM_CURRENCY"].ToString();
                     ddl_to.SelectedValue = ds.Tables[0].Rows[0]["TO_CURRENCY"].ToString();
                     txt_from_date.Text = ds.Tables[0].Rows[0]["CONVERSION_DATE"].ToString();
+                    txt_to_date.Text = ds.Tables[0].Rows[0]["CONVERSION_TO_DATE"].ToString();
                     ddl_type.SelectedValue = ds.Tables[0].Rows[0]["CONVERSION_TYPE"].ToString();
                     txt_show_inv_convo_rate.Text = ds.Tables[0].Rows[0]["show_conversion_rate"].ToString();
                     txt_show_convo_rate.Text = ds.Tables[0].Rows[0]["show_inverse_conversion_rate"].ToString();
@@ -424,8 +431,9 @@ namespace HRMS.GL.Conversion_Rate
                     ddl_from.SelectedValue = selectedRow.Cells[1].Text.ToString();
                     ddl_to.SelectedValue = selectedRow.Cells[2].Text.ToString();
                     txt_from_date.Text = selectedRow.Cells[3].Text.ToString();
+                    txt_to_date.Text = selectedRow.Cells[8].Text.Replace("&nbsp;", "");
                     ddl_type.SelectedValue = selectedRow.Cells[4].Text.ToString();
-                    // Cell 7 (Rate) fills the rate box and cell 6 (Inverse Rate) the inverse one, as they were saved. Cell 5 is not read.
+                    // Cell 7 (Rate) fills the rate box and cell 6 (Inverse Rate) the inverse one, as they were saved; cell 8 (To Date) the to-date box above. Cell 5 is not read.
                     txt_show_convo_rate.Text = selectedRow.Cells[7].Text.ToString();
                     txt_show_inv_convo_rate.Text = selectedRow.Cells[6].Text.ToString();
                     
