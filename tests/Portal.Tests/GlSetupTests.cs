@@ -301,12 +301,14 @@ namespace Portal.Tests
             string rate = "3." + System.DateTime.Now.ToString("HHmmssfff") + "1";   // a last 0 would not be shown (the grid shows the longest scale stored)
             var page = b.Post(index, "btn_addnew");
             var saved = b.Post(page, "btn_save", ("ddl_from", "USD"), ("ddl_to", "AED"), ("ddl_type", "Corporate"),
-                ("txt_show_convo_rate", rate), ("txt_show_inv_convo_rate", "0.27"), ("txt_from_date", "01-06-2031"));
+                ("txt_show_convo_rate", rate), ("txt_show_inv_convo_rate", "0.27"), ("txt_from_date", "01-06-2031"), ("txt_to_date", "30-06-2031"));
             Assert.Contains("successfully saved", saved.Text);
             Assert.Matches("<td>USD</td><td>AED</td><td>01-06-2031</td><td>Corporate</td><td>Corporate</td><td>0.27\\d*</td><td>" + rate, saved.Html);
             Assert.Matches("<td>AED</td><td>USD</td><td>01-06-2031</td><td>Corporate</td><td>Corporate</td><td>" + rate + "\\d*</td><td>0.27", saved.Html);
-            var edit = RowCommand(b, saved, rate, "lnk_edit");
+            var edit = RowCommand(b, b.Get(page.Path), rate, "lnk_edit");
             Assert.StartsWith(rate, edit.Value("txt_show_convo_rate"));
+            Assert.Equal("30-06-2031", edit.Value("txt_to_date"));   // the row's end date is kept by its update
+            Assert.Equal("30-06-2031", RowCommand(b, b.Get(index.Path), rate, "lnk_edit").Value("txt_to_date"));   // opened from the list too
             var updated = b.Post(edit, "btn_save", ("txt_show_convo_rate", "0.28"));
             Assert.Contains("successfully updated", updated.Text);
             Assert.Matches("<td>USD</td><td>AED</td><td>01-06-2031</td><td>Corporate</td><td>Corporate</td><td>0.27\\d*</td><td>0.28", updated.Html);

@@ -206,6 +206,7 @@ namespace Portal.Tests
             Assert.NotEmpty(rows);
             foreach (Match row in rows)
                 Assert.Equal(Math.Round(double.Parse(row.Groups[1].Value) * per / 100, 2), double.Parse(row.Groups[2].Value), 2);
+            Assert.Null(browser.Post(members, "btn_get", ("txt_amount", "")).Value("hid_per"));   // no amount: members, no shares
             // shares that could not be saved say why
             Assert.Contains("Data Base Error", browser.Post(members, "btn_save_dtl", ("txt_date_frm", "31-02-2026")).Text);
             // a member's share opened from the page of the new investment
