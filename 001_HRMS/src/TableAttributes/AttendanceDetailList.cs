@@ -6,11 +6,13 @@ namespace HRMS.TableAttributes
     public class AttendanceDetailList
     {
         /// <summary>
-        /// The date string alone is the key, which allows one row per date. A second record for the
-        /// same date conflicts with the first, whatever its month and year columns hold.
+        /// The employee code and the date string together are the key, which allows one row per
+        /// employee and date. A second record for the same employee and date replaces the first.
         /// </summary>
         [PrimaryKey]
+        public string EmpCdAttendanceDt { get { return EmpCd + AttendanceDt; } set { } }
         public string AttendanceDt { get; set; }
+        public string EmpCd { get; set; }
         public string EarlyDeparture { get; set; }
         public string InTime { get; set; }
         public string LateArrival { get; set; }
