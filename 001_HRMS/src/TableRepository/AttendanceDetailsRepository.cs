@@ -66,6 +66,7 @@ namespace HRMS.TableRepository
                     int rows = dbConn.Update(new AttendanceDetailList()
                     {
                         AttendanceDt = objLstAttendanceDtl.AttendanceDt,
+                        EmpCd = objLstAttendanceDtl.EmpCd,
                         EarlyDeparture = objLstAttendanceDtl.EarlyDeparture,
                         InTime = objLstAttendanceDtl.InTime,
                         LateArrival = objLstAttendanceDtl.LateArrival,
@@ -83,6 +84,7 @@ namespace HRMS.TableRepository
                         dbConn.Insert(new AttendanceDetailList()
                         {
                             AttendanceDt = objLstAttendanceDtl.AttendanceDt,
+                            EmpCd = objLstAttendanceDtl.EmpCd,
                             EarlyDeparture = objLstAttendanceDtl.EarlyDeparture,
                             InTime = objLstAttendanceDtl.InTime,
                             LateArrival = objLstAttendanceDtl.LateArrival,
@@ -106,18 +108,18 @@ namespace HRMS.TableRepository
             }
         }
 
-        //Get Data by month and year
-        public List<AttendanceDetailList> GetData(string month,string year)
+        //Get Data by month, year and employee
+        public List<AttendanceDetailList> GetData(string month,string year,string empCd)
         {
            
             try
             {
                 string qry = string.Empty;
-                // month and year are matched as exact values, so they must be in the same format
-                // the rows were saved with. A null argument becomes the empty string and matches
-                // only empty values.
-                qry = "select * from AttendanceDetailList where month=? and year=?";
-                return dbConn.Query<AttendanceDetailList>(qry, month ?? string.Empty, year ?? string.Empty).ToList();
+                // month, year and employee are matched as exact values, so they must be in the same
+                // format the rows were saved with. A null argument becomes the empty string and
+                // matches only empty values.
+                qry = "select * from AttendanceDetailList where month=? and year=? and EmpCd=?";
+                return dbConn.Query<AttendanceDetailList>(qry, month ?? string.Empty, year ?? string.Empty, empCd ?? string.Empty).ToList();
 
             }
             catch (Exception ex)
