@@ -284,6 +284,7 @@ namespace HRMS.View.Team
 								itmAttList.bgColorForStack = Color.FromHex("#dddddd");
 							}
 							itmAttList.AttendanceDt = ObjTypeLst.lstAttendanceDtl[i].AttendanceDt;
+							itmAttList.EmpCd = empCode;
 							itmAttList.month = Convert.ToString(MonthSelectedValue);
 							itmAttList.year = Convert.ToString(YearSelectedValue);
 							itmAttList.EarlyDeparture = ObjTypeLst.lstAttendanceDtl[i].EarlyDeparture;
@@ -439,7 +440,7 @@ namespace HRMS.View.Team
 				MonthSelectedValue = (MonthPicker.SelectedIndex + 1).ToString();
 				YearSelectedValue = YearPicker.Items[YearPicker.SelectedIndex];
 				ObjLstAttendanceDtl = new List<TableAttributes.AttendanceDetailList>();
-				ObjLstAttendanceDtl = HRMS.View.MenuMaster.MenuMaster.repoAttendanceDetails.GetData(MonthSelectedValue, YearSelectedValue);
+				ObjLstAttendanceDtl = HRMS.View.MenuMaster.MenuMaster.repoAttendanceDetails.GetData(MonthSelectedValue, YearSelectedValue, (MemberPicker.SelectedItem as TmInfoList)?.EmpCode ?? _empCode);
 				if (ObjLstAttendanceDtl != null)
 				{
 					if (ObjLstAttendanceDtl.Count > 0)
@@ -688,7 +689,7 @@ namespace HRMS.View.Team
 				}
 				else
 				{
-					// When there is no connection, the cache is read only by month and year.
+					// When there is no connection, the cache is read by month, year and member.
 					GetDataFromLocalDB();
 				}
 			}
