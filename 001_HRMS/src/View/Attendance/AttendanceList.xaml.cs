@@ -341,6 +341,7 @@ namespace HRMS.View.Attendance
                             }
 
                             attendanceTable.AttendanceDt = rootObject_AttendanceTable.lstAttendanceDtl[i].AttendanceDt;
+                            attendanceTable.EmpCd = _empCode;
                             // Month and year are stored on each row as the selected values, so the
                             // cache can be read back by the same month and year offline.
                             attendanceTable.month = Convert.ToString(MonthSelectedValue);
@@ -541,7 +542,7 @@ namespace HRMS.View.Attendance
 
                 ObjLstAttendanceDtl = new List<AttendanceDetailList>();
 
-                ObjLstAttendanceDtl = MenuMaster.MenuMaster.repoAttendanceDetails.GetData(MonthSelectedValue, YearSelectedValue);
+                ObjLstAttendanceDtl = MenuMaster.MenuMaster.repoAttendanceDetails.GetData(MonthSelectedValue, YearSelectedValue, _empCode);
 
                 // A null result leaves both panels as they were. Only an empty list shows the
                 // no-record frame.
