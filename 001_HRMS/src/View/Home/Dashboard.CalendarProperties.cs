@@ -111,6 +111,7 @@ namespace HRMS.View.Home
                             }
                             objtem.Shift = activityVouhcersTypeDetails.lstAttendanceDtl[i].Shift;
                             objtem.WorkingHrs = activityVouhcersTypeDetails.lstAttendanceDtl[i].WorkingHrs;
+                            objtem.EmpCd = App.MyEmployeeId;
 
                             // Month and year come from the request, not from AttendanceDt, so
                             // every record in one call carries the same pair.
