@@ -285,7 +285,7 @@ namespace HRMS.View.Home
             ObjLstAttendanceDtl = new List<AttendanceDetailList>();
             ListObjAttendanceTblList = new List<LstAttendanceDtlDA>();
 
-            ObjLstAttendanceDtl = MenuMaster.MenuMaster.repoAttendanceDetails.GetData(Convert.ToString(Month), Convert.ToString(Year));
+            ObjLstAttendanceDtl = MenuMaster.MenuMaster.repoAttendanceDetails.GetData(Convert.ToString(Month), Convert.ToString(Year), App.MyEmployeeId);
             // A null or empty result leaves ListObjAttendanceTblList empty, so every day keeps its
             // default look and tapping a day opens nothing.
             if (ObjLstAttendanceDtl != null && ObjLstAttendanceDtl.Count > 0)
