@@ -236,10 +236,10 @@ namespace HRMS.View.Leave
                             }
                             objLstApplicationStatusDtl.Add(iteams);
 
-                            // Rows are cached only when no cached row has the same AppNo. An
-                            // already cached application keeps its old values, such as its status.
-                            // GetData is read once per item.
-                            if (!MenuMaster.MenuMaster.repoApplicationStatusDetail.GetData().Exists(s => s.AppNo == iteams.AppNo))
+                            // Rows are cached when no cached row has the same AppNo and status, so
+                            // an application whose status changed is saved again with its new
+                            // values. GetData is read once per item.
+                            if (!MenuMaster.MenuMaster.repoApplicationStatusDetail.GetData().Exists(s => s.AppNo == iteams.AppNo && s.Status == iteams.Status))
                             {
                                 MenuMaster.MenuMaster.repoApplicationStatusDetail.Save(iteams);
                             }
