@@ -194,17 +194,30 @@ namespace Mobile.Tests
         public void AnOnDutyApprovedByTheReportingManagerShowsApprovedToTheApplicant()
         {
             OnDuty("silver", "Satara depot", "03/02/2027");
+            var phone = MobileHostRunner.Settings.DataDir;   // emp2's phone, which keeps the status list seen while pending
+            Open<HRMS.View.Leave.ApplicationStatus>("Application Status New");
+            MobileHostRunner.Pick("PckrStatusType", "OD Application");
+            MobileHostRunner.Tap("ImgSearch");
+            AppDriver.Wait(() => Listed("lstApplication", "Satara depot | Client visit | Pending"));
             Approvals("silver", "mgr1", "OD Application", "lstODNotificationDetailsNew", "Satara depot");
             Assert.Contains("select atleast one", Alert(() => AppDriver.Click("btnApprove")));
             MobileHostRunner.Tap("Satara depot");
             Assert.Contains("1 application(s) approved", Alert(() => AppDriver.Click("btnApprove")));
             AppDriver.Wait(() => !MobileHostRunner.Find<ListView>("lstODNotificationDetailsNew").IsVisible || !Listed("lstODNotificationDetailsNew", "Satara depot"));
 
-            LogIn("silver", "emp2");
+            MobileHostRunner.Start(new HostSettings { BaseUrl = AppDriver.ServiceUrl, Pname = "silver", DataDir = phone });
+            AppDriver.Wait(() => Application.Current.MainPage as MenuMaster);
             Open<HRMS.View.Leave.ApplicationStatus>("Application Status New");
             MobileHostRunner.Pick("PckrStatusType", "OD Application");
             MobileHostRunner.Tap("ImgSearch");
             AppDriver.Wait(() => Listed("lstApplication", "Satara depot | Client visit | Approved"));
+            MobileHostRunner.Settings.InternetOn = false;   // and so it shows offline
+            try
+            {
+                MobileHostRunner.Tap("ImgSearch");
+                AppDriver.Wait(() => MobileHostRunner.Find<ListView>("lstApplication").IsVisible && MobileHostRunner.Rows("lstApplication").Any(r => r.Contains("03/02/2027") && r.EndsWith("| Approved")));
+            }
+            finally { MobileHostRunner.Settings.InternetOn = true; }
         }
 
         [Fact]
@@ -296,6 +309,15 @@ namespace Mobile.Tests
             AppDriver.Wait(() => Listed("ListAttendanceTable", "30/11/2026"));
             MobileHostRunner.Pick("MonthPicker", "December");   // fetched by the month picker, not the member picker: still the member's
             AppDriver.Wait(() => Listed("ListAttendanceTable", "07/12/2026 | Full Day Present | In Time | Out Time | Working Hours | 09:40 | 17:30 | 07:50"));
+            MobileHostRunner.Pick("MemberPicker", "Asha Verma");
+            AppDriver.Wait(() => Listed("ListAttendanceTable", "01/12/2026 | Full Day Present"));
+            MobileHostRunner.Settings.InternetOn = false;   // offline, each member's month is read back from the phone
+            try
+            {
+                MobileHostRunner.Pick("MemberPicker", "Rahul Nair");
+                AppDriver.Wait(() => Listed("ListAttendanceTable", "07/12/2026 | Full Day Present | In Time | Out Time | Working Hours | 09:40"));
+            }
+            finally { MobileHostRunner.Settings.InternetOn = true; }
             MobileHostRunner.Tap("07/12/2026");
             AppDriver.Wait(() => MobileHostRunner.ShownPage is HRMS.View.Attendance.AttendanceDetails);
             Assert.Equal("Full Day Present", Text("lblRemark"));
