@@ -286,7 +286,7 @@ namespace HRMS
                 spParam[16] = obj_db.dbParameter("@BATCH_ID", DBNull.Value.ToString(), "Int32", "In");
                 spParam[17] = obj_db.dbParameter("@AMOUNT_APPLICABLE_TO_DISCOUNT", DBNull.Value.ToString(), "Int32", "In");
                 spParam[18] = obj_db.dbParameter("@TAX_AMOUNT", DBNull.Value.ToString(), "Int32", "In");
-                spParam[19] = obj_db.dbParameter("@TERMS_ID", DBNull.Value.ToString(), "Int32", "In");
+                spParam[19] = obj_db.dbParameter("@TERMS_ID", ddl_terms.SelectedValue, "Int32", "In");
                 spParam[20] = obj_db.dbParameter("@TERMS_DATE", txt_term_date.Text, "DateTime", "In");
                 spParam[21] = obj_db.dbParameter("@PAYMENT_METHOD_LOOKUP_CODE", "", "String", "In");
                 spParam[22] = obj_db.dbParameter("@PAY_GROUP_LOOKUP_CODE", "", "String", "In");
@@ -984,7 +984,8 @@ namespace HRMS
         protected void txt_amount_TextChanged(object sender, EventArgs e)
         {
             TextBox txt = (TextBox)((GridViewRow)((TextBox)sender).Parent.Parent).FindControl("txt_amount");
-            txt.Text = Convert.ToDecimal(txt.Text).ToString("#,##0.00");
+            if (txt.Text != "")
+                txt.Text = Convert.ToDecimal(txt.Text).ToString("#,##0.00");
         }
 
         protected void btn_post_Click(object sender, EventArgs e)
@@ -1213,7 +1214,7 @@ namespace HRMS
                 long invoice_id;
                 long.TryParse(hid_inv_id.Value, out invoice_id);
                 ds = obj_db.Local_GetDataSet("select sum(AMOUNT) as amount from AP_INVOICE_DISTRIBUTIONS_ALL where INVOICE_ID=" + invoice_id);
-                if (ds.Tables[0].Rows.Count > 0)
+                if (ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0]["amount"] != DBNull.Value)
                 {
                     if (Convert.ToDouble(ds.Tables[0].Rows[0]["amount"].ToString()) > Convert.ToDouble(txt_inv_amt.Text))
                     {
