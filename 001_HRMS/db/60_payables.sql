@@ -354,14 +354,14 @@ BEGIN
 END $$;
 
 -- Invoices by the unit (legal entity) that entered them, with their withholding, payments and status
-CREATE OR REPLACE FUNCTION sp_get_invoices(invoice_id text DEFAULT NULL)
+CREATE OR REPLACE FUNCTION sp_get_invoices(invoice_id text DEFAULT NULL, start_date date DEFAULT NULL, end_date date DEFAULT NULL)
 RETURNS TABLE ("DEPARTMENT" text, "INVOICE_NUM" text, "INVOICE_DATE" text, "SUPPLIER" text, "INVOICE_AMOUNT" numeric,
   "WITHHELD" numeric, "PAID" numeric, "REMAINING" numeric, "STATUS" text) LANGUAGE sql STABLE AS $$
   SELECT e.legal_entity_name, i.invoice_num, to_char(i.invoice_date, 'DD-MM-YYYY'), v.vendor_name, i.invoice_amount, b.withheld,
     b.paid, b.amount_remaining, b.status
   FROM ap_invoices_all i JOIN ap_invoice_balances b ON b.invoice_id = i.invoice_id
     LEFT JOIN gl_legal_entity e ON e.legal_entity_id = i.legal_entity_id LEFT JOIN ap_suppliers v ON v.vendor_id = i.vendor_id
-  WHERE $1 IN ('%', '') OR i.invoice_id::text = $1 ORDER BY 1, i.invoice_date, i.invoice_id $$;
+  WHERE ($1 IN ('%', '') OR i.invoice_id::text = $1) AND i.invoice_date BETWEEN $2 AND $3 ORDER BY 1, i.invoice_date, i.invoice_id $$;
 
 -- Tax regimes (EB tax) and the legal entities that use them
 CREATE TABLE slc_zx_regimes_b (

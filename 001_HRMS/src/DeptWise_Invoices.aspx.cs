@@ -33,15 +33,17 @@ namespace HRMS
             {
                 ds = new DataSet();
                 obj_db = new Database();
-                spParam = new SqlParameter[1];
-                // "%" is passed as the invoice id. The txt_frm and txt_dateto values are not
-                // passed to the procedure.
+                spParam = new SqlParameter[3];
+                // "%" is passed as the invoice id, so every invoice dated from txt_frm to
+                // txt_dateto is listed.
                 spParam[0] = obj_db.Parameter("@INVOICE_ID", "%", "String", "In");
+                spParam[1] = obj_db.Parameter("@START_DATE", txt_frm.Text, "DateTime", "In");
+                spParam[2] = obj_db.Parameter("@END_DATE", txt_dateto.Text, "DateTime", "In");
                 ds = obj_db.Local_GetDataSetSP("SP_GET_INVOICES", spParam);
-                // When no invoices come back, the viewer is left as it was and no message is
-                // shown.
+                // When no invoices come back, the viewer is hidden and no message is shown.
                 if (ds.Tables[0].Rows.Count > 0)
                 {
+                    ReportViewer1.Visible = true;
                     // Local mode renders the .rdlc from disk. "DataSet1" must match the dataset
                     // name defined inside that report file.
                     ReportViewer1.ProcessingMode = ProcessingMode.Local;
@@ -55,6 +57,10 @@ namespace HRMS
                     ReportViewer1.LocalReport.DataSources.Clear();
                     ReportViewer1.LocalReport.DataSources.Add(rds);
 
+                }
+                else
+                {
+                    ReportViewer1.Visible = false;
                 }
             }
             catch (Exception ex)
