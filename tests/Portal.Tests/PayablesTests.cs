@@ -335,6 +335,7 @@ namespace Portal.Tests
             Assert.Contains("hid_hold_1", validated.Html);
             Assert.Matches("N" + Tag + "\\s+Inv" + Tag + "\\s+01-06-2026\\s+1000\\s+50.00\\s+0\\s+950.00\\s+Unpaid", browser.Get("/Payables/Invoices/InvoiceIndex.aspx").Text);
             var pre = NewInvoice(browser, vendor, "PRE" + Tag, "300", "PREPAYMENT");
+            Assert.DoesNotContain("hid_hold_1", browser.Post(pre, "btn_validate").Html);   // no distributions: validated, not held
             Assert.Matches("PRE" + Tag + "\\s+01-06-2026\\s+300", browser.Post(pre, "btn_app").Text);
             var paisas = NewInvoice(browser, vendor, "D" + Tag, "1000");
             paisas = browser.Post(paisas, "lnk_add_0", ("ddl_type_0", "2"), ("txt_amount_0", "250.75"), ("txt_desc_0", "Freight " + Tag));
@@ -342,6 +343,7 @@ namespace Portal.Tests
             browser.Post(browser.Post(paisas, "lnk_dist_0"), "lnk_add_0", ("ddl_type_0", "STANDARD"), ("txt_amount_0", "250.75"),
                 ("txt_gl_date_0", "01-06-2026"), ("hid_acc_0", "2"), ("txt_account_0", "01-000-5000"), ("txt_desc_0", "Freight " + Tag));
             Assert.Equal("250.75", browser.Post(paisas, "lnk_dist_0").Value("txt_amount_0"));   // and so does a distribution amount, as saved
+            Assert.Contains("updated", browser.Post(paisas, "lnk_add_0", ("txt_amount_0", "")).Text);   // a line amount cleared is saved
         }
 
         [Fact]
@@ -397,6 +399,7 @@ namespace Portal.Tests
             NewInvoice(browser, Regex.Match(browser.Get("/Payables/SupplierIndex.aspx").Html, "<td>(\\d+)</td><td>Rpt" + Tag + "<").Groups[1].Value, "R" + Tag, "700");
             var report = browser.Post(browser.Get("/Payables/DeptWise_Invoices.aspx"), "btn_run", ("txt_frm", "01-01-2026"), ("txt_dateto", "31-12-2026"));
             Assert.Contains("<td>Main Legal Entity</td><td>R" + Tag + "</td><td>01-06-2026</td><td>Rpt" + Tag + "</td><td>700</td><td>0.00</td><td>0</td><td>700.00</td><td>Unpaid</td>", report.Html);
+            Assert.DoesNotContain(">R" + Tag + "<", browser.Post(report, "btn_run", ("txt_frm", "01-01-2025"), ("txt_dateto", "31-12-2025")).Html);   // not in 2025's report
         }
 
         /// <summary>A tax regime for the seeded country in rupees, entered on the regime page.</summary>
