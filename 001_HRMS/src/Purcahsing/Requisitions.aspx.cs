@@ -411,7 +411,7 @@ namespace HRMS.Purcahsing
             spParams[4] = obj_db.dbParameter("@CATEGORY_ID", cat_id == "" ? DBNull.Value.ToString() : cat_id, "Int32", "In");
             spParams[5] = obj_db.dbParameter("@ITEM_DESCRIPTION", desc == "" ? DBNull.Value.ToString() : desc, "String", "In");
             spParams[6] = obj_db.dbParameter("@UNIT_MEAS_LOOKUP_CODE", uom_id == "" ? DBNull.Value.ToString() : uom_id, "Int32", "In");
-            spParams[7] = obj_db.dbParameter("@UNIT_PRICE", price == "" ? DBNull.Value.ToString() : price, "Int32", "In");
+            spParams[7] = obj_db.dbParameter("@UNIT_PRICE", price == "" ? DBNull.Value.ToString() : price, "Double", "In");
             spParams[8] = obj_db.dbParameter("@QUANTITY", qty == "" ? DBNull.Value.ToString() : qty, "Int32", "In");
             spParams[9] = obj_db.dbParameter("@DELIVER_TO_LOCATION_ID", ddl_loc.SelectedValue == "" ? DBNull.Value.ToString() : ddl_loc.SelectedValue, "Int32", "In");
             spParams[10] = obj_db.dbParameter("@TO_PERSON_ID", DBNull.Value.ToString(), "Int32", "In");
@@ -420,7 +420,7 @@ namespace HRMS.Purcahsing
             spParams[13] = obj_db.dbParameter("@LAST_UPDATE_LOGIN", Session["s_id"] ?.ToString() ?? "", "Int32", "In");
             spParams[14] = obj_db.dbParameter("@CREATED_BY", Session["u_id"] ?.ToString() ?? "", "Int32", "In");
             spParams[15] = obj_db.dbParameter("@ITEM_ID", item_id == "" ? DBNull.Value.ToString() : item_id, "Int32", "In");
-            spParams[16] = obj_db.dbParameter("@ITEM_REVISION", DBNull.Value.ToString(), "String", "In");
+            spParams[16] = obj_db.dbParameter("@ITEM_REVISION", rev, "String", "In");
             spParams[17] = obj_db.dbParameter("@QUANTITY_DELIVERED", DBNull.Value.ToString(), "Int32", "In");
             spParams[18] = obj_db.dbParameter("@SUGGESTED_BUYER_ID", buyer == "" ? DBNull.Value.ToString() : buyer, "Int32", "In");
             spParams[19] = obj_db.dbParameter("@ENCUMBERED_FLAG", DBNull.Value.ToString(), "String", "In");
@@ -439,8 +439,8 @@ namespace HRMS.Purcahsing
             spParams[32] = obj_db.dbParameter("@CURRENCY_CODE", currency == "" ? DBNull.Value.ToString() : currency, "String", "In");
             spParams[33] = obj_db.dbParameter("@RATE_TYPE", rate_type == "" ? DBNull.Value.ToString() : rate_type, "String", "In");
             spParams[34] = obj_db.dbParameter("@RATE_DATE", rate_date == "" ? DBNull.Value.ToString() : rate_date, "DateTime", "In");
-            spParams[35] = obj_db.dbParameter("@RATE", rate == "" ? DBNull.Value.ToString() : rate, "Int32", "In");
-            spParams[36] = obj_db.dbParameter("@CURRENCY_UNIT_PRICE", curr_price == "" ? DBNull.Value.ToString() : curr_price, "Int32", "In");
+            spParams[35] = obj_db.dbParameter("@RATE", rate == "" ? DBNull.Value.ToString() : rate, "Double", "In");
+            spParams[36] = obj_db.dbParameter("@CURRENCY_UNIT_PRICE", curr_price == "" ? DBNull.Value.ToString() : curr_price, "Double", "In");
             spParams[37] = obj_db.dbParameter("@SUGGESTED_VENDOR_NAME", DBNull.Value.ToString(), "String", "In");
             spParams[38] = obj_db.dbParameter("@SUGGESTED_VENDOR_LOCATION", DBNull.Value.ToString(), "String", "In");
             spParams[39] = obj_db.dbParameter("@SUGGESTED_VENDOR_CONTACT", DBNull.Value.ToString(), "String", "In");
@@ -546,7 +546,7 @@ namespace HRMS.Purcahsing
             spParams[139] = obj_db.dbParameter("@TAX_USER_OVERRIDE_FLAG", DBNull.Value.ToString(), "String", "In");
             spParams[140] = obj_db.dbParameter("@TAX_CODE_ID", DBNull.Value.ToString(), "Int32", "In");
             spParams[141] = obj_db.dbParameter("@NOTE_TO_VENDOR", DBNull.Value.ToString(), "String", "In");
-            spParams[142] = obj_db.dbParameter("@OKE_CONTRACT_VERSION_ID", rev, "Int32", "In");
+            spParams[142] = obj_db.dbParameter("@OKE_CONTRACT_VERSION_ID", DBNull.Value.ToString(), "Int32", "In");
             spParams[143] = obj_db.dbParameter("@ITEM_SOURCE_ID", DBNull.Value.ToString(), "Int32", "In");
             spParams[144] = obj_db.dbParameter("@SUPPLIER_REF_NUMBER", DBNull.Value.ToString(), "String", "In");
             spParams[145] = obj_db.dbParameter("@SECONDARY_UNIT_OF_MEASURE", DBNull.Value.ToString(), "String", "In");
@@ -564,7 +564,7 @@ namespace HRMS.Purcahsing
             spParams[157] = obj_db.dbParameter("@NONCAT_TEMPLATE_ID", DBNull.Value.ToString(), "Int32", "In");
             spParams[158] = obj_db.dbParameter("@SUGGESTED_VENDOR_CONTACT_FAX", DBNull.Value.ToString(), "String", "In");
             spParams[159] = obj_db.dbParameter("@SUGGESTED_VENDOR_CONTACT_EMAIL", DBNull.Value.ToString(), "String", "In");
-            spParams[160] = obj_db.dbParameter("@AMOUNT", amt == "" ? DBNull.Value.ToString() : amt, "Int32", "In");
+            spParams[160] = obj_db.dbParameter("@AMOUNT", amt == "" ? DBNull.Value.ToString() : amt, "Double", "In");
             spParams[161] = obj_db.dbParameter("@CURRENCY_AMOUNT", DBNull.Value.ToString(), "Int32", "In");
             spParams[162] = obj_db.dbParameter("@LABOR_REQ_LINE_ID", DBNull.Value.ToString(), "Int32", "In");
             spParams[163] = obj_db.dbParameter("@JOB_ID", DBNull.Value.ToString(), "Int32", "In");
