@@ -279,14 +279,14 @@ namespace Portal.Tests
             Assert.Contains("successfully saved", req.Text);
             Assert.Contains("R" + Tag, PickList(browser, req, "btn_lov_Item_0"));
             req = browser.Post(req, "lnk_add_0", ("txt_line_Number_0", "1"), ("ddl_line_type_0", "1"), ("hid_Item_0", item),
-                ("hid_UOM_0", uom), ("txt_qty_0", "4"), ("txt_Price_0", "25"), ("txt_Needby_0", Day), ("ddl_curr_0", "USD"));
+                ("hid_UOM_0", uom), ("txt_qty_0", "4"), ("txt_Price_0", "25"), ("txt_Needby_0", Day), ("ddl_curr_0", "USD"), ("txt_rev_0", "B"));
             Assert.Equal("R" + Tag, req.Value("txt_Item_0"));   // the item and unit picked come back by name
             Assert.Equal("U" + "R" + Tag, req.Value("txt_UOM_0"));
             Assert.Contains("selected=\"selected\" value=\"USD\"", Regex.Match(req.Html, "<select[^>]*ddl_curr_0.*?</select>", RegexOptions.Singleline).Value);   // the currency chosen, saved from the line grid
             Assert.Equal("100", req.Value("txt_Amount_0"));   // quantity x price
             req = browser.Post(req, "lnk_add_1", ("txt_line_Number_1", "2"), ("ddl_line_type_1", "1"), ("hid_Item_1", item),
-                ("hid_UOM_1", uom), ("txt_qty_1", "2"), ("txt_Price_1", "10"), ("txt_Needby_1", Day));   // a second line in the same visit
-            Assert.Equal("20", req.Value("txt_Amount_1"));
+                ("hid_UOM_1", uom), ("txt_qty_1", "2"), ("txt_Price_1", "2.75"), ("txt_Needby_1", Day));   // a second line in the same visit, a price with decimals
+            Assert.Equal("5.50", req.Value("txt_Amount_1"));
 
             var dist = browser.Post(req, "lnk_dist_0");
             Assert.Equal("/Purcahsing/Req_Distribution.aspx", dist.Path);
@@ -299,7 +299,8 @@ namespace Portal.Tests
             var edit = browser.Post(list, RowLink(list, "REQ-" + Tag, "lnk_edit"));
             Assert.Equal("bolts " + Tag, edit.Value("txt_Desc"));   // the requisition opened, not the first one
             Assert.Equal(Day, edit.Value("txt_Needby_0"));
-            Assert.Equal(("100", "20"), (edit.Value("txt_Amount_0"), edit.Value("txt_Amount_1")));
+            Assert.Equal(("100", "5.50"), (edit.Value("txt_Amount_0"), edit.Value("txt_Amount_1")));
+            Assert.Equal("B", edit.Value("txt_rev_0"));   // the item revision entered
         }
     
 
