@@ -1364,22 +1364,22 @@ FROM VALVIVEL_HR_LOCATION_DTL AS L
             }
         }
         /// <summary>
-        /// Row controls are read from GridView2 with the row index of GridView4, so the index must
-        /// exist in GridView2 as well. No save runs; only messages are shown.
+        /// Row controls are read from the row of GridView4 that sent the command. No save runs; only
+        /// messages are shown.
         /// </summary>
         protected void GridView4_RowCommand(object sender, GridViewCommandEventArgs e)
         {
             int index = ((((LinkButton)e.CommandSource).NamingContainer) as GridViewRow).RowIndex;
-            HiddenField i_hid = GridView2.Rows[index].FindControl("hid_REQUISITION_FACTOR_ID") as HiddenField;
+            HiddenField i_hid = GridView4.Rows[index].FindControl("hid_REQUISITION_FACTOR_ID") as HiddenField;
             string line_id = i_hid.Value;
-            string requestId = (GridView2.Rows[index].FindControl("hid_Reqid") as HiddenField).Value;
-            string ACtionID = (GridView2.Rows[index].FindControl("hid_Acion_ID") as HiddenField).Value;
-            string positionId = (GridView2.Rows[index].FindControl("hid_PosiID") as HiddenField).Value;
-            string cityId = (GridView2.Rows[index].FindControl("hid_CityID") as HiddenField).Value;
-            string EvalID = (GridView2.Rows[index].FindControl("hid_evelID") as HiddenField).Value;
-            string Totalmarks = (GridView2.Rows[index].FindControl("txt_Totalmarks") as TextBox).Text;
-            string Passingmarks = (GridView2.Rows[index].FindControl("txt_PassingMarks") as TextBox).Text;
-            string FactorID = (GridView2.Rows[index].FindControl("ddl_Factor") as DropDownList).SelectedValue;
+            string requestId = (GridView4.Rows[index].FindControl("hid_Reqid") as HiddenField).Value;
+            string ACtionID = (GridView4.Rows[index].FindControl("hid_Acion_ID") as HiddenField).Value;
+            string positionId = (GridView4.Rows[index].FindControl("hid_PosiID") as HiddenField).Value;
+            string cityId = (GridView4.Rows[index].FindControl("hid_CityID") as HiddenField).Value;
+            string EvalID = (GridView4.Rows[index].FindControl("hid_evelID") as HiddenField).Value;
+            string Totalmarks = (GridView4.Rows[index].FindControl("txt_Totalmarks") as TextBox).Text;
+            string Passingmarks = (GridView4.Rows[index].FindControl("txt_PassingMarks") as TextBox).Text;
+            string FactorID = (GridView4.Rows[index].FindControl("ddl_Factor") as DropDownList).SelectedValue;
             if (e.CommandName == "gadd")
             {
                 if (hid_ReqplanId.Value != "")
